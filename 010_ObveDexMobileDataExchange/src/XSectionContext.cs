@@ -1,0 +1,21 @@
+using ObveDex.Mobile.DBManager;
+
+namespace ObveDex.Mobile.DataExchange
+{
+    internal class XSectionContext : Context
+    {
+        public override void Export(DataExchangeParam param, DataStream stream)
+        {
+            // 角度区切り文字は先頭の一文字を使う
+            char[] cc = param.XmlAngleDmsSepalateChar.ToCharArray();
+            XmlOutputFormat format = new XmlOutputFormat(
+                param.XmlCoordinateRoundMeter,
+                param.XmlDistanceRoundMeter, cc[0], false, true,
+                param.XmlSchemaVersion);
+
+            // The database does the whole XML write and reports progress through ProgressReport.
+            param.Connection.ExportXml(param.FilePath, format, ProgressReport);
+        }
+
+    }
+}

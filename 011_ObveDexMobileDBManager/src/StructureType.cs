@@ -1,0 +1,21 @@
+using System.Xml.Serialization;
+
+namespace ObveDex.Mobile.DBManager
+{
+	/// <summary>
+	/// 構造種別を取り扱う。
+	/// XML の属性部分の処理関数 RWTFUNCT が引き継ぐ分
+	/// </summary>
+	public enum StructureType
+	{
+		/// <summary>
+		/// Road is 0, so default(StructureType) is Road.
+		/// </summary>
+		Road,							// 道路
+		River,							// 河川
+		Pavior,							// 舗装
+		PaviorRiver,					// 護岸
+		LayingUnderground,				// 敷設
+		Others,							// その他
+	}
+}

@@ -1,0 +1,16 @@
+namespace ObveDex.Mobile.DBManager
+{
+	/// <summary>
+	/// 縦断・横断測量の計測方法
+	/// 縦断計算はCDP.TkPointType <= 2 がWorks.Tk[.]に対応する
+	/// </summary>
+	public enum TkPointType
+	{
+		/// <summary>
+		/// Normal is 0, so default(TkPointType) is a normal point.
+		/// </summary>
+		Normal,					// 通常点	CDPには通常点をCenterの連続で格納しているのでCDP.CenterPointIndex == -1
+		Offset,					// 補助点	
+		Check,					// チェック点
+	}
+}

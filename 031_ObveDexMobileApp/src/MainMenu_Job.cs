@@ -1,0 +1,542 @@
+namespace ObveDex.Mobile.App
+{
+    using ObveDex.Mobile.Common;
+    using ObveDex.Mobile.UIParts;
+    using System;
+    using System.Windows.Forms;
+    using ObveDex.Mobile.DBManager;
+    using ObveDex.Mobile.DataOperation;
+
+    /// <summary>
+    /// Builds the top-level job menu; entries and submenus depend on which packages are installed,
+    /// so array sizes and indices must be kept in step with the same package checks.
+    /// </summary>
+    public class MainMenu_Job : RootModule
+    {
+        /// <summary>
+        /// Every handler receives the AppInstanceData as sender; the cast throws
+        /// InvalidCastException for anything else, which the catch turns into a message and a
+        /// Cancel result.
+        /// </summary>
+        private DialogResult JobManager_Click(object sender)
+        {
+            DialogResult cancel = DialogResult.Cancel;
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                // Unlike the other handlers this one opens without first checking for a selected
+                // job, since it is where a job gets selected.
+                cancel = new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).JobManager(true, false);
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return cancel;
+        }
+
+        private DialogResult RoadManager_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                // Uses the Ex variant of the job check, unlike the coordinate and observation
+                // entries, and always returns Cancel whatever the road manager does.
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfoEx())
+                {
+                    RoadManager.RoadManagerForm(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult CoordinateData_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfo())
+                {
+                    // The list view is disposed as soon as the dialog closes, so nothing from it
+                    // may be kept after this block.
+                    using (ListViewCoordinate coordinate = new ListViewCoordinate(appData.DataCenter))
+                    {
+                        coordinate.ShowDialog();
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult DesignCenter_Click(object sender)
+        {
+            DialogResult cancel = DialogResult.Cancel;
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                // The road centre editor runs only after the road check passes; OK is returned
+                // only when both succeed.
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobRoad() && RoadManager.RoadCenter(appData.DataCenter))
+                {
+                    cancel = DialogResult.OK;
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return cancel;
+        }
+
+        private DialogResult DesignXSection_Click(object sender)
+        {
+            DialogResult cancel = DialogResult.Cancel;
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobRoad())
+                {
+                    cancel = RoadPlan.RoadXSection(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return cancel;
+        }
+
+        private DialogResult DesignVertical_Click(object sender)
+        {
+            DialogResult cancel = DialogResult.Cancel;
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobRoad())
+                {
+                    cancel = RoadPlan.RoadVertical(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return cancel;
+        }
+
+        private DialogResult ObservationCollection_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfo())
+                {
+                    // Returns straight from inside the try; an exception from the editor still
+                    // reaches the catch and ends as Cancel.
+                    return DataEdit.SurveyCollection(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult ObservationXSection_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobRoad())
+                {
+                    return DataEdit.XSection(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult ObservationXSecCoord_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfo())
+                {
+                    // These two cross-section entries pass the whole sender, not only the
+                    // DataCenter, so the callee gets the full instance data.
+                    return DataEdit.XSecCoord(sender);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult ObservationXSecRoad_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfo())
+                {
+                    return DataEdit.XSecRoad(sender);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult ObservationFormCtrlControl_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobRoad())
+                {
+                    return DataEdit.FormCtrl_Control(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult ObservationFormCtrlUser_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobRoad())
+                {
+                    return DataEdit.FormCtrl_User(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult ObservationFormCtrlRegio_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobRoad())
+                {
+                    return DataEdit.FormCtrl_Regio(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult ObservationTsuikai_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfo())
+                {
+                    return DataEdit.SurveyTsuikai(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult DataExport_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfo())
+                {
+                    return new ObveDex.Mobile.App.DataExchangeClass().DataOut(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        private DialogResult DataInport_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfo())
+                {
+                    return new ObveDex.Mobile.App.DataExchangeClass().DataIn(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        /// <summary>
+        /// No menu entry in the constructor points at this handler.
+        /// </summary>
+        private DialogResult DataInportBackGroundImage_Click(object sender)
+        {
+            try
+            {
+                AppInstanceData appData = (AppInstanceData) sender;
+                if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfo())
+                {
+                    return new ObveDex.Mobile.App.DataExchangeClass().DataInBackGroundImage(appData.DataCenter);
+                }
+            }
+            catch (Exception exception)
+            {
+                ExceptionMessage.Show(exception);
+            }
+            return DialogResult.Cancel;
+        }
+
+        /// <summary>
+        /// Has no try/catch, so an exception here reaches the menu caller rather than being shown
+        /// as a message.
+        /// </summary>
+        private DialogResult Log(object sender)
+        {
+            AppInstanceData appData = (AppInstanceData) sender;
+            if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfo())
+            {
+                DialogResult cancel = DialogResult.Cancel;
+                ((BaseDataCenter) appData.DataCenter).LogWriter.Close();
+                try
+                {
+                    LogView.ShowDialog(JobInfoPrmIO.LogFileFullPath);
+                }
+                finally
+                {
+                    ((BaseDataCenter) appData.DataCenter).LogWriter = ObveDex.Mobile.Common.LogWriter.Create(JobInfoPrmIO.LogFileFullPath);
+                }
+                // Always Cancel, whether or not the viewer was shown.
+                return cancel;
+            }
+            return DialogResult.Cancel;
+        }
+
+        public MainMenu_Job()
+        {
+            int index = 0;
+            // Seven slots cover the most entries possible: job, road, coordinate, design,
+            // observation, data IO, log. Without the road package only five are filled and the
+            // last two slots stay null, so consumers must allow null entries.
+            base.AppMenu = new AppMenuItem[7];
+            base.AppMenu[index] = new AppMenuItem();
+            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.JobManager);
+            base.AppMenu[index].Title = App.Properties.Resources.TitleJobManager;
+            base.AppMenu[index].ExecFunc = new AppMenuItem.ExecFunction(this.JobManager_Click);
+            base.AppMenu[index].MenuItemString = MyMenuDefine.JobManager.ToString();
+            index++;
+            // Road package gating is repeated at each place; changing it in one place and not the
+            // others would shift indices and leave gaps.
+            if (AppPackageTool.CheckPackageRoad())
+            {
+                base.AppMenu[index] = new AppMenuItem();
+                base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.RoadManager);
+                base.AppMenu[index].Title = App.Properties.Resources.TitleRoadManager;
+                base.AppMenu[index].ExecFunc = new AppMenuItem.ExecFunction(this.RoadManager_Click);
+                base.AppMenu[index].MenuItemString = MyMenuDefine.RoadManager.ToString();
+                index++;
+            }
+            base.AppMenu[index] = new AppMenuItem();
+            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.CoordinateData);
+            base.AppMenu[index].Title = App.Properties.Resources.TitleCoordinateData;
+            base.AppMenu[index].ExecFunc = new AppMenuItem.ExecFunction(this.CoordinateData_Click);
+            base.AppMenu[index].MenuItemString = MyMenuDefine.CoordinateData.ToString();
+            index++;
+            if (AppPackageTool.CheckPackageRoad())
+            {
+                base.AppMenu[index] = new AppMenuItem();
+                base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.DesignData);
+                base.AppMenu[index].Title = App.Properties.Resources.TitleDesignData;
+                base.AppMenu[index].HelpContents = "design";
+                base.AppMenu[index].ChildMenu = new AppMenuItem[3];
+                base.AppMenu[index].MenuItemString = MyMenuDefine.DesignData.ToString();
+                base.AppMenu[index].ChildMenu[0] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.DesignCenter);
+                base.AppMenu[index].ChildMenu[0].Title = App.Properties.Resources.TitleDesignCenterData;
+                base.AppMenu[index].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.DesignCenter_Click);
+                base.AppMenu[index].ChildMenu[0].MenuItemString = MyMenuDefine.DesignCenter.ToString();
+                base.AppMenu[index].ChildMenu[1] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.DesignVertical);
+                base.AppMenu[index].ChildMenu[1].Title = App.Properties.Resources.TitleDesignVerticalData;
+                base.AppMenu[index].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.DesignVertical_Click);
+                base.AppMenu[index].ChildMenu[1].MenuItemString = MyMenuDefine.DesignVertical.ToString();
+                base.AppMenu[index].ChildMenu[2] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.DesignXSection);
+                base.AppMenu[index].ChildMenu[2].Title = App.Properties.Resources.TitleDesignXSectionData;
+                base.AppMenu[index].ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(this.DesignXSection_Click);
+                base.AppMenu[index].ChildMenu[2].MenuItemString = MyMenuDefine.DesignXSection.ToString();
+                index++;
+            }
+            base.AppMenu[index] = new AppMenuItem();
+            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.ObservationData);
+            base.AppMenu[index].HelpContents = "msrdata";
+            base.AppMenu[index].Title = App.Properties.Resources.TitleObservationData;
+            base.AppMenu[index].MenuItemString = MyMenuDefine.ObservationData.ToString();
+            // Child count must match the entries added below. Collection is always added but not
+            // counted here, and cross-section counts 2 though it adds one entry; with all three
+            // packages: 1+2+1 = 4 slots for 4 entries. With none, the array has 0 slots and
+            // writing collection at index 0 throws.
+            int num2 = 0;
+            if (AppPackageTool.CheckPackageTsuikai())
+            {
+                num2++;
+            }
+            if (AppPackageTool.CheckPackage(AppPackage.SurveyXSection))
+            {
+                num2 += 2;
+            }
+            if (AppPackageTool.CheckPackage(AppPackage.SurveyFormCtrl))
+            {
+                num2++;
+            }
+            base.AppMenu[index].ChildMenu = new AppMenuItem[num2];
+            int num3 = 0;
+            base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
+            base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationCollection);
+            base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationCollectionData;
+            base.AppMenu[index].ChildMenu[num3].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationCollection_Click);
+            base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.ObservationCollection.ToString();
+            num3++;
+            if (AppPackageTool.CheckPackage(AppPackage.SurveyXSection))
+            {
+                base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSection);
+                base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationXSectionData;
+                base.AppMenu[index].ChildMenu[num3].HelpContents = "msrdata_xsection_init";
+                // Coordinate only without the road package, or coordinate, road and WL with it;
+                // the size must follow the same check as the branch below.
+                int num4 = AppPackageTool.CheckPackageRoad() ? 3 : 1;
+                base.AppMenu[index].ChildMenu[num3].ChildMenu = new AppMenuItem[num4];
+                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.ObservationXSection.ToString();
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecCoord);
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].Title = App.Properties.Resources.TitleObservationXSecCoordData;
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSecCoord_Click);
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].MenuItemString = MyMenuDefine.ObservationXSecCoord.ToString();
+                if (AppPackageTool.CheckPackageRoad())
+                {
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1] = new AppMenuItem();
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecRoad);
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1].Title = App.Properties.Resources.TitleObservationXSecRoadData;
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSecRoad_Click);
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1].MenuItemString = MyMenuDefine.ObservationXSecRoad.ToString();
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2] = new AppMenuItem();
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecWL);
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].Title = App.Properties.Resources.TitleObservationXSecWLData;
+                    // The WL entry reuses ObservationXSection_Click, which needs a road selected.
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSection_Click);
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].MenuItemString = MyMenuDefine.ObservationXSecWL.ToString();
+                }
+                num3++;
+            }
+            if (AppPackageTool.CheckPackage(AppPackage.SurveyFormCtrl))
+            {
+                base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl);
+                base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationFormControlData;
+                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.ObservationFormCtrl.ToString();
+                base.AppMenu[index].ChildMenu[num3].HelpContents = "msrdata_form";
+                // Control and user entries are always present; the third slot exists only with the
+                // Regio package, matching the branch below.
+                int num5 = AppPackageTool.CheckPackage(AppPackage.SurveyFormCtrlRegio) ? 3 : 2;
+                base.AppMenu[index].ChildMenu[num3].ChildMenu = new AppMenuItem[num5];
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrlControl);
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].Title = App.Properties.Resources.TitleObservationFormCtrl_ControlData;
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlControl_Click);
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].MenuItemString = MyMenuDefine.ObservationFormCtrlControl.ToString();
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[1] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrlUser);
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].Title = App.Properties.Resources.TitleObservationFormCtrl_UserData;
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlUser_Click);
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].MenuItemString = MyMenuDefine.ObservationFormCtrlUser.ToString();
+                // Hands the form control group's Do to SurveyFormCtrl so it can open this submenu
+                // itself; it is set before the optional Regio child is filled in.
+                ObveDex.Mobile.App.SurveyFormCtrl.ShowFormCtrlSubMenu(new AppMenuItem.ExecFunction(base.AppMenu[index].ChildMenu[num3].Do));
+                if (AppPackageTool.CheckPackage(AppPackage.SurveyFormCtrlRegio))
+                {
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2] = new AppMenuItem();
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrlRegio);
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].Title = App.Properties.Resources.TitleObservationFormCtrl_RegioData;
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlRegio_Click);
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].MenuItemString = MyMenuDefine.ObservationFormCtrlRegio.ToString();
+                }
+                num3++;
+            }
+            if (AppPackageTool.CheckPackageTsuikai())
+            {
+                base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationTsuikai);
+                base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationTsuikaiData;
+                base.AppMenu[index].ChildMenu[num3].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationTsuikai_Click);
+                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.ObservationTsuikai.ToString();
+                num3++;
+            }
+            // Advances past the observation entry only after all of its children are built.
+            index++;
+            base.AppMenu[index] = new AppMenuItem();
+            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.DataIO);
+            base.AppMenu[index].Title = App.Properties.Resources.TitleDataIO;
+            base.AppMenu[index].MenuItemString = MyMenuDefine.DataIO.ToString();
+            base.AppMenu[index].HelpContents = "dataio";
+            // The background image import handler is not among these two children.
+            base.AppMenu[index].ChildMenu = new AppMenuItem[2];
+            base.AppMenu[index].ChildMenu[0] = new AppMenuItem();
+            base.AppMenu[index].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.DataOut);
+            base.AppMenu[index].ChildMenu[0].Title = App.Properties.Resources.TitleDataOut;
+            base.AppMenu[index].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.DataExport_Click);
+            base.AppMenu[index].ChildMenu[0].MenuItemString = MyMenuDefine.DataOut.ToString();
+            base.AppMenu[index].ChildMenu[1] = new AppMenuItem();
+            base.AppMenu[index].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.DataIn);
+            base.AppMenu[index].ChildMenu[1].Title = App.Properties.Resources.TitleDataIn;
+            base.AppMenu[index].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.DataInport_Click);
+            base.AppMenu[index].ChildMenu[1].MenuItemString = MyMenuDefine.DataIn.ToString();
+            index++;
+            base.AppMenu[index] = new AppMenuItem();
+            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.Log);
+            base.AppMenu[index].Title = App.Properties.Resources.TitleLog;
+            base.AppMenu[index].ExecFunc = new AppMenuItem.ExecFunction(this.Log);
+            base.AppMenu[index].MenuItemString = MyMenuDefine.Log.ToString();
+            index++;
+        }
+    }
+}
