@@ -551,7 +551,7 @@ namespace ObveDex.Mobile.Common.Calculation
 				StatusLineCoord existLine2 = partLine2.ExistOnPartLine(line1Pt2);
 
 				// 交点Pt2が線分の上にないならば異常
-				if ((existLine1 == StatusLineCoord.None) && (existLine2 == StatusLineCoord.None))
+				if ((existLine1 == StatusLineCoord.OUTSIDE_LINE) && (existLine2 == StatusLineCoord.OUTSIDE_LINE))
 				{
 					return Status.ErrorPointArrayOrder;
 				}
@@ -599,9 +599,9 @@ namespace ObveDex.Mobile.Common.Calculation
 			}	
 			
 			// ②計算方式により、接点から頂点までの距離を求める
-			if(type == CornerCutOffLineType.Bisector)
+			if(type == CornerCutOffLineType.CutOffLength)
 			{
-				// Bisector: typeDist is the cut-off chord, and each tangent distance from the apex
+				// Cut-off length: typeDist is the cut-off chord, and each tangent distance from the apex
 				// is chord/2/sin(θ/2). A chord of 2 at θ=90° gives 1/sin45° ≈ 1.414.
 				arrangeDist[0] = typeDist[0]/2/Math.Sin(topAngle/2);
 				arrangeDist[1] = arrangeDist[0];
@@ -714,7 +714,7 @@ namespace ObveDex.Mobile.Common.Calculation
             Angle dfTheta = Math.PI / 2 - DegAngle / 2;
 
 			// 切り取り線をひく条件を判別
-			if(type == CornerCutOffCurveType.Bisector)
+			if(type == CornerCutOffCurveType.CutOffLength)
 			{
 				// 斜め辺がそのまま想定半径として使用できる場合
 				dfT = typeDist / 2 / Math.Sin(dfTheta);

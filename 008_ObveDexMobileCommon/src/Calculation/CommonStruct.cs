@@ -312,5 +312,97 @@ namespace ObveDex.Mobile.Common.Calculation
         ErrorLineIsOverBorder = -5,
         ErrorInvalidCrossLine = -6
     }
+    /// <summary>
+    /// 放射観測(角度・距離)の値
+    /// </summary>
+    /// <remarks></remarks>
+    public struct AngleDist
+    {
+        public Angle HaVal;     // 水平角
+        public Angle VaVal;     // 鉛直角
+        public Distance SdVal;  // 斜距離
+        public Distance HdVal;  // 水平距離
+        public Distance VdVal;  // 高低差
+
+        public AngleDist(Angle ha, Angle va, Distance sd, Distance hd, Distance vd)
+        {
+            HaVal = ha;
+            VaVal = va;
+            SdVal = sd;
+            HdVal = hd;
+            VdVal = vd;
+        }
+    }
+
+    /// <summary>
+    /// 直線オフセット計算結果
+    /// </summary>
+    /// <remarks></remarks>
+    public struct LineOffsetResult
+    {
+        public Coordinate Po;       // 垂線の足
+        public Distance Sta;        // 始点からの距離
+        public Distance Ofs;        // オフセット(進行方向右が正)
+        public Distance Height;     // 高低差
+    }
+
+    /// <summary>
+    /// 曲線オフセット計算結果
+    /// </summary>
+    /// <remarks></remarks>
+    public struct CurveOffsetResult
+    {
+        public Coordinate Center;       // 円の中心
+        public Distance Radius;         // 半径
+        public Distance ArcLength;      // 弧長
+        public Angle HA1;               // 始点の接線方位角
+        public Angle HA2;               // 終点の接線方位角
+        public Angle IA;                // 中心角
+        public Coordinate Pt2;          // 終点
+        public Coordinate PtOnCircle;   // 円上の垂線の足
+        public Distance Sta;            // 始点からの弧長
+        public Distance Ofs;            // オフセット
+        public Distance Height;         // 高低差
+        public bool bDiffHeightWithP1;  // 高低差を始点から求めたか
+    }
+
+    /// <summary>
+    /// 対辺測定計算結果
+    /// </summary>
+    /// <remarks></remarks>
+    public struct RdmResult
+    {
+        public Distance rSd;    // 斜距離
+        public Distance rHd;    // 水平距離
+        public Distance rVd;    // 高低差
+        public Angle rHa;       // 方向角
+        public Angle rVp;       // 勾配(%)
+        public Distance rGd;    // 勾配(1:n)
+    }
+
+    /// <summary>
+    /// 後方交会計算：既知点ごとの残差
+    /// </summary>
+    /// <remarks></remarks>
+    public class ResectionResidual
+    {
+        public Angle haGap;     // 水平角の残差
+        public Distance hdGap;  // 水平距離の残差
+        public Distance vdgap;  // 高低差の残差
+    }
+
+    /// <summary>
+    /// 後方交会計算結果
+    /// </summary>
+    /// <remarks></remarks>
+    public class ResectionResult
+    {
+        public Coordinate tsPos;        // 器械点座標
+        public Angle deltaHA;           // 水平角の補正量
+        public double dphi;             // 回転角
+        public double sigma;            // 標準偏差
+        public Coordinate stdDeviation; // 座標の標準偏差
+    }
+
     #endregion
 }
