@@ -17,6 +17,7 @@ namespace ObveDex.Mobile.DBManager
 		Other,
 		Roadbed,
 		Slope,
-		Berm
+		Berm,
+		Invalid = -1	// 不正値 (XmlHelper.GetAttrComponentType が該当なしで返す値)
 	}
 }

@@ -342,7 +342,7 @@ namespace ObveDex.Mobile.DBManager
 
 				// ConfigValue takes the version stored in the database. Anything below 4.0,
 				// including a missing value (-1), becomes 2.0.
-				if (format.ExportSchemaVersion == SchemaVersion.ConfigValue)
+				if (format.ExportSchemaVersion == SchemaVersion.Default)
 				{
 					int sv = GetSchemaVersion();
 
@@ -548,7 +548,7 @@ namespace ObveDex.Mobile.DBManager
 				writer.WriteElementString("GeodeticDatum", this.nsRGM, crs.GeodeticDatum);
 				writer.WriteStartElement("VerticalDatum", this.nsRGM);
 				writer.WriteAttributeString("StdName", crs.VerticalDatumStdName);
-				writer.WriteAttributeString("DifferToTP", crs.VerticalDatumDiffer.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+				writer.WriteAttributeString("DifferToTP", crs.VerticalDatumDiffer.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 				writer.WriteEndElement();
 				writer.WriteElementString("HorizontalCoordinateSystem", this.nsRGM, crs.HorizontalCoordSys);
 				writer.WriteElementString("VerticalCoordinateSystem", this.nsRGM, crs.VerticalCoordSys);
@@ -585,11 +585,11 @@ namespace ObveDex.Mobile.DBManager
                     if (!(string.IsNullOrEmpty(controlPoint.ClassName)) && !regControlPoints.Match(controlPoint.ClassName).Success) throw new XmlSchemaException();
 					writer.WriteStartElement("ControlPoint", this.nsTSF);
 					writer.WriteAttributeString("name", controlPoint.PointCtrl.PointName);
-					writer.WriteAttributeString("x", controlPoint.CoordValue.N.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat));
-					writer.WriteAttributeString("y", controlPoint.CoordValue.E.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat));
+					writer.WriteAttributeString("x", controlPoint.CoordValue.N.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat));
+					writer.WriteAttributeString("y", controlPoint.CoordValue.E.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat));
 					if (controlPoint.CoordValue.Z.HasValue)
 					{
-						writer.WriteAttributeString("E", controlPoint.CoordValue.Z.Round(DistanceUnit.m, format.CoordZPrecision).ToString(format.CoordZFormat));
+						writer.WriteAttributeString("E", controlPoint.CoordValue.Z.Round(DistanceUnit.Meter, format.CoordZPrecision).ToString(format.CoordZFormat));
 					}
 					if (string.IsNullOrEmpty(controlPoint.ClassName) == false)
 					{
@@ -610,13 +610,13 @@ namespace ObveDex.Mobile.DBManager
 					writer.WriteAttributeString("name", benchMark.PointCtrl.PointName);
 					if (benchMark.CoordValue.N.HasValue)
 					{
-						writer.WriteAttributeString("x", benchMark.CoordValue.N.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat));
+						writer.WriteAttributeString("x", benchMark.CoordValue.N.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat));
 					}
 					if (benchMark.CoordValue.E.HasValue)
 					{
-						writer.WriteAttributeString("y", benchMark.CoordValue.E.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat));
+						writer.WriteAttributeString("y", benchMark.CoordValue.E.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat));
 					}
-					writer.WriteAttributeString("E", benchMark.CoordValue.Z.Round(DistanceUnit.m, format.CoordZPrecision).ToString(format.CoordZFormat));
+					writer.WriteAttributeString("E", benchMark.CoordValue.Z.Round(DistanceUnit.Meter, format.CoordZPrecision).ToString(format.CoordZFormat));
 					if (string.IsNullOrEmpty(benchMark.ClassName) == false)
 					{
 						writer.WriteAttributeString("class", benchMark.ClassName);
@@ -689,11 +689,11 @@ namespace ObveDex.Mobile.DBManager
 
 			writer.WriteAttributeString("Name", hz.Name);
 			writer.WriteAttributeString("StartStationNO", hz.StartStationNO.ToString());
-			writer.WriteAttributeString("StartAddDist", hz.StartAddDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
-			writer.WriteAttributeString("CumulativeDist", hz.CumulativeDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+			writer.WriteAttributeString("StartAddDist", hz.StartAddDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
+			writer.WriteAttributeString("CumulativeDist", hz.CumulativeDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 			writer.WriteAttributeString("EndStationNO", hz.EndStationNO.ToString());
-			writer.WriteAttributeString("EndAddDist", hz.EndAddDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
-			writer.WriteAttributeString("Length", hz.Length.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+			writer.WriteAttributeString("EndAddDist", hz.EndAddDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
+			writer.WriteAttributeString("Length", hz.Length.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 			switch (hz.Method)
 			{
 				case HorizontalMethod.IPCoord:
@@ -736,10 +736,10 @@ namespace ObveDex.Mobile.DBManager
 			writer.WriteStartElement("StationEquation", this.nsRGM);
 
 			writer.WriteStartElement("Interval", this.nsRGM);
-			writer.WriteAttributeString("Main", horizontal.IntervalMain.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+			writer.WriteAttributeString("Main", horizontal.IntervalMain.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 			if (horizontal.IntervalSub.HasValue)
 			{
-				writer.WriteAttributeString("Sub", horizontal.IntervalSub.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+				writer.WriteAttributeString("Sub", horizontal.IntervalSub.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 			}
 			writer.WriteEndElement();
 
@@ -752,11 +752,11 @@ namespace ObveDex.Mobile.DBManager
 				}
 				if (brake.BeforAddDist.HasValue)
 				{
-					writer.WriteAttributeString("BeforeAddDist", brake.BeforAddDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+					writer.WriteAttributeString("BeforeAddDist", brake.BeforAddDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 				}
-				writer.WriteAttributeString("CumulativeDist", brake.CumulativeDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+				writer.WriteAttributeString("CumulativeDist", brake.CumulativeDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 				writer.WriteAttributeString("AfterStationNO", brake.AfterStationNO.ToString());
-				writer.WriteAttributeString("AfterAddDist", brake.AfterAddDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+				writer.WriteAttributeString("AfterAddDist", brake.AfterAddDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 				writer.WriteEndElement();
 			}
 
@@ -773,8 +773,8 @@ namespace ObveDex.Mobile.DBManager
 			{
 				writer.WriteStartElement("ElementPnt", this.nsRGM);
 				writer.WriteAttributeString("Name", elementPnt.PointCtrl.PointName);
-				writer.WriteAttributeString("x", elementPnt.CoordValue.N.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat));
-				writer.WriteAttributeString("y", elementPnt.CoordValue.E.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat));
+				writer.WriteAttributeString("x", elementPnt.CoordValue.N.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat));
+				writer.WriteAttributeString("y", elementPnt.CoordValue.E.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat));
 				if (string.IsNullOrEmpty(elementPnt.Note) == false)
 				{
 					writer.WriteAttributeString("Note", elementPnt.Note);
@@ -794,8 +794,8 @@ namespace ObveDex.Mobile.DBManager
 				{
 					writer.WriteStartElement("PI", this.nsRGM);
 					writer.WriteAttributeString("Name", pi.PointCtrl.PointName);
-					writer.WriteAttributeString("x", pi.CoordValue.N.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat));
-					writer.WriteAttributeString("y", pi.CoordValue.E.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat));
+					writer.WriteAttributeString("x", pi.CoordValue.N.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat));
+					writer.WriteAttributeString("y", pi.CoordValue.E.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat));
 					if (string.IsNullOrEmpty(pi.Note) == false)
 					{
 						writer.WriteAttributeString("Note", pi.Note);
@@ -816,11 +816,11 @@ namespace ObveDex.Mobile.DBManager
 				{
 					writer.WriteStartElement("IntermediatePnt", this.nsRGM);
 					writer.WriteAttributeString("Name", intermediate.PointCtrl.PointName);
-					writer.WriteAttributeString("x", intermediate.CoordValue.N.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat));
-					writer.WriteAttributeString("y", intermediate.CoordValue.E.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat));
+					writer.WriteAttributeString("x", intermediate.CoordValue.N.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat));
+					writer.WriteAttributeString("y", intermediate.CoordValue.E.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat));
 					if (intermediate.CoordValue.Z.HasValue)
 					{
-						writer.WriteAttributeString("E", intermediate.CoordValue.Z.Round(DistanceUnit.m, format.CoordZPrecision).ToString(format.CoordZFormat));
+						writer.WriteAttributeString("E", intermediate.CoordValue.Z.Round(DistanceUnit.Meter, format.CoordZPrecision).ToString(format.CoordZFormat));
 					}
 					if (string.IsNullOrEmpty(intermediate.Note) == false)
 					{
@@ -828,11 +828,11 @@ namespace ObveDex.Mobile.DBManager
 					}
 					if (intermediate.CumulativeDist.HasValue)
 					{
-						writer.WriteAttributeString("CumulativeDist", intermediate.CumulativeDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+						writer.WriteAttributeString("CumulativeDist", intermediate.CumulativeDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 					}
 					if (intermediate.TangentAngle.HasValue)
 					{
-						writer.WriteAttributeString("TangentDirectionAngle", intermediate.TangentAngle.Round(AngleUnit.Angle, 1).ToString(format.AngleFormat));
+						writer.WriteAttributeString("TangentDirectionAngle", intermediate.TangentAngle.Round(AngleUnit.DMS, 1).ToString(format.AngleFormat));
 					}
 					writer.WriteEndElement();
 				}
@@ -870,7 +870,7 @@ namespace ObveDex.Mobile.DBManager
 						{
 							if (gmElement.Length.HasValue)
 							{
-								writer.WriteAttributeString("Length", gmElement.Length.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+								writer.WriteAttributeString("Length", gmElement.Length.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 							}
 						}
 						writer.WriteEndElement();
@@ -883,12 +883,12 @@ namespace ObveDex.Mobile.DBManager
 							writer.WriteAttributeString("Name", gmElement.LineName);
 						}
 						writer.WriteAttributeString("Direction", ((DirectionType)gmElement.Direction == DirectionType.CCW) ? "ccw" : "cw");
-						writer.WriteAttributeString("Radius", gmElement.R1.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+						writer.WriteAttributeString("Radius", gmElement.R1.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 						if (gmElement.LengthExport == true)
 						{
 							if (gmElement.Length.HasValue)
 							{
-								writer.WriteAttributeString("Length", gmElement.Length.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+								writer.WriteAttributeString("Length", gmElement.Length.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 							}
 						}
 						writer.WriteEndElement();
@@ -901,14 +901,14 @@ namespace ObveDex.Mobile.DBManager
 							writer.WriteAttributeString("Name", gmElement.LineName);
 						}
 						writer.WriteAttributeString("Direction", ((DirectionType)gmElement.Direction == DirectionType.CCW) ? "ccw" : "cw");
-						writer.WriteAttributeString("StartRadius", gmElement.R1.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
-						writer.WriteAttributeString("EndRadius", gmElement.R2.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
-						writer.WriteAttributeString("A", ((Distance)gmElement.A.Value).Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+						writer.WriteAttributeString("StartRadius", gmElement.R1.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
+						writer.WriteAttributeString("EndRadius", gmElement.R2.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
+						writer.WriteAttributeString("A", ((Distance)gmElement.A.Value).Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 						if (gmElement.LengthExport == true)
 						{
 							if (gmElement.Length.HasValue)
 							{
-								writer.WriteAttributeString("Length", gmElement.Length.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+								writer.WriteAttributeString("Length", gmElement.Length.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 							}
 						}
 						writer.WriteEndElement();
@@ -933,20 +933,20 @@ namespace ObveDex.Mobile.DBManager
 				writer.WriteAttributeString("RefHorizontalName", hz.Name);
 				// The distance is rounded before the station number is derived, so the written
 				// station/add-distance pair and the written cumulative distance agree.
-				Distance cumulativeDist = vertical.CumulativeDist.Round(DistanceUnit.m, format.DistPrecision);
+				Distance cumulativeDist = vertical.CumulativeDist.Round(DistanceUnit.Meter, format.DistPrecision);
 				NumberPoint numberPoint = new NumberPoint(hz, brakeList);
 				numberPoint.CalcStationNo(cumulativeDist);
 				writer.WriteAttributeString("StartStationNO", numberPoint.StationNO.ToString());
 				writer.WriteAttributeString("StartAddDist", numberPoint.AddDist.ToString(format.DistFormat));
 				writer.WriteAttributeString("CumulativeDist", cumulativeDist.ToString(format.DistFormat));
-				Distance cumulativeDist2 = pviPntList[pviPntList.Count - 1].CumulativeDist.Round(DistanceUnit.m, format.DistPrecision);
+				Distance cumulativeDist2 = pviPntList[pviPntList.Count - 1].CumulativeDist.Round(DistanceUnit.Meter, format.DistPrecision);
 				numberPoint = new NumberPoint(hz, brakeList);
 				numberPoint.CalcStationNo(cumulativeDist2);
 				writer.WriteAttributeString("EndStationNO", numberPoint.StationNO.ToString());
 				writer.WriteAttributeString("EndAddDist", numberPoint.AddDist.ToString(format.DistFormat));
 				if (vertical.Length.HasValue)
 				{
-					writer.WriteAttributeString("Length", vertical.Length.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+					writer.WriteAttributeString("Length", vertical.Length.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 				}
 				if (string.IsNullOrEmpty(vertical.Note) == false)
 				{
@@ -965,23 +965,23 @@ namespace ObveDex.Mobile.DBManager
 					writer.WriteStartElement("PVI", this.nsRGM);
 					writer.WriteAttributeString("PVIType", (pviPnt.PVItype == VerticalPviType.StartPoint) ? "始点" : ((pviPnt.PVItype == VerticalPviType.EndPoint) ? "終点" : "中間点"));
 					writer.WriteStartElement("PVIPnt", this.nsRGM);
-					Distance cumulativeDist3 = pviPnt.CumulativeDist.Round(DistanceUnit.m, format.DistPrecision);
+					Distance cumulativeDist3 = pviPnt.CumulativeDist.Round(DistanceUnit.Meter, format.DistPrecision);
 					numberPoint = new NumberPoint(hz, brakeList);
 					numberPoint.CalcStationNo(cumulativeDist3);
 					writer.WriteAttributeString("StationNO", numberPoint.StationNO.ToString());
 					writer.WriteAttributeString("AddDist", numberPoint.AddDist.ToString(format.DistFormat));
 					writer.WriteAttributeString("CumulativeDist", cumulativeDist3.ToString(format.DistFormat));
-					writer.WriteAttributeString("E", pviPnt.PH.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+					writer.WriteAttributeString("E", pviPnt.PH.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 					if (pviPnt.VCLExport == true)
 					{
 						if (pviPnt.VCL.HasValue)
 						{
-							writer.WriteAttributeString("VCL", pviPnt.VCL.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+							writer.WriteAttributeString("VCL", pviPnt.VCL.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 						}
 					}
 					if (pviPnt.VCR.HasValue)
 					{
-						writer.WriteAttributeString("VCR", pviPnt.VCR.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+						writer.WriteAttributeString("VCR", pviPnt.VCR.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 					}
 					writer.WriteEndElement();
 					writer.WriteEndElement();
@@ -1047,7 +1047,7 @@ namespace ObveDex.Mobile.DBManager
 				DbXSection xsect = xsectList[i];
 
 				List<DbBuildForm> buildFormList = DbBuildForm.GetBuildFormListFromDB(this, xsect.XSectionID);
-				string cumulativeDist = xsect.CumulativeDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat);
+				string cumulativeDist = xsect.CumulativeDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat);
 				// WXSectでない場合
 				if (CheckWXSect(format, i, xsect) == false)
 				{
@@ -1074,7 +1074,7 @@ namespace ObveDex.Mobile.DBManager
 							Angle directionAngle = (Angle)xsect.DirectionAngle;
 							// The direction angle is rounded to 0.00001 before formatting. Tangent
 							// angles elsewhere round to a unit of 1.
-							writer.WriteAttributeString("directionAngle", directionAngle.Round(AngleUnit.Angle, 0.00001).ToXmlString(format.AngleFormat));
+							writer.WriteAttributeString("directionAngle", directionAngle.Round(AngleUnit.DMS, 0.00001).ToXmlString(format.AngleFormat, null));
 						}
 						if (xsect.TargetPntID != null)
 						{
@@ -1115,7 +1115,7 @@ namespace ObveDex.Mobile.DBManager
 						if (xsect.DirectionAngle != null)
 						{
 							Angle directionAngle = (Angle)xsect.DirectionAngle;
-							writer.WriteAttributeString("directionAngle", directionAngle.Round(AngleUnit.Angle, 0.00001).ToXmlString(format.AngleFormat));
+							writer.WriteAttributeString("directionAngle", directionAngle.Round(AngleUnit.DMS, 0.00001).ToXmlString(format.AngleFormat, null));
 						}
 						if (xsect.TargetPntID != null)
 						{
@@ -1166,7 +1166,7 @@ namespace ObveDex.Mobile.DBManager
 						if (xsect.DirectionAngle2 != null)
 						{
 							Angle directionAngle = (Angle)xsect.DirectionAngle2;
-							writer.WriteAttributeString("directionAngle", directionAngle.Round(AngleUnit.Angle, 0.00001).ToXmlString(format.AngleFormat));
+							writer.WriteAttributeString("directionAngle", directionAngle.Round(AngleUnit.DMS, 0.00001).ToXmlString(format.AngleFormat, null));
 						}
 						if (xsect.TargetPntID2 != null)
 						{
@@ -1477,8 +1477,8 @@ namespace ObveDex.Mobile.DBManager
 					{
 						// CLOffset  CL位置からの距離、水平距離
 						// H         基準高からの距離、鉛直距離
-						Distance clOffset = composedPnt.CLOffset.Round(DistanceUnit.m, format.DistPrecision);
-						Distance h = composedPnt.H.Round(DistanceUnit.m, format.DistPrecision);
+						Distance clOffset = composedPnt.CLOffset.Round(DistanceUnit.Meter, format.DistPrecision);
+						Distance h = composedPnt.H.Round(DistanceUnit.Meter, format.DistPrecision);
 						writer.WriteString(clOffset.ToString(format.DistFormat) + ' ' + h.ToString(format.DistFormat));
 					}
 					else
@@ -1506,11 +1506,11 @@ namespace ObveDex.Mobile.DBManager
 							// over a run of 2.00 m gives -15.000. A zero run writes 0 rather than
 							// dividing by zero.
 							double wkPercent = (double)((diffClOffset == (Distance)0.0) ? (Distance)0.0 : diffH / (Distance)Math.Abs((double)diffClOffset) * (Distance)100.0);
-							writer.WriteString(diffClOffset.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat) + ' ' + wkPercent.ToString("f3"));
+							writer.WriteString(diffClOffset.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat) + ' ' + wkPercent.ToString("f3"));
 						}
 						else if (composedPnt.SlopeType == SlopeType.WidthHeight)
 						{
-							writer.WriteString(diffClOffset.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat) + ' ' + diffH.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+							writer.WriteString(diffClOffset.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat) + ' ' + diffH.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 						}
 						else
 						{
@@ -1520,7 +1520,7 @@ namespace ObveDex.Mobile.DBManager
 								// rise of 0.50 m over a run of 0.75 m writes 0.50 1.5. A zero rise
 								// writes a rate of 0.
 								double wkRate = (diffH == (Distance)0.0) ? 0.0 : Math.Abs((double)(diffClOffset / diffH));
-								writer.WriteString(diffH.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat) + ' ' + wkRate.ToString("f1"));
+								writer.WriteString(diffH.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat) + ' ' + wkRate.ToString("f1"));
 							}
 							else
 							{
@@ -1529,7 +1529,7 @@ namespace ObveDex.Mobile.DBManager
 								// -0.75 m over a rise of 0.50 m gives -1.500. A zero rise writes
 								// 0.
 								double dbl = (double)((diffH == (Distance)0.0) ? (Distance)0.0 : diffClOffset / (Distance)Math.Abs((double)diffH));
-								writer.WriteString(diffH.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat) + ' ' + dbl.ToString("f3"));
+								writer.WriteString(diffH.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat) + ' ' + dbl.ToString("f3"));
 							}
 						}
 					}
@@ -1558,7 +1558,7 @@ namespace ObveDex.Mobile.DBManager
 			{
 				writer.WriteStartElement("ExistingComposedPnt", this.nsTSF);
 				writer.WriteAttributeString("name", extComposedPnt.Name);
-				writer.WriteString(extComposedPnt.CLOffset.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat) + ' ' + extComposedPnt.H.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+				writer.WriteString(extComposedPnt.CLOffset.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat) + ' ' + extComposedPnt.H.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 				writer.WriteEndElement();
 			}
 		}
@@ -1835,7 +1835,7 @@ namespace ObveDex.Mobile.DBManager
 						}
 					}
 
-					writer.WriteAttributeString("cumulativeDist", xSect.CumulativeDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+					writer.WriteAttributeString("cumulativeDist", xSect.CumulativeDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 					if (xSect.XSectChg == true && buildForm.CheckAttributesXSectChg(this))
 						writer.WriteAttributeString("xSectChg", "true");
 					writer.WriteAttributeString("buildFormName", buildForm.Name);
@@ -1909,9 +1909,9 @@ namespace ObveDex.Mobile.DBManager
 					&& (coord.CoordValue.Z.HasValue))
 				{
 					writer.WriteString(
-						coord.CoordValue.N.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat) + ' '
-						+ coord.CoordValue.E.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat) + ' '
-						+ coord.CoordValue.Z.Round(DistanceUnit.m, format.CoordZPrecision).ToString(format.CoordZFormat)
+						coord.CoordValue.N.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat) + ' '
+						+ coord.CoordValue.E.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat) + ' '
+						+ coord.CoordValue.Z.Round(DistanceUnit.Meter, format.CoordZPrecision).ToString(format.CoordZFormat)
 					);
 				}
 				writer.WriteEndElement();
@@ -2254,7 +2254,7 @@ namespace ObveDex.Mobile.DBManager
 						if ((msrPnt.XSectionID != null))
 						{
 							DbXSection xSect = DbXSection.SearchDB(this, (int)msrPnt.XSectionID);
-							writer.WriteAttributeString("controlSect", xSect.CumulativeDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+							writer.WriteAttributeString("controlSect", xSect.CumulativeDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 
 							if (msrPnt.BuildFormID != null)
 							{
@@ -2277,7 +2277,7 @@ namespace ObveDex.Mobile.DBManager
 					{
 						writer.WriteAttributeString("targetPnt", msrPnt.UserCode);
 					}
-					writer.WriteAttributeString("cumulativeDist", msrPnt.CumulativeDist.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+					writer.WriteAttributeString("cumulativeDist", msrPnt.CumulativeDist.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 
 					if (format.ExportSchemaVersion >= SchemaVersion.Version400)
 					{
@@ -2324,7 +2324,7 @@ namespace ObveDex.Mobile.DBManager
 
 					}
 
-					writer.WriteAttributeString("cLOffset", msrPnt.CLOffset.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+					writer.WriteAttributeString("cLOffset", msrPnt.CLOffset.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 					writer.WriteAttributeString("timeStamp", raw.MsrDate.ToLocalTime().ToString("yyyy\\-MM\\-dd\\THH:mm:ss"));
 
 					if (format.ExportSchemaVersion >= SchemaVersion.Version400)
@@ -2376,7 +2376,7 @@ namespace ObveDex.Mobile.DBManager
 							}
 							if (dbGPSRawData.RMS != null)
 							{
-								Distance wkRms = Distance.Round((Distance)dbGPSRawData.RMS.Value, DistanceUnit.m, format.DistPrecision);
+								Distance wkRms = Distance.Round((Distance)dbGPSRawData.RMS.Value, DistanceUnit.Meter, format.DistPrecision);
 								writer.WriteAttributeString("rms", wkRms.ToString(format.DistFormat));
 							}
 							if (dbGPSRawData.EpocNum != null)
@@ -2392,7 +2392,7 @@ namespace ObveDex.Mobile.DBManager
 							}
 							if (dbImpRawData.RMS != null)
 							{
-								Distance wkRms = Distance.Round((Distance)dbImpRawData.RMS.Value, DistanceUnit.m, format.DistPrecision);
+								Distance wkRms = Distance.Round((Distance)dbImpRawData.RMS.Value, DistanceUnit.Meter, format.DistPrecision);
 								writer.WriteAttributeString("rms", wkRms.ToString(format.DistFormat));
 							}
 							if (dbImpRawData.EpocNum != null)
@@ -2416,9 +2416,9 @@ namespace ObveDex.Mobile.DBManager
 						if ((coord.CoordValue.N.HasValue) && (coord.CoordValue.E.HasValue) && (coord.CoordValue.Z.HasValue))
 						{
 							writer.WriteString(
-								coord.CoordValue.N.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat) + ' '
-								+ coord.CoordValue.E.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat) + ' '
-								+ coord.CoordValue.Z.Round(DistanceUnit.m, format.CoordZPrecision).ToString(format.CoordZFormat)
+								coord.CoordValue.N.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat) + ' '
+								+ coord.CoordValue.E.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat) + ' '
+								+ coord.CoordValue.Z.Round(DistanceUnit.Meter, format.CoordZPrecision).ToString(format.CoordZFormat)
 							);
 						}
 					}
@@ -2442,29 +2442,15 @@ namespace ObveDex.Mobile.DBManager
 				{
 					switch ((EquipmentType)st.EquipmentType)
 					{
-						// The first/second variants of each TS grade map to the same label.
-						// Total_M is written as 3級TS.
-						case EquipmentType.Total3Second:
+						case EquipmentType.Class3:		// TS3級
 							writer.WriteAttributeString("equipmentType", "3級TS");
 							break;
 
-						case EquipmentType.Total2Second:
+						case EquipmentType.Class2:
 							writer.WriteAttributeString("equipmentType", "2級TS");
 							break;
 
-						case EquipmentType.Total2First:
-							writer.WriteAttributeString("equipmentType", "2級TS");
-							break;
-
-						case EquipmentType.Total3First:		// TS3級
-							writer.WriteAttributeString("equipmentType", "3級TS");
-							break;
-
-						case EquipmentType.Total_M:
-							writer.WriteAttributeString("equipmentType", "3級TS");
-							break;
-
-						case EquipmentType.RTKGnss:
+						case EquipmentType.RTK_GNSS:
 							writer.WriteAttributeString("equipmentType", "RTK_GNSS");
 							break;
 
@@ -2478,19 +2464,19 @@ namespace ObveDex.Mobile.DBManager
 				{
 					switch ((SetupWay)st.SetupWay)
 					{
-						case SetupWay.Control:
+						case SetupWay.Known:
 							writer.WriteAttributeString("setupType", "既知点設置");
 							break;
 
-						case SetupWay.FreeStation:
+						case SetupWay.Resection:
 							writer.WriteAttributeString("setupType", "後方交会法");
 							break;
 
-						case SetupWay.OtherTsLocalizing:
+						case SetupWay.Localized:
 							writer.WriteAttributeString("setupType", "ローカライゼーションあり");
 							break;
 
-						case SetupWay.SelfTsLocalizing:
+						case SetupWay.Unlocalized:
 							writer.WriteAttributeString("setupType", "ローカライゼーションなし");
 							break;
 
@@ -2517,7 +2503,7 @@ namespace ObveDex.Mobile.DBManager
 
 				// A free station has no known setup point, so no pntName is written for it.
 				// Otherwise the name comes from the coordinate, or failing that from StnPointID.
-				if ((st.CoordID != null) && (st.SetupWay != SetupWay.FreeStation))
+				if ((st.CoordID != null) && (st.SetupWay != SetupWay.Resection))
 				{
 					DbCoordinate coord = DbCoordinate.SearchDB(this, (int)st.CoordID);
 					if (coord != null)
@@ -2525,7 +2511,7 @@ namespace ObveDex.Mobile.DBManager
 						writer.WriteAttributeString("pntName", coord.PointCtrl.PointName);
 					}
 				}
-				else if ((st.CoordID == null) && (st.SetupWay != SetupWay.FreeStation) && (st.StnPointID != null))
+				else if ((st.CoordID == null) && (st.SetupWay != SetupWay.Resection) && (st.StnPointID != null))
 				{
 					DbPointNameControl ptnCtl = DbPointNameControl.SearchDB(this, (int)st.StnPointID);
 					if (ptnCtl != null)
@@ -2540,7 +2526,7 @@ namespace ObveDex.Mobile.DBManager
 					//--臨時BM以外の設置高を出力
 					if (refPntList.Find((refpnt) => { return (refpnt.RefType == RefType.Ref_BM); }) == null)
 					{
-						writer.WriteAttributeString("setHeight", (st.Hi).Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+						writer.WriteAttributeString("setHeight", (st.Hi).Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 					}
 
 					//--設置位置の高さは Zi+HI
@@ -2549,9 +2535,9 @@ namespace ObveDex.Mobile.DBManager
 					if ((st.Ni.HasValue) && (st.Ei.HasValue) && (st.Zi.HasValue))
 					{
 						writer.WriteString(
-							st.Ni.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat) + ' '
-							+ st.Ei.Round(DistanceUnit.m, format.CoordPrecision).ToString(format.CoordFormat) + ' '
-							+ szH.Round(DistanceUnit.m, format.CoordZPrecision).ToString(format.CoordZFormat)
+							st.Ni.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat) + ' '
+							+ st.Ei.Round(DistanceUnit.Meter, format.CoordPrecision).ToString(format.CoordFormat) + ' '
+							+ szH.Round(DistanceUnit.Meter, format.CoordZPrecision).ToString(format.CoordZFormat)
 						);
 					}
 
@@ -2596,7 +2582,7 @@ namespace ObveDex.Mobile.DBManager
                     {
                         DbPointNameControl ptnCtl = DbPointNameControl.SearchDB(this, bsRaw.PointID);
                         writer.WriteAttributeString("pntName", ptnCtl.PointName);
-                        writer.WriteAttributeString("targetHeight", bsRaw.Ht.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+                        writer.WriteAttributeString("targetHeight", bsRaw.Ht.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
                     }
                 }
 
@@ -2607,7 +2593,7 @@ namespace ObveDex.Mobile.DBManager
 					{
 						DbPointNameControl ptnCtl = DbPointNameControl.SearchDB(this, tsRaw.PointID);
 						writer.WriteAttributeString("pntName", ptnCtl.PointName);
-						writer.WriteAttributeString("targetHeight", tsRaw.Ht.Round(DistanceUnit.m, format.DistPrecision).ToString(format.DistFormat));
+						writer.WriteAttributeString("targetHeight", tsRaw.Ht.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat));
 					}
 				}
 				writer.WriteEndElement();

@@ -2380,38 +2380,38 @@ namespace ObveDex.Mobile.DBManager
 					// 標準種別の始点を見つける
 					if (buildFormKanri == null && buildForm != null)
 					{
-						buildForm.Attributes |= (int)AttributePoint.ExceptForOrigin;
+						buildForm.Attributes |= (int)BuildFormAttributesT.Begin;
 						buildForm.UpdateToDB(dbConnection);
 						pntDataList.Clear();
 					}
 					// 標準種別の終点（次の断面に無い）を見つける
 					else if (buildFormKanri != null && buildForm == null)
 					{
-						buildFormKanri.Attributes |= (int)AttributePoint.ExceptForEnd;
+						buildFormKanri.Attributes |= (int)BuildFormAttributesT.End;
 						buildFormKanri.UpdateToDB(dbConnection);
 					}
 					// 最終断面と一致する標準種別を見つける
 					else if (i == xsectList.Count - 1 && buildForm != null)
 					{
-						buildForm.Attributes |= (int)AttributePoint.ExceptForEnd;
+						buildForm.Attributes |= (int)BuildFormAttributesT.End;
 						buildForm.UpdateToDB(dbConnection);
 					}
 					// 途中にあった標準種別テンプレートを見つける
-					else if (buildFormKanri != null && buildForm != null && (buildForm.Attributes & (int)AttributePoint.AssignedThisPoint) > 0)
+					else if (buildFormKanri != null && buildForm != null && (buildForm.Attributes & (int)BuildFormAttributesT.XSectChg) > 0)
 					{
 						// The low three attribute bits are cleared before ExceptForEnd is set, so
 						// the previous form keeps only the end flag among them. Other attribute
 						// bits are kept.
-						buildFormKanri.Attributes = (buildFormKanri.Attributes & ~0x07) | (int)AttributePoint.ExceptForEnd;
+						buildFormKanri.Attributes = (buildFormKanri.Attributes & ~0x07) | (int)BuildFormAttributesT.End;
 						buildFormKanri.UpdateToDB(dbConnection);
-						buildForm.Attributes |= (int)AttributePoint.ExceptForOrigin;
+						buildForm.Attributes |= (int)BuildFormAttributesT.Begin;
 						buildForm.UpdateToDB(dbConnection);
 					}
 
 					// 重複テンプレートがあった場合の処理
 					if (buildFormList.Count > 1)
 					{
-						buildFormList[1].Attributes |= (int)AttributePoint.ExceptForOrigin;
+						buildFormList[1].Attributes |= (int)BuildFormAttributesT.Begin;
 						buildFormList[1].UpdateToDB(dbConnection);
 					}
 
@@ -2476,12 +2476,12 @@ namespace ObveDex.Mobile.DBManager
 			}
 
 			// Forms that carry any AllAnchor bit are never reclassified here.
-			if ((pnt1.buildForm.Attributes & (int)AttributePoint.AllAnchor) == 0)
+			if ((pnt1.buildForm.Attributes & (int)BuildFormAttributesT.EdgeTypeMask) == 0)
 			{
 				// Only the low three bits are rewritten: set to the species-change flag when the
 				// middle section is off the line, and cleared when it is on it.
 				pnt1.buildForm.Attributes = notEquivalent ?
-					(pnt1.buildForm.Attributes & ~0x07) | ((int)AttributePoint.ExceptOfPointForSpeciesBuildForm) :
+					(pnt1.buildForm.Attributes & ~0x07) | ((int)BuildFormAttributesT.Change) :
 					(pnt1.buildForm.Attributes & ~0x07);
 				pnt1.buildForm.UpdateToDB(dbConnection);
 			}
@@ -2702,9 +2702,9 @@ namespace ObveDex.Mobile.DBManager
 						// TK測定→DbTkStation
 						ConvertDbTKMeasure(true, convertData);
 
-						// Only files of JobType.BELLERIO205 are marked with schema 200. All other
+						// Only files of JobType.TSForm2006 are marked with schema 200. All other
 						// old files get 0.
-						oldJobInfo.SchemaVersion = oldJobInfo.JobType == JobType.BELLERIO205 ? 200 : 0;
+						oldJobInfo.SchemaVersion = oldJobInfo.JobType == JobType.TSForm2006 ? 200 : 0;
 						// The converted job counts as newly created now, not at the old file's
 						// creation time.
 						oldJobInfo.JobCreationTime = DateTime.UtcNow;
@@ -2900,8 +2900,8 @@ namespace ObveDex.Mobile.DBManager
 			// 器械点を読み込む
 			List<DbStation> stationRawList = DbStation.GetStationListFromDB(convertData.oldConnection);
 			// 中間点と構成点、種別なしの座標を読み込む
-			List<DbCoordinate> coordReadList = DbCoordinate.SearchDbByType(convertData.oldConnection, StructureType.ElementPnt__IntermediatePnt);
-			List<DbCoordinate> coordReadList2 = DbCoordinate.SearchDbByType(convertData.oldConnection, StructureType.None);
+			List<DbCoordinate> coordReadList = DbCoordinate.SearchDbByType(convertData.oldConnection, PointTypeT.ElementPoint | PointTypeT.IntermediatePoint);
+			List<DbCoordinate> coordReadList2 = DbCoordinate.SearchDbByType(convertData.oldConnection, PointTypeT.Undefined);
 
 			if (convert == false)
 			{
@@ -2931,8 +2931,8 @@ namespace ObveDex.Mobile.DBManager
 			newCoordList = coordReadList;
 
 			// 旧DBの座標を読み直す（古いID）
-			coordReadList = DbCoordinate.SearchDbByType(convertData.oldConnection, StructureType.ElementPnt__IntermediatePnt);
-			coordReadList2 = DbCoordinate.SearchDbByType(convertData.oldConnection, StructureType.None);
+			coordReadList = DbCoordinate.SearchDbByType(convertData.oldConnection, PointTypeT.ElementPoint | PointTypeT.IntermediatePoint);
+			coordReadList2 = DbCoordinate.SearchDbByType(convertData.oldConnection, PointTypeT.Undefined);
 			coordReadList.AddRange(coordReadList2);
 			coordReadList.Sort(CompareCoordID);
 
@@ -2973,11 +2973,11 @@ namespace ObveDex.Mobile.DBManager
 				{
 					if (st.LocalCoordSys == true)
 					{
-						st.SetupWay = SetupWay.WorkFromPlannedCrossSection;
+						st.SetupWay = SetupWay.Local;
 					}
 					else
 					{
-						st.SetupWay = SetupWay.WorkFromTsPlanCoordinates;
+						st.SetupWay = SetupWay.Known;
 					}
 				}
 
@@ -3781,9 +3781,9 @@ namespace ObveDex.Mobile.DBManager
 			int attributeType = 0;
 			foreach (DbBuildForm loop in buildFormOldList)
 			{
-				if ((loop.Attributes & (int)AttributePoint.ExceptForEnd) > 0)
+				if ((loop.Attributes & (int)BuildFormAttributesT.End) > 0)
 				{
-					attributeType |= (int)AttributePoint.ExceptForEnd;
+					attributeType |= (int)BuildFormAttributesT.End;
 				}
 			}
 
@@ -3791,9 +3791,9 @@ namespace ObveDex.Mobile.DBManager
 			{
 				foreach (DbBuildForm loop in buildFormOldList)
 				{
-					if ((loop.Attributes & (int)AttributePoint.ExceptForOrigin) > 0)
+					if ((loop.Attributes & (int)BuildFormAttributesT.Begin) > 0)
 					{
-						attributeType |= (int)AttributePoint.ExceptForOrigin;
+						attributeType |= (int)BuildFormAttributesT.Begin;
 					}
 				}
 			}
@@ -3802,34 +3802,34 @@ namespace ObveDex.Mobile.DBManager
 			{
 				foreach (DbBuildForm loop in buildFormOldList)
 				{
-					if ((loop.Attributes & (int)AttributePoint.ExceptOfPointForSpeciesBuildForm) > 0)
+					if ((loop.Attributes & (int)BuildFormAttributesT.Change) > 0)
 					{
-						attributeType |= (int)AttributePoint.ExceptOfPointForSpeciesBuildForm;
+						attributeType |= (int)BuildFormAttributesT.Change;
 					}
 				}
 			}
 
 			foreach (DbBuildForm loop in buildFormOldList)
 			{
-				if ((attributeType & (int)AttributePoint.ExceptForEnd) > 0)
+				if ((attributeType & (int)BuildFormAttributesT.End) > 0)
 				{
-					if ((loop.Attributes & (int)AttributePoint.ExceptForEnd) == 0)
+					if ((loop.Attributes & (int)BuildFormAttributesT.End) == 0)
 					{
-						loop.Attributes |= (int)AttributePoint.AssignedThisPoint;
+						loop.Attributes |= (int)BuildFormAttributesT.XSectChg;
 					}
 				}
-				else if ((attributeType & (int)AttributePoint.ExceptForOrigin) > 0)
+				else if ((attributeType & (int)BuildFormAttributesT.Begin) > 0)
 				{
-					if ((loop.Attributes & (int)AttributePoint.ExceptForOrigin) > 0)
+					if ((loop.Attributes & (int)BuildFormAttributesT.Begin) > 0)
 					{
-						loop.Attributes |= (int)AttributePoint.AssignedThisPoint;
+						loop.Attributes |= (int)BuildFormAttributesT.XSectChg;
 					}
 				}
-				else if ((attributeType & (int)AttributePoint.ExceptOfPointForSpeciesBuildForm) > 0)
+				else if ((attributeType & (int)BuildFormAttributesT.Change) > 0)
 				{
-					if ((loop.Attributes & (int)AttributePoint.AssignedThisPoint) > 0)
+					if ((loop.Attributes & (int)BuildFormAttributesT.XSectChg) > 0)
 					{
-						loop.Attributes |= (int)AttributePoint.AssignedThisPoint;
+						loop.Attributes |= (int)BuildFormAttributesT.XSectChg;
 					}
 				}
 			}

@@ -324,10 +324,10 @@ namespace ObveDex.Mobile.DBManager
 			// Both ends are rounded to 0.0001 before comparing, and a tolerance of 0.001 is then
 			// allowed past each end. For example, with a start of 100.0 and a length of 50.0, any
 			// value from 99.999 to 150.001 counts as on the line.
-			cumulativeDist = Distance.Round(cumulativeDist, DistanceUnit.Default, 0.0001);
+			cumulativeDist = Distance.Round(cumulativeDist, DistanceUnit.Meter, 0.0001);
 
-			Distance startDist = Distance.Round(this.CumulativeDist, DistanceUnit.Default, 0.0001);
-			Distance endDist = startDist + Distance.Round(this.Length, DistanceUnit.Default, 0.0001);
+			Distance startDist = Distance.Round(this.CumulativeDist, DistanceUnit.Meter, 0.0001);
+			Distance endDist = startDist + Distance.Round(this.Length, DistanceUnit.Meter, 0.0001);
 
 			if (cumulativeDist.HasValue == true)
 			{

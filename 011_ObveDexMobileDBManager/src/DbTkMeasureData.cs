@@ -101,7 +101,7 @@ namespace ObveDex.Mobile.DBManager
             get { return tblTkMeasureDataField.TargetType; }
             set { tblTkMeasureDataField.TargetType = value; }
         }
-        public ObveDex.Mobile.Common.TkSurveyType SurveyType
+        public TkSurveyType SurveyType
         {
             get { return tblTkMeasureDataField.SurveyType; }
             set { tblTkMeasureDataField.SurveyType = value; }
@@ -393,7 +393,7 @@ namespace ObveDex.Mobile.DBManager
             return SearchDB(dbConnection, searchCondition);
         }
 
-        public static List<DbTkMeasureData> SearchDbBySurveyType(DBConnection dbConnection, int stationID, ObveDex.Mobile.Common.TkSurveyType surveyType)
+        public static List<DbTkMeasureData> SearchDbBySurveyType(DBConnection dbConnection, int stationID, TkSurveyType surveyType)
         {
             // The direction point with the lowest DirPntID on the station is always included
             // alongside those of the survey type; TsuikaiNumber 1 always passes, and higher

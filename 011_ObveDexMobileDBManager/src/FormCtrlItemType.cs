@@ -17,5 +17,6 @@ namespace ObveDex.Mobile.DBManager
 		XSectArea,		// 断面積
 		Area,			// 面積
 		TwoPoint,		// ２点間
+		InvalidItem = -1,	// 不正値 (XmlHelper.GetAttrFormCtrlItemType が該当なしで返す値)
 	}
 }

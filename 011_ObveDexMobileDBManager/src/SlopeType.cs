@@ -20,6 +20,8 @@ namespace ObveDex.Mobile.DBManager
 		/// <summary>幅勾配指定（基準勾配で指定）</summary>
 		Width2D = 4,
 		/// <summary>幅勾配で指定</summary>
-		WidthRate = 5
+		WidthRate = 5,
+		/// <summary>不正値 (XmlHelper.GetAttrSlopeType が該当なしで返す値)</summary>
+		Invalid = -1
 	}
 }

@@ -97,7 +97,7 @@ namespace ObveDex.Mobile.DBManager
             catch
             {
                 string commandStr = CreateCommand(sqlcommand.Database);
-                Process.Start(CreateCommand(SqlServerCeCleanPath), commandStr).WaitForExit();
+                Process.Start(SqlServerCeCleanPath, commandStr).WaitForExit();
             }
             return successFlag;
         }

@@ -127,18 +127,18 @@ namespace ObveDex.Mobile.DBManager
 		public XmlOutputFormat(string coordRound, string distRound, char angleSepalateChar)
 		{
 			// 座標書式設定
-			this.coordFormat = Distance.MakeFormatString(DistanceUnit.meter, coordRound);
+			this.coordFormat = Distance.MakeFormatString(DistanceUnit.Meter, coordRound);
 			// double.Parse uses the current culture and throws on null or non-numeric text, so
 			// coordRound must be a plain number string such as "0.001".
 			this.coordPrecision = double.Parse(coordRound);
 
 			// Z座標書式設定
-			this.coordZFormat = Distance.MakeFormatString(DistanceUnit.meter, distRound);
+			this.coordZFormat = Distance.MakeFormatString(DistanceUnit.Meter, distRound);
 			// Z coordinates take their format and precision from distRound, not coordRound.
 			this.coordZPrecision = double.Parse(distRound);
 
 			// 距離書式設定
-			this.distFormat = Distance.MakeFormatString(DistanceUnit.meter, distRound);
+			this.distFormat = Distance.MakeFormatString(DistanceUnit.Meter, distRound);
 			this.distPrecision = double.Parse(distRound);
 
 			// 方向角書式設定
@@ -163,15 +163,15 @@ namespace ObveDex.Mobile.DBManager
 		public XmlOutputFormat(string coordRound, string distRound, char angleSepalateChar, bool outputIntermediatePnt, bool outputMeasurePnt)
 		{
 			// 座標書式設定
-			this.coordFormat = Distance.MakeFormatString(DistanceUnit.meter, coordRound);
+			this.coordFormat = Distance.MakeFormatString(DistanceUnit.Meter, coordRound);
 			this.coordPrecision = double.Parse(coordRound);
 
 			// Z座標書式設定
-			this.coordZFormat = Distance.MakeFormatString(DistanceUnit.meter, distRound);
+			this.coordZFormat = Distance.MakeFormatString(DistanceUnit.Meter, distRound);
 			this.coordZPrecision = double.Parse(distRound);
 
 			// 距離書式設定
-			this.distFormat = Distance.MakeFormatString(DistanceUnit.meter, distRound);
+			this.distFormat = Distance.MakeFormatString(DistanceUnit.Meter, distRound);
 			this.distPrecision = double.Parse(distRound);
 
 			// 方向角書式設定
@@ -196,15 +196,15 @@ namespace ObveDex.Mobile.DBManager
 		public XmlOutputFormat(string coordRound, string distRound, char angleSepalateChar, bool outputIntermediatePnt, bool outputMeasurePnt, SchemaVersion outputSchemaVersion)
 		{
 			// 座標書式設定
-			this.coordFormat = Distance.MakeFormatString(DistanceUnit.meter, coordRound);
+			this.coordFormat = Distance.MakeFormatString(DistanceUnit.Meter, coordRound);
 			this.coordPrecision = double.Parse(coordRound);
 
 			// Z座標書式設定
-			this.coordZFormat = Distance.MakeFormatString(DistanceUnit.meter, distRound);
+			this.coordZFormat = Distance.MakeFormatString(DistanceUnit.Meter, distRound);
 			this.coordZPrecision = double.Parse(distRound);
 
 			// 距離書式設定
-			this.distFormat = Distance.MakeFormatString(DistanceUnit.meter, distRound);
+			this.distFormat = Distance.MakeFormatString(DistanceUnit.Meter, distRound);
 			this.distPrecision = double.Parse(distRound);
 
 			// 方向角書式設定

@@ -167,7 +167,7 @@ namespace ObveDex.Mobile.DBManager
             /// add target item
             /// </summary>
             /// <param name="xSection">add target</param>
-            public void Add(Common.DbXSection xSection)
+            public void Add(DbXSection xSection)
             {
                     if (ListXSection != null && xSection != null)
                     {
@@ -612,14 +612,14 @@ namespace ObveDex.Mobile.DBManager
                 ? "/tsf:TSFormControlData/rgm:CRSs/rgm:CRS"
                 : "/tsf:GTFormControlData/rgm:CRSs/rgm:CRS";
 
-            List<Common.DbCRS> crsList = ConvertCRS(m_dbConnection, m_namespaceMgr, m_xmlDoc, xPathOfDocumentRoot);
+            List<DbCRS> crsList = ConvertCRS(m_dbConnection, m_namespaceMgr, m_xmlDoc, xPathOfDocumentRoot);
             m_ListDbCRS = crsList;
         }
 
         /// <summary>
         /// convert data of Controlpoints in XML to db.
         /// </summary>
-        public List<Common.DbControlPoint> ConvertControlPoints()
+        public List<DbControlPoint> ConvertControlPoints()
         {
             string xPathOfControlPoints = GetSchemaType(m_schemaInfo) == SchemaType.TSFormControlData
                 ? "/tsf:TSFormControlData/tsf:ControlPoints"
@@ -1260,12 +1260,12 @@ namespace ObveDex.Mobile.DBManager
                 XmlNode node = SelectSingleNode(xPath, namespaceMgr, xmlDoc);
                 if (node != null)
                 {
-                    List<Common.DbBenchMark> dbRefPointList = new List<Common.DbBenchMark>();
+                    List<DbBenchMark> dbRefPointList = new List<DbBenchMark>();
                     // Bench marks are stored before control points, but only the control point
                     // list is returned.
                     ConvertBenchMark(dbConnection, namespaceMgr, node);
 
-                    List<Common.DbControlPoint> dbCtrlPointList = new List<Common.DbControlPoint>();
+                    List<DbControlPoint> dbCtrlPointList = new List<DbControlPoint>();
                     return ConvertControlPoint(dbConnection, namespaceMgr, node);
                 }
             }
@@ -1278,21 +1278,21 @@ namespace ObveDex.Mobile.DBManager
         /// <param name="dbConnection">database</param>
         /// <param name="xmlDoc">XmlDocument</param>
         /// <param name="controlPointsNode">target node</param>
-        private static List<Common.DbControlPoint> ConvertControlPoint(DBConnection dbConnection, XmlNamespaceManager namespaceMgr, XmlNode controlPointsNode)
+        private static List<DbControlPoint> ConvertControlPoint(DBConnection dbConnection, XmlNamespaceManager namespaceMgr, XmlNode controlPointsNode)
         {
             if (dbConnection != null && controlPointsNode != null)
             {
                 XmlNodeList nodeList2 = SelectNodes("tsf:ControlPoint", namespaceMgr, controlPointsNode);
                 if (nodeList2 != null)
                 {
-                    List<Common.DbControlPoint> dbCtrlPoints = new List<Common.DbControlPoint>();
+                    List<DbControlPoint> dbCtrlPoints = new List<DbControlPoint>();
 
                     foreach (XmlNode node3 in nodeList2)
                     {
-                        Common.DbControlPoint dbCtrlPoint = new Common.DbControlPoint();
+                        DbControlPoint dbCtrlPoint = new DbControlPoint();
                         dbCtrlPoint.PointCtrl.PointName = XmlHelper.GetAttrString(node3, "name");
                         dbCtrlPoint.CoordValue = XmlHelper.GetAttrCoordinate(node3);
-                        dbCtrlPoint.DataSource = Common.DataSource.Design;
+                        dbCtrlPoint.DataSource = DataSource.Design;
                         dbCtrlPoint.ClassName = XmlHelper.GetAttrString(node3, "class", string.Empty);
                         dbCtrlPoint.Note = XmlHelper.GetAttrString(node3, "note", string.Empty);
                         dbCtrlPoints.Add(dbCtrlPoint);
@@ -1314,21 +1314,21 @@ namespace ObveDex.Mobile.DBManager
         /// <param name="dbConnection">database</param>
         /// <param name="xmlDoc">XmlDocument</param>
         /// <param name="controlPointsNode">target node</param>
-        private static List<Common.DbBenchMark> ConvertBenchMark(DBConnection dbConnection, XmlNamespaceManager namespaceMgr, XmlNode controlPointsNode)
+        private static List<DbBenchMark> ConvertBenchMark(DBConnection dbConnection, XmlNamespaceManager namespaceMgr, XmlNode controlPointsNode)
         {
             if (dbConnection != null && controlPointsNode != null)
             {
                 XmlNodeList nodeList1 = SelectNodes("tsf:BenchMark", namespaceMgr, controlPointsNode);
                 if (nodeList1 != null)
                 {
-                    List<Common.DbBenchMark> dbBenchMarks = new List<Common.DbBenchMark>();
+                    List<DbBenchMark> dbBenchMarks = new List<DbBenchMark>();
 
                     foreach (XmlNode node2 in nodeList1)
                     {
-                        Common.DbBenchMark dbBenchMark = new Common.DbBenchMark();
+                        DbBenchMark dbBenchMark = new DbBenchMark();
                         dbBenchMark.PointCtrl.PointName = XmlHelper.GetAttrString(node2, "name");
                         dbBenchMark.CoordValue = XmlHelper.GetAttrCoordinate(node2);
-                        dbBenchMark.DataSource = Common.DataSource.Design;
+                        dbBenchMark.DataSource = DataSource.Design;
                         dbBenchMark.ClassName = XmlHelper.GetAttrString(node2, "class", string.Empty);
                         dbBenchMark.Note = XmlHelper.GetAttrString(node2, "note", string.Empty);
                         dbBenchMarks.Add(dbBenchMark);
@@ -1396,7 +1396,7 @@ namespace ObveDex.Mobile.DBManager
                 {
                     foreach (XmlNode node3 in nodeList2)
                     {
-                        Common.DbAlignment dbAlign = new Common.DbAlignment();
+                        DbAlignment dbAlign = new DbAlignment();
                         dbAlign.Name = XmlHelper.GetAttrString(node3, "Name");
                         dbAlign.Note = XmlHelper.GetAttrString(node3, "Note", string.Empty);
                         
@@ -1435,8 +1435,8 @@ namespace ObveDex.Mobile.DBManager
             DbHorizontal convHorizontal = ConvertHorizontal(dbConnection, namespaceMgr, alignmentNode, alignmentID, schemaInfo, ref horizontalNode);
             if (convHorizontal != null)
             {
-                List<Common.DbPI> dbPIList = null;
-                List<Common.DbElementPnt> dbElementPntList = null;
+                List<DbPI> dbPIList = null;
+                List<DbElementPnt> dbElementPntList = null;
                 ConvertBrake(dbConnection, namespaceMgr, horizontalNode, aligntID);
 
                 // For the GT format the element points are written before the PIs; for TS it is
@@ -1456,7 +1456,7 @@ namespace ObveDex.Mobile.DBManager
                 {
                     // The element points are needed here because each GmElement refers to its
                     // start and end points by name, and the lookup uses this list.
-                    List<Common.DbGmElement> dbElementList = ConvertGmElement(dbConnection, namespaceMgr, horizontalNode, convHorizontal, dbElementPntList, dbPIList);
+                    List<DbGmElement> dbElementList = ConvertGmElement(dbConnection, namespaceMgr, horizontalNode, convHorizontal, dbElementPntList, dbPIList);
                     if (dbElementList != null && dbElementList.Count > 0)
                     {
                         // The horizontal alignment takes the tangent angle of its first element
@@ -1493,7 +1493,7 @@ namespace ObveDex.Mobile.DBManager
                     SchemaType schemaType = GetSchemaType(schemaInfo);
                     int aligntID = alignmentID;
 
-                    Common.DbHorizontal dbHorizontal = new Common.DbHorizontal();
+                    DbHorizontal dbHorizontal = new DbHorizontal();
                     // The horizontal record uses the alignment ID as its own ID, and the brake, PI
                     // and element point rows use it the same way.
                     dbHorizontal.HorizontalID = aligntID;
@@ -1516,7 +1516,7 @@ namespace ObveDex.Mobile.DBManager
                         dbHorizontal.IntervalMain = XmlHelper.GetAttrDistance(node3, "Main");
                         dbHorizontal.IntervalSub = XmlHelper.GetAttrDistance(node3, "Sub");
                     }
-                    dbHorizontal.InputStat = Common.InputStat.Fixed;
+                    dbHorizontal.InputStat = InputStat.Fixed;
                     dbHorizontal.AddToDB(dbConnection);
 
                     return dbHorizontal;
@@ -1543,7 +1543,7 @@ namespace ObveDex.Mobile.DBManager
 
                     foreach (XmlNode node3 in nodeList2)
                     {
-                        Common.DbBrake dbBrk = new Common.DbBrake();
+                        DbBrake dbBrk = new DbBrake();
                         dbBrk.HorizontalID = horizontalID;
                         dbBrk.BeforStationNO = XmlHelper.GetAttrInt(node3, "BeforeStationNO");
                         dbBrk.BeforAddDist = XmlHelper.GetAttrDistance(node3, "BeforeAddDist");
@@ -1571,23 +1571,23 @@ namespace ObveDex.Mobile.DBManager
         /// <param name="xmlDoc">XmlDocument</param>
         /// <param name="horizontalNode">target node</param>
         /// <param name="horizontalID">current Horizontal ID from tbHorizontal</param>
-        private static List<Common.DbPI> ConvertPI(DBConnection dbConnection, XmlNamespaceManager namespaceMgr, XmlNode horizontalNode, int horizontalID)
+        private static List<DbPI> ConvertPI(DBConnection dbConnection, XmlNamespaceManager namespaceMgr, XmlNode horizontalNode, int horizontalID)
         {
             if (dbConnection != null && horizontalNode != null)
             {
                 XmlNodeList nodeList2 = SelectNodes("rgm:PIs/rgm:PI", namespaceMgr, horizontalNode);
                 if (nodeList2 != null)
                 {
-                    List<Common.DbPI> dbIPs = new List<Common.DbPI>();
+                    List<DbPI> dbIPs = new List<DbPI>();
 
                     foreach (XmlNode node3 in nodeList2)
                     {
-                        Common.DbPI dbIP = new Common.DbPI();
+                        DbPI dbIP = new DbPI();
                         dbIP.PointCtrl.PointName = XmlHelper.GetAttrString(node3, "Name");
                         dbIP.CoordValue = XmlHelper.GetAttrCoordinate(node3);
-                        dbIP.DataSource = Common.DataSource.Design;
+                        dbIP.DataSource = DataSource.Design;
                         dbIP.HorizontalID = horizontalID;
-                        dbIP.IPType = Common.IPType.Normal;
+                        dbIP.IPType = IPType.Normal;
                         dbIP.Note = XmlHelper.GetAttrString(node3, "Note", string.Empty);
                         dbIPs.Add(dbIP);
                     }
@@ -1610,21 +1610,21 @@ namespace ObveDex.Mobile.DBManager
         /// <param name="xmlDoc">XmlDocument</param>
         /// <param name="horizontalNode">target node</param>
         /// <param name="horizontalID">current Horizontal ID from DbAlignment</param>
-        private static List<Common.DbElementPnt> ConvertElementPnt(DBConnection dbConnection, XmlNamespaceManager namespaceMgr, XmlNode horizontalNode, int horizontalID)
+        private static List<DbElementPnt> ConvertElementPnt(DBConnection dbConnection, XmlNamespaceManager namespaceMgr, XmlNode horizontalNode, int horizontalID)
         {
             if (dbConnection != null && horizontalNode != null)
             {
                 XmlNodeList nodeList2 = SelectNodes("rgm:ElementPnts/rgm:ElementPnt", namespaceMgr, horizontalNode);
                 if (nodeList2 != null)
                 {
-                    List<Common.DbElementPnt> dbElementPnts = new List<Common.DbElementPnt>();
+                    List<DbElementPnt> dbElementPnts = new List<DbElementPnt>();
 
                     foreach (XmlNode node3 in nodeList2)
                     {
-                        Common.DbElementPnt dbElemPnt = new Common.DbElementPnt();
+                        DbElementPnt dbElemPnt = new DbElementPnt();
                         dbElemPnt.PointCtrl.PointName = XmlHelper.GetAttrString(node3, "Name");
                         dbElemPnt.CoordValue = XmlHelper.GetAttrCoordinate(node3);
-                        dbElemPnt.DataSource = Common.DataSource.Design;
+                        dbElemPnt.DataSource = DataSource.Design;
                         dbElemPnt.HorizontalID = horizontalID;
                         dbElemPnt.Note = XmlHelper.GetAttrString(node3, "Note", string.Empty);
                         dbElementPnts.Add(dbElemPnt);
@@ -1661,7 +1661,7 @@ namespace ObveDex.Mobile.DBManager
 
                 foreach (XmlNode node3 in nodeList2)
                 {
-                    Common.DbGmElement dbGmElem = new Common.DbGmElement();
+                    DbGmElement dbGmElem = new DbGmElement();
                     dbGmElem.HorizontalID = horizontal.HorizontalID;
                     dbGmElem.CumulativeDist = cumulativeDist;
                     dbGmElem.ElementName = XmlHelper.GetAttrString(node3, "Name");
@@ -1704,7 +1704,7 @@ namespace ObveDex.Mobile.DBManager
                     {
                         // A PI reference is required only when the alignment is defined by the PI
                         // method.
-                        if (horizontal.Method == HorizontalMethod.PI)
+                        if (horizontal.Method == HorizontalMethod.IPCoord)
                         {
                             throw (new XmlException("No reference PI."));
                         }
@@ -1795,7 +1795,7 @@ namespace ObveDex.Mobile.DBManager
                         straightLine.CalcLineParameters(startPnt.CoordValue, endPnt.CoordValue, false);
                         gmElem.LineType = straightLine.LineType;
                         gmElem.Length = straightLine.Length;
-                        gmElem.TangentAngle = straightLine.TangentLineAngle = straightLine.CalcTangentLineAngle(startPnt.CoordValue, endPnt.CoordValue);
+                        gmElem.TangentAngle = straightLine.TangentLineAngle = straightLine.CalcTangentLineAngle(startPnt.CoordValue, endPnt.CoordValue, Distance.Zero);
                         break;
 
                     case "Curve":			// curve
@@ -1805,7 +1805,7 @@ namespace ObveDex.Mobile.DBManager
                         gmElem.Direction = curveLine.Direction;
                         gmElem.R1 = curveLine.Radius;
                         gmElem.Length = curveLine.Length;
-                        gmElem.TangentAngle = curveLine.TangentLineAngle = curveLine.CalcTangentLineAngle(startPnt.CoordValue, endPnt.CoordValue);
+                        gmElem.TangentAngle = curveLine.TangentLineAngle = curveLine.CalcTangentLineAngle(startPnt.CoordValue, endPnt.CoordValue, Distance.Zero);
                         break;
 
                     case "Clothoid":		// clothoid
@@ -1817,7 +1817,7 @@ namespace ObveDex.Mobile.DBManager
                         gmElem.R2 = clothoidLine.EndRadius;
                         gmElem.A = clothoidLine.A;
                         gmElem.Length = clothoidLine.Length;
-                        gmElem.TangentAngle = clothoidLine.TangentLineAngle = clothoidLine.CalcTangentLineAngle(startPnt.CoordValue, endPnt.CoordValue);
+                        gmElem.TangentAngle = clothoidLine.TangentLineAngle = clothoidLine.CalcTangentLineAngle(startPnt.CoordValue, endPnt.CoordValue, Distance.Zero);
                         break;
 
                     default:
@@ -1836,7 +1836,7 @@ namespace ObveDex.Mobile.DBManager
         /// <param name="xmlDoc">XmlDocument</param>
         /// <param name="horizontalNode">target node</param>
         /// <param name="dbHorizontal">current Horizontal Data from DataBase</param>
-        private static List<Common.DbIntermediatePnt> ConvertIntermediatePnt(DBConnection dbConnection, XmlNamespaceManager namespaceMgr, XmlNode horizontalNode, Common.DbHorizontal horizontal)
+        private static List<DbIntermediatePnt> ConvertIntermediatePnt(DBConnection dbConnection, XmlNamespaceManager namespaceMgr, XmlNode horizontalNode, DbHorizontal horizontal)
         {
             if (dbConnection != null && horizontalNode != null && horizontal != null)
             {
@@ -1849,11 +1849,11 @@ namespace ObveDex.Mobile.DBManager
 
                     foreach (XmlNode node3 in nodeList2)
                     {
-                        Common.DbIntermediatePnt dbMidPnt = new Common.DbIntermediatePnt();
+                        DbIntermediatePnt dbMidPnt = new DbIntermediatePnt();
                         Distance cumulativeDist = XmlHelper.GetAttrDistance(node3, "CumulativeDist");
                         dbMidPnt.PointCtrl.PointName = CreatePalingPointName(dbConnection, horizontal, cumulativeDist, 0, brakeList);
                         dbMidPnt.CoordValue = new Coordinate();
-                        dbMidPnt.DataSource = Common.DataSource.Design;
+                        dbMidPnt.DataSource = DataSource.Design;
                         dbMidPnt.HorizontalID = horizontal.HorizontalID;
                         dbMidPnt.CumulativeDist = cumulativeDist;
                         dbMidPnt.TangentAngle = Angle.DataEmpty;
@@ -1921,7 +1921,7 @@ namespace ObveDex.Mobile.DBManager
 
                     foreach (XmlNode node3 in nodeList2)
                     {
-                        Common.DbVertical dbVertical = new Common.DbVertical();
+                        DbVertical dbVertical = new DbVertical();
                         dbVertical.AlignmentID = alignmentID;
                         dbVertical.Name = XmlHelper.GetAttrString(node3, "Name");
                         dbVertical.CumulativeDist = XmlHelper.GetAttrDistance(node3, "CumulativeDist");
@@ -2305,7 +2305,7 @@ namespace ObveDex.Mobile.DBManager
                     }
 
                     dbXSection.XSectionName2 = XmlHelper.GetAttrString(xSectNode, "name", string.Empty);
-                    dbXSection.DirectionAngle2 = XmlHelper.GetAttrAngle(xSectNode, "directionAngle");
+                    dbXSection.DirectionAngle2 = XmlHelper.GetAttrAngle(xSectNode, "directionAngle", null);
 
                     string targetPnt = XmlHelper.GetAttrString(xSectNode, "targetPntID");
                     if (!string.IsNullOrEmpty(targetPnt))
@@ -2332,7 +2332,7 @@ namespace ObveDex.Mobile.DBManager
                     dbXSection.XSectChg = XmlHelper.GetAttrBool(xSectNode, "xSectChg");
                     dbXSection.ControlSect = XmlHelper.GetAttrBool(xSectNode, "controlSect");
                     dbXSection.XSectionName = XmlHelper.GetAttrString(xSectNode, "name", string.Empty);
-                    dbXSection.DirectionAngle = XmlHelper.GetAttrAngle(xSectNode, "directionAngle");
+                    dbXSection.DirectionAngle = XmlHelper.GetAttrAngle(xSectNode, "directionAngle", null);
                     dbXSection.Attributes = attributes;
                     dbXSection.TargetPntID = null;
 
@@ -2607,9 +2607,9 @@ namespace ObveDex.Mobile.DBManager
                             {
                                 // A begin-form mark on a section that is not a section change is
                                 // turned into LandscapeNotFormed for GT files.
-                                if (((listResult[0].Attributes & XSectionAttribute.BeginBuildForm) > 0) && (xSection.XSectChg == false))
+                                if (((listResult[0].Attributes & BuildFormAttributesT.Begin) > 0) && (xSection.XSectChg == false))
                                 {
-                                    return XSectionAttribute.LandscapeNotFormed;
+                                    return BuildFormAttributesT.Change;
                                 }
 
                                 return listResult[0].Attributes;
@@ -3148,7 +3148,7 @@ namespace ObveDex.Mobile.DBManager
                         Distance z = coord.Length > 2 && !string.IsNullOrEmpty(coord[2]) ? Distance.Parse(coord[2]) : Distance.DataEmpty;
                         dbPnt.CoordValue = new Coordinate((double)Distance.Parse(coord[0]), (double)Distance.Parse(coord[1]), (double)z);
                         dbPnt.DataSource = DataSource.Design;
-                        dbPnt.PointType = PointTypeFlag.RefentPnt;
+                        dbPnt.PointType = PointTypeT.XSectionRefPoint;
                         dbPnt.RecordedFunction = RecordedFunction.Other;
 						listDbPnt.Add(dbPnt);
                     }
@@ -3261,7 +3261,7 @@ namespace ObveDex.Mobile.DBManager
                 // For each buldform
                 // If the connection required section change is judged
                 //      the case of  the composed point of the "XsectChgPnt" attribute is shot
-                if (xsecChg == false || (dbBuildForm.Attributes & XSectionAttribute.XSectChg) != 0)
+                if (xsecChg == false || (dbBuildForm.Attributes & BuildFormAttributesT.XSectChg) != 0)
                 {
                     dbComposedPnt = DbComposedPnt_SearchDbByCPCode(listComposedPnt, dbBuildForm.BuildFormID, code);
                     if (dbComposedPnt != null)
@@ -4079,19 +4079,19 @@ namespace ObveDex.Mobile.DBManager
                     if ( 1 == listData.Count)
                     {
                         List<BuildFormAnalyzeItem> tmp = listData[i].ListBuildForm;
-                        SetAttributes(XSectionAttribute.BeginBuildForm | XSectionAttribute.EndBuildForm, ref tmp);
+                        SetAttributes(BuildFormAttributesT.Begin | BuildFormAttributesT.End, ref tmp);
                         listData[i].ListBuildForm = tmp;
                     }
                     else if (i == 0)
                     {
                         List<BuildFormAnalyzeItem> tmp = listData[i].ListBuildForm;
-                        SetAttributes(XSectionAttribute.BeginBuildForm, ref tmp);
+                        SetAttributes(BuildFormAttributesT.Begin, ref tmp);
                         listData[i].ListBuildForm = tmp;
                     }
                     else if (i == listData.Count - 1)
                     {
                         List<BuildFormAnalyzeItem> tmp = listData[i].ListBuildForm;
-                        SetAttributes(XSectionAttribute.EndBuildForm, ref tmp);
+                        SetAttributes(BuildFormAttributesT.End, ref tmp);
                         listData[i].ListBuildForm = tmp;
                     }
                     else if ((1 <= i) && (i < listData.Count - 1))
@@ -4123,7 +4123,7 @@ namespace ObveDex.Mobile.DBManager
                     }
                     else
                     {
-                        AnalyzeAttributesBegin(XSectionAttribute.BeginBuildForm, i, ref dataCurrent);
+                        AnalyzeAttributesBegin(BuildFormAttributesT.Begin, i, ref dataCurrent);
                     }
                 }
             }
@@ -4143,7 +4143,7 @@ namespace ObveDex.Mobile.DBManager
                     && dataEnd.ListBuildForm[i].XSectChg == true)
                 {
                     List<BuildFormAnalyzeItem> tmp = dataCurrent.ListBuildForm;
-                    SetAttributes(XSectionAttribute.EndBuildForm, ref tmp, i);
+                    SetAttributes(BuildFormAttributesT.End, ref tmp, i);
                     dataCurrent.ListBuildForm = tmp;
                     return;
                 }
@@ -4198,7 +4198,7 @@ namespace ObveDex.Mobile.DBManager
                             || Math.Abs((cmpCum.H - z)) > 0.001)
                         {
                             List<BuildFormAnalyzeItem> tmp = dataCurrent.ListBuildForm;
-                            SetAttributes(XSectionAttribute.LandscapeNotFormed, ref tmp, i);
+                            SetAttributes(BuildFormAttributesT.Change, ref tmp, i);
                             dataCurrent.ListBuildForm = tmp;
                             break;
                         }
@@ -4222,10 +4222,10 @@ namespace ObveDex.Mobile.DBManager
                 {
                     // A section-change item always gets BeginBuildForm and XSectChg on top of the
                     // attributes passed in.
-                    attributes = ((attributes & XSectionAttribute.BeginBuildForm) > 0
-                            ? attributes : attributes | XSectionAttribute.BeginBuildForm);
+                    attributes = ((attributes & BuildFormAttributesT.Begin) > 0
+                            ? attributes : attributes | BuildFormAttributesT.Begin);
 
-                    list[index].Attributes = list[index].Attributes | attributes | XSectionAttribute.XSectChg;
+                    list[index].Attributes = list[index].Attributes | attributes | BuildFormAttributesT.XSectChg;
                 }
                 else
                 {
@@ -4578,7 +4578,7 @@ namespace ObveDex.Mobile.DBManager
 			{
                 // Files of version 3.0 or lower match any form at the section, while newer files
                 // also need the name and the section-change flag to match.
-                if (version <= 300 || (build.Name == buildFormName && (!controlSect || (build.Attributes & XSectionAttribute.XSectChg) != 0)))
+                if (version <= 300 || (build.Name == buildFormName && (!controlSect || (build.Attributes & BuildFormAttributesT.XSectChg) != 0)))
                 {
                     found = build;
 
@@ -4778,7 +4778,7 @@ namespace ObveDex.Mobile.DBManager
                     , (double)Distance.Parse(tmpSplit[1]), (double)Distance.Parse(tmpSplit[2]));
 
                 dbCoord.PointType = (importMsrCoordiante == true)
-                    ? PointTypeFlag.MsrPntAsMsr : PointTypeFlag.MsrPntAsDesign;
+                    ? PointTypeT.MeasurePoint : (PointTypeT.MeasurePoint | PointTypeT.InvisiblePoint);
                 dbCoord.DataSource = DataSource.Measure;
                 dbCoord.RecordedFunction = RecordedFunction.FormControl;
                 dbCoord.AddToDB(dbConnection);
@@ -4892,15 +4892,15 @@ namespace ObveDex.Mobile.DBManager
                     if (position.Name.Contains("SurveyPosition"))
                     {
                         // A free-station origin takes no coordinates from a stored point.
-                        if (station.SetupWay != Common.SetupWay.FreeStationOrigin)
+                        if (station.SetupWay != Common.SetupWay.Resection)
                         {
                             string pointName = XmlHelper.GetAttrString(position, "pntName");
                             if (!string.IsNullOrEmpty(pointName))
                             {
-                                List<Common.DbCoordinate> coordList = DbCoordinate.SearchDbByNameAndType(dbConnection, pointName, Common.PointTypeFlag.Measurement);
+                                List<DbCoordinate> coordList = DbCoordinate.SearchDbByNameAndType(dbConnection, pointName, PointTypeT.MeasurePoint);
                                 if (coordList != null && coordList.Count > 0)
                                 {
-                                    Common.DbCoordinate dbCoor = new Common.DbCoordinate();
+                                    DbCoordinate dbCoor = new DbCoordinate();
                                     dbCoor = coordList[0];
                                     station.Ni = dbCoor.CoordValue.N;
                                     station.Ei = dbCoor.CoordValue.E;
@@ -4957,7 +4957,7 @@ namespace ObveDex.Mobile.DBManager
                 int i = 0;
                 foreach (XmlNode node3 in nodeList2)
                 {
-                    Common.DbStationRefPnt refPnt = new Common.DbStationRefPnt();
+                    DbStationRefPnt refPnt = new DbStationRefPnt();
                     refPnt.RefType = XmlHelper.GetAttrRefType(node3, "refType");
                     string targetName = XmlHelper.GetAttrString(node3, "pntName");
                     Distance targetHeight = XmlHelper.GetAttrDistance(node3, "targetHeight");
@@ -4966,12 +4966,12 @@ namespace ObveDex.Mobile.DBManager
                     // observations.
                     if (i == 0)
                     {
-                        Common.DbBSRawData bs = DbBSRawData_AddToDB(dbConnection, targetName, targetHeight, ref station);
+                        DbBSRawData bs = DbBSRawData_AddToDB(dbConnection, targetName, targetHeight, ref station);
                         refPnt.BSRawID = bs.BSRawID;
                     }
                     else
                     {
-                        Common.DbTSRawData tsRaw = DbTSRawData_AddToDB(dbConnection, targetName, targetHeight, station.StationID);
+                        DbTSRawData tsRaw = DbTSRawData_AddToDB(dbConnection, targetName, targetHeight, station.StationID);
                         refPnt.TSRawID = tsRaw.TSRawID;
                     }
                     refPnt.StationID = station.StationID;
@@ -4998,7 +4998,7 @@ namespace ObveDex.Mobile.DBManager
                 data.Ht = targetHeight;
                 if (!string.IsNullOrEmpty(pntName))
                 {
-                    List<Common.DbCoordinate> coordList = DbCoordinate.SearchDbByNameAndType(dbConnection, pntName, Common.PointTypeFlag.Measurement);
+                    List<DbCoordinate> coordList = DbCoordinate.SearchDbByNameAndType(dbConnection, pntName, PointTypeT.MeasurePoint);
                     if (coordList != null && coordList.Count > 0)
                     {
                         data.PointID = coordList[0].PointCtrl.PointID;
@@ -5032,7 +5032,7 @@ namespace ObveDex.Mobile.DBManager
                 data.Ht = targetHeight;
                 if (!string.IsNullOrEmpty(pntName))
                 {
-                    List<Common.DbCoordinate> coordList = DbCoordinate.SearchDbByNameAndType(dbConnection, pntName, Common.PointTypeFlag.Measurement);
+                    List<DbCoordinate> coordList = DbCoordinate.SearchDbByNameAndType(dbConnection, pntName, PointTypeT.MeasurePoint);
                     if (coordList != null && coordList.Count > 0)
                     {
                         data.PointID = coordList[0].PointCtrl.PointID;

@@ -170,7 +170,7 @@ namespace ObveDex.Mobile.DBManager
 					// Unlike the other typed readers, an empty attribute is still handed to
 					// Angle.Parse instead of returning the default, and the text is always read in
 					// DEGMMSS form.
-					return Angle.Parse(xmlAttribute.Value, AngleUnit.DEGMMSS);
+					return Angle.Parse(xmlAttribute.Value, AngleUnit.DMS);
 				}
 			}
             return defaultValue;
@@ -380,11 +380,11 @@ namespace ObveDex.Mobile.DBManager
 				switch (s)
 				{
 					case "2級TS":
-						return EquipmentType.TS02;
+						return EquipmentType.Class2;
 					case "3級TS":
-						return EquipmentType.TS03;
+						return EquipmentType.Class3;
 					case "RTK-GNSS":
-						return EquipmentType.GPS001;
+						return EquipmentType.RTK_GNSS;
 				}
 			}
             return (EquipmentType)(-1);
@@ -404,13 +404,13 @@ namespace ObveDex.Mobile.DBManager
 				switch (s)
 				{
 					case "既知点設置":
-						return SetupWay.KnownPoint;
+						return SetupWay.Known;
 					case "後方交会法":
-						return SetupWay.DoubleRef;
+						return SetupWay.Resection;
 					case "ローカライゼーションあり":
-						return SetupWay.Loc;
+						return SetupWay.Localized;
 					case "ローカライゼーションなし":
-						return SetupWay.NoLoc;
+						return SetupWay.Unlocalized;
 				}
 			}
 			return (SetupWay)(-1);

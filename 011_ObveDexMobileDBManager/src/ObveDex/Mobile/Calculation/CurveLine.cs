@@ -131,8 +131,8 @@ namespace ObveDex.Mobile.Calculation
         public override Angle CalcTangentLineAngle(Coordinate bc, Coordinate ec, Distance li)
         {
             Angle dA = bc.CalcDirectionAngle(ec);
-            Angle aA = lengthField / ((Distance)2 * radiusField);
-            Angle al = li / ((Distance)2 * radiusField);
+            Angle aA = (Angle)(lengthField / ((Distance)2 * radiusField));
+            Angle al = (Angle)(li / ((Distance)2 * radiusField));
             Double dir = directionField == DirectionType.CW ? 1 : -1;
             // The tangent at the start differs from the chord direction by half the total central
             // angle, and each unit of distance turns the tangent by 1/R. Here (aA - 2·al) equals

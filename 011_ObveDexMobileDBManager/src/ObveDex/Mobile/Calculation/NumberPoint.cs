@@ -516,15 +516,15 @@ namespace ObveDex.Mobile.Calculation
 		{
 			// The display style and unit are read from the registry on every call, so a changed
 			// setting affects the next label without rebuilding this object.
-			PointDspStyle pointDspStyle = (PointDspStyle)((int)RegistryMgr.GetValue("Project", "PointDspStyle", (int)PointDspStyle.NormalDist));
-			DistanceUnit currentUnit = (DistanceUnit)RegistryMgr.GetValue(@"Settings\Unit", "Distance", (int)DistanceUnit.Meters);
+			PointDspStyle pointDspStyle = (PointDspStyle)((int)RegistryMgr.GetValue("Project", "PointDspStyle", (int)PointDspStyle.NO_AddDist));
+			DistanceUnit currentUnit = (DistanceUnit)RegistryMgr.GetValue(@"Settings\Unit", "Distance", (int)DistanceUnit.Meter);
 			double roundValue = 0.001;
 			string distanceFormatString = Distance.MakeFormatString(currentUnit, roundValue.ToString());
 			string result = null;
 
 			switch (pointDspStyle)
 			{
-				case PointDspStyle.NormalDist: // 通常
+				case PointDspStyle.NO_AddDist: // 通常
 					Distance round = Distance.Round(addDist, currentUnit, roundValue);
 					// A negative added distance already carries its minus sign, so no "+" is
 					// inserted.
@@ -550,10 +550,10 @@ namespace ObveDex.Mobile.Calculation
 					#region 単位変換
 					switch (currentUnit)
 					{
-						case DistanceUnit.iFeet:
+						case DistanceUnit.IFeet:
 							dbcumulativeDist = cumulativeDist.ToIFeet();
 							break;
-						case DistanceUnit.uFeet:
+						case DistanceUnit.UFeet:
 							dbcumulativeDist = cumulativeDist.ToUFeet();
 							break;
 					}
@@ -633,7 +633,7 @@ namespace ObveDex.Mobile.Calculation
 			{
 				// All distance comparisons and results in this class are rounded to 0.001 in
 				// metres, whatever display unit is chosen.
-				return Distance.Round(input, DistanceUnit.Meters, 0.001);
+				return Distance.Round(input, DistanceUnit.Meter, 0.001);
 			}
 		}
 	}

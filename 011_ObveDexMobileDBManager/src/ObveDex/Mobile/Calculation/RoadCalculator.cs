@@ -127,7 +127,7 @@ namespace ObveDex.Mobile.Calculation
                         double arcDeflectionAngle = (cumulativeDist - circle.CumulativeDist) / (2d * circle.Radius);
                         // Left-hand curves use +1 and right-hand curves use -1, so one formula
                         // serves both turning directions.
-                        double circleReverseSign = (circle.Direction == DirectionType.Left) ? 1 : -1;
+                        double circleReverseSign = (circle.Direction == DirectionType.CCW) ? 1 : -1;
                         n = startPnt.CoordValue.N;
                         e = startPnt.CoordValue.E;
                         // φ－(β－θ) [SL]or[SR]
@@ -170,7 +170,7 @@ namespace ObveDex.Mobile.Calculation
                             oldRadius = Clothoid.EndRadius;
                             newOrigin = startPnt.CoordValue;
                             newRadius = Clothoid.StartRadius;
-                            oldDirection = (Clothoid.Direction == DirectionType.Left) ? DirectionType.Right : DirectionType.Left;
+                            oldDirection = (Clothoid.Direction == DirectionType.CCW) ? DirectionType.CW : DirectionType.CCW;
                             offset *= -1;   // 偏心距離反転
 
                             // Measured from the swapped start, so a point 10 m into a 60 m spiral
@@ -179,7 +179,7 @@ namespace ObveDex.Mobile.Calculation
 
                             revScale = true;
                         }
-                        double circleReverseSign1 = (oldDirection == DirectionType.Left) ? 1 : -1;
+                        double circleReverseSign1 = (oldDirection == DirectionType.CCW) ? 1 : -1;
                         double A2 = Clothoid.A * Clothoid.A;
                         // 旧円があるベクトル
                         if (oldRadius != 0)
