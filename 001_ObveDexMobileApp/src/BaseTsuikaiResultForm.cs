@@ -162,7 +162,7 @@ namespace ObveDex.Mobile.App
                     // slash.
                     SetViewCtrlH();
                     TsuikaiResultData result = new TsuikaiResultData();
-                    result.KanKubun = TkSurveyType.Hosha;
+                    result.KanKubun = TkSurveyType.Radial;
                     SetTuiKakusa(result);
                     break;
             }
@@ -624,13 +624,13 @@ namespace ObveDex.Mobile.App
             labelTopMessage.Text += "(";
             switch (result.KanKubun)
             {
-                case TkSurveyType.Takaku:
+                case TkSurveyType.Traverse:
                     labelTopMessage.Text += Properties.Resources.Takaku;
                     break;
-                case TkSurveyType.Kyokai:
+                case TkSurveyType.Brder:
                     labelTopMessage.Text += Properties.Resources.Kyokai;
                     break;
-                case TkSurveyType.Hosha:
+                case TkSurveyType.Radial:
                     labelTopMessage.Text += Properties.Resources.Hosha;
                     break;
             }

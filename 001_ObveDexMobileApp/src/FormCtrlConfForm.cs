@@ -188,7 +188,7 @@ namespace ObveDex.Mobile.App
                 switch (m_ItemType)
                 {
                     case FormCtrlItemType.NONE:
-                    case FormCtrlItemType.Slope: //法長
+                    case FormCtrlItemType.SlopeLength: //法長
                     case FormCtrlItemType.Thickness: //'- 厚さ計測値
                     case FormCtrlItemType.Width:
                         //'- 構造物の中心線からの距離(座標軸を通すもの)
@@ -210,7 +210,7 @@ namespace ObveDex.Mobile.App
 
                     case FormCtrlItemType.Height:
                     case FormCtrlItemType.KousakubutsuStop: // '- 工作物の天端
-                    case FormCtrlItemType.XSectionArea:
+                    case FormCtrlItemType.XSectArea:
                         m_Data.GetCtrlItems(m_ItemType, m_TargetList, ref this.comboBox_CtlItems, ref this.comboBox_SvyPoint, ref this.comboBox_RefPoint, m_CadDraw);
                         this.comboBox_SvyPoint.SetIconVisible(true);
                         this.label_SvyPoint.Visible = true;
@@ -640,11 +640,11 @@ namespace ObveDex.Mobile.App
         {
             //- 起工測量表示と管理点表示のTEXTの文字配列
             targetType = new FormCtrlItemType[10];
-            targetType[0] = FormCtrlItemType.Slope;
+            targetType[0] = FormCtrlItemType.SlopeLength;
             targetType[1] = FormCtrlItemType.KousakubutsuStop;
             targetType[2] = FormCtrlItemType.Height;
             targetType[3] = FormCtrlItemType.Thickness;
-            targetType[4] = FormCtrlItemType.XSectionArea;
+            targetType[4] = FormCtrlItemType.XSectArea;
             targetType[5] = FormCtrlItemType.Area;
             targetType[6] = FormCtrlItemType.Width;
             targetType[7] = FormCtrlItemType.Depth;

@@ -332,7 +332,7 @@ namespace ObveDex.Mobile.App
 
 				// The cross-section area draws several selection lines, and the other types draw
 				// one, so the matching erase is used.
-				if (m_ItemType == FormCtrlItemType.XSecArea)
+				if (m_ItemType == FormCtrlItemType.XSectArea)
 				{
 					m_Data.EraseSelectLines(m_CadDraw);
 				}
@@ -349,17 +349,17 @@ namespace ObveDex.Mobile.App
 						this.ButtonEnabled = true;
 						m_Data.GetCtrlItems(m_ItemType, m_TargetList, ref comboBox_CtlItems, ref comboBox_SvyPoint, ref comboBox_RefPoint, m_CadDraw);
 						break;
-					case FormCtrlItemType.Slope:
+					case FormCtrlItemType.SlopeLength:
 					case FormCtrlItemType.Width:
 					case FormCtrlItemType.Length:
 					case FormCtrlItemType.Depth:
-					case FormCtrlItemType.XSecArea:
+					case FormCtrlItemType.XSectArea:
 					case FormCtrlItemType.SectionArea:
 						m_Data.GetCtrlItems(m_ItemType, m_TargetList, ref comboBox_CtlItems, ref comboBox_SvyPoint, ref comboBox_RefPoint, m_CadDraw);
 						break;
 					// Two-point mode hides the item combo and switches to separate reference and
 					// survey point combos sharing its position.
-					case FormCtrlItemType.Twopoints:
+					case FormCtrlItemType.TwoPoint:
 						m_Data.GetCtrlItems(m_ItemType, m_TargetList, ref comboBox_CtlItems, ref comboBox_SvyPoint, ref comboBox_RefPoint, m_CadDraw);
 						this.comboBox_CtlItems.SetIconVisible(false);
 						this.SetComboBox_SvyRefVisible();
@@ -537,10 +537,10 @@ namespace ObveDex.Mobile.App
 
 			switch (m_ItemType)
 			{
-				case FormCtrlItemType.Slope:
+				case FormCtrlItemType.SlopeLength:
 				case FormCtrlItemType.Width:
 				case FormCtrlItemType.Depth:
-				case FormCtrlItemType.Twopoints:
+				case FormCtrlItemType.TwoPoint:
 					m_Data.DeleteSelectIcon(m_CadDraw);
 					break;
 				case FormCtrlItemType.Allpoints:
@@ -553,7 +553,7 @@ namespace ObveDex.Mobile.App
 						this.ButtonEnabled = existFormCtrl;
 					}
 					break;
-				case FormCtrlItemType.XSecArea:
+				case FormCtrlItemType.XSectArea:
 					m_Data.DrawSelectIcon(m_CadDraw, this.FormCtrlMapSelectData, currentPnt);
 					break;
 			}
@@ -655,7 +655,7 @@ namespace ObveDex.Mobile.App
 		}
 		private void svyPoint_XSectionControl()
 		{
-			if (m_ItemType == FormCtrlItemType.Twopoints)
+			if (m_ItemType == FormCtrlItemType.TwoPoint)
 			{
 				ComposedPoint cmpPnt = FindComposedPointFromComboBoxIndex(this.comboBox_SvyPoint, m_Data.ListIndexSvy, m_Data.XSection);
 				if (cmpPnt != null)
@@ -730,7 +730,7 @@ namespace ObveDex.Mobile.App
 		{
 			try
 			{
-				if (m_ItemType == FormCtrlItemType.Twopoints)
+				if (m_ItemType == FormCtrlItemType.TwoPoint)
 				{
 					ComposedPoint cmpPnt = FindComposedPointFromComboBoxIndex(this.comboBox_RefPoint, m_Data.ListIndexRef, m_Data.XSection);
 					if (cmpPnt != null)
@@ -969,11 +969,11 @@ namespace ObveDex.Mobile.App
 			targetType = new FormCtrlItemType[] {
 				FormCtrlItemType.Height,	// 高さ
 				FormCtrlItemType.Width,		// 幅	
-				FormCtrlItemType.Slope,		// 法長
+				FormCtrlItemType.SlopeLength,		// 法長
 				FormCtrlItemType.Thickness,	// 厚さ	
 				FormCtrlItemType.Depth,	//  深さ
-				FormCtrlItemType.XSecArea,// 断面(面積)
-				FormCtrlItemType.Twopoints	// 任意点
+				FormCtrlItemType.XSectArea,// 断面(面積)
+				FormCtrlItemType.TwoPoint	// 任意点
 			};
 		}
 		/// <summary>
@@ -1031,9 +1031,9 @@ namespace ObveDex.Mobile.App
 				}
 			}
 			//任意点は管理対象に関係なく常に表示
-			AddComboBoxCtlTarget(data, FormCtrlItemType.Twopoints, measured, ref comboBox_CtlTarget);
+			AddComboBoxCtlTarget(data, FormCtrlItemType.TwoPoint, measured, ref comboBox_CtlTarget);
 			//管理対象の順番を統一(RecordFormCtrlで使う)
-			itemTypeList.Add(FormCtrlItemType.Twopoints);
+			itemTypeList.Add(FormCtrlItemType.TwoPoint);
 		}
 		static internal bool AddComboBoxCtlTarget(RecordModuleData data, FormCtrlItemType targetType, bool flag, ref ComboBoxString comboBox_CtlTarget)
 		{
@@ -1061,15 +1061,15 @@ namespace ObveDex.Mobile.App
 					return RecordResource.List_Height;
 				case FormCtrlItemType.Length:
 					return RecordResource.List_Length;
-				case FormCtrlItemType.Slope:
+				case FormCtrlItemType.SlopeLength:
 					return RecordResource.List_Slope;
 				case FormCtrlItemType.Thickness:
 					return RecordResource.List_Thickness;
-				case FormCtrlItemType.Twopoints:
+				case FormCtrlItemType.TwoPoint:
 					return "2点間<任意点>";
 				case FormCtrlItemType.Width:
 					return RecordResource.List_Width;
-				case FormCtrlItemType.XSecArea:
+				case FormCtrlItemType.XSectArea:
 					return RecordResource.List_XSectArea;
 				default:
 					return string.Empty;

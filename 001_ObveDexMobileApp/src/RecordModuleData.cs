@@ -3297,7 +3297,7 @@ namespace ObveDex.Mobile.App
 				case FormCtrlItemType.Width:
 					typeSurvey = FormCtrlType.Width;
 					break;
-				case FormCtrlItemType.Slope:
+				case FormCtrlItemType.SlopeLength:
 					typeSurvey = FormCtrlType.Slope;
 					break;
 				case FormCtrlItemType.Length:
@@ -3309,13 +3309,13 @@ namespace ObveDex.Mobile.App
 				case FormCtrlItemType.Depth:
 					typeSurvey = FormCtrlType.Depth;
 					break;
-				case FormCtrlItemType.XSectionArea:
+				case FormCtrlItemType.XSectArea:
 					typeSurvey = FormCtrlType.XSectArea;
 					break;
 				case FormCtrlItemType.Area:
 					typeSurvey = FormCtrlType.Area;
 					break;
-				case FormCtrlItemType.TwoPointDistance:
+				case FormCtrlItemType.TwoPoint:
 					typeSurvey = FormCtrlType.TwoPoint;
 					break;
 			}
@@ -3532,7 +3532,7 @@ namespace ObveDex.Mobile.App
 				string str = string.Empty;
 				// Area and length items show their scope text. Other items show point codes joined
 				// with "～".
-				if (td.target.ControlItem == FormCtrlItemType.XSectionArea ||
+				if (td.target.ControlItem == FormCtrlItemType.XSectArea ||
 					td.target.ControlItem == FormCtrlItemType.Area ||
 					td.target.ControlItem == FormCtrlItemType.Length)
 				{
@@ -3697,7 +3697,7 @@ namespace ObveDex.Mobile.App
 					}
 				}
 			}
-			else if (itemType == FormCtrlItemType.TwoPointDistance)
+			else if (itemType == FormCtrlItemType.TwoPoint)
 			{	//　2点間距離時、点を作成
 				foreach (ComposedPoint pnt in this.XSection.ComposedPoints)
 				{
@@ -5300,7 +5300,7 @@ namespace ObveDex.Mobile.App
 					//---格差
 					textInfo = CreateInfoStr(viewData.DepthDiffPlan, viewData.DepthDiffPlanStr);
 					break;
-				case FormCtrlItemType.XSectionArea:
+				case FormCtrlItemType.XSectArea:
 				case FormCtrlItemType.Area:
 				case FormCtrlItemType.Undefined:
 				case FormCtrlItemType.Height:
@@ -5323,7 +5323,7 @@ namespace ObveDex.Mobile.App
 					sizeTitle = DPITool.NewSize(65, 48);
 					sizeInfo = DPITool.NewSize(CtlItemOffset, 48);
 					break;
-				case FormCtrlItemType.Slope:
+				case FormCtrlItemType.SlopeLength:
 					textTitle = RecordResource.List_DiffLength;
 					//---格差
 					textInfo = CreateInfoStr(viewData.LengthDiffPlan, viewData.LengthDiffPlanStr);
@@ -5334,7 +5334,7 @@ namespace ObveDex.Mobile.App
 					//---格差
 					textInfo = CreateInfoStr(viewData.ThicknessDiffPlan, viewData.ThicknessDiffPlanStr);
 					break;
-				case FormCtrlItemType.TwoPointDistance:
+				case FormCtrlItemType.TwoPoint:
 					//---表示文を作成
 					textTitle = RecordResource.List_DiffWidth;
 					textInfo =

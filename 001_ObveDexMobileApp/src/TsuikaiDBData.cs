@@ -191,13 +191,13 @@ namespace ObveDex.Mobile.App
             // A survey type that is not handled, or a point type below, yields an empty label.
             switch (SurveyType)
             {
-                case TkSurveyType.Takaku:
+                case TkSurveyType.Traverse:
                     KansokuKubunListStr = ObveDex.Mobile.App.Properties.Resources.Takaku;
                     break;
-                case TkSurveyType.Kyokai:
+                case TkSurveyType.Brder:
                     KansokuKubunListStr = ObveDex.Mobile.App.Properties.Resources.Kyokai;
                     break;
-                case TkSurveyType.Hosha:
+                case TkSurveyType.Radial:
                     KansokuKubunListStr = ObveDex.Mobile.App.Properties.Resources.Hosha;
                     break;
             }
@@ -508,7 +508,7 @@ namespace ObveDex.Mobile.App
         {
             // Loops over Takaku through Hosha by integer value, which relies on those enum members
             // being contiguous and in that order.
-            for (int kk = (int)TkSurveyType.Takaku; kk <= (int)TkSurveyType.Hosha; kk++)
+            for (int kk = (int)TkSurveyType.Traverse; kk <= (int)TkSurveyType.Radial; kk++)
             {
                 TsuikaiMeasuringCondition Condition = TsuikaiDataControl.GetMeasuringCondition(this.DataCenter, this.TsuikaiStationList[this.CurrentStatonNo], (TkSurveyType)kk);
                 // A survey type with no stored condition gets no parameter entry, so

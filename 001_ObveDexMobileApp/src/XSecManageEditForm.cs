@@ -291,7 +291,7 @@ namespace ObveDex.Mobile.App
 					data.WeatherCode = WeatherCode.Fine;
 					break;
 				case 2:
-					data.WeatherCode = WeatherCode.Cloud;
+					data.WeatherCode = WeatherCode.Cloudy;
 					break;
 				case 3:
 					data.WeatherCode = WeatherCode.Rain;

@@ -80,7 +80,7 @@ namespace ObveDex.Mobile.App
                 {
                     // Combo item 0 is the without-coordinate type and item 1 covers every other
                     // type, so the Items order in the resources must match.
-                    int idx = ( m_SelectJob.JobInfo.JobType == JobType.WithoutCoordinate)? 0 : 1 ;
+                    int idx = ( m_SelectJob.JobInfo.JobType == JobType.Muramasa)? 0 : 1 ;
                     comboBox_JobType.Text = comboBox_JobType.Items[ idx ].ToString();
                     comboBox_JobType.ReadOnly = true;
 
@@ -97,7 +97,7 @@ namespace ObveDex.Mobile.App
                     }
                     else
                     {
-                        if ( m_SelectJob.JobInfo.JobType == JobType.WithCoordinate )
+                        if ( m_SelectJob.JobInfo.JobType == JobType.TSForm2006 )
                         {
                             //　切り替え中のジョブで、ＴＳ座標ありならば座標ファイルを表示する
                             textBox_FileName.Visible = true;

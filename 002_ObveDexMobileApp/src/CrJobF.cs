@@ -81,7 +81,7 @@ namespace ObveDex.Mobile.App
                     )
                 {
                     // 施工管理の場合
-                    this.comboBox_JobType.SelectedIndex = (int)JobType.Normal;
+                    this.comboBox_JobType.SelectedIndex = (int)JobType.Muramasa;
                     // Setting SelectedIndex raises SelectedIndexChanged, which already sets the
                     // design-file controls and the explanation text.
                     comboBox_JobType.ReadOnly = true;
@@ -95,7 +95,7 @@ namespace ObveDex.Mobile.App
             else
             {
                 // 丁張支援管理
-                this.comboBox_JobType.SelectedIndex = (int)JobType.Ex_FormControl;// 丁張支援管理の場合
+                this.comboBox_JobType.SelectedIndex = (int)JobType.TSForm2006;// 丁張支援管理の場合
                 comboBox_JobType.ReadOnly = true;
 
                 // 設計データファイルパスを編集可に設定する
@@ -246,7 +246,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                if (this.comboBox_JobType.SelectedIndex == (int)JobType.Normal)
+                if (this.comboBox_JobType.SelectedIndex == (int)JobType.Muramasa)
                 {
                     this.ChangeVisibleDesignFile(false);
                     this.textBox_Explain.Text = Properties.Resources.ExplainJobCreateNormal;　// 新規オンライン計測/編集等
@@ -395,7 +395,7 @@ namespace ObveDex.Mobile.App
 
             }
 
-            if (comboBox_JobType.SelectedIndex == (int)JobType.Ex_FormControl
+            if (comboBox_JobType.SelectedIndex == (int)JobType.TSForm2006
                 & System.IO.File.Exists(this.XmlPath) == false)
             {
                 MesBox.Show(Properties.Resources.MessageNoXmlFile,
@@ -454,7 +454,7 @@ namespace ObveDex.Mobile.App
 
             // The cast depends on the combo box order matching JobType; with a factor other than
             // 1.0, a Normal job always asks the question, whatever IsCalcCorrectionScale is.
-            if (JobType.Normal == (JobType)comboBox_JobType.SelectedIndex ||
+            if (JobType.Muramasa == (JobType)comboBox_JobType.SelectedIndex ||
                 false == prm.IsCalcCorrectionScale
                 )
             {
@@ -495,7 +495,7 @@ namespace ObveDex.Mobile.App
                 }
             }
 
-            if (comboBox_JobType.SelectedIndex == (int)JobType.Normal)
+            if (comboBox_JobType.SelectedIndex == (int)JobType.Muramasa)
             {
                 DBEngine.CreateJobDB(newJobName); // 施工管理
             }

@@ -68,7 +68,7 @@ namespace ObveDex.Mobile.App
                 JobInfo orgJobInfo = new JobInfo(dbcOrg);
 
                 //CCMJOBの場合
-                if (orgJobInfo.JobType != JobType.TsControlJob)
+                if (orgJobInfo.JobType != JobType.TSForm2006)
                 {
                     MesBox.Show(Properties.Resources.MessageNotTsFormControlJOB, MessageBoxIcon.Error);
                     return JobUpdateResult.IllegalJobType;

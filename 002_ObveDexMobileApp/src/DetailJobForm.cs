@@ -81,7 +81,7 @@ namespace ObveDex.Mobile.App
 			{
 				this.listView.Items.Clear();
 				listView.AddList(Resources.JobNameTitle, item.DspName);	//ジョブ名
-				if (jobInfo.JobType == db.JobType.Normal)
+				if (jobInfo.JobType == db.JobType.Muramasa)
 				    listView.AddList(Resources.JobTypeTitle, Resources.JobTypeNormal);
                 else
                 {

@@ -212,22 +212,22 @@ using System.Drawing;
             // after a scale factor has been stored.
             switch (messageType)
             {
-                case MessageType.InputMsrPntCrd:
+                case MessageType.ConfirmImportMsrPnts:
                     if (MesBox.Show(Resources.MessageConfirmImportMsrPntCoord, AppResources.GetCaptionConfirm(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         return true;
                     }
                     break;
 
-                case MessageType.Schema4Exception:
+                case MessageType.CanNOTUseSchemaVersion4:
                     MesBox.Show(Resources.WarMes_CanNOTImportSchemaVer4, MessageBoxIcon.Warning);
                     break;
 
-                case MessageType.Exception:
+                case MessageType.Exception_DesignData:
                     MesBox.Show(Resources.WarMes_ExceptionDesignData, MessageBoxIcon.Warning);
                     break;
 
-                case MessageType.InputScaleCorr:
+                case MessageType.ConfirmScaleFactor:
                     if (value != null)
                     {
                         XmlImportParam xmlImportParam = (XmlImportParam)value;
@@ -256,7 +256,7 @@ using System.Drawing;
                         return true;
                     }
                     break;
-                case MessageType.XmlMissingItem:
+                case MessageType.JobManagerMessage_MissingXmlItem:
                     MesBox.Show(Resources.WarMes_MissingXmlItem, MessageBoxIcon.Warning);
                     break;
             }

@@ -1720,7 +1720,7 @@ namespace ObveDex.Mobile.App
 						
 						// Measurement jobs and schema 200 jobs take the point display style from
 						// the registry instead of keeping the value stored in the job.
-						if ( jobInfo.JobType == JobType.Measurement
+						if ( jobInfo.JobType == JobType.Muramasa
 						     || jobInfo.SchemaVersion == 200 )
 						{	//Upgrade不具合対応のため、200以前のスキーマもレジストリ優先に変更
 							jobInfo.PointDspStyle = RoadInfoPrmIO.GetLastUsePointDspStyle();
@@ -2510,7 +2510,7 @@ namespace ObveDex.Mobile.App
 						      ObveDex.Mobile.Common.Calculation.BasicCalc2D.Az_Zone.North : 
 						      ObveDex.Mobile.Common.Calculation.BasicCalc2D.Az_Zone.South;
 
-						if (instrument_Job.JobType == JobType.Measurement
+						if (instrument_Job.JobType == JobType.Muramasa
 							|| instrument_Job.SchemaVersion == 200)
 						{	//Upgrade不具合対応のため、200以前のスキーマもレジストリ優先に変更
 							instrument_Job.PointDspStyle = RoadInfoPrmIO.GetLastUsePointDspStyle();

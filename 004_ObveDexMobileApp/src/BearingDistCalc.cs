@@ -63,7 +63,7 @@ namespace ObveDex.Mobile.App
             // the step after the switch turns into the end coordinate.
             switch (lineElement.LineType)
             {
-                case LineElementType.Straight:
+                case LineElementType.StraightLine:
                     // A straight's chord runs along its own tangent, so chord direction and end
                     // tangent are both the start tangent.
                     deltaN = gmElem.TangentAngle;
@@ -73,7 +73,7 @@ namespace ObveDex.Mobile.App
                     gmElem.Length = deltaE;
                     break;
 
-                case LineElementType.Arc:
+                case LineElementType.CurveLine:
                     CurveLine arc = (CurveLine)lineElement;
                     // Half the central angle. With L = 20 and R = 100, alpha = 0.1 rad.
                     double alpha = lineElement.Length / ((Distance)2.0 * arc.Radius);
@@ -98,7 +98,7 @@ namespace ObveDex.Mobile.App
                     gmElem.Length = l;
                     break;
 
-                case LineElementType.Clothoid:
+                case LineElementType.ClothoidCurveLine:
                     ClothoidCurveLine clot = (ClothoidCurveLine)lineElement;
 
                     // Exactly one of the two radii must be non-zero and A must be non-zero. A
@@ -268,7 +268,7 @@ namespace ObveDex.Mobile.App
 
             switch (gmElement.LineType)
             {
-                case DBManager.LineElementType.Straight:
+                case DBManager.LineElementType.StraightLine:
                     StraightLine straight = new StraightLine();
                     straight.Length = gmElement.Length;
                     straight.CumulativeDist = gmElement.CumulativeDist;
@@ -276,7 +276,7 @@ namespace ObveDex.Mobile.App
                     lineElement = straight;
                     break;
 
-                case DBManager.LineElementType.Arc:
+                case DBManager.LineElementType.CurveLine:
                     CurveLine gmArc = new CurveLine();
                     gmArc.Length = gmElement.Length;
                     gmArc.CumulativeDist = gmElement.CumulativeDist;
@@ -286,7 +286,7 @@ namespace ObveDex.Mobile.App
                     lineElement = gmArc;
                     break;
 
-                case DBManager.LineElementType.Clothoid:
+                case DBManager.LineElementType.ClothoidCurveLine:
                     ClothoidCurveLine gmClot = new ClothoidCurveLine();
                     gmClot.Length = gmElement.Length;
                     gmClot.CumulativeDist = gmElement.CumulativeDist;

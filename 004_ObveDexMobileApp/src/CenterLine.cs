@@ -140,7 +140,7 @@ namespace ObveDex.Mobile.App
 
         internal DialogResult CenterLineBearingDistance(object sender)
         {
-            return InputCenterLine(sender, HorizontalMethod.BearingDistance);
+            return InputCenterLine(sender, HorizontalMethod.BearingDist);
         }
 
         internal DialogResult CenterLineElement(object sender)

@@ -413,10 +413,10 @@ namespace ObveDex.Mobile.App
                 data.CheckFinalSameNameOrSameCoordinate();
                 switch (data.Method)
                 {
-                    case HorizontalMethod.ELEMENT:
+                    case HorizontalMethod.Element:
                         ElementCalc.CalcCenterLine(data);
                         break;
-                    case HorizontalMethod.BEARING_DIST:
+                    case HorizontalMethod.BearingDist:
                         BearingDistCalc.CalcCenterLine(data);
                         break;
                     case HorizontalMethod.IP:
@@ -621,8 +621,8 @@ namespace ObveDex.Mobile.App
         public void CheckFinalSameNameOrSameCoordinate()
         {
             int i;
-            if (Method == HorizontalMethod.BEARING_DIST ||
-                Method == HorizontalMethod.ELEMENT)
+            if (Method == HorizontalMethod.BearingDist ||
+                Method == HorizontalMethod.Element)
             {
                 // For ELEMENT and BEARING_DIST, every point must be unique by coordinate and name
                 // among the others. The index argument keeps a point from matching itself.
@@ -916,8 +916,8 @@ namespace ObveDex.Mobile.App
         public bool ExistSameName(SurveyCoordinate surveyCoordinate)
         {
             bool exist = false;
-            if (Method == HorizontalMethod.BEARING_DIST || 
-                Method == HorizontalMethod.ELEMENT)
+            if (Method == HorizontalMethod.BearingDist || 
+                Method == HorizontalMethod.Element)
             {
                 // In ELEMENT and BEARING_DIST, PageNumber is the row in ElementList being edited.
                 // In IP methods, row 0 is the start point and row n is IPList[n-1], so the edited
@@ -947,8 +947,8 @@ namespace ObveDex.Mobile.App
             }
             else
             {
-                if (Method == HorizontalMethod.BEARING_DIST ||
-                    Method == HorizontalMethod.ELEMENT)
+                if (Method == HorizontalMethod.BearingDist ||
+                    Method == HorizontalMethod.Element)
                 {
                     exist = IsExistSameCoordinateValue(surveyCoordinate.Coordinate, this.m_elemPntList, this.PageNumber);
                 }
@@ -1178,11 +1178,11 @@ namespace ObveDex.Mobile.App
             {
                 m_gmElemList[indexDown].UpdateToDB(DataCenter.DBConnection);
             }
-            if (m_method == HorizontalMethod.ELEMENT)
+            if (m_method == HorizontalMethod.Element)
             {
                 ElementCalc.CalcCenterLine(this);
             }
-            else if (m_method == HorizontalMethod.BEARING_DIST)
+            else if (m_method == HorizontalMethod.BearingDist)
             {
                 BearingDistCalc.CalcCenterLine(this);
             }
@@ -1600,7 +1600,7 @@ namespace ObveDex.Mobile.App
                 }
                 else
                 {
-                    ip.IPType = IPType.NORMALIP;
+                    ip.IPType = IPType.Normal;
                     ip.Direction = null;
                 }
                 ip.HorizontalID = this.Horizontal.HorizontalID;
@@ -1699,7 +1699,7 @@ namespace ObveDex.Mobile.App
                 }
                 else
                 {
-                    ip.IPType = IPType.NORMALIP;
+                    ip.IPType = IPType.Normal;
                     ip.Direction = null;
                 }
                 ip.HorizontalID = this.Horizontal.HorizontalID;

@@ -24,7 +24,7 @@ namespace ObveDex.Mobile.App
         public static void SetStraightLine(DbGmElement gmElem, DbElementPnt startElem
             , Distance startCumulative, int index)
         {
-            gmElem.LineType = LineElementType.Line;
+            gmElem.LineType = LineElementType.StraightLine;
             gmElem.ElementName = Resources.ElementNameLine
                 + index.ToString();
             gmElem.StartPntID = startElem.ElementPntID;
@@ -42,7 +42,7 @@ namespace ObveDex.Mobile.App
         /// <param name="length">直線の長さ</param>
         public static void SetStraightLine(DbGmElement gmElem, Distance length, int index)
         {
-            gmElem.LineType = LineElementType.Line;
+            gmElem.LineType = LineElementType.StraightLine;
             gmElem.ElementName = Resources.ElementNameLine
                 + index.ToString();
             gmElem.Length = length;
@@ -154,7 +154,7 @@ namespace ObveDex.Mobile.App
                 // 要素計算
                 switch (gmElem.LineType)
                 {
-                    case LineElementType.Line:// 直線
+                    case LineElementType.StraightLine:// 直線
                         StraightLine straight = new StraightLine();
                         straight.CalcLineParameters(startElem.CoordValue, endElem.CoordValue, true);
                         gmElem.Length = straight.Length;
@@ -272,7 +272,7 @@ namespace ObveDex.Mobile.App
             // 線別カウンターの決定と平面線形での表記名称の作成
             switch (gmElem.LineType)
             {
-                case LineElementType.Line:
+                case LineElementType.StraightLine:
                     gmElem.ElementName = Resources.ElementNameLine
                         + index.ToString();
                     gmElem.LineName = Resources.RoadLine;

@@ -41,7 +41,7 @@ namespace ObveDex.Mobile.App
             };
             if (data.Method == HorizontalMethod.CenterLine)
             {
-                if (data.IPList[0].IPType != IPType.IPType_Hairpin)
+                if (data.IPList[0].IPType != IPType.Hairpin)
                 {
                     helem.TangentAngle = (double) data.ElementList[0].CoordValue.CalcDirectionAngle(data.IPList[0].CoordValue);
                     data.mIp = helem.TangentAngle;
@@ -67,7 +67,7 @@ namespace ObveDex.Mobile.App
             {
                 newIP.IA = (Angle) helem.TangentAngle;
                 newIP.Distance = data.Horizontal.LengthToIP;
-                newIP.IPType = IPType.IPType_Standard;
+                newIP.IPType = IPType.Normal;
             }
             else
             {
@@ -150,7 +150,7 @@ namespace ObveDex.Mobile.App
                 data.mIp = (double) intersectionAngle;
                 prdIP.Direction = new DirectionType?((data.mf < 0) ? DirectionType.InnerLine : DirectionType.CenterLine);
             }
-            else if (prdIP.IPType == IPType.IPType_Hairpin)
+            else if (prdIP.IPType == IPType.Hairpin)
             {
                 data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
             }
@@ -209,14 +209,14 @@ namespace ObveDex.Mobile.App
                 }
                 // After a hairpin that follows the inserted start IP, the entry point is recorded
                 // with the hairpin's PI_ID.
-                if ((data.Method == HorizontalMethod.CenterLine) && ((prdIP.IPType == IPType.IPType_Hairpin) && (prevIP.IPType == data.IPTypeUndefined)))
+                if ((data.Method == HorizontalMethod.CenterLine) && ((prdIP.IPType == IPType.Hairpin) && (prevIP.IPType == data.IPTypeUndefined)))
                 {
                     lastHelem.PI_ID = prdIP.PI_ID;
                     HelemData item = new HelemData();
                     CopyHelemData(item, lastHelem);
                     data.AddHelemData(item);
                 }
-                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.IPType_Hairpin))
+                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin))
                 {
                     data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
                 }
@@ -244,7 +244,7 @@ namespace ObveDex.Mobile.App
                     {
                         return retWriteIP;
                     }
-                    if ((prdIP.IPType == IPType.IPType_Hairpin) && (prevIP.IPType == data.IPTypeUndefined))
+                    if ((prdIP.IPType == IPType.Hairpin) && (prevIP.IPType == data.IPTypeUndefined))
                     {
                         lastHelem.PI_ID = prdIP.PI_ID;
                         HelemData item = new HelemData();
@@ -254,7 +254,7 @@ namespace ObveDex.Mobile.App
                 }
                 else
                 {
-                    if (prdIP.IPType == IPType.IPType_Standard)
+                    if (prdIP.IPType == IPType.Normal)
                     {
                         CalcCurve(data, prevHelem, prevIP, prdIP, helemBC, helemSP, helemEC);
                     }
@@ -267,7 +267,7 @@ namespace ObveDex.Mobile.App
                         return retWriteIP;
                     }
                 }
-                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.IPType_Hairpin))
+                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin))
                 {
                     data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
                 }
@@ -290,14 +290,14 @@ namespace ObveDex.Mobile.App
                 {
                     return retWriteIP;
                 }
-                if (((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.IPType_Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
+                if (((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
                 {
                     lastHelem.PI_ID = prdIP.PI_ID;
                     HelemData item = new HelemData();
                     CopyHelemData(item, lastHelem);
                     data.AddHelemData(item);
                 }
-                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.IPType_Hairpin))
+                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin))
                 {
                     data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
                 }
@@ -323,14 +323,14 @@ namespace ObveDex.Mobile.App
                 {
                     return retWriteIP;
                 }
-                if (((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.IPType_Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
+                if (((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
                 {
                     lastHelem.PI_ID = prdIP.PI_ID;
                     HelemData item = new HelemData();
                     CopyHelemData(item, lastHelem);
                     data.AddHelemData(item);
                 }
-                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.IPType_Hairpin))
+                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin))
                 {
                     data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
                 }
@@ -351,14 +351,14 @@ namespace ObveDex.Mobile.App
                 {
                     return retWriteIP;
                 }
-                if (((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.IPType_Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
+                if (((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
                 {
                     lastHelem.PI_ID = prdIP.PI_ID;
                     HelemData item = new HelemData();
                     CopyHelemData(item, lastHelem);
                     data.AddHelemData(item);
                 }
-                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.IPType_Hairpin))
+                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin))
                 {
                     data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
                 }
@@ -495,11 +495,11 @@ namespace ObveDex.Mobile.App
             CalcClothoidTsd(data, ip, intersectionAngle, clothoidParam1, clothoidParam2, out tsd1, out tsd2);
             // At a hairpin the tangent length is only the clothoid's Xm, because the legs do not
             // meet at the hairpin IP the way they do at a standard IP.
-            if (prevIP.IPType == IPType.IPType_Hairpin)
+            if (prevIP.IPType == IPType.Hairpin)
             {
                 prevTsd2 = prevParam2.Xm;
             }
-            if (ip.IPType == IPType.IPType_Hairpin)
+            if (ip.IPType == IPType.Hairpin)
             {
                 tsd1 = clothoidParam1.Xm;
             }
@@ -546,7 +546,7 @@ namespace ObveDex.Mobile.App
             double tsd2 = 0.0;
             // If any of the three IPs is a hairpin, the offset-tangent geometry in
             // CalcPrevHairPinParam is needed; otherwise the plain IP-to-IP directions are used.
-            if ((ip.IPType == IPType.IPType_Hairpin) || (prevIP.IPType == IPType.IPType_Hairpin) || (nextIP.IPType == IPType.IPType_Hairpin))
+            if ((ip.IPType == IPType.Hairpin) || (prevIP.IPType == IPType.Hairpin) || (nextIP.IPType == IPType.Hairpin))
             {
                 Lb = Ii = 0.0;
                 BearingDistCalc.CalcClothoidParam((double) ip.R, ip.A1.Value, clothoidParam1);
@@ -601,7 +601,7 @@ namespace ObveDex.Mobile.App
             }
             // At a hairpin the direction is always taken as +1 here. Callers reset mf from
             // prdIP.Direction after the geometry has been computed.
-            if (ip.IPType == IPType.IPType_Hairpin)
+            if (ip.IPType == IPType.Hairpin)
             {
                 data.mf = 1;
             }
@@ -689,7 +689,7 @@ namespace ObveDex.Mobile.App
             double prevTsd1;
             double prevTsd2;
             CalcClothoidTsd(data, prevIP, data.mIp, prevParam1, prevParam2, out prevTsd1, out prevTsd2);
-            if (prevIP.IPType == IPType.IPType_Hairpin)
+            if (prevIP.IPType == IPType.Hairpin)
             {
                 prevOffset = (prevRadius + prevParam2.Dr) * prevSign;
                 prevTsd2 = prevParam2.Xm;
@@ -698,7 +698,7 @@ namespace ObveDex.Mobile.App
             {
                 prevOffset = 0.0;
             }
-            if (ip.IPType == IPType.IPType_Hairpin)
+            if (ip.IPType == IPType.Hairpin)
             {
                 inOffset = (radius + clothoidParam1.Dr) * sign;
                 outOffset = (radius + clothoidParam2.Dr) * sign;
@@ -723,7 +723,7 @@ namespace ObveDex.Mobile.App
                 return 0;
             }
             double inTangent = inAngle + inShift;
-            if (nextIP.IPType == IPType.IPType_Hairpin)
+            if (nextIP.IPType == IPType.Hairpin)
             {
                 nextOffset = (nextRadius + nextParam1.Dr) * nextSign;
             }
@@ -755,7 +755,7 @@ namespace ObveDex.Mobile.App
             double tsd1;
             double tsd2;
             int retCalcClothoidTsd = CalcClothoidTsd(data, ip, Ii, prevParam1, prevParam2, out tsd1, out tsd2);
-            if (ip.IPType == IPType.IPType_Hairpin)
+            if (ip.IPType == IPType.Hairpin)
             {
                 tsd1 = prevParam1.Xm;
             }
@@ -877,7 +877,7 @@ namespace ObveDex.Mobile.App
             double tsd1;
             double tsd2;
             CalcClothoidTsd(data, prdPrevIPAD, prevIA, clothoidParam, clothoidParam2, out tsd1, out tsd2);
-            if (prdPrevIPAD.IPType == IPType.IPType_Hairpin)
+            if (prdPrevIPAD.IPType == IPType.Hairpin)
             {
                 tsd2 = clothoidParam2.Xm;
             }
@@ -1105,7 +1105,7 @@ namespace ObveDex.Mobile.App
             ClothoidParameter clothoidParam2 = new ClothoidParameter();
             // Convex clothoids cannot neighbour a hairpin in these combinations, so the
             // calculation is aborted with an error.
-            if (((prevIP.IPType == IPType.IPType_Hairpin) && (prdIP.IPType == IPType.IPType_Standard)) || ((prdIP.IPType == IPType.IPType_Standard) && (nextIP.IPType == IPType.IPType_Hairpin)) || ((prevIP.IPType == IPType.IPType_Standard) && (prdIP.IPType == IPType.IPType_Hairpin)))
+            if (((prevIP.IPType == IPType.Hairpin) && (prdIP.IPType == IPType.Normal)) || ((prdIP.IPType == IPType.Normal) && (nextIP.IPType == IPType.Hairpin)) || ((prevIP.IPType == IPType.Normal) && (prdIP.IPType == IPType.Hairpin)))
             {
                 throw new DCException(DCException.IDType.ERROR_EXP, Resources.MessageIPCalcHairpinConvexClothoidError);
             }
@@ -1284,7 +1284,7 @@ namespace ObveDex.Mobile.App
                     {
                         newElem.PI_ID = new int?(hElem.PI_ID);
                     }
-                    if (ip.IPType == IPType.IPType_Hairpin)
+                    if (ip.IPType == IPType.Hairpin)
                     {
                         newElem.TangentAngle = tangentAngle;
                     }
@@ -1401,7 +1401,7 @@ namespace ObveDex.Mobile.App
                 {
                     ip.CoordValue = new Coordinate(data.HelemList[0].N, data.HelemList[0].E);
                 }
-                else if (ip.IPType == IPType.IPType_Hairpin)
+                else if (ip.IPType == IPType.Hairpin)
                 {
                     // A hairpin IP is placed at its curve centre: one radius (or A1 when R is 0)
                     // perpendicular to the tangent at the first curve point.

@@ -607,18 +607,18 @@ namespace ObveDex.Mobile.App
                 switch (gmElem.LineType)
                 {
                     // 直線
-                    case LineElementType.Line:
+                    case LineElementType.StraightLine:
                         radioButton_Line.Checked = true;
                         comboBox_Angle.Enabled = true;
                         break;
                     // 円曲線
-                    case LineElementType.Curve:
+                    case LineElementType.CurveLine:
                         radioButton_Curve.Checked = true;
                         comboBox_Angle.Enabled = (m_data.PageNumber < 2) ? true : false;
                         comboBox_R.Data = gmElem.R1;
                         break;
                     // クロソイド曲線
-                    case LineElementType.Clothoid:
+                    case LineElementType.ClothoidCurveLine:
                         // The clothoid values are filled in before the radio is checked, so they
                         // are already present when the layout handler runs.
                         comboBox_R1.Data = gmElem.R1;
@@ -898,23 +898,23 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private DialogResult EditBearingData()
         {
-            LineElementType type = LineElementType.Line;
+            LineElementType type = LineElementType.StraightLine;
             Distance length = Distance.DataEmpty;
             Distance r1 = Distance.DataEmpty;
             Distance a = Distance.DataEmpty;
             Distance r2 = Distance.DataEmpty;
             if (radioButton_Line.Checked == true)
             {
-                type = LineElementType.Line;
+                type = LineElementType.StraightLine;
             }
             else if (radioButton_Curve.Checked == true)
             {
-                type = LineElementType.Curve;
+                type = LineElementType.CurveLine;
                 r1 = comboBox_R.Data;
             }
             else if (radioButton_Clothoid.Checked == true)
             {
-                type = LineElementType.Clothoid;
+                type = LineElementType.ClothoidCurveLine;
                 r1 = comboBox_R1.Data;
                 a = comboBox_A.Data;
                 r2 = comboBox_R2.Data;
@@ -1220,7 +1220,7 @@ namespace ObveDex.Mobile.App
                     gmElem.TangentAngle = angle;
                     // Only straights and arcs take the typed length. A clothoid keeps the length
                     // that SetClothoidLine derives from R1, A and R2.
-                    if ((type == LineElementType.Line || type == LineElementType.Curve) && length != Distance.DataEmpty)
+                    if ((type == LineElementType.StraightLine || type == LineElementType.CurveLine) && length != Distance.DataEmpty)
                     {
                         gmElem.Length = length;
                     }
@@ -1232,15 +1232,15 @@ namespace ObveDex.Mobile.App
                 {
                     switch (type)
                     {
-                        case LineElementType.Line:
+                        case LineElementType.StraightLine:
                             ElementCalc.SetStraightLine(gmElem, orgStartElemPnt, orgCumulativeDist, elemCount);
                             gmElem.TangentAngleInputed = true;
                             break;
-                        case LineElementType.Curve:
+                        case LineElementType.CurveLine:
                             ElementCalc.SetCurveLine(gmElem, orgStartElemPnt, orgCumulativeDist, dirType, r1, elemCount);
                             gmElem.TangentAngleInputed = false;
                             break;
-                        case LineElementType.Clothoid:
+                        case LineElementType.ClothoidCurveLine:
                             ElementCalc.SetClothoidLine(gmElem, orgStartElemPnt, orgCumulativeDist, dirType, r1, (double)a, r2, elemCount);
                             gmElem.TangentAngleInputed = false;
                             break;
@@ -1449,7 +1449,7 @@ namespace ObveDex.Mobile.App
                 // Only a straight can carry a typed bearing that differs from the incoming
                 // tangent, which makes a deliberate angle point. Arcs and clothoids always follow
                 // the tangent and are stored with TangentAngleInputed false.
-                if (editElemPnt.LineType == LineElementType.Line && orgTangentAngle != angle)
+                if (editElemPnt.LineType == LineElementType.StraightLine && orgTangentAngle != angle)
                 {
                     editElemPnt.TangentAngleInputed = true;
                     editElemPnt.TangentAngle = this.ComboBox_Angle_Data;
@@ -1535,14 +1535,14 @@ namespace ObveDex.Mobile.App
                 checkExistEditBearingDistData = true;
             }
             // Picking a different segment type always counts as an unsaved change.
-            if (gmElem.LineType == LineElementType.Line && radioButton_Line.Checked == false ||
-                 gmElem.LineType == LineElementType.Curve && radioButton_Curve.Checked == false ||
-                 gmElem.LineType == LineElementType.Clothoid && radioButton_Clothoid.Checked == false)
+            if (gmElem.LineType == LineElementType.StraightLine && radioButton_Line.Checked == false ||
+                 gmElem.LineType == LineElementType.CurveLine && radioButton_Curve.Checked == false ||
+                 gmElem.LineType == LineElementType.ClothoidCurveLine && radioButton_Clothoid.Checked == false)
             {
                 checkExistEditBearingDistData = true;
             }
 
-            if (gmElem.LineType == LineElementType.Line && radioButton_Line.Checked == true)
+            if (gmElem.LineType == LineElementType.StraightLine && radioButton_Line.Checked == true)
             {
                 if (RoundCalc.Compare(gmElem.Length, comboBox_Length.Data) != 0)
                 {
@@ -1550,7 +1550,7 @@ namespace ObveDex.Mobile.App
                 }
             }
 
-            if (gmElem.LineType == LineElementType.Curve && radioButton_Curve.Checked == true)
+            if (gmElem.LineType == LineElementType.CurveLine && radioButton_Curve.Checked == true)
             {
                 if (gmElem.Direction == DirectionType.CW && radioButton_CW.Checked == false ||
                      gmElem.Direction == DirectionType.CCW && radioButton_CCW.Checked == false)
@@ -1567,7 +1567,7 @@ namespace ObveDex.Mobile.App
                 }
             }
 
-            if (gmElem.LineType == LineElementType.Clothoid && radioButton_Clothoid.Checked == true)
+            if (gmElem.LineType == LineElementType.ClothoidCurveLine && radioButton_Clothoid.Checked == true)
             {
                 if (gmElem.Direction == DirectionType.CW && radioButton_CW.Checked == false ||
                      gmElem.Direction == DirectionType.CCW && radioButton_CCW.Checked == false)

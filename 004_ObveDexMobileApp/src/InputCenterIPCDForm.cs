@@ -143,7 +143,7 @@ namespace ObveDex.Mobile.App
 				this.comboBox_A2.Data = (Distance)((double)ip.A2);
 				
 				// ヘアピン
-				this.checkBox_hairpin.Checked = ip.IPType == IPType.HAIRPIN;
+				this.checkBox_hairpin.Checked = ip.IPType == IPType.Hairpin;
 				if (this.checkBox_hairpin.Checked){
 					this.panel_Direction.Visible = true;
 				}else{
@@ -643,16 +643,16 @@ namespace ObveDex.Mobile.App
 			{
 				changeFlg = true;
 			}
-			if (ip.IPType == IPType.HAIRPIN && !checkBox_hairpin.Checked ||
-			    ip.IPType == IPType.NORMAL && checkBox_hairpin.Checked)
+			if (ip.IPType == IPType.Hairpin && !checkBox_hairpin.Checked ||
+			    ip.IPType == IPType.Normal && checkBox_hairpin.Checked)
 			{
 				changeFlg = true;
 			}
 			// Direction counts as a change only while the point is a hairpin and stays one. A
 			// hairpin that was switched on or off is already caught above.
-			if (ip.IPType == IPType.HAIRPIN && checkBox_hairpin.Checked &&
+			if (ip.IPType == IPType.Hairpin && checkBox_hairpin.Checked &&
 			     ip.Direction == DirectionType.CW && radioButton_CCW.Checked ||
-			    ip.IPType == IPType.HAIRPIN && checkBox_hairpin.Checked &&
+			    ip.IPType == IPType.Hairpin && checkBox_hairpin.Checked &&
 			     ip.Direction == DirectionType.CCW && radioButton_CW.Checked)
 			{
 				changeFlg = true;

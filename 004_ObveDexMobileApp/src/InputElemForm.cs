@@ -120,13 +120,13 @@ namespace ObveDex.Mobile.App
 
                 switch (gmElem.LineType)
                 {
-                    case LineElementType.Line:
+                    case LineElementType.StraightLine:
                         radioButton_Line.Checked = true;
                         break;
-                    case LineElementType.Curve:
+                    case LineElementType.CurveLine:
                         radioButton_Curve.Checked = true;
                         break;
-                    case LineElementType.Clothoid:
+                    case LineElementType.ClothoidCurveLine:
                         radioButton_Clothoid.Checked = true;
                         break;
                 }
@@ -856,14 +856,14 @@ namespace ObveDex.Mobile.App
                 findChanges = true;
             }
             // LineTypeの違い
-            if (beforeGmElem.LineType == LineElementType.Line && !radioButton_Line.Checked
-                || beforeGmElem.LineType == LineElementType.Curve && !radioButton_Curve.Checked
-                || beforeGmElem.LineType == LineElementType.Clothoid && !radioButton_Clothoid.Checked)
+            if (beforeGmElem.LineType == LineElementType.StraightLine && !radioButton_Line.Checked
+                || beforeGmElem.LineType == LineElementType.CurveLine && !radioButton_Curve.Checked
+                || beforeGmElem.LineType == LineElementType.ClothoidCurveLine && !radioButton_Clothoid.Checked)
             {
                 findChanges = true;
             }
             // LineType比較
-            if (beforeGmElem.LineType == LineElementType.Curve && radioButton_Curve.Checked)
+            if (beforeGmElem.LineType == LineElementType.CurveLine && radioButton_Curve.Checked)
             {
                 //DirectionType比較
                 if ((beforeGmElem.Direction == DirectionType.CW && !radioButton_CW.Checked) ||
@@ -877,7 +877,7 @@ namespace ObveDex.Mobile.App
                     findChanges = true;
                 }
             }
-            if (beforeGmElem.LineType == LineElementType.Clothoid && radioButton_Clothoid.Checked)
+            if (beforeGmElem.LineType == LineElementType.ClothoidCurveLine && radioButton_Clothoid.Checked)
             {
                 //DirectionType比較
                 if ((beforeGmElem.Direction == DirectionType.CW && !radioButton_CW.Checked) ||

@@ -478,7 +478,7 @@ namespace ObveDex.Mobile.App
                     // positions stay aligned across lines, arcs and clothoids.
                     switch (m_gmElementList[i].LineType)
                     {
-                        case LineElementType.Line:
+                        case LineElementType.StraightLine:
                             sRoadTypeName = Resources.RoadLine;
 
                             this.baseListViewElem.AddList(
@@ -496,7 +496,7 @@ namespace ObveDex.Mobile.App
                                     null
                                 });
                             break;
-                        case LineElementType.Arc:
+                        case LineElementType.CurveLine:
                             sRoadTypeName = Resources.RoadCurve;
                             string str = (gmTmp.Direction == DirectionType.Left) ? Resources.RoadCounterclockwise : Resources.RoadClockwise;
 
@@ -515,7 +515,7 @@ namespace ObveDex.Mobile.App
                                     null
                                 });
                             break;
-                        case LineElementType.Clothoid:
+                        case LineElementType.ClothoidCurveLine:
                             sRoadTypeName = Resources.RoadClothoid;
                             string str2 = (gmTmp.Direction == DirectionType.Left) ? Resources.RoadCounterclockwise : Resources.RoadClockwise;
 

@@ -80,7 +80,7 @@ namespace ObveDex.Mobile.App
 			m_ListView = input;
             m_ListBrake = m_Instance.BrakeList;
 			// True for every job type except Common; true adds the build-form column to each row.
-			m_Mode = (m_Instance.JobInfo.JobType == JobType.Common) == false;
+			m_Mode = (m_Instance.JobInfo.JobType == JobType.Muramasa) == false;
 			m_SearchFlag = searchFlag;
 		}
 		#endregion
@@ -410,7 +410,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		public void InitializeListView()
 		{
-			if (m_Instance.JobInfo.JobType == JobType.Common)
+			if (m_Instance.JobInfo.JobType == JobType.Muramasa)
 			{
 				// The 18 pixels are left off the width before splitting; e.g. a 630-wide list
 				// gives 612, split into two columns of 306 or three of 204.

@@ -626,18 +626,18 @@ namespace ObveDex.Mobile.App
         private void CheckAndUpdate()
         {
             //始終測点が不正な場合
-            if (this.m_pviList[0].PVItype != VerticalPviType.Start)
+            if (this.m_pviList[0].PVItype != VerticalPviType.StartPoint)
             {
                 // The nearest point is made the start whatever type was stored before.
-                this.m_pviList[0].PVItype = VerticalPviType.Start;
+                this.m_pviList[0].PVItype = VerticalPviType.StartPoint;
                 this.m_pviList[0].UpdateToDB(this.m_Instance.DBConnection);
             }
             int lastIndex = this.m_pviList.Count - 1;
 
             //終点の場合
-            if (0 != lastIndex && this.m_pviList[lastIndex].PVItype != VerticalPviType.End)
+            if (0 != lastIndex && this.m_pviList[lastIndex].PVItype != VerticalPviType.EndPoint)
             {
-                this.m_pviList[lastIndex].PVItype = VerticalPviType.End;
+                this.m_pviList[lastIndex].PVItype = VerticalPviType.EndPoint;
                 this.m_pviList[lastIndex].UpdateToDB(this.m_Instance.DBConnection);
             }
             //PVIを更新する

@@ -623,7 +623,7 @@ namespace ObveDex.Mobile.App {
 			if(this.radioButton_ControlXSection.Checked == true) {
 				ButtonVisible = true;
 
-				if (m_Data.DataCenter.JobInfo.JobType == JobType.HIDAIGO) {
+				if (m_Data.DataCenter.JobInfo.JobType == JobType.TSForm2006) {
 					SetButtonEnabledMain();
 				} else {
 					ButtonVisible = false;

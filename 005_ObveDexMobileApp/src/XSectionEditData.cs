@@ -47,7 +47,7 @@ namespace ObveDex.Mobile.App
             if (xSection.ComposedPoints == null) return -1;
             for (int i = 0; i < xSection.ComposedPoints.Count; ++i)
 			{
-                if( xSection.ComposedPoints[i].SlopeType == SlopeType.CENTER)
+                if( xSection.ComposedPoints[i].SlopeType == SlopeType.Center)
 				{
                     return i;
 				}
@@ -394,7 +394,7 @@ namespace ObveDex.Mobile.App
             if (xSection.ComposedPoints.Count == 0)     // 存在していないと作成する
             {
                 var f = new ComposedPoint();
-                f.SlopeType = SlopeType.CENTER;
+                f.SlopeType = SlopeType.Center;
                 f.CLLength = 0.0;
                 f.Height = 0.0;
                 if( xSection.CenterCoordinate.Z != Distance.DataEmpty)

@@ -86,15 +86,15 @@ namespace ObveDex.Mobile.App
 				// 選択されている区分のラジオボタンをフォーカスする
 				switch(m_TsuikaiPrm.KanKubun)
 				{
-					case TkSurveyType.Takaku:
+					case TkSurveyType.Traverse:
 						this.radioButton_Takaku.Focus();
 						this.radioButton_Takaku.Checked = true;
 						break;
-					case TkSurveyType.Kyokai:
+					case TkSurveyType.Brder:
 						this.radioButton_Kyokai.Focus();
 						this.radioButton_Kyokai.Checked = true;
 						break;
-					case TkSurveyType.Housya:
+					case TkSurveyType.Radial:
 						this.radioButton_Housya.Focus();
 						this.radioButton_Housya.Checked = true;
 						break;
@@ -122,7 +122,7 @@ namespace ObveDex.Mobile.App
 		{
 			try
 			{
-				RadioButonChangedMain(TkSurveyType.Takaku);
+				RadioButonChangedMain(TkSurveyType.Traverse);
 			}
 			catch (Exception ex)
 			{
@@ -139,7 +139,7 @@ namespace ObveDex.Mobile.App
 		{
 			try
 			{
-				RadioButonChangedMain(TkSurveyType.Kyokai);
+				RadioButonChangedMain(TkSurveyType.Brder);
 			}
 			catch (Exception ex)
 			{
@@ -156,7 +156,7 @@ namespace ObveDex.Mobile.App
 		{
 			try
 			{
-				RadioButonChangedMain(TkSurveyType.Housya);
+				RadioButonChangedMain(TkSurveyType.Radial);
 			}
 			catch (Exception ex)
 			{
@@ -411,15 +411,15 @@ namespace ObveDex.Mobile.App
 			// the newly selected type.
 			switch (this.m_TsuikaiPrm.KanKubun)
 			{
-				case TkSurveyType.Takaku:
+				case TkSurveyType.Traverse:
 					SvyKubun = this.m_TsuikaiPrm.TakakuLevel;
 					break;
 
-				case TkSurveyType.Kyokai:
+				case TkSurveyType.Brder:
 					SvyKubun = this.m_TsuikaiPrm.KyokaiLevel;
 					break;
 
-				case TkSurveyType.Housya:
+				case TkSurveyType.Radial:
 					SvyKubun = this.m_TsuikaiPrm.HousyaLevel;
 					break;
 			}
@@ -928,13 +928,13 @@ namespace ObveDex.Mobile.App
 			// reselects it.
 			switch (this.m_TsuikaiPrm.KanKubun)
 			{
-				case TkSurveyType.Takaku:
+				case TkSurveyType.Traverse:
 					this.m_TsuikaiPrm.TakakuLevel = this.m_TsuikaiPrm.SvyKubun;
 					break;
-				case TkSurveyType.Kyokai:
+				case TkSurveyType.Brder:
 					this.m_TsuikaiPrm.KyokaiLevel = this.m_TsuikaiPrm.SvyKubun;
 					break;
-				case TkSurveyType.Housya:
+				case TkSurveyType.Radial:
 					this.m_TsuikaiPrm.HousyaLevel = this.m_TsuikaiPrm.SvyKubun;
 					break;
 			}
@@ -951,13 +951,13 @@ namespace ObveDex.Mobile.App
 
 			switch (this.m_TsuikaiPrm.KanKubun)
 			{
-				case TkSurveyType.Takaku:
+				case TkSurveyType.Traverse:
 					msg = Properties.Resources.Takaku;
 					break;
-				case TkSurveyType.Kyokai:
+				case TkSurveyType.Brder:
 					msg = Properties.Resources.Kyokai;
 					break;
-				case TkSurveyType.Housya:
+				case TkSurveyType.Radial:
 					msg = Properties.Resources.Hosha;
 					break;
 			}

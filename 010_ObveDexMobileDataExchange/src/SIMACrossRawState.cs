@@ -96,7 +96,7 @@ namespace ObveDex.Mobile.DataExchange
 				stringList.Add(l02);
 
 				// L03
-				WeatherCode weatherCode = WeatherCode.Clear;
+				WeatherCode weatherCode = WeatherCode.Fine;
 				int windType = 0;
 				if (xmeasurePnts.WeatherCode != null)
 				{
@@ -117,10 +117,10 @@ namespace ObveDex.Mobile.DataExchange
 				// 0 is also written empty.
 				switch (weatherCode)
 				{
-					case WeatherCode.Clear:
+					case WeatherCode.Fine:
 						weather = null;
 						break;
-					case WeatherCode.Cloud:
+					case WeatherCode.Cloudy:
 						weather = "1";
 						break;
 					case WeatherCode.Rain:

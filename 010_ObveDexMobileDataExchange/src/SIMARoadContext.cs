@@ -1046,7 +1046,7 @@ namespace ObveDex.Mobile.DataExchange
 								case SIMAElementSection.SectionType.Line:  // 直線
 									element.ElementName = Resources.LINE + straightCount;
 									straightCount++;
-									element.LineType = LineElementType.LINE;
+									element.LineType = LineElementType.StraightLine;
 									element.Length = section.Distance;
 									element.TangentAngle = section.TangentLineAngle;
 									element.CumulativeDist = regCumulativeDist;
@@ -1055,7 +1055,7 @@ namespace ObveDex.Mobile.DataExchange
 								case SIMAElementSection.SectionType.radius: // 円弧
 									element.ElementName = Resources.CURVE + makceCount;
 									makceCount++;
-									element.LineType = LineElementType.CURVE;
+									element.LineType = LineElementType.CurveLine;
 									// Left and right are encoded by the sign of the radius in the
 									// file, while the element stores a positive R1 with a
 									// direction.
@@ -1093,7 +1093,7 @@ namespace ObveDex.Mobile.DataExchange
 								case SIMAElementSection.SectionType.clothoid:    // 緩和曲線
 									element.ElementName = Resources.CLOTHOID + palingCount;
 									palingCount++;
-									element.LineType = LineElementType.TRANSITION;
+									element.LineType = LineElementType.ClothoidCurveLine;
 									// The direction is right if either end radius is positive, and
 									// left otherwise. A transition with both radii zero is
 									// therefore stored as left.
@@ -1809,7 +1809,7 @@ namespace ObveDex.Mobile.DataExchange
 			// before the side points are added.
 			DbTemplatePnt template = new DbTemplatePnt();
 			template.TemplateID = buildFormTemplate.TemplateID;
-			template.LocationType = LocationType.CENTER;
+			template.LocationType = LocationType.Center;
 			template.LocationNumber = 0;
 			template.CPCode = DbTemplatePnt.MakeCPCode(
 				template.LocationType, template.LocationNumber);
@@ -1862,11 +1862,11 @@ namespace ObveDex.Mobile.DataExchange
 				LocationType locationType;
 				if (point.Offset < 0.0)
 				{
-					locationType = LocationType.LEFT;
+					locationType = LocationType.Left;
 				}
 				else
 				{
-					locationType = LocationType.RIGHT;
+					locationType = LocationType.Right;
 				}
 
 				DbTemplatePnt wTemplate = new DbTemplatePnt();
@@ -1881,7 +1881,7 @@ namespace ObveDex.Mobile.DataExchange
 					buildFormTemplate, wTemplate.LocationType, wTemplate.LocationNumber);
 				wTemplate.AddToDB(connection);
 
-				if (locationType == LocationType.RIGHT)
+				if (locationType == LocationType.Right)
 				{
 					ouC++;
 				}
@@ -1931,7 +1931,7 @@ namespace ObveDex.Mobile.DataExchange
 
 				int composedPntID1;
 				int composedPntID2;
-				if (buildFormList[i].LocationType == LocationType.LEFT)
+				if (buildFormList[i].LocationType == LocationType.Left)
 				{
 					composedPntID1 = buildFormList[i + 1].ComposedPntID;
 					composedPntID2 = buildFormList[i].ComposedPntID;
@@ -2968,12 +2968,12 @@ namespace ObveDex.Mobile.DataExchange
 
 				switch (elementItem.LineType)
 				{
-					case LineElementType.LINE:  // 直線
+					case LineElementType.StraightLine:  // 直線
 
 						centerLineSection = new SIMAElementSection(SIMAElementSection.SectionType.Line);
 						break;
 
-					case LineElementType.CURVE:  // 円弧
+					case LineElementType.CurveLine:  // 円弧
 						centerLineSection = new SIMAElementSection(SIMAElementSection.SectionType.radius);
 
 						if (elementItem.Direction.Value == DirectionType.RIGHT)
@@ -2986,7 +2986,7 @@ namespace ObveDex.Mobile.DataExchange
 						}
 						break;
 
-					case LineElementType.TRANSITION: // 緩和
+					case LineElementType.ClothoidCurveLine: // 緩和
 						centerLineSection = new SIMAElementSection(SIMAElementSection.SectionType.clothoid);
 
 						centerLineSection.ParamA = (double)elementItem.A;
@@ -3227,12 +3227,12 @@ namespace ObveDex.Mobile.DataExchange
 				switch (elementItem.LineType)
 				{
 					// 直線
-					case LineElementType.LINE:
+					case LineElementType.StraightLine:
 						mainLineSection = new SIMAElementSection(SIMAElementSection.SectionType.Line);
 						break;
 
 					// 円弧
-					case LineElementType.CURVE:
+					case LineElementType.CurveLine:
 						mainLineSection = new SIMAElementSection(SIMAElementSection.SectionType.radius);
 
 						if (elementItem.Direction.Value == DirectionType.RIGHT)
@@ -3246,7 +3246,7 @@ namespace ObveDex.Mobile.DataExchange
 						break;
 
 					// 緩和
-					case LineElementType.TRANSITION:
+					case LineElementType.ClothoidCurveLine:
 						mainLineSection = new SIMAElementSection(SIMAElementSection.SectionType.clothoid);
 						mainLineSection.ParamA = (double)elementItem.A;
 						if (elementItem.Direction.Value == DirectionType.RIGHT)

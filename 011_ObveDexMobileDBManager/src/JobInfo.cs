@@ -12,7 +12,8 @@ namespace ObveDex.Mobile.DBManager
 	{
 		#region Field
 
-		private JobType jobTypeField = JobType.Normal;
+		// 設計データ(XML)なしで作るジョブは Muramasa (XML から作るジョブは TSForm2006)
+		private JobType jobTypeField = JobType.Muramasa;
 		// 既定値はアプリケーションの設定 (CorrectionPrmIO, CoordinatePrmIO) の既定値と同じ
 		private bool azimuthNorthField = true;
 		private bool useCRCorrectionField = true;

@@ -7,6 +7,11 @@ namespace ObveDex.Mobile.DBManager
 		/// </summary>
 		TSForm2006 = 0,				// TSForm国土バージョン
 		Muramasa = 1,					// 勘名バージョン
-		Normal = 2						// 通常 (設計データなしで作ったジョブ)
+		// 以下はこのプログラムでは作られないジョブ種別 (呼び出し側の判定用)
+		BaseLine = 2,					// 基線
+		CalcSurvey = 3,					// 計算
+		GPS = 4,						// GPS
+		PERSONAL_JOB = 5,				// 個人
+		Static = 6						// スタティック
 	}
 }

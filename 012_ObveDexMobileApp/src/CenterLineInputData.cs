@@ -103,7 +103,7 @@ namespace ObveDex.Mobile.App
                     ip.A2 = 0;
                     ip.IPType = IPType.Line;
 
-                    GmElement arc = m_gmElemList.Find(gm => gm.PI_ID == ip.PI_ID && gm.LineType == LineElementType.Arc);
+                    GmElement arc = m_gmElemList.Find(gm => gm.PI_ID == ip.PI_ID && gm.LineType == LineElementType.CurveLine);
                     if (arc != null)
                     {
                         ip.R = arc.R1;
@@ -113,7 +113,7 @@ namespace ObveDex.Mobile.App
                         if ((double)arc.Length >= Math.PI * (double)arc.R1) { ip.IPType = IPType.Curve; }
                     }
 
-                    List<GmElement> spirals = m_gmElemList.FindAll(gm => gm.PI_ID == ip.PI_ID && gm.LineType == LineElementType.Spiral);
+                    List<GmElement> spirals = m_gmElemList.FindAll(gm => gm.PI_ID == ip.PI_ID && gm.LineType == LineElementType.ClothoidCurveLine);
                     if(spirals != null && spirals.Count > 0)
                     {
                         // Sorting by cumulative distance puts the entry spiral first, so A1 is the

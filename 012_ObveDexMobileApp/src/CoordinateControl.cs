@@ -19,14 +19,14 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// ポイント属性すべて(1,2,4,8,16,32,64,256)
         /// </summary>
-        internal const int PointTypeAll = DbCoordBase.PointTypeT_Control
-            | DbCoordBase.PointTypeT_BenchMark
-            | DbCoordBase.PointTypeT_Element
-            | DbCoordBase.PointTypeT_PI
-            | DbCoordBase.PointTypeT_Intermediate
-            | DbCoordBase.PointTypeT_Measure
-            | DbCoordBase.PointTypeT_Stakeout
-            | DbCoordBase.PointTypeT_Calculated;
+        internal const int PointTypeAll = PointTypeT.ControlPoint
+            | PointTypeT.BenchMarkPoint
+            | PointTypeT.ElementPoint
+            | PointTypeT.IntersectionPoint
+            | PointTypeT.IntermediatePoint
+            | PointTypeT.MeasurePoint
+            | PointTypeT.StakeoutPoint
+            | PointTypeT.CalculatedPoint;
 
         /// <summary>
         /// コンストラクタ
@@ -138,13 +138,13 @@ namespace ObveDex.Mobile.App
 
                 // 記録データを持つ場合
                 bool isStaUseCoord = false;
-                if (CheckPointTypeT(cd, DbCoordBase.PointTypeT_Measure))
+                if (CheckPointTypeT(cd, PointTypeT.MeasurePoint))
                 {
                     RemoveSurveyData(instance, coordID, cd);
                     isStaUseCoord = true;
                 }
                 // SO計算値
-                if (CheckPointTypeT(cd, DbCoordBase.PointTypeT_Stakeout))
+                if (CheckPointTypeT(cd, PointTypeT.StakeoutPoint))
                 {
                     RemoveDbStakeOutData(instance, coordID, cd);
                     isStaUseCoord = true;
@@ -172,7 +172,7 @@ namespace ObveDex.Mobile.App
         private static void RemoveControlData(BaseDataCenter instance, int coordID, DbCoordBase cd)
         {
             // 制御点
-            if ((cd.PointType & DbCoordBase.PointTypeT_Control) > 0)
+            if ((cd.PointType & PointTypeT.ControlPoint) > 0)
             {
                 DbControlPoint cp = DbControlPoint.SearchDB(instance.DBConnection, coordID);
                 if (cp != null)
@@ -182,7 +182,7 @@ namespace ObveDex.Mobile.App
                 RemoveFromGlobalList(instance, cp);
             }
             // 水準点
-            else if ((cd.PointType & DbCoordBase.PointTypeT_BenchMark) > 0)
+            else if ((cd.PointType & PointTypeT.BenchMarkPoint) > 0)
             {
                 DbBenchMark bm = DbBenchMark.SearchDB(instance.DBConnection, coordID);
                 if (bm != null)
@@ -192,7 +192,7 @@ namespace ObveDex.Mobile.App
                 RemoveFromGlobalList(instance, bm);
             }
             // エレメント
-            else if ((cd.PointType & DbCoordBase.PointTypeT_Element) > 0)
+            else if ((cd.PointType & PointTypeT.ElementPoint) > 0)
             {
                 DbElementPnt el = DbElementPnt.SearchDB(instance.DBConnection, coordID);
                 if (el != null)
@@ -203,7 +203,7 @@ namespace ObveDex.Mobile.App
                 DbCoordinateDeleteFromDB(instance, coordID, cd);
             }
             // 中間点
-            else if ((cd.PointType & DbCoordBase.PointTypeT_Intermediate) > 0)
+            else if ((cd.PointType & PointTypeT.IntermediatePoint) > 0)
             {
                 DbIntermediatePnt imPnt = DbIntermediatePnt.SearchDB(instance.DBConnection, coordID);
                 if (imPnt != null)
@@ -245,7 +245,7 @@ namespace ObveDex.Mobile.App
                     // the drawing.
                     if (fcPnt != null)
                     {
-                        cd.PointType = (cd.PointType | DbCoordBase.PointTypeT_Invisible);
+                        cd.PointType = (cd.PointType | PointTypeT.InvisiblePoint);
                         cd.UpdateToDB(instance.DBConnection);
                         RemoveFromGlobalList(instance, cd);
                         continue;
@@ -300,14 +300,14 @@ namespace ObveDex.Mobile.App
                         {
                             // RoadLink計測は高さ特殊扱い
                             DbFormControlMeasurePnt.DeleteRelatedDataFromDB(instance.DBConnection, fcPnt.FCMsrPntID, true);
-                            cd.PointType = (cd.PointType | DbCoordBase.PointTypeT_Invisible);
+                            cd.PointType = (cd.PointType | PointTypeT.InvisiblePoint);
                             cd.UpdateToDB(instance.DBConnection);
                             RemoveFromGlobalList(instance, cd);
                         }
                         else
                         {
                             impRawData.DeleteFromDB(instance.DBConnection);
-                            cd.PointType = (cd.PointType | DbCoordBase.PointTypeT_Invisible);
+                            cd.PointType = (cd.PointType | PointTypeT.InvisiblePoint);
                             cd.UpdateToDB(instance.DBConnection);
                             RemoveFromGlobalList(instance, cd);
                         }
@@ -415,13 +415,13 @@ namespace ObveDex.Mobile.App
 
                         // 記録データを持つ場合
                         bool isStaUseCoord = false;
-                        if (CheckPointTypeT(_cd, DbCoordBase.PointTypeT_Measure))
+                        if (CheckPointTypeT(_cd, PointTypeT.MeasurePoint))
                         {
                             RemoveSurveyData(instance, coordID, _cd);
                             isStaUseCoord = true;
                         }
                         // SO
-                        if (CheckPointTypeT(_cd, DbCoordBase.PointTypeT_Stakeout))
+                        if (CheckPointTypeT(_cd, PointTypeT.StakeoutPoint))
                         {
                             RemoveDbStakeOutData(instance, coordID, _cd);
                             isStaUseCoord = true;
@@ -501,9 +501,9 @@ namespace ObveDex.Mobile.App
                 return false;
             }
             // 道路関係
-            else if (CheckPointTypeT(coord, DbCoordBase.PointTypeT_Element)
-                || CheckPointTypeT(coord, DbCoordBase.PointTypeT_Intermediate)
-                || CheckPointTypeT(coord, DbCoordBase.PointTypeT_PI))
+            else if (CheckPointTypeT(coord, PointTypeT.ElementPoint)
+                || CheckPointTypeT(coord, PointTypeT.IntermediatePoint)
+                || CheckPointTypeT(coord, PointTypeT.IntersectionPoint))
             {
                 type = NotRemovableType.Road;
                 return false;
@@ -926,11 +926,11 @@ namespace ObveDex.Mobile.App
         {
             // Road types are left out. Type 0 is queried separately below because a mask never
             // matches it.
-            int pointType = DbCoordBase.PointTypeT_Control
-                        | DbCoordBase.PointTypeT_BenchMark
-                        | DbCoordBase.PointTypeT_Measure
-                        | DbCoordBase.PointTypeT_Stakeout
-                        | DbCoordBase.PointTypeT_Calculated;
+            int pointType = PointTypeT.ControlPoint
+                        | PointTypeT.BenchMarkPoint
+                        | PointTypeT.MeasurePoint
+                        | PointTypeT.StakeoutPoint
+                        | PointTypeT.CalculatedPoint;
 
 
             List<DbCoordinate> lst = new List<DbCoordinate>();
@@ -982,7 +982,7 @@ namespace ObveDex.Mobile.App
                 if (horizontalID != 0)
                 {
                     // Elementの確認
-                    if (CheckPointTypeT(pointType, DbCoordBase.PointTypeT_Element))
+                    if (CheckPointTypeT(pointType, PointTypeT.ElementPoint))
                     {
                         List<DbElementPnt> lst = DbElementPnt.SearchDbByName(dbConnection, horizontalID, name);
                         // 横断の設計は線形と接合しない場合があるので、Nullチェックしておく。
@@ -996,7 +996,7 @@ namespace ObveDex.Mobile.App
                     }
 
                     // PIの確認
-                    if (CheckPointTypeT(pointType, DbCoordBase.PointTypeT_PI))
+                    if (CheckPointTypeT(pointType, PointTypeT.IntersectionPoint))
                     {
                         List<DbPI> lst = DbPI.SearchDbByName(dbConnection, horizontalID, name);
                         if (lst != null)
@@ -1009,7 +1009,7 @@ namespace ObveDex.Mobile.App
                     }
 
                     // 中間点の確認
-                    if (CheckPointTypeT(pointType, DbCoordBase.PointTypeT_Intermediate))
+                    if (CheckPointTypeT(pointType, PointTypeT.IntermediatePoint))
                     {
                         List<DbIntermediatePnt> lst = DbIntermediatePnt.SearchDbByName(dbConnection, horizontalID, name);
                         if (lst != null)
@@ -1022,7 +1022,7 @@ namespace ObveDex.Mobile.App
                     }
 
                     // Element, PI, 中間点は、-1(ALL)以外でのみ、いれるので、-1 と　Element or PI or　中間点でOK
-                    pointType = pointType & ~(DbCoordBase.PointTypeT_Element | DbCoordBase.PointTypeT_Intermediate | DbCoordBase.PointTypeT_PI);
+                    pointType = pointType & ~(PointTypeT.ElementPoint | PointTypeT.IntermediatePoint | PointTypeT.IntersectionPoint);
                 }
 
                 // Element, PI, 中間点以外の検索
@@ -1314,15 +1314,15 @@ namespace ObveDex.Mobile.App
             // Checked in priority order: Invisible wins over every other bit, then Calculated,
             // Measure, Stakeout and the rest. Example: Invisible|Measure returns Invisible. No
             // type bit set returns 0.
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Invisible)) return DbCoordBase.PointTypeT_Invisible;
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Calculated)) return DbCoordBase.PointTypeT_Calculated;
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Measure)) return DbCoordBase.PointTypeT_Measure;
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Stakeout)) return DbCoordBase.PointTypeT_Stakeout;
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Control)) return DbCoordBase.PointTypeT_Control;
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_BenchMark)) return DbCoordBase.PointTypeT_BenchMark;
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Element)) return DbCoordBase.PointTypeT_Element;
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Intermediate)) return DbCoordBase.PointTypeT_Intermediate;
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_PI)) return DbCoordBase.PointTypeT_PI;
+            if (CheckPointTypeT(type, PointTypeT.InvisiblePoint)) return PointTypeT.InvisiblePoint;
+            if (CheckPointTypeT(type, PointTypeT.CalculatedPoint)) return PointTypeT.CalculatedPoint;
+            if (CheckPointTypeT(type, PointTypeT.MeasurePoint)) return PointTypeT.MeasurePoint;
+            if (CheckPointTypeT(type, PointTypeT.StakeoutPoint)) return PointTypeT.StakeoutPoint;
+            if (CheckPointTypeT(type, PointTypeT.ControlPoint)) return PointTypeT.ControlPoint;
+            if (CheckPointTypeT(type, PointTypeT.BenchMarkPoint)) return PointTypeT.BenchMarkPoint;
+            if (CheckPointTypeT(type, PointTypeT.ElementPoint)) return PointTypeT.ElementPoint;
+            if (CheckPointTypeT(type, PointTypeT.IntermediatePoint)) return PointTypeT.IntermediatePoint;
+            if (CheckPointTypeT(type, PointTypeT.IntersectionPoint)) return PointTypeT.IntersectionPoint;
 
             return 0;
         }
@@ -1362,15 +1362,15 @@ namespace ObveDex.Mobile.App
 
         private static bool IsSingleType(int type)
         {
-            if (type == DbCoordBase.PointTypeT_Invisible) return true;
-            else if (type == DbCoordBase.PointTypeT_Calculated) return true;
-            else if (type == DbCoordBase.PointTypeT_Measure) return true;
-            else if (type == DbCoordBase.PointTypeT_Stakeout) return true;
-            else if (type == DbCoordBase.PointTypeT_Control) return true;
-            else if (type == DbCoordBase.PointTypeT_BenchMark) return true;
-            else if (type == DbCoordBase.PointTypeT_Element) return true;
-            else if (type == DbCoordBase.PointTypeT_Intermediate) return true;
-            else if (type == DbCoordBase.PointTypeT_PI) return true;
+            if (type == PointTypeT.InvisiblePoint) return true;
+            else if (type == PointTypeT.CalculatedPoint) return true;
+            else if (type == PointTypeT.MeasurePoint) return true;
+            else if (type == PointTypeT.StakeoutPoint) return true;
+            else if (type == PointTypeT.ControlPoint) return true;
+            else if (type == PointTypeT.BenchMarkPoint) return true;
+            else if (type == PointTypeT.ElementPoint) return true;
+            else if (type == PointTypeT.IntermediatePoint) return true;
+            else if (type == PointTypeT.IntersectionPoint) return true;
             else if (type == 0) return true;
 
             return false;
@@ -1384,21 +1384,21 @@ namespace ObveDex.Mobile.App
         {
             switch (input)
             {
-                case DbCoordBase.PointTypeT_Calculated:
+                case PointTypeT.CalculatedPoint:
                     return 0;
-                case DbCoordBase.PointTypeT_Measure:
+                case PointTypeT.MeasurePoint:
                     return 1;
-                case DbCoordBase.PointTypeT_Stakeout:
+                case PointTypeT.StakeoutPoint:
                     return 2;
-                case DbCoordBase.PointTypeT_Invisible:
+                case PointTypeT.InvisiblePoint:
                     return 3;
-                case DbCoordBase.PointTypeT_Control:
+                case PointTypeT.ControlPoint:
                     return 4;
-                case DbCoordBase.PointTypeT_BenchMark:
+                case PointTypeT.BenchMarkPoint:
                     return 5;
-                case DbCoordBase.PointTypeT_Element:
+                case PointTypeT.ElementPoint:
                     return 6;
-                case DbCoordBase.PointTypeT_Intermediate:
+                case PointTypeT.IntermediatePoint:
                     return 7;
                 default:
                     return -1;
@@ -1441,71 +1441,71 @@ namespace ObveDex.Mobile.App
 
         private static int CheckType_CalculatedPoint(int type)
         {
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Calculated))
+            if (CheckPointTypeT(type, PointTypeT.CalculatedPoint))
             {
-                return DbCoordBase.PointTypeT_Calculated;
+                return PointTypeT.CalculatedPoint;
             }
             return 0;
         }
 
         private static int CheckType_MeasurePoint(int type)
         {
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Measure))
+            if (CheckPointTypeT(type, PointTypeT.MeasurePoint))
             {
-                return DbCoordBase.PointTypeT_Measure;
+                return PointTypeT.MeasurePoint;
             }
             return 0;
         }
 
         private static int CheckType_StakeoutPoint(int type)
         {
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Stakeout))
+            if (CheckPointTypeT(type, PointTypeT.StakeoutPoint))
             {
-                return DbCoordBase.PointTypeT_Stakeout;
+                return PointTypeT.StakeoutPoint;
             }
             return 0;
         }
 
         private static int CheckType_ControlPoint(int type)
         {
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Control))
+            if (CheckPointTypeT(type, PointTypeT.ControlPoint))
             {
-                return DbCoordBase.PointTypeT_Control;
+                return PointTypeT.ControlPoint;
             }
             return 0;
         }
 
         private static int CheckType_BenchMarkPoint(int type)
         {
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_BenchMark))
+            if (CheckPointTypeT(type, PointTypeT.BenchMarkPoint))
             {
-                return DbCoordBase.PointTypeT_BenchMark;
+                return PointTypeT.BenchMarkPoint;
             }
             return 0;
         }
 
         private static int CheckType_ElementPoint(int type)
         {
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Element))
+            if (CheckPointTypeT(type, PointTypeT.ElementPoint))
             {
-                return DbCoordBase.PointTypeT_Element;
+                return PointTypeT.ElementPoint;
             }
             return 0;
         }
 
         private static int CheckType_IntermediatePoint(int type)
         {
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Intermediate))
+            if (CheckPointTypeT(type, PointTypeT.IntermediatePoint))
             {
-                return DbCoordBase.PointTypeT_Intermediate;
+                return PointTypeT.IntermediatePoint;
             }
             return 0;
         }
         private static int CheckType_InvisiblePoint(int type)
         {
-            if (CheckPointTypeT(type, DbCoordBase.PointTypeT_Invisible))
+            if (CheckPointTypeT(type, PointTypeT.InvisiblePoint))
             {
-                return DbCoordBase.PointTypeT_Invisible;
+                return PointTypeT.InvisiblePoint;
             }
             return 0;
         }
@@ -1554,7 +1554,7 @@ namespace ObveDex.Mobile.App
 
             if (cd != null)
             {
-                if ((cd.PointType & DbCoordBase.PointTypeT_Element) > 0)
+                if ((cd.PointType & PointTypeT.ElementPoint) > 0)
                 {
                     elPnt = DbElementPnt.SearchDB(instance.DBConnection, SurveyCoordID);
                     // An element already on another alignment is re-added with the new
@@ -1571,7 +1571,7 @@ namespace ObveDex.Mobile.App
                     // Z is dropped, and the point's type is replaced outright by Element before it
                     // is saved as an element.
                     cd.CoordValue = new Coordinate((double)cd.CoordValue.N, (double)cd.CoordValue.E);
-                    cd.PointType = DbCoordBase.PointTypeT_Element;
+                    cd.PointType = PointTypeT.ElementPoint;
                     cd.AddToDB(instance.DBConnection);
 
                     elPnt = new DbElementPnt(cd);
@@ -1607,7 +1607,7 @@ namespace ObveDex.Mobile.App
         private static void AddToGlobalList(BaseDataCenter instance, DbCoordinate coord)
         {
             // 点属性確認
-            if (CheckPointTypeT(coord, DbCoordBase.PointTypeT_Invisible))
+            if (CheckPointTypeT(coord, PointTypeT.InvisiblePoint))
             {
                 switch (coord.RecordedFunction)
                 {
@@ -1626,11 +1626,11 @@ namespace ObveDex.Mobile.App
                 }
                 return;
             }
-            else if (CheckPointTypeT(coord, DbCoordBase.PointTypeT_Calculated))
+            else if (CheckPointTypeT(coord, PointTypeT.CalculatedPoint))
             {
                 instance.CoordinateControlList.ListCC.Add(coord);
             }
-            else if (CheckPointTypeT(coord, DbCoordBase.PointTypeT_Measure | DbCoordBase.PointTypeT_Stakeout))
+            else if (CheckPointTypeT(coord, PointTypeT.MeasurePoint | PointTypeT.StakeoutPoint))
             {
                 instance.CoordinateControlList.ListSS.Add(coord);
             }
@@ -1700,7 +1700,7 @@ namespace ObveDex.Mobile.App
         public static void RemoveFromGlobalList(BaseDataCenter instance, DbCoordBase coord)
         {
             // 点属性確認
-            if (CheckPointTypeT(coord, DbCoordBase.PointTypeT_Calculated))
+            if (CheckPointTypeT(coord, PointTypeT.CalculatedPoint))
             {
                 int index = instance.CoordinateControlList.ListCC.FindIndex(cd => cd.CoordID == coord.CoordID);
                 if (index >= 0)
@@ -1708,7 +1708,7 @@ namespace ObveDex.Mobile.App
                     instance.CoordinateControlList.ListCC.RemoveAt(index);
                 }
             }
-            else if (CheckPointTypeT(coord, DbCoordBase.PointTypeT_Measure | DbCoordBase.PointTypeT_Stakeout
+            else if (CheckPointTypeT(coord, PointTypeT.MeasurePoint | PointTypeT.StakeoutPoint
                                                 | 0x200 | 0x400))
             {
                 int index = instance.CoordinateControlList.ListSS.FindIndex(cd => cd.CoordID == coord.CoordID);
@@ -1747,7 +1747,7 @@ namespace ObveDex.Mobile.App
                 }
             }
 
-            if (CheckPointTypeT(coord, DbCoordBase.PointTypeT_Control))
+            if (CheckPointTypeT(coord, PointTypeT.ControlPoint))
             {
                 int index = instance.CoordinateControlList.ListCP.FindIndex(cd => cd.CoordID == coord.CoordID);
                 if (index >= 0)
@@ -1755,7 +1755,7 @@ namespace ObveDex.Mobile.App
                     instance.CoordinateControlList.ListCP.RemoveAt(index);
                 }
             }
-            if (CheckPointTypeT(coord, DbCoordBase.PointTypeT_BenchMark))
+            if (CheckPointTypeT(coord, PointTypeT.BenchMarkPoint))
             {
                 int index = instance.CoordinateControlList.ListBM.FindIndex(cd => cd.CoordID == coord.CoordID);
                 if (index >= 0)
@@ -1763,7 +1763,7 @@ namespace ObveDex.Mobile.App
                     instance.CoordinateControlList.ListBM.RemoveAt(index);
                 }
             }
-            if (CheckPointTypeT(coord, DbCoordBase.PointTypeT_Element))
+            if (CheckPointTypeT(coord, PointTypeT.ElementPoint))
             {
                 int index = instance.CoordinateControlList.ListEM.FindIndex(cd => cd.CoordID == coord.CoordID);
                 if (index >= 0)
@@ -1773,7 +1773,7 @@ namespace ObveDex.Mobile.App
             }
 
             //中間点
-            if (CheckPointTypeT(coord, DbCoordBase.PointTypeT_Intermediate))
+            if (CheckPointTypeT(coord, PointTypeT.IntermediatePoint))
             {
                 int index = instance.CoordinateControlList.ListMid.FindIndex(cd => cd.CoordID == coord.CoordID);
                 if (index >= 0)
@@ -1997,7 +1997,7 @@ namespace ObveDex.Mobile.App
                 cd = ConvertToSetDbCoordinate(stakeoutCoord);
             }
 
-            cd.PointType = DbCoordBase.PointTypeT_Stakeout;
+            cd.PointType = PointTypeT.StakeoutPoint;
             cd.DataSource = DataSource.Stakeout;
 
             return cd;

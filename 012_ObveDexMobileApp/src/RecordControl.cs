@@ -1035,7 +1035,7 @@ namespace ObveDex.Mobile.App
         {
             DbCoordinate dbCoord = CoordinateControl.ConvertToSetDbCoordinate(coord);
             dbCoord.PointType = dbCoord.PointType | (int)DataBank.PointTypeT.MS;
-            dbCoord.DataSource = DataSource.Measured;
+            dbCoord.DataSource = DataSource.Measure;
             return dbCoord;
         }
 

@@ -149,11 +149,11 @@ namespace ObveDex.Mobile.App
                     // HeightOK needs a Z on both the station and the reference coordinate.
                     if (station.InstrumentCoordinate.Z.HasValue && coordList[i].Coordinate.Z.HasValue)
                     {
-                        dbSrp.RefType = RefType.HeightOK;
+                        dbSrp.RefType = RefType.Ref_3D;
                     }
                     else
                     {
-                        dbSrp.RefType = RefType.NoRefHeight;
+                        dbSrp.RefType = RefType.Ref_2D;
                     }
 
                     dbSrp.AddToDB(instance.DBConnection);
@@ -244,7 +244,7 @@ namespace ObveDex.Mobile.App
                     RawDataControl.AddToDB_TSRawData(instance, rawBM);
                 }
                 dbSrp.TSRawID = new int?(rawBM.TSRawID);
-                dbSrp.RefType = RefType.BMHtMatch;
+                dbSrp.RefType = RefType.Ref_BM;
                 dbSrp.AddToDB(instance.DBConnection);
             }
         }
@@ -834,11 +834,11 @@ namespace ObveDex.Mobile.App
                     // having a Z.
                     if (station.InstrumentCoordinate.Z.HasValue)
                     {
-                        dbSrp.RefType = RefType.HeightOK;
+                        dbSrp.RefType = RefType.Ref_3D;
                     }
                     else
                     {
-                        dbSrp.RefType = RefType.NoRefHeight;
+                        dbSrp.RefType = RefType.Ref_2D;
                     }
                     dbSrp.AddToDB(instance.DBConnection);
                 }

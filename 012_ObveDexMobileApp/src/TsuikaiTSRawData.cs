@@ -87,7 +87,7 @@ namespace ObveDex.Mobile.App
             SurveyType = input.SurveyType;
             // Each flag is one bit of the stored input code, so several can be true at once;
             // ConvertToDb ORs the same bits back in.
-            m_inputSD = (input.InputCode & TkInputCode.EDM) == TkInputCode.EDM;
+            m_inputSD = (input.InputCode & TkInputCode.SD) == TkInputCode.SD;
             m_inputVA = (input.InputCode & TkInputCode.VA) == TkInputCode.VA;
             m_inputHA = (input.InputCode & TkInputCode.HA) == TkInputCode.HA;
             m_msrPntID = input.MsrPntID;
@@ -333,7 +333,7 @@ namespace ObveDex.Mobile.App
             tkMeasure.Face2 = !m_face;
             if (m_inputSD)
             {
-                tkMeasure.InputCode |= TkInputCode.EDM;
+                tkMeasure.InputCode |= TkInputCode.SD;
             }
             if (m_inputVA)
             {
@@ -368,7 +368,7 @@ namespace ObveDex.Mobile.App
             tkMeasure.Face2 = !m_face;
             if (m_inputSD)
             {
-                tkMeasure.InputCode |= TkInputCode.EDM;
+                tkMeasure.InputCode |= TkInputCode.SD;
             }
             if (m_inputVA)
             {

@@ -493,8 +493,8 @@ namespace ObveDex.Mobile.App
             for (int i = 1; i < gmDbList.Count; i++)
             {
                 if (RoundCalc.Subtract(gmDbList[i].CumulativeDist, cumulativeDist) == (Distance)0.0 &&
-                    gmDbList[i].LineType == LineElementType.LINE_ELEMENT_LINE &&
-                    gmDbList[i - 1].LineType == LineElementType.LINE_ELEMENT_LINE &&
+                    gmDbList[i].LineType == LineElementType.StraightLine &&
+                    gmDbList[i - 1].LineType == LineElementType.StraightLine &&
                     RoundCalc.Subtract(gmDbList[i].TangentAngle, gmDbList[i - 1].TangentAngle) != (Angle)0.0)
                 {
                     existsBend = true;
@@ -1024,26 +1024,26 @@ namespace ObveDex.Mobile.App
                 // 中心以外(中心左)
                 int lineNo = 0;
                 //DbJobInfo.STRUCTURE_TYPE_SPB
-                LocationType locationType = (instance.JobInfo.StructureType == (StructureType)StructureType.RIVER ||
+                LocationType locationType = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
                                              instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ?
-                                            LocationType.LOCATION_TYPE_RIGHT : LocationType.LOCATION_TYPE_LEFT;
+                                            LocationType.Right : LocationType.Left;
                 // Road sections walk from the centre towards lower indices until a left point is
                 // reached. River and bridge sections mirror this and walk upward, so left and
                 // right are swapped for them.
                 while (cpIndex < composedPoints.Count && cpIndex >= 0 && composedPoints[cpIndex].LocationType != locationType)
                 {
                     // 線形継ぎ足し断面の場合
-                    if (composedPoints[cpIndex].LocationType == LocationType.LOCATION_TYPE_CENTER)
+                    if (composedPoints[cpIndex].LocationType == LocationType.Center)
                     {
                         //DbJobInfo.STRUCTURE_TYPE_SPB
-                        cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.RIVER ||
+                        cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
                                    instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ? cpIndex + 1 : cpIndex - 1;
 
                         if (cpIndex < 0 || cpIndex >= composedPoints.Count)
                         {
                             break;
                         }
-                        if (composedPoints[cpIndex].LocationType != LocationType.LOCATION_TYPE_CENTER)
+                        if (composedPoints[cpIndex].LocationType != LocationType.Center)
                         {
                             continue;
                         }
@@ -1067,11 +1067,11 @@ namespace ObveDex.Mobile.App
                     cp0 = cp1;
 
                     //DbJobInfo.STRUCTURE_TYPE_SPB
-                    cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.RIVER ||
+                    cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
                                instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ? cpIndex + 1 : cpIndex - 1;
                     // Stopping at the next centre keeps the elements of one build form from
                     // running into the neighbouring build form's points.
-                    if (cpIndex < 0 || cpIndex >= composedPoints.Count || composedPoints[cpIndex].LocationType == LocationType.LOCATION_TYPE_CENTER)
+                    if (cpIndex < 0 || cpIndex >= composedPoints.Count || composedPoints[cpIndex].LocationType == LocationType.Center)
                     {
                         break;
                     }
@@ -1121,25 +1121,25 @@ namespace ObveDex.Mobile.App
 
                 // 中心以外(中心右)
                 //DbJobInfo.STRUCTURE_TYPE_SPB
-                LocationType locationType = (instance.JobInfo.StructureType == (StructureType)StructureType.RIVER ||
+                LocationType locationType = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
                                              instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ?
-                                            LocationType.LOCATION_TYPE_LEFT : LocationType.LOCATION_TYPE_RIGHT;
+                                            LocationType.Left : LocationType.Right;
 
                 // This mirrors the left-hand walk. Roads step up through the indices, while rivers
                 // and bridges step down.
                 while (cpIndex < composedPoints.Count && cpIndex >= 0 && composedPoints[cpIndex].LocationType != locationType)
                 {
-                    if (composedPoints[cpIndex].LocationType == LocationType.LOCATION_TYPE_CENTER)
+                    if (composedPoints[cpIndex].LocationType == LocationType.Center)
                     {
                         //DbJobInfo.STRUCTURE_TYPE_SPB
-                        cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.RIVER ||
+                        cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
                                    instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ? cpIndex - 1 : cpIndex + 1;
 
                         if (cpIndex < 0 || cpIndex >= composedPoints.Count)
                         {
                             break;
                         }
-                        if (composedPoints[cpIndex].LocationType != LocationType.LOCATION_TYPE_CENTER)
+                        if (composedPoints[cpIndex].LocationType != LocationType.Center)
                         {
                             continue;
                         }
@@ -1163,10 +1163,10 @@ namespace ObveDex.Mobile.App
                     cp0 = cp1;
 
                     //DbJobInfo.STRUCTURE_TYPE_SPB
-                    cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.RIVER ||
+                    cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
                                instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ? cpIndex - 1 : cpIndex + 1;
 
-                    if (cpIndex < 0 || cpIndex >= composedPoints.Count || composedPoints[cpIndex].LocationType == LocationType.LOCATION_TYPE_CENTER)
+                    if (cpIndex < 0 || cpIndex >= composedPoints.Count || composedPoints[cpIndex].LocationType == LocationType.Center)
                     {
                         break;
                     }
@@ -1194,7 +1194,7 @@ namespace ObveDex.Mobile.App
         {
             for (int i = 0; i < composedPoints.Count; i++)
             {
-                if (composedPoints[i].LocationType == LocationType.LOCATION_TYPE_CENTER)
+                if (composedPoints[i].LocationType == LocationType.Center)
                 {
                     return i;
                 }
@@ -1214,7 +1214,7 @@ namespace ObveDex.Mobile.App
             // -1 means no further centre, i.e. sIndex is in the last build form.
             for (int i = sIndex; i < composedPoints.Count; i++)
             {
-                if (composedPoints[i].LocationType == LocationType.LOCATION_TYPE_CENTER)
+                if (composedPoints[i].LocationType == LocationType.Center)
                 {
                     centerCount++;
                     // sIndex is itself normally a centre and counts as the first, so the second
@@ -1421,11 +1421,11 @@ namespace ObveDex.Mobile.App
 
             //中心を検索する
             DbComposedPnt center = null;
-            int centerIndex = cpList.FindIndex((cp) => cp.LocationType == LocationType.LOCATION_TYPE_CENTER);
+            int centerIndex = cpList.FindIndex((cp) => cp.LocationType == LocationType.Center);
             if (centerIndex < 0)
             {
                 center = new DbComposedPnt();
-                center.LocationType = LocationType.LOCATION_TYPE_CENTER;
+                center.LocationType = LocationType.Center;
                 center.CLOffset = center.H = (Distance)0.0;
             }
             else
@@ -1472,7 +1472,7 @@ namespace ObveDex.Mobile.App
         {
             List<ComposedPoint> composedPointList = new List<ComposedPoint>();
             //中心を検索する
-            int centerIndex = cpList.FindIndex((cp) => cp.LocationType == LocationType.LOCATION_TYPE_CENTER);
+            int centerIndex = cpList.FindIndex((cp) => cp.LocationType == LocationType.Center);
             if (centerIndex < 0)
             {
                 // 中心がない場合はなにもしない

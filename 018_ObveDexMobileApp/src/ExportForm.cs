@@ -1282,11 +1282,11 @@ namespace ObveDex.Mobile.App
                     switch (jobInfo.JobType)
                     {
                         //路線
-                        case JobType.Road:
+                        case JobType.TSForm2006:
                             return SetComboType_SurveyMain(ref comboBox);
 
                         //現場
-                        case JobType.Normal:
+                        case JobType.Muramasa:
                             if (SetComboType_SurveyMain(ref comboBox))
                             {
                                 // The Normal job type gets one more entry than Road. That extra

@@ -89,7 +89,7 @@ namespace ObveDex.Mobile.App
 				{
 					case JobType.Muramasa:
 						return input + "\\Muramasa";
-					case JobType.TS2006:
+					case JobType.TSForm2006:
 						return input + "\\TSForm2006";
 				}
 			}

@@ -761,12 +761,12 @@ namespace ObveDex.Mobile.App
             // GetRegistoryInfo's fallback to index 0 has no item to select.
             switch (jobInfo.JobType)
             {
-                case ObveDex.Mobile.DBManager.JobType.NORMA:
+                case ObveDex.Mobile.DBManager.JobType.Muramasa:
                     {
                         SetItems_Norma();
                         break;
                     }
-                case ObveDex.Mobile.DBManager.JobType.TSFORM2006:
+                case ObveDex.Mobile.DBManager.JobType.TSForm2006:
                     {
                         SetItems_TSForm2006();
                         break;

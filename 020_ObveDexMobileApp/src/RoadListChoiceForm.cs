@@ -197,7 +197,7 @@ namespace ObveDex.Mobile.App
 		{
 			// Calculated-coordinate jobs have no build-form column, so only two columns are shown;
 			// AddList must match this column set.
-			if (m_Data.DataCenter.JobInfo.JobType == JobType.CalculatedCoordinates)
+			if (m_Data.DataCenter.JobInfo.JobType == JobType.Muramasa)
 			{
 				//	横断名称
 				this.listView_XSection.AddColumns(
@@ -721,10 +721,10 @@ namespace ObveDex.Mobile.App
 			string output = string.Empty;
 			switch (input.LocationType)
 			{
-				case LocationType.LEFT:
+				case LocationType.Left:
 					output = Resources.LabelLeft + input.LocationNumber.ToString();
 					break;
-				case LocationType.RIGHT:
+				case LocationType.Right:
 					output = Resources.LabelRight + input.LocationNumber.ToString();
 					break;
 				case LocationType.CL:
@@ -1053,7 +1053,7 @@ namespace ObveDex.Mobile.App
 			}
 
 			//リストに追加
-			if (m_Data.DataCenter.JobInfo.JobType == JobType.CalculatedCoordinates)
+			if (m_Data.DataCenter.JobInfo.JobType == JobType.Muramasa)
 			{
 				this.listView_XSection.AddList(
 					xSectionData.Name,

@@ -380,7 +380,7 @@ namespace ObveDex.Mobile.App
         {
             switch (itemType)
             {
-                case FormCtrlItemType.Slope:
+                case FormCtrlItemType.SlopeLength:
                 case FormCtrlItemType.Width:
                 case FormCtrlItemType.Length:
                 case FormCtrlItemType.Thickness:
@@ -1053,7 +1053,7 @@ namespace ObveDex.Mobile.App
                 new FormCtrlItemType[]{
                     FormCtrlItemType.Height,     // 高低差
                     FormCtrlItemType.Width,      // 幅
-                    FormCtrlItemType.Slope,      // 法長
+                    FormCtrlItemType.SlopeLength,      // 法長
                     FormCtrlItemType.Length,     // 距離
                     FormCtrlItemType.Thickness,  // 施工厚
                     FormCtrlItemType.Depth,      // その他(深さ）
@@ -1397,7 +1397,7 @@ namespace ObveDex.Mobile.App
                 CheckMeasuredFormCtrl();
 
                 if (m_ItemType == FormCtrlItemType.Width ||
-                    m_ItemType == FormCtrlItemType.Slope)
+                    m_ItemType == FormCtrlItemType.SlopeLength)
                 {
                     // 該当項目のチェックを入れる.
                     FormCtrlTool.SetSelectedIndexIcon(ref comboBox_SvyPoint);
@@ -1439,7 +1439,7 @@ namespace ObveDex.Mobile.App
             if (m_Data.ItemsPntIndex != -1)
             {
                 if (m_ItemType == FormCtrlItemType.Width ||
-                    m_ItemType == FormCtrlItemType.Slope)
+                    m_ItemType == FormCtrlItemType.SlopeLength)
                 {
                     return FormCtrlTool.CheckSelectedIndexIcon(comboBox_SvyPoint);
                 }

@@ -171,7 +171,7 @@ namespace ObveDex.Mobile.App
 
             // For a job that is not a normal job, the operator must answer Yes before the pages
             // open. Any other answer cancels.
-            if (data.DataCenter.JobInfo.JobType != JobType.Normal &&
+            if (data.DataCenter.JobInfo.JobType != JobType.Muramasa &&
                 DialogResult.Yes != MesBox.Show(Resources.QueMes_StartNormalJob, MessageBoxIcon.Question))
             {
                 return DialogResult.Cancel;
@@ -775,7 +775,7 @@ namespace ObveDex.Mobile.App
         internal bool CheckMaxMeasureLength(TSControl tsControl, Distance slopeDistance)
         {
             // 測定累加距離制限(通常ジョブのみ)
-            if (this.DataCenter.JobInfo.JobType == JobType.Normal)
+            if (this.DataCenter.JobInfo.JobType == JobType.Muramasa)
             {
                 DebugPrmIO debugPrmIO = new DebugPrmIO();
                 debugPrmIO.Read();

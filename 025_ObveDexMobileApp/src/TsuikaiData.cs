@@ -1564,15 +1564,15 @@ namespace ObveDex.Mobile.App
                 switch (i)
                 {
                     case 0:
-                        ptkPrmIO.ReadParam(TkSurveyType.KouTaka, ptkPrmIO.TakakuLevel);
+                        ptkPrmIO.ReadParam(TkSurveyType.Traverse, ptkPrmIO.TakakuLevel);
                         logRecord.LogStart(TagNo.ObsTsuiTaka);
                         break;
                     case 1:
-                        ptkPrmIO.ReadParam(TkSurveyType.KyoKaku, ptkPrmIO.KyokaiLevel);
+                        ptkPrmIO.ReadParam(TkSurveyType.Brder, ptkPrmIO.KyokaiLevel);
                         logRecord.LogStart(TagNo.ObsTsuiKyo);
                         break;
                     case 2:
-                        ptkPrmIO.ReadParam(TkSurveyType.HeiSa, ptkPrmIO.HousyaLevel);
+                        ptkPrmIO.ReadParam(TkSurveyType.Radial, ptkPrmIO.HousyaLevel);
                         logRecord.LogStart(TagNo.ObsTsuiHou);
                         break;
                 }
@@ -1605,15 +1605,15 @@ namespace ObveDex.Mobile.App
             {
                 TsuikaiResultData itrRsltData = SvyData.ResultData[i];
                 TkSurveyType tkSV = itrRsltData.KanKubun;
-                if (tkSV == TkSurveyType.KouTaka)
+                if (tkSV == TkSurveyType.Traverse)
                 {
                     logRecord.LogStart(TagNo.ObsTsuiTakaResult);
                 }
-                if (tkSV == TkSurveyType.KyoKaku)
+                if (tkSV == TkSurveyType.Brder)
                 {
                     logRecord.LogStart(TagNo.ObsTsuiKyoResult);
                 }
-                if (tkSV == TkSurveyType.HeiSa)
+                if (tkSV == TkSurveyType.Radial)
                 {
                     logRecord.LogStart(TagNo.ObsTsuiHouResult);
                 }

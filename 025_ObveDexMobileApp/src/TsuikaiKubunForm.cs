@@ -394,7 +394,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // 選択肢変更
-                m_TsuikaiPrm.KanKubun = TkSurveyType.TAKAKU;
+                m_TsuikaiPrm.KanKubun = TkSurveyType.Traverse;
 
                 // パラメータテクストを変更する
                 this.SetParamText();
@@ -422,7 +422,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // 選択肢変更
-                m_TsuikaiPrm.KanKubun = TkSurveyType.KYOKAI;
+                m_TsuikaiPrm.KanKubun = TkSurveyType.Brder;
 
                 // パラメータテクストを変更する
                 this.SetParamText();
@@ -450,7 +450,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // 選択肢変更
-                m_TsuikaiPrm.KanKubun = TkSurveyType.HOUSHA;
+                m_TsuikaiPrm.KanKubun = TkSurveyType.Radial;
 
                 // パラメータテクストを変更する
                 this.SetParamText();
@@ -901,20 +901,20 @@ namespace ObveDex.Mobile.App
             m_TsuikaiPrm.ReadLevel();
 
             // 文字列を設定する
-            this.radioButton_Takaku.Text = this.GetRadioButtonText( TkSurveyType.TAKAKU, this.m_TsuikaiPrm.TakakuLevel );
-            this.radioButton_Kyokai.Text = this.GetRadioButtonText( TkSurveyType.KYOKAI, this.m_TsuikaiPrm.KyokaiLevel );
-            this.radioButton_Housya.Text = this.GetRadioButtonText( TkSurveyType.HOUSHA, this.m_TsuikaiPrm.HousyaLevel );
+            this.radioButton_Takaku.Text = this.GetRadioButtonText( TkSurveyType.Traverse, this.m_TsuikaiPrm.TakakuLevel );
+            this.radioButton_Kyokai.Text = this.GetRadioButtonText( TkSurveyType.Brder, this.m_TsuikaiPrm.KyokaiLevel );
+            this.radioButton_Housya.Text = this.GetRadioButtonText( TkSurveyType.Radial, this.m_TsuikaiPrm.HousyaLevel );
 
             // 文字列の選択をする
             switch ( m_TsuikaiPrm.KanKubun )
             {
-            case TkSurveyType.TAKAKU:
+            case TkSurveyType.Traverse:
                 this.radioButton_Takaku.Checked = true;
                 break;
-            case TkSurveyType.KYOKAI:
+            case TkSurveyType.Brder:
                 this.radioButton_Kyokai.Checked = true;
                 break;
-            case TkSurveyType.HOUSHA:
+            case TkSurveyType.Radial:
                 this.radioButton_Housya.Checked = true;
                 break;
             }
@@ -942,13 +942,13 @@ namespace ObveDex.Mobile.App
             // 観測区分
             switch ( kubun )
             {
-            case TkSurveyType.TAKAKU:       //多角
+            case TkSurveyType.Traverse:       //多角
                 str = Properties.Resources.Takaku;
                 break;
-            case TkSurveyType.KYOKAI:       //境界
+            case TkSurveyType.Brder:       //境界
                 str = Properties.Resources.Kyokai;
                 break;
-            case TkSurveyType.HOUSHA:       //放射
+            case TkSurveyType.Radial:       //放射
                 str = Properties.Resources.Housya;
                 break;
             }
@@ -1003,17 +1003,17 @@ namespace ObveDex.Mobile.App
             switch ( m_TsuikaiPrm.KanKubun )
             {
                 // 多角
-                case TkSurveyType.TAKAKU:
+                case TkSurveyType.Traverse:
                     // Each category keeps its own level, so the level passed always has to match
                     // the category read, or the wrong parameter set is loaded.
                     m_TsuikaiPrm.ReadParam( m_TsuikaiPrm.KanKubun, m_TsuikaiPrm.TakakuLevel );
                     break;
                 // 境界
-                case TkSurveyType.KYOKAI:
+                case TkSurveyType.Brder:
                     m_TsuikaiPrm.ReadParam( m_TsuikaiPrm.KanKubun, m_TsuikaiPrm.KyokaiLevel );
                     break;
                 // 放射
-                case TkSurveyType.HOUSHA:
+                case TkSurveyType.Radial:
                     m_TsuikaiPrm.ReadParam( m_TsuikaiPrm.KanKubun, m_TsuikaiPrm.HousyaLevel );
                     break;
             }
@@ -1077,13 +1077,13 @@ namespace ObveDex.Mobile.App
             // パラメータの読込
             switch ( m_Data.TsuikaiPrm.KanKubun )
             {
-                case TkSurveyType.TAKAKU:   // 多角
+                case TkSurveyType.Traverse:   // 多角
                     m_Data.TsuikaiPrm.ReadParam( m_Data.TsuikaiPrm.KanKubun, m_Data.TsuikaiPrm.TakakuLevel );
                     break;
-                case TkSurveyType.KYOKAI:   // 境界
+                case TkSurveyType.Brder:   // 境界
                     m_Data.TsuikaiPrm.ReadParam( m_Data.TsuikaiPrm.KanKubun, m_Data.TsuikaiPrm.KyokaiLevel );
                     break;
-                case TkSurveyType.HOUSHA:   // 放射
+                case TkSurveyType.Radial:   // 放射
                     m_Data.TsuikaiPrm.ReadParam( m_Data.TsuikaiPrm.KanKubun, m_Data.TsuikaiPrm.HousyaLevel );
                     break;
             }
@@ -1128,11 +1128,11 @@ namespace ObveDex.Mobile.App
             TsuikaiPrmIO BsPrm = m_Data.SvyData.TsuikaiPrmList[i];
 
             this.radioButton_Takaku.Enabled = ChkKubunSetting( BsPrm,
-                TkSurveyType.TAKAKU, m_TsuikaiPrm.TakakuLevel );
+                TkSurveyType.Traverse, m_TsuikaiPrm.TakakuLevel );
             this.radioButton_Kyokai.Enabled = ChkKubunSetting( BsPrm,
-                TkSurveyType.KYOKAI, m_TsuikaiPrm.KyokaiLevel );
+                TkSurveyType.Brder, m_TsuikaiPrm.KyokaiLevel );
             this.radioButton_Housya.Enabled = ChkKubunSetting( BsPrm,
-                TkSurveyType.HOUSHA, m_TsuikaiPrm.HousyaLevel );
+                TkSurveyType.Radial, m_TsuikaiPrm.HousyaLevel );
         }
 
         /// <summary>

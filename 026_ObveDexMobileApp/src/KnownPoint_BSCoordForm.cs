@@ -346,7 +346,7 @@ namespace ObveDex.Mobile.App
 			{
 				// For Normal jobs with masking on, the map is given the instrument position and
 				// maximum measure length; when that length cannot be read, the map is not opened.
-				if (this.m_Data.DataCenter.JobInfo.JobType == JobType.Normal)
+				if (this.m_Data.DataCenter.JobInfo.JobType == JobType.Muramasa)
 				{
 					if (!this.m_Data.IsMaskControlAndBMPoint)
 					{
@@ -528,7 +528,7 @@ namespace ObveDex.Mobile.App
 			bool result;
 			// The distance check runs only for Normal jobs; every other job type passes without
 			// asking the instrument for a limit.
-			if (this.m_Data.DataCenter.JobInfo.JobType == JobType.Normal)
+			if (this.m_Data.DataCenter.JobInfo.JobType == JobType.Muramasa)
 			{
 				Distance maxMeasureLength = Distance.DataEmpty;
 				// If no maximum can be read from the instrument, the check fails and input
@@ -763,7 +763,7 @@ namespace ObveDex.Mobile.App
 		{
 			// Normal jobs and instrument height calculation force coordinate mode and disable
 			// angle mode; the saved way from the registry is read only otherwise.
-			if (this.m_Data.DataCenter.JobInfo.JobType == JobType.Normal || this.m_Data.CalcHeightInstrument)
+			if (this.m_Data.DataCenter.JobInfo.JobType == JobType.Muramasa || this.m_Data.CalcHeightInstrument)
 			{
 				this.radioButton_Angle.Checked = false;
 				this.radioButton_Angle.Enabled = false;

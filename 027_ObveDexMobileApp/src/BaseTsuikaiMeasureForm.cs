@@ -1121,11 +1121,11 @@ namespace ObveDex.Mobile.App
 					message += Properties.Resources.Face2Caption_Traverse;
 					break;
 
-				case TkSurveyType.RadialSurvey:
+				case TkSurveyType.Radial:
 					message += Properties.Resources.Face2Title_Radial;
 					break;
 
-				case TkSurveyType.Border:
+				case TkSurveyType.Brder:
 					message += Properties.Resources.Face2Title_Brder;
 					break;
 			}

@@ -307,13 +307,13 @@ namespace ObveDex.Mobile.App
             string key = "";
             switch (KanKubun)
             {
-                case ObveDex.Mobile.DBManager.TkSurveyType.Takaku:
+                case ObveDex.Mobile.DBManager.TkSurveyType.Traverse:
                     key = m_Takaku;
                     break;
-                case ObveDex.Mobile.DBManager.TkSurveyType.Kyokai:
+                case ObveDex.Mobile.DBManager.TkSurveyType.Brder:
                     key = m_Kyokai;
                     break;
-                case ObveDex.Mobile.DBManager.TkSurveyType.Housya:
+                case ObveDex.Mobile.DBManager.TkSurveyType.Radial:
                     key = m_Housya;
                     break;
                 default:
@@ -419,13 +419,13 @@ namespace ObveDex.Mobile.App
 
             switch (kanKubun)
             {
-                case ObveDex.Mobile.DBManager.TkSurveyType.Takaku:
+                case ObveDex.Mobile.DBManager.TkSurveyType.Traverse:
                     rootKey = m_TakakuKey;
                     break;
-                case ObveDex.Mobile.DBManager.TkSurveyType.Kyokai:
+                case ObveDex.Mobile.DBManager.TkSurveyType.Brder:
                     rootKey = m_KyokaiKey;
                     break;
-                case ObveDex.Mobile.DBManager.TkSurveyType.Housya:
+                case ObveDex.Mobile.DBManager.TkSurveyType.Radial:
                     rootKey = m_HousyaKey;
                     break;
             }

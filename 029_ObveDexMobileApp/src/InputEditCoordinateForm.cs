@@ -71,7 +71,7 @@ namespace ObveDex.Mobile.App
             // default.
             this.comboBox_Class.SelectedIndex = 0;//Default
 
-            if (CoordinateControl.CheckPointTypeT(CoordInput.Type, PointTypeT.Control))
+            if (CoordinateControl.CheckPointTypeT(CoordInput.Type, PointTypeT.ControlPoint))
             {
                 DbControlPoint ctrlPt = DbControlPoint.SearchDB(DataCenter.DBConnection, CoordInput.CoordID);
                 comboBox_Class.Text = ctrlPt.ClassName;
@@ -80,7 +80,7 @@ namespace ObveDex.Mobile.App
 
             // Separate from the control check rather than an else; both lookups run if the type
             // matches both.
-            if (CoordinateControl.CheckPointTypeT(CoordInput.Type, PointTypeT.BenchMark))
+            if (CoordinateControl.CheckPointTypeT(CoordInput.Type, PointTypeT.BenchMarkPoint))
             {
                 DbBenchMark ctrlPt = DbBenchMark.SearchDB(DataCenter.DBConnection, CoordInput.CoordID);
                 comboBox_Class.Text = ctrlPt.ClassName;
@@ -262,11 +262,11 @@ namespace ObveDex.Mobile.App
 
             // The path is chosen by the class stored before editing, and each path then looks at
             // the newly selected class, so every old/new class pair maps to one database update.
-            if (CoordinateControl.CheckPointTypeT(CoordInput.Type, PointTypeT.Control))
+            if (CoordinateControl.CheckPointTypeT(CoordInput.Type, PointTypeT.ControlPoint))
             {
                 return EditFromControl(coord);
             }
-            else if (CoordinateControl.CheckPointTypeT(CoordInput.Type, PointTypeT.BenchMark))
+            else if (CoordinateControl.CheckPointTypeT(CoordInput.Type, PointTypeT.BenchMarkPoint))
             {
                 return EditFromBenchMark(coord);
             }

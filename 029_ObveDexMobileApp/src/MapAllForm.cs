@@ -630,7 +630,7 @@ namespace ObveDex.Mobile.App {
 
                 // The max-circle menu item exists only for coordinate jobs, which matches the
                 // job-type test in IsDrawCircle.
-                if (this.m_DataCenter.JobInfo.JobType == ObveDex.Mobile.DBManager.JobType.COORDINATE)
+                if (this.m_DataCenter.JobInfo.JobType == ObveDex.Mobile.DBManager.JobType.Muramasa)
                 {
                     // 座標管理の場合のみMAX_CIRCLEメニューを追加
                     this.roadCadControl_Coord.AddUserMenuItems_MaxCircle(false);
@@ -678,7 +678,7 @@ namespace ObveDex.Mobile.App {
                 // All three must hold: a job exists, it is a coordinate job, and the circle option
                 // is switched on in the control.
                 if (this.m_DataCenter.JobInfo != null &&
-                    this.m_DataCenter.JobInfo.JobType == ObveDex.Mobile.DBManager.JobType.COORDINATE &&
+                    this.m_DataCenter.JobInfo.JobType == ObveDex.Mobile.DBManager.JobType.Muramasa &&
                     this.roadCadControl_Coord.GetMaxCircleStatus())
                 {
                     return true;

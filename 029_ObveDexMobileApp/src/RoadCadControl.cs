@@ -115,7 +115,7 @@ namespace ObveDex.Mobile.App
 
             switch (elem.LineType)
             {
-                case LineElementType.Straight:
+                case LineElementType.StraightLine:
                     CadLineEntity straight = DrawStraightLine(
                         start, end, color, layer);
                     // Width 1 counts as the default, so LineWidth is only set when another width
@@ -123,12 +123,12 @@ namespace ObveDex.Mobile.App
                     if (width != 1 && straight != null) straight.LineWidth = width;
                     break;
 
-                case LineElementType.Curve:
+                case LineElementType.CurveLine:
                     CadLineEntity curve = DrawCurveLine(elem, start, end, color, layer);
                     if (width != 1 && curve != null) curve.LineWidth = width;
                     break;
 
-                case LineElementType.Clothoid:
+                case LineElementType.ClothoidCurveLine:
                     CadClothoidEntity clothoid = DrawClothoidLine(
                         elem, start, end, color, layer);
                     if (width != 1 && clothoid != null)

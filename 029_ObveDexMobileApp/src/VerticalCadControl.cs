@@ -149,7 +149,7 @@ namespace ObveDex.Mobile.App
             for (int i = 1; i < pvi.Count; i++)
             {
 				// 中間点の場合はVCLを0とする
-				if (pvi[i].PVItype == VerticalPviType.Pvi_Intermediate)
+				if (pvi[i].PVItype == VerticalPviType.IntermediatePoint)
 				{
 					pvi[i].VCL = 0;
 				}

@@ -145,7 +145,7 @@ namespace ObveDex.Mobile.App
                 if (m_DataCenter.JobInfo != null)
                 {
                     // 現在の現場タイプを取得
-                    if (m_DataCenter.JobInfo.JobType == DBManager.JobType._1_通常)
+                    if (m_DataCenter.JobInfo.JobType == DBManager.JobType.Muramasa)
                     {
                         // A normal job shows only its type row. Structure type and point counts
                         // are listed only for the other job type.

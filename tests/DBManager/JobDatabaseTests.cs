@@ -79,7 +79,7 @@ namespace ObveDex.Mobile.Tests.DBManager
             {
                 db.Open();
                 JobInfo info = new JobInfo(db);
-                Assert.Equal(JobType.Normal, info.JobType);
+                Assert.Equal(JobType.Muramasa, info.JobType);
                 Assert.Equal(410, info.DBVersion);
                 Assert.Equal(path, db.DataSource);
 
@@ -236,7 +236,7 @@ namespace ObveDex.Mobile.Tests.DBManager
             Assert.True(read.UseProjectionCorrection);
             Assert.Equal(PointDspStyle.CumulativeDist, read.PointDspStyle);
             Assert.Equal("it's \"quoted\"", read.Note);
-            Assert.Equal(JobType.Normal, read.JobType);
+            Assert.Equal(JobType.Muramasa, read.JobType);
             Assert.Equal(StructureType.Road, read.StructureType);
             Assert.InRange(read.JobCreationTime, DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow.AddMinutes(1));
 
