@@ -55,7 +55,8 @@ namespace ObveDex.Mobile.Common
         /// <summary>
         /// Radian is used only as a unit for angle objects and is never shown as a display unit.
         /// </summary>
-        Radian = 4     // 角度クラスで指定する単位のみで使用し、角度表示としては使用しない
+        Radian = 4,     // 角度クラスで指定する単位のみで使用し、角度表示としては使用しない
+        NotSet = -1     // 未設定(レジストリ未読込み)
 
     }
 
@@ -98,7 +99,8 @@ namespace ObveDex.Mobile.Common
     {
         Meter = 0,    // メートル   
         IFeet = 1,    // 国際フィート
-        UFeet = 2     // アメリカフィート   
+        UFeet = 2,     // アメリカフィート   
+        NotSet = -1    // 未設定(レジストリ未読込み)
     }
 
     /// <summary>
@@ -123,7 +125,8 @@ namespace ObveDex.Mobile.Common
     {
         HechtPascal = 0,    // ヘクトパスカル   
         MillimeterHg = 1,    // ミリメートル水銀柱
-        InchHg = 2     // インチ水銀柱    
+        InchHg = 2,     // インチ水銀柱    
+        NotSet = -1    // 未設定(レジストリ未読込み)
     }
 
     /// <summary>
@@ -134,6 +137,7 @@ namespace ObveDex.Mobile.Common
     {
         Celsius = 0,    // セルシウス度
         Fahrenheit = 1,    // 華氏   
+        NotSet = -1    // 未設定(レジストリ未読込み)
     }
 
     /// <summary>

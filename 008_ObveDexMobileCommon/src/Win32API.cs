@@ -23,6 +23,66 @@ namespace ObveDex.Mobile.Common
             public uint dwFileVersionLS;
         }
 
+        [StructLayout(LayoutKind.Sequential)]
+        public struct RECT
+        {
+            public int left;
+            public int top;
+            public int right;
+            public int bottom;
+        }
+
+        /// <summary>
+        /// ソフトウェア入力パネル(SIP)の情報
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct SIPINFO
+        {
+            public uint cbSize;
+            public uint fdwFlags;
+            public RECT rcVisibleDesktop;
+            public RECT rcSipRect;
+            public uint dwImDataSize;
+            public IntPtr pvImData;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct CLSID
+        {
+            public int Data1;
+            public short Data2;
+            public short Data3;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public byte[] Data4;
+        }
+
+        /// <summary>
+        /// 入力メソッドの列挙情報
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        public struct IMENUMINFO
+        {
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+            public string szName;
+            public CLSID clsid;
+        }
+
+        #endregion
+
+        #region 定数
+
+        /// <summary>コンボボックスのリストが開いているか(CB_GETDROPPEDSTATE)</summary>
+        public const uint CB_GETDROPPEDSTATE = 0x0157;
+
+        /// <summary>コンボボックスのリストを開閉する(CB_SHOWDROPDOWN)</summary>
+        public const uint CB_SHOWDROPDOWN = 0x014F;
+
+        /// <summary>縦スクロールバーの幅(SM_CXVSCROLL)</summary>
+        public static int ScrollBarWidth
+        {
+            get { return SystemInformation.VerticalScrollBarWidth; }
+        }
+
         #endregion
 
         #region ウィンドウメッセージ
@@ -45,6 +105,15 @@ namespace ObveDex.Mobile.Common
         {
             if (hWnd == IntPtr.Zero)
                 return 0;
+            // Mono のコンボボックスは CB_ メッセージを処理しないので、コントロールで行います。
+            ComboBox comboBox = Control.FromHandle(hWnd) as ComboBox;
+            if (comboBox != null && msg == CB_GETDROPPEDSTATE)
+                return comboBox.DroppedDown ? 1 : 0;
+            if (comboBox != null && msg == CB_SHOWDROPDOWN)
+            {
+                comboBox.DroppedDown = (wParam != 0);
+                return 1;
+            }
             return (int)((IntPtr)CallXplatUI("SendMessage", hWnd, msg, wParam, lParam)).ToInt64();
         }
 
@@ -58,9 +127,101 @@ namespace ObveDex.Mobile.Common
             return (bool)CallXplatUI("PostMessage", hWnd, msg, wParam, lParam);
         }
 
+        /// <summary>
+        /// フォーム(またはコントロール)の中でフォーカスを持つコントロールを返します。
+        /// </summary>
+        public static Control GetFocusedControl(Control parent)
+        {
+            Control focused = null;
+            Control control = parent;
+            while (control != null)
+            {
+                if (control.Focused)
+                    return control;
+                ContainerControl container = control as ContainerControl;
+                control = (container != null) ? container.ActiveControl : null;
+                if (control != null)
+                    focused = control;
+            }
+            return focused;
+        }
+
+        /// <summary>
+        /// コントロールを含むフォームを返します。
+        /// </summary>
+        public static Form FindForm(Control control)
+        {
+            return (control != null) ? control.FindForm() : null;
+        }
+
+        #endregion
+
+        #region SIP
+
+        private static SIPINFO m_SipInfo;
+
+        private static Guid m_CurrentIM = Guid.Empty;
+
+        /// <summary>
+        /// SIP の状態を取得します(デスクトップには SIP がないので、設定された状態を返します)。
+        /// </summary>
+        public static bool SipGetInfo(ref SIPINFO pSipInfo)
+        {
+            uint size = pSipInfo.cbSize;
+            pSipInfo = m_SipInfo;
+            pSipInfo.cbSize = size;
+            return true;
+        }
+
+        public static bool SipSetInfo(ref SIPINFO pSipInfo)
+        {
+            m_SipInfo = pSipInfo;
+            return true;
+        }
+
+        public static bool SipGetCurrentIM(ref Guid pClsid)
+        {
+            pClsid = m_CurrentIM;
+            return true;
+        }
+
+        public static bool SipSetCurrentIM(byte[] pClsid)
+        {
+            m_CurrentIM = new Guid(pClsid);
+            return true;
+        }
+
         #endregion
 
         #region GDI
+
+        private static readonly System.Collections.Generic.Dictionary<IntPtr, System.Drawing.Graphics> m_DCs = new System.Collections.Generic.Dictionary<IntPtr, System.Drawing.Graphics>();
+
+        /// <summary>
+        /// 文字の計測などに使うデバイスコンテキストを返します(画面の代わりに 96dpi のビットマップ)。
+        /// </summary>
+        public static IntPtr GetDC(IntPtr hWnd)
+        {
+            System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(1, 1));
+            IntPtr hdc = graphics.GetHdc();
+            lock (m_DCs)
+                m_DCs[hdc] = graphics;
+            return hdc;
+        }
+
+        public static int ReleaseDC(IntPtr hWnd, IntPtr hDC)
+        {
+            System.Drawing.Graphics graphics;
+            lock (m_DCs)
+            {
+                if (!m_DCs.TryGetValue(hDC, out graphics))
+                    return 0;
+                m_DCs.Remove(hDC);
+            }
+            graphics.ReleaseHdc(hDC);
+            graphics.Dispose();
+            return 1;
+        }
 
         [DllImport("gdiplus", EntryPoint = "GdipDisposeImage")]
         private static extern int GdipDisposeImage(IntPtr image);

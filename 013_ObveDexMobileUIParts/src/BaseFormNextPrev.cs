@@ -11,7 +11,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using ObveDex.Mobile.Base;
 using Microsoft.Win32;
 
 namespace ObveDex.Mobile.UIParts

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using ObveDex.Mobile.Base;
-using ObveDex.Mobile.Base.gl; 
 
 namespace ObveDex.Mobile.UIParts
 {

@@ -1279,7 +1279,7 @@ namespace ObveDex.Mobile.UIParts
             m_BitmapBuffer.SetPixel(x, y, color);
             // On WVGA800 every logical pixel is drawn as a 2x2 block. The shift points inward from
             // the edge so the block stays inside the bitmap.
-            if (DPITool.Type == DPITool.DisplayType.WVGA800)
+            if (DPITool.Type == DPITool.DisplayType.VGA)
             {
                 m_BitmapBuffer.SetPixel(x + shift.Width, y, color);
                 m_BitmapBuffer.SetPixel(x, y + shift.Height, color);

@@ -393,11 +393,11 @@ namespace ObveDex.Mobile.UIParts
             {
                 switch(UnitDistance)
                 {
-                    case Mobile.Common.DistanceUnit.InternationalFeet: //インター
+                    case Mobile.Common.DistanceUnit.IFeet: //インター
                         tmpMax = max.ToIFeet();
                         tmpMin = min.ToIFeet();
                         break;
-                    case Mobile.Common.DistanceUnit.USFeet: //US
+                    case Mobile.Common.DistanceUnit.UFeet: //US
                         tmpMax = max.ToUFeet();
                         tmpMin =  min.ToUFeet();
                         break;
@@ -432,12 +432,12 @@ namespace ObveDex.Mobile.UIParts
 
             switch(UnitAngle)
             {
-                case Mobile.Common.AngleUnit.GrdGon:
+                case Mobile.Common.AngleUnit.Gon:
                     // Scales degrees to gon by 400/360, e.g. Max 360 gives 400 and 90 gives 100.
                     tmpMax = (double)((max / ((Mobile.Common.Angle)360.0)) * ((Mobile.Common.Angle)400.0));
                     tmpMin = (double)((min / ((Mobile.Common.Angle)360.0)) * ((Mobile.Common.Angle)400.0));
                     break;
-                case Mobile.Common.AngleUnit.MilMil:
+                case Mobile.Common.AngleUnit.Mil:
                     // Scales degrees to mil by 6400/360, e.g. Max 360 gives 6400 and 90 gives
                     // 1600.
                     tmpMax = (double)((max / ((Mobile.Common.Angle)360.0)) * ((Mobile.Common.Angle)6400.0));
@@ -553,11 +553,11 @@ namespace ObveDex.Mobile.UIParts
             // they stand.
             switch(UnitPressure)
             {
-                case Mobile.Common.PressureUnit.Millibar:
+                case Mobile.Common.PressureUnit.MillimeterHg:
                     tmpMax = max.ToMillimeterHg();
                     tmpMin = min.ToMillimeterHg();
                     break;
-                case Mobile.Common.PressureUnit.Inchbar:
+                case Mobile.Common.PressureUnit.InchHg:
                     tmpMax = max.ToInchHg();
                     tmpMin = min.ToInchHg();
                     break;

@@ -238,7 +238,7 @@ namespace ObveDex.Mobile.UIParts
          string str;
          switch (m_Tool.UnitAngle)
          {
-            case AngleUnit.Grad:
+            case AngleUnit.Gon:
             case AngleUnit.Mil:
                // Grad and Mil are written as plain numbers in that unit's format; all other units
                // are written as degrees, minutes and seconds.
@@ -293,11 +293,11 @@ namespace ObveDex.Mobile.UIParts
          double roundDecimal = 1.0;
          switch (ConstantData.AngleUnit)
          {
-            case AngleUnit.DDMMSS:
-            case AngleUnit.DDDD:
+            case AngleUnit.DMS:
+            case AngleUnit.Degree:
                break;
 
-            case AngleUnit.Grad:
+            case AngleUnit.Gon:
                roundDecimal = 0.0002;
                break;
 

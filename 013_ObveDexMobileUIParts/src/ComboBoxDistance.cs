@@ -505,7 +505,7 @@ namespace ObveDex.Mobile.UIParts
       {
          double round = ConstantData.DistanceCoordinateRound;
          ComboBoxDistanceType type = ComboBoxDistanceType.Default;
-         if (unit == DistanceUnit.Metre)
+         if (unit == DistanceUnit.Meter)
          {
             // Only metres switch to millimetre entry, with whole-millimetre rounding; other units
             // use the normal coordinate rounding.
@@ -603,19 +603,19 @@ namespace ObveDex.Mobile.UIParts
          double roundDecimal = 0.001;
          if (flag)
          {
-            Distance data = Distance.Parse(input, DistanceUnit.Metre);
+            Distance data = Distance.Parse(input, DistanceUnit.Meter);
             // Reading from the registry (flag true) turns stored metres into millimetres for
             // display; writing does the reverse, with finer rounding.
             data *= 1000;
             roundDecimal = m_Tool.RoundDecimal;
-            return RoundEx.ToString(data, DistanceUnit.Metre, roundDecimal, false);
+            return RoundEx.ToString(data, DistanceUnit.Meter, roundDecimal, false);
          }
          else
          {
-            Distance data = Distance.Parse(input, DistanceUnit.Metre);
+            Distance data = Distance.Parse(input, DistanceUnit.Meter);
             data /= 1000;
             roundDecimal = RoundDecimalEx;
-            return RoundEx.ToString(data, DistanceUnit.Metre, roundDecimal, false);
+            return RoundEx.ToString(data, DistanceUnit.Meter, roundDecimal, false);
          }
       }
 
@@ -722,7 +722,7 @@ namespace ObveDex.Mobile.UIParts
          {
             if (IsTypeMilli_NoUnit)
             {
-               return DistanceUnit.Metre;
+               return DistanceUnit.Meter;
             }
             return m_Tool.UnitDistance;
          }

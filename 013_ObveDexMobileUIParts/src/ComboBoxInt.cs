@@ -161,7 +161,7 @@ namespace ObveDex.Mobile.UIParts
          {
             // Ints share the distance stack format; the parsed double is cut to an int, so 12.7
             // becomes 12.
-            iData = (int)(double)Distance.Parse((string)(Items[0]), DistanceUnit.Metre);
+            iData = (int)(double)Distance.Parse((string)(Items[0]), DistanceUnit.Meter);
          }
 
 
@@ -209,7 +209,7 @@ namespace ObveDex.Mobile.UIParts
          string name = string.Empty;
          name = GetStackName(i);			// 名前を作る
          // Slot 0 receives the newest value after older entries have been shifted down.
-         RegistryDistance.SetValue(GetStackKey(m_StackPath), name, (Distance)((double)Data), m_Tool.RoundDecimal, DistanceUnit.Metre, false);
+         RegistryDistance.SetValue(GetStackKey(m_StackPath), name, (Distance)((double)Data), m_Tool.RoundDecimal, DistanceUnit.Meter, false);
       }
 
       /// <summary>
@@ -233,7 +233,7 @@ namespace ObveDex.Mobile.UIParts
          int stackCount = Items.Count - addStringCount;
          if (stackCount > 0)
          {
-            int data = (int)(double)Distance.Parse((string)(Items[addStringCount]), DistanceUnit.Metre);
+            int data = (int)(double)Distance.Parse((string)(Items[addStringCount]), DistanceUnit.Meter);
             Data = data;
          }
       }

@@ -6,7 +6,7 @@ using Microsoft.Win32;
 using System.ComponentModel;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
-using WndProcCallback = ObveDex.Mobile.Common.WndProcHooker.WndProcCallback;
+using WndProcCallback = ObveDex.Mobile.UIParts.WndProcHooker.WndProcCallback;
 using RegistryMgr = ObveDex.Mobile.Common.RegistryMgr;
 
 namespace ObveDex.Mobile.UIParts
@@ -460,13 +460,13 @@ namespace ObveDex.Mobile.UIParts
 		{
 			switch (pointDspStyle)
 			{
-				case PointDspStyle.RoadName_Station:
+				case PointDspStyle.NO_AddDist:
 					{
 						this.WriteStack();
 						break;
 					}
-				case PointDspStyle.RoadName_Distance:
-				case PointDspStyle.IntervalName_Distance:
+				case PointDspStyle.CumulativeDist:
+				case PointDspStyle.SP_CumulativeDist:
 					{
 						this.WriteStack_RoadName(this.Text);
 						break;
@@ -508,13 +508,13 @@ namespace ObveDex.Mobile.UIParts
 			switch (pointDspStyle)
 			{
 				default:
-				case PointDspStyle.RoadName_Station:
+				case PointDspStyle.NO_AddDist:
 					{
 						this.Text = this.IncrementPointName_Station(this.Text, increment);
 						break;
 					}
-				case PointDspStyle.RoadName_Distance:
-				case PointDspStyle.IntervalName_Distance:
+				case PointDspStyle.CumulativeDist:
+				case PointDspStyle.SP_CumulativeDist:
 					{
 						this.Text = this.IncrementPointName_Distance(this.Text, increment);
 						break;
@@ -964,7 +964,7 @@ namespace ObveDex.Mobile.UIParts
 			if (Type == ComboBoxStringType.Road)
 			{
 				// Road input always passes; the tool check still runs, but its result is not used.
-				if (m_PointDspStyle == PointDspStyle.RoadName_Distance)
+				if (m_PointDspStyle == PointDspStyle.CumulativeDist)
 				{
 					m_ToolDistance.OnCheckInputData();
 					return true;

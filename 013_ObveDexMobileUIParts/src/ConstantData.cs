@@ -56,9 +56,9 @@ namespace ObveDex.Mobile.UIParts
                 // its own rounding.
                 switch(ConstantData.AngleUnit)
                 {
-                    case Mobile.Common.AngleUnit.GrdGon:
+                    case Mobile.Common.AngleUnit.Gon:
                         return "AngleRoundGON";
-                    case Mobile.Common.AngleUnit.MilMil:
+                    case Mobile.Common.AngleUnit.Mil:
                         return "AngleRoundMIL";
                     default:
                         return "AngleRoundDms";
@@ -74,9 +74,9 @@ namespace ObveDex.Mobile.UIParts
                 // Default rounding text per angle unit: "3" for gon and mil, "1" for DMS.
                 switch(ConstantData.AngleUnit)
                 {
-                    case Mobile.Common.AngleUnit.GrdGon:
+                    case Mobile.Common.AngleUnit.Gon:
                         return "3";
-                    case Mobile.Common.AngleUnit.MilMil:
+                    case Mobile.Common.AngleUnit.Mil:
                         return "3";
                     default:
                         return "1";
@@ -93,9 +93,9 @@ namespace ObveDex.Mobile.UIParts
                 {
                     case Mobile.Common.DistanceUnit.Meter:
                         return "CoordinateRoundMeter";
-                    case Mobile.Common.DistanceUnit.InternationalFeet:
+                    case Mobile.Common.DistanceUnit.IFeet:
                         return "CoordinateRoundIFeet";
-                    case Mobile.Common.DistanceUnit.USFeet:
+                    case Mobile.Common.DistanceUnit.UFeet:
                         return "CoordinateRoundUFeet";
                     default:
                         return "CoordinateRoundMeter";
@@ -111,9 +111,9 @@ namespace ObveDex.Mobile.UIParts
                 {
                     case Mobile.Common.DistanceUnit.Meter:
                         return "MeasureDistanceRoundMeter";
-                    case Mobile.Common.DistanceUnit.InternationalFeet:
+                    case Mobile.Common.DistanceUnit.IFeet:
                         return "MeasureDistanceRoundIFeet";
-                    case Mobile.Common.DistanceUnit.USFeet:
+                    case Mobile.Common.DistanceUnit.UFeet:
                         return "MeasureDistanceRoundUFeet";
                     default:
                         return "MeasureDistanceRoundMeter";
@@ -231,10 +231,10 @@ namespace ObveDex.Mobile.UIParts
                             m_AngleUnit = AngleUnit.DMS;
                             break;
                         case 1:
-                            m_AngleUnit = AngleUnit.GrdGon;
+                            m_AngleUnit = AngleUnit.Gon;
                             break;
                         case 2:
-                            m_AngleUnit = AngleUnit.MilMil;
+                            m_AngleUnit = AngleUnit.Mil;
                             break;
                     }
                 }
@@ -251,10 +251,10 @@ namespace ObveDex.Mobile.UIParts
                         case AngleUnit.DMS:
                             write = 0;
                             break;
-                        case AngleUnit.GrdGon:
+                        case AngleUnit.Gon:
                             write = 1;
                             break;
-                        case AngleUnit.MilMil:
+                        case AngleUnit.Mil:
                             write = 2;
                             break;
                     }
@@ -426,8 +426,8 @@ namespace ObveDex.Mobile.UIParts
                             // separator when reading back.
                             RegistryMgr.SetValue(RegStr.Round, RegStr.AngleRound, (m_AngleRound).ToString());
                             break;
-                        case AngleUnit.GrdGon:
-                        case AngleUnit.MilMil:
+                        case AngleUnit.Gon:
+                        case AngleUnit.Mil:
                             RegistryMgr.SetValue(RegStr.Round, RegStr.AngleRound, (m_AngleRound).ToString());
                             break;
                     }
@@ -444,10 +444,10 @@ namespace ObveDex.Mobile.UIParts
                 default:
                     m_AngleRound = AngleRound_DMSReLoad();
                     break;
-                case AngleUnit.GrdGon:
+                case AngleUnit.Gon:
                     m_AngleRound = AngleRound_GonReLoad();
                     break;
-                case AngleUnit.MilMil:
+                case AngleUnit.Mil:
                     m_AngleRound = AngleRound_MilReLoad();
                     break;
             }
@@ -519,13 +519,13 @@ namespace ObveDex.Mobile.UIParts
                     }
                     break;
 
-                case AngleUnit.GrdGon:
+                case AngleUnit.Gon:
                     if(AngleRound < 0.0002)
                     {
                         AngleRound = 0.0002;
                     }
                     break;
-                case AngleUnit.MilMil:
+                case AngleUnit.Mil:
                     if(AngleRound < 0.005)
                     {
                         AngleRound = 0.005;

@@ -1,5 +1,4 @@
 using ObveDex.Mobile.Common;
-using PRODUCT;
 
 
 namespace ObveDex.Mobile.UIParts
@@ -156,7 +155,7 @@ namespace ObveDex.Mobile.UIParts
             switch (unit)
             {
                 case AngleUnit.DMS:
-                case AngleUnit.DD:
+                case AngleUnit.Degree:
                     return "D";
                 case AngleUnit.Gon:
                     return "G";
@@ -179,7 +178,7 @@ namespace ObveDex.Mobile.UIParts
             {
                 case AngleUnit.DMS:
                     return string.Empty;
-                case AngleUnit.DD:
+                case AngleUnit.Degree:
                     return string.Empty;
                 case AngleUnit.Gon:
                     return "-G";

@@ -79,11 +79,11 @@ namespace ObveDex.Mobile.UIParts
         {
             switch (unit)
             {
-                case DistanceUnit.Metric:
+                case DistanceUnit.Meter:
                     return "M";
-                case DistanceUnit.International:
+                case DistanceUnit.IFeet:
                     return "I";
-                case DistanceUnit.US:
+                case DistanceUnit.UFeet:
                     return "U";
             }
             // An unknown unit falls back to metric formatting, matching GetAddKey's empty suffix.
@@ -96,11 +96,11 @@ namespace ObveDex.Mobile.UIParts
         {
             switch (unit)
             {
-                case DistanceUnit.Metric:
+                case DistanceUnit.Meter:
                     return string.Empty;
-                case DistanceUnit.International:
+                case DistanceUnit.IFeet:
                     return "-I";
-                case DistanceUnit.US:
+                case DistanceUnit.UFeet:
                     return "-U";
             }
             return string.Empty;

@@ -1,5 +1,4 @@
 using ObveDex.Mobile.Common;
-using PRODUCT;
 
 namespace ObveDex.Mobile.UIParts
 {
@@ -112,11 +111,11 @@ namespace ObveDex.Mobile.UIParts
             // An unlisted unit formats as hPa, and GetAddKey gives it the bare key as well.
             switch (unit)
             {
-                case PressureUnit.HPa:
+                case PressureUnit.HechtPascal:
                     return "H";
-                case PressureUnit.inHg:
+                case PressureUnit.InchHg:
                     return "I";
-                case PressureUnit.mmHg:
+                case PressureUnit.MillimeterHg:
                     return "M";
             }
             return "H";
@@ -133,11 +132,11 @@ namespace ObveDex.Mobile.UIParts
             // overwrite one another.
             switch (unit)
             {
-                case PressureUnit.HPa:
+                case PressureUnit.HechtPascal:
                     return string.Empty;
-                case PressureUnit.inHg:
+                case PressureUnit.InchHg:
                     return "-I";
-                case PressureUnit.mmHg:
+                case PressureUnit.MillimeterHg:
                     return "-M";
             }
             return string.Empty;

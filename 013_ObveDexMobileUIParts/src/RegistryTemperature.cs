@@ -1,5 +1,4 @@
 using ObveDex.Mobile.Common;
-using PRODUCT;
 
 namespace ObveDex.Mobile.UIParts
 {

@@ -43,21 +43,18 @@ namespace ObveDex.Mobile.UIParts
 			// Any style not listed falls through to the station format.
 			switch (m_PointDspStyle)
 			{
-				case PointDspStyle.STATION:
+				case PointDspStyle.NO_AddDist:
 					return ToString_Station(input);
 
-				case PointDspStyle.CUMULATIVE_D:
+				case PointDspStyle.CumulativeDist:
 					return ToString_CumulativeDist(input, "K", m_PointDspStyle);
 
-				case PointDspStyle.SEG_KM:
+				case PointDspStyle.SP_CumulativeDist:
 					return ToString_SPCumulativeDist(input);
 
-				case PointDspStyle.CUMULATIVE_O:
-				case PointDspStyle.CUMULATIVE_O100:
+				case PointDspStyle.SK_3digit:
+				case PointDspStyle.SK_2digit:
 					return ToString_CumulativeDist(input, "+", m_PointDspStyle);
-
-				case PointDspStyle.SEG_M:
-					return ToString_SPCumulativeDist(input);
 			}
 
 			return ToString_Station(input);
@@ -239,12 +236,12 @@ namespace ObveDex.Mobile.UIParts
 			// rather than with a sign on each part.
 			bool sign = (data.Data >= 0) ? true : false;
 			data = Math.Abs(data.Data);
-			double digit = (pointDspStyle == PointDspStyle.CUMULATIVE_O100) ? 100 : 1000;
+			double digit = (pointDspStyle == PointDspStyle.SK_2digit) ? 100 : 1000;
 			// For 1234.5 with digit 1000, kiro is 1 and add is 234. With CUMULATIVE_O100, digit is
 			// 100, so kiro is 12 and add is 34.
 			int kiro = (int)(data.Data / digit);
 			int add = (int)(data.Data - ((int)(kiro * digit)));
-			string keta = (pointDspStyle == PointDspStyle.CUMULATIVE_O100) ? "2" : "3";
+			string keta = (pointDspStyle == PointDspStyle.SK_2digit) ? "2" : "3";
 			// Pads the whole-metre remainder to 3 digits, or 2 for the hundred style, so 1K5 is
 			// written 1K005 and 12+7 is written 12+07.
 			string hensei = string.Format("{0," + keta + ":d" + keta + "}", add);
@@ -336,25 +333,21 @@ namespace ObveDex.Mobile.UIParts
 			// display text.
 			switch (m_PointDspStyle)
 			{
-				case PointDspStyle.STATION:
+				case PointDspStyle.NO_AddDist:
 					ToString_Station(input);
 					break;
 
-				case PointDspStyle.CUMULATIVE_D:
+				case PointDspStyle.CumulativeDist:
 					ToString_CumulativeDistEx(input, "K", m_PointDspStyle);
 					break;
 
-				case PointDspStyle.SEG_KM:
+				case PointDspStyle.SP_CumulativeDist:
 					ToString_SPCumulativeDistEx(input);
 					break;
 
-				case PointDspStyle.CUMULATIVE_O:
-				case PointDspStyle.CUMULATIVE_O100:
+				case PointDspStyle.SK_3digit:
+				case PointDspStyle.SK_2digit:
 					ToString_CumulativeDistEx(input, "+", m_PointDspStyle);
-					break;
-
-				case PointDspStyle.SEG_M:
-					ToString_SPCumulativeDistEx(input);
 					break;
 
 				default:
@@ -410,7 +403,7 @@ namespace ObveDex.Mobile.UIParts
 						int kilo = int.Parse(romaTextNum);
 						// 100 and 1000 are exact in float, so widening them to double gives no
 						// rounding.
-						double divisor = (pointDspStyle == PointDspStyle.CUMULATIVE_O100) ? 100.0f : 1000.0f;
+						double divisor = (pointDspStyle == PointDspStyle.SK_2digit) ? 100.0f : 1000.0f;
 						// The kilometre part is made negative while the addition keeps its own
 						// sign. So -1K200 gives -1000 + 200 = -800, not -1200.
 						Distance cumulativeDist = (sig * Math.Abs((kilo * divisor)));
@@ -515,13 +508,13 @@ namespace ObveDex.Mobile.UIParts
 			Distance outputData = Distance.DataEmpty;
 			switch (distanceUnit)
 			{
-				case DistanceUnit.FEET:
+				case DistanceUnit.IFeet:
 					outputData = Distance.IFeetToMeter(input.Data);
 					break;
-				case DistanceUnit.USER_FEET:
+				case DistanceUnit.UFeet:
 					outputData = Distance.UFeetToMeter(input.Data);
 					break;
-				case DistanceUnit.METER:
+				case DistanceUnit.Meter:
 				default:
 					outputData = input;
 					break;

@@ -146,10 +146,10 @@ namespace ObveDex.Mobile.UIParts {
                 m_Check.UnitPressure = value;
                 // Inches of mercury are rounded to 0.1 and other units to whole numbers; the
                 // getter also resets RoundDecimal, so reading the property changes it.
-                RoundDecimal = (value == ObveDex.Mobile.Common.PressureUnit.InchOfMercury) ? 0.1 : 1;
+                RoundDecimal = (value == ObveDex.Mobile.Common.PressureUnit.InchHg) ? 0.1 : 1;
             }
             get {
-                RoundDecimal = (m_Check.UnitPressure == ObveDex.Mobile.Common.PressureUnit.InchOfMercury) ? 0.1 : 1;
+                RoundDecimal = (m_Check.UnitPressure == ObveDex.Mobile.Common.PressureUnit.InchHg) ? 0.1 : 1;
                 return m_Check.UnitPressure;
             }
         }
