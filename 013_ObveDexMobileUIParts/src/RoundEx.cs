@@ -110,8 +110,8 @@ namespace ObveDex.Mobile.UIParts
             }
             if (unitString)
             {
-                string format = (keta < 1) ? "%d°%m'%s.%u\"" : "%d°%m'%s\"";
-                return Angle.Round(input, AngleUnit.DMS, keta).ToString(format);
+                string format = (keta < 1) ? "%d°%m'%s.%u" : "%d°%m'%s";
+                return Angle.Round(input, AngleUnit.DMS, keta).ToString(format) + "\"";
             }
             return ToStringDMS(input, keta);
         }
