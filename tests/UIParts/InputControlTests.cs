@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using ObveDex.Mobile.Common;
+using ObveDex.Mobile.UIParts;
+using Xunit;
+
+namespace ObveDex.Mobile.Tests.UIParts
+{
+    /// <summary>
+    /// The distance, angle and integer inputs: typed text is checked when the focus leaves the
+    /// box; good text is taken and shown rounded with its unit, empty or wrong text brings the
+    /// program's warning and keeps the focus in the box.
+    /// </summary>
+    [Collection("UI")]
+    public class InputControlTests
+    {
+        private sealed class InputForm : BaseForm
+        {
+            public readonly TextBox Next = new TextBox();
+
+            public InputForm(Control box)
+            {
+                Text = "入力";
+                box.Location = new Point(10, 10);
+                box.Size = new Size(200, 26);
+                box.Name = "box";
+                Next.Location = new Point(10, 50);
+                Next.Name = "next";
+                Controls.Add(box);
+                Controls.Add(Next);
+            }
+        }
+
+        static InputControlTests()
+        {
+            // The units and rounding the inputs take from the settings.
+            ConstantData.DistanceUnit = DistanceUnit.Meter;
+            ConstantData.AngleUnit = AngleUnit.DMS;
+            ConstantData.DistanceCoordinateRound = 0.001;
+            ConstantData.AngleRound = 1;
+        }
+
+        /// <summary>
+        /// Types each text into the box and moves the focus on; returns, per text, the warnings
+        /// shown and whether the focus stayed in the box.
+        /// </summary>
+        private static List<string> TypeAndLeave(Control box, params string[] texts)
+        {
+            List<string> seen = new List<string>();
+            InputForm form = null;
+            UiScript script = new UiScript();
+            foreach (string text in texts)
+            {
+                script.Step(() =>
+                {
+                    form.Activate();
+                    box.Focus();
+                    box.Text = text;
+                });
+                script.Step(() =>
+                {
+                    form.Next.Focus();
+                    bool kept = ((ContainerControl)form).ActiveControl == box;
+                    seen.Add(string.Join(";", script.TakeDialogs()) + (kept ? " [kept]" : " [left]") + " " + box.Text);
+                });
+            }
+            script.Run(() => form = new InputForm(box), f => f.ShowDialog());
+            return seen;
+        }
+
+        private static string Warning(string name, params object[] args)
+        {
+            return UiScript.Resource("Caption_WarMes") + "|" + string.Format(UiScript.Resource(name), args);
+        }
+
+        [Fact]
+        public void Distance_RefusesEmptyAndLetters_TakesNumberRoundedInMetres()
+        {
+            ComboBoxDistance box = new ComboBoxDistance();
+            List<string> seen = TypeAndLeave(box, "", "12a", "12.3456");
+            Assert.Equal(Warning("WarMes_InputData") + " [kept] ", seen[0]);
+            Assert.Equal(Warning("WarMes_ExceptNumData") + " [kept] 12a", seen[1]);
+            Assert.Equal(" [left] 12.346 m", seen[2]);
+            Assert.Equal(12.346, box.Data.Data, 9);
+        }
+
+        [Fact]
+        public void Distance_RefusesValueOutOfRange()
+        {
+            ComboBoxDistance box = new ComboBoxDistance();
+            box.Min = 0;
+            box.Max = 100;
+            List<string> seen = TypeAndLeave(box, "150", "-1.5", "99.9");
+            Assert.Equal(Warning("WarMes_OverRange", "0.000", "100.000") + " [kept] 150", seen[0]);
+            Assert.Equal(Warning("WarMes_OverRange", "0.000", "100.000") + " [kept] -1.5", seen[1]);
+            Assert.Equal(" [left] 99.900 m", seen[2]);
+            Assert.Equal(99.9, box.Data.Data, 9);
+        }
+
+        [Fact]
+        public void Angle_RefusesBadMinutesAndRange_TakesDegreesMinutesSeconds()
+        {
+            ComboBoxAngle box = new ComboBoxAngle();
+            List<string> seen = TypeAndLeave(box, "12.75", "400", "", "12.3045");
+            Assert.Equal(Warning("WarMes_InvalidInput") + " [kept] 12.75", seen[0]);
+            Assert.Equal(Warning("WarMes_OverRange", "0", "360") + " [kept] 400", seen[1]);
+            Assert.Equal(Warning("WarMes_InputData") + " [kept] ", seen[2]);
+            Assert.Equal(" [left] 12°30'45\"", seen[3]);
+            Assert.Equal(12.5125, box.Data.ToDegree(), 9);
+        }
+
+        [Fact]
+        public void Integer_RefusesFractionsAndSigns_TakesWholeNumber()
+        {
+            ComboBoxInt box = new ComboBoxInt();
+            List<string> seen = TypeAndLeave(box, "12.5", "4-2", "", "42");
+            Assert.Equal(Warning("WarMes_ExceptNumData") + " [kept] 12.5", seen[0]);
+            Assert.Equal(Warning("WarMes_NegaEnabelTop") + " [kept] 4-2", seen[1]);
+            Assert.Equal(Warning("WarMes_InputData") + " [kept] ", seen[2]);
+            Assert.Equal(" [left] 42", seen[3]);
+            Assert.Equal(42, box.Data);
+        }
+
+        [Fact]
+        public void DistanceTextBox_RefusesLetters_TakesNumber()
+        {
+            TextBoxDistance box = new TextBoxDistance(new System.ComponentModel.Container());
+            List<string> seen = TypeAndLeave(box, "abc", "1.5");
+            Assert.Equal(Warning("WarMes_ExceptNumData") + " [kept] abc", seen[0]);
+            Assert.Equal(" [left] 1.500 m", seen[1]);
+            Assert.Equal(1.5, box.Data.Data, 9);
+        }
+    }
+}
