@@ -323,7 +323,7 @@ namespace ObveDex.Mobile.App
             button_Remsr.Visible = m_Data.CurrentTsuikaiNum != 0;
             button_info.Visible = m_Data.CurrentTsuikaiNum != 0;
 
-            MapTsIcon = m_Data.CurrentTsuikaiNum == 0 ? MapTsType.None : MapTsType.Tsuikai;
+            MapTsIcon = m_Data.CurrentTsuikaiNum == 0 ? MapTsType.Nothing : MapTsType.Tsuikai;
 
             // 表示する結果データがない場合
             if (m_Data.SvyData.ResultData.Count == 1)
@@ -823,7 +823,7 @@ namespace ObveDex.Mobile.App
             //
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.ButtonCancelType = ButtonCancelType.Back;
+            this.ButtonCancelType = ButtonCancelType.Prev;
             this.ButtonOKType = ButtonOKType.BtnsvyTsuikai;
             this.ClientSize = new System.Drawing.Size(544, 272);
             this.HelpContents = "msrdata_tsuikai_result";

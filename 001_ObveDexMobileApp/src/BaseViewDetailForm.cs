@@ -597,10 +597,10 @@ namespace ObveDex.Mobile.App
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.ButtonCancelType = ButtonCancelType.Back;
+            this.ButtonCancelType = ButtonCancelType.Prev;
             this.ButtonOKType = ButtonOKType.Close;
             this.HelpContents = "msrdata_collect";
-            this.MapTsIcon = MapTsType.Map;
+            this.MapTsIcon = MapTsType.MapOnly;
             this.MenuItemEndString = "基本観測データを終了";
             this.MenuItemEndVisible = true;
             this.Name = "BaseViewDetailForm";

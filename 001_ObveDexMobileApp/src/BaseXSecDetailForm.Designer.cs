@@ -89,7 +89,7 @@ namespace ObveDex.Mobile.App {
             // 
             // button_Next
             // 
-            this.button_Next.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.None;
+            this.button_Next.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_Next.Location = new System.Drawing.Point(548, 364);
             this.button_Next.Name = "button_Next";
             this.button_Next.Size = new System.Drawing.Size(72, 26);
@@ -99,7 +99,7 @@ namespace ObveDex.Mobile.App {
             // 
             // button_Prev
             // 
-            this.button_Prev.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.None;
+            this.button_Prev.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_Prev.Location = new System.Drawing.Point(470, 364);
             this.button_Prev.Name = "button_Prev";
             this.button_Prev.Size = new System.Drawing.Size(72, 26);

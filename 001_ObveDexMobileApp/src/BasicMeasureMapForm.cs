@@ -460,7 +460,7 @@ namespace ObveDex.Mobile.App
                 if (staCount != 0)
                 {
                     Coordinate lastPoint = new Coordinate(stationList[staCount - 1].Ni, stationList[staCount - 1].Ei, stationList[staCount - 1].Zi);
-                    cadDraw.DrawLine(lastPoint, stationPoint, CadDraw.CadDrawColor.White, CadEntity.LineStyle.Solid, LineWidth.W1);
+                    cadDraw.DrawLine(lastPoint, stationPoint, CadDraw.CadDrawColor.White, CadEntity.LineStyle.Solid, LineWidth.Regular);
                 }
             }
             // 器械点
@@ -1037,7 +1037,7 @@ namespace ObveDex.Mobile.App
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.BackTo;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.HelpContents = "tool_map_all";
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.SurveyReady;
             this.Name = "BasicMeasureMapForm";

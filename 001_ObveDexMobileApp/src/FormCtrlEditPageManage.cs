@@ -250,7 +250,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Exit;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
             resources.ApplyResources(this, "$this");
             this.MenuItemEndVisible = true;
             this.Name = "FormCtrlEditPageManage";

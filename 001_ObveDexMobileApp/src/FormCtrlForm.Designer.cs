@@ -211,7 +211,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Back;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
 			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Detail;
 			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "msrdata_formctrl.ctrl_dit";

@@ -518,7 +518,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new SizeF(96F, 96F);
 			this.AutoScaleMode = AutoScaleMode.Dpi;
-			this.ButtonCancelType = ButtonCancelType.Back;
+			this.ButtonCancelType = ButtonCancelType.Prev;
 			this.ButtonOKType = ButtonOKType.Close;
 			this.ClientSize = new Size(632, 453);
 			this.HelpContents = "msrdata_formctrl_datadet";

@@ -572,11 +572,11 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleDimensions = new SizeF(96F, 96F);
 			this.AutoScaleMode = AutoScaleMode.Dpi;
 			this.AutoScroll = true;
-			this.ButtonCancelType = ButtonCancelType.Back;
+			this.ButtonCancelType = ButtonCancelType.Prev;
 			this.ButtonOKType = ButtonOKType.Record;
 			this.ClientSize = new Size(632, 453);
 			this.HelpContents = "msrdata_formctrl_area_calres";
-			this.MapTsIcon = MapTsType.None;
+			this.MapTsIcon = MapTsType.Nothing;
 			this.MenuItemEndVisible = true;
 			this.Name = "FormCtrlRegioAreaCalcForm";
 			this.Text = "出来形観測";

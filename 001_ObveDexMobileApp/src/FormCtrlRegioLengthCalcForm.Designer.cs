@@ -81,11 +81,11 @@ namespace ObveDex.Mobile.App {
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.AutoScroll = true;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.End;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Save;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Finish;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Record;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "msrdata_formctrl_length_calres";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "FormCtrlRegioLengthCalcForm";
             this.Text = "出来形観測";

@@ -3130,7 +3130,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Ope;
 			this.HelpContents = "msrdata_formctrl_usr";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TS_All;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
 			this.MenuItemEndVisible = true;
 			this.Name = "FormCtrlUserSelectForm";
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

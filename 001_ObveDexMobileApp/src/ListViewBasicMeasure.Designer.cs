@@ -89,10 +89,10 @@ namespace ObveDex.Mobile.App
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Back;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Detail;
             this.HelpContents = "msrdata_collect";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Hide;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndString = "基本観測データを終了";
             this.MenuItemEndVisible = true;
             this.Name = "ListViewBasicMeasure";

@@ -203,7 +203,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Detailed;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Detail;
             this.HelpContents = "coord_view";
             this.MenuItemEndString = "座標データを終了";
             ((ObveDex.Mobile.UIParts.BaseFormNextPrev)(this)).MenuItemEndVisible = true;

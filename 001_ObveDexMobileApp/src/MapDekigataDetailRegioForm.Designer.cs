@@ -850,7 +850,7 @@ namespace ObveDex.Mobile.App
             //
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.CLOSE;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "msrdata_formctrl.ctrl_dit";
             this.MenuItemEndString = "出来形観測データ編集の終了";

@@ -519,7 +519,7 @@ namespace ObveDex.Mobile.App
 			this.ButtonCancelClick += new System.EventHandler(this.button_Prev_Click);
 			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "msrdata_tsuikai_msrptlist";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.NON;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.MenuItemEndVisible = true;
 			this.Name = "TsuikaiPointListForm";
 			this.PanelBottom = false;

@@ -566,7 +566,7 @@ namespace ObveDex.Mobile.App
 			this.ButtonCancelClick += new System.EventHandler(this.button_Close_Click);
 			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "msrdata_tsuikai_msrptview";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.NON;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.MenuItemEndVisible = true;
 			this.Name = "TsuikaiPointViewForm";
 			this.PanelBottom = false;

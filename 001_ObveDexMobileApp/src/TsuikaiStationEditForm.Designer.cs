@@ -542,7 +542,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_IH.Name = "comboBox_IH";
 			this.comboBox_IH.Size = new System.Drawing.Size(211, 26);
 			this.comboBox_IH.TabIndex = 1;
-			this.comboBox_IH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Normal;
+			this.comboBox_IH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// tabPage_Wether
 			// 
@@ -736,7 +736,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "msrdata_tsuikai_stninfo";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.MenuItemEndVisible = true;
 			this.Name = "TsuikaiStationEditForm";
 			this.PanelBottom = false;

@@ -113,7 +113,7 @@ namespace ObveDex.Mobile.App
             this.ButtonCancelType = ButtonCancelType.Prev;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "msrdata_tsuikai_stnlist";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "TsuikaiStationListForm";
             this.PanelBottom = false;

@@ -53,7 +53,7 @@ namespace ObveDex.Mobile.App {
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "msrdata_xseccoord_edit";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "XSecCoordEditForm";
             this.Text = "横断放射観測データ";
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

@@ -109,7 +109,7 @@ namespace ObveDex.Mobile.App
             draw.DrawPoint(p5);
             draw.DrawLineArrow(p3, p6);
             draw.DrawLineArrow(p6, p3);
-            draw.DrawString(p3.X,30, XSectionResource.Draw_Height, DrawDraw.TextPosition.UpperCenter);
+            draw.DrawString(p3.X,30, XSectionResource.Draw_Height, DrawDraw.TextPosition.Up);
             draw.DrawString(p3, XSectionResource.Draw_CenterPoint, DrawDraw.TextPosition.OnBase);
             DrawGround(draw, 45);
         }
@@ -142,7 +142,7 @@ namespace ObveDex.Mobile.App
             draw.DrawString(p3, XSectionResource.Draw_CenterPoint, DrawDraw.TextPosition.OnBase);
             Point p7 = new Point(p3.X, 15);
             draw.DrawLineDot(p3, p7);
-            draw.DrawString(40, 10, XSectionResource.Draw_WidthLength, DrawDraw.TextPosition.UpperCenter);
+            draw.DrawString(40, 10, XSectionResource.Draw_WidthLength, DrawDraw.TextPosition.Up);
             int drawSize = 25;
             // A double-headed arrow drawn at y = 25 shows the offset from p1 to the center, x = 30
             // to 75.

@@ -129,7 +129,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "surv_xsect_editlev";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "XSecEditHeightForm";
             this.Text = "横断観測(標高編集)";

@@ -745,7 +745,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_HT.Name = "comboBox_HT";
 			this.comboBox_HT.Size = new System.Drawing.Size(120, 26);
 			this.comboBox_HT.TabIndex = 1;
-			this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Normal;
+			this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// label_StakeH
 			// 
@@ -823,7 +823,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_IH.Name = "comboBox_IH";
 			this.comboBox_IH.Size = new System.Drawing.Size(120, 26);
 			this.comboBox_IH.TabIndex = 18;
-			this.comboBox_IH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Measurement;
+			this.comboBox_IH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// listView_Detail
 			// 

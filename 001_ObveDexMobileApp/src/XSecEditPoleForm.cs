@@ -682,7 +682,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ClientSize = new System.Drawing.Size( 632, 453 );
 			this.HelpContents = "surv_xsect_pole";
-			this.MapTsIcon = MapTsType.None;
+			this.MapTsIcon = MapTsType.Nothing;
 			this.MenuItemEndVisible = true;
 			this.Name = "XSecEditPoleForm";
 			this.Text = "横断観測(ポール編集)";

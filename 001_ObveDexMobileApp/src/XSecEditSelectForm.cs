@@ -1728,7 +1728,7 @@ namespace ObveDex.Mobile.App {
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "surv_xsect_edit";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Off;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "XSecEditSelectForm";
             this.PanelBottom = false;

@@ -715,7 +715,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "msrdata_xsection_edit";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
 			this.Name = "XSecManageEditForm";
 			this.PanelBottom = false;
 			this.Text = "横断面管理";

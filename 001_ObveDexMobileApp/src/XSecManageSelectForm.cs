@@ -221,7 +221,7 @@ namespace ObveDex.Mobile.App
    this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
    this.AutoScaleMode = AutoScaleMode.Dpi;
    this.ClientSize = new System.Drawing.Size(632, 453);
-   this.MapTsIcon = MapTsType.None;
+   this.MapTsIcon = MapTsType.Nothing;
    this.MenuItemEndVisible = true;
    this.Name = "XSecManageSelectForm";
    this.PanelBottom = false;

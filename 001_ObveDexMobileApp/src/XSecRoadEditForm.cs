@@ -333,7 +333,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size( 632, 453 );
             this.HelpContents = "msrdata_xsecroad_edit";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.Name = "XSecRoadEditForm";
             this.Text = "横断放射観測データ(路線)";
             this.ButtonOKClick += new System.EventHandler( this.form_ButtonOK_Click );

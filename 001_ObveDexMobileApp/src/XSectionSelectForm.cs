@@ -436,7 +436,7 @@ namespace ObveDex.Mobile.App
    this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
    this.ClientSize = new System.Drawing.Size(632, 453);
    this.HelpContents = "dataio_xsect";
-   this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+   this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
    this.Name = "XSectionSelectForm";
    this.Text = "横断面選択";
    this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

@@ -107,7 +107,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources( this, "$this" );
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.HelpContents = "job_edit";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.Name = "ChangeJobName";
 			this.SIPEnabled = true;
 			this.ButtonOKClick += new System.EventHandler( this.form_ButtonOK_Click );

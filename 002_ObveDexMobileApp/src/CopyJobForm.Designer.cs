@@ -137,7 +137,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.HelpContents = "job_copy";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "CopyJobForm";
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

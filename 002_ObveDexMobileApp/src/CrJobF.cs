@@ -805,7 +805,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Controls.Add(this.textBox_Explain);
             this.HelpContents = "job_new";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Unusable;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "CreateJob";
             this.PanelBottom = false;
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

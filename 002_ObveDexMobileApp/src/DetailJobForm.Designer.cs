@@ -53,7 +53,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.HelpContents = "job_detail";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.hide;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.Name = "DetailJobForm";
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

@@ -72,7 +72,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_ScaleCalc.Max = 1.0004D;
 			this.comboBox_ScaleCalc.Min = 0.9996D;
 			this.comboBox_ScaleCalc.Name = "comboBox_ScaleCalc";
-			this.comboBox_ScaleCalc.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Scale;
+			this.comboBox_ScaleCalc.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.NoUnit;
 			this.comboBox_ScaleCalc.Unit = false;
 			// 
 			// comboBox_ScaleCurrent
@@ -82,7 +82,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_ScaleCurrent.Max = 1.0004D;
 			this.comboBox_ScaleCurrent.Min = 0.9996D;
 			this.comboBox_ScaleCurrent.Name = "comboBox_ScaleCurrent";
-			this.comboBox_ScaleCurrent.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Scale;
+			this.comboBox_ScaleCurrent.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.NoUnit;
 			this.comboBox_ScaleCurrent.Unit = false;
 			// 
 			// comboBox_ScaleCorr
@@ -92,7 +92,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_ScaleCorr.Max = 1.0004D;
 			this.comboBox_ScaleCorr.Min = 0.9996D;
 			this.comboBox_ScaleCorr.Name = "comboBox_ScaleCorr";
-			this.comboBox_ScaleCorr.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Scale;
+			this.comboBox_ScaleCorr.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.NoUnit;
 			this.comboBox_ScaleCorr.Unit = false;
 			// 
 			// radioButton_Calc
@@ -117,9 +117,9 @@ namespace ObveDex.Mobile.App
 			// 
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.hide;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.None;
 			this.HelpContents = "job_corr";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.hide;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.Name = "InputScaleCorrForm";
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
 			this.panel_Top.ResumeLayout(false);

@@ -87,7 +87,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_CorrectionScale.Max = 1.0004;
 			this.comboBox_CorrectionScale.Min = 0.9996;
 			this.comboBox_CorrectionScale.Name = "comboBox_CorrectionScale";
-			this.comboBox_CorrectionScale.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Scale;
+			this.comboBox_CorrectionScale.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.NoUnit;
 			this.comboBox_CorrectionScale.Unit = false;
 			// 
 			// comboBox_Projection
@@ -173,7 +173,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBoxStringSP, "comboBoxStringSP");
 			this.comboBoxStringSP.Name = "comboBoxStringSP";
 			this.comboBoxStringSP.Null = true;
-			this.comboBoxStringSP.TwoByte = ObveDex.Mobile.UIParts.StringType.OneByte;
+			this.comboBoxStringSP.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			// 
 			// label_PtNameMethod
 			// 
@@ -188,7 +188,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBoxStringKE, "comboBoxStringKE");
 			this.comboBoxStringKE.Name = "comboBoxStringKE";
 			this.comboBoxStringKE.Null = true;
-			this.comboBoxStringKE.TwoByte = ObveDex.Mobile.UIParts.StringType.OneByte;
+			this.comboBoxStringKE.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			// 
 			// labelStringNO
 			// 
@@ -203,7 +203,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBoxStringKA, "comboBoxStringKA");
 			this.comboBoxStringKA.Name = "comboBoxStringKA";
 			this.comboBoxStringKA.Null = true;
-			this.comboBoxStringKA.TwoByte = ObveDex.Mobile.UIParts.StringType.OneByte;
+			this.comboBoxStringKA.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			// 
 			// labelStringIP
 			// 
@@ -219,7 +219,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBoxStringEC, "comboBoxStringEC");
 			this.comboBoxStringEC.Name = "comboBoxStringEC";
 			this.comboBoxStringEC.Null = true;
-			this.comboBoxStringEC.TwoByte = ObveDex.Mobile.UIParts.StringType.OneByte;
+			this.comboBoxStringEC.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			// 
 			// labelStringBC
 			// 
@@ -235,7 +235,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBoxStringBC, "comboBoxStringBC");
 			this.comboBoxStringBC.Name = "comboBoxStringBC";
 			this.comboBoxStringBC.Null = true;
-			this.comboBoxStringBC.TwoByte = ObveDex.Mobile.UIParts.StringType.OneByte;
+			this.comboBoxStringBC.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			// 
 			// labelStringEC
 			// 
@@ -251,7 +251,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBoxStringIP, "comboBoxStringIP");
 			this.comboBoxStringIP.Name = "comboBoxStringIP";
 			this.comboBoxStringIP.Null = true;
-			this.comboBoxStringIP.TwoByte = ObveDex.Mobile.UIParts.StringType.OneByte;
+			this.comboBoxStringIP.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			// 
 			// labelStringKA
 			// 
@@ -270,7 +270,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBoxStringNO, "comboBoxStringNO");
 			this.comboBoxStringNO.Name = "comboBoxStringNO";
 			this.comboBoxStringNO.Null = true;
-			this.comboBoxStringNO.TwoByte = ObveDex.Mobile.UIParts.StringType.OneByte;
+			this.comboBoxStringNO.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			// 
 			// labelStringKE
 			// 
@@ -294,7 +294,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.HelpContents = "job_setting";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.Name = "JobSettings";
 			this.PanelBottom = false;
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

@@ -432,7 +432,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.HelpContents = "job_restore";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.Name = "RestoreJobForm";
             this.ButtonOKClick += new EventHandler(this.form_ButtonOK_Click);
             this.ButtonCancelClick += new EventHandler(this.form_ButtonCancel_Click);

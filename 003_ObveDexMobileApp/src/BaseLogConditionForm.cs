@@ -555,7 +555,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this, "$this");
 			base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			base.HelpContents = "log_view";
-			base.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			base.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			base.Name = "BaseLogConditionForm";
 			this.panel_Top.ResumeLayout(false);
 			this.panel_Button.ResumeLayout(false);

@@ -331,7 +331,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.HelpContents = "log_output";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.MenuItemEndVisible = true;
 			this.Name = "LogOutptSettingForm";
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

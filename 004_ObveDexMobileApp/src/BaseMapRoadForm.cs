@@ -336,7 +336,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(632, 453);
-            this.MapTsIcon = MapTsType.Non;
+            this.MapTsIcon = MapTsType.Nothing;
             this.Name = "BaseMapRoadForm";
 			this.PanelBottom = false;
             this.Text = "中心線";

@@ -355,7 +355,7 @@ namespace ObveDex.Mobile.App
             using (MesBoxExForm form = new MesBoxExForm())
             {
                 form.Checked = true;
-                form.ButtonCancelType = ButtonCancelType.NONE;
+                form.ButtonCancelType = ButtonCancelType.None;
 
                 DialogResult ret;
                 if (data.EditMode == CenterLineData.EditModeT.CONTINUOUS_BP && !data.EditFlag)

@@ -103,7 +103,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "road_new";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "CreateRoad";
             this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Open;
             this.Text = "路線情報";

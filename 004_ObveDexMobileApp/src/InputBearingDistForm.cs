@@ -327,10 +327,10 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ButtonCancelType.Back;
+            this.ButtonCancelType = ButtonCancelType.Prev;
             this.ClientSize = new System.Drawing.Size(544, 272);
             this.HelpContents = "road_input_bearing2";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.MenuItemEndString = "中心線入力を終了";
             this.MenuItemEndVisible = true;
             this.Name = "InputBearingDistForm";

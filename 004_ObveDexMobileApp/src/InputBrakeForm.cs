@@ -523,7 +523,7 @@ namespace ObveDex.Mobile.App
             AutoScaleMode = AutoScaleMode.Dpi;
             ClientSize = new System.Drawing.Size(632, 453);
             HelpContents = "design_center_break";
-            MapTsIcon = MapTsType.None;
+            MapTsIcon = MapTsType.Nothing;
             Name = "InputBrakeForm";
             SIPEntType = SIPEntType.Partial;
             Text = "ブレーキ点";

@@ -56,7 +56,7 @@ namespace ObveDex.Mobile.App
 				// ONE and INSERT edit a single point, so cancel closes the form and the finish
 				// button and menu are hidden.
 				if (m_data.EditMode == CenterLineData.EditModeT.ONE || m_data.EditMode == CenterLineData.EditModeT.INSERT) {
-					this.ButtonCancelType = ButtonCancelType.CLOSE;
+					this.ButtonCancelType = ButtonCancelType.Close;
 					this.MenuItemEndVisible = false;	//２点間・挿入は終了メニューを非表示
 					this.button_Finish.Visible = false;
 				}
@@ -839,7 +839,7 @@ namespace ObveDex.Mobile.App
 			// button_Map
 			// 
 			this.button_Map.Font = new Font("Tahoma", 11F);
-			this.button_Map.ImagePosition = ImagePosition.CENTER;
+			this.button_Map.ImagePosition = ImagePosition.Center;
 			this.button_Map.Location = new Point(340, 13);
 			this.button_Map.Name = "button_Map";
 			this.button_Map.Size = new Size(26, 26);
@@ -859,7 +859,7 @@ namespace ObveDex.Mobile.App
 			// button_List
 			// 
 			this.button_List.Font = new Font("Tahoma", 11F);
-			this.button_List.ImagePosition = ImagePosition.CENTER;
+			this.button_List.ImagePosition = ImagePosition.Center;
 			this.button_List.Location = new Point(310, 13);
 			this.button_List.Name = "button_List";
 			this.button_List.Size = new Size(26, 26);
@@ -876,7 +876,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_PT.Null = true;
 			this.comboBox_PT.Size = new Size(160, 26);
 			this.comboBox_PT.TabIndex = 0;
-			this.comboBox_PT.TwoByte = StringType.ALL;
+			this.comboBox_PT.TwoByte = StringType.TwoByte;
 			this.comboBox_PT.SelectedIndexChanged += new EventHandler(this.comboBox_PT_SelectedIndexChanged);
 			// 
 			// label_IP
@@ -962,10 +962,10 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new SizeF(96F, 96F);
 			this.AutoScaleMode = AutoScaleMode.Dpi;
-			this.ButtonCancelType = ButtonCancelType.BACK;
+			this.ButtonCancelType = ButtonCancelType.Prev;
 			this.ClientSize = new Size(544, 272);
 			this.HelpContents = "road_input_ip_coord2";
-			this.MapTsIcon = MapTsType.NONE;
+			this.MapTsIcon = MapTsType.Nothing;
 			this.MenuItemEndString = "中心線入力を終了";
 			this.MenuItemEndVisible = true;
 			this.Name = "InputCenterIPCDForm";

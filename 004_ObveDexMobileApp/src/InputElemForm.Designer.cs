@@ -122,7 +122,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_PT.Null = true;
             this.comboBox_PT.Size = new System.Drawing.Size(160, 26);
             this.comboBox_PT.TabIndex = 0;
-            this.comboBox_PT.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+            this.comboBox_PT.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_PT.SelectedIndexChanged += new System.EventHandler(this.comboBox_PT_SelectedIndexChanged);
             // 
             // button_Map
@@ -277,7 +277,7 @@ namespace ObveDex.Mobile.App
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Start;
             this.ClientSize = new System.Drawing.Size(544, 272);
             this.HelpContents = "road_input_element2";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Ts;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
             this.MenuItemEndString = "中心線入力を終了";
             this.MenuItemEndVisible = true;
             this.Name = "InputCenterElemForm";

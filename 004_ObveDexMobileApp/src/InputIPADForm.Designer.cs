@@ -229,15 +229,15 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.CancelNotOption;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
 			this.ClientSize = new System.Drawing.Size(544, 272);
 			this.HelpContents = "road_input_ip_angdist2";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.MenuItemEndString = "中心線入力を終了";
 			this.MenuItemEndVisible = true;
 			this.Name = "InputCenterIPADForm";
 			this.SIPEnabled = true;
-			this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.SingleClick;
+			this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.ClickButton;
 			this.Text = "IP角度距離法";
 			this.ButtonCancelClick += new System.EventHandler(this.InputCenterIPADForm_ButtonCancelClick);
 			this.ButtonOKClick += new System.EventHandler(this.baseButtonOK_Click);

@@ -191,14 +191,14 @@ namespace ObveDex.Mobile.App
             // baseButtonDown
             // 
             resources.ApplyResources(this.baseButtonDown, "baseButtonDown");
-            this.baseButtonDown.ImagePosition = ImagePosition.None;
+            this.baseButtonDown.ImagePosition = ImagePosition.Center;
             this.baseButtonDown.Name = "baseButtonDown";
             this.baseButtonDown.Click += new System.EventHandler(this.baseButtonDown_Click);
             // 
             // baseButtonUP
             // 
             resources.ApplyResources(this.baseButtonUP, "baseButtonUP");
-            this.baseButtonUP.ImagePosition = ImagePosition.None;
+            this.baseButtonUP.ImagePosition = ImagePosition.Center;
             this.baseButtonUP.Name = "baseButtonUP";
             this.baseButtonUP.Click += new System.EventHandler(this.baseButtonUP_Click);
             // 
@@ -221,7 +221,7 @@ namespace ObveDex.Mobile.App
             // baseButtonAllMap1
             // 
             resources.ApplyResources(this.baseButtonAllMap1, "baseButtonAllMap1");
-            this.baseButtonAllMap1.ImagePosition = ImagePosition.None;
+            this.baseButtonAllMap1.ImagePosition = ImagePosition.Center;
             this.baseButtonAllMap1.Name = "baseButtonAllMap1";
             this.baseButtonAllMap1.Click += new System.EventHandler(this.baseButtonAllMap_Click);
             // 
@@ -237,7 +237,7 @@ namespace ObveDex.Mobile.App
             this.ButtonOKType = ButtonOKType.Detail;
             this.Controls.Add(this.tabControl1);
             this.HelpContents = "design_center";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "ListViewRoadForm";
             this.ButtonOKClick += new System.EventHandler(this.ListViewRoadForm_ButtonOKClick);

@@ -572,7 +572,7 @@ namespace ObveDex.Mobile.App
 			using (SubMenuForm subMenuForm = new SubMenuForm(menu, inputMode))
 			{
 				subMenuForm.HelpContents = "road_sel_method";
-				subMenuForm.MapTsIcon = MapTsType.None;
+				subMenuForm.MapTsIcon = MapTsType.Nothing;
 				result = subMenuForm.ShowDialog();
 			}
 

@@ -1537,10 +1537,10 @@ namespace ObveDex.Mobile.App
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Back;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Display;
             this.HelpContents = "design_center";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Off;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndString = "中心線データを終了";
             this.MenuItemEndVisible = true;
             this.Name = "ViewDetailRoadForm";

@@ -560,7 +560,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Return;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Cancel;
             this.ClientSize = new System.Drawing.Size(544, 272);
             this.HelpContents = "design_xsect_detail";

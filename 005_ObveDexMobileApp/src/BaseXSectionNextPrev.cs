@@ -259,7 +259,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ClientSize = new System.Drawing.Size(632, 453);
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TSIcon;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
 			this.Name = "BaseXSectionNextPrev";
 			this.PanelBottom = false;
 			this.panel_Button.ResumeLayout(false);

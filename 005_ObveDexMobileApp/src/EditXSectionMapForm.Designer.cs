@@ -138,7 +138,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ClientSize = new System.Drawing.Size(544, 272);
 			this.HelpContents = "design_xsect_edit";
-			this.MapTsIcon = MapTsType.None;
+			this.MapTsIcon = MapTsType.Nothing;
 			this.MenuItemEndVisible = true;
 			this.Name = "EditXSectionMapForm";
 			this.PanelBottom = false;

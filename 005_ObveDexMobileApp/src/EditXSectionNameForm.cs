@@ -1364,7 +1364,7 @@ namespace ObveDex.Mobile.App
          this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
          this.ClientSize = new System.Drawing.Size(544, 272);
          this.HelpContents = "design_xsect_edit_name";
-         this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+         this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
          this.MenuItemEndVisible = true;
          this.Name = "EditXSectionNameForm";
          this.Text = "横断面入力";

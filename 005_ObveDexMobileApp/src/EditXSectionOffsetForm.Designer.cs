@@ -131,7 +131,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.ClientSize = new Size( 544, 272 );
             this.HelpContents = "design_xsect_edit_offset";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "EditXSectionOffsetForm";
             this.Text = "横断変化点追加";

@@ -735,7 +735,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size( 544, 272 );
             this.HelpContents = "design_vertical_edit";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "InputVerticalForm";
             this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Numeric;
             this.Text = "縦断変化点";

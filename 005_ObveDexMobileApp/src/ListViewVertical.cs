@@ -191,7 +191,7 @@ namespace ObveDex.Mobile.App
             this.ButtonOKType = ButtonOKType.PointCode;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "design_vertical";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.MenuItemEndString = "縦断データを終了";
             this.MenuItemEndVisible = true;
             this.Name = "ListViewVertical";

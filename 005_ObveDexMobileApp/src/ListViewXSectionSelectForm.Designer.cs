@@ -167,10 +167,10 @@ namespace ObveDex.Mobile.App {
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Text;
-			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Confirm;
+			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
 			this.ClientSize = new System.Drawing.Size(544, 272);
 			this.HelpContents = "design_xsect";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TS;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
 			this.MenuItemEndVisible = true;
 			this.Name = "ListViewXSectionSelectForm";
 			this.Text = "横断データ";

@@ -116,7 +116,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.ButtonCancelType = ButtonCancelType.NoActionNoDisplay;
+            this.ButtonCancelType = ButtonCancelType.None;
             this.ButtonOKType = ButtonOKType.None;
             this.ClientSize = new Size(632, 453);
             this.Controls.Add(this.verticalCadControl);

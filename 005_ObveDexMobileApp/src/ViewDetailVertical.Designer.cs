@@ -182,10 +182,10 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.OK;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.ListOK;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "design_vertical";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndString = "縦断データを終了";
             this.MenuItemEndVisible = true;
             this.Name = "ViewDetailVertical";

@@ -340,7 +340,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.button_Prev.Font = new System.Drawing.Font( "MS UI Gothic", 9.0F, System.Drawing.FontStyle.Regular,
 			                                                 System.Drawing.GraphicsUnit.Point, ( (byte)( 128 ) ) );
-			this.button_Prev.ImagePosition = ImagePosition.BORDER_CENTER;
+			this.button_Prev.ImagePosition = ImagePosition.Center;
 			this.button_Prev.Location = new System.Drawing.Point( 390, 206 );
 			this.button_Prev.Name = "button_Prev";
 			this.button_Prev.Size = new System.Drawing.Size( 72, 26 );
@@ -352,7 +352,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.button_Next.Font = new System.Drawing.Font( "MS UI Gothic", 9.0F, System.Drawing.FontStyle.Regular,
 			                                                 System.Drawing.GraphicsUnit.Point, ( (byte)( 128 ) ) );
-			this.button_Next.ImagePosition = ImagePosition.BORDER_CENTER;
+			this.button_Next.ImagePosition = ImagePosition.Center;
 			this.button_Next.Location = new System.Drawing.Point( 465, 205 );
 			this.button_Next.Name = "button_Next";
 			this.button_Next.Size = new System.Drawing.Size( 72, 26 );
@@ -591,7 +591,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleDimensions = new System.Drawing.SizeF( 96F, 96F );
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ButtonCancelType = ButtonCancelType.TYPE_SOFT;
-			this.ButtonOKType = ButtonOKType.TYPE_NONE;
+			this.ButtonOKType = ButtonOKType.None;
 			// 
 			// form_ClientSize
 			// 

@@ -106,7 +106,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "sett_apli_af";
-            this.MapTsIcon =UIParts.MapTsType.Hide;
+            this.MapTsIcon =UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "AutoFocusSettingForm";
             this.PanelButton = false;

@@ -136,8 +136,8 @@ namespace ObveDex.Mobile.App
 			this.comboBox_PortName.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.comboBox_PortName, "comboBox_PortName");
 			this.comboBox_PortName.Name = "comboBox_PortName";
-			this.comboBox_PortName.TwoByte = StringType.ANK;
-			this.comboBox_PortName.Type = ComboBoxStringType.Normal;
+			this.comboBox_PortName.TwoByte = StringType.ASCII;
+			this.comboBox_PortName.Type = ComboBoxStringType.Default;
 			// 
 			// comboBox_BaudRate
 			// 
@@ -150,8 +150,8 @@ namespace ObveDex.Mobile.App
 			this.comboBox_BaudRate.Items.Add(resources.GetString("comboBox_BaudRate.Items5"));
 			resources.ApplyResources(this.comboBox_BaudRate, "comboBox_BaudRate");
 			this.comboBox_BaudRate.Name = "comboBox_BaudRate";
-			this.comboBox_BaudRate.TwoByte = StringType.ANK;
-			this.comboBox_BaudRate.Type = ComboBoxStringType.Normal;
+			this.comboBox_BaudRate.TwoByte = StringType.ASCII;
+			this.comboBox_BaudRate.Type = ComboBoxStringType.Default;
 			// 
 			// comboBox_DataBits
 			// 
@@ -160,8 +160,8 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DataBits.Items.Add(resources.GetString("comboBox_DataBits.Items1"));
 			resources.ApplyResources(this.comboBox_DataBits, "comboBox_DataBits");
 			this.comboBox_DataBits.Name = "comboBox_DataBits";
-			this.comboBox_DataBits.TwoByte = StringType.ANK;
-			this.comboBox_DataBits.Type = ComboBoxStringType.Normal;
+			this.comboBox_DataBits.TwoByte = StringType.ASCII;
+			this.comboBox_DataBits.Type = ComboBoxStringType.Default;
 			// 
 			// comboBox_Parity
 			// 
@@ -171,8 +171,8 @@ namespace ObveDex.Mobile.App
 			this.comboBox_Parity.Items.Add(resources.GetString("comboBox_Parity.Items2"));
 			resources.ApplyResources(this.comboBox_Parity, "comboBox_Parity");
 			this.comboBox_Parity.Name = "comboBox_Parity";
-			this.comboBox_Parity.TwoByte = StringType.ANK;
-			this.comboBox_Parity.Type = ComboBoxStringType.Normal;
+			this.comboBox_Parity.TwoByte = StringType.ASCII;
+			this.comboBox_Parity.Type = ComboBoxStringType.Default;
 			// 
 			// comboBox_StopBits
 			// 
@@ -181,8 +181,8 @@ namespace ObveDex.Mobile.App
 			this.comboBox_StopBits.Items.Add(resources.GetString("comboBox_StopBits.Items1"));
 			resources.ApplyResources(this.comboBox_StopBits, "comboBox_StopBits");
 			this.comboBox_StopBits.Name = "comboBox_StopBits";
-			this.comboBox_StopBits.TwoByte = StringType.ANK;
-			this.comboBox_StopBits.Type = ComboBoxStringType.Normal;
+			this.comboBox_StopBits.TwoByte = StringType.ASCII;
+			this.comboBox_StopBits.Type = ComboBoxStringType.Default;
 			// 
 			// radioButton_Comm
 			// 

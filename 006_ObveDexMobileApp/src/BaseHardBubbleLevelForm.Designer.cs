@@ -196,7 +196,7 @@ namespace ObveDex.Mobile.App
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Fourth;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "sett_hard_buble";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MaximizeBox = false;
             this.Name = "BaseHardBubbleLevelForm";
             this.PanelBottom = false;

@@ -367,9 +367,9 @@ namespace ObveDex.Mobile.App
 
             switch (HardType)
             {
-                case NTStatusBarEventType.HARD_LASERPOINTER:
-                case NTStatusBarEventType.HARD_LUMIGUIDE:
-                case NTStatusBarEventType.HARD_RETICLE:
+                case NTStatusBarEventType.LaserPointer:
+                case NTStatusBarEventType.LumiGuide:
+                case NTStatusBarEventType.Reticle:
                 case NTStatusBarEventType.HARD_MQS:
                     // Only these four key types go through the repeat-press check. Battery and the
                     // other types always open their submenu.
@@ -437,16 +437,16 @@ namespace ObveDex.Mobile.App
 		{
 			switch( type )
 			{
-                case NTStatusBarEventType.HARD_LASERPOINTER:
+                case NTStatusBarEventType.LaserPointer:
 					y += this.pictureBox_LaserPointer.Location.Y;
 					break;
-				case NTStatusBarEventType.HARD_LUMIGUIDE:
+				case NTStatusBarEventType.LumiGuide:
 					y += this.pictureBox_Lumiguide.Location.Y;
 					break;
-				case NTStatusBarEventType.HARD_RETICLE:
+				case NTStatusBarEventType.Reticle:
 					y += this.pictureBox_Reticle.Location.Y;
 					break;
-				case NTStatusBarEventType.HARD_BATT:
+				case NTStatusBarEventType.Battery:
 					y += this.pictureBox_BattEx.Location.Y;
 					break;
 			}
@@ -609,12 +609,12 @@ namespace ObveDex.Mobile.App
 
         protected virtual void OnAppEventNotify(NTEventBit eventBit, NTStatusBarEventType lParam)
         {
-            if ((eventBit & NTEventBit.ShowHardSubMenuEvent) != 0)
+            if ((eventBit & NTEventBit.HardSubMenu) != 0)
             {
                 this.ShowHardSubMenu((NTStatusBarEventType)lParam); 
             }
 
-            if ((eventBit & NTEventBit.ShowHardBubbleLevel) != 0)
+            if ((eventBit & NTEventBit.HardBubbleLevel) != 0)
             {
                 // A subscriber to ShowUserBubbleLevelEvent replaces the built-in bubble level
                 // dialog.
@@ -624,7 +624,7 @@ namespace ObveDex.Mobile.App
                     this.ShowUserBubbleLevelEvent(this, EventArgs.Empty);
             }
 
-            if ((eventBit & NTEventBit.ShowStatusBarIcon) != 0)
+            if ((eventBit & NTEventBit.MapTsChanged) != 0)
             {
                 this.OnShowStatusBarIcon();
             }
@@ -643,7 +643,7 @@ namespace ObveDex.Mobile.App
         private void ChangedMapTS()
         {
             // Map / TS Icon
-            if (BaseForm.StatusBarMapTS == MapTsType.TS || BaseForm.StatusBarMapTS == MapTsType.BOTH)
+            if (BaseForm.StatusBarMapTS == MapTsType.TsOnly || BaseForm.StatusBarMapTS == MapTsType.MapTs)
             {
                 pictureBox_Map.Icon = AppResources.LoadIcon(IconType.RemoteStatus_Icon);
                 PbxDrawIcon(pictureBox_Map);
@@ -653,7 +653,7 @@ namespace ObveDex.Mobile.App
                 pictureBox_Map.Icon = null;
                 PbxDrawFill(pictureBox_Map);
             }
-            if (BaseForm.StatusBarMapTS == MapTsType.MAP || BaseForm.StatusBarMapTS == MapTsType.BOTH)
+            if (BaseForm.StatusBarMapTS == MapTsType.MapOnly || BaseForm.StatusBarMapTS == MapTsType.MapTs)
             {
                 pictureBox_StationSetup.Icon = AppResources.LoadIcon(IconType.StationSetupStatus_Icon);
                 PbxDrawIcon(pictureBox_StationSetup);

@@ -320,7 +320,7 @@ namespace ObveDex.Mobile.App
 			componentResourceManager.ApplyResources(this.comboBox_CommWay, "comboBox_CommWay");
 			this.comboBox_CommWay.Name = "comboBox_CommWay";
 			this.comboBox_CommWay.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
-			this.comboBox_CommWay.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+			this.comboBox_CommWay.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			componentResourceManager.ApplyResources(this.label_CommWay, "label_CommWay");
 			this.label_CommWay.Name = "label_CommWay";
 			this.tabPage_STN.Controls.Add(this.comboBox_StnUseManualInput);
@@ -343,7 +343,7 @@ namespace ObveDex.Mobile.App
 			componentResourceManager.ApplyResources(this.comboBox_StnUseManualInput, "comboBox_StnUseManualInput");
 			this.comboBox_StnUseManualInput.Name = "comboBox_StnUseManualInput";
 			this.comboBox_StnUseManualInput.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
-			this.comboBox_StnUseManualInput.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+			this.comboBox_StnUseManualInput.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_StnMaxLength.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
 			this.comboBox_StnMaxLength.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDown;
 			componentResourceManager.ApplyResources(this.comboBox_StnMaxLength, "comboBox_StnMaxLength");
@@ -357,7 +357,7 @@ namespace ObveDex.Mobile.App
 			componentResourceManager.ApplyResources(this.comboBox_StnUseMaxLength, "comboBox_StnUseMaxLength");
 			this.comboBox_StnUseMaxLength.Name = "comboBox_StnUseMaxLength";
 			this.comboBox_StnUseMaxLength.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
-			this.comboBox_StnUseMaxLength.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+			this.comboBox_StnUseMaxLength.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_StnUseMaxLength.SelectedIndexChanged += new System.EventHandler(this.comboBox_StnUseMaxLength_SelectedIndexChanged);
 			this.comboBox_StnOverRange.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBox_StnOverRange.Items.Add(componentResourceManager.GetString("comboBox_StnOverRange.Items"));
@@ -365,14 +365,14 @@ namespace ObveDex.Mobile.App
 			componentResourceManager.ApplyResources(this.comboBox_StnOverRange, "comboBox_StnOverRange");
 			this.comboBox_StnOverRange.Name = "comboBox_StnOverRange";
 			this.comboBox_StnOverRange.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
-			this.comboBox_StnOverRange.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+			this.comboBox_StnOverRange.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_StationSetup.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBox_StationSetup.Items.Add(componentResourceManager.GetString("comboBox_StationSetup.Items"));
 			this.comboBox_StationSetup.Items.Add(componentResourceManager.GetString("comboBox_StationSetup.Items1"));
 			componentResourceManager.ApplyResources(this.comboBox_StationSetup, "comboBox_StationSetup");
 			this.comboBox_StationSetup.Name = "comboBox_StationSetup";
 			this.comboBox_StationSetup.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
-			this.comboBox_StationSetup.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+			this.comboBox_StationSetup.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			componentResourceManager.ApplyResources(this.label_StnUseManualInput, "label_StnUseManualInput");
 			this.label_StnUseManualInput.Name = "label_StnUseManualInput";
 			componentResourceManager.ApplyResources(this.label_StnMaxLength, "label_StnMaxLength");
@@ -411,7 +411,7 @@ namespace ObveDex.Mobile.App
 			componentResourceManager.ApplyResources(this.comboBox_ThicknessUseMaxLength, "comboBox_ThicknessUseMaxLength");
 			this.comboBox_ThicknessUseMaxLength.Name = "comboBox_ThicknessUseMaxLength";
 			this.comboBox_ThicknessUseMaxLength.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
-			this.comboBox_ThicknessUseMaxLength.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+			this.comboBox_ThicknessUseMaxLength.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_ThicknessUseMaxLength.SelectedIndexChanged += new System.EventHandler(this.comboBox_ThicknessUseMaxLength_SelectedIndexChanged);
 			this.comboBox_OverRangeThickness.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBox_OverRangeThickness.Items.Add(componentResourceManager.GetString("comboBox_OverRangeThickness.Items"));
@@ -419,14 +419,14 @@ namespace ObveDex.Mobile.App
 			componentResourceManager.ApplyResources(this.comboBox_OverRangeThickness, "comboBox_OverRangeThickness");
 			this.comboBox_OverRangeThickness.Name = "comboBox_OverRangeThickness";
 			this.comboBox_OverRangeThickness.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
-			this.comboBox_OverRangeThickness.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+			this.comboBox_OverRangeThickness.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_OverRangeXSection.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBox_OverRangeXSection.Items.Add(componentResourceManager.GetString("comboBox_OverRangeXSection.Items"));
 			this.comboBox_OverRangeXSection.Items.Add(componentResourceManager.GetString("comboBox_OverRangeXSection.Items1"));
 			componentResourceManager.ApplyResources(this.comboBox_OverRangeXSection, "comboBox_OverRangeXSection");
 			this.comboBox_OverRangeXSection.Name = "comboBox_OverRangeXSection";
 			this.comboBox_OverRangeXSection.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
-			this.comboBox_OverRangeXSection.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+			this.comboBox_OverRangeXSection.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			componentResourceManager.ApplyResources(this.label_ThicknessMaxLength, "label_ThicknessMaxLength");
 			this.label_ThicknessMaxLength.Name = "label_ThicknessMaxLength";
 			componentResourceManager.ApplyResources(this.label_ThicknessUseManualInput, "label_ThicknessUseManualInput");
@@ -441,7 +441,7 @@ namespace ObveDex.Mobile.App
 			base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			componentResourceManager.ApplyResources(this, "$this");
 			base.HelpContents = "sett_debug";
-			base.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			base.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			base.Name = "DebugPrmSetForm";
 			base.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
 			base.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

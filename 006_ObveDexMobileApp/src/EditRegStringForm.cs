@@ -323,7 +323,7 @@ namespace ObveDex.Mobile.App
             this.Controls.Add(this.label1);
             this.Controls.Add(this.label2);
             this.HelpContents = "reg_str";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Hidden;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "EditRegStringForm";
             this.PanelButton = false;
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

@@ -556,7 +556,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffXSec.Name = "comboBox_DiffXSec";
 			this.comboBox_DiffXSec.Size = new System.Drawing.Size(100, 26);
 			this.comboBox_DiffXSec.TabIndex = 5;
-			this.comboBox_DiffXSec.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffXSec.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// comboBox_DiffCL
 			// 
@@ -567,7 +567,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffCL.Name = "comboBox_DiffCL";
 			this.comboBox_DiffCL.Size = new System.Drawing.Size(100, 26);
 			this.comboBox_DiffCL.TabIndex = 4;
-			this.comboBox_DiffCL.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffCL.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// label_DiffXSec2
 			// 
@@ -616,7 +616,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffWidthHi.Name = "comboBox_DiffWidthHi";
 			this.comboBox_DiffWidthHi.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_DiffWidthHi.TabIndex = 3;
-			this.comboBox_DiffWidthHi.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffWidthHi.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// comboBox_DiffWidthLo
 			// 
@@ -627,7 +627,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffWidthLo.Name = "comboBox_DiffWidthLo";
 			this.comboBox_DiffWidthLo.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_DiffWidthLo.TabIndex = 2;
-			this.comboBox_DiffWidthLo.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffWidthLo.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// label_DiffWidth
 			// 
@@ -657,7 +657,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffHeightHi.Name = "comboBox_DiffHeightHi";
 			this.comboBox_DiffHeightHi.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_DiffHeightHi.TabIndex = 1;
-			this.comboBox_DiffHeightHi.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffHeightHi.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// comboBox_DiffHeightLo
 			// 
@@ -668,7 +668,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffHeightLo.Name = "comboBox_DiffHeightLo";
 			this.comboBox_DiffHeightLo.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_DiffHeightLo.TabIndex = 0;
-			this.comboBox_DiffHeightLo.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffHeightLo.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// label_DiffHeight
 			// 
@@ -716,7 +716,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffDepthHi.Name = "comboBox_DiffDepthHi";
 			this.comboBox_DiffDepthHi.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_DiffDepthHi.TabIndex = 10;
-			this.comboBox_DiffDepthHi.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffDepthHi.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// comboBox_DiffDepthLo
 			// 
@@ -727,7 +727,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffDepthLo.Name = "comboBox_DiffDepthLo";
 			this.comboBox_DiffDepthLo.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_DiffDepthLo.TabIndex = 9;
-			this.comboBox_DiffDepthLo.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffDepthLo.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// comboBox_DiffThicknessHD
 			// 
@@ -738,7 +738,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffThicknessHD.Name = "comboBox_DiffThicknessHD";
 			this.comboBox_DiffThicknessHD.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_DiffThicknessHD.TabIndex = 15;
-			this.comboBox_DiffThicknessHD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffThicknessHD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// comboBox_DiffThicknessHi
 			// 
@@ -749,7 +749,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffThicknessHi.Name = "comboBox_DiffThicknessHi";
 			this.comboBox_DiffThicknessHi.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_DiffThicknessHi.TabIndex = 8;
-			this.comboBox_DiffThicknessHi.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffThicknessHi.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// comboBox_DiffThicknessLo
 			// 
@@ -760,7 +760,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_DiffThicknessLo.Name = "comboBox_DiffThicknessLo";
 			this.comboBox_DiffThicknessLo.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_DiffThicknessLo.TabIndex = 7;
-			this.comboBox_DiffThicknessLo.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_DiffThicknessLo.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// label_DiffDepth
 			// 
@@ -854,7 +854,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_LenOverFill.Name = "comboBox_LenOverFill";
 			this.comboBox_LenOverFill.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_LenOverFill.TabIndex = 14;
-			this.comboBox_LenOverFill.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Percent;
+			this.comboBox_LenOverFill.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.NoUnit;
 			this.comboBox_LenOverFill.Unit = false;
 			this.comboBox_LenOverFill.UnitString = "%";
 			// 
@@ -867,7 +867,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_LenOverCut.Name = "comboBox_LenOverCut";
 			this.comboBox_LenOverCut.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_LenOverCut.TabIndex = 13;
-			this.comboBox_LenOverCut.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Percent;
+			this.comboBox_LenOverCut.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.NoUnit;
 			this.comboBox_LenOverCut.Unit = false;
 			this.comboBox_LenOverCut.UnitString = "%";
 			// 
@@ -890,7 +890,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_LenLessFill.Name = "comboBox_LenLessFill";
 			this.comboBox_LenLessFill.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_LenLessFill.TabIndex = 12;
-			this.comboBox_LenLessFill.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_LenLessFill.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// comboBox_LenLessCut
 			// 
@@ -901,7 +901,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_LenLessCut.Name = "comboBox_LenLessCut";
 			this.comboBox_LenLessCut.Size = new System.Drawing.Size(126, 26);
 			this.comboBox_LenLessCut.TabIndex = 11;
-			this.comboBox_LenLessCut.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Difference;
+			this.comboBox_LenLessCut.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// label_LenLessFill
 			// 
@@ -1120,7 +1120,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ClientSize = new System.Drawing.Size(544, 272);
 			this.HelpContents = "sett_apli_form";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.MenuItemEndString = "出来形観測設定の終了";
 			this.MenuItemEndVisible = true;
 			this.Name = "FormCtrlSettingForm";

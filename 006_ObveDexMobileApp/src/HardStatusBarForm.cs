@@ -296,7 +296,7 @@ namespace ObveDex.Mobile.App {
                 case BaseForm.NTStatusBarEventType.LaserPointer:
                     this.ShowLaserForm(point);
                     break;
-                case BaseForm.NTStatusBarEventType.Lumiguide:
+                case BaseForm.NTStatusBarEventType.LumiGuide:
                     this.ShowLumiguideForm(point);
                     break;
                 case BaseForm.NTStatusBarEventType.Reticle:

@@ -76,9 +76,9 @@ namespace ObveDex.Mobile.App
             // 
             // button_Bubble
             // 
-            this.button_Bubble.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Text;
+            this.button_Bubble.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Bubble.Icon_Disable = null;
-            this.button_Bubble.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.None;
+            this.button_Bubble.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Bubble, "button_Bubble");
             this.button_Bubble.Name = "button_Bubble";
             this.button_Bubble.TextUp = "整準";
@@ -86,9 +86,9 @@ namespace ObveDex.Mobile.App
             // 
             // button_ReticleLight
             // 
-            this.button_ReticleLight.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Text;
+            this.button_ReticleLight.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_ReticleLight.Icon_Disable = null;
-            this.button_ReticleLight.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.None;
+            this.button_ReticleLight.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_ReticleLight, "button_ReticleLight");
             this.button_ReticleLight.Name = "button_ReticleLight";
             this.button_ReticleLight.TextUp = "レチクル照明";
@@ -96,9 +96,9 @@ namespace ObveDex.Mobile.App
             // 
             // button_LumiGuide
             // 
-            this.button_LumiGuide.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Text;
+            this.button_LumiGuide.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_LumiGuide.Icon_Disable = null;
-            this.button_LumiGuide.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.None;
+            this.button_LumiGuide.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_LumiGuide, "button_LumiGuide");
             this.button_LumiGuide.Name = "button_LumiGuide";
             this.button_LumiGuide.TextUp = "ルミガイド";
@@ -106,9 +106,9 @@ namespace ObveDex.Mobile.App
             // 
             // button_Laser
             // 
-            this.button_Laser.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Text;
+            this.button_Laser.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Laser.Icon_Disable = null;
-            this.button_Laser.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.None;
+            this.button_Laser.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Laser, "button_Laser");
             this.button_Laser.Name = "button_Laser";
             this.button_Laser.TextUp = "レーザー";
@@ -116,9 +116,9 @@ namespace ObveDex.Mobile.App
             // 
             // button_TSMode
             // 
-            this.button_TSMode.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Text;
+            this.button_TSMode.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_TSMode.Icon_Disable = null;
-            this.button_TSMode.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.None;
+            this.button_TSMode.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_TSMode, "button_TSMode");
             this.button_TSMode.Name = "button_TSMode";
             this.button_TSMode.TextUp = "TSモード";
@@ -131,7 +131,7 @@ namespace ObveDex.Mobile.App
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Text;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "sett_hard";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "HardSubMenuForm";
             this.PanelBottom = false;
             this.PanelButtonOK = false;

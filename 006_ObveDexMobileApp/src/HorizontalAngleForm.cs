@@ -453,7 +453,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_HA0Set
             // 
-            this.button_HA0Set.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Button;
+            this.button_HA0Set.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_HA0Set.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_HA0Set, "button_HA0Set");
             this.button_HA0Set.Name = "button_HA0Set";
@@ -461,7 +461,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_HAInput
             // 
-            this.button_HAInput.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Button;
+            this.button_HAInput.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_HAInput.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_HAInput, "button_HAInput");
             this.button_HAInput.Name = "button_HAInput";
@@ -469,7 +469,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_MultiAngle
             // 
-            this.button_MultiAngle.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Button;
+            this.button_MultiAngle.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_MultiAngle.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_MultiAngle, "button_MultiAngle");
             this.button_MultiAngle.Name = "button_MultiAngle";
@@ -500,7 +500,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "msr_ang";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "HorizontalAngleForm";
             this.PanelBottom = false;
             this.PanelButton = false;

@@ -54,7 +54,7 @@ namespace ObveDex.Mobile.App
 		  this.Controls.Add( this.label_HA );
 		  this.Controls.Add( this.comboBox_HA );
 		  this.HelpContents = "msr_ang";
-		  this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+		  this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 		  this.Name = "HorizontalAngleInputForm";
 		  this.SIPEnabled = true;
 		  this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

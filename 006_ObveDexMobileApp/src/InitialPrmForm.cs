@@ -1557,7 +1557,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.HelpContents = "sett_init";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "InitialPrmForm";
             this.PanelBottom = false;
             this.PanelButton = false;

@@ -69,7 +69,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Record, "comboBox_Record");
             this.comboBox_Record.Name = "comboBox_Record";
             this.comboBox_Record.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_Record.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_Record.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // label_Record
             // 
@@ -84,7 +84,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_AddPos, "comboBox_AddPos");
             this.comboBox_AddPos.Name = "comboBox_AddPos";
             this.comboBox_AddPos.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_AddPos.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_AddPos.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // label_AddPos
             // 
@@ -98,7 +98,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_AddString, "comboBox_AddString");
             this.comboBox_AddString.Name = "comboBox_AddString";
             this.comboBox_AddString.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_AddString.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_AddString.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // label_AddName
             // 
@@ -118,7 +118,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_MsrWay, "comboBox_MsrWay");
             this.comboBox_MsrWay.Name = "comboBox_MsrWay";
             this.comboBox_MsrWay.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_MsrWay.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_MsrWay.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // SlopeSettingForm
             // 
@@ -126,7 +126,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "sett_apli_slope";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "SlopeSettingForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

@@ -73,10 +73,10 @@ namespace ObveDex.Mobile.App
                 // When the display unit is not metres, all four combos are forced to the plain
                 // Meter type, in place of the designer's MeterMillimeter, so the list entries
                 // match the current unit setting.
-                this.comboBox_DiffXY.Type = ComboBoxDistanceType.Meter;
-                this.comboBox_DiffH.Type = ComboBoxDistanceType.Meter;
-                this.comboBox_Sound.Type = ComboBoxDistanceType.Meter;
-                this.comboBox_Guide.Type = ComboBoxDistanceType.Meter;
+                this.comboBox_DiffXY.Type = ComboBoxDistanceType.Default;
+                this.comboBox_DiffH.Type = ComboBoxDistanceType.Default;
+                this.comboBox_Sound.Type = ComboBoxDistanceType.Default;
+                this.comboBox_Guide.Type = ComboBoxDistanceType.Default;
             }
 
             // 制限なしの追加（0≒無制限扱い）
@@ -331,7 +331,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_DiffXY.Max = 0.5D;
             this.comboBox_DiffXY.Min = 0D;
             this.comboBox_DiffXY.Name = "comboBox_DiffXY";
-            this.comboBox_DiffXY.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.MeterMillimeter;
+            this.comboBox_DiffXY.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Milli;
             // 
             // comboBox_DiffH
             // 
@@ -341,7 +341,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_DiffH.Max = 0.5D;
             this.comboBox_DiffH.Min = 0D;
             this.comboBox_DiffH.Name = "comboBox_DiffH";
-            this.comboBox_DiffH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.MeterMillimeter;
+            this.comboBox_DiffH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Milli;
             // 
             // comboBox_SaveCoordinate
             // 
@@ -351,7 +351,7 @@ namespace ObveDex.Mobile.App
             resources.GetString("comboBox_SaveCoordinate.Items1")});
             resources.ApplyResources(this.comboBox_SaveCoordinate, "comboBox_SaveCoordinate");
             this.comboBox_SaveCoordinate.Name = "comboBox_SaveCoordinate";
-            this.comboBox_SaveCoordinate.TwoByte = ObveDex.Mobile.UIParts.StringType.OneByte;
+            this.comboBox_SaveCoordinate.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_SaveCoordinate.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.OnlyList;
             // 
             // comboBox_Guide
@@ -362,7 +362,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Guide.Max = 0.5D;
             this.comboBox_Guide.Min = 0D;
             this.comboBox_Guide.Name = "comboBox_Guide";
-            this.comboBox_Guide.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.MeterMillimeter;
+            this.comboBox_Guide.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Milli;
             // 
             // checkBox_Sound
             // 
@@ -382,7 +382,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Sound.Max = 9.999D;
             this.comboBox_Sound.Min = 0D;
             this.comboBox_Sound.Name = "comboBox_Sound";
-            this.comboBox_Sound.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Meter;
+            this.comboBox_Sound.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // StakeoutSettingForm
             // 
@@ -390,7 +390,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "sett_apli_so";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "StakeoutSettingForm";
             this.PanelButton = false;

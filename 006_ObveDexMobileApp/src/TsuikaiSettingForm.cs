@@ -1243,7 +1243,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_SdSetNum.Size = new System.Drawing.Size(100, 24);
 			this.comboBox_SdSetNum.TabIndex = 14;
 			this.comboBox_SdSetNum.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_SdSetNum.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_SdSetNum.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_SdSetNum.SelectedIndexChanged += new System.EventHandler(this.comboBox_SetNum_SelectedIndexChanged);
 			// 
 			// label_SetNum
@@ -1265,7 +1265,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_SdDokuteiNum.Size = new System.Drawing.Size(100, 24);
 			this.comboBox_SdDokuteiNum.TabIndex = 13;
 			this.comboBox_SdDokuteiNum.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_SdDokuteiNum.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_SdDokuteiNum.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_SdDokuteiNum.SelectedIndexChanged += new System.EventHandler(this.comboBox_SdDokuteiNum_SelectedIndexChanged);
 			// 
 			// label_DokuteiNum
@@ -1287,7 +1287,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_VTsuikaiNum.Size = new System.Drawing.Size(100, 24);
 			this.comboBox_VTsuikaiNum.TabIndex = 12;
 			this.comboBox_VTsuikaiNum.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_VTsuikaiNum.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_VTsuikaiNum.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_VTsuikaiNum.SelectedIndexChanged += new System.EventHandler(this.comboBox_VTsuikaiNum_SelectedIndexChanged);
 			// 
 			// label_VTsuikaiNum
@@ -1311,7 +1311,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_HTsuikaiNum.Size = new System.Drawing.Size(100, 24);
 			this.comboBox_HTsuikaiNum.TabIndex = 11;
 			this.comboBox_HTsuikaiNum.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_HTsuikaiNum.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_HTsuikaiNum.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_HTsuikaiNum.SelectedIndexChanged += new System.EventHandler(this.comboBox_HTsuikaiNum_SelectedIndexChanged);
 			// 
 			// label_HTsuikaiNum
@@ -1334,7 +1334,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_Kubun.Size = new System.Drawing.Size(100, 24);
 			this.comboBox_Kubun.TabIndex = 10;
 			this.comboBox_Kubun.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_Kubun.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_Kubun.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_Kubun.SelectedIndexChanged += new System.EventHandler(this.comboBox_Kubun_SelectedIndexChanged);
 			// 
 			// label_Kubun
@@ -1667,7 +1667,7 @@ namespace ObveDex.Mobile.App
 			this.ClientSize = new System.Drawing.Size(318, 215);
 			this.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
 			this.HelpContents = "sett_apli_tsuikai";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Non;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.MenuItemEndString = "対回観測設定の終了";
 			this.MenuItemEndVisible = true;
 			this.Name = "TsuikaiSettingForm";

@@ -214,8 +214,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_AddString.DropDownStyleEx = ComboBoxStyle.DropDown;
             resources.ApplyResources(this.comboBox_AddString, "comboBox_AddString");
             this.comboBox_AddString.Name = "comboBox_AddString";
-            this.comboBox_AddString.TwoByte = StringType.Enable;
-            this.comboBox_AddString.Type = ComboBoxStringType.Normal;
+            this.comboBox_AddString.TwoByte = StringType.TwoByte;
+            this.comboBox_AddString.Type = ComboBoxStringType.Default;
             // 
             // label_AddName
             // 
@@ -229,8 +229,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_MsrWay.Items.Add(resources.GetString("comboBox_MsrWay.Items1"));
             resources.ApplyResources(this.comboBox_MsrWay, "comboBox_MsrWay");
             this.comboBox_MsrWay.Name = "comboBox_MsrWay";
-            this.comboBox_MsrWay.TwoByte = StringType.Enable;
-            this.comboBox_MsrWay.Type = ComboBoxStringType.Normal;
+            this.comboBox_MsrWay.TwoByte = StringType.TwoByte;
+            this.comboBox_MsrWay.Type = ComboBoxStringType.Default;
             // 
             // label_SvWay
             // 
@@ -243,7 +243,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "sett_apli_xseccoord";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "XSecCoordSettingForm";
             this.ButtonCancelClick += new EventHandler(this.form_ButtonCancel_Click);

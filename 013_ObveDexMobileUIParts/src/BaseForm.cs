@@ -30,7 +30,15 @@ namespace ObveDex.Mobile.UIParts
 			PwwResume = 2048,
 			AutoFocusSettings = 4096,
 			ARDisabled = 4096,
-			SearchFail = 8192
+			SearchFail = 8192,
+			// 測距・補正の通知(器械からのメッセージ 1123 の wParam)
+			EdmMsrStarted = 0x10000,
+			EdmDataReceived = 0x20000,
+			EdmMsrStopped = 0x40000,
+			EdmMsrReset = 0x80000,
+			EdmSignalChanged = 0x100000,
+			EdmAny = EdmMsrStarted | EdmDataReceived | EdmMsrStopped | EdmMsrReset | EdmSignalChanged,
+			CORR_Changed = 0x200000
 		}
 
 		public enum NTMessage : uint

@@ -128,6 +128,15 @@ namespace ObveDex.Mobile.UIParts
       }
 
       /// <summary>
+      /// スタックを読み存在していた場合アイテムに追加します。(スタックがないときは空)
+      /// </summary>
+      /// <param name="stackPath">スタック場所</param>
+      public void ReadStack(string stackPath)
+      {
+         ReadStack(stackPath, Angle.DataEmpty);
+      }
+
+      /// <summary>
       /// スタックを読み存在していた場合アイテムに追加します。
       /// </summary>
       /// <param name="stackPath">スタック場所</param>

@@ -237,6 +237,15 @@ namespace ObveDex.Mobile.UIParts
       {
          ReadStack_Kernel(stackPath, defaultData, true);
       }
+
+      /// <summary>
+      /// スタックを読み存在していた場合アイテムに追加します。(スタックがないときは空)
+      /// </summary>
+      /// <param name="stackPath">スタック場所</param>
+      public void ReadStack(string stackPath)
+      {
+         ReadStack(stackPath, Distance.DataEmpty);
+      }
       private void ReadStack_Kernel(string stackPath, Distance defaultData, bool mode)
       {
          if (stackPath == string.Empty)

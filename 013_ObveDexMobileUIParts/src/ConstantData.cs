@@ -142,6 +142,9 @@ namespace ObveDex.Mobile.UIParts
     /// <summary> 定数データ管理クラス </summary>
     public static class ConstantData
     {
+        /// <summary>距離単位 0.1mm</summary>
+        public const double MeterUnit00001 = 0.0001;
+
         #region 器械車装置関連
 	    #region ターゲット高、器械高、海水面改変査値
         /// <summary>

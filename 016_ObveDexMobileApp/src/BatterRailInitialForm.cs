@@ -180,7 +180,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.textBox_existedXSection, "textBox_existedXSection");
 			this.textBox_existedXSection.Name = "textBox_existedXSection";
 			this.textBox_existedXSection.Null = true;
-			this.textBox_existedXSection.TwoByte = StringType.Both;
+			this.textBox_existedXSection.TwoByte = StringType.TwoByte;
 			// 
 			// panel_CumulativeDist
 			// 
@@ -199,7 +199,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_Center, "comboBox_Center");
 			this.comboBox_Center.Name = "comboBox_Center";
 			this.comboBox_Center.Null = true;
-			this.comboBox_Center.TwoByte = StringType.Both;
+			this.comboBox_Center.TwoByte = StringType.TwoByte;
 			this.comboBox_Center.Type = ComboBoxStringType.Station;
 			this.comboBox_Center.UseSIP_NTKeyPad = true;
 			this.comboBox_Center.GotFocus += new System.EventHandler(this.Event_comboBoxCenter_GotFocus);

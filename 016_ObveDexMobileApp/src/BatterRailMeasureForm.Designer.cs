@@ -109,7 +109,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Offset.Max = 10;
             this.comboBox_Offset.Min = -10;
             this.comboBox_Offset.Name = "comboBox_Offset";
-            this.comboBox_Offset.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Meter_Millimeter;
+            this.comboBox_Offset.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Milli;
             // 
             // label8
             // 
@@ -137,7 +137,7 @@ namespace ObveDex.Mobile.App
             this.comboBoxDistance1.JobDepend = true;
             resources.ApplyResources(this.comboBoxDistance1, "comboBoxDistance1");
             this.comboBoxDistance1.Name = "comboBoxDistance1";
-            this.comboBoxDistance1.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Meter_Millimeter;
+            this.comboBoxDistance1.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Milli;
             // 
             // comboBoxDistance2
             // 
@@ -145,7 +145,7 @@ namespace ObveDex.Mobile.App
             this.comboBoxDistance2.JobDepend = true;
             resources.ApplyResources(this.comboBoxDistance2, "comboBoxDistance2");
             this.comboBoxDistance2.Name = "comboBoxDistance2";
-            this.comboBoxDistance2.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Meter_Millimeter;
+            this.comboBoxDistance2.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Milli;
             // 
             // listView_Result
             // 
@@ -176,7 +176,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_HT.Max = 99.99D;
             this.comboBox_HT.Min = -9.99D;
             this.comboBox_HT.Name = "comboBox_HT";
-            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Meter_Only;
+            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             resources.ApplyResources(this.comboBox_HT, "comboBox_HT");
             this.comboBox_HT.LostFocus += new System.EventHandler(this.comboBox_HT_Changed);
             this.comboBox_HT.SelectedIndexChanged += new EventHandler(this.comboBox_HT_Changed);
@@ -185,7 +185,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.PervPhase;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Measure;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "so_btrail_msr";

@@ -237,10 +237,10 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Quit;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
             this.ClientSize = new System.Drawing.Size(318, 215);
             this.HelpContents = "init_tilt";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "BaseCalibrationForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

@@ -176,7 +176,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "dataio_bgimng";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "BackGroundImageDataForm";
             this.PanelBottom = false;

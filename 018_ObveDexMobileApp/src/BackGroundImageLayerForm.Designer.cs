@@ -90,7 +90,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "dataio_bgilayer";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Non;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "BackGroundImageLayerForm";
             this.PanelBottom = false;

@@ -37,9 +37,9 @@ namespace ObveDex.Mobile.App
             // 
             // button_OK
             // 
-            this.button_OK.ButtonType = ObveDex.Mobile.UIParts.ButtonType.MainButton;
+            this.button_OK.ButtonType = ObveDex.Mobile.UIParts.ButtonType.MainMenu;
             this.button_OK.Icon_Disable = null;
-            this.button_OK.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.VertCenter;
+            this.button_OK.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_OK, "button_OK");
             this.button_OK.Name = "button_OK";
             this.button_OK.Click += new System.EventHandler(this.button_OK_Click);
@@ -58,7 +58,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Unvisible;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.None;
             resources.ApplyResources(this, "$this");
             this.Controls.Add(this.listView);
             this.Controls.Add(this.label_ErrorInfo);

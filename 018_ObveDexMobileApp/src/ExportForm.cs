@@ -213,7 +213,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_ExportType, "comboBox_ExportType");
             this.comboBox_ExportType.Name = "comboBox_ExportType";
             this.comboBox_ExportType.TwoByte = StringType.TwoByte;
-            this.comboBox_ExportType.Type = ComboBoxStringType.None;
+            this.comboBox_ExportType.Type = ComboBoxStringType.Default;
             this.comboBox_ExportType.SelectedIndexChanged += new System.EventHandler(this.comboBoxExportType_SelectedIndexChanged);
             //
             // label_FileTitle
@@ -225,7 +225,7 @@ namespace ObveDex.Mobile.App
             //
             resources.ApplyResources(this.textBox_FileName, "textBox_FileName");
             this.textBox_FileName.Name = "textBox_FileName";
-            this.textBox_FileName.TwoByte = StringType.OneByte;
+            this.textBox_FileName.TwoByte = StringType.ASCII;
             //
             // label_SaveFolderPath
             //
@@ -236,7 +236,7 @@ namespace ObveDex.Mobile.App
             //
             resources.ApplyResources(this.text_Order, "text_Order");
             this.text_Order.Name = "text_Order";
-            this.text_Order.TwoByte = StringType.OneByte;
+            this.text_Order.TwoByte = StringType.ASCII;
             //
             // label_Order
             //
@@ -282,7 +282,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_ExportFormat, "comboBox_ExportFormat");
             this.comboBox_ExportFormat.Name = "comboBox_ExportFormat";
             this.comboBox_ExportFormat.TwoByte = StringType.TwoByte;
-            this.comboBox_ExportFormat.Type = ComboBoxStringType.None;
+            this.comboBox_ExportFormat.Type = ComboBoxStringType.Default;
             this.comboBox_ExportFormat.SelectedIndexChanged += new System.EventHandler(this.comboBoxExportFormat_SelectedIndexChanged);
             //
             //ExportForm

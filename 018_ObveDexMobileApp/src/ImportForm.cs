@@ -291,7 +291,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Edit
             // 
-            this.button_Edit.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Standard;
+            this.button_Edit.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Edit.Icon_Disable = null;
             this.button_Edit.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_Edit, "button_Edit");
@@ -300,7 +300,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_FileDialog
             // 
-            this.button_FileDialog.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Standard;
+            this.button_FileDialog.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_FileDialog.Icon_Disable = null;
             this.button_FileDialog.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_FileDialog, "button_FileDialog");
@@ -328,8 +328,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_SelectData.JobDepend = true;
             resources.ApplyResources(this.comboBox_SelectData, "comboBox_SelectData");
             this.comboBox_SelectData.Name = "comboBox_SelectData";
-            this.comboBox_SelectData.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
-            this.comboBox_SelectData.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+            this.comboBox_SelectData.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
+            this.comboBox_SelectData.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_SelectData.SelectedIndexChanged += new System.EventHandler(this.comboBoxSelectData_SelectedIndexChanged);
             // 
             // label_way
@@ -353,7 +353,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Settings
             // 
-            this.button_Settings.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Standard;
+            this.button_Settings.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Settings.Icon_Disable = null;
             this.button_Settings.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_Settings, "button_Settings");
@@ -366,7 +366,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "dataio_import";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Invalid;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "ImportForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

@@ -59,9 +59,9 @@ namespace ObveDex.Mobile.App
             // 
             // baseButtonCancel
             // 
-            this.baseButtonCancel.ButtonType = ObveDex.Mobile.UIParts.ButtonType.MainButton;
+            this.baseButtonCancel.ButtonType = ObveDex.Mobile.UIParts.ButtonType.MainMenu;
             this.baseButtonCancel.Icon_Disable = null;
-            this.baseButtonCancel.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.VertCenter;
+            this.baseButtonCancel.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.baseButtonCancel, "baseButtonCancel");
             this.baseButtonCancel.Name = "baseButtonCancel";
             this.baseButtonCancel.Click += new System.EventHandler(this.form_ButtonCancel_Click);

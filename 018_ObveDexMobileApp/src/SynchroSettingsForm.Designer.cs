@@ -134,7 +134,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.textBox_ConnectPassword, "textBox_ConnectPassword");
 			this.textBox_ConnectPassword.Name = "textBox_ConnectPassword";
 			this.textBox_ConnectPassword.Null = true;
-			this.textBox_ConnectPassword.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
+			this.textBox_ConnectPassword.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
 			// 
 			// comboBox_ConnectUserName
 			// 
@@ -143,8 +143,8 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_ConnectUserName, "comboBox_ConnectUserName");
 			this.comboBox_ConnectUserName.Name = "comboBox_ConnectUserName";
 			this.comboBox_ConnectUserName.Null = true;
-			this.comboBox_ConnectUserName.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
-			this.comboBox_ConnectUserName.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_ConnectUserName.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
+			this.comboBox_ConnectUserName.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			// 
 			// label_ConnectPassword
 			// 
@@ -164,8 +164,8 @@ namespace ObveDex.Mobile.App
 			this.comboBox_Service.Items.Add(resources.GetString("comboBox_Service.Items2"));
 			resources.ApplyResources(this.comboBox_Service, "comboBox_Service");
 			this.comboBox_Service.Name = "comboBox_Service";
-			this.comboBox_Service.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
-			this.comboBox_Service.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_Service.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
+			this.comboBox_Service.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_Service.SelectedIndexChanged += new System.EventHandler(this.comboBox_Service_SelectedIndexChanged);
 			// 
 			// panel_ServiceTCC
@@ -190,15 +190,15 @@ namespace ObveDex.Mobile.App
 			this.comboBox_TCCWorkGroup.MaxLength = 128;
 			this.comboBox_TCCWorkGroup.Name = "comboBox_TCCWorkGroup";
 			this.comboBox_TCCWorkGroup.Null = true;
-			this.comboBox_TCCWorkGroup.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
-			this.comboBox_TCCWorkGroup.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_TCCWorkGroup.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
+			this.comboBox_TCCWorkGroup.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			// 
 			// textBox_TCCPassword
 			// 
 			resources.ApplyResources(this.textBox_TCCPassword, "textBox_TCCPassword");
 			this.textBox_TCCPassword.Name = "textBox_TCCPassword";
 			this.textBox_TCCPassword.Null = true;
-			this.textBox_TCCPassword.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
+			this.textBox_TCCPassword.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
 			// 
 			// comboBox_TCCOrganization
 			// 
@@ -207,15 +207,15 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_TCCOrganization, "comboBox_TCCOrganization");
 			this.comboBox_TCCOrganization.Name = "comboBox_TCCOrganization";
 			this.comboBox_TCCOrganization.Null = true;
-			this.comboBox_TCCOrganization.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
-			this.comboBox_TCCOrganization.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_TCCOrganization.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
+			this.comboBox_TCCOrganization.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			// 
 			// textBox_TCCDeviceName
 			// 
 			resources.ApplyResources(this.textBox_TCCDeviceName, "textBox_TCCDeviceName");
 			this.textBox_TCCDeviceName.Name = "textBox_TCCDeviceName";
 			this.textBox_TCCDeviceName.Null = true;
-			this.textBox_TCCDeviceName.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
+			this.textBox_TCCDeviceName.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
 			// 
 			// label_TCCDeviceName
 			// 
@@ -265,7 +265,7 @@ namespace ObveDex.Mobile.App
 			// 
 			resources.ApplyResources(this.textBox_ExtensionExclusion, "textBox_ExtensionExclusion");
 			this.textBox_ExtensionExclusion.Name = "textBox_ExtensionExclusion";
-			this.textBox_ExtensionExclusion.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
+			this.textBox_ExtensionExclusion.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
 			// 
 			// checkBox_ExtensionAdopt
 			// 
@@ -277,7 +277,7 @@ namespace ObveDex.Mobile.App
 			// 
 			resources.ApplyResources(this.textBox_ExtensionAdopt, "textBox_ExtensionAdopt");
 			this.textBox_ExtensionAdopt.Name = "textBox_ExtensionAdopt";
-			this.textBox_ExtensionAdopt.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
+			this.textBox_ExtensionAdopt.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
 			// 
 			// checkBox_ExtensionExclusion
 			// 
@@ -298,8 +298,8 @@ namespace ObveDex.Mobile.App
 			this.comboBox_Confrilct.Items.Add(resources.GetString("comboBox_Confrilct.Items2"));
 			resources.ApplyResources(this.comboBox_Confrilct, "comboBox_Confrilct");
 			this.comboBox_Confrilct.Name = "comboBox_Confrilct";
-			this.comboBox_Confrilct.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
-			this.comboBox_Confrilct.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_Confrilct.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
+			this.comboBox_Confrilct.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			// 
 			// label_Confilict
 			// 
@@ -328,7 +328,7 @@ namespace ObveDex.Mobile.App
 			// 
 			resources.ApplyResources(this.textBox_PathRootConnect, "textBox_PathRootConnect");
 			this.textBox_PathRootConnect.Name = "textBox_PathRootConnect";
-			this.textBox_PathRootConnect.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
+			this.textBox_PathRootConnect.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
 			// 
 			// groupBox_PathRootConnect
 			// 
@@ -347,7 +347,7 @@ namespace ObveDex.Mobile.App
 			// 
 			resources.ApplyResources(this.textBox_PathRootTCC, "textBox_PathRootTCC");
 			this.textBox_PathRootTCC.Name = "textBox_PathRootTCC";
-			this.textBox_PathRootTCC.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
+			this.textBox_PathRootTCC.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
 			// 
 			// groupBox_PathRootTCC
 			// 
@@ -366,7 +366,7 @@ namespace ObveDex.Mobile.App
 			// 
 			resources.ApplyResources(this.textBox_PathRootDevice, "textBox_PathRootDevice");
 			this.textBox_PathRootDevice.Name = "textBox_PathRootDevice";
-			this.textBox_PathRootDevice.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
+			this.textBox_PathRootDevice.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
 			// 
 			// groupBox_PathRootLocal
 			// 

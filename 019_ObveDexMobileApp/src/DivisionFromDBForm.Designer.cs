@@ -206,13 +206,13 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_P1, "comboBox_P1");
             this.comboBox_P1.Name = "comboBox_P1";
             this.comboBox_P1.TwoByte = ObveDex.Mobile.UIParts.StringType.Normal;
-            this.comboBox_P1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_P1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_P1.SelectedIndexChanged += new System.EventHandler(this.comboBox_P1_SelectedIndexChanged);
             // 
             // button_ListP1
             // 
             this.button_ListP1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
-            this.button_ListP1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Normal;
+            this.button_ListP1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_ListP1, "button_ListP1");
             this.button_ListP1.Name = "button_ListP1";
             this.button_ListP1.Click += new System.EventHandler(this.button_ListP1_Click);
@@ -220,7 +220,7 @@ namespace ObveDex.Mobile.App
             // button_MapP1
             // 
             this.button_MapP1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
-            this.button_MapP1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Normal;
+            this.button_MapP1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_MapP1, "button_MapP1");
             this.button_MapP1.Name = "button_MapP1";
             this.button_MapP1.Click += new System.EventHandler(this.button_MapP1_Click);
@@ -237,13 +237,13 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_P2, "comboBox_P2");
             this.comboBox_P2.Name = "comboBox_P2";
             this.comboBox_P2.TwoByte = ObveDex.Mobile.UIParts.StringType.Normal;
-            this.comboBox_P2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_P2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_P2.SelectedIndexChanged += new System.EventHandler(this.comboBox_P2_SelectedIndexChanged);
             // 
             // button_ListP2
             // 
             this.button_ListP2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
-            this.button_ListP2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Normal;
+            this.button_ListP2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_ListP2, "button_ListP2");
             this.button_ListP2.Name = "button_ListP2";
             this.button_ListP2.Click += new System.EventHandler(this.button_ListP2_Click);
@@ -251,7 +251,7 @@ namespace ObveDex.Mobile.App
             // button_MapP2
             // 
             this.button_MapP2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
-            this.button_MapP2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Normal;
+            this.button_MapP2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_MapP2, "button_MapP2");
             this.button_MapP2.Name = "button_MapP2";
             this.button_MapP2.Click += new System.EventHandler(this.button_MapP2_Click);
@@ -277,7 +277,7 @@ namespace ObveDex.Mobile.App
             // button_UpDiv
             // 
             this.button_UpDiv.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
-            this.button_UpDiv.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Normal;
+            this.button_UpDiv.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_UpDiv, "button_UpDiv");
             this.button_UpDiv.Name = "button_UpDiv";
             this.button_UpDiv.Click += new System.EventHandler(this.Event_ButtonUpDiv_Click);
@@ -285,7 +285,7 @@ namespace ObveDex.Mobile.App
             // button_DownDiv
             // 
             this.button_DownDiv.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
-            this.button_DownDiv.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Normal;
+            this.button_DownDiv.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_DownDiv, "button_DownDiv");
             this.button_DownDiv.Name = "button_DownDiv";
             this.button_DownDiv.Click += new System.EventHandler(this.Event_ButtonDownDiv_Click);
@@ -299,7 +299,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Back;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Next;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "so_div_selpt";

@@ -206,7 +206,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.End;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Finish;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Next;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "so_div_selpt";

@@ -72,7 +72,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.End;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Finish;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Next;
             this.HelpContents = "so_div";
             this.MenuItemEndVisible = true;

@@ -93,7 +93,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Hidden;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.None;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "so_div_ptinfo";

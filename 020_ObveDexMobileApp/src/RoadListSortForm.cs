@@ -500,7 +500,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_Station.Max = 9999.99;
 			this.comboBox_Station.Min = 0.001;
 			this.comboBox_Station.Name = "comboBox_Station";
-			this.comboBox_Station.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Distance;
+			this.comboBox_Station.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// checkBox_UnMeasured
 			// 

@@ -570,8 +570,8 @@ namespace ObveDex.Mobile.App
 			this.comboBox_SPoint.JobDepend = true;
 			resources.ApplyResources(this.comboBox_SPoint, "comboBox_SPoint");
 			this.comboBox_SPoint.Name = "comboBox_SPoint";
-			this.comboBox_SPoint.TwoByte = ObveDex.Mobile.UIParts.StringType.SingleByte;
-			this.comboBox_SPoint.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_SPoint.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
+			this.comboBox_SPoint.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_SPoint.SelectedIndexChanged += new System.EventHandler(this.comboBox_SPoint_SelectedIndexChanged);
 			// 
 			// button_ListSPoint
@@ -601,8 +601,8 @@ namespace ObveDex.Mobile.App
 			this.comboBox_EPoint.JobDepend = true;
 			resources.ApplyResources(this.comboBox_EPoint, "comboBox_EPoint");
 			this.comboBox_EPoint.Name = "comboBox_EPoint";
-			this.comboBox_EPoint.TwoByte = ObveDex.Mobile.UIParts.StringType.SingleByte;
-			this.comboBox_EPoint.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_EPoint.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
+			this.comboBox_EPoint.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_EPoint.SelectedIndexChanged += new System.EventHandler(this.comboBox_EPoint_SelectedIndexChanged);
 			// 
 			// button_ListEPoint

@@ -149,7 +149,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources( this.comboBox_SPoint, "comboBox_SPoint" );
             this.comboBox_SPoint.Name = "comboBox_SPoint";
             this.comboBox_SPoint.TwoByte = StringType.Normal;
-            this.comboBox_SPoint.Type = ComboBoxStringType.Normal;
+            this.comboBox_SPoint.Type = ComboBoxStringType.Default;
             this.comboBox_SPoint.SelectedIndexChanged += new System.EventHandler( this.comboBox_SPoint_SelectedIndexChanged );
             // 
             // button_ListSp
@@ -182,7 +182,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources( this.comboBox_EPoint, "comboBox_EPoint" );
             this.comboBox_EPoint.Name = "comboBox_EPoint";
             this.comboBox_EPoint.TwoByte = StringType.Normal;
-            this.comboBox_EPoint.Type = ComboBoxStringType.Normal;
+            this.comboBox_EPoint.Type = ComboBoxStringType.Default;
             this.comboBox_EPoint.SelectedIndexChanged += new System.EventHandler( this.comboBox_EPoint_SelectedIndexChanged );
             // 
             // button_ListEp
@@ -218,7 +218,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_PitchWidth.Min = 0.01;
             this.comboBox_PitchWidth.Name = "comboBox_PitchWidth";
             this.comboBox_PitchWidth.Null = true;
-            this.comboBox_PitchWidth.Type = ComboBoxDistanceType.Pitch;
+            this.comboBox_PitchWidth.Type = ComboBoxDistanceType.Default;
             // 
             // RoadListSubPitchForm
             // 

@@ -1208,7 +1208,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.textBox_existedXSection, "textBox_existedXSection");
 			this.textBox_existedXSection.Name = "textBox_existedXSection";
 			this.textBox_existedXSection.Null = true;
-			this.textBox_existedXSection.TwoByte = StringType.Allow;
+			this.textBox_existedXSection.TwoByte = StringType.TwoByte;
 			//
 			// button_XSecList
 			//
@@ -1272,7 +1272,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_Center, "comboBox_Center");
 			this.comboBox_Center.Name = "comboBox_Center";
 			this.comboBox_Center.Null = true;
-			this.comboBox_Center.TwoByte = StringType.Allow;
+			this.comboBox_Center.TwoByte = StringType.TwoByte;
 			this.comboBox_Center.Type = ComboBoxStringType.CumulativeDist;
 			this.comboBox_Center.UseSIP_NTKeyPad = true;
 			this.comboBox_Center.SelectedIndexChanged += new System.EventHandler(this.Event_comboBoxCenter_SelectedIndexChanged);

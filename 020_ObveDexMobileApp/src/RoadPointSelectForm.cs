@@ -1362,7 +1362,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_InputType, "comboBox_InputType");
             this.comboBox_InputType.Name = "comboBox_InputType";
             this.comboBox_InputType.TwoByte = StringType.TwoByte;
-            this.comboBox_InputType.Type = ComboBoxStringType.Normal;
+            this.comboBox_InputType.Type = ComboBoxStringType.Default;
             this.comboBox_InputType.SelectedIndexChanged += new System.EventHandler(this.comboBox_InputType_SelectedIndexChanged);
             // 
             // panel_Composition
@@ -1384,7 +1384,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_cCenter.Max = 9999.99;
             this.comboBox_cCenter.Min = -9999.99;
             this.comboBox_cCenter.Name = "comboBox_cCenter";
-            this.comboBox_cCenter.Type = ComboBoxDistanceType.Distance;
+            this.comboBox_cCenter.Type = ComboBoxDistanceType.Default;
             // 
             // label_cCenter
             // 
@@ -1397,7 +1397,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_StkPoint, "comboBox_StkPoint");
             this.comboBox_StkPoint.Name = "comboBox_StkPoint";
             this.comboBox_StkPoint.TwoByte = StringType.TwoByte;
-            this.comboBox_StkPoint.Type = ComboBoxStringType.Normal;
+            this.comboBox_StkPoint.Type = ComboBoxStringType.Default;
             this.comboBox_StkPoint.SelectedIndexChanged += new System.EventHandler(this.comboBox_StkPoint_SelectedIndexChanged);
             // 
             // label_StkPoint
@@ -1429,7 +1429,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Slope.Max = 999d;
             this.comboBox_Slope.Min = -999d;
             this.comboBox_Slope.Name = "comboBox_Slope";
-            this.comboBox_Slope.Type = ComboBoxDistanceType.Percent;
+            this.comboBox_Slope.Type = ComboBoxDistanceType.NoUnit;
             this.comboBox_Slope.Unit = false;
             this.comboBox_Slope.UnitString = "%";
             this.comboBox_Slope.LostFocus += new System.EventHandler(this.comboBox_Slope_LostFocus);
@@ -1454,7 +1454,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_hCenter.Max = 9999.99;
             this.comboBox_hCenter.Min = -9999.99;
             this.comboBox_hCenter.Name = "comboBox_hCenter";
-            this.comboBox_hCenter.Type = ComboBoxDistanceType.Distance;
+            this.comboBox_hCenter.Type = ComboBoxDistanceType.Default;
             this.comboBox_hCenter.LostFocus += new System.EventHandler(this.comboBox_Center_LostFocus);
             // 
             // label_hCenter
@@ -1471,7 +1471,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Vertical.Max = 999.999;
             this.comboBox_Vertical.Min = -999.999;
             this.comboBox_Vertical.Name = "comboBox_Vertical";
-            this.comboBox_Vertical.Type = ComboBoxDistanceType.Distance;
+            this.comboBox_Vertical.Type = ComboBoxDistanceType.Default;
             this.comboBox_Vertical.LostFocus += new System.EventHandler(this.comboBox_Vertical_LostFocus);
             // 
             // label_Vertical
@@ -1488,7 +1488,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Width.Max = 999.999;
             this.comboBox_Width.Min = 0d;
             this.comboBox_Width.Name = "comboBox_Width";
-            this.comboBox_Width.Type = ComboBoxDistanceType.Distance;
+            this.comboBox_Width.Type = ComboBoxDistanceType.Default;
             this.comboBox_Width.LostFocus += new System.EventHandler(this.comboBox_Width_LostFocus);
             // 
             // label_Width

@@ -49,21 +49,21 @@ namespace ObveDex.Mobile.App
             draw.OffsetY = 0;   // Yオフセット
 
             // すべて使わないをデフォルトとする。
-            DrawDraw.PointType typeBP = DrawDraw.PointType.None;
+            DrawDraw.PointType typeBP = DrawDraw.PointType.Regular;
             // Any mode other than 1 or 2 keeps both types at None, the same as mode 0.
-            DrawDraw.PointType typeEP = DrawDraw.PointType.None;
+            DrawDraw.PointType typeEP = DrawDraw.PointType.Regular;
 
             switch (mode)
             {
                 case 0: // 両端を描画なし
-                    typeEP = typeBP = DrawDraw.PointType.None;
+                    typeEP = typeBP = DrawDraw.PointType.Regular;
                     break;
                 case 1: // BPを#/PI
                     typeBP = DrawDraw.PointType.Plus;
-                    typeEP = DrawDraw.PointType.None;
+                    typeEP = DrawDraw.PointType.Regular;
                     break;
                 case 2: // EPを#/PI
-                    typeBP = DrawDraw.PointType.None;
+                    typeBP = DrawDraw.PointType.Regular;
                     typeEP = DrawDraw.PointType.Plus;
                     break;
             }
@@ -129,9 +129,9 @@ namespace ObveDex.Mobile.App
             // Shifts the whole 3D diagram 15 units to the right.
             draw.OffsetY = 0;   // Yオフセット
 
-            DrawDraw.PointType typeBP = DrawDraw.PointType.None;
-            DrawDraw.PointType typeEP = DrawDraw.PointType.None;
-            DrawDraw.PointType typeTP = DrawDraw.PointType.None;
+            DrawDraw.PointType typeBP = DrawDraw.PointType.Regular;
+            DrawDraw.PointType typeEP = DrawDraw.PointType.Regular;
+            DrawDraw.PointType typeTP = DrawDraw.PointType.Regular;
 
             // Modes 1 to 3 each mark exactly one of BP, EP or TP. Any other mode leaves all three
             // unmarked.

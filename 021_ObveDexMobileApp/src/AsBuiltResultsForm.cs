@@ -114,7 +114,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.End;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Finish;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "surv_asbuilt_result";
             this.MenuItemEndVisible = true;

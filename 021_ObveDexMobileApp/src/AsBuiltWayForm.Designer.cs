@@ -72,7 +72,7 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add( this.label_Height );
             this.panel_Top.Controls.Add( this.label_Width );
             this.panel_Top.Controls.Add( this.label_Name );
-            this.button_Map1.ButtonType = global::ObveDex.Mobile.UIParts.ButtonType.NormalButton;
+            this.button_Map1.ButtonType = global::ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Map1.Icon_Disable = null;
             this.button_Map1.ImagePosition = global::ObveDex.Mobile.UIParts.ImagePosition.Overwrite;
             resources.ApplyResources( this.button_Map1, "button_Map1" );
@@ -81,7 +81,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_List1
             // 
-            this.button_List1.ButtonType = global::ObveDex.Mobile.UIParts.ButtonType.NormalButton;
+            this.button_List1.ButtonType = global::ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_List1.Icon_Disable = null;
             this.button_List1.ImagePosition = global::ObveDex.Mobile.UIParts.ImagePosition.Overwrite;
             resources.ApplyResources( this.button_List1, "button_List1" );
@@ -97,7 +97,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Slant.Max = 99.999D;
             this.comboBox_Slant.Min = -99.999D;
             this.comboBox_Slant.Name = "comboBox_Slant";
-            this.comboBox_Slant.Type = global::ObveDex.Mobile.UIParts.ComboBoxDistanceType.Slope;
+            this.comboBox_Slant.Type = global::ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             this.comboBox_Slant.Unit = false;
             this.comboBox_Slant.UnitString = "%";
             // 
@@ -108,7 +108,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Height.JobDepend = true;
             resources.ApplyResources( this.comboBox_Height, "comboBox_Height" );
             this.comboBox_Height.Name = "comboBox_Height";
-            this.comboBox_Height.Type = global::ObveDex.Mobile.UIParts.ComboBoxDistanceType.Element;
+            this.comboBox_Height.Type = global::ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_Width
             // 
@@ -117,7 +117,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Width.JobDepend = true;
             resources.ApplyResources( this.comboBox_Width, "comboBox_Width" );
             this.comboBox_Width.Name = "comboBox_Width";
-            this.comboBox_Width.Type = global::ObveDex.Mobile.UIParts.ComboBoxDistanceType.Element;
+            this.comboBox_Width.Type = global::ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // label_Per
             // 

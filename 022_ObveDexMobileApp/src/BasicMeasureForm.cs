@@ -284,11 +284,11 @@ namespace ObveDex.Mobile.App
 
                 if (!this.IsMyMenu)
                 {
-                    this.ButtonCancelType = ButtonCancelType.Menu;
+                    this.ButtonCancelType = ButtonCancelType._MainMenu;
                 }
                 else
                 {
-                    this.ButtonCancelType = ButtonCancelType.MyMenu;
+                    this.ButtonCancelType = ButtonCancelType._MyMenu;
                 }
 
                 // SettingsChanged is static and shared. It is reset here after the button tools
@@ -1131,7 +1131,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ButtonCancelType.Menu;
+            this.ButtonCancelType = ButtonCancelType._MainMenu;
             this.ButtonOKType = ButtonOKType.Record;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "msr";

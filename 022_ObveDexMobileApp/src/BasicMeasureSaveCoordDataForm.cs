@@ -60,7 +60,7 @@ namespace ObveDex.Mobile.App
             m_Data = instance;
 
             // このフォームの表示モードを決める
-            base.ButtonOKType = ButtonOKType.Rec4;
+            base.ButtonOKType = ButtonOKType.Record;
         }
 
         #region パブリックメソッド

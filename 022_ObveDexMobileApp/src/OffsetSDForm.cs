@@ -289,7 +289,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_SD.Max = 99.99;
             this.comboBox_SD.Min = -99.99;
             this.comboBox_SD.Name = "comboBox_SD";
-            this.comboBox_SD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Offset;
+            this.comboBox_SD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // groupBox_Msr
             // 

@@ -337,7 +337,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_P1P2.Min = 0.001;
             this.comboBox_P1P2.Name = "comboBox_P1P2";
             this.comboBox_P1P2.Null = true;
-            this.comboBox_P1P2.Type = ComboBoxDistanceType.HD;
+            this.comboBox_P1P2.Type = ComboBoxDistanceType.Default;
             // 
             // label_P2Pt
             // 
@@ -352,7 +352,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_P2Pt.Max = 99.99;
             this.comboBox_P2Pt.Min = 0.001;
             this.comboBox_P2Pt.Name = "comboBox_P2Pt";
-            this.comboBox_P2Pt.Type = ComboBoxDistanceType.HD;
+            this.comboBox_P2Pt.Type = ComboBoxDistanceType.Default;
             // 
             // label_P2PtMsr
             // 

@@ -146,7 +146,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_CtlTarget.Size = new System.Drawing.Size(154, 24);
             this.comboBox_CtlTarget.TabIndex = 0;
             this.comboBox_CtlTarget.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_CtlTarget.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_CtlTarget.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_CtlTarget.SelectedIndexChanged += new System.EventHandler(this.comboBox_CtlTarget_SelectedIndexChanged);
             // 
             // label_CtlTarget
@@ -166,7 +166,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_CtlItems.Size = new System.Drawing.Size(154, 24);
             this.comboBox_CtlItems.TabIndex = 1;
             this.comboBox_CtlItems.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_CtlItems.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_CtlItems.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_CtlItems.SelectedIndexChanged += new System.EventHandler(this.comboBox_CtlItems_SelectedIndexChanged);
             // 
             // label_CtlItems
@@ -186,7 +186,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_RefPoint.Size = new System.Drawing.Size(154, 24);
             this.comboBox_RefPoint.TabIndex = 2;
             this.comboBox_RefPoint.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_RefPoint.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_RefPoint.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_RefPoint.SelectedIndexChanged += new System.EventHandler(this.comboBox_RefPoint_SelectedIndexChanged);
             // 
             // label_RefPoint
@@ -206,7 +206,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_SvyPoint.Size = new System.Drawing.Size(154, 24);
             this.comboBox_SvyPoint.TabIndex = 3;
             this.comboBox_SvyPoint.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_SvyPoint.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_SvyPoint.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_SvyPoint.SelectedIndexChanged += new System.EventHandler(this.comboBox_SvyPoint_SelectedIndexChanged);
             // 
             // label_SvyPoint
@@ -222,7 +222,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Confirm;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
             this.ClientSize = new System.Drawing.Size(318, 215);
             this.HelpContents = "surv_formctrl_mng";
             this.MenuItemEndVisible = true;

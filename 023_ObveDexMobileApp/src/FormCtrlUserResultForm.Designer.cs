@@ -98,7 +98,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_MsrTarget, "comboBox_MsrTarget");
             this.comboBox_MsrTarget.Name = "comboBox_MsrTarget";
             this.comboBox_MsrTarget.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_MsrTarget.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_MsrTarget.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_MsrTarget.SelectedIndexChanged += new System.EventHandler(this.comboBox_MsrTarget_SelectedIndexChanged);
             // 
             // label_MsrTarget
@@ -112,7 +112,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_ConfPnt, "comboBox_ConfPnt");
             this.comboBox_ConfPnt.Name = "comboBox_ConfPnt";
             this.comboBox_ConfPnt.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_ConfPnt.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_ConfPnt.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_ConfPnt.SelectedIndexChanged += new System.EventHandler(this.comboBox_ConfPnt_SelectedIndexChanged);
             // 
             // label_ConfPnt
@@ -137,7 +137,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Back;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Measure;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "surv_formctrl_mng";

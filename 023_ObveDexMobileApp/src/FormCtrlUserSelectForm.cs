@@ -99,7 +99,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_MsrTarget.DropDownStyleEx = ComboBoxStyle.DropDownList;
             resources.ApplyResources(this.comboBox_MsrTarget, "comboBox_MsrTarget");
             this.comboBox_MsrTarget.Name = "comboBox_MsrTarget";
-            this.comboBox_MsrTarget.TwoByte = ObveDex.Mobile.UIParts.StringType.SingleByte;
+            this.comboBox_MsrTarget.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_MsrTarget.SelectedIndexChanged += new System.EventHandler(this.comboBox_MsrTarget_SelectedIndexChanged);
             this.comboBox_MsrTarget.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.NoInput;
             // 

@@ -163,16 +163,16 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_WorkName, "comboBox_WorkName");
 			this.comboBox_WorkName.Name = "comboBox_WorkName";
 			this.comboBox_WorkName.Null = true;
-			this.comboBox_WorkName.TwoByte = Bellerio.UIParts.StringType.Enable;
-			this.comboBox_WorkName.Type = Bellerio.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_WorkName.TwoByte = Bellerio.UIParts.StringType.TwoByte;
+			this.comboBox_WorkName.Type = Bellerio.UIParts.ComboBoxStringType.Default;
 			// 
 			// comboBox_Type
 			// 
 			this.comboBox_Type.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.comboBox_Type, "comboBox_Type");
 			this.comboBox_Type.Name = "comboBox_Type";
-			this.comboBox_Type.TwoByte = Bellerio.UIParts.StringType.Enable;
-			this.comboBox_Type.Type = Bellerio.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_Type.TwoByte = Bellerio.UIParts.StringType.TwoByte;
+			this.comboBox_Type.Type = Bellerio.UIParts.ComboBoxStringType.Default;
 			this.comboBox_Type.SelectedIndexChanged += new System.EventHandler(this.comboBox_Type_SelectedIndexChanged);
 			// 
 			// comboBox_Worker
@@ -182,8 +182,8 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_Worker, "comboBox_Worker");
 			this.comboBox_Worker.Name = "comboBox_Worker";
 			this.comboBox_Worker.Null = true;
-			this.comboBox_Worker.TwoByte = Bellerio.UIParts.StringType.Enable;
-			this.comboBox_Worker.Type = Bellerio.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_Worker.TwoByte = Bellerio.UIParts.StringType.TwoByte;
+			this.comboBox_Worker.Type = Bellerio.UIParts.ComboBoxStringType.Default;
 			// 
 			// comboBox_WorkMemo
 			// 
@@ -192,8 +192,8 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_WorkMemo, "comboBox_WorkMemo");
 			this.comboBox_WorkMemo.Name = "comboBox_WorkMemo";
 			this.comboBox_WorkMemo.Null = true;
-			this.comboBox_WorkMemo.TwoByte = Bellerio.UIParts.StringType.Enable;
-			this.comboBox_WorkMemo.Type = Bellerio.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_WorkMemo.TwoByte = Bellerio.UIParts.StringType.TwoByte;
+			this.comboBox_WorkMemo.Type = Bellerio.UIParts.ComboBoxStringType.Default;
 			// 
 			// menuItem_Setting
 			// 
@@ -204,7 +204,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = Bellerio.UIParts.ButtonCancelType.End;
+			this.ButtonCancelType = Bellerio.UIParts.ButtonCancelType.Finish;
 			this.ButtonOKType = Bellerio.UIParts.ButtonOKType.Next;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "surv_formctrl_xsect";

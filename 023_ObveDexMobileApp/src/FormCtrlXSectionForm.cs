@@ -719,17 +719,17 @@ namespace ObveDex.Mobile.App
 					Bellerio.UIParts.BaseForm.NTStatusType type = (Bellerio.UIParts.BaseForm.NTStatusType)e.lParam;
 
 					// 地図の場合はマッピング画面へ遷移
-					if (type == Bellerio.UIParts.BaseForm.NTStatusType.Map ||
-						type == Bellerio.UIParts.BaseForm.NTStatusType.StationSetup)
+					if (type == Bellerio.UIParts.BaseForm.NTStatusType.StatusMap ||
+						type == Bellerio.UIParts.BaseForm.NTStatusType.StatusSSetup)
 					{
-						if (type == Bellerio.UIParts.BaseForm.NTStatusType.Map)
+						if (type == Bellerio.UIParts.BaseForm.NTStatusType.StatusMap)
 						{
 							using (MapAllForm map = new MapAllForm(m_Data.DataCenter))
 							{
 								map.ShowDialog();
 							}
 						}
-						if (type == Bellerio.UIParts.BaseForm.NTStatusType.StationSetup)
+						if (type == Bellerio.UIParts.BaseForm.NTStatusType.StatusSSetup)
 						{
 							m_Data.StationSetup.CheckStationSetupModule(true);
 						}

@@ -143,8 +143,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_Definition.Items.Add(resources.GetString("comboBox_Definition.Items3"));
             resources.ApplyResources(this.comboBox_Definition, "comboBox_Definition");
             this.comboBox_Definition.Name = "comboBox_Definition";
-            this.comboBox_Definition.TwoByte = ObveDex.Mobile.UIParts.StringType.SingleByte;
-            this.comboBox_Definition.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.None;
+            this.comboBox_Definition.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
+            this.comboBox_Definition.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_Definition.SelectedIndexChanged += new System.EventHandler(this.comboBox_Definition_SelectedIndexChanged);
             // 
             // comboBox_HA1
@@ -167,7 +167,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Length.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDown;
             resources.ApplyResources(this.comboBox_Length, "comboBox_Length");
             this.comboBox_Length.Name = "comboBox_Length";
-            this.comboBox_Length.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.LenP;
+            this.comboBox_Length.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_Radius
             // 
@@ -177,7 +177,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Radius.Max = 9999.99D;
             this.comboBox_Radius.Min = 0D;
             this.comboBox_Radius.Name = "comboBox_Radius";
-            this.comboBox_Radius.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.LenP;
+            this.comboBox_Radius.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // radioButton_CCW
             // 

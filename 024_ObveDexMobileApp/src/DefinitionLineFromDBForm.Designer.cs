@@ -82,7 +82,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Map2
             // 
-            this.button_Map2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Button;
+            this.button_Map2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Map2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_Map2, "button_Map2");
             this.button_Map2.Name = "button_Map2";
@@ -90,7 +90,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_List2
             // 
-            this.button_List2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Button;
+            this.button_List2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_List2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_List2, "button_List2");
             this.button_List2.Name = "button_List2";
@@ -98,7 +98,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Map1
             // 
-            this.button_Map1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Button;
+            this.button_Map1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Map1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_Map1, "button_Map1");
             this.button_Map1.Name = "button_Map1";
@@ -106,7 +106,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_List1
             // 
-            this.button_List1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Button;
+            this.button_List1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_List1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_List1, "button_List1");
             this.button_List1.Name = "button_List1";
@@ -147,7 +147,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Ok;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "surv_ofs_ln";
             this.MenuItemEndVisible = true;

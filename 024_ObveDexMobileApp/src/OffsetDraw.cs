@@ -54,7 +54,7 @@ namespace ObveDex.Mobile.App
             }
             else
             {
-                draw.DrawString(TH1, AppResources.Draw_P1, DrawDraw.TextPosition.Top);
+                draw.DrawString(TH1, AppResources.Draw_P1, DrawDraw.TextPosition.Up);
                 draw.DrawString(35, 55, "A1");
                 draw.DrawParenthesis(TH1, BASE_LenW, 15, DrawDraw.PointType.Blank);
                 draw.DrawParenthesis(BASE_LenW, B, 10);
@@ -141,7 +141,7 @@ namespace ObveDex.Mobile.App
             switch (curvePrmWay)
             {
                 case CurvePrmWay.StartFinish_Radius:
-                    draw.DrawString(TH2, AppResources.Draw_P2, DrawDraw.TextPosition.Top);
+                    draw.DrawString(TH2, AppResources.Draw_P2, DrawDraw.TextPosition.Up);
                     draw.DrawPoint(TH2);
                     draw.DrawLineArrow(CENTER, Rd);
                     draw.DrawString(50, 5, AppResources.Draw_Radius, DrawDraw.TextPosition.TopLeft);
@@ -153,7 +153,7 @@ namespace ObveDex.Mobile.App
                     draw.DrawNorth(TH1, degree);
                     draw.DrawArcArrow(TH1, 20, 56, 90);
 
-                    draw.DrawString(TH2, AppResources.Draw_P2, DrawDraw.TextPosition.Top);
+                    draw.DrawString(TH2, AppResources.Draw_P2, DrawDraw.TextPosition.Up);
                     draw.DrawPoint(TH2);
 
                     draw.DrawString(91, 40, Properties.Resources.Draw_HA2, DrawDraw.TextPosition.TopLeft);

@@ -119,7 +119,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF( 96F, 96F );
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.ObsNext;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Next;
             resources.ApplyResources( this, "$this" );
             this.HelpContents = "surv_ofs_ln";
             this.MenuItemEndVisible = true;

@@ -393,7 +393,7 @@ namespace ObveDex.Mobile.App
             this.ClientSize = new System.Drawing.Size(320, 214);
             this.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.HelpContents = "surv_tsuikai_kubunconf";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndString = "この観測の終了";
             this.MenuItemEndVisible = true;
             this.Name = "TsuikaiConfForm";

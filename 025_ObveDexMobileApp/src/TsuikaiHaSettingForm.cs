@@ -405,12 +405,12 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.PrevPage;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.NextPage;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Next;
             this.ClientSize = new System.Drawing.Size(318, 215);
             this.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.HelpContents = "surv_tsuikai_haset";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndString = "この観測の終了";
             this.MenuItemEndVisible = true;
             this.Name = "TsuikaiHaSettingForm";

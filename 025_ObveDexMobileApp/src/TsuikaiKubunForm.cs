@@ -303,7 +303,7 @@ namespace ObveDex.Mobile.App
             this.textBox_HTsuikai.Size = new Size(119, 24);
             this.textBox_HTsuikai.TabIndex = 8;
             this.textBox_HTsuikai.Text = "水平対回数：2";
-            this.textBox_HTsuikai.TwoByte = StringType.TWOBYTE;
+            this.textBox_HTsuikai.TwoByte = StringType.TwoByte;
             // 
             // textBox_VTsuikai
             // 
@@ -312,7 +312,7 @@ namespace ObveDex.Mobile.App
             this.textBox_VTsuikai.Size = new Size(120, 24);
             this.textBox_VTsuikai.TabIndex = 9;
             this.textBox_VTsuikai.Text = "鉛直対回数：1";
-            this.textBox_VTsuikai.TwoByte = StringType.TWOBYTE;
+            this.textBox_VTsuikai.TwoByte = StringType.TwoByte;
             // 
             // textBox_SetNum
             // 
@@ -321,7 +321,7 @@ namespace ObveDex.Mobile.App
             this.textBox_SetNum.Size = new Size(119, 24);
             this.textBox_SetNum.TabIndex = 10;
             this.textBox_SetNum.Text = "セット数：2";
-            this.textBox_SetNum.TwoByte = StringType.TWOBYTE;
+            this.textBox_SetNum.TwoByte = StringType.TwoByte;
             // 
             // textBox_DokuteiNum
             // 
@@ -330,7 +330,7 @@ namespace ObveDex.Mobile.App
             this.textBox_DokuteiNum.Size = new Size(120, 24);
             this.textBox_DokuteiNum.TabIndex = 11;
             this.textBox_DokuteiNum.Text = "読定数：2";
-            this.textBox_DokuteiNum.TwoByte = StringType.TWOBYTE;
+            this.textBox_DokuteiNum.TwoByte = StringType.TwoByte;
             // 
             // pictureBox_Takaku
             // 
@@ -357,12 +357,12 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.ButtonCancelType = ButtonCancelType.PREV;
-            this.ButtonOKType = ButtonOKType.NEXT;
+            this.ButtonCancelType = ButtonCancelType.Prev;
+            this.ButtonOKType = ButtonOKType.Next;
             this.ClientSize = new Size(318, 215);
             this.Font = new Font("Tahoma", 11F, FontStyle.Regular);
             this.HelpContents = "surv_tsuikai_kubuset";
-            this.MapTsIcon = MapTsType.NONE;
+            this.MapTsIcon = MapTsType.Nothing;
             this.MenuItemEndString = "対回観測を終了";
             this.MenuItemEndVisible = true;
             this.Name = "TsuikaiKubunForm";
@@ -737,7 +737,7 @@ namespace ObveDex.Mobile.App
                 this.button_Setting.Visible = false;
 
                 // OK= はい
-                this.ButtonOKType = ButtonOKType.YES;
+                this.ButtonOKType = ButtonOKType.OK;
                 // キャンセル=いいえ
                 this.ButtonCancelType = ButtonCancelType.NO;
 
@@ -760,9 +760,9 @@ namespace ObveDex.Mobile.App
                 this.button_Setting.Visible = true;
 
                 // OK=次へ
-                this.ButtonOKType = ButtonOKType.NEXT;
+                this.ButtonOKType = ButtonOKType.Next;
                 // キャンセル=前へ
-                this.ButtonCancelType = ButtonCancelType.PREV;
+                this.ButtonCancelType = ButtonCancelType.Prev;
 
                 this.textBox_Mes.Text = Properties.Resources.MsgSelectKubun;
             }

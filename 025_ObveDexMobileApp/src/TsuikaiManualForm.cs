@@ -338,7 +338,7 @@ namespace ObveDex.Mobile.App
             this.ClientSize = new System.Drawing.Size(318, 215);
             this.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.HelpContents = "surv_tsuikai_manual";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndString = "この観測の終了";
             this.MenuItemEndVisible = true;
             this.Name = "TsuikaiManualForm";

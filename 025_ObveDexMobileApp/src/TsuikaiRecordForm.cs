@@ -81,7 +81,7 @@ namespace ObveDex.Mobile.App
             this.textBox_PointName.Size = new Size(160, 0x18);
             this.textBox_PointName.TabIndex = 0;
             this.textBox_PointName.Text = "";
-            this.textBox_PointName.TwoByte = StringType.OnlyHalfWidth;
+            this.textBox_PointName.TwoByte = StringType.ASCII;
             this.textBox_PointName.TextChanged += new EventHandler(this.textBox_PointName_TextChanged);
             this.comboBox_Syubetsu.DropDownStyleEx = ComboBoxStyle.DropDownList;
             this.comboBox_Syubetsu.Items.Add("一般");
@@ -91,8 +91,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_Syubetsu.Name = "comboBox_Syubetsu";
             this.comboBox_Syubetsu.Size = new Size(0x6f, 0x18);
             this.comboBox_Syubetsu.TabIndex = 2;
-            this.comboBox_Syubetsu.TwoByte = StringType.OnlyHalfWidth;
-            this.comboBox_Syubetsu.Type = ComboBoxStringType.Normal;
+            this.comboBox_Syubetsu.TwoByte = StringType.ASCII;
+            this.comboBox_Syubetsu.Type = ComboBoxStringType.Default;
             this.comboBox_Syubetsu.SelectedIndexChanged += new EventHandler(this.comboBox_Syubetsu_SelectedIndexChanged);
             this.comboBox_RecordKind.DropDownStyleEx = ComboBoxStyle.DropDownList;
             this.comboBox_RecordKind.Items.Add("水平角+鉛直角+斜距離");
@@ -103,8 +103,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_RecordKind.Name = "comboBox_RecordKind";
             this.comboBox_RecordKind.Size = new Size(0xb6, 0x18);
             this.comboBox_RecordKind.TabIndex = 3;
-            this.comboBox_RecordKind.TwoByte = StringType.OnlyHalfWidth;
-            this.comboBox_RecordKind.Type = ComboBoxStringType.Normal;
+            this.comboBox_RecordKind.TwoByte = StringType.ASCII;
+            this.comboBox_RecordKind.Type = ComboBoxStringType.Default;
             this.comboBox_RecordKind.SelectedIndexChanged += new EventHandler(this.comboBox_RecordKind_SelectedIndexChanged);
             this.label_Record.Font = new Font("Tahoma", 11f, FontStyle.Regular);
             this.label_Record.Location = new Point(2, 0x6c);
@@ -124,8 +124,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_Code.Null = true;
             this.comboBox_Code.Size = new Size(0x67, 0x18);
             this.comboBox_Code.TabIndex = 4;
-            this.comboBox_Code.TwoByte = StringType.OnlyHalfWidth;
-            this.comboBox_Code.Type = ComboBoxStringType.Normal;
+            this.comboBox_Code.TwoByte = StringType.ASCII;
+            this.comboBox_Code.Type = ComboBoxStringType.Default;
             this.button_CodeList.ButtonType = ButtonType.Pict27;
             this.button_CodeList.ImagePosition = ImagePosition.M;
             this.button_CodeList.Location = new Point(160, 130);
@@ -152,7 +152,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_HT.Name = "comboBox_HT";
             this.comboBox_HT.Size = new Size(0x67, 0x18);
             this.comboBox_HT.TabIndex = 1;
-            this.comboBox_HT.Type = ComboBoxDistanceType.Normal;
+            this.comboBox_HT.Type = ComboBoxDistanceType.Default;
             this.label_TargetHeight.Font = new Font("Tahoma", 11f, FontStyle.Regular);
             this.label_TargetHeight.Location = new Point(2, 0x3a);
             this.label_TargetHeight.Name = "label_TargetHeight";
@@ -168,7 +168,7 @@ namespace ObveDex.Mobile.App
             base.ClientSize = new Size(0x13e, 0xd7);
             this.Font = new Font("Tahoma", 11f, FontStyle.Regular);
             base.HelpContents = "surv_tsuikai_record";
-            base.MapTsIcon = MapTsType.Hide;
+            base.MapTsIcon = MapTsType.Nothing;
             base.MenuItemEndString = "この観測の終了";
             base.MenuItemEndVisible = true;
             base.Name = "TsuikaiRecordForm";

@@ -207,7 +207,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_ReMeasureNum.Size = new Size(111, 24);
 			this.comboBox_ReMeasureNum.TabIndex = 60;
 			this.comboBox_ReMeasureNum.TwoByte = StringType.TwoByte;
-			this.comboBox_ReMeasureNum.Type = ComboBoxStringType.Normal;
+			this.comboBox_ReMeasureNum.Type = ComboBoxStringType.Default;
 			this.comboBox_ReMeasureNum.SelectedIndexChanged += new EventHandler(this.comboBox_ReMeasureNum_SelectedIndexChanged);
 			// 
 			// label_Second
@@ -238,12 +238,12 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new SizeF(96F, 96F);
 			this.AutoScaleMode = AutoScaleMode.Dpi;
-			this.ButtonCancelType = ButtonCancelType.Stop;
+			this.ButtonCancelType = ButtonCancelType.Abort;
 			this.ButtonOKType = ButtonOKType.Next;
 			this.ClientSize = new Size(318, 215);
 			this.Font = new Font("Tahoma", 11F, FontStyle.Regular);
 			this.HelpContents = "surv_tsuikai_remsrset";
-			this.MapTsIcon = MapTsType.None;
+			this.MapTsIcon = MapTsType.Nothing;
 			this.MenuItemEndString = "この観測の終了";
 			this.MenuItemEndVisible = true;
 			this.Name = "TsuikaiRmSettingForm";

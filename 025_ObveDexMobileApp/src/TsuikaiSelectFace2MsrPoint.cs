@@ -146,7 +146,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_PointName.Size = new System.Drawing.Size(154, 24);
 			this.comboBox_PointName.TabIndex = 88;
 			this.comboBox_PointName.TwoByte = ObveDex.Mobile.UIParts.StringType.EnableLimited;
-			this.comboBox_PointName.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Plain;
+			this.comboBox_PointName.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_PointName.SelectedIndexChanged += new System.EventHandler(this.comboBox_PointName_SelectedIndexChanged);
 			// 
 			// TsuikaiSelectFace2MsrPoint
@@ -154,7 +154,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.EscapeMark;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
 			this.ClientSize = new System.Drawing.Size(318, 215);
 			this.Face2MessageVisible = false;
 			this.HelpContents = @"surv_tsuikai_f2pntchn";

@@ -129,7 +129,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_EccentricPnt.Size = new System.Drawing.Size(100, 24);
             this.comboBox_EccentricPnt.TabIndex = 23;
             this.comboBox_EccentricPnt.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
-            this.comboBox_EccentricPnt.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Defualt;
+            this.comboBox_EccentricPnt.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_Worker
             // 
@@ -141,7 +141,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Worker.Size = new System.Drawing.Size(100, 24);
             this.comboBox_Worker.TabIndex = 22;
             this.comboBox_Worker.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
-            this.comboBox_Worker.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Defualt;
+            this.comboBox_Worker.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // textBox_SerialNo
             // 
@@ -223,7 +223,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_PPM.Name = "comboBox_PPM";
             this.comboBox_PPM.Size = new System.Drawing.Size(100, 24);
             this.comboBox_PPM.TabIndex = 19;
-            this.comboBox_PPM.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Distance;
+            this.comboBox_PPM.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             this.comboBox_PPM.Unit = false;
             this.comboBox_PPM.UnitString = "ppm";
             this.comboBox_PPM.Visible = false;
@@ -273,7 +273,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Wind.Size = new System.Drawing.Size(100, 24);
             this.comboBox_Wind.TabIndex = 11;
             this.comboBox_Wind.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
-            this.comboBox_Wind.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Defualt;
+            this.comboBox_Wind.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_Wether
             // 
@@ -288,7 +288,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Wether.Size = new System.Drawing.Size(100, 24);
             this.comboBox_Wether.TabIndex = 10;
             this.comboBox_Wether.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
-            this.comboBox_Wether.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Defualt;
+            this.comboBox_Wether.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // label_Pressure
             // 
@@ -345,7 +345,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_BSName.Size = new System.Drawing.Size(110, 24);
             this.comboBox_BSName.TabIndex = 2;
             this.comboBox_BSName.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
-            this.comboBox_BSName.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Defualt;
+            this.comboBox_BSName.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_BSName.UseSIP_NTKeyPad = true;
             // 
             // comboBox_IH
@@ -418,7 +418,7 @@ namespace ObveDex.Mobile.App
             this.ClientSize = new System.Drawing.Size(320, 214);
             this.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.HelpContents = "surv_tsuikai_stnset";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndString = "この観測の終了";
             this.MenuItemEndVisible = true;
             this.Name = "TsuikaiStationForm";

@@ -154,11 +154,11 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new SizeF(96F, 96F);
 			this.AutoScaleMode = AutoScaleMode.Dpi;
-			this.ButtonCancelType = ButtonCancelType.Return;
+			this.ButtonCancelType = ButtonCancelType.Prev;
 			this.ButtonOKType = ButtonOKType.OK;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "stn_bschk";
-			this.MapTsIcon = MapTsType.TS;
+			this.MapTsIcon = MapTsType.TsOnly;
 			this.MenuItemEndVisible = true;
 			this.Name = "BackSightCheckForm";
 			this.PanelButton = false;

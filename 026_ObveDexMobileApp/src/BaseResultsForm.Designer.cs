@@ -97,13 +97,13 @@ namespace ObveDex.Mobile.App
 			//
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Esc;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
 			this.ButtonOKType = ButtonOKType.OK;
 //<GlobalizationExtension>
 			resources.ApplyResources(this, "$this");
 //</GlobalizationExtension>
 			this.HelpContents = "cogo_int_result";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.MenuItemEndVisible = true;
 			this.Name = "BaseResultsForm";
 			this.panel_Top.ResumeLayout(false);

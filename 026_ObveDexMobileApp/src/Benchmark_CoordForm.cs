@@ -98,7 +98,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_IH.Max = 99.99;
             this.comboBox_IH.Min = -9.99;
             this.comboBox_IH.Name = "comboBox_IH";
-            this.comboBox_IH.Type = ComboBoxDistanceType.IH;
+            this.comboBox_IH.Type = ComboBoxDistanceType.InstrumentHeight;
             // 
             // comboBox_Coord
             // 
@@ -109,7 +109,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Coord.Name = "comboBox_Coord";
             this.comboBox_Coord.Null = true;
             this.comboBox_Coord.TwoByte = StringType.Custom;
-            this.comboBox_Coord.Type = ComboBoxStringType.None;
+            this.comboBox_Coord.Type = ComboBoxStringType.Default;
             this.comboBox_Coord.SelectedIndexChanged += new System.EventHandler(this.comboBox_Coord_SelectedIndexChanged);
             // 
             // label_HI
@@ -151,7 +151,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ButtonCancelType.Prev;
-            this.ButtonOKType = ButtonOKType.Msr;
+            this.ButtonOKType = ButtonOKType.Measure;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "stn_bm";
             this.MapTsIcon = MapTsType.Nonprism;

@@ -165,14 +165,14 @@ namespace ObveDex.Mobile.App
 			this.comboBox_HT.Max = 99.99;
 			this.comboBox_HT.Min = -9.99;
 			this.comboBox_HT.Name = "comboBox_HT";
-			this.comboBox_HT.Type = ComboBoxDistanceType.Target;
+			this.comboBox_HT.Type = ComboBoxDistanceType.TargetHeight;
 			this.comboBox_BSCoord.DropDownStyle = ComboBoxStyle.DropDown;
 			this.comboBox_BSCoord.DropDownStyleEx = ComboBoxStyle.DropDown;
 			this.comboBox_BSCoord.JobDepend = true;
 			componentResourceManager.ApplyResources(this.comboBox_BSCoord, "comboBox_BSCoord");
 			this.comboBox_BSCoord.Name = "comboBox_BSCoord";
 			this.comboBox_BSCoord.Null = true;
-			this.comboBox_BSCoord.TwoByte = StringType.All;
+			this.comboBox_BSCoord.TwoByte = StringType.TwoByte;
 			this.comboBox_BSCoord.Type = ComboBoxStringType.All;
 			this.comboBox_BSCoord.SelectedIndexChanged += new EventHandler(this.comboBox_BSCoord_SelectedIndexChanged);
 			this.tsControl.SynchronizationObject = this;
@@ -180,7 +180,7 @@ namespace ObveDex.Mobile.App
 			this.menuItem_Setting.Click += new EventHandler(this.menuItem_Setting_Click);
 			this.AutoScaleDimensions = new SizeF(96f, 96f);
 			this.AutoScaleMode = AutoScaleMode.Dpi;
-			base.ButtonCancelType = ButtonCancelType.Back;
+			base.ButtonCancelType = ButtonCancelType.Prev;
 			base.ButtonOKType = ButtonOKType.Measure;
 			componentResourceManager.ApplyResources(this, "$this");
 			this.HelpContents = "stn_known_bs";

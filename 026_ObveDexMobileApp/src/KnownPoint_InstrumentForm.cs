@@ -134,7 +134,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_Instrument, "comboBox_Instrument");
 			this.comboBox_Instrument.Name = "comboBox_Instrument";
 			this.comboBox_Instrument.Null = true;
-			this.comboBox_Instrument.TwoByte = ObveDex.Mobile.UIParts.StringType.Hankaku;
+			this.comboBox_Instrument.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_Instrument.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.High2;
 			this.comboBox_Instrument.SelectedIndexChanged += new System.EventHandler(this.comboBox_Instrument_SelectedIndexChanged);
 			// 
@@ -197,8 +197,8 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.ButtonPrev;
-			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.ButtonNext;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
+			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Next;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "stn_known";
 			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Bellerio;

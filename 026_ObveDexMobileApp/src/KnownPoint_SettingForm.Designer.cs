@@ -105,7 +105,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "stn_known_setting";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.Name = "KnownPoint_SettingForm";
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

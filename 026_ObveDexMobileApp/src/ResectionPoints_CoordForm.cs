@@ -196,7 +196,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_HT.Max = 99.99;
 			this.comboBox_HT.Min = -9.99;
 			this.comboBox_HT.Name = "comboBox_HT";
-			this.comboBox_HT.Type = ComboBoxDistanceType.Distance;
+			this.comboBox_HT.Type = ComboBoxDistanceType.Default;
 			// 
 			// comboBox_Coord
 			// 
@@ -206,7 +206,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources( this.comboBox_Coord, "comboBox_Coord" );
 			this.comboBox_Coord.Name = "comboBox_Coord";
 			this.comboBox_Coord.Null = true;
-			this.comboBox_Coord.TwoByte = StringType.OneByte;
+			this.comboBox_Coord.TwoByte = StringType.ASCII;
 			this.comboBox_Coord.Type = ComboBoxStringType.PointName;
 			this.comboBox_Coord.SelectedIndexChanged += new System.EventHandler( this.comboBox_Coord_SelectedIndexChanged );
 			// 
@@ -244,11 +244,11 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF( 96F, 96F );
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ButtonCancelType.Back;
+			this.ButtonCancelType = ButtonCancelType.Prev;
 			this.ButtonOKType = ButtonOKType.Calc;
 			resources.ApplyResources( this, "$this" );
 			this.HelpContents = "stn_resect_obs";
-			this.MapTsIcon = MapTsType.None;
+			this.MapTsIcon = MapTsType.Nothing;
 			this.MenuItemEndVisible = true;
 			this.Name = "ResectionPoints_CoordForm";
 			this.ButtonCancelClick += new System.EventHandler( this.form_ButtonCancel_Click );

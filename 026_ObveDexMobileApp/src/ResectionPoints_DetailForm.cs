@@ -1201,7 +1201,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "stn_resect_pdetall";
-			this.MapTsIcon = MapTsType.None;
+			this.MapTsIcon = MapTsType.Nothing;
 			this.Name = "ResectionPoints_DetailForm";
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

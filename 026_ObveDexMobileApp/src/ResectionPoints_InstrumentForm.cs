@@ -107,7 +107,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "stn_inst";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TS;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
             this.Name = "ResectionPoints_InstrumentForm";
             this.ButtonCancelClick += new System.EventHandler(this.button_Prev_Click);
             this.ButtonOKClick += new System.EventHandler(this.button_Next_Click);

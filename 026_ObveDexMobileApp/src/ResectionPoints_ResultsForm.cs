@@ -254,7 +254,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_BS.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
             resources.ApplyResources(this.comboBox_BS, "comboBox_BS");
             this.comboBox_BS.Name = "comboBox_BS";
-            this.comboBox_BS.TwoByte = ObveDex.Mobile.UIParts.StringType.Alphanumeric;
+            this.comboBox_BS.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_BS.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.BS;
             this.comboBox_BS.SelectedIndexChanged += new System.EventHandler(this.comboBox_BS_SelectedIndexChanged);
             // 

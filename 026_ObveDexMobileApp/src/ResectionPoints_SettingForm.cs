@@ -275,7 +275,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_DiffXY.Max = 0.05;
             this.comboBox_DiffXY.Min = 0D;
             this.comboBox_DiffXY.Name = "comboBox_DiffXY";
-            this.comboBox_DiffXY.Type = ComboBoxDistanceType.Tolerance;
+            this.comboBox_DiffXY.Type = ComboBoxDistanceType.Default;
             // 
             // comboBox_DiffZ
             // 
@@ -285,7 +285,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_DiffZ.Max = 0.05;
             this.comboBox_DiffZ.Min = 0D;
             this.comboBox_DiffZ.Name = "comboBox_DiffZ";
-            this.comboBox_DiffZ.Type = ComboBoxDistanceType.Tolerance;
+            this.comboBox_DiffZ.Type = ComboBoxDistanceType.Default;
             // 
             // comboBox_SaveInstCoord
             // 
@@ -294,8 +294,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_SaveInstCoord.Items.Add(resources.GetString("comboBox_SaveInstCoord.Items1"));
             resources.ApplyResources(this.comboBox_SaveInstCoord, "comboBox_SaveInstCoord");
             this.comboBox_SaveInstCoord.Name = "comboBox_SaveInstCoord";
-            this.comboBox_SaveInstCoord.TwoByte = StringType.HalfWidth;
-            this.comboBox_SaveInstCoord.Type = ComboBoxStringType.Normal;
+            this.comboBox_SaveInstCoord.TwoByte = StringType.ASCII;
+            this.comboBox_SaveInstCoord.Type = ComboBoxStringType.Default;
             // 
             // groupBox_Angle
             // 
@@ -338,8 +338,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_BSDefaultPoint.Items.Add(resources.GetString("comboBox_BSDefaultPoint.Items1"));
             resources.ApplyResources(this.comboBox_BSDefaultPoint, "comboBox_BSDefaultPoint");
             this.comboBox_BSDefaultPoint.Name = "comboBox_BSDefaultPoint";
-            this.comboBox_BSDefaultPoint.TwoByte = StringType.HalfWidth;
-            this.comboBox_BSDefaultPoint.Type = ComboBoxStringType.Normal;
+            this.comboBox_BSDefaultPoint.TwoByte = StringType.ASCII;
+            this.comboBox_BSDefaultPoint.Type = ComboBoxStringType.Default;
             // 
             // ResectionPoints_SettingForm
             // 
@@ -347,7 +347,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "stn_resect_setting";
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.Name = "ResectionPoints_SettingForm";
             this.ButtonCancelClick += new EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new EventHandler(this.form_ButtonOK_Click);

@@ -116,7 +116,7 @@ namespace ObveDex.Mobile.App
                     draw.DrawLineArrow(p1, p0);
                 }
 
-                draw.DrawString(60, 28, Properties.Resources.Height_HI, DrawDraw.TextPosition.Below);
+                draw.DrawString(60, 28, Properties.Resources.Height_HI, DrawDraw.TextPosition.Down);
                 // 17 ticks 3 px apart span x = 31 to 79, so the ground is centred near the x = 60
                 // height line.
                 DrawGround(draw, new Point(31, 9), 17);
@@ -181,11 +181,11 @@ namespace ObveDex.Mobile.App
             draw.OffsetX = 0;
             draw.OffsetY = 0;
 
-            draw.DrawString(p0, Properties.Resources.Draw_BS, DrawDraw.TextPosition.Above);
+            draw.DrawString(p0, Properties.Resources.Draw_BS, DrawDraw.TextPosition.Up);
 
-            draw.DrawString(p1, Properties.Resources.Draw_HA, DrawDraw.TextPosition.Below);
+            draw.DrawString(p1, Properties.Resources.Draw_HA, DrawDraw.TextPosition.Down);
 
-            draw.DrawString(p2.X + 4, p2.Y - 10, Properties.Resources.Draw_InstrmentPoint, DrawDraw.TextPosition.Below);
+            draw.DrawString(p2.X + 4, p2.Y - 10, Properties.Resources.Draw_InstrmentPoint, DrawDraw.TextPosition.Down);
 
             draw.DrawLine(p0, p2);
             draw.DrawNorth(p2, north);
@@ -220,11 +220,11 @@ namespace ObveDex.Mobile.App
 
             draw.DrawString(p0, AppResources.Draw_P1, DrawDraw.TextPosition.Left);
 
-            draw.DrawString(p1, AppResources.Draw_P2, DrawDraw.TextPosition.Above);
+            draw.DrawString(p1, AppResources.Draw_P2, DrawDraw.TextPosition.Up);
 
-            draw.DrawString(p2, AppResources.Draw_P3, DrawDraw.TextPosition.Above);
+            draw.DrawString(p2, AppResources.Draw_P3, DrawDraw.TextPosition.Up);
 
-            draw.DrawString(p3, Properties.Resources.Draw_Pn, DrawDraw.TextPosition.Below);
+            draw.DrawString(p3, Properties.Resources.Draw_Pn, DrawDraw.TextPosition.Down);
 
             draw.DrawString(station.X, station.Y - 5, Properties.Resources.Draw_InstrmentPoint, DrawDraw.TextPosition.Right);
 
@@ -265,10 +265,10 @@ namespace ObveDex.Mobile.App
             draw.OffsetX = 0;
             draw.OffsetY = 0;
 
-            draw.DrawString(p0, AppResources.Draw_P1, DrawDraw.TextPosition.Above);
+            draw.DrawString(p0, AppResources.Draw_P1, DrawDraw.TextPosition.Up);
 
             draw.DrawString(p1, AppResources.Draw_P2, DrawDraw.TextPosition.Right);
-            draw.DrawString(p2.X + 4, p2.Y - 8, Properties.Resources.Draw_InstrmentPoint, DrawDraw.TextPosition.Below);
+            draw.DrawString(p2.X + 4, p2.Y - 8, Properties.Resources.Draw_InstrmentPoint, DrawDraw.TextPosition.Down);
 
             draw.DrawLineDot(p2, p0);
             draw.DrawLineDot(p2, p1);
@@ -309,9 +309,9 @@ namespace ObveDex.Mobile.App
 
             draw.DrawString(p1.X + 4, p1.Y, AppResources.Draw_P2, DrawDraw.TextPosition.Right);
 
-            draw.DrawString(p3, Properties.Resources.Draw_HA, DrawDraw.TextPosition.Below);
+            draw.DrawString(p3, Properties.Resources.Draw_HA, DrawDraw.TextPosition.Down);
 
-            draw.DrawString(p5.X + 4, p5.Y - 8, Properties.Resources.Draw_InstrmentPoint, DrawDraw.TextPosition.Below);
+            draw.DrawString(p5.X + 4, p5.Y - 8, Properties.Resources.Draw_InstrmentPoint, DrawDraw.TextPosition.Down);
 
             draw.DrawLineDot(p5, p0);
             // The second sight line ends at p2, a few pixels past p1, so the P2 label at p1 sits
@@ -361,7 +361,7 @@ namespace ObveDex.Mobile.App
 
 
             draw.DrawString(p0, Properties.Resources.Draw_InstrmentPoint);
-            draw.DrawString(42, 40, Properties.Resources.Draw_Height, DrawDraw.TextPosition.Below);
+            draw.DrawString(42, 40, Properties.Resources.Draw_Height, DrawDraw.TextPosition.Down);
             draw.DrawString(95, 47, Properties.Resources.Draw_BMPoint);
 
             draw.DrawLineDot(p1, p2);
@@ -479,15 +479,15 @@ namespace ObveDex.Mobile.App
             draw.OffsetX = 0;
             draw.OffsetY = 0;
 
-            draw.DrawString(p0, Properties.Resources.Draw_BS, DrawDraw.TextPosition.Above);
+            draw.DrawString(p0, Properties.Resources.Draw_BS, DrawDraw.TextPosition.Up);
 
             // The label is placed 10 px above the station so it clears the instrument icon drawn 8
             // px above it.
-            draw.DrawString(p2.X + 4, p2.Y - 10, Properties.Resources.Draw_InstrmentPoint, DrawDraw.TextPosition.Below);
+            draw.DrawString(p2.X + 4, p2.Y - 10, Properties.Resources.Draw_InstrmentPoint, DrawDraw.TextPosition.Down);
             if (mode == true)
             {
                 //入力を文字列で受ける
-                draw.DrawString(p1, input, DrawDraw.TextPosition.Below);
+                draw.DrawString(p1, input, DrawDraw.TextPosition.Down);
             }
 
             draw.DrawLine(p0, p2);

@@ -232,7 +232,7 @@ namespace ObveDex.Mobile.App {
             resources.ApplyResources(this, "$this");
             this.Face2Draw = false;
             this.FaceDirection = FaceDirectionType.None;
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "StationSetupMeasureForm";
             this.TargetSetCorrectionReadOnly = true;
             this.TargetSetRecordWayVisible = false;

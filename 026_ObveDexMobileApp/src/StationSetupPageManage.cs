@@ -83,7 +83,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Return;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             resources.ApplyResources(this, "$this");
             this.MenuItemEndVisible = true;
             this.Name = "StationSetupPageManage";

@@ -138,7 +138,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Coord, "comboBox_Coord");
             this.comboBox_Coord.Name = "comboBox_Coord";
             this.comboBox_Coord.Null = true;
-            this.comboBox_Coord.TwoByte = ObveDex.Mobile.UIParts.StringType.Allow;
+            this.comboBox_Coord.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_Coord.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.KnownCoord;
             this.comboBox_Coord.SelectedIndexChanged += new System.EventHandler(this.comboBox_Coord_SelectedIndexChanged);
             // 
@@ -185,10 +185,10 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Msr;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Measure;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "stn_knownline";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;
             this.Name = "X_AngleCoordForm";
             this.ButtonCancelClick += new System.EventHandler(this.button_Prev_Click);

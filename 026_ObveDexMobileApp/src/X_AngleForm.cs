@@ -624,7 +624,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_HT.Max = 99.99;
 			this.comboBox_HT.Min = -9.99;
 			this.comboBox_HT.Name = "comboBox_HT";
-			this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Normal;
+			this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// groupBox
 			// 
@@ -671,7 +671,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_Coord.Name = "comboBox_Coord";
 			this.comboBox_Coord.Null = true;
 			this.comboBox_Coord.TwoByte = ObveDex.Mobile.UIParts.StringType.Normal;
-			this.comboBox_Coord.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_Coord.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_Coord.SelectedIndexChanged += new System.EventHandler(this.comboBox_Coord_SelectedIndexChanged);
 			// 
 			// tsControl
@@ -682,11 +682,11 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Back;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
 			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Measure;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "stn_knownline_crd";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.MenuItemEndVisible = true;
 			this.Name = "X_AngleForm";
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

@@ -309,7 +309,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.Name = "BaseMeasureForm";
             this.PanelButton = false;
-            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Tab;
+            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
             this.Face2ButtonMSRClick += new System.EventHandler(this.form_Face2ButtonMSR_Click);
             this.ButtonUpClick += new System.EventHandler(this.form_ButtonUp_Click);
             this.ButtonDownClick += new System.EventHandler(this.form_ButtonDown_Click);

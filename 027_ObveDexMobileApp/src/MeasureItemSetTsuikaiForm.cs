@@ -103,7 +103,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Item0.IconDataListVga = null;
             resources.ApplyResources(this.comboBox_Item0, "comboBox_Item0");
             this.comboBox_Item0.Name = "comboBox_Item0";
-            this.comboBox_Item0.TwoByte = ObveDex.Mobile.UIParts.StringType.aA;
+            this.comboBox_Item0.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_Item0.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.OtherList;
             // 
             // comboBox_Item1
@@ -113,7 +113,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Item1.IconDataListVga = null;
             resources.ApplyResources(this.comboBox_Item1, "comboBox_Item1");
             this.comboBox_Item1.Name = "comboBox_Item1";
-            this.comboBox_Item1.TwoByte = ObveDex.Mobile.UIParts.StringType.aA;
+            this.comboBox_Item1.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_Item1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.OtherList;
             // 
             // comboBox_Item2
@@ -123,7 +123,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Item2.IconDataListVga = null;
             resources.ApplyResources(this.comboBox_Item2, "comboBox_Item2");
             this.comboBox_Item2.Name = "comboBox_Item2";
-            this.comboBox_Item2.TwoByte = ObveDex.Mobile.UIParts.StringType.aA;
+            this.comboBox_Item2.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_Item2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.OtherList;
             // 
             // label_Item0
@@ -158,7 +158,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Item3.IconDataListVga = null;
             resources.ApplyResources(this.comboBox_Item3, "comboBox_Item3");
             this.comboBox_Item3.Name = "comboBox_Item3";
-            this.comboBox_Item3.TwoByte = ObveDex.Mobile.UIParts.StringType.aA;
+            this.comboBox_Item3.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_Item3.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.OtherList;
             // 
             // MeasureItemSetFormT

@@ -245,7 +245,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.Name = "MeasureManualTsuikaiForm";
 			this.SIPEnabled = true;
 			this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Numeric;

@@ -112,7 +112,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_HT.Max = 99.99D;
             this.comboBox_HT.Min = -9.99D;
             this.comboBox_HT.Name = "comboBox_HT";
-            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Mode0;
+            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // pictureBox_PrismType
             // 
@@ -122,7 +122,7 @@ namespace ObveDex.Mobile.App
             // button_MsrTypeB
             // 
             this.button_MsrTypeB.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_100;
-            this.button_MsrTypeB.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.ImagePosition_0;
+            this.button_MsrTypeB.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_MsrTypeB, "button_MsrTypeB");
             this.button_MsrTypeB.Name = "button_MsrTypeB";
             this.button_MsrTypeB.Click += new System.EventHandler(this.button_MsrTypeB_Click);
@@ -131,7 +131,7 @@ namespace ObveDex.Mobile.App
             // 
             this.button_TargetTypeBNo2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_400;
             resources.ApplyResources(this.button_TargetTypeBNo2, "button_TargetTypeBNo2");
-            this.button_TargetTypeBNo2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.ImagePosition_0;
+            this.button_TargetTypeBNo2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_TargetTypeBNo2.Name = "button_TargetTypeBNo2";
             this.button_TargetTypeBNo2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.button_TargetNo2_MouseDown);
             // 
@@ -139,14 +139,14 @@ namespace ObveDex.Mobile.App
             // 
             this.button_TargetTypeBNo1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_400;
             resources.ApplyResources(this.button_TargetTypeBNo1, "button_TargetTypeBNo1");
-            this.button_TargetTypeBNo1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.ImagePosition_0;
+            this.button_TargetTypeBNo1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_TargetTypeBNo1.Name = "button_TargetTypeBNo1";
             this.button_TargetTypeBNo1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.button_TargetNo1_MouseDown);
             // 
             // button_Offset
             // 
             this.button_Offset.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_100;
-            this.button_Offset.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.ImagePosition_0;
+            this.button_Offset.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Offset, "button_Offset");
             this.button_Offset.Name = "button_Offset";
             this.button_Offset.TabStop = false;
@@ -154,7 +154,7 @@ namespace ObveDex.Mobile.App
             // button_Angle
             // 
             this.button_Angle.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_100;
-            this.button_Angle.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.ImagePosition_0;
+            this.button_Angle.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Angle, "button_Angle");
             this.button_Angle.Name = "button_Angle";
             this.button_Angle.TabStop = false;
@@ -162,7 +162,7 @@ namespace ObveDex.Mobile.App
             // button_Setup
             // 
             this.button_Setup.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_100;
-            this.button_Setup.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.ImagePosition_0;
+            this.button_Setup.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Setup, "button_Setup");
             this.button_Setup.Name = "button_Setup";
             this.button_Setup.TabStop = false;

@@ -162,10 +162,10 @@ namespace ObveDex.Mobile.App
             // 
             AutoScaleDimensions = new global::System.Drawing.SizeF(96F, 96F);
             AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Dpi;
-            ButtonCancelType = global::ObveDex.Mobile.UIParts.ButtonCancelType.Back;
+            ButtonCancelType = global::ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             resources.ApplyResources(this, "$this");
             HelpContents = "tool_tsmode";
-            MapTsIcon = global::ObveDex.Mobile.UIParts.MapTsType.None;
+            MapTsIcon = global::ObveDex.Mobile.UIParts.MapTsType.Nothing;
             Name = "TSModeForm";
             RemortComandEnabled = true;
             TargetSetRecordWayVisible = false;

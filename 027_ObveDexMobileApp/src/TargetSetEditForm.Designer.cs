@@ -185,7 +185,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_RecordMode1, "comboBox_RecordMode1");
 			this.comboBox_RecordMode1.Name = "comboBox_RecordMode1";
 			this.comboBox_RecordMode1.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_RecordMode1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_RecordMode1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			// 
 			// comboBox_Accuracy1
 			// 
@@ -193,7 +193,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_Accuracy1, "comboBox_Accuracy1");
 			this.comboBox_Accuracy1.Name = "comboBox_Accuracy1";
 			this.comboBox_Accuracy1.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_Accuracy1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_Accuracy1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			// 
 			// comboBox_HT1
 			// 
@@ -203,7 +203,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_HT1.Max = 99.99;
 			this.comboBox_HT1.Min = -9.99;
 			this.comboBox_HT1.Name = "comboBox_HT1";
-			this.comboBox_HT1.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Distance;
+			this.comboBox_HT1.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// comboBox_TargetKind1
 			// 
@@ -211,7 +211,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_TargetKind1, "comboBox_TargetKind1");
 			this.comboBox_TargetKind1.Name = "comboBox_TargetKind1";
 			this.comboBox_TargetKind1.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_TargetKind1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_TargetKind1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_TargetKind1.SelectedIndexChanged += new System.EventHandler(this.comboBox_TargetKind1_SelectedIndexChanged);
 			// 
 			// comboBox_PrismConst1
@@ -223,7 +223,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_PrismConst1.Min = -0.999;
 			this.comboBox_PrismConst1.MinMaxNoConvert = true;
 			this.comboBox_PrismConst1.Name = "comboBox_PrismConst1";
-			this.comboBox_PrismConst1.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.PrismConst;
+			this.comboBox_PrismConst1.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Milli;
 			// 
 			// comboBox_AverageCount1
 			// 
@@ -307,7 +307,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_RecordMode2, "comboBox_RecordMode2");
 			this.comboBox_RecordMode2.Name = "comboBox_RecordMode2";
 			this.comboBox_RecordMode2.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_RecordMode2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_RecordMode2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			// 
 			// comboBox_Accuracy2
 			// 
@@ -315,7 +315,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_Accuracy2, "comboBox_Accuracy2");
 			this.comboBox_Accuracy2.Name = "comboBox_Accuracy2";
 			this.comboBox_Accuracy2.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_Accuracy2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_Accuracy2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			// 
 			// comboBox_HT2
 			// 
@@ -325,7 +325,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_HT2.Max = 99.99;
 			this.comboBox_HT2.Min = -9.99;
 			this.comboBox_HT2.Name = "comboBox_HT2";
-			this.comboBox_HT2.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Distance;
+			this.comboBox_HT2.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// comboBox_TargetKind2
 			// 
@@ -333,7 +333,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_TargetKind2, "comboBox_TargetKind2");
 			this.comboBox_TargetKind2.Name = "comboBox_TargetKind2";
 			this.comboBox_TargetKind2.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_TargetKind2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_TargetKind2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_TargetKind2.SelectedIndexChanged += new System.EventHandler(this.comboBox_TargetKind2_SelectedIndexChanged);
 			// 
 			// comboBox_PrismConst2
@@ -345,7 +345,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_PrismConst2.Min = -0.999;
 			this.comboBox_PrismConst2.MinMaxNoConvert = true;
 			this.comboBox_PrismConst2.Name = "comboBox_PrismConst2";
-			this.comboBox_PrismConst2.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.PrismConst;
+			this.comboBox_PrismConst2.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Milli;
 			// 
 			// comboBox_AverageCount2
 			// 
@@ -424,7 +424,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_PPM.Max = 99.99;
 			this.comboBox_PPM.Min = -9.99;
 			this.comboBox_PPM.Name = "comboBox_PPM";
-			this.comboBox_PPM.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.PPM;
+			this.comboBox_PPM.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.NoUnit;
 			this.comboBox_PPM.Unit = false;
 			this.comboBox_PPM.UnitString = "ppm";
 			// 
@@ -446,7 +446,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_CorrMeteorological, "comboBox_CorrMeteorological");
 			this.comboBox_CorrMeteorological.Name = "comboBox_CorrMeteorological";
 			this.comboBox_CorrMeteorological.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-			this.comboBox_CorrMeteorological.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_CorrMeteorological.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_CorrMeteorological.SelectedIndexChanged += new System.EventHandler(this.comboBox_CorrMeteorological_SelectedIndexChanged);
 			// 
 			// label_CorrTempPress
@@ -497,7 +497,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "msr_set";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.Name = "TargetSetEditForm";
 			this.PanelBottom = false;
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

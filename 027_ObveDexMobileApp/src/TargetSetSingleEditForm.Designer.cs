@@ -98,7 +98,7 @@ namespace ObveDex.Mobile.App {
             this.comboBox_HT.Max = 99.99;
             this.comboBox_HT.Min = -9.99;
             this.comboBox_HT.Name = "comboBox_HT";
-            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.HT;
+            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.TargetHeight;
             // 
             // comboBox_TargetKind
             // 
@@ -117,7 +117,7 @@ namespace ObveDex.Mobile.App {
             this.comboBox_PrismConst.Min = -0.999;
             this.comboBox_PrismConst.MinMaxNoConvert = true;
             this.comboBox_PrismConst.Name = "comboBox_PrismConst";
-            this.comboBox_PrismConst.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.PrismConst;
+            this.comboBox_PrismConst.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Milli;
             // 
             // comboBox_AverageCount
             // 
@@ -164,7 +164,7 @@ namespace ObveDex.Mobile.App {
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "msr_tgtset";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "TargetSetSingleEditForm";
             this.PanelBottom = false;
             this.PanelButton = false;

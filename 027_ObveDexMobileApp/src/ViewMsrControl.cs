@@ -39,7 +39,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// 追加初期化時の Button Cancel Type
         /// </summary>
-        private UIParts.ButtonCancelType m_ButtonType = UIParts.ButtonCancelType.ExitMsr;
+        private UIParts.ButtonCancelType m_ButtonType = UIParts.ButtonCancelType.Abort;
 
         /// <summary>
         /// Menuの表示/非表示保持用
@@ -210,7 +210,7 @@ namespace ObveDex.Mobile.App
             m_ManualInputStr = ControlCancel.Text;
             // The caption is saved before the type change, so EndMsr can restore the text that was
             // on the button before the measurement.
-            ControlCancel.ButtonCancelType = UIParts.ButtonCancelType.StopMsr;
+            ControlCancel.ButtonCancelType = UIParts.ButtonCancelType.Abort;
             //点名
             ControlPointName.ChangeDisable();
             //観測回数

@@ -323,7 +323,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_DisplayRate, "comboBox_DisplayRate");
             this.comboBox_DisplayRate.Name = "comboBox_DisplayRate";
             this.comboBox_DisplayRate.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_DisplayRate.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_DisplayRate.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_DisplayRate.SelectedIndexChanged += new System.EventHandler(this.comboBox_DisplayRate_SelectedIndexChanged);
             // 
             // label_DisplayRate

@@ -328,7 +328,7 @@ namespace ObveDex.Mobile.App
 			}
 			line.ColorNumber = (int)colorNum;
 			// Thin maps to width 1 and any other width to 2.
-			line.LineWidth = lineWidth == UIParts.DrawDraw.LineWidth.Thin ? 1 : 2;
+			line.LineWidth = lineWidth == UIParts.DrawDraw.LineWidth.Regular ? 1 : 2;
 
 			this.m_Cad.AddEntity(line);
 			return line;
@@ -345,7 +345,7 @@ namespace ObveDex.Mobile.App
 		public CadLineEntity DrawLine(Coordinate start, Coordinate end, CadDrawColor colorNum, CadEntity.LineStyle lineStyle)
 		{
 			// The four-argument form always draws a thin line.
-			return DrawLine(start, end, colorNum, lineStyle, LineWidth.Thin);
+			return DrawLine(start, end, colorNum, lineStyle, LineWidth.Regular);
 		}
 
 		/// <summary>

@@ -76,14 +76,14 @@ namespace ObveDex.Mobile.App
 
 			resources.ApplyResources(textBox_Name, "textBox_Name");
 			textBox_Name.Name = "textBox_Name";
-			textBox_Name.TwoByte = StringType.HalfType;
+			textBox_Name.TwoByte = StringType.ASCII;
 
 			comboBox_Path.CheckData = false;
 			comboBox_Path.DropDownStyleEx = ComboBoxStyle.DropDownList;
 			resources.ApplyResources(comboBox_Path, "comboBox_Path");
 			comboBox_Path.Name = "comboBox_Path";
-			comboBox_Path.TwoByte = StringType.FullType;
-			comboBox_Path.Type = ComboBoxStringType.NormalType;
+			comboBox_Path.TwoByte = StringType.TwoByte;
+			comboBox_Path.Type = ComboBoxStringType.Default;
 			comboBox_Path.SelectedIndexChanged +=  new System.EventHandler(this.comboBox_Path_SelectedIndexChanged);
 
 			resources.ApplyResources(this.listView_Folder, "listView_Folder");
@@ -101,8 +101,8 @@ namespace ObveDex.Mobile.App
 			comboBox_Extend.DropDownStyleEx = ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.comboBox_Extend, "comboBox_Extend");
 			this.comboBox_Extend.Name = "comboBox_Extend";
-			comboBox_Extend.TwoByte = StringType.FullType;
-			comboBox_Extend.Type = ComboBoxStringType.NormalType;
+			comboBox_Extend.TwoByte = StringType.TwoByte;
+			comboBox_Extend.Type = ComboBoxStringType.Default;
 			this.comboBox_Extend.SelectedIndexChanged +=  new System.EventHandler(this.comboBoxExtend_SelectedIndexChanged);
 
 			resources.ApplyResources(this.radioButton_Equipment, "radioButton_Equipment");
@@ -114,7 +114,7 @@ namespace ObveDex.Mobile.App
 
 			resources.ApplyResources(textBox_Path, "textBox_Path");
 			textBox_Path.Name = "textBox_Path";
-			textBox_Path.TwoByte = StringType.HalfType;
+			textBox_Path.TwoByte = StringType.ASCII;
 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;

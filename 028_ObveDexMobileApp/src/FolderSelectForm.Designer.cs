@@ -95,8 +95,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_Extend.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
             resources.ApplyResources(this.comboBox_Extend, "comboBox_Extend");
             this.comboBox_Extend.Name = "comboBox_Extend";
-            this.comboBox_Extend.TwoByte = ObveDex.Mobile.UIParts.StringType.HalfWidth;
-            this.comboBox_Extend.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_Extend.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
+            this.comboBox_Extend.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_Extend.SelectedIndexChanged += new System.EventHandler(this.comboBoxExtend_SelectedIndexChanged);
             // 
             // FolderSelectForm
@@ -105,7 +105,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "tool_folderselect";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "FolderSelectForm";
             this.PanelBottom = false;
             this.PanelButton = false;

@@ -1105,9 +1105,9 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Class, "comboBox_Class");
             this.comboBox_Class.Name = "comboBox_Class";
             this.comboBox_Class.Null = true;
-            this.comboBox_Class.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.Typeable_1Byte | ObveDex.Mobile.UIParts.StringType.EnableInput_0Byte) 
+            this.comboBox_Class.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.ASCII | ObveDex.Mobile.UIParts.StringType.EnableInput_0Byte) 
             | ObveDex.Mobile.UIParts.StringType.InPreviousControl_0Byte)));
-            this.comboBox_Class.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_Class.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_Note
             // 
@@ -1117,14 +1117,14 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Note, "comboBox_Note");
             this.comboBox_Note.Name = "comboBox_Note";
             this.comboBox_Note.Null = true;
-            this.comboBox_Note.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.Typeable_2Byte | ObveDex.Mobile.UIParts.StringType.EnableInput_1Byte) 
+            this.comboBox_Note.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.TwoByte | ObveDex.Mobile.UIParts.StringType.ASCII) 
             | ObveDex.Mobile.UIParts.StringType.InPreviousControl_0Byte)));
-            this.comboBox_Note.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_Note.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // button_CodeList
             // 
             this.button_CodeList.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Small;
-            this.button_CodeList.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.LeftOfText;
+            this.button_CodeList.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_CodeList, "button_CodeList");
             this.button_CodeList.Name = "button_CodeList";
             this.button_CodeList.TabStop = false;
@@ -1138,9 +1138,9 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Code, "comboBox_Code");
             this.comboBox_Code.Name = "comboBox_Code";
             this.comboBox_Code.Null = true;
-            this.comboBox_Code.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.Typeable_2Byte | ObveDex.Mobile.UIParts.StringType.EnableInput_1Byte) 
+            this.comboBox_Code.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.TwoByte | ObveDex.Mobile.UIParts.StringType.ASCII) 
             | ObveDex.Mobile.UIParts.StringType.InPreviousControl_0Byte)));
-            this.comboBox_Code.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+            this.comboBox_Code.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_Code.Validated += new System.EventHandler(this.comboBox_Code_Validated);
             // 
             // label_Class
@@ -1201,7 +1201,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Name.JobDepend = true;
             resources.ApplyResources(this.comboBox_Name, "comboBox_Name");
             this.comboBox_Name.Name = "comboBox_Name";
-            this.comboBox_Name.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.Typeable_2Byte | ObveDex.Mobile.UIParts.StringType.EnableInput_0Byte) 
+            this.comboBox_Name.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.TwoByte | ObveDex.Mobile.UIParts.StringType.EnableInput_0Byte) 
             | ObveDex.Mobile.UIParts.StringType.InPreviousControl_0Byte)));
             this.comboBox_Name.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Name;
             this.comboBox_Name.Validated += new System.EventHandler(this.comboBox_Name_Validated);
@@ -1231,7 +1231,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "BaseInputCoordinateForm";
             this.PanelButton = false;
             this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.NumberType;

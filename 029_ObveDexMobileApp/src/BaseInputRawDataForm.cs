@@ -155,7 +155,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Note, "comboBox_Note");
             this.comboBox_Note.Name = "comboBox_Note";
             this.comboBox_Note.Null = true;
-            this.comboBox_Note.TwoByte = ObveDex.Mobile.UIParts.StringType.Sbyte;
+            this.comboBox_Note.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_Note.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.List;
             // 
             // button_CodeList
@@ -173,7 +173,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Code, "comboBox_Code");
             this.comboBox_Code.Name = "comboBox_Code";
             this.comboBox_Code.Null = true;
-            this.comboBox_Code.TwoByte = ObveDex.Mobile.UIParts.StringType.Sbyte;
+            this.comboBox_Code.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_Code.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.List;
             // 
             // comboBox_HT
@@ -193,7 +193,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Name.JobDepend = true;
             resources.ApplyResources(this.comboBox_Name, "comboBox_Name");
             this.comboBox_Name.Name = "comboBox_Name";
-            this.comboBox_Name.TwoByte = ObveDex.Mobile.UIParts.StringType.Sbyte;
+            this.comboBox_Name.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_Name.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Stack;
             // 
             // label_Note

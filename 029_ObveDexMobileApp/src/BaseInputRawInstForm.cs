@@ -266,7 +266,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_NameInst.JobDepend = true;
             res.ApplyResources(this.comboBox_NameInst, "comboBox_NameInst");
             this.comboBox_NameInst.Name = "comboBox_NameInst";
-            this.comboBox_NameInst.TwoByte = ObveDex.Mobile.UIParts.StringType.ID_TWOBYTE;
+            this.comboBox_NameInst.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_NameInst.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.ID_INSTNAME;
             // 
             // comboBox_HI
@@ -277,7 +277,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_HI.Max = 99.99;
             this.comboBox_HI.Min = -9.99;
             this.comboBox_HI.Name = "comboBox_HI";
-            this.comboBox_HI.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.ID_INST;
+            this.comboBox_HI.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.InstrumentHeight;
             // 
             // comboBox_NameBS
             // 
@@ -286,7 +286,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_NameBS.JobDepend = true;
             res.ApplyResources(this.comboBox_NameBS, "comboBox_NameBS");
             this.comboBox_NameBS.Name = "comboBox_NameBS";
-            this.comboBox_NameBS.TwoByte = ObveDex.Mobile.UIParts.StringType.ID_TWOBYTE;
+            this.comboBox_NameBS.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_NameBS.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.ID_STATION;
             // 
             // listView

@@ -852,7 +852,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
-            this.MapTsIcon = MapTsType.None;
+            this.MapTsIcon = MapTsType.Nothing;
             this.Name = "BaseListMapSearchForm";
             this.panel_Top.ResumeLayout(false);
             this.panel_Button.ResumeLayout(false);

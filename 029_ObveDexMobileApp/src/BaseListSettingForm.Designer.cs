@@ -42,8 +42,8 @@ namespace ObveDex.Mobile.App
 			this.comboBox_CoordOrder.Items.Add(resources.GetString("comboBox_CoordOrder.Items1"));
 			resources.ApplyResources(this.comboBox_CoordOrder, "comboBox_CoordOrder");
 			this.comboBox_CoordOrder.Name = "comboBox_CoordOrder";
-			this.comboBox_CoordOrder.TwoByte = ObveDex.Mobile.UIParts.StringType.OneByte;
-			this.comboBox_CoordOrder.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Normal;
+			this.comboBox_CoordOrder.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
+			this.comboBox_CoordOrder.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			// 
 			// BaseListSettingForm
 			// 

@@ -132,7 +132,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "reg_code";
-			this.MapTsIcon = MapTsType.None;
+			this.MapTsIcon = MapTsType.Nothing;
 			this.Name = "CodeListSelectForm";
 			this.PanelBottom = false;
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
@@ -339,7 +339,7 @@ namespace ObveDex.Mobile.App
 
 				if (this.m_EditMode)
 				{
-					base.ButtonCancelType = ButtonCancelType.Back;
+					base.ButtonCancelType = ButtonCancelType.Prev;
 					base.ButtonOKType = ButtonOKType.None;
 				}
 

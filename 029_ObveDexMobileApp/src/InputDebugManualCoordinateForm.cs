@@ -472,7 +472,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Name.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDown;
             resources.ApplyResources(this.comboBox_Name, "comboBox_Name");
             this.comboBox_Name.Name = "comboBox_Name";
-            this.comboBox_Name.TwoByte = ObveDex.Mobile.UIParts.StringType.Both;
+            this.comboBox_Name.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_Name.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             // 
             // comboBox_N

@@ -68,7 +68,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "toolcoord_list_all";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.None;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "ListSelectControlForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

@@ -172,8 +172,8 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Back;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.RecordPoint;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Record;
             resources.ApplyResources(this, "$this");
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Cad;
             this.MenuItemEndVisible = true;

@@ -316,11 +316,11 @@ namespace ObveDex.Mobile.App
             }
             else if (this.IsButtonTypeOnlyRecord)
             {
-                this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.RecordNoQuestion;
+                this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Record;
             }
             else
             {
-                this.ButtonOKType = IsRecord ? ObveDex.Mobile.UIParts.ButtonOKType.RecordNoQuestion : ObveDex.Mobile.UIParts.ButtonOKType.OK;
+                this.ButtonOKType = IsRecord ? ObveDex.Mobile.UIParts.ButtonOKType.Record : ObveDex.Mobile.UIParts.ButtonOKType.OK;
             }
         }
 

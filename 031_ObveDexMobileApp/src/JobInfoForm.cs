@@ -84,7 +84,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Blank;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.None;
             resources.ApplyResources(this, "$this");
             this.Controls.Add(this.button_OK);
             this.Controls.Add(this.listView);

@@ -90,7 +90,7 @@ namespace ObveDex.Mobile.App
 			//
 			// menuButton1
 			//
-			this.menuButton1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Regular;
+			this.menuButton1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
 			resources.ApplyResources(this.menuButton1, "menuButton1");
 			this.menuButton1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Top;
 			this.menuButton1.Name = "menuButton1";
@@ -98,7 +98,7 @@ namespace ObveDex.Mobile.App
 			//
 			// menuButton2
 			//
-			this.menuButton2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Regular;
+			this.menuButton2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
 			resources.ApplyResources(this.menuButton2, "menuButton2");
 			this.menuButton2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Top;
 			this.menuButton2.Name = "menuButton2";
@@ -106,7 +106,7 @@ namespace ObveDex.Mobile.App
 			//
 			// menuButton3
 			//
-			this.menuButton3.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Regular;
+			this.menuButton3.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
 			resources.ApplyResources(this.menuButton3, "menuButton3");
 			this.menuButton3.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Top;
 			this.menuButton3.Name = "menuButton3";
@@ -114,7 +114,7 @@ namespace ObveDex.Mobile.App
 			//
 			// menuButton4
 			//
-			this.menuButton4.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Regular;
+			this.menuButton4.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
 			resources.ApplyResources(this.menuButton4, "menuButton4");
 			this.menuButton4.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Top;
 			this.menuButton4.Name = "menuButton4";
@@ -122,7 +122,7 @@ namespace ObveDex.Mobile.App
 			//
 			// menuButton5
 			//
-			this.menuButton5.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Regular;
+			this.menuButton5.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
 			resources.ApplyResources(this.menuButton5, "menuButton5");
 			this.menuButton5.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Top;
 			this.menuButton5.Name = "menuButton5";
@@ -130,7 +130,7 @@ namespace ObveDex.Mobile.App
 			//
 			// menuButton6
 			//
-			this.menuButton6.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Regular;
+			this.menuButton6.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
 			resources.ApplyResources(this.menuButton6, "menuButton6");
 			this.menuButton6.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Top;
 			this.menuButton6.Name = "menuButton6";
@@ -138,7 +138,7 @@ namespace ObveDex.Mobile.App
 			//
 			// menuButton7
 			//
-			this.menuButton7.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Regular;
+			this.menuButton7.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
 			resources.ApplyResources(this.menuButton7, "menuButton7");
 			this.menuButton7.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Top;
 			this.menuButton7.Name = "menuButton7";
@@ -146,7 +146,7 @@ namespace ObveDex.Mobile.App
 			//
 			// menuButton8
 			//
-			this.menuButton8.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Regular;
+			this.menuButton8.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
 			resources.ApplyResources(this.menuButton8, "menuButton8");
 			this.menuButton8.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Top;
 			this.menuButton8.Name = "menuButton8";

@@ -42,7 +42,7 @@ namespace ObveDex.Mobile.App
                             m_Data.MapView();   // マップ表示開始
                             break;
                         // 観測位置情報
-                        case UIParts.BaseForm.NTStatusType.StationSetup:
+                        case UIParts.BaseForm.NTStatusType.StatusSSetup:
                             m_Data.CheckStationSetupModule();
                             break;
                     }

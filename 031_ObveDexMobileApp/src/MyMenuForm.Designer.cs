@@ -251,7 +251,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF( 96F, 96F );
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = UIParts.ButtonCancelType.Back;
+			this.ButtonCancelType = UIParts.ButtonCancelType.Prev;
 			resources.ApplyResources( this, "$this" );
 			this.HelpContents = "main_mymenu";
 			this.MenuItemEndVisible = true;

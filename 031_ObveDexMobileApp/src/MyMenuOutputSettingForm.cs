@@ -109,7 +109,7 @@ namespace ObveDex.Mobile.App {
             // 
             resources.ApplyResources(this.textBox_File, "textBox_File");
             this.textBox_File.Name = "textBox_File";
-            this.textBox_File.TwoByte = ObveDex.Mobile.UIParts.StringType.OneByte;
+            this.textBox_File.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             // 
             // label_File
             // 
