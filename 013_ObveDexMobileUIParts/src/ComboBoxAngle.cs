@@ -128,6 +128,15 @@ namespace ObveDex.Mobile.UIParts
       }
 
       /// <summary>
+      /// スタックを読み存在していた場合アイテムに追加します。(スタックがないときは空)
+      /// </summary>
+      /// <param name="stackPath">スタック場所</param>
+      public void ReadStack(string stackPath)
+      {
+         ReadStack(stackPath, Angle.DataEmpty);
+      }
+
+      /// <summary>
       /// スタックを読み存在していた場合アイテムに追加します。
       /// </summary>
       /// <param name="stackPath">スタック場所</param>
@@ -238,7 +247,7 @@ namespace ObveDex.Mobile.UIParts
          string str;
          switch (m_Tool.UnitAngle)
          {
-            case AngleUnit.Grad:
+            case AngleUnit.Gon:
             case AngleUnit.Mil:
                // Grad and Mil are written as plain numbers in that unit's format; all other units
                // are written as degrees, minutes and seconds.
@@ -293,11 +302,11 @@ namespace ObveDex.Mobile.UIParts
          double roundDecimal = 1.0;
          switch (ConstantData.AngleUnit)
          {
-            case AngleUnit.DDMMSS:
-            case AngleUnit.DDDD:
+            case AngleUnit.DMS:
+            case AngleUnit.Degree:
                break;
 
-            case AngleUnit.Grad:
+            case AngleUnit.Gon:
                roundDecimal = 0.0002;
                break;
 
