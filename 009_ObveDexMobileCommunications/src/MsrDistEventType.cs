@@ -1,7 +1,7 @@
 namespace ObveDex.Mobile.Communications
 {
     /// <summary>
-    /// Members take implicit values 0 to 7, so inserting or reordering renumbers them.
+    /// Members take implicit values 0 to 8, so inserting or reordering renumbers them.
     /// </summary>
     public enum MsrDistEventType
     {
@@ -12,6 +12,8 @@ namespace ObveDex.Mobile.Communications
         GetDistData,
         GetAveDist,
         StopMsr,
-        ResetMsr
+        ResetMsr,
+        /// <summary>信号強度の変化 (SensorDataForm, EdmSignalChanged)</summary>
+        GetSignalData
     };
 }

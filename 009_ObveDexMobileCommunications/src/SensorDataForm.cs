@@ -1,9 +1,12 @@
+extern alias TSNative;
+
 #region Using Directives
 
 using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
-using TSControl;
+using TSNative::TSControl;
+using CorrectionValue = ObveDex.Mobile.Common.CorrectionValue;
 
 #endregion
 
@@ -85,8 +88,12 @@ namespace ObveDex.Mobile.Communications
                 NMsrAPI.GetDistSts(out currentMsrStatusField);
 
                 //補正条件の初期化
-                NMsrAPI.GetCorrectionAxis(out correctionAxisField);
-                NMsrAPI.GetCorrectionMeteorological(out correctionMeteorologicalField);
+                TSNative::TSControl.CorrectionValue nativeAxis;
+                NMsrAPI.GetCorrectionAxis(out nativeAxis);
+                correctionAxisField = FromNative(nativeAxis);
+                TSNative::TSControl.CorrectionValue nativeMeteorological;
+                NMsrAPI.GetCorrectionMeteorological(out nativeMeteorological);
+                correctionMeteorologicalField = FromNative(nativeMeteorological);
                 NMsrAPI.GetCorrectionTilt(out correctionTiltField);
 
                 // These defaults are only the starting values of the out targets. The values the
@@ -418,7 +425,7 @@ namespace ObveDex.Mobile.Communications
         /// <returns>水平角のオフセット</returns>
         public Angle GetHAngleOffset()
         {
-            Angle hAngleOffset;
+            double hAngleOffset;
 
             NMsrAPI.GetHAngleOffset(out hAngleOffset);
 
@@ -469,7 +476,7 @@ namespace ObveDex.Mobile.Communications
                     this.correctionAxisField = value; // 初期化時にセットして良い
 
                     // 軸補正セット
-                    NMsrAPI.SetCollectionAxis(value);
+                    NMsrAPI.SetCollectionAxis(ToNative(value));
 
                     this.OnCorrConditionChanged(CorrConditionEventType.CorrectionAxisChanged);
                 }
@@ -544,7 +551,7 @@ namespace ObveDex.Mobile.Communications
                     this.correctionMeteorologicalField = value;  // 初期化時にセットして良い
 
                     // 気象補正セット
-                    NMsrAPI.SetCorrectionMeteorological(value);
+                    NMsrAPI.SetCorrectionMeteorological(ToNative(value));
 
                     this.OnCorrConditionChanged(CorrConditionEventType.CorrectionMeteorologicalChanged);
                 }
@@ -584,13 +591,13 @@ namespace ObveDex.Mobile.Communications
         {
             // Values are read back through the properties on purpose, so each one that differs
             // raises its own CorrConditionChanged.
-            CorrectionValue axis;
+            TSNative::TSControl.CorrectionValue axis;
             NMsrAPI.GetCorrectionAxis(out axis);
-            this.CorrectionAxis = axis;
+            this.CorrectionAxis = FromNative(axis);
 
-            CorrectionValue meteorological;
+            TSNative::TSControl.CorrectionValue meteorological;
             NMsrAPI.GetCorrectionMeteorological(out meteorological);
-            this.CorrectionMeteorological = meteorological;
+            this.CorrectionMeteorological = FromNative(meteorological);
 
             CorrectionTiltValue tilt;
             NMsrAPI.GetCorrectionTilt(out tilt);
@@ -605,6 +612,22 @@ namespace ObveDex.Mobile.Communications
             double pressure = 1013d;
             NMsrAPI.GetCorrectionFactor(CorrectionFactorItem.FACT_PRESS, out pressure);
             this.Pressure = pressure;
+        }
+
+        /// <summary>
+        /// 補正の設定を器械の値にします。
+        /// </summary>
+        private static TSNative::TSControl.CorrectionValue ToNative(CorrectionValue value)
+        {
+            return (value == CorrectionValue.Correction) ? TSNative::TSControl.CorrectionValue.ON : TSNative::TSControl.CorrectionValue.Off;
+        }
+
+        /// <summary>
+        /// 器械の補正の設定を CorrectionValue にします。
+        /// </summary>
+        private static CorrectionValue FromNative(TSNative::TSControl.CorrectionValue value)
+        {
+            return (value == TSNative::TSControl.CorrectionValue.ON) ? CorrectionValue.Correction : CorrectionValue.Off;
         }
         #endregion
 
@@ -834,7 +857,7 @@ namespace ObveDex.Mobile.Communications
 
                 // A count of 0 makes the EdmMsrStarted handling report StartTrackingMsr instead of
                 // an averaged measurement.
-                return TSControl.NMsrAPI.StartDist(msrMode, target);
+                return TSNative::TSControl.NMsrAPI.StartDist(msrMode, target);
             }
         }
 
@@ -849,7 +872,7 @@ namespace ObveDex.Mobile.Communications
                 // Zeroing the count means a start message that arrives after this reset will begin
                 // tracking rather than averaging.
                 this.currentMsrAveField = 0;
-                if (TSControl.NMsrAPI.ResetDist() == false)
+                if (TSNative::TSControl.NMsrAPI.ResetDist() == false)
                 {
                     return false;
                 }
@@ -869,7 +892,7 @@ namespace ObveDex.Mobile.Communications
                 // The count is zeroed even if StopDist fails.
                 this.currentMsrAveField = 0;
 
-                if (!TSControl.NMsrAPI.StopDist())
+                if (!TSNative::TSControl.NMsrAPI.StopDist())
                 {
                     return false;
                 }

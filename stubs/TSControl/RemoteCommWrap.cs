@@ -43,7 +43,10 @@ namespace TSControl
         {
             lock (SimulatedInstrument.Sync)
             {
-                info.Serial = SimulatedInstrument.Serial(SimulatedInstrument.ReadSettings());
+                Dictionary<string, string> settings = SimulatedInstrument.ReadSettings();
+                info.Name = SimulatedInstrument.Name(settings);
+                info.Serial = SimulatedInstrument.Serial(settings);
+                info.AngleAccuracy = 1;
                 info.TiltSensor = TiltSensorType.Dual;
                 info.EDM = EDMSensorType.EDM_AVAILABLE;
                 info.AutoFocus = true;

@@ -12,6 +12,7 @@
 //   OBVEDEX_SIM_TILTY    tilt Y, degrees (default 0)
 //   OBVEDEX_SIM_BATTERY  battery left, percent, both packs (default 100)
 //   OBVEDEX_SIM_SERIAL   serial number (default 0000000)
+//   OBVEDEX_SIM_NAME     model name (default SIMULATOR)
 //   OBVEDEX_SIM_FILE     a plain file of key=value lines with the same keys without the prefix
 //                        (HA=90, SD=25.5, ...). Its values win over the variables. It is read at
 //                        every query, so a test can turn the instrument to another target during
@@ -47,7 +48,7 @@ namespace TSControl
 
         private const double DegToRad = Math.PI / 180d;
 
-        private static readonly string[] Keys = { "HA", "VA", "SD", "TILTX", "TILTY", "BATTERY", "SERIAL" };
+        private static readonly string[] Keys = { "HA", "VA", "SD", "TILTX", "TILTY", "BATTERY", "SERIAL", "NAME" };
 
         private static readonly Type msgType = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
         private static readonly MethodInfo postMessage = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")?.GetMethod(
@@ -245,6 +246,12 @@ namespace TSControl
         {
             string value;
             return settings.TryGetValue("SERIAL", out value) ? value : "0000000";
+        }
+
+        internal static string Name(Dictionary<string, string> settings)
+        {
+            string value;
+            return settings.TryGetValue("NAME", out value) ? value : "SIMULATOR";
         }
 
         #endregion

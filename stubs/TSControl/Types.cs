@@ -40,13 +40,16 @@ namespace TSControl
         /// <summary>Same value as TGT_PRISM.</summary>
         TARGET_PR = TGT_PRISM,
         /// <summary>ノンプリズム</summary>
-        TARGET_DR
+        TARGET_DR,
+        /// <summary>追尾（動く目標）</summary>
+        TARGET_TRACKING
     }
 
     /// <summary>軸補正・気象補正の設定</summary>
     public enum CorrectionValue
     {
-        Off
+        Off,
+        ON
     }
 
     /// <summary>傾斜補正の設定</summary>
@@ -178,7 +181,11 @@ namespace TSControl
     /// <summary>器械情報</summary>
     public struct TInstInformation
     {
+        /// <summary>機種名</summary>
+        public string Name;
         public string Serial;
+        /// <summary>角度の最小表示 (秒)</summary>
+        public int AngleAccuracy;
         public TiltSensorType TiltSensor;
         public EDMSensorType EDM;
         public bool AutoFocus;
