@@ -1,3 +1,5 @@
+extern alias TSNative;
+
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -9,6 +11,7 @@ using System.Threading;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.UIParts;
+using TSNative::TSControl;
 
 namespace ObveDex.Mobile.Communications
 {
@@ -98,7 +101,7 @@ namespace ObveDex.Mobile.Communications
         /// <summary>ストゥックアウト用座標値</summary>
         private Coordinate stakeoutCoordinateField;
         /// <summary>器械情報</summary>
-        private TSControl.TInstInformation instInfoField;
+        private TSNative::TSControl.TInstInformation instInfoField;
         #endregion
 
         /// <summary>RemoteCommのインスタンス</summary>
@@ -420,7 +423,7 @@ namespace ObveDex.Mobile.Communications
 
         /// <summary>現在のEDM計測値(HA=RAW・SD/HD)を取得する</summary>
         /// <returns>距離・角度の現在値</returns>
-        private TSControl.TMeasureDistData GetCurrentMsrData()
+        private TSNative::TSControl.TMeasureDistData GetCurrentMsrData()
         {
             // This is the last completed EDM result. Its SD may be empty if no distance has been
             // measured yet.
@@ -429,9 +432,9 @@ namespace ObveDex.Mobile.Communications
 
         /// <summary>現在の角度センサの値(HA=RAW・VA)を取得する</summary>
         /// <returns>角度の現在値</returns>
-        private TSControl.TMeasureAngleData GetCurrentAngleData()
+        private TSNative::TSControl.TMeasureAngleData GetCurrentAngleData()
         {
-            TSControl.TMeasureAngleData angleData;
+            TSNative::TSControl.TMeasureAngleData angleData;
             RemoteCommWrap.GetAngleData(out angleData);
             return angleData;
         }
@@ -1058,8 +1061,8 @@ namespace ObveDex.Mobile.Communications
         private static void MeasureStopDist()
         {
             // If the status cannot be read, no stop is sent.
-            TSControl.TMeasureDistStatus status = new TSControl.TMeasureDistStatus();
-            if (RemoteCommWrap.GetDistSts(out status) && status.Measuring == TSControl.MeasuringType.ON)
+            TSNative::TSControl.TMeasureDistStatus status = new TSNative::TSControl.TMeasureDistStatus();
+            if (RemoteCommWrap.GetDistSts(out status) && status.Measuring == TSNative::TSControl.MeasuringType.ON)
             {
                 TSControl.MeasureStopDist();
             }
@@ -1521,7 +1524,7 @@ namespace ObveDex.Mobile.Communications
         /// <param name="unit">変換単位</param>
         /// <param name="corr">傾斜補正値</param>
         /// <returns>変換後の文字列</returns>
-        private string GetHAString(Angle ha, AngleUnit unit, TSControl.CorrectionTiltValue corr)
+        private string GetHAString(Angle ha, AngleUnit unit, TSNative::TSControl.CorrectionTiltValue corr)
         {
             // Rounding is done in the display unit before formatting, so the sent value matches
             // what the panel shows.
@@ -1529,8 +1532,8 @@ namespace ObveDex.Mobile.Communications
             // ':' marks an angle that has been tilt-corrected and '#' one that has not. A
             // single-axis sensor counts only with single correction, and dual correction always
             // counts.
-            char sep = ((this.instInfoField.TiltSensor == TSControl.TiltSensorType.Axis1 && corr == TSControl.CorrectionTiltValue.TCR_SINGLE)
-                     || corr == TSControl.CorrectionTiltValue.TCR_DUAL
+            char sep = ((this.instInfoField.TiltSensor == TSNative::TSControl.TiltSensorType.Axis1 && corr == TSNative::TSControl.CorrectionTiltValue.TCR_SINGLE)
+                     || corr == TSNative::TSControl.CorrectionTiltValue.TCR_DUAL
                 ) ? ':' : '#';
             return " HA" + sep + this.ToAngleString(ha, unit, 9, AngleConvertType.UNSIGNED360);
         }
@@ -1540,14 +1543,14 @@ namespace ObveDex.Mobile.Communications
         /// <param name="unit">変換単位</param>
         /// <param name="corr">傾斜補正値</param>
         /// <returns>変換後の文字列</returns>
-        private string GetHLString(Angle ha, AngleUnit unit, TSControl.CorrectionTiltValue corr)
+        private string GetHLString(Angle ha, AngleUnit unit, TSNative::TSControl.CorrectionTiltValue corr)
         {
             // HR is the horizontal angle counted the other way round: 2π − HA. For example, 30°
             // gives 330°.
             Angle a = Angle.Normalization(Angle.TWOPI - ha);
             a = a.Round(ConstantData.AngleUnit, ConstantData.AngleRound);      // Bug 716
-            char sep = ((this.instInfoField.TiltSensor == TSControl.TiltSensorType.Axis1 && corr == TSControl.CorrectionTiltValue.TCR_SINGLE)
-                     || corr == TSControl.CorrectionTiltValue.TCR_DUAL
+            char sep = ((this.instInfoField.TiltSensor == TSNative::TSControl.TiltSensorType.Axis1 && corr == TSNative::TSControl.CorrectionTiltValue.TCR_SINGLE)
+                     || corr == TSNative::TSControl.CorrectionTiltValue.TCR_DUAL
                 ) ? ':' : '#';
             return " HR" + sep + this.ToAngleString(a, unit, 9, AngleConvertType.UNSIGNED360);
         }
@@ -1557,11 +1560,11 @@ namespace ObveDex.Mobile.Communications
         /// <param name="unit">変換単位</param>
         /// <param name="corr">傾斜補正値</param>
         /// <returns>変換後の文字列</returns>
-        private string GetVAString(Angle va, AngleUnit unit, TSControl.CorrectionTiltValue corr)
+        private string GetVAString(Angle va, AngleUnit unit, TSNative::TSControl.CorrectionTiltValue corr)
         {
             va = va.Round(ConstantData.AngleUnit, ConstantData.AngleRound);     // Bug 716
             // パネル-->リモコン
-            return " VA" + ((corr == TSControl.CorrectionTiltValue.OFF) ? '#' : ':')
+            return " VA" + ((corr == TSNative::TSControl.CorrectionTiltValue.OFF) ? '#' : ':')
                 + this.ToAngleString(va, unit, 9, AngleConvertType.VAORIGIN);
         }
         #endregion
@@ -1743,10 +1746,10 @@ namespace ObveDex.Mobile.Communications
         /// <param name="dest">リモコンの番号</param>
         private void SendDrMsrData(byte dest)
         {
-            TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
+            TSNative::TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
             DistanceUnit unitDist = ConstantData.DistanceUnit;
             AngleUnit unitAng = ConstantData.AngleUnit;
-            TSControl.CorrectionTiltValue corr = this.sensorDataField.CorrectionTilt;
+            TSNative::TSControl.CorrectionTiltValue corr = this.sensorDataField.CorrectionTilt;
             string command;
             // $DON/$DSN send the slope distance only. $DNX/$DSX also send HA and VA.
             if (this.extDistOutputModeField == ExtDistOutputMode.SD)
@@ -1776,13 +1779,13 @@ namespace ObveDex.Mobile.Communications
         private void SendDrPacketAnserREC(byte dest, int pnoLen, bool waitACK)
         {
             // 観測値を取得
-            TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
+            TSNative::TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
             // Angles come from the live angle sensor, but the distance comes from the last EDM
             // result. The two can refer to different pointings.
-            TSControl.TMeasureAngleData angData = this.GetCurrentAngleData();
+            TSNative::TSControl.TMeasureAngleData angData = this.GetCurrentAngleData();
             DistanceUnit unitDist = ConstantData.DistanceUnit;
             AngleUnit unitAng = ConstantData.AngleUnit;
-            TSControl.CorrectionTiltValue corr = this.sensorDataField.CorrectionTilt;
+            TSNative::TSControl.CorrectionTiltValue corr = this.sensorDataField.CorrectionTilt;
 
             // HT is always the global target height, not a value stored with this measurement.
             Distance ht = ConstantData.TargetHeight;
@@ -1946,21 +1949,21 @@ namespace ObveDex.Mobile.Communications
                 case (byte)'I':
                     // 'I' means correction on. The correction type follows the sensor fitted:
                     // single for a one-axis sensor, dual otherwise.
-                    rm.sensorDataField.CorrectionTilt = (rm.instInfoField.TiltSensor == TSControl.TiltSensorType.Axis1)
-                        ? TSControl.CorrectionTiltValue.TCR_SINGLE
-                        : TSControl.CorrectionTiltValue.TCR_DUAL;
+                    rm.sensorDataField.CorrectionTilt = (rm.instInfoField.TiltSensor == TSNative::TSControl.TiltSensorType.Axis1)
+                        ? TSNative::TSControl.CorrectionTiltValue.TCR_SINGLE
+                        : TSNative::TSControl.CorrectionTiltValue.TCR_DUAL;
                     break;
                 case (byte)'O':
-                    rm.sensorDataField.CorrectionTilt = TSControl.CorrectionTiltValue.OFF;
+                    rm.sensorDataField.CorrectionTilt = TSNative::TSControl.CorrectionTiltValue.OFF;
                     break;
             }
             // -- parameter 5,6  Electric Power Saving Mode
-            TSControl.EDMPowerSaveType apc;
+            TSNative::TSControl.EDMPowerSaveType apc;
             // If the power-save code is not recognised, the setting is left alone but the rest of
             // the command is still applied.
             if (ReverseCharsToApcSettings((char)param[4], (char)param[5], out apc))
             {
-                TSControl.NSysAPI.SetEDMPowerSave(apc);
+                TSNative::TSControl.NSysAPI.SetEDMPowerSave(apc);
             }
             // -- parameter 10  Temperature and Pressure Unit
             TemperatureUnit unitT = ConstantData.TemperatureUnit;
@@ -2102,24 +2105,24 @@ namespace ObveDex.Mobile.Communications
         /// <param name="chr2">パラメータ２の文字</param>
         /// <param name="edmPwrSave">設定値。区分に合致しない場合はAPC_NONEです。</param>
         /// <returns>結果</returns>
-        private static bool ReverseCharsToApcSettings(char chr1, char chr2, out TSControl.EDMPowerSaveType edmPwrSave)
+        private static bool ReverseCharsToApcSettings(char chr1, char chr2, out TSNative::TSControl.EDMPowerSaveType edmPwrSave)
         {
             // Unmatched "." combinations leave APC_NONE and still return true. Only digit pairs
             // other than 00, 03 and 10 return false.
-            edmPwrSave = TSControl.EDMPowerSaveType.APC_NONE;
+            edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_NONE;
             if (chr1 == '-' && chr2 == '1')
             {
-                edmPwrSave = TSControl.EDMPowerSaveType.APC_ATONCE;
+                edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_ATONCE;
             }
             else if (chr1 == '.')
             {
                 if (chr2 == '1')
                 {
-                    edmPwrSave = TSControl.EDMPowerSaveType.APC_6SEC;
+                    edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_6SEC;
                 }
                 else if (chr2 == '5')
                 {
-                    edmPwrSave = TSControl.EDMPowerSaveType.APC_30SEC;
+                    edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_30SEC;
                 }
             }
             else if (Char.IsDigit(chr1) && Char.IsDigit(chr2))
@@ -2129,13 +2132,13 @@ namespace ObveDex.Mobile.Communications
                 switch (value)
                 {
                     case 0:
-                        edmPwrSave = TSControl.EDMPowerSaveType.APC_NONE;
+                        edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_NONE;
                         break;
                     case 3:
-                        edmPwrSave = TSControl.EDMPowerSaveType.APC_3MIN;
+                        edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_3MIN;
                         break;
                     case 10:
-                        edmPwrSave = TSControl.EDMPowerSaveType.APC_10MIN;
+                        edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_10MIN;
                         break;
                     default:
                         return false;
@@ -2149,34 +2152,34 @@ namespace ObveDex.Mobile.Communications
         /// <param name="chr2">パラメータ２の文字</param>
         private static void GetApcSettingsChar(ref byte chr1, ref byte chr2)
         {
-            TSControl.EDMPowerSaveType edmPwrSave;
+            TSNative::TSControl.EDMPowerSaveType edmPwrSave;
             // If the query fails, the bytes keep whatever the caller placed there (the template's
             // "00").
-            if (TSControl.NSysAPI.GetEDMPowerSave(out edmPwrSave))
+            if (TSNative::TSControl.NSysAPI.GetEDMPowerSave(out edmPwrSave))
             {
                 switch (edmPwrSave)
                 {
-                    case TSControl.EDMPowerSaveType.APC_NONE:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_NONE:
                         chr1 = (byte)'0';
                         chr2 = (byte)'0';
                         break;
-                    case TSControl.EDMPowerSaveType.APC_ATONCE:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_ATONCE:
                         chr1 = (byte)'-';
                         chr2 = (byte)'1';
                         break;
-                    case TSControl.EDMPowerSaveType.APC_6SEC:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_6SEC:
                         chr1 = (byte)'.';
                         chr2 = (byte)'1';
                         break;
-                    case TSControl.EDMPowerSaveType.APC_30SEC:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_30SEC:
                         chr1 = (byte)'.';
                         chr2 = (byte)'5';
                         break;
-                    case TSControl.EDMPowerSaveType.APC_3MIN:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_3MIN:
                         chr1 = (byte)'0';
                         chr2 = (byte)'3';
                         break;
-                    case TSControl.EDMPowerSaveType.APC_10MIN:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_10MIN:
                         chr1 = (byte)'1';
                         chr2 = (byte)'0';
                         break;
@@ -2199,7 +2202,7 @@ namespace ObveDex.Mobile.Communications
             DistanceUnit unit = ConstantData.DistanceUnit;
             // The result is not checked for DataEmpty before it is applied.
             Distance fp = ParseDistance(param, unit);
-            TSControl.NFocusAPI.SetPosition(fp);
+            TSNative::TSControl.NFocusAPI.SetPosition(fp);
             return true;
         }
 
@@ -2397,8 +2400,8 @@ namespace ObveDex.Mobile.Communications
             // 'R' is accepted but changes nothing.
             if (param[offset] == (byte)'R')
                 return true;  // invalid parameter
-            TSControl.MsrTarget msrTarget
-                = (param[offset] == (byte)'N') ? TSControl.MsrTarget.TARGET_DR : TSControl.MsrTarget.TARGET_PR;
+            TSNative::TSControl.MsrTarget msrTarget
+                = (param[offset] == (byte)'N') ? TSNative::TSControl.MsrTarget.TARGET_DR : TSNative::TSControl.MsrTarget.TARGET_PR;
             // Here param[0] is read even in the 1-byte form. A lone '2' would therefore select
             // channel 2 with the target decided by the same byte.
             if (param[0] == (byte)'2')
@@ -2461,7 +2464,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcCtrlCOF(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.NSysAPI.SetLumiguideSwitch(TSControl.LumiguideSwitch.OFF);
+            TSNative::TSControl.NSysAPI.SetLumiguideSwitch(TSNative::TSControl.LumiguideSwitch.OFF);
             return true;
         }
 
@@ -2473,7 +2476,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcCtrlCON(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.NSysAPI.SetLumiguideSwitch(TSControl.LumiguideSwitch.ON_NORMAL);
+            TSNative::TSControl.NSysAPI.SetLumiguideSwitch(TSNative::TSControl.LumiguideSwitch.ON_NORMAL);
             return true;
         }
 
@@ -2565,7 +2568,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcCtrlFOC(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.NFocusAPI.SetPositionByMsr(TSControl.AutoFocusMode.Once);
+            TSNative::TSControl.NFocusAPI.SetPositionByMsr(TSNative::TSControl.AutoFocusMode.Once);
             return true;
         }
 
@@ -2606,7 +2609,7 @@ namespace ObveDex.Mobile.Communications
             if (param.Length != 1)
                 return false;  // length error
             // '0' switches the pointer off. Every other byte switches it on.
-            TSControl.HardwareSwitch hs = (param[0] == (byte)'0') ? TSControl.HardwareSwitch.OFF : TSControl.HardwareSwitch.ON;
+            TSNative::TSControl.HardwareSwitch hs = (param[0] == (byte)'0') ? TSNative::TSControl.HardwareSwitch.OFF : TSNative::TSControl.HardwareSwitch.ON;
             RemoteCommWrap.SetLaserPointerSwitch(hs);
             return true;
         }
@@ -2863,13 +2866,13 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcNewReqBAT(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.TBatteryInfo battery;
+            TSNative::TSControl.TBatteryInfo battery;
             RemoteCommWrap.GetBatteryInformation(out battery);
             int percent;
             switch (battery.Type)
             {
-                case TSControl.CurrentUsed.BATTERY_LEFT:
-                case TSControl.CurrentUsed.BATTERY_RIGHT:
+                case TSNative::TSControl.CurrentUsed.BATTERY_LEFT:
+                case TSNative::TSControl.CurrentUsed.BATTERY_RIGHT:
                     percent = battery.BatteryLeft;
                     percent += battery.BatteryRight;
                     percent /= 2;
@@ -2912,7 +2915,7 @@ namespace ObveDex.Mobile.Communications
         {
             // Without a measured distance the reply carries zeros, not the station point.
             Coordinate coord = new Coordinate(0, 0, 0);
-            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             if (msrData.SD.HasValue)
             {
                 TSRawData rawData = new TSRawData();
@@ -2990,15 +2993,15 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqBAT(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.TBatteryInfo battery;
+            TSNative::TSControl.TBatteryInfo battery;
             RemoteCommWrap.GetBatteryInformation(out battery);
             int percent;
 
             // 左右両方のバッテリーを使用している場合は平均値を返す
             switch (battery.Type)
             {
-                case TSControl.CurrentUsed.BATTERY_LEFT:
-                case TSControl.CurrentUsed.BATTERY_RIGHT:
+                case TSNative::TSControl.CurrentUsed.BATTERY_LEFT:
+                case TSNative::TSControl.CurrentUsed.BATTERY_RIGHT:
                     percent = battery.BatteryLeft;
                     percent += battery.BatteryRight;
                     percent /= 2;
@@ -3042,7 +3045,7 @@ namespace ObveDex.Mobile.Communications
             // 観測点座標を求める
             Coordinate coord = new Coordinate(0, 0, 0);
 
-            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             if (msrData.SD.HasValue)
             {
                 TSRawData rawData = new TSRawData();
@@ -3068,7 +3071,7 @@ namespace ObveDex.Mobile.Communications
             byte[] cmd = System.Text.Encoding.ASCII.GetBytes("CND: O0000RSH       R SO");
 
             // -- parameter 1 --  Type of Tilt Correction
-            cmd[4] = (rm.sensorDataField.CorrectionTilt == TSControl.CorrectionTiltValue.OFF) ? (byte)'O' : (byte)'I';
+            cmd[4] = (rm.sensorDataField.CorrectionTilt == TSNative::TSControl.CorrectionTiltValue.OFF) ? (byte)'O' : (byte)'I';
             // -- parameter 5,6  Electric Power Saving Mode
             GetApcSettingsChar(ref cmd[8], ref cmd[9]);
             // -- parameter 11  Temperature and Pressure Unit
@@ -3170,11 +3173,11 @@ namespace ObveDex.Mobile.Communications
             Distance fp;
             // When a focus position is available it is sent. Otherwise B or F tells whether
             // autofocus is fitted.
-            if (TSControl.NFocusAPI.GetPosition(out fp))
+            if (TSNative::TSControl.NFocusAPI.GetPosition(out fp))
                 cmd = "FOC:S" + rm.ToDistanceString(fp, ConstantData.DistanceUnit, 9);
             else
             {
-                TSControl.TInstInformation info;
+                TSNative::TSControl.TInstInformation info;
                 RemoteCommWrap.GetInstInformation(out info);
                 if (info.AutoFocus)
                 {
@@ -3197,7 +3200,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqHAN(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
+            TSNative::TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
             string cmd = rm.GetHAString(angData.HA, ConstantData.AngleUnit, rm.sensorDataField.CorrectionTilt);
             rm.SendCommand(senderCode, cmd, true);
             return true;
@@ -3212,7 +3215,7 @@ namespace ObveDex.Mobile.Communications
         {
             // Without a measured distance, HD is reported as zero.
             Distance dist = 0.0;
-            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             if (msrData.SD.HasValue)
             {
                 TSRawData rawData = new TSRawData();
@@ -3232,7 +3235,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqHRV(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
+            TSNative::TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
             string cmd = rm.GetHLString(angData.HA, ConstantData.AngleUnit, rm.sensorDataField.CorrectionTilt);
             rm.SendCommand(senderCode, cmd, true);
             return true;
@@ -3246,7 +3249,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqHWI(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.TInstInformation info;
+            TSNative::TSControl.TInstInformation info;
             RemoteCommWrap.GetInstInformation(out info);
             // 32 here is only the initial builder capacity.
             StringBuilder resp = new StringBuilder("HWI:", MaxSendCount);
@@ -3254,7 +3257,7 @@ namespace ObveDex.Mobile.Communications
             // truncated.
             resp.Append(String.Format("{0, 10}", info.Serial));     // Serial No.
             resp.Append("QGA");                         // Target Type
-            resp.Append((info.EDM == TSControl.EDMSensorType.EDM_AVAILABLE) ? 'N' : 'V');        // No prism measurment
+            resp.Append((info.EDM == TSNative::TSControl.EDMSensorType.EDM_AVAILABLE) ? 'N' : 'V');        // No prism measurment
             resp.Append(info.ReticleLight ? '1' : '0'); // reticle light switch
             resp.Append(info.LumiGuide ? '1' : '0');    // LumiGuide
             resp.Append(info.LaserPointer ? '1' : '0'); // Laser pointer
@@ -3280,9 +3283,9 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqLPT(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.HardwareSwitch laser;
+            TSNative::TSControl.HardwareSwitch laser;
             RemoteCommWrap.GetLaserPointerSwitch(out laser);
-            string cmd = "LPT:" + ((laser == TSControl.HardwareSwitch.OFF) ? '0' : '1');
+            string cmd = "LPT:" + ((laser == TSNative::TSControl.HardwareSwitch.OFF) ? '0' : '1');
             rm.SendCommand(senderCode, cmd, true);
             return true;
         }
@@ -3324,7 +3327,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqSDS(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             string cmd = rm.GetSDString(msrData.SD, ConstantData.DistanceUnit);
             rm.SendCommand(senderCode, cmd, true);
             return true;
@@ -3411,8 +3414,8 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqTGT(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.MsrTarget target = (param.Length == 1 && param[0] == (byte)'2') ? rm.sensorDataField.TargetType2 : rm.sensorDataField.TargetType;
-            string cmd = "TGT:" + ((target == TSControl.MsrTarget.TARGET_DR) ? 'N' : 'P');
+            TSNative::TSControl.MsrTarget target = (param.Length == 1 && param[0] == (byte)'2') ? rm.sensorDataField.TargetType2 : rm.sensorDataField.TargetType;
+            string cmd = "TGT:" + ((target == TSNative::TSControl.MsrTarget.TARGET_DR) ? 'N' : 'P');
             rm.SendCommand(senderCode, cmd, true);
             return true;
         }
@@ -3425,7 +3428,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqVAN(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
+            TSNative::TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
             string cmd = rm.GetVAString(angData.VA, ConstantData.AngleUnit, rm.sensorDataField.CorrectionTilt);
             rm.SendCommand(senderCode, cmd, true);
             return true;
@@ -3440,7 +3443,7 @@ namespace ObveDex.Mobile.Communications
         {
             // Without a measured distance, VD is reported as zero.
             Distance dist = 0.0;
-            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             if (msrData.SD.HasValue)
             {
                 TSRawData rawData = new TSRawData();
@@ -3460,7 +3463,7 @@ namespace ObveDex.Mobile.Communications
         /// <param name="dest">リモコンの番号</param>
         private void SendPenPacketH(byte dest)
         {
-            TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
+            TSNative::TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
             // The angles are rounded in the display unit but always sent in DMS, whatever unit is
             // set.
             msrData.HA = msrData.HA.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
@@ -3599,7 +3602,7 @@ namespace ObveDex.Mobile.Communications
             if (param.Length < 1 || param[0] != (byte)'&')
                 return false;
 
-            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             // Nothing is sent until a distance has been measured, and the handler still reports
             // success.
             if (!msrData.SD.HasValue)
