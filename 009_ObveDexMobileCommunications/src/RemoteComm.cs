@@ -423,20 +423,20 @@ namespace ObveDex.Mobile.Communications
 
         /// <summary>現在のEDM計測値(HA=RAW・SD/HD)を取得する</summary>
         /// <returns>距離・角度の現在値</returns>
-        private TSNative::TSControl.TMeasureDistData GetCurrentMsrData()
+        private TSControl.TMeasureDistData GetCurrentMsrData()
         {
             // This is the last completed EDM result. Its SD may be empty if no distance has been
             // measured yet.
-            return sensorDataField.CurrentMsrData;
+            return TSControl.ToMeasureDistData(sensorDataField.CurrentMsrData);
         }
 
         /// <summary>現在の角度センサの値(HA=RAW・VA)を取得する</summary>
         /// <returns>角度の現在値</returns>
-        private TSNative::TSControl.TMeasureAngleData GetCurrentAngleData()
+        private TSControl.TMeasureAngleData GetCurrentAngleData()
         {
             TSNative::TSControl.TMeasureAngleData angleData;
             RemoteCommWrap.GetAngleData(out angleData);
-            return angleData;
+            return TSControl.ToMeasureAngleData(angleData);
         }
 
         /// <summary> SensorDataFormから距離計測開始イベント受信時のハンドラ - 距離データの自動送信</summary>
@@ -537,9 +537,9 @@ namespace ObveDex.Mobile.Communications
             this.waitTimesForReceiveAckField = 1200;
 
             this.stationField = new Station();
-            this.coordSystemField = CoordinateDefinition.LEFT_HAND_COORDINATE;
-            this.coordLabelField = CoordinateDspLabel.XY;
-            this.coordAzimuthField = CoordinateAzimuth.NORTH;
+            this.coordSystemField = CoordinateDefinition.Survey;
+            this.coordLabelField = CoordinateDspLabel.XYZ;
+            this.coordAzimuthField = CoordinateAzimuth.North;
 
             // ストゥックアウト用参照データ
             this.stakeoutHAField = Angle.DataEmpty;
@@ -700,7 +700,7 @@ namespace ObveDex.Mobile.Communications
         {
             // Right-handed with NE labels is not accepted. The call returns with both settings
             // unchanged and raises no event.
-            if (coordSystem == CoordinateDefinition.RIGHT_HAND_COORDINATE && coordLabel == CoordinateDspLabel.NE)
+            if (coordSystem == CoordinateDefinition.Mathematics && coordLabel == CoordinateDspLabel.NEZ)
                 return;     // 右手系NE軸はサポートしていないので拒否
             MsrConditionEventType eventBit = 0;
             lock (this.lockObject)
@@ -1238,7 +1238,7 @@ namespace ObveDex.Mobile.Communications
             // plus one for centigrade, shifted by digitOffset. For example, "1234500" in DMS
             // becomes "123.4500". The 8-byte *!HAN field uses offset −1 to get back to 3.
             int pos = ((buf.Length > 7) ? 4 : 3) + digitOffset;
-            if (unit == AngleUnit.CENTIGRADE)
+            if (unit == AngleUnit.Gon)
                 ++pos;
             try
             {
@@ -1266,7 +1266,7 @@ namespace ObveDex.Mobile.Communications
                 return d;
             // Meters carry 4 implied decimals and feet units carry 3. For example, "001234" in
             // meters becomes "00.1234", and "000123456" in feet becomes "000123.456".
-            int pos = buf.Length - ((unit == DistanceUnit.METER) ? 4 : 3);
+            int pos = buf.Length - ((unit == DistanceUnit.Meter) ? 4 : 3);
             try
             {
                 d = Distance.Parse((System.Text.Encoding.ASCII.GetString(buf, 0, pos) + '.'
@@ -1309,7 +1309,7 @@ namespace ObveDex.Mobile.Communications
                 p = Pressure.Parse(s.Trim(), unit);
                 // Inch-of-mercury values arrive with one implied decimal, so the parsed number is
                 // divided by 10. For example, "0299" becomes 29.9.
-                if (unit == PressureUnit.INCH_OF_MERCURY)
+                if (unit == PressureUnit.InchHg)
                     p /= 10.0d;
             }
             catch
@@ -1337,17 +1337,17 @@ namespace ObveDex.Mobile.Communications
             {
                 switch (unit)
                 {
-                    case DistanceUnit.FOOT_INCH_EIGHTH:
+                    case DistanceUnit.IFeet:
                         s = d.ToString("I3");
                         // The character four places from the end is assumed to be the decimal
                         // point, which is removed. For example, "12.345" becomes "12345".
                         s = s.Substring(0, s.Length - 4) + s.Substring(s.Length - 3, 3);
                         break;
-                    case DistanceUnit.US_FOOT_INCH_EIGHTH:
+                    case DistanceUnit.UFeet:
                         s = d.ToString("U3");
                         s = s.Substring(0, s.Length - 4) + s.Substring(s.Length - 3, 3);
                         break;
-                    default:        // case DistanceUnit.METER:
+                    default:        // case DistanceUnit.Meter:
                         s = d.ToString("M4");
                         // The four-decimal meter text loses its point. For example, "12.3456"
                         // becomes "123456", which FormatZero then widens to "000123456" for a
@@ -1383,17 +1383,17 @@ namespace ObveDex.Mobile.Communications
             string s;
             switch (unit)
             {
-                case AngleUnit.RADIAN:
+                case AngleUnit.Radian:
                     // Fields narrower than 9 get one digit less resolution, so the same angle fits
                     // both 7- and 9-byte fields.
                     ang = ang.Round(unit, (len < 9) ? 0.0001 : 0.00001);
                     break;
-                case AngleUnit.CENTIGRADE:
+                case AngleUnit.Gon:
                     ang = ang.Round(unit, (len < 9) ? 0.001 : 0.0001);
                     break;
-                default:        // case AngleUnit.DMSSEC:
+                default:        // case AngleUnit.DMS:
                     // In DMS, narrow fields round to whole seconds and wide fields to 0.1 second.
-                    ang = ang.Round(AngleUnit.DMSSEC, (len < 9) ? 1 : 0.1);
+                    ang = ang.Round(AngleUnit.DMS, (len < 9) ? 1 : 0.1);
                     break;
             }
             if (convertType != AngleConvertType.None)
@@ -1404,27 +1404,27 @@ namespace ObveDex.Mobile.Communications
                 {
                     switch (this.sensorDataField.VA0Direction)
                     {
-                        case AngleV0Direction.HORIZON:
+                        case AngleV0Direction.Horizontal:
                             // With the zero at the horizon, the reading becomes an elevation: 90°
                             // − angle, normalised. For example, a zenith angle of 80° gives 10°.
-                            ang = Angle.Normalization(Angle.PI * 0.5d - ang);
+                            ang = Angle.Normalization(Math.PI * 0.5d - ang);
                             break;
-                        case AngleV0Direction.CHORD:
+                        case AngleV0Direction.Compass:
                             // With the zero on the chord, readings up to 180° give 90° − angle,
                             // and larger ones give angle − 270°.
-                            ang = (ang.Value <= Angle.PI) ? Angle.PI * 0.5d - ang : ang - Angle.PI * 1.5d;
+                            ang = ((double)ang <= Math.PI) ? Math.PI * 0.5d - ang : ang - Math.PI * 1.5d;
                             break;
                     }
                 }
                 else if (convertType == AngleConvertType.SIGNED180)
                 {   // -180～+180のレンジに変換
-                    if (ang.Value > Angle.PI * 2)
-                        ang = ang - Angle.PI;
+                    if ((double)ang > Math.PI * 2)
+                        ang = ang - Math.PI;
                 }
             }
             switch (unit)
             {
-                case AngleUnit.RADIAN:
+                case AngleUnit.Radian:
                     if (len < 9)
                     {   // 4SigFig
                         s = ang.ToString("G4");
@@ -1438,7 +1438,7 @@ namespace ObveDex.Mobile.Communications
                         s = s.Substring(0, s.Length - 6) + s.Substring(s.Length - 5, 5);
                     }
                     break;
-                case AngleUnit.CENTIGRADE:
+                case AngleUnit.Gon:
                     if (len < 9)
                     {
                         s = ang.ToString("M3");
@@ -1450,7 +1450,7 @@ namespace ObveDex.Mobile.Communications
                         s = s.Substring(0, s.Length - 5) + s.Substring(s.Length - 4, 4);
                     }
                     break;
-                default:        // case AngleUnit.DMSSEC:
+                default:        // case AngleUnit.DMS:
                     // The %d%m%s pattern gives degrees, minutes and seconds with no separators.
                     // The %u part adds the tenths digit used in 9-byte fields.
                     s = (len < 9) ? ang.ToString("%d%m%s") : ang.ToString("%d%m%s%u");
@@ -1466,7 +1466,7 @@ namespace ObveDex.Mobile.Communications
         /// <returns></returns>
         private string ToTemperatureString(Temperature t, TemperatureUnit unit, int len)
         {
-            string s = t.ToString((unit == TemperatureUnit.FAHRENHEIT) ? "F0" : "C0");
+            string s = t.ToString((unit == TemperatureUnit.Fahrenheit) ? "F0" : "C0");
             return this.FormatZero(s, len);
         }
 
@@ -1480,14 +1480,14 @@ namespace ObveDex.Mobile.Communications
             string s;
             switch (unit)
             {
-                case PressureUnit.INCH_OF_MERCURY:
+                case PressureUnit.InchHg:
                     s = p.ToString("I1");
                     // One implied decimal is removed. For example, "29.9" becomes "299", the
                     // inverse of ParsePressure.
                     s = s.Substring(0, s.Length - 2) + s.Substring(s.Length - 1, 1);
                     break;
-                default:        // case PressureUnit.METER_OF_MERCURY_HECTOPASCAL, PressureUnit.METER_OF_MERCURY:
-                    s = p.ToString((unit == PressureUnit.METER_OF_MERCURY_HECTOPASCAL) ? "M0" : "H0");
+                default:        // case PressureUnit.HechtPascal, PressureUnit.MillimeterHg:
+                    s = p.ToString((unit == PressureUnit.HechtPascal) ? "M0" : "H0");
                     break;
             }
             return this.FormatZero(s, len);
@@ -1547,7 +1547,7 @@ namespace ObveDex.Mobile.Communications
         {
             // HR is the horizontal angle counted the other way round: 2π − HA. For example, 30°
             // gives 330°.
-            Angle a = Angle.Normalization(Angle.TWOPI - ha);
+            Angle a = Angle.Normalization((2d * Math.PI) - ha);
             a = a.Round(ConstantData.AngleUnit, ConstantData.AngleRound);      // Bug 716
             char sep = ((this.instInfoField.TiltSensor == TSNative::TSControl.TiltSensorType.Axis1 && corr == TSNative::TSControl.CorrectionTiltValue.TCR_SINGLE)
                      || corr == TSNative::TSControl.CorrectionTiltValue.TCR_DUAL
@@ -1633,7 +1633,7 @@ namespace ObveDex.Mobile.Communications
             coord.N = coord.N.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.E = coord.E.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.Z = coord.Z.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
-            if (coordSys == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (coordSys == CoordinateDefinition.Survey)
             {   // XY 左手系
                 // In the left-handed system X carries N and Y carries E.
                 s = string.Format(" XB:{0} YB:{1} ZB:{2}",
@@ -1666,7 +1666,7 @@ namespace ObveDex.Mobile.Communications
             coord.N = coord.N.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.E = coord.E.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.Z = coord.Z.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
-            if (coordSys == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (coordSys == CoordinateDefinition.Survey)
             {   // XY 左手系
                 s = string.Format(" CX:{0} CY:{1} CZ:{2}",
                     this.ToDistanceString(coord.N, unit, len),
@@ -1696,7 +1696,7 @@ namespace ObveDex.Mobile.Communications
             coord.N = coord.N.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.E = coord.E.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.Z = coord.Z.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
-            if (coordSys == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (coordSys == CoordinateDefinition.Survey)
             {   // XY 左手系
                 s = string.Format(" SX:{0} SY:{1} SZ:{2}",
                     this.ToDistanceString(coord.N, unit, len),
@@ -1746,7 +1746,7 @@ namespace ObveDex.Mobile.Communications
         /// <param name="dest">リモコンの番号</param>
         private void SendDrMsrData(byte dest)
         {
-            TSNative::TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
+            TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
             DistanceUnit unitDist = ConstantData.DistanceUnit;
             AngleUnit unitAng = ConstantData.AngleUnit;
             TSNative::TSControl.CorrectionTiltValue corr = this.sensorDataField.CorrectionTilt;
@@ -1779,10 +1779,10 @@ namespace ObveDex.Mobile.Communications
         private void SendDrPacketAnserREC(byte dest, int pnoLen, bool waitACK)
         {
             // 観測値を取得
-            TSNative::TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
+            TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
             // Angles come from the live angle sensor, but the distance comes from the last EDM
             // result. The two can refer to different pointings.
-            TSNative::TSControl.TMeasureAngleData angData = this.GetCurrentAngleData();
+            TSControl.TMeasureAngleData angData = this.GetCurrentAngleData();
             DistanceUnit unitDist = ConstantData.DistanceUnit;
             AngleUnit unitAng = ConstantData.AngleUnit;
             TSNative::TSControl.CorrectionTiltValue corr = this.sensorDataField.CorrectionTilt;
@@ -1798,7 +1798,7 @@ namespace ObveDex.Mobile.Communications
                 {
                     // Only ZERO_RIGHTWARD gives a reading relative to the backsight. Other
                     // directions leave HA raw.
-                    case AngleH0Direction.ZERO_RIGHTWARD:
+                    case AngleH0Direction.BackSight:
                         // 0 方向から見た水平角に補正する
                         ha -= this.stationField.BackSightAngle;
                         // 360° を超過していたら 360° を引く
@@ -1871,7 +1871,7 @@ namespace ObveDex.Mobile.Communications
             buf = new byte[9];
             // The first coordinate field is N in the left-handed system and E in the right-handed
             // one, matching GetStationCoordString.
-            if (rm.CoordSystem == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (rm.CoordSystem == CoordinateDefinition.Survey)
             {   // XY 左手系
                 Array.Copy(param, 14, buf, 0, 9);
                 coord.N = ParseDistance(buf, unitD);
@@ -1978,28 +1978,28 @@ namespace ObveDex.Mobile.Communications
                 switch (param[9])
                 {
                     case (byte)'0':
-                        unitT = TemperatureUnit.CENTIGRADE;
-                        unitP = PressureUnit.METER_OF_MERCURY_HECTOPASCAL;
+                        unitT = TemperatureUnit.Celsius;
+                        unitP = PressureUnit.HechtPascal;
                         break;
                     case (byte)'1':
-                        unitT = TemperatureUnit.CENTIGRADE;
-                        unitP = PressureUnit.INCH_OF_MERCURY;
+                        unitT = TemperatureUnit.Celsius;
+                        unitP = PressureUnit.InchHg;
                         break;
                     case (byte)'2':
-                        unitT = TemperatureUnit.CENTIGRADE;
-                        unitP = PressureUnit.METER_OF_MERCURY;
+                        unitT = TemperatureUnit.Celsius;
+                        unitP = PressureUnit.MillimeterHg;
                         break;
                     case (byte)'3':
-                        unitT = TemperatureUnit.FAHRENHEIT;
-                        unitP = PressureUnit.METER_OF_MERCURY_HECTOPASCAL;
+                        unitT = TemperatureUnit.Fahrenheit;
+                        unitP = PressureUnit.HechtPascal;
                         break;
                     case (byte)'4':
-                        unitT = TemperatureUnit.FAHRENHEIT;
-                        unitP = PressureUnit.INCH_OF_MERCURY;
+                        unitT = TemperatureUnit.Fahrenheit;
+                        unitP = PressureUnit.InchHg;
                         break;
                     case (byte)'5':
-                        unitT = TemperatureUnit.FAHRENHEIT;
-                        unitP = PressureUnit.METER_OF_MERCURY;
+                        unitT = TemperatureUnit.Fahrenheit;
+                        unitP = PressureUnit.MillimeterHg;
                         break;
                 }
             }
@@ -2010,13 +2010,13 @@ namespace ObveDex.Mobile.Communications
                 switch (param[10])
                 {
                     case (byte)'M':
-                        unitD = DistanceUnit.METER;
+                        unitD = DistanceUnit.Meter;
                         break;
                     case (byte)'F':
-                        unitD = DistanceUnit.US_FOOT_INCH_EIGHTH;
+                        unitD = DistanceUnit.UFeet;
                         break;
                     case (byte)'N':
-                        unitD = DistanceUnit.FOOT_INCH_EIGHTH;
+                        unitD = DistanceUnit.IFeet;
                         break;
                 }
             }
@@ -2028,13 +2028,13 @@ namespace ObveDex.Mobile.Communications
                 switch (param[11])
                 {
                     case (byte)'D':
-                        unitA = AngleUnit.DMSSEC;
+                        unitA = AngleUnit.DMS;
                         break;
                     case (byte)'G':
-                        unitA = AngleUnit.RADIAN;
+                        unitA = AngleUnit.Radian;
                         break;
                     case (byte)'M':
-                        unitA = AngleUnit.CENTIGRADE;
+                        unitA = AngleUnit.Gon;
                         break;
                 }
             }
@@ -2070,24 +2070,24 @@ namespace ObveDex.Mobile.Communications
             switch (param[12])
             {
                 case (byte)'H':
-                    rm.sensorDataField.VA0Direction = AngleV0Direction.HORIZON;
+                    rm.sensorDataField.VA0Direction = AngleV0Direction.Horizontal;
                     break;
                 case (byte)'C':
-                    rm.sensorDataField.VA0Direction = AngleV0Direction.CHORD;
+                    rm.sensorDataField.VA0Direction = AngleV0Direction.Compass;
                     break;
                 case (byte)'V':
-                    rm.sensorDataField.VA0Direction = AngleV0Direction.ZENITH;
+                    rm.sensorDataField.VA0Direction = AngleV0Direction.Zenith;
                     break;
             }
             // -- parameter 17  Coordinate System
             CoordinateDefinition coordSys
                 = (param[13] == (byte)'X')
-                ? CoordinateDefinition.LEFT_HAND_COORDINATE
-                : CoordinateDefinition.RIGHT_HAND_COORDINATE;
+                ? CoordinateDefinition.Survey
+                : CoordinateDefinition.Mathematics;
             CoordinateDspLabel coordLabel
                 = (param[14] == 'X')
-                ? CoordinateDspLabel.XY
-                : CoordinateDspLabel.NE;
+                ? CoordinateDspLabel.XYZ
+                : CoordinateDspLabel.NEZ;
             rm.SetCoordinateSystem(coordSys, coordLabel);
 
             // -- parameter 20  Earth Curvature and Optical Refraction Correction
@@ -2287,7 +2287,7 @@ namespace ObveDex.Mobile.Communications
             DistanceUnit unit = ConstantData.DistanceUnit;
             Coordinate cood = new Coordinate();
             byte[] buf = new byte[9];
-            if (rm.CoordSystem == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (rm.CoordSystem == CoordinateDefinition.Survey)
             {   // XY 左手系
                 Array.Copy(param, 0, buf, 0, 9);
                 cood.N = ParseDistance(buf, unit);
@@ -2345,16 +2345,16 @@ namespace ObveDex.Mobile.Communications
             rm.stakeoutVDField = dElev;
 
             // For south azimuth the direction is turned by 180° before the trigonometry.
-            if (rm.CoordAzimuth == CoordinateAzimuth.NORTH)
+            if (rm.CoordAzimuth == CoordinateAzimuth.North)
                 dirAng = dirAng.Normalization();
             else
-                dirAng = Angle.Normalization(dirAng + Angle.PI);
+                dirAng = Angle.Normalization(dirAng + Math.PI);
 
             // The point is offset from the station by HD along the direction. For example, N =
             // 100, E = 200, HD = 10 at 90° gives N 100, E 210.
             Coordinate coord = new Coordinate(
-                rm.Station.InstrumentCoordinate.N + (dist * (double)Math.Cos(dirAng.Value)),
-                rm.Station.InstrumentCoordinate.E + (dist * (double)Math.Sin(dirAng.Value)),
+                rm.Station.InstrumentCoordinate.N + (dist * (double)Math.Cos((double)dirAng)),
+                rm.Station.InstrumentCoordinate.E + (dist * (double)Math.Sin((double)dirAng)),
                 rm.Station.InstrumentCoordinate.Z + dElev);
             rm.stakeoutCoordinateField = coord;
             rm.OnUIChangeRequest(UIRequestEventType.DspStakeOut);
@@ -2705,7 +2705,7 @@ namespace ObveDex.Mobile.Communications
             Array.Copy(param, 0, buf, 0, 7);
             ht = ParseDistance(buf, unitD);
             buf = new byte[12];
-            if (rm.CoordSystem == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (rm.CoordSystem == CoordinateDefinition.Survey)
             {   // XY 左手系
                 Array.Copy(param, 8, buf, 0, 12);
                 coord.N = ParseDistance(buf, unitD);
@@ -2822,7 +2822,7 @@ namespace ObveDex.Mobile.Communications
             DistanceUnit unit = ConstantData.DistanceUnit;
             Coordinate cood = new Coordinate();
             byte[] buf = new byte[12];
-            if (rm.CoordSystem == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (rm.CoordSystem == CoordinateDefinition.Survey)
             {   // XY 左手系
                 Array.Copy(param, 0, buf, 0, 12);
                 cood.N = ParseDistance(buf, unit);
@@ -2915,7 +2915,7 @@ namespace ObveDex.Mobile.Communications
         {
             // Without a measured distance the reply carries zeros, not the station point.
             Coordinate coord = new Coordinate(0, 0, 0);
-            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             if (msrData.SD.HasValue)
             {
                 TSRawData rawData = new TSRawData();
@@ -3045,7 +3045,7 @@ namespace ObveDex.Mobile.Communications
             // 観測点座標を求める
             Coordinate coord = new Coordinate(0, 0, 0);
 
-            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             if (msrData.SD.HasValue)
             {
                 TSRawData rawData = new TSRawData();
@@ -3077,17 +3077,17 @@ namespace ObveDex.Mobile.Communications
             // -- parameter 11  Temperature and Pressure Unit
             TemperatureUnit unitT = ConstantData.TemperatureUnit;
             PressureUnit unitP = ConstantData.PressureUnit;
-            if (unitT == TemperatureUnit.CENTIGRADE)
+            if (unitT == TemperatureUnit.Celsius)
             {
                 switch (unitP)
                 {
-                    case PressureUnit.INCH_OF_MERCURY:
+                    case PressureUnit.InchHg:
                         cmd[13] = (byte)'1';
                         break;
-                    case PressureUnit.METER_OF_MERCURY_HECTOPASCAL:
+                    case PressureUnit.HechtPascal:
                         cmd[13] = (byte)'0';
                         break;
-                    default:    // case PressureUnit.METER_OF_MERCURY:
+                    default:    // case PressureUnit.MillimeterHg:
                         cmd[13] = (byte)'2';
                         break;
                 }
@@ -3096,13 +3096,13 @@ namespace ObveDex.Mobile.Communications
             {
                 switch (unitP)
                 {
-                    case PressureUnit.INCH_OF_MERCURY:
+                    case PressureUnit.InchHg:
                         cmd[13] = (byte)'4';
                         break;
-                    case PressureUnit.METER_OF_MERCURY_HECTOPASCAL:
+                    case PressureUnit.HechtPascal:
                         cmd[13] = (byte)'3';
                         break;
-                    default:    // case PressureUnit.METER_OF_MERCURY:
+                    default:    // case PressureUnit.MillimeterHg:
                         cmd[13] = (byte)'5';
                         break;
                 }
@@ -3110,46 +3110,46 @@ namespace ObveDex.Mobile.Communications
             // -- parameter 12  Distance Unit
             switch (ConstantData.DistanceUnit)
             {
-                case DistanceUnit.US_FOOT_INCH_EIGHTH:
+                case DistanceUnit.UFeet:
                     cmd[14] = (byte)'F';
                     break;
-                case DistanceUnit.FOOT_INCH_EIGHTH:
+                case DistanceUnit.IFeet:
                     cmd[14] = (byte)'N';
                     break;
-                default:    // case DistanceUnit.METER:
+                default:    // case DistanceUnit.Meter:
                     cmd[14] = (byte)'M';
                     break;
             }
             // -- parameter 13  Angle Unit
             switch (ConstantData.AngleUnit)
             {
-                case AngleUnit.CENTIGRADE:
+                case AngleUnit.Gon:
                     cmd[15] = (byte)'M';
                     break;
-                case AngleUnit.RADIAN:
+                case AngleUnit.Radian:
                     cmd[15] = (byte)'G';
                     break;
-                default:    // AngleUnit.DMSSEC:
+                default:    // AngleUnit.DMS:
                     cmd[15] = (byte)'D';
                     break;
             }
             // -- parameter 15  Vertical Angle Start Point
             switch (rm.sensorDataField.VA0Direction)
             {
-                case AngleV0Direction.HORIZON:
+                case AngleV0Direction.Horizontal:
                     cmd[16] = (byte)'H';
                     break;
-                case AngleV0Direction.ZENITH:
+                case AngleV0Direction.Zenith:
                     cmd[16] = (byte)'V';
                     break;
-                default:            // case AngleV0Direction.CHORD:
+                default:            // case AngleV0Direction.Compass:
                     cmd[16] = (byte)'C';
                     break;
             }
             // -- parameter 16  Coordinate System
-            cmd[17] = (rm.CoordSystem == CoordinateDefinition.LEFT_HAND_COORDINATE) ? (byte)'X' : (byte)'Y';
+            cmd[17] = (rm.CoordSystem == CoordinateDefinition.Survey) ? (byte)'X' : (byte)'Y';
             // -- parameter 17  Coordinate Label
-            cmd[18] = (rm.CoordLabel == CoordinateDspLabel.XY) ? (byte)'X' : (byte)'N';
+            cmd[18] = (rm.CoordLabel == CoordinateDspLabel.XYZ) ? (byte)'X' : (byte)'N';
             // -- parameter 18  Earth Curvature and Optical Refraction Correction
             cmd[19] = rm.Station.CorrectionCurvatureRefraction ? (byte)'I' : (byte)'O';
             // -- parameter 19  Selection of PCMCIA card use
@@ -3170,7 +3170,7 @@ namespace ObveDex.Mobile.Communications
         {
             MeasureStopDist();
             string cmd;
-            Distance fp;
+            double fp;
             // When a focus position is available it is sent. Otherwise B or F tells whether
             // autofocus is fitted.
             if (TSNative::TSControl.NFocusAPI.GetPosition(out fp))
@@ -3200,7 +3200,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqHAN(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSNative::TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
+            TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
             string cmd = rm.GetHAString(angData.HA, ConstantData.AngleUnit, rm.sensorDataField.CorrectionTilt);
             rm.SendCommand(senderCode, cmd, true);
             return true;
@@ -3215,7 +3215,7 @@ namespace ObveDex.Mobile.Communications
         {
             // Without a measured distance, HD is reported as zero.
             Distance dist = 0.0;
-            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             if (msrData.SD.HasValue)
             {
                 TSRawData rawData = new TSRawData();
@@ -3235,7 +3235,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqHRV(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSNative::TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
+            TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
             string cmd = rm.GetHLString(angData.HA, ConstantData.AngleUnit, rm.sensorDataField.CorrectionTilt);
             rm.SendCommand(senderCode, cmd, true);
             return true;
@@ -3327,7 +3327,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqSDS(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             string cmd = rm.GetSDString(msrData.SD, ConstantData.DistanceUnit);
             rm.SendCommand(senderCode, cmd, true);
             return true;
@@ -3428,7 +3428,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqVAN(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSNative::TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
+            TSControl.TMeasureAngleData angData = rm.GetCurrentAngleData();
             string cmd = rm.GetVAString(angData.VA, ConstantData.AngleUnit, rm.sensorDataField.CorrectionTilt);
             rm.SendCommand(senderCode, cmd, true);
             return true;
@@ -3443,7 +3443,7 @@ namespace ObveDex.Mobile.Communications
         {
             // Without a measured distance, VD is reported as zero.
             Distance dist = 0.0;
-            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             if (msrData.SD.HasValue)
             {
                 TSRawData rawData = new TSRawData();
@@ -3463,13 +3463,13 @@ namespace ObveDex.Mobile.Communications
         /// <param name="dest">リモコンの番号</param>
         private void SendPenPacketH(byte dest)
         {
-            TSNative::TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
+            TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
             // The angles are rounded in the display unit but always sent in DMS, whatever unit is
             // set.
             msrData.HA = msrData.HA.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
             msrData.VA = msrData.VA.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
-            string command = "#H " + this.ToAngleString(msrData.HA, AngleUnit.DMSSEC, 7, AngleConvertType.UNSIGNED360)
-                + this.ToAngleString(msrData.VA, AngleUnit.DMSSEC, 7, AngleConvertType.VAORIGIN);
+            string command = "#H " + this.ToAngleString(msrData.HA, AngleUnit.DMS, 7, AngleConvertType.UNSIGNED360)
+                + this.ToAngleString(msrData.VA, AngleUnit.DMS, 7, AngleConvertType.VAORIGIN);
             lock (this.lockObject)
             {
                 // Four distance slots are always sent. Missing or empty samples are sent as zero,
@@ -3481,7 +3481,7 @@ namespace ObveDex.Mobile.Communications
                         val = 0.0;
                     val = val.Round(ConstantData.DistanceUnit, ConstantData.DistanceMeasureRound);
                     // Pen distances are always in meters in 7-character fields.
-                    command += this.ToDistanceString(val, DistanceUnit.METER, 7);
+                    command += this.ToDistanceString(val, DistanceUnit.Meter, 7);
                 }
             }
             command += '&';
@@ -3523,8 +3523,8 @@ namespace ObveDex.Mobile.Communications
             if (param.Length < 1 || param[0] != (byte)'&')
                 return false;
             // #F always reports in °C and hPa, whatever the display units.
-            string cmd = "#F" + rm.GetTMPString(rm.sensorDataField.Temperature, TemperatureUnit.CENTIGRADE)
-                + rm.GetPRSString(rm.sensorDataField.Pressure, PressureUnit.METER_OF_MERCURY_HECTOPASCAL)
+            string cmd = "#F" + rm.GetTMPString(rm.sensorDataField.Temperature, TemperatureUnit.Celsius)
+                + rm.GetPRSString(rm.sensorDataField.Pressure, PressureUnit.HechtPascal)
                 + '&';
             rm.SendCommand(senderCode, cmd, false);
             return true;
@@ -3572,20 +3572,20 @@ namespace ObveDex.Mobile.Communications
                 return false;
             byte[] buf = new byte[7];
             Array.Copy(param, 0, buf, 0, 7);
-            Angle ang = ParseAngle(buf, AngleUnit.DMSSEC, 0);
+            Angle ang = ParseAngle(buf, AngleUnit.DMS, 0);
             Array.Copy(param, 7, buf, 0, 7);
-            Distance dist = ParseDistance(buf, DistanceUnit.METER);
+            Distance dist = ParseDistance(buf, DistanceUnit.Meter);
             Array.Copy(param, 14, buf, 0, 7);
-            Distance ht = ParseDistance(buf, DistanceUnit.METER);
+            Distance ht = ParseDistance(buf, DistanceUnit.Meter);
             if (!ang.HasValue || !dist.HasValue || !ht.HasValue)
                 return false;
-            if (rm.CoordAzimuth == CoordinateAzimuth.NORTH)
+            if (rm.CoordAzimuth == CoordinateAzimuth.North)
                 ang = ang.Normalization();
             else
-                ang = Angle.Normalization(ang + Angle.PI);
+                ang = Angle.Normalization(ang + Math.PI);
             rm.stakeoutCoordinateField = new Coordinate(
-                rm.Station.InstrumentCoordinate.N + (dist * (double)Math.Cos(ang.Value)),
-                rm.Station.InstrumentCoordinate.E + (dist * (double)Math.Sin(ang.Value)),
+                rm.Station.InstrumentCoordinate.N + (dist * (double)Math.Cos((double)ang)),
+                rm.Station.InstrumentCoordinate.E + (dist * (double)Math.Sin((double)ang)),
                 rm.Station.InstrumentCoordinate.Z + ht);
             rm.OnUIChangeRequest(UIRequestEventType.DspStakeOut);
             return true;
@@ -3602,7 +3602,7 @@ namespace ObveDex.Mobile.Communications
             if (param.Length < 1 || param[0] != (byte)'&')
                 return false;
 
-            TSNative::TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
+            TSControl.TMeasureDistData msrData = rm.GetCurrentMsrData();
             // Nothing is sent until a distance has been measured, and the handler still reports
             // success.
             if (!msrData.SD.HasValue)
@@ -3622,10 +3622,10 @@ namespace ObveDex.Mobile.Communications
             // The order is right/left, in/out, up/down and direction, each 7 characters, in meters
             // and DMS.
             string cmd = "#K"
-                + rm.ToDistanceString(deltaRL, DistanceUnit.METER, 7)
-                + rm.ToDistanceString(deltaIO, DistanceUnit.METER, 7)
-                + rm.ToDistanceString(deltaUD, DistanceUnit.METER, 7)
-                + rm.ToAngleString(deltaHA, AngleUnit.DMSSEC, 7, AngleConvertType.UNSIGNED360)
+                + rm.ToDistanceString(deltaRL, DistanceUnit.Meter, 7)
+                + rm.ToDistanceString(deltaIO, DistanceUnit.Meter, 7)
+                + rm.ToDistanceString(deltaUD, DistanceUnit.Meter, 7)
+                + rm.ToAngleString(deltaHA, AngleUnit.DMS, 7, AngleConvertType.UNSIGNED360)
                 + '&';
             rm.SendCommand(senderCode, cmd, false);
             return true;
@@ -4024,7 +4024,7 @@ namespace ObveDex.Mobile.Communications
         private readonly object lockObject = new object();
 
         /// <summary>座標の表示ラベル（XY/NE）</summary>
-        private CoordinateDspLabel coordLabelField = CoordinateDspLabel.XY;
+        private CoordinateDspLabel coordLabelField = CoordinateDspLabel.XYZ;
 
         /// <summary>制御コードの定義です。</summary>
         private static class RcvConst

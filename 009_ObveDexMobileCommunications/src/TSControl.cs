@@ -623,10 +623,7 @@ namespace ObveDex.Mobile.Communications
             {
                 Native.TMeasureAngleData native;
                 Native.RemoteCommWrap.GetAngleData(out native);
-                TMeasureAngleData data = new TMeasureAngleData();
-                data.HA = native.HA;
-                data.VA = native.VA;
-                return data;
+                return ToMeasureAngleData(native);
             }
         }
 
@@ -665,12 +662,7 @@ namespace ObveDex.Mobile.Communications
         {
             get
             {
-                Native.TMeasureDistData native = sensorData.CurrentMsrData;
-                TMeasureDistData data = new TMeasureDistData();
-                data.HA = native.HA;
-                data.VA = native.VA;
-                data.SD = native.SD;
-                return data;
+                return ToMeasureDistData(sensorData.CurrentMsrData);
             }
         }
 
@@ -1006,6 +998,23 @@ namespace ObveDex.Mobile.Communications
         #endregion
 
         #region Native values
+
+        internal static TMeasureAngleData ToMeasureAngleData(Native.TMeasureAngleData native)
+        {
+            TMeasureAngleData data = new TMeasureAngleData();
+            data.HA = native.HA;
+            data.VA = native.VA;
+            return data;
+        }
+
+        internal static TMeasureDistData ToMeasureDistData(Native.TMeasureDistData native)
+        {
+            TMeasureDistData data = new TMeasureDistData();
+            data.HA = native.HA;
+            data.VA = native.VA;
+            data.SD = native.SD;
+            return data;
+        }
 
         internal static Native.MsrMode ToNative(MsrMode mode)
         {
