@@ -1,6 +1,8 @@
 #region Using Directives
 
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.IO.Ports;
 using System.Reflection;
 using System.Threading;
@@ -15,6 +17,7 @@ namespace ObveDex.Mobile.Communications
     /// <item>DataReceived を自分のスレッドで発生させます（Mono の SerialPort は DataReceived を発生させないため）。</item>
     /// <item>COMn の名前をこの機械のデバイスに割り当てます。環境変数 OBVEDEX_COMn（例 OBVEDEX_COM1=/dev/pts/3）があればそのデバイス、
     /// なければ /dev/ttyS(n-1) です。"/" で始まる名前はそのまま使います。</item>
+    /// <item>モデム信号のない端末（pty など、Mono の SerialPort が開けないもの）は、ファイルとして開いて同じように使います。</item>
     /// </list>
     /// </summary>
     public class BaseSerialPort : SerialPort
@@ -34,6 +37,12 @@ namespace ObveDex.Mobile.Communications
         private Thread m_WatchThread;
 
         private volatile bool m_Watching;
+
+        /// <summary>モデム信号のない端末をファイルとして開いたもの（SerialPort で開けたときは null）</summary>
+        private FileStream m_Terminal;
+
+        /// <summary>m_Terminal から読んだ受信データ</summary>
+        private readonly Queue<byte> m_Received = new Queue<byte>();
 
         #endregion
 
@@ -113,10 +122,19 @@ namespace ObveDex.Mobile.Communications
         /// </summary>
         public new void Open()
         {
-            base.Open();
+            try
+            {
+                base.Open();
+            }
+            catch (IOException)
+            {
+                // A terminal without modem signals (a pty) refuses the DTR/RTS ioctl of Mono's
+                // SerialPort; it is opened as a file. A missing device throws here as well.
+                m_Terminal = new FileStream(base.PortName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            }
 
             m_Watching = true;
-            m_WatchThread = new Thread(Watch);
+            m_WatchThread = new Thread((m_Terminal != null) ? new ThreadStart(ReadTerminal) : new ThreadStart(Watch));
             m_WatchThread.IsBackground = true;
             m_WatchThread.Name = "BaseSerialPort " + m_PortName;
             m_WatchThread.Start();
@@ -127,8 +145,114 @@ namespace ObveDex.Mobile.Communications
         /// </summary>
         public new void Close()
         {
+            if (m_Terminal != null)
+            {
+                // The reader thread may be blocked in Read; it ends when the stream is closed or
+                // the other side goes away, so it is not waited for.
+                m_Watching = false;
+                m_WatchThread = null;
+                m_Terminal.Close();
+                m_Terminal = null;
+                lock (m_Received)
+                {
+                    m_Received.Clear();
+                }
+                return;
+            }
             StopWatch();
             base.Close();
+        }
+
+        /// <summary>ポートが開いているかを取得します。</summary>
+        public new bool IsOpen
+        {
+            get { return (m_Terminal != null) || base.IsOpen; }
+        }
+
+        /// <summary>受信バッファのバイト数を取得します。</summary>
+        public new int BytesToRead
+        {
+            get
+            {
+                if (m_Terminal == null)
+                {
+                    return base.BytesToRead;
+                }
+                lock (m_Received)
+                {
+                    return m_Received.Count;
+                }
+            }
+        }
+
+        /// <summary>受信バッファから1バイト読みます。ReadTimeout まで待ち、来なければ TimeoutException です。</summary>
+        public new int ReadByte()
+        {
+            if (m_Terminal == null)
+            {
+                return base.ReadByte();
+            }
+            lock (m_Received)
+            {
+                while (m_Received.Count == 0)
+                {
+                    if (!Monitor.Wait(m_Received, ReadTimeout))
+                    {
+                        throw new TimeoutException();
+                    }
+                }
+                return m_Received.Dequeue();
+            }
+        }
+
+        /// <summary>受信バッファを捨てます。</summary>
+        public new void DiscardInBuffer()
+        {
+            if (m_Terminal == null)
+            {
+                base.DiscardInBuffer();
+                return;
+            }
+            lock (m_Received)
+            {
+                m_Received.Clear();
+            }
+        }
+
+        /// <summary>文字列を Encoding で送信します。</summary>
+        public new void Write(string text)
+        {
+            if (m_Terminal == null)
+            {
+                base.Write(text);
+                return;
+            }
+            byte[] bytes = Encoding.GetBytes(text);
+            Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>文字を Encoding で送信します。</summary>
+        public new void Write(char[] buffer, int offset, int count)
+        {
+            if (m_Terminal == null)
+            {
+                base.Write(buffer, offset, count);
+                return;
+            }
+            byte[] bytes = Encoding.GetBytes(buffer, offset, count);
+            Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>バイト列を送信します。</summary>
+        public new void Write(byte[] buffer, int offset, int count)
+        {
+            if (m_Terminal == null)
+            {
+                base.Write(buffer, offset, count);
+                return;
+            }
+            m_Terminal.Write(buffer, offset, count);
+            m_Terminal.Flush();
         }
 
         /// <summary>
@@ -145,8 +269,49 @@ namespace ObveDex.Mobile.Communications
 
         protected override void Dispose(bool disposing)
         {
+            if (m_Terminal != null)
+            {
+                Close();
+            }
             StopWatch();
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// ファイルとして開いた端末の受信。読めたデータを受信バッファに入れて DataReceived を発生させます。
+        /// </summary>
+        private void ReadTerminal()
+        {
+            FileStream terminal = m_Terminal;
+            byte[] buffer = new byte[256];
+            while (m_Watching)
+            {
+                int count;
+                try
+                {
+                    count = terminal.Read(buffer, 0, buffer.Length);
+                }
+                catch (Exception)
+                {
+                    break;
+                }
+                if (count <= 0)
+                {
+                    break;
+                }
+                lock (m_Received)
+                {
+                    for (int i = 0; i < count; i++)
+                    {
+                        m_Received.Enqueue(buffer[i]);
+                    }
+                    Monitor.PulseAll(m_Received);
+                }
+                if (m_Watching && m_DataReceived != null)
+                {
+                    m_DataReceived(this, (SerialDataReceivedEventArgs)dataReceivedArgsConstructor.Invoke(new object[] { SerialData.Chars }));
+                }
+            }
         }
 
         private void StopWatch()
