@@ -2067,15 +2067,15 @@ namespace ObveDex.Mobile.App
 			// gives 1/1. Any other value keeps 0/0.
 			switch( tsControl.CorrectionTilt )
 			{
-				case TSControl.CorrectionTiltValue.TiltOFF:	//[CorrectionTilt=0: Tilt Off]
+				case TSControl.CorrectionTiltValue.OFF:	//[CorrectionTilt=0: Tilt Off]
 					zeroSetFlag = 0;
 					zeroResetFlag = 0;
 					break;
-				case TSControl.CorrectionTiltValue.Tilt_Reset:	//[CorrectionTilt=1: Tilt Re-set]
+				case TSControl.CorrectionTiltValue.TCR_SINGLE:	//[CorrectionTilt=1: Tilt Re-set]
 					zeroSetFlag = 1;
 					zeroResetFlag = 0;
 					break;
-				case TSControl.CorrectionTiltValue.Tilt_Always:	//[CorrectionTilt=2: Tilt Always]
+				case TSControl.CorrectionTiltValue.TCR_DUAL:	//[CorrectionTilt=2: Tilt Always]
 					zeroSetFlag = 1;
 					zeroResetFlag = 1;
 					break;

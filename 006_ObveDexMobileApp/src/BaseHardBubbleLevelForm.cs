@@ -77,7 +77,7 @@ namespace ObveDex.Mobile.App
                 m_TiltSensorType = tsControl.InstInformation.TiltSensor;
 
                 // 測定器が非対応の場合
-                if (m_TiltSensorType == TSControl.TiltSensorType.X)
+                if (m_TiltSensorType == TSControl.TiltSensorType.Axis1)
                 {
                     // The two-axis choice is only available on dual-sensor instruments.
                     radioButton_2.Enabled = false; // 「1軸」を選択不可
@@ -122,7 +122,7 @@ namespace ObveDex.Mobile.App
                 break;
             case 2:
                 // Same one-axis fallback as in GetHartStatus; both places must stay in step.
-                if (m_TiltSensorType == TSControl.TiltSensorType.X)
+                if (m_TiltSensorType == TSControl.TiltSensorType.Axis1)
                 {
                     radioButton_1.Checked = true; // 対応していない場合は強制的に１軸がチェックされるので同期をとる
                 }
@@ -263,13 +263,13 @@ namespace ObveDex.Mobile.App
             switch (m_Prm.CorrectionTilt)
             {
             case 0:
-                tsControl.CorrectionTilt = TSControl.CorrectionTiltValue.None;
+                tsControl.CorrectionTilt = TSControl.CorrectionTiltValue.OFF;
                 break;
             case 1:
-                tsControl.CorrectionTilt = TSControl.CorrectionTiltValue.Single;
+                tsControl.CorrectionTilt = TSControl.CorrectionTiltValue.TCR_SINGLE;
                 break;
             case 2:
-                tsControl.CorrectionTilt = TSControl.CorrectionTiltValue.Dual;
+                tsControl.CorrectionTilt = TSControl.CorrectionTiltValue.TCR_DUAL;
                 break;
             default:
                 break;
@@ -481,7 +481,7 @@ namespace ObveDex.Mobile.App
             // A two-axis setting on a one-axis instrument is shown as one axis, because the
             // two-axis button is disabled.
             case 2:
-                if (m_TiltSensorType == TSControl.TiltSensorType.X)
+                if (m_TiltSensorType == TSControl.TiltSensorType.Axis1)
                 {
                     radioButton_1.Checked = true; // 対応していない場合は強制的に１軸がチェックされるので同期をとる
                 }
@@ -923,7 +923,7 @@ namespace ObveDex.Mobile.App
                     radioButton_2.Checked = true;
                 }
             }
-            else if (m_TiltSensorType == TSControl.TiltSensorType.X) // 測定器が対応1軸のみの場合
+            else if (m_TiltSensorType == TSControl.TiltSensorType.Axis1) // 測定器が対応1軸のみの場合
             {
                 if (radioButton_1.Checked)
                 {
@@ -962,7 +962,7 @@ namespace ObveDex.Mobile.App
                     radioButton_1.Checked = true;
                 }
             }
-            else if (m_TiltSensorType == TSControl.TiltSensorType.X) // 測定器が対応1軸のみの場合
+            else if (m_TiltSensorType == TSControl.TiltSensorType.Axis1) // 測定器が対応1軸のみの場合
             {
                 if (radioButton_1.Checked)
                 {

@@ -42,7 +42,7 @@ namespace ObveDex.Mobile.App
             tsControl_LaserPointerChanged(this, EventArgs.Empty);
             // This first update runs the tilt path the same way a real Tilt event would, so the
             // icon is drawn before any instrument event arrives.
-            CorrConditionEventArgs arg = new CorrConditionEventArgs(CorrConditionEventType.Tilt);
+            CorrConditionEventArgs arg = new CorrConditionEventArgs(CorrConditionEventType.CorrectionTiltChanged);
             tsControl_CorrConditionChanged(this, arg);
         }
 
@@ -295,7 +295,7 @@ namespace ObveDex.Mobile.App
         private void ChangedCorrCondition()
         {
             // Only the Tilt flag is handled here. Other correction condition types are ignored.
-            if ((m_E.EventType & CorrConditionEventType.Tilt) != 0)
+            if ((m_E.EventType & CorrConditionEventType.CorrectionTiltChanged) != 0)
             {
                 OnTiltStatusIconChanged();
                 RefleshStatusBar();
@@ -311,7 +311,7 @@ namespace ObveDex.Mobile.App
                 // The status must be set before the redraw, because OnTiltStatusIconChanged reads
                 // it to choose between the moving and stable icons.
                 m_TiltStatus = TSControl.AngleStatus.Moving;
-                CorrConditionEventArgs arg = new CorrConditionEventArgs(CorrConditionEventType.Tilt);
+                CorrConditionEventArgs arg = new CorrConditionEventArgs(CorrConditionEventType.CorrectionTiltChanged);
                 tsControl_CorrConditionChanged(this, arg);
             }
 			catch (Exception ex)
@@ -326,7 +326,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 m_TiltStatus = TSControl.AngleStatus.Stable;
-                CorrConditionEventArgs arg = new CorrConditionEventArgs(CorrConditionEventType.Tilt);
+                CorrConditionEventArgs arg = new CorrConditionEventArgs(CorrConditionEventType.CorrectionTiltChanged);
                 tsControl_CorrConditionChanged(this, arg);
             }
 			catch (Exception ex)
@@ -521,8 +521,8 @@ namespace ObveDex.Mobile.App
 
             switch (tsControl.BatteryInfo.Type)
             {
-                case TSControl.CurrentUsed.Rifht:
-                case TSControl.CurrentUsed.Left:
+                case TSControl.CurrentUsed.BATTERY_RIGHT:
+                case TSControl.CurrentUsed.BATTERY_LEFT:
                     pictureBox_BattLeft.Visible = true;
                     pictureBox_BattRight.Visible = true;
                     pictureBox_BattEx.Visible = false;
@@ -534,7 +534,7 @@ namespace ObveDex.Mobile.App
                     PbxDrawIcon(pictureBox_BattLeft);
                     PbxDrawIcon(pictureBox_BattRight);
                     break;
-                case TSControl.CurrentUsed.Ext:
+                case TSControl.CurrentUsed.EXT:
                     pictureBox_BattLeft.Visible = false;
                     pictureBox_BattRight.Visible = false;
                     pictureBox_BattEx.Visible = true;
@@ -553,7 +553,7 @@ namespace ObveDex.Mobile.App
         {
             switch (tsControl.LaserPointer)
             {
-                case TSControl.HardwareSwitch.Off:
+                case TSControl.HardwareSwitch.OFF:
                     // With the switch off, an icon is shown only if the instrument reports that it
                     // has a laser pointer. Otherwise the slot is left blank.
                     if (tsControl.InstInformation.LaserPointer)
@@ -567,7 +567,7 @@ namespace ObveDex.Mobile.App
                         PbxDrawFill(pictureBox_LaserPointer);
                     }
                     break;
-                case TSControl.HardwareSwitch.On:
+                case TSControl.HardwareSwitch.ON:
                     pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LaserLightOn);
                     PbxDrawIcon(pictureBox_LaserPointer);
                     break;
@@ -580,14 +580,14 @@ namespace ObveDex.Mobile.App
             {
                 // A CorrectionTilt value not listed here keeps the previous icon, which is then
                 // drawn again.
-                case TSControl.CorrectionTiltValue.Off:
+                case TSControl.CorrectionTiltValue.OFF:
                     pictureBox_Tilt.Icon = AppResources.LoadIcon(IconType.TiltOff);
                     break;
-                case TSControl.CorrectionTiltValue.X:
-                case TSControl.CorrectionTiltValue.XY:
+                case TSControl.CorrectionTiltValue.TCR_SINGLE:
+                case TSControl.CorrectionTiltValue.TCR_DUAL:
                     if (m_TiltStatus == TSControl.AngleStatus.Stable)
                     {
-                        if (tsControl.CorrectionTilt == TSControl.CorrectionTiltValue.XY)
+                        if (tsControl.CorrectionTilt == TSControl.CorrectionTiltValue.TCR_DUAL)
                         {
                             pictureBox_Tilt.Icon = AppResources.LoadIcon(IconType.TiltOnStable);
                         }

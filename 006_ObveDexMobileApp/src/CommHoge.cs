@@ -32,7 +32,7 @@ namespace ObveDex.Mobile.App
         public static void SetPPM(ObveDex.Mobile.Communications.TSControl tsControl, TSRawData tsRawData)
         {
             //PPM補正ありの場合は、PPM値を取得して設定
-            if (tsControl.CorrectionMeteorological == ObveDex.Mobile.Communications.TSControl.CorrectionValue.Mode1)
+            if (tsControl.CorrectionMeteorological == ObveDex.Mobile.Common.CorrectionValue.Correction)
             {
                 // A PPM value is only stored when meteorological correction is Mode1. Every other
                 // mode stores 0.

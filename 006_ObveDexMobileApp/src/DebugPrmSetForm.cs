@@ -1,6 +1,6 @@
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.Communications.TSControl;
+using static ObveDex.Mobile.Communications.TSControl;
 using ObveDex.Mobile.UIParts;
 using System;
 

@@ -86,12 +86,12 @@ namespace ObveDex.Mobile.App {
             // keeps whatever was drawn before.
             if (tsControl.InstInformation.ReticleLight) {
                 switch (tsControl.Reticle) {
-                    case TSControl.ReticleSwitch.Off:
+                    case TSControl.ReticleSwitch.OFF:
                         this.pictureBox_Reticle.Icon = AppResources.LoadIcon(IconType.ReticleOff);
                         break;
-                    case TSControl.ReticleSwitch.Low:
-                    case TSControl.ReticleSwitch.Mid:
-                    case TSControl.ReticleSwitch.High:
+                    case TSControl.ReticleSwitch.DEEP:
+                    case TSControl.ReticleSwitch.WEAK:
+                    case TSControl.ReticleSwitch.STRONG:
                         this.pictureBox_Reticle.Icon = AppResources.LoadIcon(IconType.ReticleOn);
                         break;
                 }
@@ -119,7 +119,7 @@ namespace ObveDex.Mobile.App {
         /// </summary>
         private void ChangedLumiguide() {
             switch (tsControl.Lumiguide) {
-                case TSControl.LumiguideSwitch.Off:
+                case TSControl.LumiguideSwitch.OFF:
                     if (tsControl.InstInformation.LumiGuide) {
                         this.pictureBox_Lumiguide.Icon = AppResources.LoadIcon(IconType.LumigudeOff);
                         this.PbxDrawIcon(this.pictureBox_Lumiguide);
@@ -327,10 +327,9 @@ namespace ObveDex.Mobile.App {
         private void tsControl_MsrDistChanged(object sender, MsrDistEventArgs e) {
             try {
                 switch (e.EventType) {
-                    case MsrDistEventType.Abort:
-                    case MsrDistEventType.Cancelled:
-                    case MsrDistEventType.Tracking:
-                    case MsrDistEventType.Warned:
+                    case MsrDistEventType.ResetMsr:
+                    case MsrDistEventType.StopMsr:
+                    case MsrDistEventType.StartTrackingMsr:
                         // 測距終了・角度キャンセル
                         if (tsControl.TargetType == TSControl.MsrTarget.Prism) {
                             _compareHA = Angle.DataEmpty;
@@ -340,14 +339,17 @@ namespace ObveDex.Mobile.App {
                         }
                         break;
 
-                    case MsrDistEventType.Clear:
+                    case MsrDistEventType.GetDistData:
                         // This runs only for prism targets when AverageCount is zero.
                         if (tsControl.TargetType == TSControl.MsrTarget.Prism && tsControl.AverageCount == 0) {
                             LoadInvoke(new funcDelegate(ChangeMSRSlopeDistance));
+                            tsControl.AngleUpdateEnabled = true;
+                            _compareHA = tsControl.MeasureDistData.HA;
+                            _compareVA = tsControl.MeasureDistData.VA;
                         }
                         break;
 
-                    case MsrDistEventType.Normal:
+                    case MsrDistEventType.GetAveDist:
                         // 測距完了で薬莢を変更する
                         if (tsControl.TargetType == TSControl.MsrTarget.Prism) {
                             LoadInvoke(new funcDelegate(ChangeMSRSlopeDistance));
@@ -360,15 +362,7 @@ namespace ObveDex.Mobile.App {
                         }
                         break;
 
-                    case MsrDistEventType.Chageover:
-                        if (tsControl.TargetType == TSControl.MsrTarget.Prism && tsControl.AverageCount == 0) {
-                            tsControl.AngleUpdateEnabled = true;
-                            _compareHA = tsControl.MeasureDistData.HA;
-                            _compareVA = tsControl.MeasureDistData.VA;
-                        }
-                        break;
-
-                    case MsrDistEventType.Warning:
+                    case MsrDistEventType.GetSignalData:
                         // 信号強度警報
                         LoadInvoke(new funcDelegate(this.ChangedSignal));
                         break;
@@ -434,11 +428,11 @@ namespace ObveDex.Mobile.App {
         /// </summary>
         private Icon GetReticleIconType() {
             switch (this.tsControl.Reticle) {
-                case TSControl.ReticleSwitch.Off:
+                case TSControl.ReticleSwitch.OFF:
                     return AppResources.LoadIcon(IconType.ReticleOff);
-                case TSControl.ReticleSwitch.Low:
-                case TSControl.ReticleSwitch.Mid:
-                case TSControl.ReticleSwitch.High:
+                case TSControl.ReticleSwitch.DEEP:
+                case TSControl.ReticleSwitch.WEAK:
+                case TSControl.ReticleSwitch.STRONG:
                     return AppResources.LoadIcon(IconType.ReticleOn);
             }
             return AppResources.LoadIcon(IconType.ReticleOff);

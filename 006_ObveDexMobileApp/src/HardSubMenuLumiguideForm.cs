@@ -117,7 +117,7 @@ namespace ObveDex.Mobile.App
 		{
 			switch (tsControl.Lumiguide)
 			{
-				case TSControl.LumiguideSwitch.ON:
+				case TSControl.LumiguideSwitch.ON_NORMAL:
                     button_Third.Text = Properties.Resources.HardSubMenu_ON;
 					break;
 				case TSControl.LumiguideSwitch.OFF:
@@ -188,7 +188,7 @@ namespace ObveDex.Mobile.App
             {
                 switch (tsControl.Lumiguide)
                 {
-                    case TSControl.LumiguideSwitch.ON:
+                    case TSControl.LumiguideSwitch.ON_NORMAL:
                         tsControl.Lumiguide = TSControl.LumiguideSwitch.OFF;
                         // The status bar timer is enabled when the light is turned off and
                         // disabled while it is on.
@@ -198,7 +198,7 @@ namespace ObveDex.Mobile.App
                     // Any state other than ON is treated as off, so the click always turns the
                     // light on.
                     default:
-                        tsControl.Lumiguide = TSControl.LumiguideSwitch.ON;
+                        tsControl.Lumiguide = TSControl.LumiguideSwitch.ON_NORMAL;
                         m_HardStatusBarForm.Timer.Enabled = false;
                         break;
                 }

@@ -8,7 +8,7 @@ namespace ObveDex.Mobile.DataExchange
     using System.Windows.Forms;
     using ObveDex.Mobile.Common;
     using ObveDex.Mobile.Communications;
-    using ObveDex.Mobile.Communications.TSControl;
+    using static ObveDex.Mobile.Communications.TSControl;
 
     /// <include file='XML/DataExchangeParam.xml' path='Member[@name="DataExchangeParam"]/Class/Summary[@name="DataExchangeParam"]/*'/>
     public class DataExchangeParam

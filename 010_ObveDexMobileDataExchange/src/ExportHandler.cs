@@ -1,4 +1,4 @@
-using ObveDex.Mobile.Communications.TSControl;
+using static ObveDex.Mobile.Communications.TSControl;
 using ObveDex.Mobile.DataExchange.Properties;
 using System;
 using System.IO;

@@ -729,13 +729,13 @@ namespace ObveDex.Mobile.App
             // Off on an instrument without a laser pointer, the icon is cleared.
             switch (tsControl.LaserPointer)
             {
-                case TSControl.HardwareSwitch.Off:
+                case TSControl.HardwareSwitch.OFF:
                     if (this.tsControl.InstInformation.LaserPointer)
                         this.pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LasON);
                     else
                         this.pictureBox_LaserPointer.Icon = null;
                     break;
-                case TSControl.HardwareSwitch.On:
+                case TSControl.HardwareSwitch.ON:
                     this.pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LasOFF);
                     break;
             }
@@ -841,8 +841,8 @@ namespace ObveDex.Mobile.App
             // For any other CurrentUsed value the icons are left as they were.
             switch (tsControl.BatteryInfo.Type)
             {
-                case TSControl.CurrentUsed.SB1BB2:
-                case TSControl.CurrentUsed.SB5:
+                case TSControl.CurrentUsed.BATTERY_LEFT:
+                case TSControl.CurrentUsed.BATTERY_RIGHT:
                     this.pictureBox_BattLeft.Visible = true;
                     this.pictureBox_BattRight.Visible = true;
                     this.pictureBox_BattEx.Visible = false;
@@ -888,12 +888,12 @@ namespace ObveDex.Mobile.App
                 // A state other than On or Off is left untouched.
                 switch (tsControl.LaserPointer)
                 {
-                    case TSControl.HardwareSwitch.Off:
-                        tsControl.LaserPointer = TSControl.HardwareSwitch.On;
+                    case TSControl.HardwareSwitch.OFF:
+                        tsControl.LaserPointer = TSControl.HardwareSwitch.ON;
                         break;
 
-                    case TSControl.HardwareSwitch.On:
-                        tsControl.LaserPointer = TSControl.HardwareSwitch.Off;
+                    case TSControl.HardwareSwitch.ON:
+                        tsControl.LaserPointer = TSControl.HardwareSwitch.OFF;
                         break;
                 }
             }

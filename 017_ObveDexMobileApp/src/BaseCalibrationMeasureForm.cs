@@ -239,7 +239,7 @@ namespace ObveDex.Mobile.App
     {
       get
       {
-        if (TSControl.GetAngleFace() == TSControl.AngleFace.LEFT)
+        if (TSControl.GetAngleFace() == TSControl.AngleFace.Face1)
         {
           return true;
         }
@@ -608,7 +608,7 @@ namespace ObveDex.Mobile.App
     internal void CheckAngleReDraw()
     {
       // Warnings are not re-evaluated while a distance measurement is running.
-      if(tsControl.MeasureDistStatus.Measuring != TSControl.MeasuringType.Distance)
+      if(tsControl.MeasureDistStatus.Measuring != TSControl.MeasuringType.Measuring)
       {
         CheckRealTimeMessage();
       }
@@ -1084,7 +1084,7 @@ namespace ObveDex.Mobile.App
     /// </summary>
     private void InitTitle_ACV()
     {
-      if (TiltType == TSControl.TiltSensorType.ALLINONE)
+      if (TiltType == TSControl.TiltSensorType.Dual)
       {
         MsrTitleStr titleR = new MsrTitleStr();
         titleR.TitleX = Resource.GetString(Resource.MessageIndex.Title_Tilt2XR);
@@ -1186,7 +1186,7 @@ namespace ObveDex.Mobile.App
       switch (CalibrationWay)
       {
         case CalibrationType.ACV:
-          if (this.TiltType == TSControl.TiltSensorType.ALLINONE)
+          if (this.TiltType == TSControl.TiltSensorType.Dual)
           {
             this.label_DataX.Text = GetTiltString(TiltData.X, ConstTilteRange);
             this.label_DataY.Text = GetTiltString(TiltData.Y, ConstTilteRange);

@@ -301,7 +301,7 @@ namespace ObveDex.Mobile.App
         {
             m_MsrTitleStrs.Clear();
 
-            if (this.TiltType == ObveDex.Mobile.Communications.TSControl.TiltSensorType.XYSensor)
+            if (this.TiltType == ObveDex.Mobile.Communications.TSControl.TiltSensorType.Dual)
             {
                 ObveDex.Mobile.App.BaseCalibrationForm.MsrTitleStr titleStr1
            = new ObveDex.Mobile.App.BaseCalibrationForm.MsrTitleStr();
@@ -403,7 +403,7 @@ namespace ObveDex.Mobile.App
 
         private void SetMeasureData()
         {
-            if (TiltType == ObveDex.Mobile.Communications.TSControl.TiltSensorType.XYSensor)
+            if (TiltType == ObveDex.Mobile.Communications.TSControl.TiltSensorType.Dual)
             {
                 this.label_DataX.Text = GetTiltString(ResultsData.TiltX, 180);
                 this.label_DataY.Text = GetTiltString(ResultsData.TiltY, 180);

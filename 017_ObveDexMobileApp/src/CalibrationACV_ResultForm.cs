@@ -1,8 +1,9 @@
+extern alias TSNative;
+
 using System;
 using System.Text;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Communications.TSControl;
 using System.Drawing;
 using ObveDex.Mobile.Common;
 
@@ -95,10 +96,10 @@ namespace ObveDex.Mobile.App
                 // allowed only while the results are within range.
                 switch (TiltType)
                 {
-                    case TiltSensorType.ATC:
+                    case ObveDex.Mobile.Communications.TSControl.TiltSensorType.Axis1:
                         SetButtonXEnabled(false);
                         break;
-                    case TiltSensorType.VAR:
+                    case ObveDex.Mobile.Communications.TSControl.TiltSensorType.Dual:
                         SetButtonXEnabled(CheckButtonXEnabled(ResultsData));
                         break;
                 }
@@ -169,7 +170,7 @@ namespace ObveDex.Mobile.App
                 {
                     if (m_domestic )
                     {
-                        if (tsControl.CorrectionAxis == CorrectionValue.Correct3Axis)
+                        if (tsControl.CorrectionAxis == CorrectionValue.Correction)
                         { return false; }
                     }
                     else
@@ -371,19 +372,19 @@ namespace ObveDex.Mobile.App
             if (JudgeOfRange(Data.ResultData_ACV.ACV, 180.0f))
             {
                 Data.OffsetDataUser.VAOffset -= AngleToSec(Data.ResultData_ACV.ACV) * 16;
-                NCnfAPI.SetParameter(ParameterNo.TS_VA_HZP_X, BitConverter.GetBytes(Data.OffsetDataUser.VAOffset));
+                TSNative::TSControl.NCnfAPI.SetParameter(TSNative::TSControl.ParameterNo.TS_VA_HZP_X, BitConverter.GetBytes(Data.OffsetDataUser.VAOffset));
             }
 
             if (JudgeOfRange(Data.ResultData_ACV.TiltX, 180.0f))
             {
                 Data.OffsetDataUser.TiltXOffset += AngleToSec(Data.ResultData_ACV.TiltX) * 16;
-                NCnfAPI.SetParameter(ParameterNo.TS_TILT_X_HZP, BitConverter.GetBytes(Data.OffsetDataUser.TiltXOffset));
+                TSNative::TSControl.NCnfAPI.SetParameter(TSNative::TSControl.ParameterNo.TS_TILT_X_HZP, BitConverter.GetBytes(Data.OffsetDataUser.TiltXOffset));
             }
 
             if (JudgeOfRange(Data.ResultData_ACV.TiltY, 180.0f))
             {
                 Data.OffsetDataUser.TiltYOffset += AngleToSec(Data.ResultData_ACV.TiltY) * 16;
-                NCnfAPI.SetParameter(ParameterNo.TS_TILT_Y_HZP, BitConverter.GetBytes(Data.OffsetDataUser.TiltYOffset));
+                TSNative::TSControl.NCnfAPI.SetParameter(TSNative::TSControl.ParameterNo.TS_TILT_Y_HZP, BitConverter.GetBytes(Data.OffsetDataUser.TiltYOffset));
             }
         }
         #endregion

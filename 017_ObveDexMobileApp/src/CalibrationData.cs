@@ -1,4 +1,4 @@
-using ObveDex.Mobile.Communications.TSControl;
+using static ObveDex.Mobile.Communications.TSControl;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 

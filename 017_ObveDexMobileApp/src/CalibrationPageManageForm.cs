@@ -1,7 +1,8 @@
+extern alias TSNative;
+
 using System;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.Communications.TSControl;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 using System.ComponentModel;
@@ -85,19 +86,19 @@ namespace ObveDex.Mobile.App
             // One 4-byte buffer is reused for every read; each value is converted before the next
             // GetParameter overwrites the buffer.
             byte[] data = new byte[4];
-            NCnfAPI.GetParameter(ParameterNo.VAOffset, data);
+            TSNative::TSControl.NCnfAPI.GetParameter(TSNative::TSControl.ParameterNo.VAOffset, data);
             m_Data.OffsetDataUser.VAOffset = BitConverter.ToInt32(data, 0);
 
-            NCnfAPI.GetParameter(ParameterNo.HAOffset, data);
+            TSNative::TSControl.NCnfAPI.GetParameter(TSNative::TSControl.ParameterNo.HAOffset, data);
             m_Data.OffsetDataUser.HAOffset = BitConverter.ToInt32(data, 0);
 
-            NCnfAPI.GetParameter(ParameterNo.TiltXOffset, data);
+            TSNative::TSControl.NCnfAPI.GetParameter(TSNative::TSControl.ParameterNo.TiltXOffset, data);
             m_Data.OffsetDataUser.TiltXOffset = BitConverter.ToInt32(data, 0);
 
-            NCnfAPI.GetParameter(ParameterNo.TiltYOffset, data);
+            TSNative::TSControl.NCnfAPI.GetParameter(TSNative::TSControl.ParameterNo.TiltYOffset, data);
             m_Data.OffsetDataUser.TiltYOffset = BitConverter.ToInt32(data, 0);
 
-            NCnfAPI.GetParameter(ParameterNo.TangentialOffset, data);
+            TSNative::TSControl.NCnfAPI.GetParameter(TSNative::TSControl.ParameterNo.TangentialOffset, data);
             m_Data.OffsetDataUser.TangentialOffset = BitConverter.ToInt32(data, 0);
          }
 

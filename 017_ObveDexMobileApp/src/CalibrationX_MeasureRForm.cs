@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Communications.TSControl;
+using static ObveDex.Mobile.Communications.TSControl;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

@@ -1,3 +1,5 @@
+extern alias TSNative;
+
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -5,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Communications.TSControl;
 
 namespace ObveDex.Mobile.App
 {
@@ -413,7 +414,7 @@ namespace ObveDex.Mobile.App
                 SetTangentialOffsetDataToTS();
 
                 //校正軸補正
-                if (tsControl.CorrectionAxis == CorrectionValue.None)
+                if (tsControl.CorrectionAxis == CorrectionValue.Off)
                 {
                     //確認画面を表示
                     DialogResult dResult = MessageBoxBothFaceForm.ShowQuestion(
@@ -424,7 +425,7 @@ namespace ObveDex.Mobile.App
                             , Resource.GetString(Resource.MessageIndex.MessageButtonNo));
                     if (dResult == DialogResult.Yes)
                     {
-                        tsControl.CorrectionAxis = CorrectionValue.X;
+                        tsControl.CorrectionAxis = CorrectionValue.Correction;
                     }
                 }
                 // CloseAll runs only if no step above threw; an exception shows a message and
@@ -449,7 +450,7 @@ namespace ObveDex.Mobile.App
                 Data.OffsetDataUser.HAOffset = (int)(AngleToSec(Data.ResultData_X.ACH) * 16);
                 // The parameter is written as the four bytes of an Int32 in platform byte order,
                 // matching BitConverter.ToInt32 when the page manager reads it back.
-                NCnfAPI.SetParameter(ParameterNo.HAOffset, System.BitConverter.GetBytes(Data.OffsetDataUser.HAOffset));
+                TSNative::TSControl.NCnfAPI.SetParameter(TSNative::TSControl.ParameterNo.HAOffset, System.BitConverter.GetBytes(Data.OffsetDataUser.HAOffset));
             }
         }
 
@@ -461,7 +462,7 @@ namespace ObveDex.Mobile.App
                 // Same scaling as the HA offset: the horizontal-axis error in seconds times 16,
                 // truncated to an int.
                 Data.OffsetDataUser.TangentialOffset = (int)(AngleToSec(Data.ResultData_X.HAx) * 16);
-                NCnfAPI.SetParameter(ParameterNo.TangentialOffset, System.BitConverter.GetBytes(Data.OffsetDataUser.TangentialOffset));
+                TSNative::TSControl.NCnfAPI.SetParameter(TSNative::TSControl.ParameterNo.TangentialOffset, System.BitConverter.GetBytes(Data.OffsetDataUser.TangentialOffset));
             }
         }
     }

@@ -353,7 +353,7 @@ namespace ObveDex.Mobile.App
                 this.WriteReg();					// 測量方法を保存
 
                 // AFPモードがPLSSの場合はフォーカスを合わせておく
-                if (this.tsControl.AFPowerSave == Communications.TSControl.AFPowerSaveMode.PLSS)
+                if (this.tsControl.AFPowerSave == Communications.TSControl.AFPowerSaveMode.AFOn)
                 {
                     // フォーカスを合わせる
                     this.tsControl.FocusToPosition(this.m_Data.Station.InstrumentCoordinate, this.m_Data.CoordBenchmark.Coordinate);

@@ -418,7 +418,7 @@ namespace ObveDex.Mobile.App
 				this.WriteReg();
 				// The telescope is driven toward the backsight only in coordinate mode, because
 				// only then is a backsight position known.
-				if (this.m_Data.StationSetupWay == StationSetupWay.Coordinate && this.tsControl.AFPowerSave == ObveDex.Mobile.Communications.TSControl.AFPowerSaveMode.ChangePost)
+				if (this.m_Data.StationSetupWay == StationSetupWay.Coordinate && this.tsControl.AFPowerSave == ObveDex.Mobile.Communications.TSControl.AFPowerSaveMode.AFOn)
 				{
 					this.tsControl.FocusToPosition(this.m_Data.CoordInst.Coordinate, this.m_Data.CoordBS.Coordinate);
 				}

@@ -31,7 +31,7 @@ namespace ObveDex.Mobile.App
         public static void SetPPM(TSControl tsControl, TSRawData tsRawData)
         {
             // =0:ppm補正なし、=1:ppm補正あり
-            if (tsControl.CorrectionMeteorological == TSControl.CorrectionValue.Carry)
+            if (tsControl.CorrectionMeteorological == CorrectionValue.Correction)
             {
                 // With meteorological correction on, the ppm comes from TSControl; otherwise it is
                 // set to exactly 0 so no earlier correction stays on the reading.

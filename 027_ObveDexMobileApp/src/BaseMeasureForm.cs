@@ -412,7 +412,7 @@ namespace ObveDex.Mobile.App
             // column ends there.
             this.MeasureLocations = CreateMeasureLocations(296);
 
-            TSControl.DataRecorder = TSControl.DataRecorderType.Remote;
+            TSControl.DataRecorder = TSControl.DataRecorderType.BellerioDR;
             _AutoFocusPrm.Read();
             m_BtnTool = new PartsMeasureControl(this.FormLocation, m_Station, panel_Bottom, 
                                                 this.ViewControl, 
@@ -740,11 +740,11 @@ namespace ObveDex.Mobile.App
                         LoadInvoke(ChangeDispNextk);
                         break;
 
-                    case UIRequestEventType.DispStakeOut:
+                    case UIRequestEventType.DspStakeOut:
                         OnRemoteDspStakeOut();
                         break;
 
-                    case UIRequestEventType.Buzzer:
+                    case UIRequestEventType.SoundBuzzer:
                         LoadInvoke(SoundBuzzer);
                         break;
                 }
@@ -774,32 +774,32 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                if ((e.EventType & CorrConditionEventType.CorrectionAxis) > 0)
+                if ((e.EventType & CorrConditionEventType.CorrectionAxisChanged) > 0)
                 {
                     LoadInvoke(ChangeCorrectionAxisChanged);
                 }
 
-                if ((e.EventType & CorrConditionEventType.CorrectionCurveRef) > 0)
+                if ((e.EventType & CorrConditionEventType.CorrectionCurveRefChanged) > 0)
                 {
                     LoadInvoke(ChangeCorrectionCurveRef);
                 }
 
-                if ((e.EventType & CorrConditionEventType.CorrectionMeteorological) > 0)
+                if ((e.EventType & CorrConditionEventType.CorrectionMeteorologicalChanged) > 0)
                 {
                     LoadInvoke(ChangeCorrectionMeteorological);
                 }
 
-                if ((e.EventType & CorrConditionEventType.CorrectionTilt) > 0)
+                if ((e.EventType & CorrConditionEventType.CorrectionTiltChanged) > 0)
                 {
                     LoadInvoke(ChangeCorrectionTilt);
                 }
 
-                if ((e.EventType & CorrConditionEventType.Pressure) > 0)
+                if ((e.EventType & CorrConditionEventType.PressureChanged) > 0)
                 {
                     LoadInvoke(ChangePressure);
                 }
 
-                if ((e.EventType & CorrConditionEventType.Temperature) > 0)
+                if ((e.EventType & CorrConditionEventType.TemperatureChanged) > 0)
                 {
                     LoadInvoke(ChangeTemperature);
                 }
@@ -817,11 +817,11 @@ namespace ObveDex.Mobile.App
             io.Read();
             switch (tsControl.CorrectionAxis)
             {
-                case TSControl.CorrectionValue.Auto:
+                case CorrectionValue.Off:
                     io.CorrectionAxis = false;
                     break;
 
-                case TSControl.CorrectionValue.Fix:
+                case CorrectionValue.Correction:
                     io.CorrectionAxis = true;
                     break;
             }
@@ -844,11 +844,11 @@ namespace ObveDex.Mobile.App
             io.Read();
             switch (tsControl.CorrectionMeteorological)
             {
-                case TSControl.CorrectionValue.Auto:
+                case CorrectionValue.Off:
                     io.CorrectionMeteorological = false;
                     break;
 
-                case TSControl.CorrectionValue.Fix:
+                case CorrectionValue.Correction:
                     io.CorrectionMeteorological = true;
                     break;
             }
@@ -868,11 +868,11 @@ namespace ObveDex.Mobile.App
                     io.CorrectionTilt = 0;
                     break;
 
-                case TSControl.CorrectionTiltValue.ON1:
+                case TSControl.CorrectionTiltValue.TCR_SINGLE:
                     io.CorrectionTilt = 1;
                     break;
 
-                case TSControl.CorrectionTiltValue.ON2:
+                case TSControl.CorrectionTiltValue.TCR_DUAL:
                     io.CorrectionTilt = 2;
                     // Any tilt value other than ON1 or ON2 is stored as 0.
                     break;
@@ -936,7 +936,7 @@ namespace ObveDex.Mobile.App
                 // this screen itself writes those values to the instrument and the echo would
                 // overwrite the stored target set. Each flag is tested on its own, so one event
                 // can run several handlers in this order.
-                if ((e.EventType & MsrConditionEventType.AverageCount) > 0)
+                if ((e.EventType & MsrConditionEventType.AverageCountChanged) > 0)
                 {
                     if (!m_BlockMsrConditionChanged)
                     {
@@ -944,12 +944,12 @@ namespace ObveDex.Mobile.App
                     }
                 }
 
-                if ((e.EventType & MsrConditionEventType.CoordLabel) > 0)
+                if ((e.EventType & MsrConditionEventType.CoordLabelChanged) > 0)
                 {
                     LoadInvoke(ChangeCoordLabel);
                 }
 
-                if ((e.EventType & MsrConditionEventType.CoordSystem) > 0)
+                if ((e.EventType & MsrConditionEventType.CoordSystemChanged) > 0)
                 {
                     LoadInvoke(ChangeCoordSystem);
                 }
@@ -962,27 +962,27 @@ namespace ObveDex.Mobile.App
                     }
                 }
 
-                if ((e.EventType & MsrConditionEventType.InstrumentHeight) > 0)
+                if ((e.EventType & MsrConditionEventType.HiChanged) > 0)
                 {
                     LoadInvoke(ChangeInstrumentHeight);
                 }
 
-                if ((e.EventType & MsrConditionEventType.MsrTagetHeight) > 0)
+                if ((e.EventType & MsrConditionEventType.HtChanged) > 0)
                 {
                     LoadInvoke(ChangeTargetHeight);
                 }
 
-                if ((e.EventType & MsrConditionEventType.Station) > 0)
+                if ((e.EventType & MsrConditionEventType.InstCoordChanged) > 0)
                 {
                     LoadInvoke(ChangeStation);
                 }
 
-                if ((e.EventType & MsrConditionEventType.PrismConst) > 0)
+                if ((e.EventType & MsrConditionEventType.PrismConstChanged) > 0)
                 {
                     LoadInvoke(ChangePrismConst);
                 }
 
-                if ((e.EventType & MsrConditionEventType.TargetType) > 0)
+                if ((e.EventType & MsrConditionEventType.TargetTypeChanged) > 0)
                 {
                     if (!m_BlockMsrConditionChanged)
                     {
@@ -990,29 +990,29 @@ namespace ObveDex.Mobile.App
                     }
                 }
 
-                if ((e.EventType & MsrConditionEventType.VAngleConfigureZenith0) > 0)
+                if ((e.EventType & MsrConditionEventType.VAngle0DirectionChanged) > 0)
                 {
                     LoadInvoke(ChangeVAngle0Direction);
                 }
 
                 // The four unit-related flags each call ChangeUnit, so an event carrying several
                 // of them refreshes more than once.
-                if ((e.EventType & MsrConditionEventType.DecimalPlaceAngle) > 0)
+                if ((e.EventType & MsrConditionEventType.UnitAngleChanged) > 0)
                 {
                     LoadInvoke(ChangeUnit);
                 }
 
-                if ((e.EventType & MsrConditionEventType.DecimalPlaceDistanceAndDifference) > 0)
+                if ((e.EventType & MsrConditionEventType.UnitDistChanged) > 0)
                 {
                     LoadInvoke(ChangeUnit);
                 }
 
-                if ((e.EventType & MsrConditionEventType.FeetHAndV) > 0)
+                if ((e.EventType & MsrConditionEventType.UnitTempChanged) > 0)
                 {
                     LoadInvoke(ChangeUnit);
                 }
 
-                if ((e.EventType & MsrConditionEventType.FeetHorizontalDistance) > 0)
+                if ((e.EventType & MsrConditionEventType.UnitPressChanged) > 0)
                 {
                     LoadInvoke(ChangeUnit);
                 }
@@ -2721,19 +2721,19 @@ namespace ObveDex.Mobile.App
             switch (targetSetData.Accuracy)
             {
                 case ObveDex.Mobile.Common.MeasureAccuracy.Coarse:
-                    msrMode = TSControl.MsrMode.Coarse;
+                    msrMode = TSControl.MsrMode.MSR_FAST;
                     break;
 
                 case ObveDex.Mobile.Common.MeasureAccuracy.FineTracking:
-                    msrMode = TSControl.MsrMode.FineTracking;
+                    msrMode = TSControl.MsrMode.MSR_NORMAL;
                     break;
 
                 case ObveDex.Mobile.Common.MeasureAccuracy.Fine:
-                    msrMode = TSControl.MsrMode.Fine;
+                    msrMode = TSControl.MsrMode.MSR_ACCURATE;
                     break;
 
                 default:
-                    msrMode = TSControl.MsrMode.Fine;
+                    msrMode = TSControl.MsrMode.MSR_ACCURATE;
                     break;
             }
 
@@ -2764,7 +2764,7 @@ namespace ObveDex.Mobile.App
 
                 tsControl.AverageCount = 0;
                 tsControl.TargetType = msrTarget;
-                msrMode = TSControl.MsrMode.Fine;
+                msrMode = TSControl.MsrMode.MSR_ACCURATE;
 
                 bool rc = false;
 
@@ -2929,11 +2929,12 @@ namespace ObveDex.Mobile.App
         {
             switch (e.EventType)
             {
-                // Error and buffer events restart the progress display and blinking, and clear the
-                // previous result, because the instrument keeps measuring.
-                case MsrDistEventType.EndError:            // 計測失敗メッセージ表示
-                case MsrDistEventType.BufferSafetyWarning: // 計測中
-                case MsrDistEventType.BufferEmpty:
+                // A measurement start (also one asked for by a remote command) starts the progress
+                // display and blinking, and clears the previous result.
+                case MsrDistEventType.StartAccMsr:         // 計測中
+                case MsrDistEventType.StartNormalMsr:
+                case MsrDistEventType.StartFastMsr:
+                case MsrDistEventType.StartTrackingMsr:
                     MeasureOK = false;
                     TSRawData.Empty();
 
@@ -2942,7 +2943,7 @@ namespace ObveDex.Mobile.App
                     TitleIconBlink_Start();
                     break;
 
-                case MsrDistEventType.Result:             // 測定結果
+                case MsrDistEventType.GetDistData:             // 測定結果
 
                     this.RDashIconBlink_Stop(false);
                     SetTSRawData();
@@ -2966,7 +2967,7 @@ namespace ObveDex.Mobile.App
 
                 // A final averaged result. It is stored, blinking ends, and the instrument is told
                 // to stop; the Cancel event that follows completes the cycle.
-                case MsrDistEventType.ResultEx:           // ＯＫ相当
+                case MsrDistEventType.GetAveDist:           // ＯＫ相当
                     MeasureOK = true;
                     SetupTSRawData();
 
@@ -2975,7 +2976,7 @@ namespace ObveDex.Mobile.App
                     TSControl.MeasureStopDist();
                     break;
 
-                case MsrDistEventType.Cancel:             // キャンセル
+                case MsrDistEventType.StopMsr:             // キャンセル
                     SetMeasureStopped();
                     break;
             }

@@ -257,7 +257,7 @@ namespace ObveDex.Mobile.App
                 {
                     // Records whether the light was on before measuring, so LumiguideSwitchOff can
                     // restore that state rather than always switching it off.
-                    m_LumiguideStatus = tsControl.Lumiguide == TSControl.LumiguideSwitch.Off ? false : true;
+                    m_LumiguideStatus = tsControl.Lumiguide == TSControl.LumiguideSwitch.OFF ? false : true;
                 }
                 base.OnStartMsr(targetSetData);
 
@@ -278,7 +278,7 @@ namespace ObveDex.Mobile.App
             {
                 if (tsControl.TargetType == TSControl.MsrTarget.Prism)
                 {
-                    if (tsControl.MeasureDistStatus.Measuring == TSControl.MeasuringType.Prism)
+                    if (tsControl.MeasureDistStatus.Measuring == TSControl.MeasuringType.Measuring)
                     {
                         // The guide tolerance is in metres, and the front/back offset is compared
                         // in millimetres. Example: 0.01 m gives a band of -10 to 10 mm.
@@ -290,8 +290,8 @@ namespace ObveDex.Mobile.App
                         // every offset outside the band.
                         if (m_Prm.ToleranceGuide == 0 || m_Prm.ToleranceGuide == Distance.DataEmpty)
                         {
-                            if (tsControl.Lumiguide != TSControl.LumiguideSwitch.Off)
-                                tsControl.Lumiguide = TSControl.LumiguideSwitch.Off;
+                            if (tsControl.Lumiguide != TSControl.LumiguideSwitch.OFF)
+                                tsControl.Lumiguide = TSControl.LumiguideSwitch.OFF;
                         }
                         else if (fromDist <= msrData && msrData <= toDist)
                         {
@@ -328,7 +328,7 @@ namespace ObveDex.Mobile.App
                     tsControl.Lumiguide = TSControl.LumiguideSwitch.Confirm;
                 else
                 {
-                    tsControl.Lumiguide = TSControl.LumiguideSwitch.Off;
+                    tsControl.Lumiguide = TSControl.LumiguideSwitch.OFF;
                 }
             }
         }
@@ -1394,7 +1394,7 @@ namespace ObveDex.Mobile.App
             {
                 return true;
             }
-            else if (tsControl.MeasureDistStatus.Measuring == TSControl.MeasuringType.Prism)
+            else if (tsControl.MeasureDistStatus.Measuring == TSControl.MeasuringType.Measuring)
             {
                 return true;
             }

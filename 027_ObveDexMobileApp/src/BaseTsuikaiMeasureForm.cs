@@ -613,23 +613,23 @@ namespace ObveDex.Mobile.App
 		{
 			switch (e.EventType)
 			{
-				case MsrDistEventType.MeasureError:			//ME(計測エラー)
-				case MsrDistEventType.MeasureStop:			//MS(計測停)
-				case MsrDistEventType.CommandError:			//CE(コマンドエラー)
+				case MsrDistEventType.StartAccMsr:			//計測開始
+				case MsrDistEventType.StartNormalMsr:
+				case MsrDistEventType.StartFastMsr:
 					MeasureOK = false;
 					ChangeIconSD();
 					TitleIconBlink_Start();
 					break;
 
-				case MsrDistEventType.EdmDataNormal:
+				case MsrDistEventType.GetDistData:
 					RDashIconBlink_Stop( false );
 					SoundMeasure();
 					SetTSRawData();
 					break;
 
-				case MsrDistEventType.UnitOfLengthError:	//EE(長さ単位算定エラー)
-				case MsrDistEventType.MakingAlert:			//NE(レベルアップ要求)
-				case MsrDistEventType.MakingAlertWithError:	//ND(計測エラー+レベルアップ要求)
+				case MsrDistEventType.StopMsr:
+				case MsrDistEventType.ResetMsr:
+				case MsrDistEventType.GetSignalData:
 					//Do Nothing
 					break;
 			}
@@ -761,7 +761,7 @@ namespace ObveDex.Mobile.App
 				}
 
 				//計測中
-				if( tsControl.MeasureDistStatus.Measuring == TSControl.MeasuringType.EDM_Only )
+				if( tsControl.MeasureDistStatus.Measuring == TSControl.MeasuringType.Measuring )
 				{
 					TSControl.MeasureStopDist();
 					ViewControl.Initialize( base.Visible, this.TargetSetData );

@@ -379,7 +379,7 @@ namespace ObveDex.Mobile.App
             var prm = new DebugPrmIO();
             prm.Read();
             if (prm.CommWay == DebugWay.Real) {
-                if (tsControl.MeasureDistStatus.Measuring == MobileComm.TSControl.MeasuringType.Active) {
+                if (tsControl.MeasureDistStatus.Measuring == MobileComm.TSControl.MeasuringType.Measuring) {
                     return true;
                 }
             }
@@ -737,7 +737,7 @@ namespace ObveDex.Mobile.App
                 // measurement is active; other cases are expected to arrive through
                 // form_Measure_Completed.
                 if (this.TargetSetData.AverageCount == 0                                        // AveragingCountが操作されていない
-                    && tsControl.MeasureDistStatus.Measuring == MobileComm.TSControl.MeasuringType.Active) { // レーザー点上で観測中
+                    && tsControl.MeasureDistStatus.Measuring == MobileComm.TSControl.MeasuringType.Measuring) { // レーザー点上で観測中
 
                     SetMeasureCompleted();
                 }

@@ -608,12 +608,12 @@ namespace ObveDex.Mobile.App
             if ( this.comboBox_CorrMeteorological.SelectedIndex == 0 )
             {
                 io.CorrectionMeteorological = false;
-                tsControl.CorrectionMeteorological = TSControl.CorrectionValue.No_Correction;
+                tsControl.CorrectionMeteorological = CorrectionValue.Off;
             }
             else
             {
                 io.CorrectionMeteorological = true;
-                tsControl.CorrectionMeteorological = TSControl.CorrectionValue.Correction;
+                tsControl.CorrectionMeteorological = CorrectionValue.Correction;
             }
             // Both the stored settings and the instrument are updated before returning, whatever
             // the change result.

@@ -108,10 +108,10 @@ namespace ObveDex.Mobile.App
                     }
                     // Laser, pointer, guide light and reticle are switched off after the main menu
                     // closes, before the link is released, since the commands need an open link.
-                    tsControl.LaserPlummet = TSControl.LaserPlummetSwitch.Off;
-                    tsControl.LaserPointer = TSControl.HardwareSwitch.Off;
-                    tsControl.Lumiguide = TSControl.LumiguideSwitch.Off;
-                    tsControl.Reticle = TSControl.ReticleSwitch.Off;
+                    tsControl.LaserPlummet = TSControl.LaserPlummetSwitch.LaserOff;
+                    tsControl.LaserPointer = TSControl.HardwareSwitch.OFF;
+                    tsControl.Lumiguide = TSControl.LumiguideSwitch.OFF;
+                    tsControl.Reticle = TSControl.ReticleSwitch.OFF;
                     CommClear(comm);
                     // Close is called again below in every path; the form closes whether or not
                     // authorization passed.

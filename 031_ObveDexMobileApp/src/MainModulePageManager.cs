@@ -125,10 +125,10 @@ namespace ObveDex.Mobile.App
         private void InitializeTSCorrInfo()
         {
             // These hardware switches are set to fixed values every time, whatever was saved.
-            tsControl.LaserPointer = TSControl.HardwareSwitch.On;
+            tsControl.LaserPointer = TSControl.HardwareSwitch.ON;
             tsControl.LaserPlummet
                 = TSControl.LaserPlummetSwitch.NoBlink;
-            tsControl.Lumiguide = TSControl.LumiguideSwitch.Off;
+            tsControl.Lumiguide = TSControl.LumiguideSwitch.OFF;
 
             // Ｖ０方向の整合に他観測のセッティングを使っているので
             // セッティングファイルより取得して自動補正の物と整合させる
@@ -149,23 +149,23 @@ namespace ObveDex.Mobile.App
             if (!sCorrPrmIO.CorrectionMeteorological)
             {
                 tsControl.CorrectionMeteorological
-                    = TSControl.CorrectionValue.Inconvenient;
+                    = CorrectionValue.Off;
             }
             else
             {
                 tsControl.CorrectionMeteorological
-                    = TSControl.CorrectionValue.Convenience;
+                    = CorrectionValue.Correction;
             }
 
             if (!sCorrPrmIO.CorrectionAxis)
             {
                 tsControl.CorrectionAxis
-                    = TSControl.CorrectionValue.Inconvenient;
+                    = CorrectionValue.Off;
             }
             else
             {
                 tsControl.CorrectionAxis
-                    = TSControl.CorrectionValue.Convenience;
+                    = CorrectionValue.Correction;
             }
 
             // Pressure is assigned only when the values differ, so the instrument property is left
