@@ -1,3 +1,5 @@
+extern alias TSNative;
+
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -9,6 +11,7 @@ using System.Threading;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.UIParts;
+using TSNative::TSControl;
 
 namespace ObveDex.Mobile.Communications
 {
@@ -98,7 +101,7 @@ namespace ObveDex.Mobile.Communications
         /// <summary>ストゥックアウト用座標値</summary>
         private Coordinate stakeoutCoordinateField;
         /// <summary>器械情報</summary>
-        private TSControl.TInstInformation instInfoField;
+        private TSNative::TSControl.TInstInformation instInfoField;
         #endregion
 
         /// <summary>RemoteCommのインスタンス</summary>
@@ -424,16 +427,16 @@ namespace ObveDex.Mobile.Communications
         {
             // This is the last completed EDM result. Its SD may be empty if no distance has been
             // measured yet.
-            return sensorDataField.CurrentMsrData;
+            return TSControl.ToMeasureDistData(sensorDataField.CurrentMsrData);
         }
 
         /// <summary>現在の角度センサの値(HA=RAW・VA)を取得する</summary>
         /// <returns>角度の現在値</returns>
         private TSControl.TMeasureAngleData GetCurrentAngleData()
         {
-            TSControl.TMeasureAngleData angleData;
+            TSNative::TSControl.TMeasureAngleData angleData;
             RemoteCommWrap.GetAngleData(out angleData);
-            return angleData;
+            return TSControl.ToMeasureAngleData(angleData);
         }
 
         /// <summary> SensorDataFormから距離計測開始イベント受信時のハンドラ - 距離データの自動送信</summary>
@@ -534,9 +537,9 @@ namespace ObveDex.Mobile.Communications
             this.waitTimesForReceiveAckField = 1200;
 
             this.stationField = new Station();
-            this.coordSystemField = CoordinateDefinition.LEFT_HAND_COORDINATE;
-            this.coordLabelField = CoordinateDspLabel.XY;
-            this.coordAzimuthField = CoordinateAzimuth.NORTH;
+            this.coordSystemField = CoordinateDefinition.Survey;
+            this.coordLabelField = CoordinateDspLabel.XYZ;
+            this.coordAzimuthField = CoordinateAzimuth.North;
 
             // ストゥックアウト用参照データ
             this.stakeoutHAField = Angle.DataEmpty;
@@ -697,7 +700,7 @@ namespace ObveDex.Mobile.Communications
         {
             // Right-handed with NE labels is not accepted. The call returns with both settings
             // unchanged and raises no event.
-            if (coordSystem == CoordinateDefinition.RIGHT_HAND_COORDINATE && coordLabel == CoordinateDspLabel.NE)
+            if (coordSystem == CoordinateDefinition.Mathematics && coordLabel == CoordinateDspLabel.NEZ)
                 return;     // 右手系NE軸はサポートしていないので拒否
             MsrConditionEventType eventBit = 0;
             lock (this.lockObject)
@@ -1058,8 +1061,8 @@ namespace ObveDex.Mobile.Communications
         private static void MeasureStopDist()
         {
             // If the status cannot be read, no stop is sent.
-            TSControl.TMeasureDistStatus status = new TSControl.TMeasureDistStatus();
-            if (RemoteCommWrap.GetDistSts(out status) && status.Measuring == TSControl.MeasuringType.ON)
+            TSNative::TSControl.TMeasureDistStatus status = new TSNative::TSControl.TMeasureDistStatus();
+            if (RemoteCommWrap.GetDistSts(out status) && status.Measuring == TSNative::TSControl.MeasuringType.ON)
             {
                 TSControl.MeasureStopDist();
             }
@@ -1235,7 +1238,7 @@ namespace ObveDex.Mobile.Communications
             // plus one for centigrade, shifted by digitOffset. For example, "1234500" in DMS
             // becomes "123.4500". The 8-byte *!HAN field uses offset −1 to get back to 3.
             int pos = ((buf.Length > 7) ? 4 : 3) + digitOffset;
-            if (unit == AngleUnit.CENTIGRADE)
+            if (unit == AngleUnit.Gon)
                 ++pos;
             try
             {
@@ -1263,7 +1266,7 @@ namespace ObveDex.Mobile.Communications
                 return d;
             // Meters carry 4 implied decimals and feet units carry 3. For example, "001234" in
             // meters becomes "00.1234", and "000123456" in feet becomes "000123.456".
-            int pos = buf.Length - ((unit == DistanceUnit.METER) ? 4 : 3);
+            int pos = buf.Length - ((unit == DistanceUnit.Meter) ? 4 : 3);
             try
             {
                 d = Distance.Parse((System.Text.Encoding.ASCII.GetString(buf, 0, pos) + '.'
@@ -1306,7 +1309,7 @@ namespace ObveDex.Mobile.Communications
                 p = Pressure.Parse(s.Trim(), unit);
                 // Inch-of-mercury values arrive with one implied decimal, so the parsed number is
                 // divided by 10. For example, "0299" becomes 29.9.
-                if (unit == PressureUnit.INCH_OF_MERCURY)
+                if (unit == PressureUnit.InchHg)
                     p /= 10.0d;
             }
             catch
@@ -1334,17 +1337,17 @@ namespace ObveDex.Mobile.Communications
             {
                 switch (unit)
                 {
-                    case DistanceUnit.FOOT_INCH_EIGHTH:
+                    case DistanceUnit.IFeet:
                         s = d.ToString("I3");
                         // The character four places from the end is assumed to be the decimal
                         // point, which is removed. For example, "12.345" becomes "12345".
                         s = s.Substring(0, s.Length - 4) + s.Substring(s.Length - 3, 3);
                         break;
-                    case DistanceUnit.US_FOOT_INCH_EIGHTH:
+                    case DistanceUnit.UFeet:
                         s = d.ToString("U3");
                         s = s.Substring(0, s.Length - 4) + s.Substring(s.Length - 3, 3);
                         break;
-                    default:        // case DistanceUnit.METER:
+                    default:        // case DistanceUnit.Meter:
                         s = d.ToString("M4");
                         // The four-decimal meter text loses its point. For example, "12.3456"
                         // becomes "123456", which FormatZero then widens to "000123456" for a
@@ -1380,17 +1383,17 @@ namespace ObveDex.Mobile.Communications
             string s;
             switch (unit)
             {
-                case AngleUnit.RADIAN:
+                case AngleUnit.Radian:
                     // Fields narrower than 9 get one digit less resolution, so the same angle fits
                     // both 7- and 9-byte fields.
                     ang = ang.Round(unit, (len < 9) ? 0.0001 : 0.00001);
                     break;
-                case AngleUnit.CENTIGRADE:
+                case AngleUnit.Gon:
                     ang = ang.Round(unit, (len < 9) ? 0.001 : 0.0001);
                     break;
-                default:        // case AngleUnit.DMSSEC:
+                default:        // case AngleUnit.DMS:
                     // In DMS, narrow fields round to whole seconds and wide fields to 0.1 second.
-                    ang = ang.Round(AngleUnit.DMSSEC, (len < 9) ? 1 : 0.1);
+                    ang = ang.Round(AngleUnit.DMS, (len < 9) ? 1 : 0.1);
                     break;
             }
             if (convertType != AngleConvertType.None)
@@ -1401,27 +1404,27 @@ namespace ObveDex.Mobile.Communications
                 {
                     switch (this.sensorDataField.VA0Direction)
                     {
-                        case AngleV0Direction.HORIZON:
+                        case AngleV0Direction.Horizontal:
                             // With the zero at the horizon, the reading becomes an elevation: 90°
                             // − angle, normalised. For example, a zenith angle of 80° gives 10°.
-                            ang = Angle.Normalization(Angle.PI * 0.5d - ang);
+                            ang = Angle.Normalization(Math.PI * 0.5d - ang);
                             break;
-                        case AngleV0Direction.CHORD:
+                        case AngleV0Direction.Compass:
                             // With the zero on the chord, readings up to 180° give 90° − angle,
                             // and larger ones give angle − 270°.
-                            ang = (ang.Value <= Angle.PI) ? Angle.PI * 0.5d - ang : ang - Angle.PI * 1.5d;
+                            ang = ((double)ang <= Math.PI) ? Math.PI * 0.5d - ang : ang - Math.PI * 1.5d;
                             break;
                     }
                 }
                 else if (convertType == AngleConvertType.SIGNED180)
                 {   // -180～+180のレンジに変換
-                    if (ang.Value > Angle.PI * 2)
-                        ang = ang - Angle.PI;
+                    if ((double)ang > Math.PI * 2)
+                        ang = ang - Math.PI;
                 }
             }
             switch (unit)
             {
-                case AngleUnit.RADIAN:
+                case AngleUnit.Radian:
                     if (len < 9)
                     {   // 4SigFig
                         s = ang.ToString("G4");
@@ -1435,7 +1438,7 @@ namespace ObveDex.Mobile.Communications
                         s = s.Substring(0, s.Length - 6) + s.Substring(s.Length - 5, 5);
                     }
                     break;
-                case AngleUnit.CENTIGRADE:
+                case AngleUnit.Gon:
                     if (len < 9)
                     {
                         s = ang.ToString("M3");
@@ -1447,7 +1450,7 @@ namespace ObveDex.Mobile.Communications
                         s = s.Substring(0, s.Length - 5) + s.Substring(s.Length - 4, 4);
                     }
                     break;
-                default:        // case AngleUnit.DMSSEC:
+                default:        // case AngleUnit.DMS:
                     // The %d%m%s pattern gives degrees, minutes and seconds with no separators.
                     // The %u part adds the tenths digit used in 9-byte fields.
                     s = (len < 9) ? ang.ToString("%d%m%s") : ang.ToString("%d%m%s%u");
@@ -1463,7 +1466,7 @@ namespace ObveDex.Mobile.Communications
         /// <returns></returns>
         private string ToTemperatureString(Temperature t, TemperatureUnit unit, int len)
         {
-            string s = t.ToString((unit == TemperatureUnit.FAHRENHEIT) ? "F0" : "C0");
+            string s = t.ToString((unit == TemperatureUnit.Fahrenheit) ? "F0" : "C0");
             return this.FormatZero(s, len);
         }
 
@@ -1477,14 +1480,14 @@ namespace ObveDex.Mobile.Communications
             string s;
             switch (unit)
             {
-                case PressureUnit.INCH_OF_MERCURY:
+                case PressureUnit.InchHg:
                     s = p.ToString("I1");
                     // One implied decimal is removed. For example, "29.9" becomes "299", the
                     // inverse of ParsePressure.
                     s = s.Substring(0, s.Length - 2) + s.Substring(s.Length - 1, 1);
                     break;
-                default:        // case PressureUnit.METER_OF_MERCURY_HECTOPASCAL, PressureUnit.METER_OF_MERCURY:
-                    s = p.ToString((unit == PressureUnit.METER_OF_MERCURY_HECTOPASCAL) ? "M0" : "H0");
+                default:        // case PressureUnit.HechtPascal, PressureUnit.MillimeterHg:
+                    s = p.ToString((unit == PressureUnit.HechtPascal) ? "M0" : "H0");
                     break;
             }
             return this.FormatZero(s, len);
@@ -1521,7 +1524,7 @@ namespace ObveDex.Mobile.Communications
         /// <param name="unit">変換単位</param>
         /// <param name="corr">傾斜補正値</param>
         /// <returns>変換後の文字列</returns>
-        private string GetHAString(Angle ha, AngleUnit unit, TSControl.CorrectionTiltValue corr)
+        private string GetHAString(Angle ha, AngleUnit unit, TSNative::TSControl.CorrectionTiltValue corr)
         {
             // Rounding is done in the display unit before formatting, so the sent value matches
             // what the panel shows.
@@ -1529,8 +1532,8 @@ namespace ObveDex.Mobile.Communications
             // ':' marks an angle that has been tilt-corrected and '#' one that has not. A
             // single-axis sensor counts only with single correction, and dual correction always
             // counts.
-            char sep = ((this.instInfoField.TiltSensor == TSControl.TiltSensorType.Axis1 && corr == TSControl.CorrectionTiltValue.TCR_SINGLE)
-                     || corr == TSControl.CorrectionTiltValue.TCR_DUAL
+            char sep = ((this.instInfoField.TiltSensor == TSNative::TSControl.TiltSensorType.Axis1 && corr == TSNative::TSControl.CorrectionTiltValue.TCR_SINGLE)
+                     || corr == TSNative::TSControl.CorrectionTiltValue.TCR_DUAL
                 ) ? ':' : '#';
             return " HA" + sep + this.ToAngleString(ha, unit, 9, AngleConvertType.UNSIGNED360);
         }
@@ -1540,14 +1543,14 @@ namespace ObveDex.Mobile.Communications
         /// <param name="unit">変換単位</param>
         /// <param name="corr">傾斜補正値</param>
         /// <returns>変換後の文字列</returns>
-        private string GetHLString(Angle ha, AngleUnit unit, TSControl.CorrectionTiltValue corr)
+        private string GetHLString(Angle ha, AngleUnit unit, TSNative::TSControl.CorrectionTiltValue corr)
         {
             // HR is the horizontal angle counted the other way round: 2π − HA. For example, 30°
             // gives 330°.
-            Angle a = Angle.Normalization(Angle.TWOPI - ha);
+            Angle a = Angle.Normalization((2d * Math.PI) - ha);
             a = a.Round(ConstantData.AngleUnit, ConstantData.AngleRound);      // Bug 716
-            char sep = ((this.instInfoField.TiltSensor == TSControl.TiltSensorType.Axis1 && corr == TSControl.CorrectionTiltValue.TCR_SINGLE)
-                     || corr == TSControl.CorrectionTiltValue.TCR_DUAL
+            char sep = ((this.instInfoField.TiltSensor == TSNative::TSControl.TiltSensorType.Axis1 && corr == TSNative::TSControl.CorrectionTiltValue.TCR_SINGLE)
+                     || corr == TSNative::TSControl.CorrectionTiltValue.TCR_DUAL
                 ) ? ':' : '#';
             return " HR" + sep + this.ToAngleString(a, unit, 9, AngleConvertType.UNSIGNED360);
         }
@@ -1557,11 +1560,11 @@ namespace ObveDex.Mobile.Communications
         /// <param name="unit">変換単位</param>
         /// <param name="corr">傾斜補正値</param>
         /// <returns>変換後の文字列</returns>
-        private string GetVAString(Angle va, AngleUnit unit, TSControl.CorrectionTiltValue corr)
+        private string GetVAString(Angle va, AngleUnit unit, TSNative::TSControl.CorrectionTiltValue corr)
         {
             va = va.Round(ConstantData.AngleUnit, ConstantData.AngleRound);     // Bug 716
             // パネル-->リモコン
-            return " VA" + ((corr == TSControl.CorrectionTiltValue.OFF) ? '#' : ':')
+            return " VA" + ((corr == TSNative::TSControl.CorrectionTiltValue.OFF) ? '#' : ':')
                 + this.ToAngleString(va, unit, 9, AngleConvertType.VAORIGIN);
         }
         #endregion
@@ -1630,7 +1633,7 @@ namespace ObveDex.Mobile.Communications
             coord.N = coord.N.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.E = coord.E.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.Z = coord.Z.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
-            if (coordSys == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (coordSys == CoordinateDefinition.Survey)
             {   // XY 左手系
                 // In the left-handed system X carries N and Y carries E.
                 s = string.Format(" XB:{0} YB:{1} ZB:{2}",
@@ -1663,7 +1666,7 @@ namespace ObveDex.Mobile.Communications
             coord.N = coord.N.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.E = coord.E.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.Z = coord.Z.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
-            if (coordSys == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (coordSys == CoordinateDefinition.Survey)
             {   // XY 左手系
                 s = string.Format(" CX:{0} CY:{1} CZ:{2}",
                     this.ToDistanceString(coord.N, unit, len),
@@ -1693,7 +1696,7 @@ namespace ObveDex.Mobile.Communications
             coord.N = coord.N.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.E = coord.E.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
             coord.Z = coord.Z.Round(ConstantData.DistanceUnit, ConstantData.DistanceCoordinateRound);
-            if (coordSys == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (coordSys == CoordinateDefinition.Survey)
             {   // XY 左手系
                 s = string.Format(" SX:{0} SY:{1} SZ:{2}",
                     this.ToDistanceString(coord.N, unit, len),
@@ -1746,7 +1749,7 @@ namespace ObveDex.Mobile.Communications
             TSControl.TMeasureDistData msrData = this.GetCurrentMsrData();
             DistanceUnit unitDist = ConstantData.DistanceUnit;
             AngleUnit unitAng = ConstantData.AngleUnit;
-            TSControl.CorrectionTiltValue corr = this.sensorDataField.CorrectionTilt;
+            TSNative::TSControl.CorrectionTiltValue corr = this.sensorDataField.CorrectionTilt;
             string command;
             // $DON/$DSN send the slope distance only. $DNX/$DSX also send HA and VA.
             if (this.extDistOutputModeField == ExtDistOutputMode.SD)
@@ -1782,7 +1785,7 @@ namespace ObveDex.Mobile.Communications
             TSControl.TMeasureAngleData angData = this.GetCurrentAngleData();
             DistanceUnit unitDist = ConstantData.DistanceUnit;
             AngleUnit unitAng = ConstantData.AngleUnit;
-            TSControl.CorrectionTiltValue corr = this.sensorDataField.CorrectionTilt;
+            TSNative::TSControl.CorrectionTiltValue corr = this.sensorDataField.CorrectionTilt;
 
             // HT is always the global target height, not a value stored with this measurement.
             Distance ht = ConstantData.TargetHeight;
@@ -1795,7 +1798,7 @@ namespace ObveDex.Mobile.Communications
                 {
                     // Only ZERO_RIGHTWARD gives a reading relative to the backsight. Other
                     // directions leave HA raw.
-                    case AngleH0Direction.ZERO_RIGHTWARD:
+                    case AngleH0Direction.BackSight:
                         // 0 方向から見た水平角に補正する
                         ha -= this.stationField.BackSightAngle;
                         // 360° を超過していたら 360° を引く
@@ -1868,7 +1871,7 @@ namespace ObveDex.Mobile.Communications
             buf = new byte[9];
             // The first coordinate field is N in the left-handed system and E in the right-handed
             // one, matching GetStationCoordString.
-            if (rm.CoordSystem == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (rm.CoordSystem == CoordinateDefinition.Survey)
             {   // XY 左手系
                 Array.Copy(param, 14, buf, 0, 9);
                 coord.N = ParseDistance(buf, unitD);
@@ -1946,21 +1949,21 @@ namespace ObveDex.Mobile.Communications
                 case (byte)'I':
                     // 'I' means correction on. The correction type follows the sensor fitted:
                     // single for a one-axis sensor, dual otherwise.
-                    rm.sensorDataField.CorrectionTilt = (rm.instInfoField.TiltSensor == TSControl.TiltSensorType.Axis1)
-                        ? TSControl.CorrectionTiltValue.TCR_SINGLE
-                        : TSControl.CorrectionTiltValue.TCR_DUAL;
+                    rm.sensorDataField.CorrectionTilt = (rm.instInfoField.TiltSensor == TSNative::TSControl.TiltSensorType.Axis1)
+                        ? TSNative::TSControl.CorrectionTiltValue.TCR_SINGLE
+                        : TSNative::TSControl.CorrectionTiltValue.TCR_DUAL;
                     break;
                 case (byte)'O':
-                    rm.sensorDataField.CorrectionTilt = TSControl.CorrectionTiltValue.OFF;
+                    rm.sensorDataField.CorrectionTilt = TSNative::TSControl.CorrectionTiltValue.OFF;
                     break;
             }
             // -- parameter 5,6  Electric Power Saving Mode
-            TSControl.EDMPowerSaveType apc;
+            TSNative::TSControl.EDMPowerSaveType apc;
             // If the power-save code is not recognised, the setting is left alone but the rest of
             // the command is still applied.
             if (ReverseCharsToApcSettings((char)param[4], (char)param[5], out apc))
             {
-                TSControl.NSysAPI.SetEDMPowerSave(apc);
+                TSNative::TSControl.NSysAPI.SetEDMPowerSave(apc);
             }
             // -- parameter 10  Temperature and Pressure Unit
             TemperatureUnit unitT = ConstantData.TemperatureUnit;
@@ -1975,28 +1978,28 @@ namespace ObveDex.Mobile.Communications
                 switch (param[9])
                 {
                     case (byte)'0':
-                        unitT = TemperatureUnit.CENTIGRADE;
-                        unitP = PressureUnit.METER_OF_MERCURY_HECTOPASCAL;
+                        unitT = TemperatureUnit.Celsius;
+                        unitP = PressureUnit.HechtPascal;
                         break;
                     case (byte)'1':
-                        unitT = TemperatureUnit.CENTIGRADE;
-                        unitP = PressureUnit.INCH_OF_MERCURY;
+                        unitT = TemperatureUnit.Celsius;
+                        unitP = PressureUnit.InchHg;
                         break;
                     case (byte)'2':
-                        unitT = TemperatureUnit.CENTIGRADE;
-                        unitP = PressureUnit.METER_OF_MERCURY;
+                        unitT = TemperatureUnit.Celsius;
+                        unitP = PressureUnit.MillimeterHg;
                         break;
                     case (byte)'3':
-                        unitT = TemperatureUnit.FAHRENHEIT;
-                        unitP = PressureUnit.METER_OF_MERCURY_HECTOPASCAL;
+                        unitT = TemperatureUnit.Fahrenheit;
+                        unitP = PressureUnit.HechtPascal;
                         break;
                     case (byte)'4':
-                        unitT = TemperatureUnit.FAHRENHEIT;
-                        unitP = PressureUnit.INCH_OF_MERCURY;
+                        unitT = TemperatureUnit.Fahrenheit;
+                        unitP = PressureUnit.InchHg;
                         break;
                     case (byte)'5':
-                        unitT = TemperatureUnit.FAHRENHEIT;
-                        unitP = PressureUnit.METER_OF_MERCURY;
+                        unitT = TemperatureUnit.Fahrenheit;
+                        unitP = PressureUnit.MillimeterHg;
                         break;
                 }
             }
@@ -2007,13 +2010,13 @@ namespace ObveDex.Mobile.Communications
                 switch (param[10])
                 {
                     case (byte)'M':
-                        unitD = DistanceUnit.METER;
+                        unitD = DistanceUnit.Meter;
                         break;
                     case (byte)'F':
-                        unitD = DistanceUnit.US_FOOT_INCH_EIGHTH;
+                        unitD = DistanceUnit.UFeet;
                         break;
                     case (byte)'N':
-                        unitD = DistanceUnit.FOOT_INCH_EIGHTH;
+                        unitD = DistanceUnit.IFeet;
                         break;
                 }
             }
@@ -2025,13 +2028,13 @@ namespace ObveDex.Mobile.Communications
                 switch (param[11])
                 {
                     case (byte)'D':
-                        unitA = AngleUnit.DMSSEC;
+                        unitA = AngleUnit.DMS;
                         break;
                     case (byte)'G':
-                        unitA = AngleUnit.RADIAN;
+                        unitA = AngleUnit.Radian;
                         break;
                     case (byte)'M':
-                        unitA = AngleUnit.CENTIGRADE;
+                        unitA = AngleUnit.Gon;
                         break;
                 }
             }
@@ -2067,24 +2070,24 @@ namespace ObveDex.Mobile.Communications
             switch (param[12])
             {
                 case (byte)'H':
-                    rm.sensorDataField.VA0Direction = AngleV0Direction.HORIZON;
+                    rm.sensorDataField.VA0Direction = AngleV0Direction.Horizontal;
                     break;
                 case (byte)'C':
-                    rm.sensorDataField.VA0Direction = AngleV0Direction.CHORD;
+                    rm.sensorDataField.VA0Direction = AngleV0Direction.Compass;
                     break;
                 case (byte)'V':
-                    rm.sensorDataField.VA0Direction = AngleV0Direction.ZENITH;
+                    rm.sensorDataField.VA0Direction = AngleV0Direction.Zenith;
                     break;
             }
             // -- parameter 17  Coordinate System
             CoordinateDefinition coordSys
                 = (param[13] == (byte)'X')
-                ? CoordinateDefinition.LEFT_HAND_COORDINATE
-                : CoordinateDefinition.RIGHT_HAND_COORDINATE;
+                ? CoordinateDefinition.Survey
+                : CoordinateDefinition.Mathematics;
             CoordinateDspLabel coordLabel
                 = (param[14] == 'X')
-                ? CoordinateDspLabel.XY
-                : CoordinateDspLabel.NE;
+                ? CoordinateDspLabel.XYZ
+                : CoordinateDspLabel.NEZ;
             rm.SetCoordinateSystem(coordSys, coordLabel);
 
             // -- parameter 20  Earth Curvature and Optical Refraction Correction
@@ -2102,24 +2105,24 @@ namespace ObveDex.Mobile.Communications
         /// <param name="chr2">パラメータ２の文字</param>
         /// <param name="edmPwrSave">設定値。区分に合致しない場合はAPC_NONEです。</param>
         /// <returns>結果</returns>
-        private static bool ReverseCharsToApcSettings(char chr1, char chr2, out TSControl.EDMPowerSaveType edmPwrSave)
+        private static bool ReverseCharsToApcSettings(char chr1, char chr2, out TSNative::TSControl.EDMPowerSaveType edmPwrSave)
         {
             // Unmatched "." combinations leave APC_NONE and still return true. Only digit pairs
             // other than 00, 03 and 10 return false.
-            edmPwrSave = TSControl.EDMPowerSaveType.APC_NONE;
+            edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_NONE;
             if (chr1 == '-' && chr2 == '1')
             {
-                edmPwrSave = TSControl.EDMPowerSaveType.APC_ATONCE;
+                edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_ATONCE;
             }
             else if (chr1 == '.')
             {
                 if (chr2 == '1')
                 {
-                    edmPwrSave = TSControl.EDMPowerSaveType.APC_6SEC;
+                    edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_6SEC;
                 }
                 else if (chr2 == '5')
                 {
-                    edmPwrSave = TSControl.EDMPowerSaveType.APC_30SEC;
+                    edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_30SEC;
                 }
             }
             else if (Char.IsDigit(chr1) && Char.IsDigit(chr2))
@@ -2129,13 +2132,13 @@ namespace ObveDex.Mobile.Communications
                 switch (value)
                 {
                     case 0:
-                        edmPwrSave = TSControl.EDMPowerSaveType.APC_NONE;
+                        edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_NONE;
                         break;
                     case 3:
-                        edmPwrSave = TSControl.EDMPowerSaveType.APC_3MIN;
+                        edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_3MIN;
                         break;
                     case 10:
-                        edmPwrSave = TSControl.EDMPowerSaveType.APC_10MIN;
+                        edmPwrSave = TSNative::TSControl.EDMPowerSaveType.APC_10MIN;
                         break;
                     default:
                         return false;
@@ -2149,34 +2152,34 @@ namespace ObveDex.Mobile.Communications
         /// <param name="chr2">パラメータ２の文字</param>
         private static void GetApcSettingsChar(ref byte chr1, ref byte chr2)
         {
-            TSControl.EDMPowerSaveType edmPwrSave;
+            TSNative::TSControl.EDMPowerSaveType edmPwrSave;
             // If the query fails, the bytes keep whatever the caller placed there (the template's
             // "00").
-            if (TSControl.NSysAPI.GetEDMPowerSave(out edmPwrSave))
+            if (TSNative::TSControl.NSysAPI.GetEDMPowerSave(out edmPwrSave))
             {
                 switch (edmPwrSave)
                 {
-                    case TSControl.EDMPowerSaveType.APC_NONE:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_NONE:
                         chr1 = (byte)'0';
                         chr2 = (byte)'0';
                         break;
-                    case TSControl.EDMPowerSaveType.APC_ATONCE:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_ATONCE:
                         chr1 = (byte)'-';
                         chr2 = (byte)'1';
                         break;
-                    case TSControl.EDMPowerSaveType.APC_6SEC:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_6SEC:
                         chr1 = (byte)'.';
                         chr2 = (byte)'1';
                         break;
-                    case TSControl.EDMPowerSaveType.APC_30SEC:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_30SEC:
                         chr1 = (byte)'.';
                         chr2 = (byte)'5';
                         break;
-                    case TSControl.EDMPowerSaveType.APC_3MIN:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_3MIN:
                         chr1 = (byte)'0';
                         chr2 = (byte)'3';
                         break;
-                    case TSControl.EDMPowerSaveType.APC_10MIN:
+                    case TSNative::TSControl.EDMPowerSaveType.APC_10MIN:
                         chr1 = (byte)'1';
                         chr2 = (byte)'0';
                         break;
@@ -2199,7 +2202,7 @@ namespace ObveDex.Mobile.Communications
             DistanceUnit unit = ConstantData.DistanceUnit;
             // The result is not checked for DataEmpty before it is applied.
             Distance fp = ParseDistance(param, unit);
-            TSControl.NFocusAPI.SetPosition(fp);
+            TSNative::TSControl.NFocusAPI.SetPosition(fp);
             return true;
         }
 
@@ -2284,7 +2287,7 @@ namespace ObveDex.Mobile.Communications
             DistanceUnit unit = ConstantData.DistanceUnit;
             Coordinate cood = new Coordinate();
             byte[] buf = new byte[9];
-            if (rm.CoordSystem == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (rm.CoordSystem == CoordinateDefinition.Survey)
             {   // XY 左手系
                 Array.Copy(param, 0, buf, 0, 9);
                 cood.N = ParseDistance(buf, unit);
@@ -2342,16 +2345,16 @@ namespace ObveDex.Mobile.Communications
             rm.stakeoutVDField = dElev;
 
             // For south azimuth the direction is turned by 180° before the trigonometry.
-            if (rm.CoordAzimuth == CoordinateAzimuth.NORTH)
+            if (rm.CoordAzimuth == CoordinateAzimuth.North)
                 dirAng = dirAng.Normalization();
             else
-                dirAng = Angle.Normalization(dirAng + Angle.PI);
+                dirAng = Angle.Normalization(dirAng + Math.PI);
 
             // The point is offset from the station by HD along the direction. For example, N =
             // 100, E = 200, HD = 10 at 90° gives N 100, E 210.
             Coordinate coord = new Coordinate(
-                rm.Station.InstrumentCoordinate.N + (dist * (double)Math.Cos(dirAng.Value)),
-                rm.Station.InstrumentCoordinate.E + (dist * (double)Math.Sin(dirAng.Value)),
+                rm.Station.InstrumentCoordinate.N + (dist * (double)Math.Cos((double)dirAng)),
+                rm.Station.InstrumentCoordinate.E + (dist * (double)Math.Sin((double)dirAng)),
                 rm.Station.InstrumentCoordinate.Z + dElev);
             rm.stakeoutCoordinateField = coord;
             rm.OnUIChangeRequest(UIRequestEventType.DspStakeOut);
@@ -2397,8 +2400,8 @@ namespace ObveDex.Mobile.Communications
             // 'R' is accepted but changes nothing.
             if (param[offset] == (byte)'R')
                 return true;  // invalid parameter
-            TSControl.MsrTarget msrTarget
-                = (param[offset] == (byte)'N') ? TSControl.MsrTarget.TARGET_DR : TSControl.MsrTarget.TARGET_PR;
+            TSNative::TSControl.MsrTarget msrTarget
+                = (param[offset] == (byte)'N') ? TSNative::TSControl.MsrTarget.TARGET_DR : TSNative::TSControl.MsrTarget.TARGET_PR;
             // Here param[0] is read even in the 1-byte form. A lone '2' would therefore select
             // channel 2 with the target decided by the same byte.
             if (param[0] == (byte)'2')
@@ -2461,7 +2464,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcCtrlCOF(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.NSysAPI.SetLumiguideSwitch(TSControl.LumiguideSwitch.OFF);
+            TSNative::TSControl.NSysAPI.SetLumiguideSwitch(TSNative::TSControl.LumiguideSwitch.OFF);
             return true;
         }
 
@@ -2473,7 +2476,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcCtrlCON(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.NSysAPI.SetLumiguideSwitch(TSControl.LumiguideSwitch.ON_NORMAL);
+            TSNative::TSControl.NSysAPI.SetLumiguideSwitch(TSNative::TSControl.LumiguideSwitch.ON_NORMAL);
             return true;
         }
 
@@ -2565,7 +2568,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcCtrlFOC(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.NFocusAPI.SetPositionByMsr(TSControl.AutoFocusMode.Once);
+            TSNative::TSControl.NFocusAPI.SetPositionByMsr(TSNative::TSControl.AutoFocusMode.Once);
             return true;
         }
 
@@ -2606,7 +2609,7 @@ namespace ObveDex.Mobile.Communications
             if (param.Length != 1)
                 return false;  // length error
             // '0' switches the pointer off. Every other byte switches it on.
-            TSControl.HardwareSwitch hs = (param[0] == (byte)'0') ? TSControl.HardwareSwitch.OFF : TSControl.HardwareSwitch.ON;
+            TSNative::TSControl.HardwareSwitch hs = (param[0] == (byte)'0') ? TSNative::TSControl.HardwareSwitch.OFF : TSNative::TSControl.HardwareSwitch.ON;
             RemoteCommWrap.SetLaserPointerSwitch(hs);
             return true;
         }
@@ -2702,7 +2705,7 @@ namespace ObveDex.Mobile.Communications
             Array.Copy(param, 0, buf, 0, 7);
             ht = ParseDistance(buf, unitD);
             buf = new byte[12];
-            if (rm.CoordSystem == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (rm.CoordSystem == CoordinateDefinition.Survey)
             {   // XY 左手系
                 Array.Copy(param, 8, buf, 0, 12);
                 coord.N = ParseDistance(buf, unitD);
@@ -2819,7 +2822,7 @@ namespace ObveDex.Mobile.Communications
             DistanceUnit unit = ConstantData.DistanceUnit;
             Coordinate cood = new Coordinate();
             byte[] buf = new byte[12];
-            if (rm.CoordSystem == CoordinateDefinition.LEFT_HAND_COORDINATE)
+            if (rm.CoordSystem == CoordinateDefinition.Survey)
             {   // XY 左手系
                 Array.Copy(param, 0, buf, 0, 12);
                 cood.N = ParseDistance(buf, unit);
@@ -2863,13 +2866,13 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcNewReqBAT(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.TBatteryInfo battery;
+            TSNative::TSControl.TBatteryInfo battery;
             RemoteCommWrap.GetBatteryInformation(out battery);
             int percent;
             switch (battery.Type)
             {
-                case TSControl.CurrentUsed.BATTERY_LEFT:
-                case TSControl.CurrentUsed.BATTERY_RIGHT:
+                case TSNative::TSControl.CurrentUsed.BATTERY_LEFT:
+                case TSNative::TSControl.CurrentUsed.BATTERY_RIGHT:
                     percent = battery.BatteryLeft;
                     percent += battery.BatteryRight;
                     percent /= 2;
@@ -2990,15 +2993,15 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqBAT(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.TBatteryInfo battery;
+            TSNative::TSControl.TBatteryInfo battery;
             RemoteCommWrap.GetBatteryInformation(out battery);
             int percent;
 
             // 左右両方のバッテリーを使用している場合は平均値を返す
             switch (battery.Type)
             {
-                case TSControl.CurrentUsed.BATTERY_LEFT:
-                case TSControl.CurrentUsed.BATTERY_RIGHT:
+                case TSNative::TSControl.CurrentUsed.BATTERY_LEFT:
+                case TSNative::TSControl.CurrentUsed.BATTERY_RIGHT:
                     percent = battery.BatteryLeft;
                     percent += battery.BatteryRight;
                     percent /= 2;
@@ -3068,23 +3071,23 @@ namespace ObveDex.Mobile.Communications
             byte[] cmd = System.Text.Encoding.ASCII.GetBytes("CND: O0000RSH       R SO");
 
             // -- parameter 1 --  Type of Tilt Correction
-            cmd[4] = (rm.sensorDataField.CorrectionTilt == TSControl.CorrectionTiltValue.OFF) ? (byte)'O' : (byte)'I';
+            cmd[4] = (rm.sensorDataField.CorrectionTilt == TSNative::TSControl.CorrectionTiltValue.OFF) ? (byte)'O' : (byte)'I';
             // -- parameter 5,6  Electric Power Saving Mode
             GetApcSettingsChar(ref cmd[8], ref cmd[9]);
             // -- parameter 11  Temperature and Pressure Unit
             TemperatureUnit unitT = ConstantData.TemperatureUnit;
             PressureUnit unitP = ConstantData.PressureUnit;
-            if (unitT == TemperatureUnit.CENTIGRADE)
+            if (unitT == TemperatureUnit.Celsius)
             {
                 switch (unitP)
                 {
-                    case PressureUnit.INCH_OF_MERCURY:
+                    case PressureUnit.InchHg:
                         cmd[13] = (byte)'1';
                         break;
-                    case PressureUnit.METER_OF_MERCURY_HECTOPASCAL:
+                    case PressureUnit.HechtPascal:
                         cmd[13] = (byte)'0';
                         break;
-                    default:    // case PressureUnit.METER_OF_MERCURY:
+                    default:    // case PressureUnit.MillimeterHg:
                         cmd[13] = (byte)'2';
                         break;
                 }
@@ -3093,13 +3096,13 @@ namespace ObveDex.Mobile.Communications
             {
                 switch (unitP)
                 {
-                    case PressureUnit.INCH_OF_MERCURY:
+                    case PressureUnit.InchHg:
                         cmd[13] = (byte)'4';
                         break;
-                    case PressureUnit.METER_OF_MERCURY_HECTOPASCAL:
+                    case PressureUnit.HechtPascal:
                         cmd[13] = (byte)'3';
                         break;
-                    default:    // case PressureUnit.METER_OF_MERCURY:
+                    default:    // case PressureUnit.MillimeterHg:
                         cmd[13] = (byte)'5';
                         break;
                 }
@@ -3107,46 +3110,46 @@ namespace ObveDex.Mobile.Communications
             // -- parameter 12  Distance Unit
             switch (ConstantData.DistanceUnit)
             {
-                case DistanceUnit.US_FOOT_INCH_EIGHTH:
+                case DistanceUnit.UFeet:
                     cmd[14] = (byte)'F';
                     break;
-                case DistanceUnit.FOOT_INCH_EIGHTH:
+                case DistanceUnit.IFeet:
                     cmd[14] = (byte)'N';
                     break;
-                default:    // case DistanceUnit.METER:
+                default:    // case DistanceUnit.Meter:
                     cmd[14] = (byte)'M';
                     break;
             }
             // -- parameter 13  Angle Unit
             switch (ConstantData.AngleUnit)
             {
-                case AngleUnit.CENTIGRADE:
+                case AngleUnit.Gon:
                     cmd[15] = (byte)'M';
                     break;
-                case AngleUnit.RADIAN:
+                case AngleUnit.Radian:
                     cmd[15] = (byte)'G';
                     break;
-                default:    // AngleUnit.DMSSEC:
+                default:    // AngleUnit.DMS:
                     cmd[15] = (byte)'D';
                     break;
             }
             // -- parameter 15  Vertical Angle Start Point
             switch (rm.sensorDataField.VA0Direction)
             {
-                case AngleV0Direction.HORIZON:
+                case AngleV0Direction.Horizontal:
                     cmd[16] = (byte)'H';
                     break;
-                case AngleV0Direction.ZENITH:
+                case AngleV0Direction.Zenith:
                     cmd[16] = (byte)'V';
                     break;
-                default:            // case AngleV0Direction.CHORD:
+                default:            // case AngleV0Direction.Compass:
                     cmd[16] = (byte)'C';
                     break;
             }
             // -- parameter 16  Coordinate System
-            cmd[17] = (rm.CoordSystem == CoordinateDefinition.LEFT_HAND_COORDINATE) ? (byte)'X' : (byte)'Y';
+            cmd[17] = (rm.CoordSystem == CoordinateDefinition.Survey) ? (byte)'X' : (byte)'Y';
             // -- parameter 17  Coordinate Label
-            cmd[18] = (rm.CoordLabel == CoordinateDspLabel.XY) ? (byte)'X' : (byte)'N';
+            cmd[18] = (rm.CoordLabel == CoordinateDspLabel.XYZ) ? (byte)'X' : (byte)'N';
             // -- parameter 18  Earth Curvature and Optical Refraction Correction
             cmd[19] = rm.Station.CorrectionCurvatureRefraction ? (byte)'I' : (byte)'O';
             // -- parameter 19  Selection of PCMCIA card use
@@ -3167,14 +3170,14 @@ namespace ObveDex.Mobile.Communications
         {
             MeasureStopDist();
             string cmd;
-            Distance fp;
+            double fp;
             // When a focus position is available it is sent. Otherwise B or F tells whether
             // autofocus is fitted.
-            if (TSControl.NFocusAPI.GetPosition(out fp))
+            if (TSNative::TSControl.NFocusAPI.GetPosition(out fp))
                 cmd = "FOC:S" + rm.ToDistanceString(fp, ConstantData.DistanceUnit, 9);
             else
             {
-                TSControl.TInstInformation info;
+                TSNative::TSControl.TInstInformation info;
                 RemoteCommWrap.GetInstInformation(out info);
                 if (info.AutoFocus)
                 {
@@ -3246,7 +3249,7 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqHWI(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.TInstInformation info;
+            TSNative::TSControl.TInstInformation info;
             RemoteCommWrap.GetInstInformation(out info);
             // 32 here is only the initial builder capacity.
             StringBuilder resp = new StringBuilder("HWI:", MaxSendCount);
@@ -3254,7 +3257,7 @@ namespace ObveDex.Mobile.Communications
             // truncated.
             resp.Append(String.Format("{0, 10}", info.Serial));     // Serial No.
             resp.Append("QGA");                         // Target Type
-            resp.Append((info.EDM == TSControl.EDMSensorType.EDM_AVAILABLE) ? 'N' : 'V');        // No prism measurment
+            resp.Append((info.EDM == TSNative::TSControl.EDMSensorType.EDM_AVAILABLE) ? 'N' : 'V');        // No prism measurment
             resp.Append(info.ReticleLight ? '1' : '0'); // reticle light switch
             resp.Append(info.LumiGuide ? '1' : '0');    // LumiGuide
             resp.Append(info.LaserPointer ? '1' : '0'); // Laser pointer
@@ -3280,9 +3283,9 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqLPT(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.HardwareSwitch laser;
+            TSNative::TSControl.HardwareSwitch laser;
             RemoteCommWrap.GetLaserPointerSwitch(out laser);
-            string cmd = "LPT:" + ((laser == TSControl.HardwareSwitch.OFF) ? '0' : '1');
+            string cmd = "LPT:" + ((laser == TSNative::TSControl.HardwareSwitch.OFF) ? '0' : '1');
             rm.SendCommand(senderCode, cmd, true);
             return true;
         }
@@ -3411,8 +3414,8 @@ namespace ObveDex.Mobile.Communications
         private static bool ProcReqTGT(RemoteComm rm, byte senderCode, byte[] param)
         {
             MeasureStopDist();
-            TSControl.MsrTarget target = (param.Length == 1 && param[0] == (byte)'2') ? rm.sensorDataField.TargetType2 : rm.sensorDataField.TargetType;
-            string cmd = "TGT:" + ((target == TSControl.MsrTarget.TARGET_DR) ? 'N' : 'P');
+            TSNative::TSControl.MsrTarget target = (param.Length == 1 && param[0] == (byte)'2') ? rm.sensorDataField.TargetType2 : rm.sensorDataField.TargetType;
+            string cmd = "TGT:" + ((target == TSNative::TSControl.MsrTarget.TARGET_DR) ? 'N' : 'P');
             rm.SendCommand(senderCode, cmd, true);
             return true;
         }
@@ -3465,8 +3468,8 @@ namespace ObveDex.Mobile.Communications
             // set.
             msrData.HA = msrData.HA.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
             msrData.VA = msrData.VA.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
-            string command = "#H " + this.ToAngleString(msrData.HA, AngleUnit.DMSSEC, 7, AngleConvertType.UNSIGNED360)
-                + this.ToAngleString(msrData.VA, AngleUnit.DMSSEC, 7, AngleConvertType.VAORIGIN);
+            string command = "#H " + this.ToAngleString(msrData.HA, AngleUnit.DMS, 7, AngleConvertType.UNSIGNED360)
+                + this.ToAngleString(msrData.VA, AngleUnit.DMS, 7, AngleConvertType.VAORIGIN);
             lock (this.lockObject)
             {
                 // Four distance slots are always sent. Missing or empty samples are sent as zero,
@@ -3478,7 +3481,7 @@ namespace ObveDex.Mobile.Communications
                         val = 0.0;
                     val = val.Round(ConstantData.DistanceUnit, ConstantData.DistanceMeasureRound);
                     // Pen distances are always in meters in 7-character fields.
-                    command += this.ToDistanceString(val, DistanceUnit.METER, 7);
+                    command += this.ToDistanceString(val, DistanceUnit.Meter, 7);
                 }
             }
             command += '&';
@@ -3520,8 +3523,8 @@ namespace ObveDex.Mobile.Communications
             if (param.Length < 1 || param[0] != (byte)'&')
                 return false;
             // #F always reports in °C and hPa, whatever the display units.
-            string cmd = "#F" + rm.GetTMPString(rm.sensorDataField.Temperature, TemperatureUnit.CENTIGRADE)
-                + rm.GetPRSString(rm.sensorDataField.Pressure, PressureUnit.METER_OF_MERCURY_HECTOPASCAL)
+            string cmd = "#F" + rm.GetTMPString(rm.sensorDataField.Temperature, TemperatureUnit.Celsius)
+                + rm.GetPRSString(rm.sensorDataField.Pressure, PressureUnit.HechtPascal)
                 + '&';
             rm.SendCommand(senderCode, cmd, false);
             return true;
@@ -3569,20 +3572,20 @@ namespace ObveDex.Mobile.Communications
                 return false;
             byte[] buf = new byte[7];
             Array.Copy(param, 0, buf, 0, 7);
-            Angle ang = ParseAngle(buf, AngleUnit.DMSSEC, 0);
+            Angle ang = ParseAngle(buf, AngleUnit.DMS, 0);
             Array.Copy(param, 7, buf, 0, 7);
-            Distance dist = ParseDistance(buf, DistanceUnit.METER);
+            Distance dist = ParseDistance(buf, DistanceUnit.Meter);
             Array.Copy(param, 14, buf, 0, 7);
-            Distance ht = ParseDistance(buf, DistanceUnit.METER);
+            Distance ht = ParseDistance(buf, DistanceUnit.Meter);
             if (!ang.HasValue || !dist.HasValue || !ht.HasValue)
                 return false;
-            if (rm.CoordAzimuth == CoordinateAzimuth.NORTH)
+            if (rm.CoordAzimuth == CoordinateAzimuth.North)
                 ang = ang.Normalization();
             else
-                ang = Angle.Normalization(ang + Angle.PI);
+                ang = Angle.Normalization(ang + Math.PI);
             rm.stakeoutCoordinateField = new Coordinate(
-                rm.Station.InstrumentCoordinate.N + (dist * (double)Math.Cos(ang.Value)),
-                rm.Station.InstrumentCoordinate.E + (dist * (double)Math.Sin(ang.Value)),
+                rm.Station.InstrumentCoordinate.N + (dist * (double)Math.Cos((double)ang)),
+                rm.Station.InstrumentCoordinate.E + (dist * (double)Math.Sin((double)ang)),
                 rm.Station.InstrumentCoordinate.Z + ht);
             rm.OnUIChangeRequest(UIRequestEventType.DspStakeOut);
             return true;
@@ -3619,10 +3622,10 @@ namespace ObveDex.Mobile.Communications
             // The order is right/left, in/out, up/down and direction, each 7 characters, in meters
             // and DMS.
             string cmd = "#K"
-                + rm.ToDistanceString(deltaRL, DistanceUnit.METER, 7)
-                + rm.ToDistanceString(deltaIO, DistanceUnit.METER, 7)
-                + rm.ToDistanceString(deltaUD, DistanceUnit.METER, 7)
-                + rm.ToAngleString(deltaHA, AngleUnit.DMSSEC, 7, AngleConvertType.UNSIGNED360)
+                + rm.ToDistanceString(deltaRL, DistanceUnit.Meter, 7)
+                + rm.ToDistanceString(deltaIO, DistanceUnit.Meter, 7)
+                + rm.ToDistanceString(deltaUD, DistanceUnit.Meter, 7)
+                + rm.ToAngleString(deltaHA, AngleUnit.DMS, 7, AngleConvertType.UNSIGNED360)
                 + '&';
             rm.SendCommand(senderCode, cmd, false);
             return true;
@@ -4021,7 +4024,7 @@ namespace ObveDex.Mobile.Communications
         private readonly object lockObject = new object();
 
         /// <summary>座標の表示ラベル（XY/NE）</summary>
-        private CoordinateDspLabel coordLabelField = CoordinateDspLabel.XY;
+        private CoordinateDspLabel coordLabelField = CoordinateDspLabel.XYZ;
 
         /// <summary>制御コードの定義です。</summary>
         private static class RcvConst
