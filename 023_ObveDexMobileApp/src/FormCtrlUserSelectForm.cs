@@ -9,7 +9,7 @@ namespace ObveDex.Mobile.App
     using System.Drawing;
 
     /// <summary>自由入力</summary>
-    internal sealed class FormCtrlUserSelectForm : BaseFormNextPrevPicture
+    internal sealed class FormCtrlUserSurveySelectForm : BaseFormNextPrevPicture
     {
         /// <summary>フォーム管理データ</summary>
         private FormCtrlData m_Data;
@@ -58,7 +58,7 @@ namespace ObveDex.Mobile.App
         private void InitializeComponent()
         {
             this.components = new global::System.ComponentModel.Container();
-            global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(FormCtrlUserSelectForm));
+            global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(FormCtrlUserSurveySelectForm));
             this.comboBox_MsrTarget = new ObveDex.Mobile.UIParts.ComboBoxString(this.components);
             this.label_MsrTarget = new global::System.Windows.Forms.Label();
             this.label_Message = new System.Windows.Forms.Label();
@@ -119,7 +119,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.HelpContents = "surv_formctrl_mng";
             this.MenuItemEndVisible = true;
-            this.Name = "FormCtrlUserSelectForm";
+            this.Name = "FormCtrlUserSurveySelectForm";
             this.ButtonCancelClick += new EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new EventHandler(this.form_ButtonOK_Click);
             this.panel_Top.ResumeLayout(false);
@@ -132,7 +132,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        public FormCtrlUserSelectForm()
+        public FormCtrlUserSurveySelectForm()
         {
             this.InitializeComponent();
         }
@@ -141,7 +141,7 @@ namespace ObveDex.Mobile.App
         /// コンストラクタ
         /// </summary>
         /// <param name="data">ファームコントロールデータ</param>
-        public FormCtrlUserSelectForm(FormCtrlData data)
+        public FormCtrlUserSurveySelectForm(FormCtrlData data)
         {
             this.InitializeComponent();
             this.SetButtonInstance();

@@ -856,7 +856,7 @@ namespace ObveDex.Mobile.App
         private FormCtrlConfForm m_FormCtrlConf;
         private FormCtrlUserResultForm m_FormCtrlUserInput;
         private FormCtrlUserMeasureForm m_FormCtrlUserMeasureForm;
-        private FormCtrlUserSelectForm m_FormCtrlUserSelect;
+        private FormCtrlUserSurveySelectForm m_FormCtrlUserSelect;
         #endregion
 
         #region Disposeメソッド
@@ -1044,7 +1044,7 @@ namespace ObveDex.Mobile.App
                 case FormCtrlPage.UserSelect:
                     if (null == m_FormCtrlUserSelect)
                     {
-                        m_FormCtrlUserSelect = new FormCtrlUserSelectForm(m_Data);
+                        m_FormCtrlUserSelect = new FormCtrlUserSurveySelectForm(m_Data);
                         this.Add(m_FormCtrlUserSelect);
                     }
                     return m_FormCtrlUserSelect;
