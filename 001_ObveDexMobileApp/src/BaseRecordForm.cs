@@ -364,7 +364,7 @@ namespace ObveDex.Mobile.App
 					return prm.StringExtraFormControl;
 				case FormControlMeasurePoint.MeasureSectionType.QualityInspection:
 					return prm.StringQualityInspection;
-				case FormControlMeasurePoint.MeasureSectionType.None:
+				case FormControlMeasurePoint.MeasureSectionType.Any:
 					return string.Empty;
 			}
 			// Unlisted types fall back to the Controled affix.
@@ -597,7 +597,7 @@ namespace ObveDex.Mobile.App
 					return false;
 
 				case RecordControl.SameNameType.OtherMeasure:
-					if (Data.RecordWay == RecordStyle.Edit)
+					if (Data.RecordWay == RecordModuleData.Record_Way.Edit)
 					{
 						DialogResult dr = UIParts.MesBox.Show(Properties.Resources.Mes_OverWriteEdit, MessageBoxIcon.Question);
 						if (System.Windows.Forms.DialogResult.Yes == dr)

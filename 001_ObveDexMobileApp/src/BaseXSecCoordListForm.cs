@@ -576,7 +576,7 @@ namespace ObveDex.Mobile.App
             DbCoordBase coordBase = GetCoordBase(index);
             // Only entries whose PointType has the XsCoord flag set are added, so ListData can
             // hold fewer items than ListXSec.
-            if (coordBase != null && (coordBase.PointType & CoordinateType.XsCoord) > 0)
+            if (coordBase != null && (coordBase.PointType & PointTypeT.XSecCoordMsrPoint) > 0)
             {
                 XSecCoordDispData data = new XSecCoordDispData();
 

@@ -280,7 +280,7 @@ namespace ObveDex.Mobile.App {
         /// <param name="pointType">座標ポイント分類</param>
         private void AddListClasName(int coordID, int pointType) {
             //後視点同がコントロールポイント分類に含まれている場合
-            if (CoordinateControl.CheckPointTypeT(pointType, (int)SurveyPointType.ControlPoint)) {
+            if (CoordinateControl.CheckPointTypeT(pointType, PointTypeT.ControlPoint)) {
                 //名称、点分類
                 DbControlPoint controlPoint = DbControlPoint.SearchDB(m_DataCenter.DBConnection, coordID);
                 // A point can be both a control point and a benchmark; then both rows are added,
@@ -288,7 +288,7 @@ namespace ObveDex.Mobile.App {
                 this.listView.AddList(Properties.Resources.CoordinateClassCP, controlPoint.ClassName);
             }
             // 後視点がベンチマーク分類に含まれている場合
-            if (CoordinateControl.CheckPointTypeT(pointType, (int)SurveyPointType.BenchMark)) {
+            if (CoordinateControl.CheckPointTypeT(pointType, PointTypeT.BenchMarkPoint)) {
                 //名称、点分類
                 DbBenchMark benchMark = DbBenchMark.SearchDB(m_DataCenter.DBConnection, coordID);
                 this.listView.AddList(Properties.Resources.CoordinateClassBM, benchMark.ClassName);

@@ -49,19 +49,19 @@ namespace ObveDex.Mobile.App
             // 
             // button_Second
             // 
-            this.button_Second.Text = ScreenCommonResource.DEL;
+            this.button_Second.Text = Properties.Resources.Delete;
             this.button_Second.Visible = true;
             this.button_Second.Click += new System.EventHandler(this.button_Del_Click);
             // 
             // button_Third
             // 
-            this.button_Third.Text = ScreenCommonResource.EDIT;
+            this.button_Third.Text = Properties.Resources.Button_Edit;
             this.button_Third.Visible = true;
             this.button_Third.Click += new System.EventHandler(this.button_Edit_Click);
             // 
             // button_Fourth
             // 
-            this.button_Fourth.Text = ScreenCommonResource.VIEW;
+            this.button_Fourth.Text = XMeasureModule.XSectionResource.View_Button_Detail;
             this.button_Fourth.Click += new System.EventHandler(this.button_View_Click);
             // 
             // panel_Top
@@ -137,7 +137,7 @@ namespace ObveDex.Mobile.App
             this.MenuItemEndVisible = true;
             this.Name = "BaseXSecManageSelectForm";
             this.PanelBottom = false;
-            this.Text = ScreenCommonResource.MENU_XMSec;
+            this.Text = Properties.Resources.MenuItem_XSection;
             this.panel_Top.ResumeLayout(false);
             this.panel_Button.ResumeLayout(false);
             this.ResumeLayout(false);

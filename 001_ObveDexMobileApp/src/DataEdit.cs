@@ -99,7 +99,7 @@ namespace ObveDex.Mobile.App
 			RecordModuleData recordData = new RecordModuleData(instance);
 			// Together the three fields choose the editor mode: control worker type, control
 			// cross-section, and edit recording.
-			recordData.WorkerType = FormControlMeasurePoint.MeasureSectionType.Control;
+			recordData.WorkerType = FormControlMeasurePoint.MeasureSectionType.Controled;
 			recordData.TypeXSection = RecordModuleData.FormCtrlXSectionType.Control;
 			recordData.RecordWay = RecordModuleData.Record_Way.Edit;
 
@@ -120,7 +120,7 @@ namespace ObveDex.Mobile.App
 			RecordModuleData recordData = new RecordModuleData(instance);
 			// This user variant differs from the control one only in the worker type and the
 			// cross-section type.
-			recordData.WorkerType = FormControlMeasurePoint.MeasureSectionType.User;
+			recordData.WorkerType = FormControlMeasurePoint.MeasureSectionType.Any;
 			recordData.TypeXSection = RecordModuleData.FormCtrlXSectionType.User;
 			recordData.RecordWay = RecordModuleData.Record_Way.Edit;
 
@@ -141,7 +141,7 @@ namespace ObveDex.Mobile.App
 			RecordModuleData recordData = new RecordModuleData(instance);
 			// The worker type stays at Control and only the cross-section type changes to Regio,
 			// which sets this variant apart from FormCtrl_Control.
-			recordData.WorkerType = FormControlMeasurePoint.MeasureSectionType.Control;
+			recordData.WorkerType = FormControlMeasurePoint.MeasureSectionType.Controled;
 			recordData.TypeXSection = RecordModuleData.FormCtrlXSectionType.Regio;
 			recordData.RecordWay = RecordModuleData.Record_Way.Edit;
 			

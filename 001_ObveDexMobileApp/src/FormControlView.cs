@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Resource;
@@ -3343,7 +3342,7 @@ namespace ObveDex.Mobile.App
 		{
 			// These are fixed row indexes that assume the layout built for each record way. Adding
 			// or removing rows before them changes which rows get brought into view.
-			int idx_head = recordWay == RecordModuleData.Record_Way.Normal ? 10 : 15;
+			int idx_head = recordWay == RecordModuleData.Record_Way.Record ? 10 : 15;
 			int idx_tail = 5;
 			if (mode == true)
 			{

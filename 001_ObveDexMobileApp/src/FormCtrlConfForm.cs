@@ -8,7 +8,6 @@ using ObveDex.Mobile.Cad;
 
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.Log;
 using ObveDex.Mobile.GpsComm;
 using ObveDex.Mobile.SharedData;
@@ -103,7 +102,7 @@ namespace ObveDex.Mobile.App
                         && (refType)
                         && MesBox.Show(Resources.QueMes_SelectControledData, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        m_Data.SetupToComposedPoint_FromRef(cmpThicknessRef, FormControlMeasurePoint.MeasureSectionType.Section_None);
+                        m_Data.SetupToComposedPoint_FromRef(cmpThicknessRef, FormControlMeasurePoint.MeasureSectionType.Controled);
                     }
 
                     //- 道路・出来形総延長計算
@@ -187,7 +186,7 @@ namespace ObveDex.Mobile.App
 
                 switch (m_ItemType)
                 {
-                    case FormCtrlItemType.NONE:
+                    case FormCtrlItemType.InvalidItem:
                     case FormCtrlItemType.SlopeLength: //法長
                     case FormCtrlItemType.Thickness: //'- 厚さ計測値
                     case FormCtrlItemType.Width:
@@ -653,7 +652,7 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
-        /// NONE is always added first so combo index 0 maps to FormCtrlItemType.NONE. A type is
+        /// NONE is always added first so combo index 0 maps to FormCtrlItemType.InvalidItem. A type is
         /// added only when one of its targets holds a point with the same BuildFormID and Code as
         /// the current composed point.
         /// </summary>
@@ -662,8 +661,8 @@ namespace ObveDex.Mobile.App
             //- 構造物を示す文字(起工測量または管理点表示)列追加
             comboBox_CtlTarget.Items_Clear();
             comboBox_CtlTarget.IconSelectIndex = -1;
-            FormCtrlForm.AddComboBoxCtlTarget(data, FormCtrlItemType.NONE, allMeasured, ref comboBox_CtlTarget);
-            itemTypeList.Add(FormCtrlItemType.NONE);
+            FormCtrlForm.AddComboBoxCtlTarget(data, FormCtrlItemType.InvalidItem, allMeasured, ref comboBox_CtlTarget);
+            itemTypeList.Add(FormCtrlItemType.InvalidItem);
 
             for (int index1 = 0; index1 < targetTypes.Length; index1++)
             {
@@ -746,7 +745,7 @@ namespace ObveDex.Mobile.App
             string strContents = string.Empty;
             // The plan record way uses one help topic, and every other record way uses the
             // calculation-settings topic.
-            if (m_Data.RecordWay == RecordModuleData.FormCtrlRecordWay.RecordWay_Plan)
+            if (m_Data.RecordWay == RecordModuleData.Record_Way.Record)
             {
                 strContents = "surv_formctrl_conf";
             }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
 
 namespace ObveDex.Mobile.App
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App
@@ -205,8 +204,8 @@ namespace ObveDex.Mobile.App
                 switch (m_Data.TypeSurvey)
                 {
                     case RecordModuleData.FormCtrlType.Area:
-                    case RecordModuleData.FormCtrlType.RegioPolylineArea:
-                    case RecordModuleData.FormCtrlType.RegioPolylineLength:
+                    case RecordModuleData.FormCtrlType.AreaAll:
+                    case RecordModuleData.FormCtrlType.LengthAll:
                     case RecordModuleData.FormCtrlType.Length:
                         m_RegioMap.GetMsrData();
                         break;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.App.FormControl;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Cad;
@@ -156,8 +155,8 @@ namespace ObveDex.Mobile.App
 				// InitComboBoxMsrTypeItems must stay in step with MeasureSectionType.
 				FormControlMeasurePoint.MeasureSectionType type = (FormControlMeasurePoint.MeasureSectionType)this.comboBox_MsrType.SelectedIndex;
 
-				if (type == FormControlMeasurePoint.MeasureSectionType.msrSectionTypeFixSupervisor ||
-					type == FormControlMeasurePoint.MeasureSectionType.msrSectionTypeFixExam)
+				if (type == FormControlMeasurePoint.MeasureSectionType.BySupervisor ||
+					type == FormControlMeasurePoint.MeasureSectionType.ByInspector)
 				{
 					if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Thickness)
 					{
@@ -201,7 +200,7 @@ namespace ObveDex.Mobile.App
 						DialogResult ret = MesBox.Show(Properties.Resources.QueMes_SelectControledData, MessageBoxIcon.Question);
 						if (ret == DialogResult.Yes)
 						{
-							m_Data.SetupToComposedPoint_FromRef(cmpPnt, FormControlMeasurePoint.MeasureSectionType.msrSectionTypeFixControled);
+							m_Data.SetupToComposedPoint_FromRef(cmpPnt, FormControlMeasurePoint.MeasureSectionType.Controled);
 						}
 						else
 						{
@@ -277,7 +276,7 @@ namespace ObveDex.Mobile.App
 					// An Extra worker type is never overwritten from the combo. In that mode the
 					// combo holds only one read-only item, so index 0 would map to a different
 					// type.
-					if (m_Data.WorkerType != FormControlMeasurePoint.MeasureSectionType.msrSectionTypeFixExtra)
+					if (m_Data.WorkerType != FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
 					{
 						// The cast relies on the combo rows being added in enum order by
 						// InitComboBoxMsrTypeItems (controlled, quality inspection, supervisor,
@@ -354,7 +353,6 @@ namespace ObveDex.Mobile.App
 					case FormCtrlItemType.Length:
 					case FormCtrlItemType.Depth:
 					case FormCtrlItemType.XSectArea:
-					case FormCtrlItemType.SectionArea:
 						m_Data.GetCtrlItems(m_ItemType, m_TargetList, ref comboBox_CtlItems, ref comboBox_SvyPoint, ref comboBox_RefPoint, m_CadDraw);
 						break;
 					// Two-point mode hides the item combo and switches to separate reference and
@@ -569,7 +567,7 @@ namespace ObveDex.Mobile.App
 			{
 				return null;
 			}
-			if ((typeSurvey == RecordModuleData.FormCtrlType.XSecArea) || (typeSurvey == RecordModuleData.FormCtrlType.SectionArea)
+			if ((typeSurvey == RecordModuleData.FormCtrlType.XSectArea) || (typeSurvey == RecordModuleData.FormCtrlType.XSectArea)
 				|| (typeSurvey == RecordModuleData.FormCtrlType.Width) || (typeSurvey == RecordModuleData.FormCtrlType.Slope))
 			{
 				foreach (ComposedPoint cp in formCtrlMapSelectData.PntList)
@@ -593,8 +591,8 @@ namespace ObveDex.Mobile.App
 		{
 			int currentPnt = 0;
 			RecordModuleData.FormCtrlType type = m_Data.TypeSurvey;
-			if ((type == RecordModuleData.FormCtrlType.XSecArea)
-				|| (type == RecordModuleData.FormCtrlType.SectionArea)
+			if ((type == RecordModuleData.FormCtrlType.XSectArea)
+				|| (type == RecordModuleData.FormCtrlType.XSectArea)
 				|| (type == RecordModuleData.FormCtrlType.Width)
 				|| (type == RecordModuleData.FormCtrlType.Slope)
 				|| (type == RecordModuleData.FormCtrlType.Depth)
@@ -1053,8 +1051,6 @@ namespace ObveDex.Mobile.App
 			{
 				case FormCtrlItemType.Allpoints:
 					return "全管理点";
-				case FormCtrlItemType.SectionArea:
-					return RecordResource.List_XSectArea;
 				case FormCtrlItemType.Depth:
 					return RecordResource.List_Depth;
 				case FormCtrlItemType.Height:
@@ -1114,7 +1110,7 @@ namespace ObveDex.Mobile.App
 
 			// Extra mode offers its single type read-only. Otherwise four editable types are
 			// added, in the order the enum cast relies on.
-			if (workerType == FormControlMeasurePoint.MeasureSectionType.msrSectionTypeFixExtra)
+			if (workerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
 			{
 				comboBox_MsrType.Items.Add(Properties.Resources.FormCtrl_ExtraFormControl);
 				comboBox_MsrType.ReadOnly = true;

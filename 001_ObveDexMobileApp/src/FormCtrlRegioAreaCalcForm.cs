@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.Common.Calculation;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataCenter;
 
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.UIParts;
@@ -423,7 +422,7 @@ namespace ObveDex.Mobile.App
 				Coordinate c1 = m_Data.RegioPointList[m_TaiList[i].ten1_idx].Coordinate;
 				Coordinate c2 = m_Data.RegioPointList[m_TaiList[i].ten2_idx].Coordinate;
 
-				CadLine wl = m_CadDraw.DrawLine(c1, c2);
+				CadLineEntity wl = m_CadDraw.DrawLine(c1, c2);
 				// Diagonals are drawn in color 1, the same color number passed to DrawRegioData.
 				wl.ColorNumber = 1;
 			}

@@ -266,7 +266,7 @@ namespace ObveDex.Mobile.App
                 if (!m_ComboBoxBlock)
                 {
                     // 常時管理のマークは固定
-                    if (m_Data.WorkerType != FormControlMeasurePoint.MeasureSectionType.Fixed)
+                    if (m_Data.WorkerType != FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
                     {
                         // The combo index is cast straight to MeasureSectionType, so the order of
                         // the four items added in SetComboBoxItems must match the enum values.
@@ -406,7 +406,7 @@ namespace ObveDex.Mobile.App
         {
             comboBox_MsrType.Items.Clear();
             // マーク埋め込みの場合
-            if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Fixed)
+            if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
             {
                 comboBox_MsrType.Items.Add(Resources.FormCtrl_ExtraFormControl);
                 comboBox_MsrType.ReadOnly = true;
@@ -503,16 +503,16 @@ namespace ObveDex.Mobile.App
                 // 既に計測したら、赤の■で表示する
                 if (icon == defIcon)
                 {
-                    if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Kanrisokutei ||
-                        m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Kenshu ||
-                        m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Kengakusha)
+                    if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Controled ||
+                        m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.ByInspector ||
+                        m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.BySupervisor)
                     {
                         if (m_Data.RegioPointList[i].MeasuredFormCtrl)
                         {
                             icon = IconType.FormCtrl2;
                         }
-                        else if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Kenshu
-                            || m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Kengakusha)
+                        else if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.ByInspector
+                            || m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.BySupervisor)
                         {
                             m_CadDraw.DrawPoint(null, m_Data.RegioPointList[i].Coordinate);
                             continue;

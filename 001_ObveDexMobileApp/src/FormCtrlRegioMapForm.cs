@@ -6,7 +6,6 @@ using ObveDex.Mobile.Common;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.App.FormControl;
-using RoadManager;
 using ObveDex.Mobile.DBManager;
 
 namespace ObveDex.Mobile.App
@@ -546,7 +545,7 @@ namespace ObveDex.Mobile.App
                     {
                         // A composed point without a record measure point is skipped, and no icon
                         // is added for it.
-                        FormControlMeasurePoint fcPoint = recordControl.FindMeasurePointByComposedPointID(composedPnt[i].ComposedPntID, FormControlMeasurePoint.MeasureSectionType.MeasureAndEsvSection);
+                        FormControlMeasurePoint fcPoint = recordControl.FindMeasurePointByComposedPointID(composedPnt[i].ComposedPntID, FormControlMeasurePoint.MeasureSectionType.Controled);
                         if (fcPoint != null)
                         {
                             // backdata is the first point and nextdata the current last point. The
@@ -657,7 +656,7 @@ namespace ObveDex.Mobile.App
                     // Lines drawn for clicked points are red and 3 wide, the same as the selected
                     // target highlight.
                     cadlientity.LineWidth = 3;
-                    cadlientity.ColorNumber = (int)ColorNumber.Red;
+                    cadlientity.ColorNumber = (int)CadDraw.CadDrawColor.Red;
                     return cadlientity;
                 }
             }
@@ -750,7 +749,7 @@ namespace ObveDex.Mobile.App
 
                 // 観点計測用の情報取得
                 m_RecordControl = new RecordControl(m_Data.DataCenter);
-                m_ListMsrPoint = m_RecordControl.GetRecordMeasurePointList(FormControlMeasurePoint.MeasureSectionType.MeasureAndEsvSection);
+                m_ListMsrPoint = m_RecordControl.GetRecordMeasurePointList(FormControlMeasurePoint.MeasureSectionType.Controled);
             }
             catch (Exception exp)
             {
@@ -872,11 +871,11 @@ namespace ObveDex.Mobile.App
             foreach (var target in list)
             {
                 // Area and length targets are kept in separate lists.
-                if (target.ControlItem == FormCtrlItemType.AreaCntrl)
+                if (target.ControlItem == FormCtrlItemType.Area)
                 {
                     SetTargetScope(target, m_TargetArea);
                 }
-                if (target.ControlItem == FormCtrlItemType.LengthCntrl)
+                if (target.ControlItem == FormCtrlItemType.Length)
                 {
                     SetTargetScope(target, m_TargetLength);
                 }
@@ -1021,7 +1020,7 @@ namespace ObveDex.Mobile.App
             lineEntity.DataHandle = Index;
             lineEntity.LineWidth = 3;
             // Green marks a target already measured, and blue one not yet measured.
-            lineEntity.ColorNumber = Measured ? (int)ColorNumber.Green : (int)ColorNumber.Blue;
+            lineEntity.ColorNumber = Measured ? (int)CadDraw.CadDrawColor.Green : (int)CadDraw.CadDrawColor.Blue;
         }
 
         private List<ComposedPointRegio> GetRegioCoord(TargetScope regio)
@@ -1078,7 +1077,7 @@ namespace ObveDex.Mobile.App
         {
             CadLineEntity lineEntity = (CadLineEntity)sende;
             lineEntity.LineWidth = 3;
-            lineEntity.ColorNumber = (int)ColorNumber.Red;
+            lineEntity.ColorNumber = (int)CadDraw.CadDrawColor.Red;
             // The lines are collected so the next selection can delete them.
             m_LinesEntity_Select.Add(lineEntity);
         }

@@ -173,7 +173,7 @@ namespace ObveDex.Mobile.App
 						// Index 0 is the site-defined point height and index 1 the design point
 						// height; both share the Height survey type.
 						m_Data.TypeHeight = (comboBox_MsrTarget.SelectedIndex == 0) ?
-							RecordModuleData.FormCtrlHeight.UserDetermin : RecordModuleData.FormCtrlHeight.ConfornPointOn;
+							RecordModuleData.FormCtrlHeight.UserPnt : RecordModuleData.FormCtrlHeight.ConfPnt;
 						break;
 					// 種類・幅員
 					case 2:
@@ -386,7 +386,7 @@ namespace ObveDex.Mobile.App
 			switch (m_Data.TypeSurvey)
 			{
 				case RecordModuleData.FormCtrlType.Height:
-					if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserDetermin)
+					if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
 					{
 						y = comboBox_ConfPnt.Location.Y;
 						// For a site-defined height the reference combo is not needed, so the list
@@ -421,7 +421,7 @@ namespace ObveDex.Mobile.App
 			if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height)
 			{
 				// 現場で定めた基準点かどうか
-				if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserDetermin)
+				if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
 				{
 					//入力値の状態も算出する
 					if (!m_Data.ViewData.CalcFormUserHeight(m_Data))

@@ -291,7 +291,7 @@ namespace ObveDex.Mobile.App
                 {
                     // In the extra-fill (opkk_Add) mode the combo holds one read-only item, so its
                     // index would not map to a measurement type and the stored type is kept.
-                    if (m_Data.WorkerType != FormControlMeasurePoint.MeasureSectionType.opkk_Add)
+                    if (m_Data.WorkerType != FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
                     {
                         // 形式が余盛でないときは、計測形式をセットする
                         m_Data.WorkerType = (FormControlMeasurePoint.MeasureSectionType)this.comboBox_MsrType.SelectedIndex;
@@ -358,7 +358,7 @@ namespace ObveDex.Mobile.App
                 case 1:
                     // 高さのとき
                     m_Data.TypeSurvey = RecordModuleData.FormCtrlType.Height;
-                    m_Data.TypeHeight = (this.comboBox_CtlTarget.SelectedIndex == 0) ? RecordModuleData.FormCtrlHeight.UsrPnt
+                    m_Data.TypeHeight = (this.comboBox_CtlTarget.SelectedIndex == 0) ? RecordModuleData.FormCtrlHeight.UserPnt
                         : RecordModuleData.FormCtrlHeight.ConfPnt;
                     // The composed point list is rebuilt only for design-point height. With a free
                     // point the combo is hidden and keeps its old items.
@@ -524,7 +524,7 @@ namespace ObveDex.Mobile.App
                 // The reference and survey item combos share the same position on the panel, so
                 // only one of them can be shown at a time.
                 case RecordModuleData.FormCtrlType.Height:
-                    if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UsrPnt)
+                    if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
                     {
                         // 任意点　→　構成点非表示
                         this.comboBox_CmpPoint.Visible = false;
@@ -814,7 +814,7 @@ namespace ObveDex.Mobile.App
                     //------
                     index = this.comboBox_CmpPoint.SelectedIndex;
                     // 任意点高さの選択は、スキップする。
-                    if (!(m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UsrPnt) &&
+                    if (!(m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt) &&
                         m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.ConfPnt)
                     {
                         // 構成点　→　インスタンスの位置合わせ（一致させる）
@@ -1057,7 +1057,7 @@ namespace ObveDex.Mobile.App
             comboBox_MsrType.Items.Clear();
 
             // The extra-fill mode offers only its own fixed entry, shown read-only.
-            if (workerType == FormControlMeasurePoint.MeasureSectionType.opkk_Add)
+            if (workerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
             {
                 comboBox_MsrType.Items.Add(Resources.FormCtrl_ExtraFormControl);
                 comboBox_MsrType.ReadOnly = true;

@@ -104,7 +104,7 @@ namespace ObveDex.Mobile.App
 		private void SetComboBoxItems()
 		{
 			comboBox_MsrType.Items.Clear();
-			if (this.m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Extra)
+			if (this.m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
 			{
 				//外部計測の場合は、コンボボックスを固定する。
 				comboBox_MsrType.Items.Add(Resources.FormCtrl_ExtraFormControl);
@@ -373,7 +373,7 @@ namespace ObveDex.Mobile.App
 			{
 				if (!m_ComboBoxBlock)
 				{
-					if (this.m_Data.WorkerType != FormControlMeasurePoint.MeasureSectionType.Extra)
+					if (this.m_Data.WorkerType != FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
 					{
 						// The combo index is cast straight to the measurement-type enum, so the
 						// item order added above must match that enum's numeric order. Extra keeps
@@ -643,7 +643,7 @@ namespace ObveDex.Mobile.App
 
 			// In Extra mode only the design point matching the selected row counts as measured, so
 			// the icons follow the list selection.
-			if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Extra)
+			if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
 			{
 				//外部計測の場合は選択されているものに限定
 				int selectIndex = this.listView.GetSelectedIndex();
@@ -675,10 +675,10 @@ namespace ObveDex.Mobile.App
 		{
 			switch (m_Data.WorkerType)
 			{
-				case FormControlMeasurePoint.MeasureSectionType.FormControl:
+				case FormControlMeasurePoint.MeasureSectionType.Controled:
 					this.DrawIcon(IconType.Measured, cp);
 					break;
-				case FormControlMeasurePoint.MeasureSectionType.AllCheck:
+				case FormControlMeasurePoint.MeasureSectionType.QualityInspection:
 					this.DrawIcon(IconType.Measured, cp);
 					break;
 				case FormControlMeasurePoint.MeasureSectionType.BySupervisor:
@@ -687,7 +687,7 @@ namespace ObveDex.Mobile.App
 					break;
 				// In Extra mode no measured icon is drawn here; only the selection marker shows
 				// the point.
-				case FormControlMeasurePoint.MeasureSectionType.Extra:
+				case FormControlMeasurePoint.MeasureSectionType.ExtraFormControl:
 				default:
 					//何もしない
 					break;
@@ -699,14 +699,14 @@ namespace ObveDex.Mobile.App
 		{
 			switch (m_Data.WorkerType)
 			{
-				case FormControlMeasurePoint.MeasureSectionType.FormControl:
+				case FormControlMeasurePoint.MeasureSectionType.Controled:
 					// 出来形管理点のみ
 					if (cp.Control == true)
 					{
 						DrawIcon(IconType.InspectionControl, cp);
 					}
 					break;
-				case FormControlMeasurePoint.MeasureSectionType.AllCheck:
+				case FormControlMeasurePoint.MeasureSectionType.QualityInspection:
 					// 品質管理点のみ
 					if (cp.Control == true)
 					{
@@ -723,7 +723,7 @@ namespace ObveDex.Mobile.App
 						DrawIcon(IconType.InspectionMeasured, cp);
 					}
 					break;
-				case FormControlMeasurePoint.MeasureSectionType.Extra:
+				case FormControlMeasurePoint.MeasureSectionType.ExtraFormControl:
 				default:
 					//計測済みになっていない場合は何もしない
 					break;
@@ -819,7 +819,7 @@ namespace ObveDex.Mobile.App
 		private void UpdateLabelView()
 		{
 			//出来形管理の場合のみ未観測表示を行う
-			if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.FormControl)
+			if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Controled)
 			{
 				this.label_UnMeasuredInput.Visible = true;
 				this.label_UnMeasureTitle.Visible = true;
@@ -885,7 +885,7 @@ namespace ObveDex.Mobile.App
 		private void UpdateMenuEnable()
 		{
 			// 外部計測地点の場合はメニューを無効
-			if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Extra)
+			if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
 			{
 				// In Extra mode the section navigation buttons are hidden rather than disabled.
 				this.button_Prev.Visible = false;

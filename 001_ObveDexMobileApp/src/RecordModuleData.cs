@@ -123,6 +123,14 @@ namespace ObveDex.Mobile.App
 			/// 延長 個人帳用
 			/// </summary>
 			LengthAll = 10,
+			/// <summary>
+			/// 段差
+			/// </summary>
+			StepHight = 11,
+			/// <summary>
+			/// 未設定（FormCtrlItemType.InvalidItem と同じ値）
+			/// </summary>
+			None = -1,
 		}
 		#endregion
 
@@ -958,7 +966,7 @@ namespace ObveDex.Mobile.App
 									m_CadSelectIndex = item;
 
 									//---格納方法の確認
-									if (TypeSurvey == (FormCtrlType)FormCtrlItemType.Undefined ||
+									if (TypeSurvey == (FormCtrlType)FormCtrlItemType.InvalidItem ||
 										TypeSurvey == FormCtrlType.Height ||
 										TypeSurvey == FormCtrlType.Thickness ||
 										TypeSurvey == FormCtrlType.Length ||
@@ -1353,22 +1361,22 @@ namespace ObveDex.Mobile.App
 
 			switch (this.FormControlMeasurePoint.Type)
 			{
-				case FormControlMeasurePoint.MeasureSectionType.Inspect:
-				case FormControlMeasurePoint.MeasureSectionType.QualityCheck:
+				case FormControlMeasurePoint.MeasureSectionType.ByInspector:
+				case FormControlMeasurePoint.MeasureSectionType.QualityInspection:
 					this.TypeXSection = FormCtrlXSectionType.Inspect;
 					this.CoordRec = ViewData.FindMeasurePoint(this, this.XSection.ComposedPoints[index],
-							FormControlMeasurePoint.MeasureSectionType.Control);
+							FormControlMeasurePoint.MeasureSectionType.Controled);
 					break;
-				case FormControlMeasurePoint.MeasureSectionType.Control:
+				case FormControlMeasurePoint.MeasureSectionType.Controled:
 				case FormControlMeasurePoint.MeasureSectionType.Progress:
 					this.TypeXSection = FormCtrlXSectionType.Control;
 					break;
 				case FormControlMeasurePoint.MeasureSectionType.ControlCheck:
 					this.TypeXSection = FormCtrlXSectionType.Control;
 					this.CoordRec = ViewData.FindMeasurePoint(this, this.XSection.ComposedPoints[index],
-						FormControlMeasurePoint.MeasureSectionType.Control);
+						FormControlMeasurePoint.MeasureSectionType.Controled);
 					break;
-				case FormControlMeasurePoint.MeasureSectionType.UserPosition:
+				case FormControlMeasurePoint.MeasureSectionType.Any:
 					this.TypeXSection = FormCtrlXSectionType.User;
 					this.CoordRec = this.MeasurePointList[this.CurrentListIndex].SurveyCoordinate;
 					break;
@@ -1451,7 +1459,7 @@ namespace ObveDex.Mobile.App
 			switch (this.TypeXSection)
 			{
 				case FormCtrlXSectionType.Control:
-					if (this.WorkerType == FormControlMeasurePoint.MeasureSectionType.Control)
+					if (this.WorkerType == FormControlMeasurePoint.MeasureSectionType.Controled)
 					{
 						SetIcon_Control(cadDraw);
 					}
@@ -1480,7 +1488,7 @@ namespace ObveDex.Mobile.App
 		private void SetIcon_Control(CadDraw cadDraw)
 		{
 			//記録されていない
-			if (this.WorkerType == FormControlMeasurePoint.MeasureSectionType.Control)
+			if (this.WorkerType == FormControlMeasurePoint.MeasureSectionType.Controled)
 			{
 				FindRecordData(IconType.C41069, IconType.C41071, cadDraw);
 			}
@@ -1539,7 +1547,7 @@ namespace ObveDex.Mobile.App
 
 		private bool CheckMeasuredByComposedPoint(ComposedPoint data)
 		{
-			if (WorkerType == FormControlMeasurePoint.MeasureSectionType.Control)
+			if (WorkerType == FormControlMeasurePoint.MeasureSectionType.Controled)
 			{
 				return data.MeasuredFormCtrl;
 			}
@@ -1724,7 +1732,7 @@ namespace ObveDex.Mobile.App
 			{
 				this.MeasurePointList = new List<FormControlMeasurePoint>();
 			}
-			if (WorkerType == FormControlMeasurePoint.MeasureSectionType.UserPosition)
+			if (WorkerType == FormControlMeasurePoint.MeasureSectionType.Any)
 			{
 				MeasurePointList = m_RecordControl.GetRecordMeasurePointList(WorkerType);
 			}
@@ -1804,7 +1812,7 @@ namespace ObveDex.Mobile.App
 				case FormCtrlXSectionType.Control:
 				case FormCtrlXSectionType.Inspect:
 					measurePoint = m_RecordControl.FindMeasurePointByComposedPoint(
-						point, FormControlMeasurePoint.MeasureSectionType.Control);
+						point, FormControlMeasurePoint.MeasureSectionType.Controled);
 					break;
 			}
 			if (measurePoint != null)
@@ -1955,7 +1963,7 @@ namespace ObveDex.Mobile.App
 			{
 				case FormCtrlXSectionType.Control:
 					{
-						if (WorkerType == FormControlMeasurePoint.MeasureSectionType.Control)
+						if (WorkerType == FormControlMeasurePoint.MeasureSectionType.Controled)
 						{
 							return data.MeasuredFormCtrl;
 						}
@@ -2684,13 +2692,13 @@ namespace ObveDex.Mobile.App
 			msgStr += "\r\n・";
 			switch (WorkerType)
 			{
-				case FormControlMeasurePoint.MeasureSectionType.Control:
+				case FormControlMeasurePoint.MeasureSectionType.Controled:
 				case FormControlMeasurePoint.MeasureSectionType.ControlCheck:
-				case FormControlMeasurePoint.MeasureSectionType.UserPosition:
+				case FormControlMeasurePoint.MeasureSectionType.Any:
 					msgStr += Resources.PointTypeFormMeasurePoint_Control;
 					break;
-				case FormControlMeasurePoint.MeasureSectionType.Inspect:
-				case FormControlMeasurePoint.MeasureSectionType.QualityCheck:
+				case FormControlMeasurePoint.MeasureSectionType.ByInspector:
+				case FormControlMeasurePoint.MeasureSectionType.QualityInspection:
 					msgStr += Resources.PointTypeFormMeasurePoint_Check;
 					break;
 			}
@@ -2698,11 +2706,11 @@ namespace ObveDex.Mobile.App
 				&& this.CurrentListIndex < this.m_MeasurePointList.Count)
 			{
 				msgStr += this.m_MeasurePointList[this.CurrentListIndex].SurveyCoordinate.PointName;
-				if (WorkerType == FormControlMeasurePoint.MeasureSectionType.Control)
+				if (WorkerType == FormControlMeasurePoint.MeasureSectionType.Controled)
 				{
 					//	確認計測関連計測点のリストを得る。
-					FindMsrPntsByType(FormControlMeasurePoint.MeasureSectionType.QualityCheck, points);
-					FindMsrPntsByType(FormControlMeasurePoint.MeasureSectionType.Inspect, points);
+					FindMsrPntsByType(FormControlMeasurePoint.MeasureSectionType.QualityInspection, points);
+					FindMsrPntsByType(FormControlMeasurePoint.MeasureSectionType.ByInspector, points);
 					if (points.Count != 0)
 					{
 						foreach (FormControlMeasurePoint pnt in points)
@@ -2872,8 +2880,8 @@ namespace ObveDex.Mobile.App
 
 							switch (this.FormControlMeasurePoint.Type)
 							{
-								case FormControlMeasurePoint.MeasureSectionType.Inspect:
-								case FormControlMeasurePoint.MeasureSectionType.QualityCheck:
+								case FormControlMeasurePoint.MeasureSectionType.ByInspector:
+								case FormControlMeasurePoint.MeasureSectionType.QualityInspection:
 									IsMeasuredCoordWorkerRefBySupervisor(this.ItemsPntList, this.ItemsPntIndex,
 										m_RecordControl, out bMes);
 									break;
@@ -2962,7 +2970,7 @@ namespace ObveDex.Mobile.App
 						ComposedPoint pnt = tgtD.pntList[index];
 						FormControlMeasurePoint msrPnt =
 							recordControl.FindMeasurePointByComposedPoint(pnt,
-								FormControlMeasurePoint.MeasureSectionType.Inspect);
+								FormControlMeasurePoint.MeasureSectionType.ByInspector);
 						if (msrPnt != null)
 						{
 							ret = IsMeasuredCoordWorkerRefBySupervisor(
@@ -3069,7 +3077,7 @@ namespace ObveDex.Mobile.App
 			switch (TypeXSection)
 			{
 				case FormCtrlXSectionType.Control:
-					if (WorkerType == FormControlMeasurePoint.MeasureSectionType.Control)
+					if (WorkerType == FormControlMeasurePoint.MeasureSectionType.Controled)
 					{
 						return 0;
 					}
@@ -3264,7 +3272,7 @@ namespace ObveDex.Mobile.App
 					ComposedPoint pnt = pntList[j];
 					FormControlMeasurePoint recPnt =
 							recordControl.FindMeasurePointByComposedPoint(
-							pnt, FormControlMeasurePoint.MeasureSectionType.Control);
+							pnt, FormControlMeasurePoint.MeasureSectionType.Controled);
 					if (recPnt != null)
 					{
 						SetCoord(recPnt, ref areaArrayRecord[j]);
@@ -3288,8 +3296,8 @@ namespace ObveDex.Mobile.App
 			FormCtrlType typeSurvey = FormCtrlType.Height;
 			switch (itemType)
 			{
-				case FormCtrlItemType.Undefined:
-					typeSurvey = (FormCtrlType)FormCtrlItemType.Undefined;
+				case FormCtrlItemType.InvalidItem:
+					typeSurvey = (FormCtrlType)FormCtrlItemType.InvalidItem;
 					break;
 				case FormCtrlItemType.Height:
 					typeSurvey = FormCtrlType.Height;
@@ -3620,7 +3628,7 @@ namespace ObveDex.Mobile.App
 			int retIndex = 0;
 			//厚さ以外の場合
 			if (TypeSurvey == FormCtrlType.Height ||
-				TypeSurvey == (FormCtrlType)FormCtrlItemType.Undefined)
+				TypeSurvey == (FormCtrlType)FormCtrlItemType.InvalidItem)
 			{
 				//管理点
 				for (int i = 0; i < ItemsPntList.Count; i++)
@@ -3682,7 +3690,7 @@ namespace ObveDex.Mobile.App
 		{
 			this.ItemsPntList.Clear();
 
-			if (itemType == FormCtrlItemType.Undefined)
+			if (itemType == FormCtrlItemType.InvalidItem)
 			{	//　未設定時、点を作成
 				foreach (ComposedPoint pnt in this.XSection.ComposedPoints)
 				{
@@ -4467,7 +4475,7 @@ namespace ObveDex.Mobile.App
 			switch (TypeXSection)
 			{
 				case FormCtrlXSectionType.Control:
-					if (this.WorkerType == FormControlMeasurePoint.MeasureSectionType.Control)
+					if (this.WorkerType == FormControlMeasurePoint.MeasureSectionType.Controled)
 					{
 						if (!pnt.MeasuredFormCtrl)
 						{
@@ -5302,7 +5310,7 @@ namespace ObveDex.Mobile.App
 					break;
 				case FormCtrlItemType.XSectArea:
 				case FormCtrlItemType.Area:
-				case FormCtrlItemType.Undefined:
+				case FormCtrlItemType.InvalidItem:
 				case FormCtrlItemType.Height:
 				case FormCtrlItemType.Length:
 					//---表示文を作成

@@ -626,7 +626,7 @@ namespace ObveDex.Mobile.App
             {
                 // Benchmark points and everything below them are skipped; backsights are gathered
                 // recursively from the remaining subtree in depth-first order.
-                if (xMeasurePnt.PointType != (int)XMeasurePntType.BM)
+                if (xMeasurePnt.PointType != XMsrPointTypeT.BMPoint)
                 {
                     if (xMeasurePnt.BackSight)
                     {
@@ -660,7 +660,7 @@ namespace ObveDex.Mobile.App
                 // The benchmark path applies only when the first stored point is a benchmark that
                 // is not a backsight and a second point exists; GetHeightCenter_BM reads list[1]
                 // as the backsight.
-                if (!list[0].BackSight && list[0].PointType == (int)XMeasurePntType.BM)
+                if (!list[0].BackSight && list[0].PointType == XMsrPointTypeT.BMPoint)
                 {
                     height = GetHeightCenter_BM(dc, xMeasurePnts, list);
                 }
@@ -951,7 +951,7 @@ namespace ObveDex.Mobile.App
 
             foreach (XMeasurePnt data in input)
             {
-                if (data.PointType == (int)XMeasurePntType.BM)
+                if (data.PointType == XMsrPointTypeT.BMPoint)
                 {
                     SetDataBM(xSecPrm, data);
                 }

@@ -89,7 +89,7 @@ namespace ObveDex.Mobile.App
 				SetHelpContents();
 
 				// 編集の場合
-				if (this.m_Data.XSectionManageType == XSecManageType.Edit) {
+				if (this.m_Data.XSectionManageType == XSectionManageType.Edit) {
 					SetViewData_Edit();
 					// Runs after SetViewData_Edit so that the stored temperature and pressure are
 					// taken from the combo boxes once they hold the record's values.
@@ -200,7 +200,7 @@ namespace ObveDex.Mobile.App
 			// 判定
 			try {
 				// 編集の場合
-				if (m_Data.XSectionManageType == XSecManageType.Edit) {
+				if (m_Data.XSectionManageType == XSectionManageType.Edit) {
 					// On false the form stays open and nothing is written, so the user can correct
 					// the name.
 					if( !Edit_XSection() )

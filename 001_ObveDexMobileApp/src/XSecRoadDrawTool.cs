@@ -97,7 +97,7 @@ namespace ObveDex.Mobile.App
 
         private bool CalcAsBuilt(Coordinate coord)
         {
-            AsBuiltResult asBuilt = RoadCalc.CalcAsBuilt(this.m_Data.DataCenter, coord, this.m_Data.CumulativeBP, this.m_Data.CumulativeEP, false);
+            RoadPosition asBuilt = RoadCalc.CalcAsBuilt(this.m_Data.DataCenter, coord, this.m_Data.CumulativeBP, this.m_Data.CumulativeEP, false);
             return (asBuilt != null);
         }
 
@@ -362,7 +362,7 @@ namespace ObveDex.Mobile.App
         private bool FindDataFromGlobalList(int? coordID, XRadialMeasurePnt input, XRadialMeasurePole pole, ref List<XSecRoadListData> listData)
         {
             SurveyCoordinate surveyCoord = this.XRadialTool.SearchSurveyCoordinate(coordID);
-            if (surveyCoord != null && (surveyCoord.Type & (int)CoordType.XSections) > 0)
+            if (surveyCoord != null && (surveyCoord.Type & SurveyCoordinate.PointType.XRadialMsrPoint) > 0)
             {
                 XSecRoadListData xSecRLData = new XSecRoadListData();
                 xSecRLData.Coord = surveyCoord;
@@ -860,7 +860,7 @@ namespace ObveDex.Mobile.App
                 DbCoordinate dbSurveCoord = dc.CoordinateControlList.ListXSecRoad[index];
                 // Returns a coordinate only if it is flagged XSec_Road; other entries at that
                 // index give null.
-                if (dbSurveCoord != null && (dbSurveCoord.PointType & (short)CoordType.XSec_Road) > 0)
+                if (dbSurveCoord != null && (dbSurveCoord.PointType & PointTypeT.XRadialMsrPoint) > 0)
                 {
                     return CoordinateControl.ConvertToSurveyCoordinate(dbSurveCoord);
                 }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.AppUnit.Common;
 

@@ -120,7 +120,7 @@ namespace ObveDex.Mobile.App
     foreach (var mapData in mapList)
     {
      // 前点のIDを取得する
-     if ((mapData.PointType & (int)XMeasurePntType.Prev) == (int)XMeasurePntType.Prev)
+     if ((mapData.PointType & XMsrPointTypeT.PrevPoint) == XMsrPointTypeT.PrevPoint)
      {
       this.m_CoordPrevPoint = mapData.Coord;
       break;
@@ -206,7 +206,7 @@ namespace ObveDex.Mobile.App
   {
    // The previous flag is tested first, so a point that is both previous and centre is treated as
    // previous and never as centre.
-   if ((pointType & (int)XMeasurePntType.Prev) == (int)XMeasurePntType.Prev)
+   if ((pointType & XMsrPointTypeT.PrevPoint) == XMsrPointTypeT.PrevPoint)
    {
     // A previous point counts only when its TP number is -1; any other number gives -1 (not
     // marked).
@@ -216,11 +216,11 @@ namespace ObveDex.Mobile.App
     }
     return -1;
    }
-   else if ((pointType & (int)XMeasurePntType.CL) == (int)XMeasurePntType.CL)
+   else if ((pointType & XMsrPointTypeT.CenterPoint) == XMsrPointTypeT.CenterPoint)
    {
     return 1;
    }
-   else if ((pointType & (int)XMeasurePntType.Intersection) == (int)XMeasurePntType.Intersection)
+   else if ((pointType & XMsrPointTypeT.TPPoint) == XMsrPointTypeT.TPPoint)
    {
     // An intersection point counts as centre only when its TP number equals XMeasureCalc.Center.
     if (tpNumber == (int)XMeasureCalc.Center)

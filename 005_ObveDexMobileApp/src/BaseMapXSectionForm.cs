@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.Cad;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.RoadManager;

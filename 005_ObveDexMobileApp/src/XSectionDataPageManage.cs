@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.SharedData;
 

@@ -18,5 +18,7 @@ namespace ObveDex.Mobile.DBManager
 		Area,			// 面積
 		TwoPoint,		// ２点間
 		InvalidItem = -1,	// 不正値 (XmlHelper.GetAttrFormCtrlItemType が該当なしで返す値)
+		Allpoints = 9,		// 全管理点
+		KousakubutsuStop,	// 工作物の天端
 	}
 }

@@ -182,7 +182,20 @@ namespace ObveDex.Mobile.App
 			/// </summary>
 			ExtraFormControl = 4,
 
-			Any	= 5
+			Any	= 5,
+
+			/// <summary>出来形計測点の再計測</summary>
+			Progress,
+			/// <summary>出来形管理点の確認計測</summary>
+			ControlCheck,
+			/// <summary>作業者設定点</summary>
+			WorkerSettingPoint,
+			/// <summary>主要地方道・路体</summary>
+			PavementR,
+			/// <summary>主要地方道・路床</summary>
+			PavementC,
+			/// <summary>主要地方道・裏法</summary>
+			PavementAlpha,
 		}
 	}
 

@@ -711,7 +711,7 @@ namespace ObveDex.Mobile.App
             instance.CoordinateControlList.ListSS.Clear();
 
             instance.CoordinateControlList.ListSS = DbCoordinate.
-                SearchDbByType(instance.DBConnection, (int)CoordType.POINT_CIRCLE);
+                SearchDbByType(instance.DBConnection, PointTypeT.MeasurePoint | PointTypeT.StakeoutPoint);
 
             // A null query result is replaced by an empty list so the list can always be iterated.
             if (null == instance.CoordinateControlList.ListSS)
