@@ -16,7 +16,7 @@ namespace ObveDex.Mobile.App
     public class SynchroConflictForm : BaseFormNextPrev
     {
         private System.ComponentModel.IContainer components;
-        private ObveDex.Mobile.UIParts.BaseListView listView;
+        private BaseListView listView;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -40,7 +40,7 @@ namespace ObveDex.Mobile.App
         {
             this.components = new System.ComponentModel.Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(SynchroConflictForm));
-            this.listView = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+            this.listView = new BaseListView(this.components);
             this.panel_Top.SuspendLayout();
             this.panel_Button.SuspendLayout();
             this.SuspendLayout();
@@ -185,13 +185,13 @@ namespace ObveDex.Mobile.App
                         prm.Read();
                         switch (prm.Service)
                         {
-                            case SynchroPrmIO.ServiceType.BrimetoConnect:
+                            case SynchroPrmIO.ServiceType.Connect:
                                 // 変換必要
                                 rmTime = rmTime.ToLocalTime();
                                 break;
-                            case SynchroPrmIO.ServiceType.TcUsingNtrip:
+                            case SynchroPrmIO.ServiceType.TCC:
                                 break;
-                            case SynchroPrmIO.ServiceType.File:
+                            case SynchroPrmIO.ServiceType.Device:
                                 break;
                         }
 

@@ -9,9 +9,6 @@ namespace ObveDex.Mobile.App
     using GARTEBEX.DataExchange.Devices;
     using GARTEBEX.DataExchange;
     using GARTEBEX.DataExchange.Models;
-    using DataExchange.Database.Models;
-    using GARTEBEX.DataExchange.TCCDatabase.Models;
-    using GARTEBEX.DataExchange.TCCInterface.Models;
     using ObveDex.Mobile.App.Properties;
     using GARTEBEX.DataExchange.Utilities;
     #endregion
@@ -66,7 +63,7 @@ namespace ObveDex.Mobile.App
                         // exception.
                         e.Cancel = !this.DoWorkTCC();
                         break;
-                    case SynchroPrmIO.ServiceType.BluetoothConnect://本体準拠
+                    case SynchroPrmIO.ServiceType.Device://本体準拠
                         e.Cancel = !this.DoWorkBT();
                         break;
                 }
@@ -109,7 +106,7 @@ namespace ObveDex.Mobile.App
         /// <returns>処理結果</returns>
         private bool DoWorkBT()
         {
-            BaseSerialPort port = BTCommon.GetInstance();
+            var port = BTCommon.GetInstance();
             bool result = false;
             if (this.IsDownload)
             {

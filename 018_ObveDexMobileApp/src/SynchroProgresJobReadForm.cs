@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
-using OBVEDEX.DEFINE;
 using GARTEBEX.DataExchange;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.Device;
 using GARTEBEX.DataExchange.Devices;
 using GARTEBEX.DataExchange.Models;
 using GARTEBEX.DataExchange.WebClient;
@@ -87,7 +85,7 @@ namespace ObveDex.Mobile.App
                     DoTCCGetDirectories( prm );
                 }
                 //Bluetoothは任意の名前で作るので、RemotePathにローカルを入れてある
-                else if( prm.Service == SynchroPrmIO.ServiceType.BT )
+                else if( prm.Service == SynchroPrmIO.ServiceType.Device )
                 {
                     //Bluetoothの場合は接続、切断も行う
 
@@ -199,7 +197,7 @@ namespace ObveDex.Mobile.App
                 return false;
             }
 
-            BaseSerialPort bluetoothInst = BTCommon.GetInstance();
+            var bluetoothInst = BTCommon.GetInstance();
 
             // For Bluetooth, the local-format root path is used as the remote directory.
             string remote = prm.PathRootLocal; //BTはremoteがLocalフォーマット

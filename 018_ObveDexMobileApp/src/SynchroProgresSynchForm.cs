@@ -80,7 +80,7 @@ namespace ObveDex.Mobile.App
                             return; 
                         }
                         break;
-                    case SynchroPrmIO.ServiceType.BT:           // Android
+                    case SynchroPrmIO.ServiceType.Device:        // Android
                         // The bar is set before the remote listing starts, because the Bluetooth
                         // path raises no per-file progress events.
                         ProgressReportCallback(0, 5, true);

@@ -5,7 +5,6 @@ using System.Threading;
 
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using OBVEDEX.DEFINE;
 
 using GARTEBEX.DataExchange.Models;
 

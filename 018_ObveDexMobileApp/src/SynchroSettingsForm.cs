@@ -5,18 +5,11 @@ using System.Drawing;
 
 using ObveDex.Mobile;
 
-using GARTEBEX.DataOperation;
-using GARTEBEX.DataCenter;
-using GARTEBEX.DataCenter.Specialized;
-using GARTEBEX.DataCenter.System;
-using GARTEBEX.DataSync;
-using GARTEBEX.DataExchange.FileManager;
-using GARTEBEX.DataExchange.SynchroManager.DataSource;
+using static GARTEBEX.DataExchange.FileManager;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.App.Properties;
 #if !__USW_COMMUNICATION__
-using ObveDex.Mobile.BgiManager.InstCommunication;
 #endif
 using ObveDex.Mobile.Common;
 
@@ -120,7 +113,7 @@ namespace ObveDex.Mobile.App
 					comboBox_Service.SelectedIndex = 0;
 					break;
 
-				case SynchroPrmIO.ServiceType.File:
+				case SynchroPrmIO.ServiceType.Device:
 					comboBox_Service.SelectedIndex = 1;
 					break;
 
@@ -230,7 +223,7 @@ namespace ObveDex.Mobile.App
 					textBox_PathRootTCC.Text = prm.PathRootTCC;
 					break;
 
-				case SynchroPrmIO.ServiceType.File:
+				case SynchroPrmIO.ServiceType.Device:
 					// 接続サービス
 					textBox_PathRootConnect.Text = prm.PathRootConnect;
 					break;
@@ -383,7 +376,7 @@ namespace ObveDex.Mobile.App
 					WriteServiceConnect(this.comboBox_ConnectUserName, this.textBox_ConnectPassword,
 											  ref prm);
 				}
-				else if (prm.Service == SynchroPrmIO.ServiceType.File)
+				else if (prm.Service == SynchroPrmIO.ServiceType.Device)
 				{
 					// 接続設定してください
 					isClose = CheckComOpen();
@@ -427,7 +420,7 @@ namespace ObveDex.Mobile.App
 					break;
 
 				case 1:
-					prm.Service = SynchroPrmIO.ServiceType.File;
+					prm.Service = SynchroPrmIO.ServiceType.Device;
 					break;
 
 				case 2:
@@ -527,7 +520,7 @@ namespace ObveDex.Mobile.App
 					prm.PathRootTCC	 = textBox_PathRootTCC.Text;
 					break;
 
-				case SynchroPrmIO.ServiceType.File:
+				case SynchroPrmIO.ServiceType.Device:
 					// 接続サービス
 					prm.PathRootConnect = textBox_PathRootConnect.Text;
 					break;

@@ -402,11 +402,11 @@ namespace ObveDex.Mobile.App
                 // For any other service type remoteFile stays empty.
                 switch (prm.Service)
                 {
-                    case SynchroPrmIO.ServiceType.BrimetoConnect:
+                    case SynchroPrmIO.ServiceType.Connect:
                         // The remote side is built with "/" separators, e.g. root/A.
                         remoteFile = SyncTool.GetTCCRemotePath(prm) + "/" + selectedJob.FileName;
                         break;
-                    case SynchroPrmIO.ServiceType.File:
+                    case SynchroPrmIO.ServiceType.Device:
                         // For the File service the server path is also built from PathRootLocal,
                         // so localDir and remoteFile come out as the same path.
                         var serverDir = prm.PathRootLocal;
@@ -517,7 +517,7 @@ namespace ObveDex.Mobile.App
         {
             this.components = new System.ComponentModel.Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(SynchronizerForm));
-            this.listView = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+            this.listView = new BaseListView(this.components);
             this.panel_Top.SuspendLayout();
             this.panel_Button.SuspendLayout();
             this.SuspendLayout();
@@ -569,6 +569,6 @@ namespace ObveDex.Mobile.App
         #endregion
 
         private System.ComponentModel.IContainer components;
-        private ObveDex.Mobile.UIParts.BaseListView listView;
+        private BaseListView listView;
     }
 }
