@@ -2,7 +2,6 @@ namespace ObveDex.Mobile.App
 {
     #region Using
     using System.Collections.Generic;
-    using ObveDex.Mobile.BgiManager;
     #endregion
 
     /// <summary>

@@ -1,7 +1,6 @@
 namespace ObveDex.Mobile.App
 {
     #region Using
-    using BgiManager;
     using Cad;
     using Common;
     using UIParts;
