@@ -121,8 +121,8 @@ namespace ObveDex.Mobile.App
 					break;
 				case FormControlMeasurePoint.MeasureSectionType.ExtraFormControl:				// SrMtd-1793
 					// 機械設置点だけは入力可にする
-					if (Data.TypeSurvey == FormControlMeasurePoint.SurveyType.InputHand &&
-						Data.TypeHeight == FormControlMeasurePoint.HeightShootType.VIH)
+					if (Data.TypeSurvey == RecordModuleData.FormCtrlType.InputHand &&
+						Data.TypeHeight == RecordModuleData.FormCtrlHeight.VIH)
 					{
 						comboBox_Code.ReadOnly = false;
 					}
@@ -430,7 +430,7 @@ namespace ObveDex.Mobile.App
 			FormCtrlRecordStatus ret = CheckOverWrite();
 			switch (ret)
 			{
-				case FormCtrlRecordStatus.PointNameSame:
+				case FormCtrlRecordStatus.ERROR_CANOVERWRITE:
 					if (Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Controled)
 					{
 						ret = EditMeasurePointToAny();
@@ -445,7 +445,7 @@ namespace ObveDex.Mobile.App
 						return false;
 					}
 					break;
-				case FormCtrlRecordStatus.Success:
+				case FormCtrlRecordStatus.OK:
 					ret = RecordNewData();
 					break;
 				default:
@@ -455,7 +455,7 @@ namespace ObveDex.Mobile.App
 			bool retMessage = false;
 			switch (ret)
 			{
-				case FormCtrlRecordStatus.Success:
+				case FormCtrlRecordStatus.OK:
 					if (message)
 					{
 						ShowRecordedMessage();
@@ -465,7 +465,7 @@ namespace ObveDex.Mobile.App
 					break;
 				// PointNameSame can still be the status here when the overwrite check reports it
 				// and no branch above replaced it; it is treated as recorded.
-				case FormCtrlRecordStatus.PointNameSame:
+				case FormCtrlRecordStatus.ERROR_CANOVERWRITE:
 					SetDataEmpty();	//なくても良いがやっておく
 					retMessage = true;
 					break;
@@ -490,13 +490,13 @@ namespace ObveDex.Mobile.App
 			string mes = string.Empty;
 			switch (ret)
 			{
-				case FormCtrlRecordStatus.PointCodeNONE:	mes = Properties.Resources.WarMes_InvalidTextCode; break;
-				case FormCtrlRecordStatus.DBError:		mes = Properties.Resources.WarMes_Error_DBUnexpected; break;
-				case FormCtrlRecordStatus.OtherUsed:
-				case FormCtrlRecordStatus.UseInOtherFunc:
+				case FormCtrlRecordStatus.ERROR_INVALID_TEXTCODE:	mes = Properties.Resources.WarMes_InvalidTextCode; break;
+				case FormCtrlRecordStatus.ERROR_DATABASE_UNEXPECTED:		mes = Properties.Resources.WarMes_Error_DBUnexpected; break;
+				case FormCtrlRecordStatus.ERROR_USEDIN_OTHERFORMCTLR:
+				case FormCtrlRecordStatus.ERROR_USEDIN_OTHERFUNCTION:
 					mes = Properties.Resources.WarMes_UseInOtherFunc;
 					break;
-				case FormCtrlRecordStatus.Success:         return true;
+				case FormCtrlRecordStatus.OK:         return true;
 				default:
 					mes = Properties.Resources.WarMes_InvalidParam;
 					break;
@@ -533,9 +533,9 @@ namespace ObveDex.Mobile.App
 		{
 			if (Data.RecordControl.RecordNewData(Data.WorkInfo, Data.ComposedPoint.GetComposedPoint(), Data.FormControlMeasurePoint, Data.TSRawData, FormCtrlPrmIO.SaveCoordinate))
 			{
-				return FormCtrlRecordStatus.Success;
+				return FormCtrlRecordStatus.OK;
 			}
-			return FormCtrlRecordStatus.UnexpectedDB;
+			return FormCtrlRecordStatus.ERROR_DATABASE_UNEXPECTED;
 		}
 		private FormCtrlRecordStatus RecordUpdateData()
 		{
@@ -550,9 +550,9 @@ namespace ObveDex.Mobile.App
 			// succeeded.
 			string anyName = PointName_Any();
 
-			FormCtrlRecordStatus ret = FormCtrlRecordStatus.Success;
+			FormCtrlRecordStatus ret = FormCtrlRecordStatus.OK;
 			ret = Data.RecordControl.EditMeasurePointToAny(Data.WorkInfo, Data.ComposedPoint.GetComposedPoint(), Data.FormControlMeasurePoint, anyName);
-			if (ret == FormCtrlRecordStatus.Success)
+			if (ret == FormCtrlRecordStatus.OK)
 			{
 				ret = RecordNewData();
 			}

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataOperation;
 
 namespace ObveDex.Mobile.App
 {
@@ -188,7 +187,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// MAPボタンが押された時
         /// </summary>
-        protected override void OnButtonMapClicked()
+        protected internal override void OnButtonMapClicked()
         {
             try
             {

@@ -8,7 +8,7 @@ namespace ObveDex.Mobile.App
     using ObveDex.Mobile.Cad;
     using ObveDex.Mobile.DBManager;
     using ObveDex.Mobile.UIParts;
-    using ObveDex.Mobile.UIParts.DrawDraw;
+    using static ObveDex.Mobile.UIParts.DrawDraw;
 
     /// <summary>
     /// 既知点観測計算後地図情報

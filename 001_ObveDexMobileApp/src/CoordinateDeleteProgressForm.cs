@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

@@ -3,8 +3,6 @@ using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.App.XMeasureModule;
-using ObveDex.Mobile.App.XMeasureModule.View.FormCtrl;
-using ObveDex.Mobile.App.TsuikaiModule.View.Tsuikai;
 
 namespace ObveDex.Mobile.App
 {

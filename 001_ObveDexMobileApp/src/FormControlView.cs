@@ -5,8 +5,6 @@ using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Resource;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.App.FormControl;
 
 namespace ObveDex.Mobile.App

@@ -8,11 +8,7 @@ using ObveDex.Mobile.Cad;
 
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Log;
-using ObveDex.Mobile.GpsComm;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.XmlData;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.App.FormControl;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Common.Survey;
 using ObveDex.Mobile.DBManager;
 
 namespace ObveDex.Mobile.App

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Common.Survey;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.DBManager;
 

@@ -790,7 +790,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// [全体図]ボタンをクリックしたときのイベントを処理します。
         /// </summary>
-        protected override void OnButtonMapClicked()
+        protected internal override void OnButtonMapClicked()
         {
             try
             {

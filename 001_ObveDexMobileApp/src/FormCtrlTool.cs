@@ -4,7 +4,6 @@ using ObveDex.Mobile.App;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Cad;
-using ObveDex.Mobile.Base.DataLink;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

@@ -1,5 +1,4 @@
 using System;
-using ObveDex.Mobile.AppUnit.DataCenter;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App {

@@ -3,7 +3,6 @@ namespace ObveDex.Mobile.App {
     using System.ComponentModel;
     using System.Windows.Forms;
     using ObveDex.Mobile.Common;
-    using ObveDex.Mobile.Map;
     using ObveDex.Mobile.UIParts;
 
     /// <summary>
@@ -121,7 +120,7 @@ namespace ObveDex.Mobile.App {
 
         #region Override Methods
 
-        protected override void OnButtonMapClicked() {
+        protected internal override void OnButtonMapClicked() {
             try {
                 // Locationマップ起動
                 using (var form = new BasicMeasureMapForm(this.DataCenter, this.StationID))

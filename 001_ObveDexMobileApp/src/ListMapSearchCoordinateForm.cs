@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataSource;
 using ObveDex.Mobile.App.Properties;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.Common;
 
 namespace ObveDex.Mobile.App

@@ -818,7 +818,7 @@ namespace ObveDex.Mobile.App
                 ExceptionMessage.Show(ex);
             }
         }
-        protected override void OnButtonMapClicked()
+        protected internal override void OnButtonMapClicked()
         {
             try
             {

@@ -30,7 +30,9 @@ namespace ObveDex.Mobile.App
 			/// <summary>1：ユーザ点からの距離で計測</summary>
 			UserPnt = 0,
 			/// <summary>2：確認断面から計測</summary>
-			ConfPnt
+			ConfPnt,
+			/// <summary>器械高から計測（機械設置点）</summary>
+			VIH
 		}
 		#endregion
 
@@ -127,6 +129,10 @@ namespace ObveDex.Mobile.App
 			/// 段差
 			/// </summary>
 			StepHight = 11,
+			/// <summary>
+			/// 手入力
+			/// </summary>
+			InputHand = 12,
 			/// <summary>
 			/// 未設定（FormCtrlItemType.InvalidItem と同じ値）
 			/// </summary>

@@ -1,5 +1,4 @@
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.UIParts;
 using System.Collections.Generic;
 using ObveDex.Mobile.DBManager;

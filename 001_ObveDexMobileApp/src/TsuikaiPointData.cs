@@ -825,7 +825,7 @@ namespace ObveDex.Mobile.App
             var rtId = m_SvyItemData[tIndex].RawDataIdR;
             m_SvyItemData[tIndex].RawDataIdR = 0;
             //水平角、鉛直角、斜距のクリア
-            if (clrMode && (MsrMode == MeasureMode.Single))
+            if (clrMode && (MsrMode == MeasureMode.ReMsrPoint))
             {
                 m_SvyItemData[tIndex].HAngleR = Angle.DataEmpty;
                 m_SvyItemData[tIndex].VAngleR = Angle.DataEmpty;
@@ -848,7 +848,7 @@ namespace ObveDex.Mobile.App
             var rtId = m_SvyItemData[tIndex].RawDataIdL;
             m_SvyItemData[tIndex].RawDataIdL = 0;
             //水平角、鉛直角、斜距のクリア
-            if (clrMode && (MsrMode == MeasureMode.Single))
+            if (clrMode && (MsrMode == MeasureMode.ReMsrPoint))
             {
                 m_SvyItemData[tIndex].HAngleL = Angle.DataEmpty;
                 m_SvyItemData[tIndex].VAngleL = Angle.DataEmpty;

@@ -311,7 +311,7 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// 「ＭＡＰ」ボタンがクリックされた時に呼び出されます。
 		/// </summary>
-		protected override void OnButtonMapClicked()
+		protected internal override void OnButtonMapClicked()
 		{
 			try
 			{

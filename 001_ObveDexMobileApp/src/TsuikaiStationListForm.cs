@@ -336,7 +336,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// 地図表示ボタン押下時の処理
         /// </summary>
-        protected override void OnButtonMapClicked()
+        protected internal override void OnButtonMapClicked()
         {
             try
             {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.Sokuryo.TS;
 
 namespace ObveDex.Mobile.App
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.App;
 

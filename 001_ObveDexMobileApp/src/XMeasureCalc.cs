@@ -1234,5 +1234,29 @@ namespace ObveDex.Mobile.App
             Normal_Right,
             Normal_Left,
         }
+
+        /// <summary>
+        /// 横断観測点の種別（XMeasurePnt.PointType）
+        /// </summary>
+        public enum PointType
+        {
+            Normal = 0,
+            Center = XMsrPointTypeT.CenterPoint,
+            Width = XMsrPointTypeT.WidthPoint,
+            ChangePoint = XMsrPointTypeT.ChangePoint,
+            TP = XMsrPointTypeT.TPPoint,
+            BM = XMsrPointTypeT.BMPoint,
+        }
+
+        /// <summary>
+        /// 横断観測点の計測状態（XMeasurePnt.MsrState）
+        /// </summary>
+        public enum MsrState
+        {
+            /// <summary>計測中（後視点は器械高を目標高に含める）</summary>
+            MsrInProgress = 0,
+            /// <summary>計測完了</summary>
+            MsrFinished = 1,
+        }
     }
 }

@@ -11,13 +11,9 @@ namespace ObveDex.Mobile.App
 	using ObveDex.Mobile.Common;
 	using ObveDex.Mobile.UIParts;
 
-	using AppUnit.DataCenter;
-	using AppUnit.DataOperation;
-	using AppUnit.Common;
 
 	using ObveDex.Mobile.App.XMeasureModule;
 
-	using ObveDex.Mobile.App.Utilities;
 
 	/// <summary>
 	/// XSecEditPntForm の概要の説明です

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using AppUnit.DataCenter;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.App.XMeasureModule;
-using DBConvert = ObveDex.Mobile.App.XMeasureModule.DBConvert;
 using ObveDex.Mobile.UIParts;
 using System.Windows.Forms;
-using ObveDex.Mobile.App.RoadModule;
 namespace ObveDex.Mobile.App
 {
 	// <summary>

@@ -1,8 +1,5 @@
-using Mobile.Database.Manager;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
-using ObveDex.Mobile.DB.Measure;
-using ObveDex.Mobile.DB.Survey;
 using ObveDex.Mobile.UIParts;
 using System;
 using System.Collections.Generic;
@@ -27,7 +24,7 @@ namespace ObveDex.Mobile.App
         {
             // A temporary cross-section is built that carries only the normal angle and the
             // centre, which are the values the calculation is given here.
-            DB.Survey.XSection xSection = new DB.Survey.XSection();
+            XSection xSection = new XSection();
             xSection.TangentLineAngle = tanLineAngle;
             xSection.CenterCoordinate = centerCoord;
             calcResult = FromXSection.Calculate(xSection, coord);
@@ -48,16 +45,16 @@ namespace ObveDex.Mobile.App
         /// 2013/05/21 追加 連続点対応
         public static Coordinate CalcPoleCoord(Coordinate coordSurvey, Angle tanLineAngle, Distance poleWidth, Distance poleHeight)
         {
-            Calculation.AngleDist angleDist = new Calculation.AngleDist();
+            AngleDist angleDist = new AngleDist();
             Coordinate coordPole = new Coordinate();
             // The pole offset is taken at right angles to the normal angle given.
-            angleDist.HaVal = Calculation.BasicCalc2D.TurnHAngle(tanLineAngle + Math.PI / 2);  //角度
+            angleDist.HaVal = BasicCalc2D.TurnHAngle(tanLineAngle + Math.PI / 2);  //角度
             angleDist.HdVal = poleWidth;  //距離
             // The offset is horizontal only; the pole height is added to Z after the position is
             // found.
             angleDist.VdVal = (Distance)0; //高さ
             //計算
-            if (Calculation.BasicCalc2D.GetCoordFromAngDist(coordSurvey, angleDist, ref coordPole) == Calculation.BasicCalc2D.Status.Success)
+            if (BasicCalc2D.GetCoordFromAngDist(coordSurvey, angleDist, out coordPole) == BasicCalc2D.Status.General)
             {
                 //ポール位置
                 return new Coordinate(coordPole.N, coordPole.E, coordPole.Z + poleHeight);

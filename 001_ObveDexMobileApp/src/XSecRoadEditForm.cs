@@ -7,7 +7,6 @@ using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.AppUnit.Common;
 
 namespace ObveDex.Mobile.App
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.AppUnit.Common;
 
 namespace ObveDex.Mobile.App
 {

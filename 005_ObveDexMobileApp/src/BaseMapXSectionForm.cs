@@ -2,11 +2,7 @@ using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataOperation;
-using ObveDex.Mobile.RoadManager;
-using ObveDex.Mobile.JobManager;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Database;
 
 namespace ObveDex.Mobile.App
 {

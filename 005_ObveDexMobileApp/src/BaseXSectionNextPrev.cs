@@ -181,7 +181,7 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// 地図へ
 		/// </summary>
-		protected override void OnButtonMapClicked()
+		protected internal override void OnButtonMapClicked()
 		{
 			try
 			{

@@ -4,11 +4,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.JobManager;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.App.Properties;
-using ObveDex.Mobile.RoadManager;
 
 namespace ObveDex.Mobile.App
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App {
@@ -709,7 +708,7 @@ namespace ObveDex.Mobile.App {
 		/// <summary>
 		/// 地図画面に遷移するボタンが押された場合の処理。
 		/// </summary>
-		protected override void OnButtonMapClicked() {
+		protected internal override void OnButtonMapClicked() {
 			try {
 				DoModalCallBack(
 					this.MoveToThe_MapAllControl,	// 既定断面地図ボタン

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.SharedData;
 
 
 namespace ObveDex.Mobile.App
