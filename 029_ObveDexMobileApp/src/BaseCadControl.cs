@@ -123,7 +123,7 @@ namespace ObveDex.Mobile.App
         /// <returns>新規作成したレイヤー</returns>
         protected CadLayer CreateCadLayer(string layerName, bool visible)
         {
-            return new CadLayer(layerName, 0, CadEntity.LineStyle.Solid, visible);
+            return new CadLayer(layerName, 0, CadEntity.LineStyle.SOLID, visible);
         }
         #endregion
 
@@ -406,7 +406,7 @@ namespace ObveDex.Mobile.App
             int type = CoordinateControl.ConvertPointType(coord.PointType);
             // Intermediate road points are never drawn, even when they have valid coordinates, so
             // the ListMid loop in InitializeCoordinateLayer adds no entities.
-            if (type == (int)CoordinateControl.PointType.PointRoadMid)
+            if (type == PointTypeT.IntermediatePoint)
             {
                 return null;
             }
@@ -447,31 +447,31 @@ namespace ObveDex.Mobile.App
             {
                 #region 由来の異なるコントロールポイントレイヤー
                 // 既知、既知設定杭
-                case (int)CoordinateControl.PointType.PointCoordAndCtrlPoints:
+                case PointTypeT.ControlPoint:
                     pt.Layer = LayerCoordinateCC.Name;
                     break;
                 // 割当、道路メモリ杭
-                case (int)CoordinateControl.PointType.PointCoord:
-                case (int)CoordinateControl.PointType.RoadSub:
+                case PointTypeT.StakeoutPoint:
+                case PointTypeT.MeasurePoint:
                     pt.Layer = LayerCoordinateSS.Name;
                     break;
                 // 未知
-                case (int)CoordinateControl.PointType.PointUDF:
+                case PointTypeT.CalculatedPoint:
                     pt.Layer = LayerCoordinateUDF.Name;
                     break;
                 #endregion
                 #region 値による選択の可能性があるレーヤー
                 // GPS
-                case (int)CoordinateControl.PointType.PointPos:
+                case PointTypeT.ElementPoint:
                     pt.Layer = LayerCoordinateCP.Name;
                     break;
                 // 路線杭
-                case (int)CoordinateControl.PointType.PointBase:
+                case PointTypeT.BenchMarkPoint:
                     pt.Layer = LayerCoordinateBM.Name;
                     break;
                 // IPコードを除く Layer None
-                case (int)CoordinateControl.PointType.PointRoadMid:
-                case (int)CoordinateControl.PointType.PointNull:
+                case PointTypeT.IntermediatePoint:
+                case PointTypeT.Undefined:
                     break;
                 #endregion
                 // その他の既知
@@ -482,12 +482,12 @@ namespace ObveDex.Mobile.App
                     // is set, it wins over bit 8.
                     if ((type & 1) > 0)
                     {
-                        type = (int)CoordinateControl.PointType.PointFix;
+                        type = PointTypeT.ControlPoint;
                         pt.Layer = LayerCoordinateCC.Name;
                     }
                     else if ((type & 8) > 0)
                     {
-                        type = (int)CoordinateControl.PointType.PointOld;
+                        type = PointTypeT.IntersectionPoint;
                     }
                     break;
             }

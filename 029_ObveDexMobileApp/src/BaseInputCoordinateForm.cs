@@ -435,10 +435,10 @@ namespace ObveDex.Mobile.App
             // fails the 9999.999 limit in feet but passes it in metres.
             switch (ConstantData.DistanceUnit)
             {
-                case DistanceUnit.InternationalFoot:
+                case DistanceUnit.IFeet:
                     dist = (Distance)dist.ToIFeet();
                     break;
-                case DistanceUnit.SurveyFoot:
+                case DistanceUnit.UFeet:
                     dist = (Distance)dist.ToUFeet();
                     break;
                 case DistanceUnit.Meter:

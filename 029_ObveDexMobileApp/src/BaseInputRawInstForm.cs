@@ -4,10 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.FileIo;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Control;
-using ObveDex.Mobile.Instrument;
 using ObveDex.Mobile.Communications;
 
 namespace ObveDex.Mobile.App
@@ -302,7 +299,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             res.ApplyResources(this, "$this");
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.ID_DEFAULT;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
             this.Name = "BaseInputRawInstForm";
             this.panel_Top.ResumeLayout(false);
             this.panel_Bottom.ResumeLayout(false);

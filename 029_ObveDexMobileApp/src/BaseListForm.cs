@@ -2,19 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ObveDex.Mobile.Base.Cad;
-using ObveDex.Mobile.Base.Common;
-using ObveDex.Mobile.Base.DBManager;
-using ObveDex.Mobile.Base.Log;
-using ObveDex.Mobile.Base.UIParts;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.App.Properties;
-using ObveDex.Mobile.DataCenter.Toolbox;
-using ObveDex.Mobile.DataCenter.DataModel;
-using ObveDex.Mobile.DataCenter.DxfTools;
-using ObveDex.Mobile.DataCenter.Common;
 using System.ComponentModel;
 
 namespace ObveDex.Mobile.App

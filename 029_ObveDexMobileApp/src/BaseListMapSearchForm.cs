@@ -250,7 +250,7 @@ namespace ObveDex.Mobile.App
                 // skipped.
                 foreach (var entity in e.EntityList)
                 {
-                    if ((entity != null) && (entity.Type == CadEntity.EntityType.ICON))
+                    if ((entity != null) && (entity.Type == CadEntity.EntityType.Icon))
                     {
                         var pt = new CadIconEntity(null);
                         pt = (CadIconEntity)entity;
@@ -824,7 +824,7 @@ namespace ObveDex.Mobile.App
             this.roadCadControl.SelectEntity += new CadControl.SelectEntityHandler(this.cadControl_SelectEntity);
 
             // cadButtonControl
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Standard;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";

@@ -4,7 +4,6 @@ namespace ObveDex.Mobile.App
 	using System.Windows.Forms;
 	using UI = ObveDex.Mobile.UIParts;
 	using ObveDex.Mobile.DBManager;
-	using ObveDex.Mobile.IO;
 	using ObveDex.Mobile.App.Properties;
 
 	/// <summary>

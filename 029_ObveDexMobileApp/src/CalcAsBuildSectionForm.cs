@@ -154,7 +154,7 @@ namespace ObveDex.Mobile.App
             // 
             this.roadCadControl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.roadCadControl.DataCenter = null;
-            this.roadCadControl.DistanceUnit = ObveDex.Mobile.Common.DistanceUnit.m;
+            this.roadCadControl.DistanceUnit = ObveDex.Mobile.Common.DistanceUnit.Meter;
             resources.ApplyResources(this.roadCadControl, "roadCadControl");
             this.roadCadControl.Name = "roadCadControl";
             this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Select;
@@ -163,7 +163,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.Zoom;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";

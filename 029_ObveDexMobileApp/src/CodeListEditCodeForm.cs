@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
-using AppCmn.TSMeasure.TSFile;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App
@@ -274,7 +273,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "reg_code_edit";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Cancel;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "CodeListEditCodeForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

@@ -7,14 +7,10 @@ using System.IO;
 using System.Xml;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Base.Common;
-using ObveDex.Mobile.UIParts.Specific;
 
 
 using ObveDex.Mobile.App.Properties;
-using ObveDex.Mobile.Base.UIParts;
 
-using ObveDex.Mobile.Base.DataExchange;
 
 namespace ObveDex.Mobile.App
 {

@@ -5,7 +5,6 @@ namespace ObveDex.Mobile.App
 	using ObveDex.Mobile.App.Properties;
 	using ObveDex.Mobile.Common;
 	using ObveDex.Mobile.DBManager;
-	using ObveDex.Mobile.IO;
 	using UI = ObveDex.Mobile.UIParts;
 
 	/// <summary>

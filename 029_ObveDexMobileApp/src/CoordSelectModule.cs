@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Threading;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.MeasureCommon;
 using CPoint = ObveDex.Mobile.Common.Coordinate; // Commonに有るCoordinateの別名
 using CDistance = ObveDex.Mobile.Common.Distance; // Commonに有るDistanceの別名
 

@@ -1,10 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Base.Cad;
-using ObveDex.Mobile.Utility;
-using Base.SharedData;
-using Base.Communications;
-using Base.UIParts;
 using ObveDex.Mobile.App;
 namespace ObveDex.Mobile.App
 {

@@ -306,7 +306,7 @@ if (this.DataCenter.Horizontal.HorizontalID != 0)
 			// 左端に"C L”ラベル付与
 			CadTextEntity text = new CadTextEntity(end, "CL", margin);
 			text.Layer = this.LayerDevelopment.Name;
-			text.Anchor = CadTextEntity.AnchorPosition.LEFT;
+			text.Anchor = CadTextEntity.AnchorPosition.HLeft_VCenter;
 			this.AddEntity(text);
 
 			// 中間杭を表示

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
 
 namespace ObveDex.Mobile.App
 {

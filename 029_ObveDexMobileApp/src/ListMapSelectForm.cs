@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Control;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.UIParts;
 using System.ComponentModel;
@@ -822,7 +821,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.Collapse;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             res.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";
@@ -834,7 +833,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             res.ApplyResources(this, "$this");
             this.HelpContents = "toolcoord_listmap";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.ID_DEFAULT;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
             this.Name = "ListMapSelectForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

@@ -78,11 +78,11 @@ namespace ObveDex.Mobile.App {
             // 
             // cadButtonControl_Develop
             // 
-            this.cadButtonControl_Develop.ButtonType = Mobile.App.CadButtonControl.CadButtonType.TopBottom;
+            this.cadButtonControl_Develop.ButtonType = Mobile.App.CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl_Develop.CadControl = this.developmentCadControl;
             resources.ApplyResources(this.cadButtonControl_Develop, "cadButtonControl_Develop");
             this.cadButtonControl_Develop.Name = "cadButtonControl_Develop";
-            this.cadButtonControl_Develop.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.NONE;
+            this.cadButtonControl_Develop.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
             // 
             // developmentCadControl
             // 
@@ -90,16 +90,16 @@ namespace ObveDex.Mobile.App {
             this.developmentCadControl.DataCenter = null;
             resources.ApplyResources(this.developmentCadControl, "developmentCadControl");
             this.developmentCadControl.Name = "developmentCadControl";
-            this.developmentCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.NONE;
+            this.developmentCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
             // 
             // cadButtonControl_Vertical
             // 
-            this.cadButtonControl_Vertical.ButtonType = Mobile.App.CadButtonControl.CadButtonType.TopBottom;
+            this.cadButtonControl_Vertical.ButtonType = Mobile.App.CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl_Vertical.CadControl = this.verticalCadControl;
             this.cadButtonControl_Vertical.DisplayRateVisible = true;
             resources.ApplyResources(this.cadButtonControl_Vertical, "cadButtonControl_Vertical");
             this.cadButtonControl_Vertical.Name = "cadButtonControl_Vertical";
-            this.cadButtonControl_Vertical.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.NONE;
+            this.cadButtonControl_Vertical.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
             // 
             // verticalCadControl
             // 
@@ -107,7 +107,7 @@ namespace ObveDex.Mobile.App {
             this.verticalCadControl.DataCenter = null;
             resources.ApplyResources(this.verticalCadControl, "verticalCadControl");
             this.verticalCadControl.Name = "verticalCadControl";
-            this.verticalCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.NONE;
+            this.verticalCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
             // 
             // panel_Vertical
             // 
@@ -117,11 +117,11 @@ namespace ObveDex.Mobile.App {
             // 
             // cadButtonControl_Coord
             // 
-            this.cadButtonControl_Coord.ButtonType = Mobile.App.CadButtonControl.CadButtonType.TopBottom;
+            this.cadButtonControl_Coord.ButtonType = Mobile.App.CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl_Coord.CadControl = this.roadCadControl_Coord;
             resources.ApplyResources(this.cadButtonControl_Coord, "cadButtonControl_Coord");
             this.cadButtonControl_Coord.Name = "cadButtonControl_Coord";
-            this.cadButtonControl_Coord.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.NONE;
+            this.cadButtonControl_Coord.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
             // 
             // roadCadControl_Coord
             // 
@@ -129,7 +129,7 @@ namespace ObveDex.Mobile.App {
             this.roadCadControl_Coord.DataCenter = null;
             resources.ApplyResources(this.roadCadControl_Coord, "roadCadControl_Coord");
             this.roadCadControl_Coord.Name = "roadCadControl_Coord";
-            this.roadCadControl_Coord.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.NONE;
+            this.roadCadControl_Coord.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
             this.roadCadControl_Coord.ShowAzimuth = true;
             this.roadCadControl_Coord.Paint += new System.Windows.Forms.PaintEventHandler(this.roadCadControl_Coord_Paint);
             this.roadCadControl_Coord.MenuItemMaxCircleClic += new System.EventHandler(this.roadCadControl_Coord_MenuItemMaxCircleClick);
@@ -190,7 +190,7 @@ namespace ObveDex.Mobile.App {
             this.ButtonCancelType = Mobile.UIParts.ButtonCancelType.Close;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "tool_map";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.CANCEL;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "MapAllForm";
             this.PanelButton = false;
             this.PanelButtonOK = false;

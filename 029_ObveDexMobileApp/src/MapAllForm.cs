@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Cad;
-using ObveDex.Mobile.Cad.CadExCtrl.ExInformation;
 using ObveDex.Mobile.Communications;
 
 namespace ObveDex.Mobile.App {
@@ -241,7 +240,7 @@ namespace ObveDex.Mobile.App {
                     if (entity == null)
                         continue;
 
-                    if (entity.Type == CadEntity.EntityType.POINT)
+                    if (entity.Type == CadEntity.EntityType.Point)
                     {
                         pEnt = new CadPointEntity(new Coordinate(), "");
                         pEnt = (CadPointEntity)entity;
@@ -703,7 +702,7 @@ namespace ObveDex.Mobile.App {
 
                 // 機械点を中心とし、最大測定距離の円を表示
                 this.m_CadDraw.DrawCircle(coordCenterPoint, radius,
-                    CadDraw.CadDrawColor.SCREEN, CadEntity.LineStyle.FS_DOT);
+                    CadDraw.CadDrawColor.BlackOrWhite, CadEntity.LineStyle.DOT);
 
                 // The circle is always left hidden; callers decide visibility through
                 // VisibleLayer.
@@ -850,6 +849,6 @@ namespace ObveDex.Mobile.App {
         #endregion
 
         /// <summary>平目の回転</summary>
-        private static CadControl.Rotation m_Rotation = CadControl.Rotation.ANGLE_0;
+        private static CadControl.Rotation m_Rotation = CadControl.Rotation.DEG0;
     }
 }

@@ -1084,7 +1084,7 @@ namespace ObveDex.Mobile.App
             CadDraw.CadDrawColor color;
             foreach (XSectionData xSecData in this.roadCadComponent.XSectionDataAll)
             {
-                color = CadDraw.CadDrawColor.White;
+                color = CadDraw.CadDrawColor.BlackOrWhite;
 
                 m_CadDraw.DrawLine(xSecData.XSectionEntity.LocationStart, xSecData.XSectionEntity.LocationEnd, color);
             }

@@ -1,5 +1,4 @@
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Geometrics;
 using ObveDex.Mobile.UIParts;
 using System;
 using System.ComponentModel;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Survey;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Cad;
 

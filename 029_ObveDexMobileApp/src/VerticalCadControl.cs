@@ -7,7 +7,6 @@ namespace ObveDex.Mobile.App
 	using ObveDex.Mobile.Cad;
 	using ObveDex.Mobile.Common;
 	using ObveDex.Mobile.DBManager;
-	using ObveDex.Mobile.IO;
 	using ObveDex.Mobile.UIParts;
 
 	/// <summary>

@@ -700,7 +700,7 @@ namespace ObveDex.Mobile.App
             {
                 CadLineEntity clLine = DrawStraightLine(new Coordinate(m_MaxHeight, CLLengthDirection * cp.CLLength),
                     new Coordinate(m_MinHeight, CLLengthDirection * cp.CLLength), m_LayerSection);
-                clLine.LineStyle = CadEntity.LineStyle.Center;
+                clLine.LineStyle = CadEntity.LineStyle.CENTER;
             }
         }
         #endregion

@@ -5,10 +5,6 @@ using ObveDex.Mobile.Calculation;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Utility;
-using ObveDex.Mobile.TSCtrl;
-using ObveDex.Mobile.Log;
-using CalcCode;
 
 namespace ObveDex.Mobile.App
 {
