@@ -462,7 +462,7 @@ namespace ObveDex.Mobile.App
             // place.
             if (m_SelectIcon == null)
             {
-                m_SelectIcon = CadDraw.DrawIcon(IconType.XSecCoordPoint, coord.Coordinate);
+                m_SelectIcon = CadDraw.DrawIcon(IconType.SelectedPoint, coord.Coordinate);
             }
             else
             {
@@ -489,7 +489,7 @@ namespace ObveDex.Mobile.App
         private void Sound_Pic()
         {
             // 再生
-            Sound sound = new Sound(Sound.CommonSound.Sound_001);
+            Sound sound = new Sound(Sound.CommonSound.Pic);
             sound.Play();
         }
 

@@ -261,7 +261,7 @@ namespace ObveDex.Mobile.App {
         /// </summary>
         protected void SetListView_MeasurePoint(int coordID, int pointType) {
             // アイコン表示
-            this.pictureBox.Icon = AppResources.LoadIcon(IconType.SmallNewSurveyPoint);
+            this.pictureBox.Icon = AppResources.LoadIcon(IconType.NewPoint);
 
             // 分類
             label_Type.Text = Properties.Resources.PointTypeMeasurePoint;

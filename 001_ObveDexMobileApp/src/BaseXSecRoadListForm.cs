@@ -635,7 +635,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void Sound_Pic()
         {
-            new Sound(Sound.CommonSound.QuickSound).Play();
+            new Sound(Sound.CommonSound.Pic).Play();
         }
 
         /// <summary>

@@ -1249,7 +1249,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void Sound_Pic()
         {
-            Sound snd = new Sound(Sound.CommonSound.PIC);
+            Sound snd = new Sound(Sound.CommonSound.Pic);
             snd.Play();
         }
 

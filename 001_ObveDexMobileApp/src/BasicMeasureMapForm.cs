@@ -350,7 +350,7 @@ namespace ObveDex.Mobile.App
             m_ObsLayer = cadDraw.CreateLayer(ObsPointsLayer, false);
 
             // 器械点
-            cadDraw.DrawIcon(IconType.Instrumental, station.InstrumentCoordinate);
+            cadDraw.DrawIcon(IconType.CoordTripod, station.InstrumentCoordinate);
 
             // 観測
             foreach (BasicRawData obsRawData in obsData)
@@ -464,7 +464,7 @@ namespace ObveDex.Mobile.App
                 }
             }
             // 器械点
-            cadDraw.DrawIcon(IconType.Instrumental, m_DataCenter.CurrentStation.InstrumentCoordinate);
+            cadDraw.DrawIcon(IconType.CoordTripod, m_DataCenter.CurrentStation.InstrumentCoordinate);
 
             roadCadControl_AllPoints.SetExtentMargin(30);
             roadCadControl_AllPoints.ZoomExtent();

@@ -601,7 +601,7 @@ namespace ObveDex.Mobile.App
             // shown.
             if (m_SelectedIcon == null)
             {
-                m_SelectedIcon = m_CadDraw.DrawIcon(IconType.Select, coord);
+                m_SelectedIcon = m_CadDraw.DrawIcon(IconType.SelectedPoint, coord);
             }
             else
             {

@@ -1132,7 +1132,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private static void Sound_Pic()
         {
-            Sound.Play(Sound.CommonSound.Clicked);
+            Sound.Play(Sound.CommonSound.Tap);
         }
 
         /// <summary>
@@ -1140,7 +1140,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void Sound_Fail()
         {
-            Sound sound = new Sound(Sound.CommonSound.Error);
+            Sound sound = new Sound(Sound.CommonSound.Fail);
             sound.Play();
         }
 

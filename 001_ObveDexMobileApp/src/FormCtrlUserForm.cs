@@ -756,7 +756,7 @@ namespace ObveDex.Mobile.App
                 //------
                 // 描く（最初の一度目のみ）
                 //------
-                m_Data.IconEntity_Select = this.m_CadDraw.DrawIcon(IconType.Select, coord);
+                m_Data.IconEntity_Select = this.m_CadDraw.DrawIcon(IconType.SelectedPoint, coord);
             }
             else
             {

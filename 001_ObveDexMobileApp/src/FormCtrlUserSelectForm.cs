@@ -890,7 +890,7 @@ namespace ObveDex.Mobile.App
 			// DeleteDrawItems resets it to null so the next call creates it again.
 			if (m_Data.IconEntity_Select == null)
 			{
-				m_Data.IconEntity_Select = m_CadDrawXSec.DrawIcon(IconType.PrismRed, coord);
+				m_Data.IconEntity_Select = m_CadDrawXSec.DrawIcon(IconType.Prism, coord);
 			}
 			else
 			{
@@ -1797,7 +1797,7 @@ namespace ObveDex.Mobile.App
 
 		static void Sound_Pic()
 		{
-			Sound sound = new Sound(Sound.CommonSound.OK1);
+			Sound sound = new Sound(Sound.CommonSound.Pic);
 			sound.Play();
 		}
 

@@ -31,9 +31,9 @@ namespace ObveDex.Mobile.App
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ListViewBasicMeasure));
-            this.listView_StationData = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+            this.listView_StationData = new ObveDex.Mobile.App.BaseListView(this.components);
             this.imageList = new System.Windows.Forms.ImageList(this.components);
-            this.listView_RawData = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+            this.listView_RawData = new ObveDex.Mobile.App.BaseListView(this.components);
             this.panel_Top.SuspendLayout();
             this.panel_Bottom.SuspendLayout();
             this.panel_Button.SuspendLayout();
@@ -107,8 +107,8 @@ namespace ObveDex.Mobile.App
 
         #endregion
 
-        private ObveDex.Mobile.UIParts.BaseListView listView_StationData;
-        private ObveDex.Mobile.UIParts.BaseListView listView_RawData;
+        private ObveDex.Mobile.App.BaseListView listView_StationData;
+        private ObveDex.Mobile.App.BaseListView listView_RawData;
         private System.Windows.Forms.ImageList imageList;
 
     }

@@ -340,7 +340,7 @@ namespace ObveDex.Mobile.App
 			// shown.
 			if (m_SelectedIcon == null)
 			{
-				m_SelectedIcon = m_CadDraw.DrawIcon(IconType.Pointing, coord);
+				m_SelectedIcon = m_CadDraw.DrawIcon(IconType.SelectedPoint, coord);
 			}
 			else
 			{
@@ -353,7 +353,7 @@ namespace ObveDex.Mobile.App
 		private void Sound_Pic()
 		{
 			// サウンドインスタンスを生成(キュッの音)
-			Sound sound = new Sound(Sound.CommonSound.Finish);
+			Sound sound = new Sound(Sound.CommonSound.Pic);
 			sound.Play();	// サウンドを再生
 		}
 
@@ -802,7 +802,7 @@ namespace ObveDex.Mobile.App
 				// per layer build.
 				if (m_PrismIcon == null)
 				{
-					m_PrismIcon = m_CadDraw.DrawIcon(IconType.Target, coord);
+					m_PrismIcon = m_CadDraw.DrawIcon(IconType.Targetpo, coord);
 				}
 				else
 				{

@@ -265,13 +265,13 @@ namespace ObveDex.Mobile.App
 
         private void Sound_Pic()
         {
-            Sound sound = new Sound( Sound.CommonSound.SoundTab );
+            Sound sound = new Sound( Sound.CommonSound.Tap );
             sound.Play();
         }
 
         private void Sound_Fail()
         {
-            Sound sound = new Sound( Sound.CommonSound.SoundError );
+            Sound sound = new Sound( Sound.CommonSound.Fail );
             sound.Play();
         }
 
@@ -570,7 +570,7 @@ namespace ObveDex.Mobile.App
         {
             if (m_SelectedIcon == null)
             {
-                m_SelectedIcon = this.m_CadDraw.DrawIcon(IconType.ARROW_QUAD, coord);
+                m_SelectedIcon = this.m_CadDraw.DrawIcon(IconType.SelectedPoint, coord);
             }
             else
             {

@@ -1154,7 +1154,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private static void Sound_Pic()
 		{
-			Sound sound = new Sound(Sound.CommonSound.Sound_Pic);
+			Sound sound = new Sound(Sound.CommonSound.Pic);
 			sound.Play();
 		}
 
@@ -1163,7 +1163,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private static void Sound_Fail()
 		{
-			Sound sound = new Sound(Sound.CommonSound.Sound_Fail);
+			Sound sound = new Sound(Sound.CommonSound.Fail);
 			sound.Play();
 		}
 
@@ -1603,12 +1603,12 @@ namespace ObveDex.Mobile.App
 		{
 			if (IconEntity_Prism == null)
 			{
-				IconEntity_Prism = cadDraw.DrawIcon(IconType.C41094, coord);
+				IconEntity_Prism = cadDraw.DrawIcon(IconType.Prism, coord);
 			}
 			else
 			{
 				cadDraw.DeleteIcon(IconEntity_Prism);
-				IconEntity_Prism = cadDraw.DrawIcon(IconType.C41094, coord);
+				IconEntity_Prism = cadDraw.DrawIcon(IconType.Prism, coord);
 			}
 		}
 
@@ -1620,12 +1620,12 @@ namespace ObveDex.Mobile.App
 		{
 			if (IconEntity_Select == null)
 			{
-				IconEntity_Select = cadDraw.DrawIcon(IconType.C41143, coord);
+				IconEntity_Select = cadDraw.DrawIcon(IconType.SelectedPoint, coord);
 			}
 			else
 			{
 				cadDraw.DeleteIcon(IconEntity_Select);
-				IconEntity_Select = cadDraw.DrawIcon(IconType.C41143, coord);
+				IconEntity_Select = cadDraw.DrawIcon(IconType.SelectedPoint, coord);
 			}
 		}
 

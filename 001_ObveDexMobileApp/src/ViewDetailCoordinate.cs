@@ -189,7 +189,7 @@ namespace ObveDex.Mobile.App
 		/// <param name="coordID">CoordID</param>
 		private void SetListView_ControlPoint(int coordID)
 		{
-			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordinateControlPoint);
+			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordBase);
 			label_Type.Text = Resources.PointTypeControlPoint;
 			// The result of SearchDB is used without a null check, so a control point row must
 			// exist for this coordID.
@@ -203,7 +203,7 @@ namespace ObveDex.Mobile.App
 		/// <param name="coordID">CoordID</param>
 		private void SetListView_BenchMarkPoint(int coordID)
 		{
-			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordinateBenchmarkPoint);
+			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordBM);
 			label_Type.Text = Resources.PointTypeBenchmark;
 			var bm = DbBenchMark.SearchDB(DataCenter.DBConnection, coordID);
 			listView.AddList(Resources.CoordinateClassBM, bm.ClassName);
@@ -214,7 +214,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private void SetListView_Road()
 		{
-			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordinateElementPoint);
+			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordPrime);
 			label_Type.Text = Resources.PointTypeElementPoint;
 		}
 
@@ -224,7 +224,7 @@ namespace ObveDex.Mobile.App
 		/// <param name="coordID">CoordID</param>
 		private void SetListView_MeasurePoint(int coordID, int pointType)
 		{
-			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordinateMeasurePoint);
+			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordObserve);
 			label_Type.Text = Resources.PointTypeMeasurePoint;
 				
 			AddListClasName(coordID, pointType);
@@ -238,7 +238,7 @@ namespace ObveDex.Mobile.App
 		/// <param name="coordID">CoordID</param>
 		private void SetListView_StakeoutPoint(int coordID, int pointType)
 		{
-			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordinateStakeOutPoint);
+			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordSO);
 			label_Type.Text = Resources.PointTypeStakeOut;
 			
 			AddListClasName(coordID, pointType);
@@ -252,7 +252,7 @@ namespace ObveDex.Mobile.App
 		/// <param name="coordID">CoordID</param>
 		private void SetListView_CalculatedPoint(int coordID, int pointType)
 		{
-			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordinateCalculatePoint);
+			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordCalc);
 			label_Type.Text = Resources.PointTypeCalculatePoint;
 			AddListClasName(coordID, pointType);
 		}
@@ -263,7 +263,7 @@ namespace ObveDex.Mobile.App
 		/// <param name="coordID">CoordID</param>
 		private void SetListView_Undefined(int coordID, int pointType)
 		{
-			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordinateUndefinedPoint);
+			pictureBox.Icon = AppResources.LoadIcon(IconType.CoordUndefined);
 			label_Type.Text = Resources.PointTypeUndefined;
 			AddListClasName(coordID, pointType);
 		}

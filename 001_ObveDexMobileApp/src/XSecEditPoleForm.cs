@@ -363,7 +363,7 @@ namespace ObveDex.Mobile.App
 		// </summary>
 		private void Sound_Pic()
 		{
-			Sound sound = new Sound( Sound.CommonSound.Soft1 );
+			Sound sound = new Sound( Sound.CommonSound.Pic );
 			sound.Play();
 		}
 		// <summary>
@@ -371,7 +371,7 @@ namespace ObveDex.Mobile.App
 		// </summary>
 		private void Sound_Fail()
 		{
-			Sound sound = new Sound( Sound.CommonSound.Failure );
+			Sound sound = new Sound( Sound.CommonSound.Fail );
 			sound.Play();
 		}
 		// <summary>

@@ -809,7 +809,7 @@ namespace ObveDex.Mobile.App {
             // A single icon marks the selection. It is created on first use and moved after that,
             // rather than drawn again.
             if ( m_CadIconEntity == null ) {
-                m_CadIconEntity = m_CadDraw.DrawIcon ( IconType.Circle5, data.Coord ) ;
+                m_CadIconEntity = m_CadDraw.DrawIcon ( IconType.SelectedPoint, data.Coord ) ;
             }
             else {
                 m_CadIconEntity.Location = data.Coord.Coordinate ;
@@ -821,14 +821,14 @@ namespace ObveDex.Mobile.App {
         /// 音を鳴らす(アイコン選択成功)
         /// </summary>
         private void Sound_Pic () {
-			new Sound ( Sound.CommonSound.Enter ).Play () ;
+			new Sound ( Sound.CommonSound.Pic ).Play () ;
         }
 
         /// <summary>
         /// 音を鳴らす(アイコン選択失敗)
         /// </summary>
         private void Sound_Fail () {
-            new Sound ( Sound.CommonSound.Beep ).Play () ;
+            new Sound ( Sound.CommonSound.Fail ).Play () ;
         }
 
         #region 画面情報見直し

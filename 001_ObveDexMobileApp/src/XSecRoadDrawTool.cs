@@ -529,7 +529,7 @@ namespace ObveDex.Mobile.App
                     ? this.ListData[index].XSecCoordinate
                     : this.ListData[index].SurveyCoordinate;
                 if (m_IconDrawSelect != null) IconDelete_Select();
-                m_IconDrawSelect = cad.DrawIcon(IconType.GPS_POINT, surveyCoord.Coordinate);
+                m_IconDrawSelect = cad.DrawIcon(IconType.SelectedPoint, surveyCoord.Coordinate);
             }
         }
 

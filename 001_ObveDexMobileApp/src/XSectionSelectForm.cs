@@ -372,8 +372,8 @@ namespace ObveDex.Mobile.App
   private void InitializeComponent()
   {
    this.components = new System.ComponentModel.Container();
-   this.listView = new ObveDex.Mobile.UIParts.BaseListView(this.components);
-   this.listView_Detail = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+   this.listView = new ObveDex.Mobile.App.BaseListView(this.components);
+   this.listView_Detail = new ObveDex.Mobile.App.BaseListView(this.components);
    this.panel_Top.SuspendLayout();
    this.panel_Bottom.SuspendLayout();
    this.panel_Button.SuspendLayout();

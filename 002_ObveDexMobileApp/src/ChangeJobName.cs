@@ -46,7 +46,7 @@ namespace ObveDex.Mobile.App
 			comboBox_JobType.ReadOnly = true;
 			textBox_FileName.ReadOnly = true;
 
-			button_FileDialog.Icon = AppResources.LoadIcon( IconType.Filer );
+			button_FileDialog.Icon = AppResources.LoadIcon( IconType.File );
         }
 
 
@@ -112,7 +112,7 @@ namespace ObveDex.Mobile.App
 
                             // The browse button stays enabled only when the Coord3 package is
                             // present.
-                            if ( !AppPackageTool.CheckPackage( AppPackage.Coord3) )
+                            if ( !AppPackageTool.CheckPackage( AppPackage.FormControlV4) )
                             {
                                 //  Coord3シリーズでなければ変更不可
                                 button_FileDialog.Enabled = false;      //　座標ファイルは変更できない

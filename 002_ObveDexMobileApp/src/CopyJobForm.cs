@@ -67,8 +67,8 @@ namespace ObveDex.Mobile.App
             this.m_PathEqu = JobInfoPrmIO.JobPath;
 
             // フォルダダイアログボタンのアイコンをセットする
-            this.button_FileDialog.Icon = AppResources.LoadIcon(IconType.OpenFolder);
-            this.button_FolderDialog.Icon = AppResources.LoadIcon(IconType.OpenFolderSmall);
+            this.button_FileDialog.Icon = AppResources.LoadIcon(IconType.Folder);
+            this.button_FolderDialog.Icon = AppResources.LoadIcon(IconType.Folder);
 
             this.textBox_NewJobName.StrPattern = StrPattern.GetFileNameStrPattern();
 

@@ -64,8 +64,8 @@ namespace ObveDex.Mobile.App
             // 設計データのテキストボックス部分および表示を非表示に設定
             ChangeVisibleDesignFile(false);
 
-            this.button_FolderDialog.Icon = AppResources.LoadIcon(IconType.FolderDialogIcon);
-            this.button_FileDialog.Icon = AppResources.LoadIcon(IconType.FileDialog);
+            this.button_FolderDialog.Icon = AppResources.LoadIcon(IconType.Folder);
+            this.button_FileDialog.Icon = AppResources.LoadIcon(IconType.FileOpen);
 
             // 参照対象のテキスト入力フィールドを編集不可に設定する
             textBox_FileName.ReadOnly = true;
@@ -74,7 +74,7 @@ namespace ObveDex.Mobile.App
             // The package check fixes the job type: with only Construction it is Normal and
             // locked, with no Construction it is Ex_FormControl and locked, and only when both
             // packages are present is the last selection restored.
-            if (true == AppPackageTool.CheckPackage(AppPackage.Construction) // 施工管理
+            if (true == AppPackageTool.CheckPackage(AppPackage.Basic) // 施工管理
                 )
             {
                 if (false == AppPackageTool.CheckPackage(AppPackage.FormControl)// 0631-0605形状管理

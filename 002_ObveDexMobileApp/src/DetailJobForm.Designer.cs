@@ -30,7 +30,7 @@ namespace ObveDex.Mobile.App
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DetailJobForm));
-			this.listView = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+			this.listView = new ObveDex.Mobile.App.BaseListView(this.components);
 			this.panel_Top.SuspendLayout();
 			this.panel_Button.SuspendLayout();
 			this.SuspendLayout();
@@ -64,7 +64,7 @@ namespace ObveDex.Mobile.App
 		}
 
 		#endregion
-		private ObveDex.Mobile.UIParts.BaseListView listView;
+		private ObveDex.Mobile.App.BaseListView listView;
 
 
 

@@ -140,7 +140,7 @@ using System.Drawing;
                 XmlImportParam param = new XmlImportParam();
                 param.ImportMeasurePnt = true;    // 5.1.viの仕様により、常にエラー処理を行うように変更する
                 param.PackageInfo = AppPackageTool.Package;
-                param.IsVer4 = AppPackageTool.CheckPackage(AppPackage.JOB);
+                param.IsVer4 = AppPackageTool.CheckPackage(AppPackage.FormControlV4);
                 CorrectionPrmIO cp = new CorrectionPrmIO();
                 cp.Read();
                 param.IsCalcScaleFactor = cp.IsCalcCorrectionScale;

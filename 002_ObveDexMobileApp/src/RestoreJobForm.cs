@@ -70,7 +70,7 @@ namespace ObveDex.Mobile.App
             m_Instance = instance;
 
             // イメージリストからアイコンの取り出し
-            button_FileDialog.Icon = AppResources.LoadIcon(IconType.IconDirectory);
+            button_FileDialog.Icon = AppResources.LoadIcon(IconType.Folder);
 
             // Restricts the new name to characters allowed in file names, since it becomes the
             // destination file name.

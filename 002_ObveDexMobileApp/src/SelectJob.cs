@@ -82,8 +82,8 @@ namespace ObveDex.Mobile.App
 			m_Package = AppPackageTool.Package;
 
 			//フォルダ選択
-			button_Folder.Icon = AppResources.LoadIcon( IconType.Open_Folder );
-			System.Drawing.Icon iconSelOn = AppResources.LoadIcon( IconType.SelControlJob );
+			button_Folder.Icon = AppResources.LoadIcon( IconType.Folder );
+			System.Drawing.Icon iconSelOn = AppResources.LoadIcon( IconType.ControlJob );
 			System.Drawing.Icon iconSelOff = AppResources.LoadIcon( IconType.CancelControlJob );
 			this.imageList.ImageSize = new Size( iconSelOn.Width, iconSelOn.Height );
 			// Order matters here: image 0 marks the current job and the last image marks the

@@ -176,7 +176,7 @@ namespace ObveDex.Mobile.App
 			// Size is 7 fixed entries, plus 2 for the Svy package forms, plus 1: 8 or 10. The
 			// calls below fill exactly that many.
 			int num = 7;
-			if (AppPackageTool.CheckPackage(AppPackage.Svy))
+			if (AppPackageTool.CheckPackage(AppPackage.FormControl))
 			{
 				num += 2;
 			}
@@ -184,7 +184,7 @@ namespace ObveDex.Mobile.App
 			logSvyComboItemList = new FamilyComboItem[num];
 			int index = 0;
 			SetupFamilyComboItemListMain(ref logSvyComboItemList, ref index, Resources.LogFamilyAll, LogSettings.LogFamilyCode.All);
-			if (AppPackageTool.CheckPackage(AppPackage.Svy))
+			if (AppPackageTool.CheckPackage(AppPackage.FormControl))
 			{
 				SetupFamilyComboItemListMain(ref logSvyComboItemList, ref index, Resources.LogFamilySvyForm, LogSettings.LogFamilyCode.SvyForm);
 				SetupFamilyComboItemListMain(ref logSvyComboItemList, ref index, Resources.LogFamilySvyCheckForm, LogSettings.LogFamilyCode.SvyCheckForm);

@@ -193,7 +193,7 @@ namespace ObveDex.Mobile.App
 
 
 				//フォルダアイコンの読み込み
-				this.button_Folder.Icon = AppResources.LoadIcon(IconType.FileFind);
+				this.button_Folder.Icon = AppResources.LoadIcon(IconType.Folder);
 
 				//既定のログの場所
 				InitialDirectory = Path.GetDirectoryName(m_Data.LogFile);

@@ -44,8 +44,8 @@ namespace ObveDex.Mobile.App
 
 				// 背景色をパネルに合わせる
 				this.panel_Direction.BackColor = this.BackColor;
-				this.button_List.Icon = AppResources.LoadIcon(IconType.LIST);
-				this.button_Map.Icon = AppResources.LoadIcon(IconType.MAP);
+				this.button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+				this.button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
 				
 				// 座標データ選択機能 初期化
 				this.InitializeSelectCoord();

@@ -54,8 +54,8 @@ namespace ObveDex.Mobile.App
             InitializeComponent();
             pictureBox_Mes.DrawFrame = true;
 
-            this.button_List.Icon = AppResources.LoadIcon(AppResources.IconType.FileRead);
-            this.button_Map.Icon = AppResources.LoadIcon(AppResources.IconType.SelectPointMap);
+            this.button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+            this.button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
             this.panel_Button.Visible = false;
 
             switch (this.m_data.Method)

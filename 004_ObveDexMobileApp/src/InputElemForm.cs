@@ -27,8 +27,8 @@ namespace ObveDex.Mobile.App
             InitializeComponent();
             panel1.BackColor = BackColor;
             //リストボタン
-            button_List.Icon = AppResources.LoadIcon(IconType.List);
-            button_Map.Icon = AppResources.LoadIcon(IconType.Map);
+            button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+            button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
             comboBox_PT.Type = ComboBoxStringType.PointNameSearch;
             InitializeComponentEx();
             // 座標選択(後付加)初期化

@@ -146,13 +146,13 @@ namespace ObveDex.Mobile.App
         private void SetIconButton()
         {
             // 分点のUpDownボタン
-            this.button_UpDiv.Icon = AppResources.LoadIcon(IconType.SpinUp);
-            this.button_DownDiv.Icon = AppResources.LoadIcon(IconType.SpinDown);
+            this.button_UpDiv.Icon = AppResources.LoadIcon(IconType.Up);
+            this.button_DownDiv.Icon = AppResources.LoadIcon(IconType.Down);
 
-            this.button_ListP1.Icon = AppResources.LoadIcon(IconType.ButtonListCoordSelectList);
-            this.button_MapP1.Icon = AppResources.LoadIcon(IconType.ButtonListCoordSelectMap);
-            this.button_ListP2.Icon = AppResources.LoadIcon(IconType.ButtonListCoordSelectList);
-            this.button_MapP2.Icon = AppResources.LoadIcon(IconType.ButtonListCoordSelectMap);
+            this.button_ListP1.Icon = AppResources.LoadIcon(IconType.SelectList);
+            this.button_MapP1.Icon = AppResources.LoadIcon(IconType.SelectMap);
+            this.button_ListP2.Icon = AppResources.LoadIcon(IconType.SelectList);
+            this.button_MapP2.Icon = AppResources.LoadIcon(IconType.SelectMap);
         }
         
         #region 登録済みコンボボックスの初期化

@@ -118,7 +118,7 @@ namespace ObveDex.Mobile.App
 			{
 				// The icon is created only once, on the first selection; later selections move it
 				// and redraw it, so only one marker is ever on the layer.
-				m_IconEntity = m_CadDraw.DrawIcon(Cad.IconType.CenterPegNumber, data.Coordinate);
+				m_IconEntity = m_CadDraw.DrawIcon(IconType.CenterPegNumber, data.Coordinate);
 			}
 			else
 			{

@@ -34,14 +34,14 @@ namespace ObveDex.Mobile.App
         private void InitializeComponent()
         {
 			this.components = new System.ComponentModel.Container();
-			this.listView = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+			this.listView = new ObveDex.Mobile.App.BaseListView(this.components);
 			this.imageList = new System.Windows.Forms.ImageList(this.components);
 			this.label_Message = new System.Windows.Forms.Label();
 			this.roadCadComponent = new RoadCadComponent(this.components);
 			this.textBox_XSectTypeName = new System.Windows.Forms.TextBox();
 			this.label_XSectTypeName = new System.Windows.Forms.Label();
 			this.developmentCadComponent = new DevelopmentCadComponent(this.components);
-			this.listView_Detail = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+			this.listView_Detail = new ObveDex.Mobile.App.BaseListView(this.components);
 			this.panel_Top.SuspendLayout();
 			this.panel_Bottom.SuspendLayout();
 			this.panel_Button.SuspendLayout();
@@ -164,7 +164,7 @@ namespace ObveDex.Mobile.App
 
         #endregion
 		
-		private ObveDex.Mobile.UIParts.BaseListView listView;
+		private ObveDex.Mobile.App.BaseListView listView;
 		private Label label_Message;
 		private ImageList imageList;
 		private RoadCadComponent roadCadComponent;
@@ -175,6 +175,6 @@ namespace ObveDex.Mobile.App
 		private ObveDex.Mobile.UIParts.BaseButton button_Edit;
 		private ObveDex.Mobile.UIParts.BaseButton button_XSectType;
 		private DevelopmentCadComponent developmentCadComponent;
-		private ObveDex.Mobile.UIParts.BaseListView listView_Detail;
+		private ObveDex.Mobile.App.BaseListView listView_Detail;
     }
 }

@@ -76,7 +76,7 @@ namespace ObveDex.Mobile.App
 
 			// Without the XSecEda package the cross-section controls are hidden regardless of the
 			// branch above.
-			if (!(AppPackageTool.CheckPackage(AppPackage.XSecEda)))
+			if (!(AppPackageTool.CheckPackage(AppPackage.FormControl)))
 			{
 				this.label_XSectTypeName.Visible = false;
 				this.textBox_XSectTypeName.Visible = false;
@@ -545,28 +545,28 @@ namespace ObveDex.Mobile.App
 			menu.Title = Properties.Resources.TitleInputCenterLineSubMenu;
 
 			menu.ChildMenu[0] = new AppMenuItem();
-			menu.ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.CenterLineIPCD);
+			menu.ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_RoadIPCoord);
 			menu.ChildMenu[0].Title = Properties.Resources.InputCenterLineMethodIPCD;
 			menu.ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(centerLine.CenterLineIPCD);
-			menu.ChildMenu[0].MenuItemString = MyMenuDefine.CenterLineIPCD.ToString();
+			menu.ChildMenu[0].MenuItemString = MyMenuDefine.Job_RoadIPCoord.ToString();
 
 			menu.ChildMenu[1] = new AppMenuItem();
-			menu.ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.CenterLineIPAD);
+			menu.ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_RoadIPAngDist);
 			menu.ChildMenu[1].Title = Properties.Resources.InputCenterLineMethodIPAD;
 			menu.ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(centerLine.CenterLineIPAD);
-			menu.ChildMenu[1].MenuItemString = MyMenuDefine.CenterLineIPAD.ToString();
+			menu.ChildMenu[1].MenuItemString = MyMenuDefine.Job_RoadIPAngDist.ToString();
 
 			menu.ChildMenu[2] = new AppMenuItem();
-			menu.ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.CenterLineBearingDistance);
+			menu.ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_RoadBearDist);
 			menu.ChildMenu[2].Title = Properties.Resources.InputCenterLineMethodAngleDistance;
 			menu.ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(centerLine.CenterLineBearingDistance);
-			menu.ChildMenu[2].MenuItemString = MyMenuDefine.CenterLineBearingDistance.ToString();
+			menu.ChildMenu[2].MenuItemString = MyMenuDefine.Job_RoadBearDist.ToString();
 
 			menu.ChildMenu[3] = new AppMenuItem();
-			menu.ChildMenu[3].LargeIcon = AppResources.LoadIcon(IconType.CenterLineElement);
+			menu.ChildMenu[3].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_RoadElem);
 			menu.ChildMenu[3].Title = Properties.Resources.InputCenterLineMethodElement;
 			menu.ChildMenu[3].ExecFunc = new AppMenuItem.ExecFunction(centerLine.CenterLineElement);
-			menu.ChildMenu[3].MenuItemString = MyMenuDefine.CenterLineElement.ToString();
+			menu.ChildMenu[3].MenuItemString = MyMenuDefine.Job_RoadElem.ToString();
 
 			DialogResult result = DialogResult.Cancel;
 			using (SubMenuForm subMenuForm = new SubMenuForm(menu, inputMode))

@@ -449,7 +449,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private static void Sound_Pic()
 		{
-			Sound sound = new Sound(Sound.CommonSound.Fix);
+			Sound sound = new Sound(Sound.CommonSound.Pic);
 			sound.Play();
 		}
 		

@@ -86,10 +86,10 @@ namespace ObveDex.Mobile.App
       /// <summary>アイコンの設定。</summary>
       private void SetIconButton()
       {
-         button_List1.Icon = AppResources.LoadIcon(IconType.List);
-         button_Map1.Icon = AppResources.LoadIcon(IconType.Map);
-         button_List2.Icon = AppResources.LoadIcon(IconType.List);
-         button_Map2.Icon = AppResources.LoadIcon(IconType.Map);
+         button_List1.Icon = AppResources.LoadIcon(IconType.SelectList);
+         button_Map1.Icon = AppResources.LoadIcon(IconType.SelectMap);
+         button_List2.Icon = AppResources.LoadIcon(IconType.SelectList);
+         button_Map2.Icon = AppResources.LoadIcon(IconType.SelectMap);
       }
 
       #endregion

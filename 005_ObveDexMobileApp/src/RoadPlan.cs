@@ -90,8 +90,8 @@ namespace ObveDex.Mobile.App
 		internal static void SetButtonIcon(UIParts.BaseButton button_List,
 			UIParts.BaseButton button_Map)
 		{
-			button_List.Icon = AppResources.LoadIcon(IconType.BUTTON_LIST2);
-			button_Map.Icon = AppResources.LoadIcon(IconType.BUTTON_MAP2);
+			button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+			button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
 		}
 		#endregion
 

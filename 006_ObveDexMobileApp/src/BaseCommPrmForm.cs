@@ -138,9 +138,9 @@ namespace ObveDex.Mobile.App
 
                 CheckAbelableBluetooth();
 
-                this.pictureBox_Comm.Icon = AppResources.LoadIcon(IconType.GCS21Comm);
+                this.pictureBox_Comm.Icon = AppResources.LoadIcon(IconType.Cable);
                 this.pictureBox_Comm.BackColor = this.BackColor;
-                this.pictureBox_Bluetooth.Icon = AppResources.LoadIcon(IconType.GCS21Bluetooth);
+                this.pictureBox_Bluetooth.Icon = AppResources.LoadIcon(IconType.Bluetooth);
                 this.pictureBox_Bluetooth.BackColor = this.BackColor;
 			}
 			catch (Exception ex)

@@ -476,38 +476,38 @@ namespace ObveDex.Mobile.App
 
         private Icon GetBatteryIcon(int battery, bool mode)
         {
-            IconType type = IconType.Batt_Do;
+            IconType type = IconType.Batt0;
             // Battery values outside 0 to 100 keep the default Batt_Do icon. When mode is true,
             // the internal left and right icons are used; when false, the external icons are used.
             if (battery == 0)
             {
-                if (mode) type = IconType.Batt_Do;
-                else type = IconType.Batt_Ex_Do;
+                if (mode) type = IconType.Batt0;
+                else type = IconType.Batt00;
             }
             else if (0 < battery && battery <= 20)
             {
-                if (mode) type = IconType.Batt_S;
-                else type = IconType.Batt_Ex_S;
+                if (mode) type = IconType.Batt1;
+                else type = IconType.Batt01;
             }
             else if (20 < battery && battery <= 40)
             {
-                if (mode) type = IconType.Batt_1;
-                else type = IconType.Batt_Ex_1;
+                if (mode) type = IconType.Batt2;
+                else type = IconType.Batt02;
             }
             else if (40 < battery && battery <= 60)
             {
-                if (mode) type = IconType.Batt_2;
-                else type = IconType.Batt_Ex_2;
+                if (mode) type = IconType.Batt3;
+                else type = IconType.Batt03;
             }
             else if (60 < battery && battery <= 80)
             {
-                if (mode) type = IconType.Batt_3;
-                else type = IconType.Batt_Ex_3;
+                if (mode) type = IconType.Batt4;
+                else type = IconType.Batt04;
             }
             else if (80 < battery && battery <= 100)
             {
-                if (mode) type = IconType.Batt_4;
-                else type = IconType.Batt_Ex_4;
+                if (mode) type = IconType.Batt5;
+                else type = IconType.Batt05;
             }
 
             return AppResources.LoadIcon(type);
@@ -558,7 +558,7 @@ namespace ObveDex.Mobile.App
                     // has a laser pointer. Otherwise the slot is left blank.
                     if (tsControl.InstInformation.LaserPointer)
                     {
-                        pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LaserLightOff);
+                        pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LaserPointer);
                         PbxDrawIcon(pictureBox_LaserPointer);
                     }
                     else
@@ -568,7 +568,7 @@ namespace ObveDex.Mobile.App
                     }
                     break;
                 case TSControl.HardwareSwitch.ON:
-                    pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LaserLightOn);
+                    pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LaserPointer1);
                     PbxDrawIcon(pictureBox_LaserPointer);
                     break;
             }
@@ -581,7 +581,7 @@ namespace ObveDex.Mobile.App
                 // A CorrectionTilt value not listed here keeps the previous icon, which is then
                 // drawn again.
                 case TSControl.CorrectionTiltValue.OFF:
-                    pictureBox_Tilt.Icon = AppResources.LoadIcon(IconType.TiltOff);
+                    pictureBox_Tilt.Icon = AppResources.LoadIcon(IconType.Tilt_Off);
                     break;
                 case TSControl.CorrectionTiltValue.TCR_SINGLE:
                 case TSControl.CorrectionTiltValue.TCR_DUAL:
@@ -589,16 +589,16 @@ namespace ObveDex.Mobile.App
                     {
                         if (tsControl.CorrectionTilt == TSControl.CorrectionTiltValue.TCR_DUAL)
                         {
-                            pictureBox_Tilt.Icon = AppResources.LoadIcon(IconType.TiltOnStable);
+                            pictureBox_Tilt.Icon = AppResources.LoadIcon(IconType.Tilt_Stable);
                         }
                         else
                         {
-                            pictureBox_Tilt.Icon = AppResources.LoadIcon(IconType.TiltOnSStable);
+                            pictureBox_Tilt.Icon = AppResources.LoadIcon(IconType.Tilt_Stable1);
                         }
                     }
                     else
                     {
-                        pictureBox_Tilt.Icon = AppResources.LoadIcon(IconType.TiltOnMove);
+                        pictureBox_Tilt.Icon = AppResources.LoadIcon(IconType.Tilt_Moving);
                     }
 
                     break;
@@ -655,7 +655,7 @@ namespace ObveDex.Mobile.App
             }
             if (BaseForm.StatusBarMapTS == MapTsType.MapOnly || BaseForm.StatusBarMapTS == MapTsType.MapTs)
             {
-                pictureBox_StationSetup.Icon = AppResources.LoadIcon(IconType.StationSetupStatus_Icon);
+                pictureBox_StationSetup.Icon = AppResources.LoadIcon(IconType.StationSetup);
                 PbxDrawIcon(pictureBox_StationSetup);
             }
             else

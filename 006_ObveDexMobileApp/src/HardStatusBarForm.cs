@@ -87,12 +87,12 @@ namespace ObveDex.Mobile.App {
             if (tsControl.InstInformation.ReticleLight) {
                 switch (tsControl.Reticle) {
                     case TSControl.ReticleSwitch.OFF:
-                        this.pictureBox_Reticle.Icon = AppResources.LoadIcon(IconType.ReticleOff);
+                        this.pictureBox_Reticle.Icon = AppResources.LoadIcon(IconType.Reticle);
                         break;
                     case TSControl.ReticleSwitch.DEEP:
                     case TSControl.ReticleSwitch.WEAK:
                     case TSControl.ReticleSwitch.STRONG:
-                        this.pictureBox_Reticle.Icon = AppResources.LoadIcon(IconType.ReticleOn);
+                        this.pictureBox_Reticle.Icon = AppResources.LoadIcon(IconType.Reticle1);
                         break;
                 }
                 this.PbxDrawIcon(this.pictureBox_Reticle);
@@ -121,7 +121,7 @@ namespace ObveDex.Mobile.App {
             switch (tsControl.Lumiguide) {
                 case TSControl.LumiguideSwitch.OFF:
                     if (tsControl.InstInformation.LumiGuide) {
-                        this.pictureBox_Lumiguide.Icon = AppResources.LoadIcon(IconType.LumigudeOff);
+                        this.pictureBox_Lumiguide.Icon = AppResources.LoadIcon(IconType.Lumiguide0);
                         this.PbxDrawIcon(this.pictureBox_Lumiguide);
                         // The timer is stopped only when the instrument has a guide light. Without
                         // one, the picture box is cleared instead of showing the off icon.
@@ -274,8 +274,8 @@ namespace ObveDex.Mobile.App {
             // state.
             if (DesignSupport.IsDesignMode) return;
 
-            this.m_IconLumiGuide0 = AppResources.LoadIcon(IconType.LumigudeOn0);
-            this.m_IconLumiGuide1 = AppResources.LoadIcon(IconType.LumigudeOn1);
+            this.m_IconLumiGuide0 = AppResources.LoadIcon(IconType.Lumiguide1);
+            this.m_IconLumiGuide1 = AppResources.LoadIcon(IconType.Lumiguide2);
 
             // The layout is set first, then the current guide light, reticle and battery states
             // are drawn once by calling the change handlers directly with empty arguments.
@@ -380,7 +380,7 @@ namespace ObveDex.Mobile.App {
             switch (this.tsControl.MeasureDistStatus.SignalLevel) {
                 case TSControl.SigLevel.Warning:
                     // 信号強度ワーニング
-                    this.pictureBox_Signal.Icon = AppResources.LoadIcon(IconType.SignalLevelWarning);
+                    this.pictureBox_Signal.Icon = AppResources.LoadIcon(IconType.SignalLow);
                     break;
                 case TSControl.SigLevel.Lv0:
                 case TSControl.SigLevel.Lv1:
@@ -389,7 +389,7 @@ namespace ObveDex.Mobile.App {
                 case TSControl.SigLevel.Lv4:
                 // 信号強度通常
                 default:
-                    this.pictureBox_Signal.Icon = AppResources.LoadIcon(IconType.SignalLevelNormal);
+                    this.pictureBox_Signal.Icon = AppResources.LoadIcon(IconType.SignalFull);
                     break;
             }
             this.PbxDrawIcon(this.pictureBox_Signal);
@@ -429,13 +429,13 @@ namespace ObveDex.Mobile.App {
         private Icon GetReticleIconType() {
             switch (this.tsControl.Reticle) {
                 case TSControl.ReticleSwitch.OFF:
-                    return AppResources.LoadIcon(IconType.ReticleOff);
+                    return AppResources.LoadIcon(IconType.Reticle);
                 case TSControl.ReticleSwitch.DEEP:
                 case TSControl.ReticleSwitch.WEAK:
                 case TSControl.ReticleSwitch.STRONG:
-                    return AppResources.LoadIcon(IconType.ReticleOn);
+                    return AppResources.LoadIcon(IconType.Reticle1);
             }
-            return AppResources.LoadIcon(IconType.ReticleOff);
+            return AppResources.LoadIcon(IconType.Reticle);
         }
 
         private void tsControl_AngleChanged(object sender, EventArgs e) {

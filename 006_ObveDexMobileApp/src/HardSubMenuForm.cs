@@ -34,7 +34,7 @@ namespace ObveDex.Mobile.App
                 this.button_ReticleLight.TextUp = Properties.Resources.Reticle;//レチクル;
            this.button_LumiGuide.Icon = Properties.Resources.Menu_TrackLight_Nivo;
                 this.button_LumiGuide.TextUp = Properties.Resources.Lumiguide;//ルミガイド;
-           this.button_TSMode.Icon = AppResources.LoadIcon(IconType.Menu_TS);
+           this.button_TSMode.Icon = AppResources.LoadIcon(IconType.TS_Mode);
            // Hidden for now, so the TS mode button cannot be reached although its handler is
            // wired.
            this.button_TSMode.Visible = false;

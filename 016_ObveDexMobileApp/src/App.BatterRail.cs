@@ -17,10 +17,10 @@ namespace ObveDex.Mobile.App
             AppMenu = new AppMenuItem[1];
 
             AppMenu[0] = new AppMenuItem();
-            AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.BatterRail);
+            AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_BatterRail);
             AppMenu[0].Title = Properties.Resources.TitleBatterRail;
             AppMenu[0].ExecFunc = BatterRailExecution;
-            AppMenu[0].MenuItemString = MyMenuDefine.BatterRail.ToString();
+            AppMenu[0].MenuItemString = MyMenuDefine.Stakeout_BatterRail.ToString();
         }
 
         /// <summary>

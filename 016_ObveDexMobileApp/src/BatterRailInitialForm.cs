@@ -729,7 +729,7 @@ namespace ObveDex.Mobile.App
 
 				//説明文とビットマップ
 				textBox_Mes.Text = Resources.SelectCurrentXSectionMessage;
-				pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.BatterRail_XSectionOnOffMethod);
+				pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.BatterRail_FixedXSection);
 				pictureBox_Mes.Invalidate();
 
 				//測点取得ボタン
@@ -743,7 +743,7 @@ namespace ObveDex.Mobile.App
 
                 //説明文とビットマップ
 				textBox_Mes.Text = Resources.MeasurePointOfXSectionMessage;
-				pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.BatterRail_UserXSectionOnOffMethod);
+				pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.BatterRail_UserXSection);
 				pictureBox_Mes.Invalidate();
 
 				//測点取得ボタン

@@ -219,7 +219,7 @@ namespace ObveDex.Mobile.App
                     if (point != null)
                     {
                         // 音を鳴らす
-                        Sound sound = new Sound(Sound.CommonSound.ShortPulse);
+                        Sound sound = new Sound(Sound.CommonSound.Pic);
                         sound.Play();
 
                         for (int i = 0; i < m_Data.XSection.ComposedPoints.Count; i++)
@@ -253,7 +253,7 @@ namespace ObveDex.Mobile.App
                                 m_SelectedLine = line;
 
                                 // 音を鳴らす
-                                Sound sound = new Sound(Sound.CommonSound.ShortPulse);
+                                Sound sound = new Sound(Sound.CommonSound.Pic);
                                 sound.Play();
 
                                 //solution用の2点を取得
@@ -766,7 +766,7 @@ namespace ObveDex.Mobile.App
 
                 if (m_CadPrismIcon == null)
                 {
-                    m_CadPrismIcon = new CadIconEntity(AppResources.LoadIcon(IconType.MirrorS));
+                    m_CadPrismIcon = new CadIconEntity(AppResources.LoadIcon(IconType.Prism));
                     m_CadPrismIcon.Location = reflectPt;
                     xSectionCadControl.AddEntity(m_CadPrismIcon);
                 }
@@ -782,7 +782,7 @@ namespace ObveDex.Mobile.App
         {
             if (m_CadTargetIcon == null)
             {
-                m_CadTargetIcon = new CadIconEntity(AppResources.LoadIcon(IconType.TargetS));
+                m_CadTargetIcon = new CadIconEntity(AppResources.LoadIcon(IconType.Targetpo));
                 m_CadTargetIcon.Location = location;
                 xSectionCadControl.AddEntity(m_CadTargetIcon);
             }

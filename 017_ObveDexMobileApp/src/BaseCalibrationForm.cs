@@ -731,12 +731,12 @@ namespace ObveDex.Mobile.App
             {
                 case TSControl.HardwareSwitch.OFF:
                     if (this.tsControl.InstInformation.LaserPointer)
-                        this.pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LasON);
+                        this.pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LaserPointer1);
                     else
                         this.pictureBox_LaserPointer.Icon = null;
                     break;
                 case TSControl.HardwareSwitch.ON:
-                    this.pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LasOFF);
+                    this.pictureBox_LaserPointer.Icon = AppResources.LoadIcon(IconType.LaserPointer);
                     break;
             }
         }
@@ -762,72 +762,72 @@ namespace ObveDex.Mobile.App
         {
             // BATT is the fallback. A value below 0 or above 100 matches no band and keeps this
             // icon in both modes.
-            IconType icon = IconType.BATT;
+            IconType icon = IconType.Batt0;
 
             if (battery == 0)
             {
                 if (mode == true)
                 {
-                    icon = IconType.BATT;
+                    icon = IconType.Batt0;
                 }
                 else
                 {
-                    icon = IconType.LBATT;
+                    icon = IconType.Batt00;
                 }
             }
             else if (0 < battery && battery <= 20)
             {
                 if (mode == true)
                 {
-                    icon = IconType.BATT0;
+                    icon = IconType.Batt1;
                 }
                 else
                 {
-                    icon = IconType.LBATT0;
+                    icon = IconType.Batt01;
                 }
             }
             else if (20 < battery && battery <= 40)
             {
                 if (mode == true)
                 {
-                    icon = IconType.BATT20;
+                    icon = IconType.Batt2;
                 }
                 else
                 {
-                    icon = IconType.LBATT20;
+                    icon = IconType.Batt02;
                 }
             }
             else if (40 < battery && battery <= 60)
             {
                 if (mode == true)
                 {
-                    icon = IconType.BATT40;
+                    icon = IconType.Batt3;
                 }
                 else
                 {
-                    icon = IconType.LBATT40;
+                    icon = IconType.Batt03;
                 }
             }
             else if (60 < battery && battery <= 80)
             {
                 if (mode == true)
                 {
-                    icon = IconType.BATT60;
+                    icon = IconType.Batt4;
                 }
                 else
                 {
-                    icon = IconType.LBATT60;
+                    icon = IconType.Batt04;
                 }
             }
             else if (80 < battery && battery <= 100)
             {
                 if (mode == true)
                 {
-                    icon = IconType.BATT80;
+                    icon = IconType.Batt5;
                 }
                 else
                 {
-                    icon = IconType.LBATT80;
+                    icon = IconType.Batt05;
                 }
             }
 

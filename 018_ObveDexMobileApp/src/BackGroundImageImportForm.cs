@@ -75,7 +75,7 @@ namespace ObveDex.Mobile.App
             //ロック
             comboBox_SelectData.ReadOnly = true;
 
-            button_FileDialog.Icon = AppResources.LoadIcon(IconType.PathChoice);
+            button_FileDialog.Icon = AppResources.LoadIcon(IconType.FileOpen);
             textBox_FileName.ReadOnly = true;
 
             //メッセージ

@@ -103,7 +103,7 @@ namespace ObveDex.Mobile.App
             // button_FileDialog, which is null until this runs.
             SetButtonInstance();
 
-            this.button_FileDialog.Icon = AppResources.LoadIcon(IconType.ActionFileOpen);
+            this.button_FileDialog.Icon = AppResources.LoadIcon(IconType.FileOpen);
 
             //入力文字列に関わるパターン・入力可能文字列を取得。
             textBox_FileName.StrPattern = StrPattern.GetFileNameStrPattern();

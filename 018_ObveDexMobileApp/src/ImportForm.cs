@@ -444,7 +444,7 @@ namespace ObveDex.Mobile.App
             InitializeComponent();
             this.m_dc = dc;
             this.m_Connection = dc.DBConnection;
-            this.button_FileDialog.Icon = AppResources.LoadIcon(IconType.OPEN);
+            this.button_FileDialog.Icon = AppResources.LoadIcon(IconType.FileOpen);
             this.textBox_FileName.ReadOnly = true;
             this.pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.INFO);
 

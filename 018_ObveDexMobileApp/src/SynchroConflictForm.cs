@@ -16,7 +16,7 @@ namespace ObveDex.Mobile.App
     public class SynchroConflictForm : BaseFormNextPrev
     {
         private System.ComponentModel.IContainer components;
-        private ObveDex.Mobile.UIParts.BaseListView listView;
+        private ObveDex.Mobile.App.BaseListView listView;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -40,7 +40,7 @@ namespace ObveDex.Mobile.App
         {
             this.components = new System.ComponentModel.Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(SynchroConflictForm));
-            this.listView = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+            this.listView = new ObveDex.Mobile.App.BaseListView(this.components);
             this.panel_Top.SuspendLayout();
             this.panel_Button.SuspendLayout();
             this.SuspendLayout();

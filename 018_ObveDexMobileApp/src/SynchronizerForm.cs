@@ -517,7 +517,7 @@ namespace ObveDex.Mobile.App
         {
             this.components = new System.ComponentModel.Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(SynchronizerForm));
-            this.listView = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+            this.listView = new ObveDex.Mobile.App.BaseListView(this.components);
             this.panel_Top.SuspendLayout();
             this.panel_Button.SuspendLayout();
             this.SuspendLayout();
@@ -569,6 +569,6 @@ namespace ObveDex.Mobile.App
         #endregion
 
         private System.ComponentModel.IContainer components;
-        private ObveDex.Mobile.UIParts.BaseListView listView;
+        private ObveDex.Mobile.App.BaseListView listView;
     }
 }

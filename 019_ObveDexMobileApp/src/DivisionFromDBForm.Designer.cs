@@ -416,14 +416,14 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void SetIconButton()
         {
-            this.button_UpDiv.Icon = AppResources.LoadIcon(IconType.TriangleUp);
-            this.button_DownDiv.Icon = AppResources.LoadIcon(IconType.TriangleDown);
+            this.button_UpDiv.Icon = AppResources.LoadIcon(IconType.Up);
+            this.button_DownDiv.Icon = AppResources.LoadIcon(IconType.Down);
 
             // 点の履歴ボタンアイコン
-            this.button_ListP1.Icon = AppResources.LoadIcon(IconType.HistryList);
-            this.button_MapP1.Icon = AppResources.LoadIcon(IconType.MapList);
-            this.button_ListP2.Icon = AppResources.LoadIcon(IconType.HistryList);
-            this.button_MapP2.Icon = AppResources.LoadIcon(IconType.MapList);
+            this.button_ListP1.Icon = AppResources.LoadIcon(IconType.SelectList);
+            this.button_MapP1.Icon = AppResources.LoadIcon(IconType.SelectMap);
+            this.button_ListP2.Icon = AppResources.LoadIcon(IconType.SelectList);
+            this.button_MapP2.Icon = AppResources.LoadIcon(IconType.SelectMap);
 
         }
         #endregion
@@ -488,7 +488,7 @@ namespace ObveDex.Mobile.App
             // メッセージ
             this.textBox_Mes.Text = Properties.Resources.MsgInput2PointFromDB;
             // ビットマップ設定
-            this.pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.Pic_Stakeout_FromDB);
+            this.pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.StakeOut_Division);
             // 再描画
             pictureBox_Mes.Invalidate();
 

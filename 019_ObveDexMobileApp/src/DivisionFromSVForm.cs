@@ -343,8 +343,8 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void SetIconButton()
         {
-            button_UpDiv.Icon = AppResources.LoadIcon(IconType.Incre);
-            button_DownDiv.Icon = AppResources.LoadIcon(IconType.Decre);
+            button_UpDiv.Icon = AppResources.LoadIcon(IconType.Up);
+            button_DownDiv.Icon = AppResources.LoadIcon(IconType.Down);
         }
 
         /// <summary>
@@ -354,7 +354,7 @@ namespace ObveDex.Mobile.App
         {
             textBox_Mes.Text = Resources.MsgInput2PointFromSV;
             textBox_Mes.SelectionStart = 0;
-            pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.StakeoutSL_P0P1);
+            pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.StakeOut_Division);
             pictureBox_Mes.Invalidate();
         }
         #endregion

@@ -56,7 +56,7 @@ namespace ObveDex.Mobile.App
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DivisionPointInfoForm));
-            this.listView_PointInfo = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+            this.listView_PointInfo = new ObveDex.Mobile.App.BaseListView(this.components);
             this.panel_Top.SuspendLayout();
             this.panel_Button.SuspendLayout();
             this.SuspendLayout();

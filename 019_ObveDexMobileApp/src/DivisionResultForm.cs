@@ -88,8 +88,8 @@ namespace ObveDex.Mobile.App
             // Click handlers are wired to the up and down events in InitializeComponent.
             this.button_UpDiv = this.button_List;
             this.button_DownDiv = this.button_Map;
-            this.button_UpDiv.Icon = AppResources.LoadIcon(IconType.AP_32_PreviousPoint);
-            this.button_DownDiv.Icon = AppResources.LoadIcon(IconType.AP_32_NextPoint);
+            this.button_UpDiv.Icon = AppResources.LoadIcon(IconType.Up);
+            this.button_DownDiv.Icon = AppResources.LoadIcon(IconType.Down);
             
         }
         #endregion
@@ -655,7 +655,7 @@ namespace ObveDex.Mobile.App
             
             //---CADへ座標をプロット
             cadDraw.DrawPoint("TS", coordInst);
-            cadDraw.DrawIcon(IconType.AP_16_InstrumentPos, coordInst);
+            cadDraw.DrawIcon(IconType.CoordTripod, coordInst);
 
             // 各Stakeout点状態と位置をプロット
             foreach (BaseStakeoutInfo stkInfo in this.m_Data.StakeoutInfoList)
@@ -681,7 +681,7 @@ namespace ObveDex.Mobile.App
                 SurveyCoordinate coordMeasure = new SurveyCoordinate(currentStakeInfo.MeasureCoordinate);
 
                 //GIS
-                this.IconIC = cadDraw.DrawIcon(IconType.AP_16_MeasurePos, coordMeasure);
+                this.IconIC = cadDraw.DrawIcon(IconType.CoordObserve, coordMeasure);
             }
             cadDraw.DrawLine(coordInst, stakePoint);
 
@@ -692,7 +692,7 @@ namespace ObveDex.Mobile.App
                 Coordinate coordMeasure = currentStakeInfo.MeasureCoordinate.Coordinate;
                 // After a measurement the measured position icon is redrawn, and IconIC keeps it
                 // so OnActivated can delete it on the next activation.
-                this.IconIC = cadDraw.DrawIcon(IconType.AP_16_MeasurePos, coordMeasure);
+                this.IconIC = cadDraw.DrawIcon(IconType.CoordObserve, coordMeasure);
             }
             else 
             {

@@ -52,7 +52,7 @@ namespace ObveDex.Mobile.App
             AppMenu[0].LargeIcon = AppResources.LoadIcon(AppResources.MENU_DIV);
             AppMenu[0].Title = Properties.Resources.TitleStakeoutDivision;
             AppMenu[0].ExecFunc = new AppMenuItem.ExecFunction(Division);
-            AppMenu[0].MenuItemString = MyMenuDefine.Division.ToString();
+            AppMenu[0].MenuItemString = MyMenuDefine.Stakeout_Division.ToString();
         }
 
         #endregion

@@ -108,7 +108,7 @@ namespace ObveDex.Mobile.App
             {
                 TSCoord.Coordinate = m_Data.DataCenter.CurrentStation.InstrumentCoordinate;
                 cadDraw.DrawPoint("TS", TSCoord);
-                cadDraw.DrawIcon(IconType.StationPoint, TSCoord);
+                cadDraw.DrawIcon(IconType.CoordTripod, TSCoord);
             }
 
             #region ----- 嶄倆汽啌佩 -----
@@ -729,7 +729,7 @@ namespace ObveDex.Mobile.App
             {
                 // A single marker icon is reused and moved. UpdateDrawAll resets it to null after
                 // the layer is rebuilt, so a new one gets drawn.
-                m_SelectIcon = m_CadDraw.DrawIcon(IconType.ScrollPoint, coord.Coordinate);
+                m_SelectIcon = m_CadDraw.DrawIcon(IconType.SelectedPoint, coord.Coordinate);
             }
             else
             {
@@ -749,7 +749,7 @@ namespace ObveDex.Mobile.App
 
         private void Sound_Pic()
         {
-            Sound sound = new Sound(Sound.CommonSound.OK);
+            Sound sound = new Sound(Sound.CommonSound.Pic);
             sound.Play();
         }
 

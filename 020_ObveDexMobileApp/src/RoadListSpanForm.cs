@@ -129,10 +129,10 @@ namespace ObveDex.Mobile.App
 
 		private void SetIconButton()
 		{
-			button_ListSPoint.Icon = AppResources.LoadIcon(IconType.List);
-			button_MapSPoint.Icon = AppResources.LoadIcon(IconType.Map);
-			button_ListEPoint.Icon = AppResources.LoadIcon(IconType.List);
-			button_MapEPoint.Icon = AppResources.LoadIcon(IconType.Map);
+			button_ListSPoint.Icon = AppResources.LoadIcon(IconType.SelectList);
+			button_MapSPoint.Icon = AppResources.LoadIcon(IconType.SelectMap);
+			button_ListEPoint.Icon = AppResources.LoadIcon(IconType.SelectList);
+			button_MapEPoint.Icon = AppResources.LoadIcon(IconType.SelectMap);
 		}
 
 		#endregion

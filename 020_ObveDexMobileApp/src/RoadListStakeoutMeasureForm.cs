@@ -417,7 +417,7 @@ namespace ObveDex.Mobile.App
                 m_IconEntity_Select = null;
             }
 
-            m_IconEntity_Select = cadDraw.DrawIcon(IconType.CurTarget, coord);
+            m_IconEntity_Select = cadDraw.DrawIcon(IconType.SelectedPoint, coord);
         }
 
         /// <summary>
@@ -651,14 +651,14 @@ namespace ObveDex.Mobile.App
 
         private void Sound_Pic()
         {
-            Sound sound = new Sound(Sound.CommonSound.Decision);
+            Sound sound = new Sound(Sound.CommonSound.Pic);
             sound.Play();
         }
 
         // エラーした場合に発生するイベント 
         private void Sound_Fail()
         {
-            Sound sound = new Sound(Sound.CommonSound.Error);
+            Sound sound = new Sound(Sound.CommonSound.Fail);
             sound.Play();
         }
 
@@ -880,7 +880,7 @@ namespace ObveDex.Mobile.App
 
             if (m_IconEntity_Select == null)
             {
-                m_IconEntity_Select = cadDraw.DrawIcon(IconType.CurTarget, coord);
+                m_IconEntity_Select = cadDraw.DrawIcon(IconType.SelectedPoint, coord);
             }
             else
             {

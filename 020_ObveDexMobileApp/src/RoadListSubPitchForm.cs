@@ -286,10 +286,10 @@ namespace ObveDex.Mobile.App
         private void SetIconButton( )
         {
             // アイコン
-            button_ListSp.Icon = AppResources.LoadIcon( global::IconType.ListselYellow );
-            button_MapSp.Icon = AppResources.LoadIcon( global::IconType.MapselYellow );
-            button_ListEp.Icon = AppResources.LoadIcon( global::IconType.ListselYellow );
-            button_MapEp.Icon = AppResources.LoadIcon( global::IconType.MapselYellow );
+            button_ListSp.Icon = AppResources.LoadIcon( IconType.SelectList );
+            button_MapSp.Icon = AppResources.LoadIcon( IconType.SelectMap );
+            button_ListEp.Icon = AppResources.LoadIcon( IconType.SelectList );
+            button_MapEp.Icon = AppResources.LoadIcon( IconType.SelectMap );
         }
 
         /// <summary>コンポーネントの ComboBox にアイテムを設定する。</summary>
@@ -317,7 +317,7 @@ namespace ObveDex.Mobile.App
         void SetBitmapAndMsg()
         {
             this.textBox_Mes.Text = Properties.Resources.MsgRoadListSubPitchSetting;
-            this.pictureBox_Mes.Image = AppResources.LoadBitMap( global::BitMapType.Menu_30 );
+            this.pictureBox_Mes.Image = AppResources.LoadBitMap( BitMapType.StakeOut_RoadListSubPitch );
             this.pictureBox_Mes.Invalidate();
         }
 

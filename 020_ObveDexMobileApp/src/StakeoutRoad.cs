@@ -26,9 +26,9 @@ namespace ObveDex.Mobile.App
 			// Ë¦[ÌèðÝè
 			AppMenu = new AppMenuItem[1];
 			AppMenu[0] = new AppMenuItem();
-			AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.MenuRoad);
+			AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.StakeoutRoad);
 			AppMenu[0].Title = ObveDex.Mobile.App.Properties.Resources.TitleStakeoutRoad;
-			AppMenu[0].MenuItemString = MyMenuDefine.MyMenuStkRoad.ToString();
+			AppMenu[0].MenuItemString = MyMenuDefine.Stakeout_Road.ToString();
 			// The child menu has two entries: single point and list.
 			AppMenu[0].ChildMenu = new AppMenuItem[2];
 			AppMenu[0].HelpContents = "so_road";
@@ -36,17 +36,17 @@ namespace ObveDex.Mobile.App
 
 			//  Êº[ÌèðÝè
 			AppMenu[0].ChildMenu[0] = new AppMenuItem();
-			AppMenu[0].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.ChildRoadControlPoint);
+			AppMenu[0].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.StakeoutRoadPoint);
 			AppMenu[0].ChildMenu[0].Title = ObveDex.Mobile.App.Properties.Resources.TitleStakeoutRoadPoint;
 			AppMenu[0].ChildMenu[0].ExecFunc = RoadPoint;
-			AppMenu[0].ChildMenu[0].MenuItemString = MyMenuDefine.MyMenuStkRoadPoint.ToString();
+			AppMenu[0].ChildMenu[0].MenuItemString = MyMenuDefine.Stakeout_RoadPoint.ToString();
 
 			//  ¾î[ÌèðÝè
 			AppMenu[0].ChildMenu[1] = new AppMenuItem();
-			AppMenu[0].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.ChildRoadList);
+			AppMenu[0].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.StakeoutRoadList);
 			AppMenu[0].ChildMenu[1].Title = ObveDex.Mobile.App.Properties.Resources.TitleStakeoutRoadList;
 			AppMenu[0].ChildMenu[1].ExecFunc = RoadList;
-			AppMenu[0].ChildMenu[1].MenuItemString = MyMenuDefine.MyMenuStkRoadList.ToString();
+			AppMenu[0].ChildMenu[1].MenuItemString = MyMenuDefine.Stakeout_RoadList.ToString();
 		}
 		#endregion
 

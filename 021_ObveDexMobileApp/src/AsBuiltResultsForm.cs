@@ -26,7 +26,7 @@ namespace ObveDex.Mobile.App
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AsBuiltResultsForm));
             this.components = new System.ComponentModel.Container();
-            this.listView = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+            this.listView = new ObveDex.Mobile.App.BaseListView(this.components);
             this.roadCadControl = new ObveDex.Mobile.App.RoadCadControl();
             this.label_HT = new System.Windows.Forms.Label();
             this.comboBox_HT = new ObveDex.Mobile.UIParts.ComboBoxDistance(this.components);
@@ -373,7 +373,7 @@ namespace ObveDex.Mobile.App
 			SurveyCoordinate tsCoord = new SurveyCoordinate();
 			tsCoord.Coordinate = this.m_Data.DataCenter.CurrentStation.InstrumentCoordinate ;
 			cadDraw.DrawPoint( "TS", tsCoord );
-			cadDraw.DrawIcon( IconType.PointTS, tsCoord );
+			cadDraw.DrawIcon( IconType.CoordTripod, tsCoord );
 
 			// ïŋ―`ïŋ―ïŋ―[ïŋ―Íïŋ―ïŋ―ïŋ―
 			Coordinate tsBase = this.m_Data.DataCenter.CurrentStation.InstrumentCoordinate;

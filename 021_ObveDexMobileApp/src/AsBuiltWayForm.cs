@@ -73,8 +73,8 @@ namespace ObveDex.Mobile.App
         // ボタンにアイコンを表示する
         private void SetIconButton()
         {
-            button_List1.Icon = AppResources.LoadIcon( IconType.GrayList );
-            button_Map1.Icon = AppResources.LoadIcon( IconType.GrayMap );
+            button_List1.Icon = AppResources.LoadIcon( IconType.SelectList );
+            button_Map1.Icon = AppResources.LoadIcon( IconType.SelectMap );
         }
 
         // コンボボックスの設定

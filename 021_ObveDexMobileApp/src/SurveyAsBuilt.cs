@@ -33,10 +33,10 @@ namespace ObveDex.Mobile.App
 			// AsBuilt casts back.
 			AppMenu = new AppMenuItem[1];
 			AppMenu[0] = new AppMenuItem();
-			AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.StakeoutAsBuilt);
+			AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.SurveyAsBuilt);
 			AppMenu[0].Title = Resources.TitleSurveyAsBuilt;
 			AppMenu[0].ExecFunc = new AppMenuItem.ExecFunction(AsBuilt);
-			AppMenu[0].MenuItemString = MyMenuDefine.SurveyAsBuilt.ToString();
+			AppMenu[0].MenuItemString = MyMenuDefine.Survey_AsBuilt.ToString();
 		}
 		#endregion
 

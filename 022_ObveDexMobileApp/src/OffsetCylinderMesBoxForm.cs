@@ -176,8 +176,8 @@ namespace ObveDex.Mobile.App
             // before CreateCancelButton runs.
             this.CreateToolBar(this);
             this.CreateCancelButton(this.panelToolBar);
-            this.button_Yes.Icon = AppResources.LoadIcon(IconType.MESSAGE_ANSWER__YES);
-            this.button_No.Icon = AppResources.LoadIcon(IconType.MESSAGE_ANSWER__NO);
+            this.button_Yes.Icon = AppResources.LoadIcon(IconType.OK);
+            this.button_No.Icon = AppResources.LoadIcon(IconType.Close);
             this.Text = AppResources.GetCaptionConfirm();
 
             // Returns Yes, No or Cancel, depending on which button handler set DialogResult before

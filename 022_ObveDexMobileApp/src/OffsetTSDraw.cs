@@ -30,7 +30,7 @@ namespace ObveDex.Mobile.App
         public static void Draw_Tape(DrawDraw draw)
         {
 
-            Icon icon = AppResources.LoadIcon(IconType.TS_OFFSET__4WayTAPE);
+            Icon icon = AppResources.LoadIcon(IconType.OfsTapeInput);
             // The dotted diagonal, the vertical line and the dotted horizontal line all cross at
             // (60, 40), which is where the tape icon is placed.
             Point ptStart1 = new Point(40, 20);
@@ -89,10 +89,10 @@ namespace ObveDex.Mobile.App
             draw.DrawString(80, 68, Resources.Draw_OffsetSD, DrawDraw.TextPosition.Center);
             draw.DrawLine(points[0], points[1]);
             draw.DrawLineDot(points[1], points[2]);
-            draw.DrawIcon(points[0], AppResources.LoadIcon(IconType.TS_OFFSET__Target));
-            draw.DrawIcon(points[1], AppResources.LoadIcon(IconType.TS_OFFSET__4WayTAPE));
+            draw.DrawIcon(points[0], AppResources.LoadIcon(IconType.Targetpo));
+            draw.DrawIcon(points[1], AppResources.LoadIcon(IconType.OfsTapeInput));
             // The SD icon is drawn 8 px above the end point.
-            draw.DrawIcon(points[2].X, points[2].Y - 8, AppResources.LoadIcon(IconType.TS_OFFSET__SD));
+            draw.DrawIcon(points[2].X, points[2].Y - 8, AppResources.LoadIcon(IconType.OfsSDAdd));
         }
 
         /// <summary>
@@ -114,9 +114,9 @@ namespace ObveDex.Mobile.App
             draw.DrawLineDot(points[0], points[1]);
             draw.DrawLine(points[1], points[2]);
 
-            draw.DrawIcon(points[0], AppResources.LoadIcon(IconType.TS_OFFSET__Target));
+            draw.DrawIcon(points[0], AppResources.LoadIcon(IconType.Targetpo));
             // The HD icon is drawn 8 px below point 1.
-            draw.DrawIcon(points[1].X, points[1].Y + 8, AppResources.LoadIcon(IconType.TS_OFFSET__HD));
+            draw.DrawIcon(points[1].X, points[1].Y + 8, AppResources.LoadIcon(IconType.OfsHDInput));
         }
 
         /// <summary>
@@ -150,11 +150,11 @@ namespace ObveDex.Mobile.App
 
             draw.DrawLine(points[1], points[6]);
 
-            draw.DrawIcon(points[5], AppResources.LoadIcon(IconType.TS_OFFSET__4WayTAPE));
-            draw.DrawIcon(points[6], AppResources.LoadIcon(IconType.TS_OFFSET__4WayTAPE));
+            draw.DrawIcon(points[5], AppResources.LoadIcon(IconType.OfsTapeInput));
+            draw.DrawIcon(points[6], AppResources.LoadIcon(IconType.OfsTapeInput));
 
             // The angle icon is drawn 8 px to the left of corner point 1.
-            draw.DrawIcon(points[1].X - 8, points[1].Y, AppResources.LoadIcon(IconType.TS_OFFSET__AngleLR));
+            draw.DrawIcon(points[1].X - 8, points[1].Y, AppResources.LoadIcon(IconType.OfsAngle));
         }
 
         #endregion

@@ -46,13 +46,13 @@ namespace ObveDex.Mobile.App
             //*					*
             //******************************	
             AppMenu[0].ChildMenu[0] = new AppMenuItem();
-            AppMenu[0].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.M_Ifs);
+            AppMenu[0].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.OfsTapeInput);
             AppMenu[0].ChildMenu[0].Title = Resources.TitleOffsetTape;
             AppMenu[0].ChildMenu[0].ExecFunc = OffsetTape;
             #endregion
             #region "[AppMenu[0].ChildMenu[1]] -> {}"
             AppMenu[0].ChildMenu[1] = new AppMenuItem();
-            AppMenu[0].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.M_Angle);
+            AppMenu[0].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.OfsAngle);
             AppMenu[0].ChildMenu[1].Title = Resources.TitleOffsetAngle;
             AppMenu[0].ChildMenu[1].ExecFunc = OffsetAngle;
             #endregion
@@ -64,7 +64,7 @@ namespace ObveDex.Mobile.App
             //*					*
             //******************************	
             AppMenu[0].ChildMenu[2] = new AppMenuItem();
-            AppMenu[0].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.M_IT);
+            AppMenu[0].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.Ofs2PTarget);
             AppMenu[0].ChildMenu[2].Title = Resources.TitleOffsetTarget;
             AppMenu[0].ChildMenu[2].ExecFunc = OffsetTarget;
             #endregion
@@ -77,7 +77,7 @@ namespace ObveDex.Mobile.App
             //*					*
             //******************************	
             AppMenu[0].ChildMenu[3] = new AppMenuItem();
-            AppMenu[0].ChildMenu[3].LargeIcon = AppResources.LoadIcon(IconType.M_IHD);
+            AppMenu[0].ChildMenu[3].LargeIcon = AppResources.LoadIcon(IconType.OfsHDInput);
             AppMenu[0].ChildMenu[3].Title = Resources.TitleOffsetHD;
             AppMenu[0].ChildMenu[3].ExecFunc = OffsetHD;
             #endregion
@@ -89,7 +89,7 @@ namespace ObveDex.Mobile.App
             //*					*
             //******************************	
             AppMenu[0].ChildMenu[4] = new AppMenuItem();
-            AppMenu[0].ChildMenu[4].LargeIcon = AppResources.LoadIcon(IconType.M_ISD);
+            AppMenu[0].ChildMenu[4].LargeIcon = AppResources.LoadIcon(IconType.OfsSDAdd);
             AppMenu[0].ChildMenu[4].Title = Resources.TitleOffsetSD;
             AppMenu[0].ChildMenu[4].ExecFunc = OffsetSD;
             #endregion
@@ -101,7 +101,7 @@ namespace ObveDex.Mobile.App
             //*					*
             //******************************	
             AppMenu[0].ChildMenu[5] = new AppMenuItem();
-            AppMenu[0].ChildMenu[5].LargeIcon = AppResources.LoadIcon(IconType.M_IC);
+            AppMenu[0].ChildMenu[5].LargeIcon = AppResources.LoadIcon(IconType.OfsColumnCenter);
             AppMenu[0].ChildMenu[5].Title = Resources.TitleOffsetCylinder;
             AppMenu[0].ChildMenu[5].ExecFunc = OffsetCylinder;
             #endregion

@@ -858,7 +858,7 @@ namespace ObveDex.Mobile.App
         private static void Sound_Pic()
         {
             //音声を再生
-            Sound.Play( Sound.CommonSound.PosPnt );
+            Sound.Play( Sound.CommonSound.Pic );
         }
 
         /// <summary>
@@ -867,7 +867,7 @@ namespace ObveDex.Mobile.App
         private static void Sound_Fail()
         {
             //音声を再生
-            Sound.Play( Sound.CommonSound.Failure );
+            Sound.Play( Sound.CommonSound.Fail );
         }
 
         /// <summary>

@@ -412,27 +412,27 @@ namespace ObveDex.Mobile.App
                 switch (index)
                 {
                     case 0:
-                        pictureBox.Image = AppResources.LoadBitMap(BitMapType.AlertUserHeight);
+                        pictureBox.Image = AppResources.LoadBitMap(BitMapType.SurveyFormCtrlUserHeight);
                         textBox.Text = Resources.MsgUserHeight;
                         break;
 
                     case 1:
-                        pictureBox.Image = AppResources.LoadBitMap(BitMapType.AlertHeight);
+                        pictureBox.Image = AppResources.LoadBitMap(BitMapType.SurveyFormCtrlHeight);
                         textBox.Text = Resources.MsgHeight;
                         break;
 
                     case 2:
-                        pictureBox.Image = AppResources.LoadBitMap(BitMapType.AlertWidth);
+                        pictureBox.Image = AppResources.LoadBitMap(BitMapType.SurveyFormCtrlWidth);
                         textBox.Text = Resources.MsgWidth;
                         break;
 
                     case 3:
-                        pictureBox.Image = AppResources.LoadBitMap(BitMapType.AlertSlope);
+                        pictureBox.Image = AppResources.LoadBitMap(BitMapType.SurveyFormCtrlSlope);
                         textBox.Text = Resources.MsgSlope;
                         break;
 
                     case 4:
-                        pictureBox.Image = AppResources.LoadBitMap(BitMapType.AlertDepth);
+                        pictureBox.Image = AppResources.LoadBitMap(BitMapType.SurveyFormCtrlDepth);
                         textBox.Text = Resources.MsgDepth;
                         break;
 

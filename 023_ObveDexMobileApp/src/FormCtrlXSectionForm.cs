@@ -874,7 +874,7 @@ namespace ObveDex.Mobile.App
 					button_Span.Visible = false;
 					this.radioButton_ControlXSection.Visible = true;
 					this.radioButton_UserXSection.Visible = true;
-					pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.Survey_FormCtrl_XSection_Control);
+					pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.SurveyFormCtrlControlXSection);
 					textBox_Mes.Text = Properties.Resources.Help_XSection_Control;
 					Text = Properties.Resources.TitleSurveyFormCtrl;
 					break;
@@ -888,7 +888,7 @@ namespace ObveDex.Mobile.App
 					button_Span.Visible = true;
 					this.radioButton_ControlXSection.Visible = true;
 					this.radioButton_UserXSection.Visible = true;
-					pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.Survey_FormCtrl_XSection_User);
+					pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.SurveyFormCtrlUserXSection);
 					textBox_Mes.Text = Properties.Resources.Help_XSection_User;
 					Text = Properties.Resources.TitleSurveyFormCtrl;
 					break;
@@ -902,7 +902,7 @@ namespace ObveDex.Mobile.App
 					button_Span.Visible = false;
 					this.radioButton_ControlXSection.Visible = false;
 					this.radioButton_UserXSection.Visible = false;
-					pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.Survey_FormCtrl_XSection_Control);
+					pictureBox_Mes.Image = AppResources.LoadBitMap(BitMapType.SurveyFormCtrlControlXSection);
 					textBox_Mes.Text = Properties.Resources.Help_XSection_Check;
 					Text = Properties.Resources.TitleSurveyInspectorCheck;
 					break;
@@ -939,8 +939,8 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private void SetIconButton()
 		{
-			button_List.Icon = AppResources.LoadIcon(IconType.Sub_List_MapMemo);
-			button_Map.Icon = AppResources.LoadIcon(IconType.Sub_Map_MapMemo);
+			button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+			button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
 		}
 		#endregion
 

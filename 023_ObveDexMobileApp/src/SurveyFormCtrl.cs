@@ -30,24 +30,24 @@ namespace ObveDex.Mobile.App
             base.AppMenu = new AppMenuItem[1];
 
             base.AppMenu[0] = new AppMenuItem();
-            base.AppMenu[0].LargeIcon   = AppResources.LoadIcon(IconType.IconSurveyFormCtrlSect);
+            base.AppMenu[0].LargeIcon   = AppResources.LoadIcon(IconType.SurveyFormCtrl);
             base.AppMenu[0].Title       = Resources.TitleSurveyFormCtrl;
-            base.AppMenu[0].MenuItemString = MyMenuDefine.MNU_02_001_007.ToString();
+            base.AppMenu[0].MenuItemString = MyMenuDefine.Survey_FormCtrl_Menu.ToString();
             base.AppMenu[0].HelpContents   = "surv_formctrl_init";
 
             base.AppMenu[0].ChildMenu = new AppMenuItem[2];
 
             base.AppMenu[0].ChildMenu[0] = new AppMenuItem();
-            base.AppMenu[0].ChildMenu[0].LargeIcon  = AppResources.LoadIcon(IconType.IconSurveyFormCtrlSect);
+            base.AppMenu[0].ChildMenu[0].LargeIcon  = AppResources.LoadIcon(IconType.SurveyFormCtrl);
             base.AppMenu[0].ChildMenu[0].Title      = Resources.TitleSurveyFormCtrl;
             base.AppMenu[0].ChildMenu[0].ExecFunc   = new AppMenuItem.ExecFunction(this.SurveyControlXSection);
-            base.AppMenu[0].ChildMenu[0].MenuItemString = MyMenuDefine.MNU_02_001_006.ToString();
+            base.AppMenu[0].ChildMenu[0].MenuItemString = MyMenuDefine.Survey_FormCtrl.ToString();
 
             base.AppMenu[0].ChildMenu[1] = new AppMenuItem();
-            base.AppMenu[0].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.IconSurveyFormCtrlCheck);
+            base.AppMenu[0].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.SurveyInspectorCheck);
             base.AppMenu[0].ChildMenu[1].Title = Resources.TitleSurveyInspectorCheck;
             base.AppMenu[0].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.SurveyInspectorCheck);
-            base.AppMenu[0].ChildMenu[1].MenuItemString = MyMenuDefine.MNU_02_001_008.ToString();
+            base.AppMenu[0].ChildMenu[1].MenuItemString = MyMenuDefine.Survey_InspectorCheck.ToString();
         }
 
         /// <summary>

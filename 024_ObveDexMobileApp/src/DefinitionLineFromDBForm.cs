@@ -148,10 +148,10 @@ namespace ObveDex.Mobile.App
         void SetIconButton()
         {
             button_List1.Icon = AppResources.LoadIcon(IconType.SelectList);     // 点名リスト
-            button_Map1.Icon = AppResources.LoadIcon(IconType.SelectPlot);      // 2次元図
+            button_Map1.Icon = AppResources.LoadIcon(IconType.SelectMap);      // 2次元図
 
             button_List2.Icon = AppResources.LoadIcon(IconType.SelectList);     // 点名リスト
-            button_Map2.Icon = AppResources.LoadIcon(IconType.SelectPlot);      // 2次元図
+            button_Map2.Icon = AppResources.LoadIcon(IconType.SelectMap);      // 2次元図
         }
 
         #endregion ボタンアイコン

@@ -570,7 +570,7 @@ namespace ObveDex.Mobile.App
             m_CadDraw.DeleteLayer(SurveyOffset.LayerName);
             m_CadDraw.CreateLayer(SurveyOffset.LayerName, true);
 
-            m_CadDraw.DrawIcon(IconType.Ofs_Station, m_Data.Station.InstrumentCoordinate);
+            m_CadDraw.DrawIcon(IconType.CoordTripod, m_Data.Station.InstrumentCoordinate);
 
             switch (m_Data.OffsetType)
             {

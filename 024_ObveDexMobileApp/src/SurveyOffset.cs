@@ -82,7 +82,7 @@ namespace ObveDex.Mobile.App
             AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.SurveyOffset);
             AppMenu[0].Title = Resources.TitleSurveyOffset;
             AppMenu[0].MenuItemString =
-                MyMenuDefine.SurveyOffset.ToString();
+                MyMenuDefine.Survey_Offset.ToString();
             // One top-level menu entry with two children, line and curve; both share OffsetModule
             // and differ only in OffsetType.
             AppMenu[0].ChildMenu = new AppMenuItem[2];
@@ -95,7 +95,7 @@ namespace ObveDex.Mobile.App
             AppMenu[0].ChildMenu[0].ExecFunc =
                 new AppMenuItem.ExecFunction(OffsetLine);
             AppMenu[0].ChildMenu[0].MenuItemString =
-                MyMenuDefine.SurveyOffsetLine.ToString();
+                MyMenuDefine.Survey_OffsetLine.ToString();
 
             AppMenu[0].ChildMenu[1] = new AppMenuItem();
             AppMenu[0].ChildMenu[1].LargeIcon =
@@ -104,7 +104,7 @@ namespace ObveDex.Mobile.App
             AppMenu[0].ChildMenu[1].ExecFunc =
                 new AppMenuItem.ExecFunction(OffsetCurve);
             AppMenu[0].ChildMenu[1].MenuItemString =
-                MyMenuDefine.SurveyOffsetCurve.ToString();
+                MyMenuDefine.Survey_OffsetCurve.ToString();
         }
 
         /// <summary>

@@ -21,10 +21,10 @@ namespace ObveDex.Mobile.App
             // The module exposes exactly one menu entry; Tsuikai runs when it is chosen.
             base.AppMenu = new AppMenuItem[1];
             base.AppMenu[0] = new AppMenuItem();
-            base.AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.TSUIKAI);
+            base.AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.SurveyTsuikai);
             base.AppMenu[0].Title = Properties.Resources.TitleSurveyTsuikai;
             base.AppMenu[0].ExecFunc = new AppMenuItem.ExecFunction(Tsuikai);
-            base.AppMenu[0].MenuItemString = MyMenuDefine.MENUID_TSUIKAI.ToString();
+            base.AppMenu[0].MenuItemString = MyMenuDefine.Survey_Tsuikai.ToString();
         }
 
         #endregion コンストラクタ

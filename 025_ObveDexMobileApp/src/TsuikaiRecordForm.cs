@@ -189,7 +189,7 @@ namespace ObveDex.Mobile.App
                 this.InitializeComponent();
                 this.SetButtonInstance();
                 this.m_Data = data;
-                this.button_CodeList.Icon = AppResources.LoadIcon(IconType.Point);
+                this.button_CodeList.Icon = AppResources.LoadIcon(IconType.CodeList);
             }
             catch (Exception exception)
             {

@@ -121,14 +121,14 @@ namespace ObveDex.Mobile.App
 
 			//List
 			TabButtonItem tabButtonItem_List = new TabButtonItem();
-			tabButtonItem_List.Icon = AppResources.LoadIcon(IconType.List);
+			tabButtonItem_List.Icon = AppResources.LoadIcon(IconType.SelectList);
 			tabButtonItem_List.Text = TabButton.TabList;
 			tabButtonItem_List.ButtonClick += new EventHandler(tabButton_List_Click);
 			m_TabButton.Add(tabButtonItem_List);
 
 			//Map
 			TabButtonItem tabButtonItem_Map = new TabButtonItem();
-			tabButtonItem_Map.Icon = AppResources.LoadIcon(IconType.Map);
+			tabButtonItem_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
 			tabButtonItem_Map.Text = TabButton.TabMap;
 			tabButtonItem_Map.ButtonClick += new EventHandler(tabButton_Map_Click);
 			m_TabButton.Add(tabButtonItem_Map);

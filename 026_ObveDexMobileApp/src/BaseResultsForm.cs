@@ -457,7 +457,7 @@ namespace ObveDex.Mobile.App
 			if (Tools.IsComplete())
 			{
 				// 測点アイコン表示
-				CadDraw.DrawIcon(IconType.SurveyPoint, Data.CoordInst);
+				CadDraw.DrawIcon(IconType.CoordTripod, Data.CoordInst);
 
 				switch (Data.StationSetupType)
 				{

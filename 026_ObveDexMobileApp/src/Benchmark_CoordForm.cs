@@ -309,8 +309,8 @@ namespace ObveDex.Mobile.App
 
         private void SetIconButton()
         {
-            this.button_List.Icon = AppResources.LoadIcon(IconType.List);
-            this.button_Map.Icon = AppResources.LoadIcon(IconType.Map);
+            this.button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+            this.button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
         }
 
         // 既知点

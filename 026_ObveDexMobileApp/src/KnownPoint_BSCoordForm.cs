@@ -247,8 +247,8 @@ namespace ObveDex.Mobile.App
 
 		private void SetIconButton()
 		{
-			this.button_List.Icon = AppResources.LoadIcon(IconType.NetworkList);
-			this.button_Map.Icon = AppResources.LoadIcon(IconType.NetworkMap);
+			this.button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+			this.button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
 		}
 
 		private void SetViewData()

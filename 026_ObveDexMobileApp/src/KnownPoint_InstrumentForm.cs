@@ -275,8 +275,8 @@ namespace ObveDex.Mobile.App
 		private void SetIconButton()
 		{
 			//ボタンアイコン
-			this.button_List.Icon = AppResources.LoadIcon(IconType.ListView);
-			this.button_Map.Icon = AppResources.LoadIcon(IconType.MapTs);
+			this.button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+			this.button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
 		}
 
 		private void SetViewData()

@@ -297,8 +297,8 @@ namespace ObveDex.Mobile.App
 
 		void SetIconButton()
 		{
-			button_List.Icon = AppResources.LoadIcon( IconType.LIST24 );
-			button_Map.Icon = AppResources.LoadIcon( IconType.LIST_MAP24 );
+			button_List.Icon = AppResources.LoadIcon( IconType.SelectList );
+			button_Map.Icon = AppResources.LoadIcon( IconType.SelectMap );
 		}
 
 		void InitializeSelectCoord()

@@ -403,7 +403,7 @@ namespace ObveDex.Mobile.App
 				// because recreating the layer removes it.
 				if (m_CadSelectIconEntity == null)
 				{
-					m_CadSelectIconEntity = m_CadDraw.DrawIcon(IconType._0_SELECT_S_MARK, mapData.Coord);
+					m_CadSelectIconEntity = m_CadDraw.DrawIcon(IconType.SelectedPoint, mapData.Coord);
 					return;
 				}
 				m_CadSelectIconEntity.Location = mapData.Coord.Coordinate;
@@ -714,7 +714,7 @@ namespace ObveDex.Mobile.App
 			m_TSIconEntity = null;
 			if (m_Data.CoordInst.IsExist2D())
 			{
-				m_TSIconEntity = m_CadDraw.DrawIcon(IconType._5_TOPO_S_MARK, m_Data.CoordInst);
+				m_TSIconEntity = m_CadDraw.DrawIcon(IconType.CoordTripod, m_Data.CoordInst);
 			}
 		}
 
@@ -743,7 +743,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private static void Sound_Pic()
 		{
-			Sound sound = new Sound(Sound.CommonSound.Picture);
+			Sound sound = new Sound(Sound.CommonSound.Pic);
 			sound.Play();
 		}
 
@@ -822,7 +822,7 @@ namespace ObveDex.Mobile.App
 
 			if (m_Data.CoordInst.IsExist2D())
 			{
-				m_TSIconEntity = m_CadDraw.DrawIcon(IconType._5_TOPO_S_MARK, m_Data.CoordInst);
+				m_TSIconEntity = m_CadDraw.DrawIcon(IconType.CoordTripod, m_Data.CoordInst);
 			}
 
 			for (int i = 0; i < m_Data.ResectionArray.Count; i++)
@@ -1030,13 +1030,13 @@ namespace ObveDex.Mobile.App
 			m_TabButton.Size = new Size(45, 47);
 
 			TabButtonItem tbListBtn = new TabButtonItem();
-			tbListBtn.Icon = AppResources.LoadIcon(IconType._0_LIST_MIDDLE_MARK);
+			tbListBtn.Icon = AppResources.LoadIcon(IconType.SelectList);
 			tbListBtn.Text = TabButton.TabList;
 			tbListBtn.ButtonClick += new EventHandler(this.tabButton_List_Click);
 			m_TabButton.Add(tbListBtn);
 
 			TabButtonItem tbMapBtn = new TabButtonItem();
-			tbMapBtn.Icon = AppResources.LoadIcon(IconType._1_MAP_MIDDLE_MARK);
+			tbMapBtn.Icon = AppResources.LoadIcon(IconType.SelectMap);
 			tbMapBtn.Text = TabButton.TabMap;
 			tbMapBtn.ButtonClick += new EventHandler(this.tabButton_Map_Click);
 			m_TabButton.Add(tbMapBtn);

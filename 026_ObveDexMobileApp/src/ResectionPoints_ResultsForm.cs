@@ -939,7 +939,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void Sound_Pic()
         {
-            Sound sound = new Sound(Sound.CommonSound.Success);
+            Sound sound = new Sound(Sound.CommonSound.Pic);
             sound.Play();
         }
 

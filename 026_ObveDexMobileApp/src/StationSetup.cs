@@ -116,44 +116,44 @@ namespace ObveDex.Mobile.App
 
             int i = 0;
             AppMenu[0].ChildMenu[i] = new AppMenuItem();
-            AppMenu[0].ChildMenu[i].LargeIcon = AppResources.LoadIcon(IconType.KnownPoint);
+            AppMenu[0].ChildMenu[i].LargeIcon = AppResources.LoadIcon(IconType.StationKnown);
             AppMenu[0].ChildMenu[i].Title = ObveDex.Mobile.App.Properties.Resources.TitleStationKnown;
             // StationQuick and StationBaseXYZ are not wired to any menu item here.
             AppMenu[0].ChildMenu[i].ExecFunc = StationKnown;
             AppMenu[0].ChildMenu[i].CheckJobInfo = true;
-            AppMenu[0].ChildMenu[i].MenuItemString = MyMenuDefine.StationKnownPoint.ToString();
+            AppMenu[0].ChildMenu[i].MenuItemString = MyMenuDefine.StationSetup_Known.ToString();
 
             i++;
             AppMenu[0].ChildMenu[i] = new AppMenuItem();
-            AppMenu[0].ChildMenu[i].LargeIcon = AppResources.LoadIcon(IconType.ResectionPoints);
+            AppMenu[0].ChildMenu[i].LargeIcon = AppResources.LoadIcon(IconType.StationResectionPoints);
             AppMenu[0].ChildMenu[i].Title = ObveDex.Mobile.App.Properties.Resources.TitleStationResectionPoints;
             AppMenu[0].ChildMenu[i].ExecFunc = ResectionPoints;
             AppMenu[0].ChildMenu[i].CheckJobInfo = true;
-            AppMenu[0].ChildMenu[i].MenuItemString = MyMenuDefine.StationResection.ToString();
+            AppMenu[0].ChildMenu[i].MenuItemString = MyMenuDefine.StationSetup_ResectionPoints.ToString();
 
             i++;
             AppMenu[0].ChildMenu[i] = new AppMenuItem();
-            AppMenu[0].ChildMenu[i].LargeIcon = AppResources.LoadIcon(IconType.Benchmark);
+            AppMenu[0].ChildMenu[i].LargeIcon = AppResources.LoadIcon(IconType.StationBenchmark);
             AppMenu[0].ChildMenu[i].Title = ObveDex.Mobile.App.Properties.Resources.TitleStationBenchmark;
             AppMenu[0].ChildMenu[i].ExecFunc = StationBenchmark;
             AppMenu[0].ChildMenu[i].CheckJobInfo = true;
-            AppMenu[0].ChildMenu[i].MenuItemString = MyMenuDefine.StationHPoint.ToString();
+            AppMenu[0].ChildMenu[i].MenuItemString = MyMenuDefine.StationSetup_Benchmark.ToString();
 
             i++;
             AppMenu[0].ChildMenu[i] = new AppMenuItem();
-            AppMenu[0].ChildMenu[i].LargeIcon = AppResources.LoadIcon(IconType.KnownLine);
+            AppMenu[0].ChildMenu[i].LargeIcon = AppResources.LoadIcon(IconType.StationKnownLine);
             AppMenu[0].ChildMenu[i].Title = ObveDex.Mobile.App.Properties.Resources.TitleStationKnownLine;
             AppMenu[0].ChildMenu[i].ExecFunc = StationKnownLine;
             AppMenu[0].ChildMenu[i].CheckJobInfo = true;
-            AppMenu[0].ChildMenu[i].MenuItemString = MyMenuDefine.StationKnownLine.ToString();
+            AppMenu[0].ChildMenu[i].MenuItemString = MyMenuDefine.StationSetup_KnownLine.ToString();
 
             i++;
             AppMenu[0].ChildMenu[i] = new AppMenuItem();
-            AppMenu[0].ChildMenu[i].LargeIcon = AppResources.LoadIcon(IconType.BackSightCheck);
+            AppMenu[0].ChildMenu[i].LargeIcon = AppResources.LoadIcon(IconType.StationBSCheck);
             AppMenu[0].ChildMenu[i].Title = ObveDex.Mobile.App.Properties.Resources.TitleStationBSCheck;
             AppMenu[0].ChildMenu[i].ExecFunc = StationBSCheck;
             AppMenu[0].ChildMenu[i].CheckJobInfo = true;
-            AppMenu[0].ChildMenu[i].MenuItemString = MyMenuDefine.StationBackSightCheck.ToString();
+            AppMenu[0].ChildMenu[i].MenuItemString = MyMenuDefine.StationSetup_BSCheck.ToString();
         }
 
         public Station Station

@@ -287,8 +287,8 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void SetIconButton()
         {
-            button_List.Icon = AppResources.LoadIcon(IconType.CoordList44x44);
-            button_Map.Icon = AppResources.LoadIcon(IconType.MapTs44x44);
+            button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+            button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
         }
 
         /// <summary>

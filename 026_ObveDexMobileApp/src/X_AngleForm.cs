@@ -66,8 +66,8 @@ namespace ObveDex.Mobile.App
 
 		private void SetIconButton()
 		{
-			button_List.Icon = AppResources.LoadIcon(IconType.Grid);
-			button_Map.Icon = AppResources.LoadIcon(IconType.ButtonMap);
+			button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+			button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
 		}
 		#endregion "初期化", "終了"
 

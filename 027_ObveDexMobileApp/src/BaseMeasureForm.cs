@@ -766,7 +766,7 @@ namespace ObveDex.Mobile.App
 
         private void SoundBuzzer()
         {
-            Sound sn = new Sound(Sound.CommonSound.Manmaru);
+            Sound sn = new Sound(Sound.CommonSound.Measure);
             sn.Play();
         }
 
@@ -1852,7 +1852,7 @@ namespace ObveDex.Mobile.App
                 // 非表示中
                 if (mode)
                 {
-                    Sound.PlaySync(Sound.CommonSound.Boow);
+                    Sound.PlaySync(Sound.CommonSound.Tilt);
                 }
                 Win32API.SendMessage(BaseForm.HandleStatusBar, 1280, 4, 0);
             }
@@ -2586,8 +2586,8 @@ namespace ObveDex.Mobile.App
             MeasureTitleTool.AddMsr(MeasureDataTool.MeasureViewItemsType.VD, ObveDex.Mobile.App.Properties.Resources.Items_VD);
             MeasureTitleTool.AddMsr(MeasureDataTool.MeasureViewItemsType.VP, ObveDex.Mobile.App.Properties.Resources.Items_VP);
             MeasureTitleTool.AddMsr(MeasureDataTool.MeasureViewItemsType.None, string.Empty);
-            m_MsrRunNonPrismIcon = AppResources.LoadIcon(IconType.mainTB0037);
-            m_MsrRunPrismIcon = AppResources.LoadIcon(IconType.mainTB0036);
+            m_MsrRunNonPrismIcon = AppResources.LoadIcon(IconType.MsrRunNonPrism);
+            m_MsrRunPrismIcon = AppResources.LoadIcon(IconType.MsrRunPrism);
         }
 
         /// <summary>
@@ -3097,7 +3097,7 @@ namespace ObveDex.Mobile.App
 
         protected virtual void OnSoundMeasure()
         {
-            Sound sn = new Sound(Sound.CommonSound.Manmaru);
+            Sound sn = new Sound(Sound.CommonSound.Measure);
             sn.Play();
         }
 
@@ -5188,16 +5188,16 @@ namespace ObveDex.Mobile.App
                 case MeasureDataTool.MeasureViewType.SlopeVP:
                 case MeasureDataTool.MeasureViewType.Tsuikai_Angle:
                 case MeasureDataTool.MeasureViewType.Tsuikai_DistanceSD:
-                    icon = AppResources.LoadIcon(IconType.mainTB0080);
+                    icon = AppResources.LoadIcon(IconType.MsrColon);
                     break;
                 case MeasureDataTool.MeasureViewType.AngleAverage:
                     icon = AppResources.LoadIcon(IconType.mainTB0082);
                     break;
                 case MeasureDataTool.MeasureViewType.AngleSigma:
-                    icon = AppResources.LoadIcon(IconType.mainTB0083);
+                    icon = AppResources.LoadIcon(IconType.MsrSigma);
                     break;
                 case MeasureDataTool.MeasureViewType.Distance:
-                    icon = AppResources.LoadIcon(IconType.mainTB0080);
+                    icon = AppResources.LoadIcon(IconType.MsrColon);
                     break;
                 case MeasureDataTool.MeasureViewType.DistanceCorr:
                     icon = LoadIconCorr();
@@ -5206,32 +5206,32 @@ namespace ObveDex.Mobile.App
                     icon = LoadIconSD();
                     break;
                 case MeasureDataTool.MeasureViewType.Coordinate:
-                    icon = AppResources.LoadIcon(IconType.mainTB0080);
+                    icon = AppResources.LoadIcon(IconType.MsrColon);
                     break;
                 case MeasureDataTool.MeasureViewType.CoordinateCorr:
                     icon = LoadIconCorr();
                     break;
                 case MeasureDataTool.MeasureViewType.Other:
-                    icon = AppResources.LoadIcon(IconType.mainTB0080);
+                    icon = AppResources.LoadIcon(IconType.MsrColon);
                     break;
                 case MeasureDataTool.MeasureViewType.Wide:
-                    icon = AppResources.LoadIcon(IconType.mainTB0080);
+                    icon = AppResources.LoadIcon(IconType.MsrColon);
                     break;
                 case MeasureDataTool.MeasureViewType.Stakeout_Back:
                 case MeasureDataTool.MeasureViewType.Stakeout_Up:
-                    icon = AppResources.LoadIcon(IconType.mainTB0116);
+                    icon = AppResources.LoadIcon(IconType.StakeArrowUp);
                     break;
                 case MeasureDataTool.MeasureViewType.Stakeout_Front:
                 case MeasureDataTool.MeasureViewType.Stakeout_Down:
-                    icon = AppResources.LoadIcon(IconType.mainTB0113);
+                    icon = AppResources.LoadIcon(IconType.StakeArrowDown);
                     break;
                 case MeasureDataTool.MeasureViewType.Stakeout_Left:
                 case MeasureDataTool.MeasureViewType.Stakeout_dHA_Left:
-                    icon = AppResources.LoadIcon(IconType.mainTB0114);
+                    icon = AppResources.LoadIcon(IconType.StakeArrowLeft);
                     break;
                 case MeasureDataTool.MeasureViewType.Stakeout_Right:
                 case MeasureDataTool.MeasureViewType.Stakeout_dHA_Right:
-                    icon = AppResources.LoadIcon(IconType.mainTB0115);
+                    icon = AppResources.LoadIcon(IconType.StakeArrowRight);
                     break;
                 case MeasureDataTool.MeasureViewType.None:
                     icon = null;
@@ -5245,11 +5245,11 @@ namespace ObveDex.Mobile.App
             Icon icon;
             if (m_CorrectionPrmIO.CorrectionScale || m_CorrectionPrmIO.CorrectionProjection)
             {
-                icon = AppResources.LoadIcon(IconType.mainTB0076);
+                icon = AppResources.LoadIcon(IconType.MsrColonCorr);
             }
             else
             {
-                icon = AppResources.LoadIcon(IconType.mainTB0080);
+                icon = AppResources.LoadIcon(IconType.MsrColon);
             }
             return icon;
         }
@@ -5264,7 +5264,7 @@ namespace ObveDex.Mobile.App
             }
             else
             {
-                icon = AppResources.LoadIcon(IconType.mainTB0080);
+                icon = AppResources.LoadIcon(IconType.MsrColon);
             }
             return icon;
         }

@@ -1287,7 +1287,7 @@ namespace ObveDex.Mobile.App
                             // NearRange. In that case it replaces the normal measure sound.
                             if (m_Prm.NearRange >= Math.Sqrt(m_StakeoutCalc.Length * m_StakeoutCalc.Length + m_StakeoutCalc.Width * m_StakeoutCalc.Width))
                             {
-                                Sound sound = new Sound(Sound.CommonSound.Warning);
+                                Sound sound = new Sound(Sound.CommonSound.Stakeout);
                                 sound.Play();
                                 return;
                             }

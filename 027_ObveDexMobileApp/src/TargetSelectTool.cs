@@ -100,7 +100,7 @@ namespace ObveDex.Mobile.App
 
                     //--  ターゲットタイプ  --//
                     pictureBox_Prism.Visible = true;
-                    pictureBox_Prism.Icon = AppResources.LoadIcon(IconType.Ico32_SS21_Target);
+                    pictureBox_Prism.Icon = AppResources.LoadIcon(IconType.Prism);
 
                     break;
             }
@@ -157,7 +157,7 @@ namespace ObveDex.Mobile.App
                     label_Prism.Visible = true;
                     label_Prism.Text = AppResources.ToString_PrismConst(prismConst);
                     pictureBox_Prism.Visible = true;
-                    pictureBox_Prism.Icon = AppResources.LoadIcon(IconType.Ico32_SS21_Target);
+                    pictureBox_Prism.Icon = AppResources.LoadIcon(IconType.Prism);
                     break;
             }
         }

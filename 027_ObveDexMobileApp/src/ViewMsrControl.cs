@@ -300,11 +300,11 @@ namespace ObveDex.Mobile.App
                 switch (data.TargetKind)
                 {
                     case Common.MeasureTarget.Reflector:
-                        icon = AppResources.LoadIcon(IconType.Reflector);
+                        icon = AppResources.LoadIcon(IconType.MsrPrism);
                         break;
 
                     case Common.MeasureTarget.Reflectorless:
-                        icon = AppResources.LoadIcon(IconType.Reflectorless);
+                        icon = AppResources.LoadIcon(IconType.MsrNonPrism);
                         break;
                 }
             }

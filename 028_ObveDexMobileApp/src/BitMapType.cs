@@ -154,6 +154,37 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// xÌ­½°¼®İxÞİÌÇÌßÄÞİ°¼®İ
         /// </summary>
-        Calibration_InstHeight
+        Calibration_InstHeight,
+
+        /// <summary>
+        /// 呼び出し側で使われている、既存の値に当たらないビットマップ(リソース名も同じ)
+        /// </summary>
+        ArrowLOff,
+        ArrowLOn,
+        ArrowLOnnoff,
+        ArrowROff,
+        ArrowROn,
+        ArrowROnnoff,
+        ArrowUOff,
+        ArrowUOnnoff,
+        BasePointTemp_ImageBack,
+        BasePointTemp_ImageBubbleXY,
+        BasePointTemp_ImageFrame,
+        CalcS,
+        INFO,
+        MANEQUIN_STATION,
+        Mes1080108,
+        Project48,
+        QuestionCircle32,
+        Road_XSectionEdit,
+        Stakeout_RoadPointMeasure,
+        Stakeout_RoadPointSelect,
+        TiltBbbleX,
+        TiltBbbleXY,
+        TiltBbbleY,
+        TiltProtractor,
+        TiltSurface,
+        Warning,
+        WorkSpan
     };
 }

@@ -62,7 +62,7 @@ namespace ObveDex.Mobile.App
 
             InitialComboBoxClass();
             InitComboBoxStack();
-            button_CodeList.Icon = AppResources.LoadIcon(IconType.IconCode);
+            button_CodeList.Icon = AppResources.LoadIcon(IconType.CodeList);
             OnInitalCodeVisible();
 
             ActiveControlComboBoxCoord();

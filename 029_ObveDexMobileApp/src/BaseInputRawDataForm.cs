@@ -256,7 +256,7 @@ namespace ObveDex.Mobile.App
             InitComboBoxStack();
 
             // 贋刈否伏議塘妬持
-            button_CodeList.Icon = AppResources.LoadIcon(IconType.CodeSmall);
+            button_CodeList.Icon = AppResources.LoadIcon(IconType.CodeList);
 
             // コ距荷雫申コ距仟祥占人議墮協
             InitalCodeVisible();

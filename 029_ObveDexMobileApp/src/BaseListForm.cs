@@ -141,13 +141,13 @@ namespace ObveDex.Mobile.App
 
         private void AddImageList()
         {
-            Icon deleatbeIcon = AppResources.LoadIcon(IconType.Delete_PointColor);
-            Icon ccIcon = AppResources.LoadIcon(IconType.ControlPoint_16x16);
-            Icon ssIcon = AppResources.LoadIcon(IconType.StakeoutPoint_16x16);
-            Icon udfIcon = AppResources.LoadIcon(IconType.UDFPoint_16x16);
-            Icon bmIcon = AppResources.LoadIcon(IconType.FP_16x16);
+            Icon deleatbeIcon = AppResources.LoadIcon(IconType.Delete);
+            Icon ccIcon = AppResources.LoadIcon(IconType.CoordBase);
+            Icon ssIcon = AppResources.LoadIcon(IconType.CoordSO);
+            Icon udfIcon = AppResources.LoadIcon(IconType.CoordUndefined);
+            Icon bmIcon = AppResources.LoadIcon(IconType.CoordBM);
             Icon piIcon = AppResources.LoadIcon(IconType.PI);
-            Icon imIcon = AppResources.LoadIcon(IconType.ElementPoint);
+            Icon imIcon = AppResources.LoadIcon(IconType.CoordPrime);
 
             // All images take the size of the delete icon. The order of Add calls fixes the image
             // indexes that MapListTool.ConvertImageIndex returns.

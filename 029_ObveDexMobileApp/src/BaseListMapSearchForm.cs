@@ -227,8 +227,8 @@ namespace ObveDex.Mobile.App
         /// <summary>指定したアイコンのチェック状態切替</summary>
         private void DrawCheckIcon_Refresh(bool checkedFlag)
         {
-            var CheckOnIcon = AppResources.LoadIcon(IconType.ON);
-            var CheckOffIcon = AppResources.LoadIcon(IconType.OFF);
+            var CheckOnIcon = AppResources.LoadIcon(IconType.CheckOn);
+            var CheckOffIcon = AppResources.LoadIcon(IconType.CheckOff);
 
             for (var i = 0; i < m_ListCadIconEntity.Count; i++)
             {
@@ -274,7 +274,7 @@ namespace ObveDex.Mobile.App
                 }
                 if (soundFlag == true)
                 {
-                    Sound.Play(Sound.CommonSound.FN);
+                    Sound.Play(Sound.CommonSound.Pic);
                 }
 
                 var aFlag = IsSelectedData(ListAll);
@@ -336,7 +336,7 @@ namespace ObveDex.Mobile.App
                 // The tick is flipped on the list data itself, so the list shows the change when
                 // it is redrawn.
                 coord.Checked = !(coord.Checked);
-                var iconType = (coord.Checked) ? IconType.ON : IconType.OFF;
+                var iconType = (coord.Checked) ? IconType.CheckOn : IconType.CheckOff;
                 pt.Icon = AppResources.LoadIcon(iconType);
                 cadDraw.EditEntity(pt);
             }
@@ -355,7 +355,7 @@ namespace ObveDex.Mobile.App
                     cadDraw.DeleteIcon(selectIcon);
                     selectIcon = null;
                 }
-                selectIcon = cadDraw.DrawIcon(IconType.CenterSelect, sc.Coordinate);
+                selectIcon = cadDraw.DrawIcon(IconType.SelectedPoint, sc.Coordinate);
             }
         }
 
@@ -458,7 +458,7 @@ namespace ObveDex.Mobile.App
                         {
                             // e.NewValue is used because the ItemCheck event is raised before the
                             // tick state of the row changes.
-                            var iconType = (e.NewValue == CheckState.Checked) ? IconType.ON : IconType.OFF;
+                            var iconType = (e.NewValue == CheckState.Checked) ? IconType.CheckOn : IconType.CheckOff;
                             ce.Icon = AppResources.LoadIcon(iconType);
                             m_CadDraw.EditEntity(ce);
                         }
@@ -579,8 +579,8 @@ namespace ObveDex.Mobile.App
         /// <summary>MapPageのListMapSearchFormをアイコン描画する</summary>
         private void DrawIcons()
         {
-            var CheckOnIcon = AppResources.LoadIcon(IconType.ON);
-            var CheckOffIcon = AppResources.LoadIcon(IconType.OFF);
+            var CheckOnIcon = AppResources.LoadIcon(IconType.CheckOn);
+            var CheckOffIcon = AppResources.LoadIcon(IconType.CheckOff);
 
             foreach (var ri in ListAll)
             {

@@ -317,8 +317,8 @@ namespace ObveDex.Mobile.App
 
         private void SetIconButton()
         {
-            this.button_List1.Icon = AppResources.LoadIcon(IconType.点検);
-            this.button_List2.Icon = AppResources.LoadIcon(IconType.点検);
+            this.button_List1.Icon = AppResources.LoadIcon(IconType.SelectList);
+            this.button_List2.Icon = AppResources.LoadIcon(IconType.SelectList);
         }
         #endregion
         #region Event
@@ -630,13 +630,13 @@ namespace ObveDex.Mobile.App
 
         private void Sound_Pic()
         {
-            Sound snd = new Sound(Sound.CommonSound.Open);
+            Sound snd = new Sound(Sound.CommonSound.Pic);
             snd.Play();
         }
 
         private void Sound_Fail()
         {
-            Sound snd = new Sound(Sound.CommonSound.Error);
+            Sound snd = new Sound(Sound.CommonSound.Fail);
             snd.Play();
         }
         #endregion
@@ -729,7 +729,7 @@ namespace ObveDex.Mobile.App
         {
             if (entity == null)
             {
-                entity = m_CadDraw.DrawIcon(IconType.光_光基準点_楕円, coord);   
+                entity = m_CadDraw.DrawIcon(IconType.CoordBase, coord);   
          
             }
             else

@@ -300,7 +300,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private static void Sound_Pic()
         {
-            Sound s = new Sound(Sound.CommonSound.Pol);
+            Sound s = new Sound(Sound.CommonSound.Pic);
             s.Play();
         }
 
@@ -309,7 +309,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private static void Sound_Fail()
         {
-            Sound s = new Sound(Sound.CommonSound.Error);
+            Sound s = new Sound(Sound.CommonSound.Fail);
             s.Play();
         }
 
@@ -327,7 +327,7 @@ namespace ObveDex.Mobile.App
             // 選択点アイコンの表示
             if (m_Icon == null)
             {
-                m_Icon = m_CadDraw.DrawIcon(IconType.MapArrowDown, coord);
+                m_Icon = m_CadDraw.DrawIcon(IconType.ArrowDown, coord);
             }
             else
             {
@@ -654,14 +654,14 @@ namespace ObveDex.Mobile.App
 
             // 座標リスト
             TabButtonItem itemList = new TabButtonItem();
-            itemList.Icon = AppResources.LoadIcon(IconType.TabList);
+            itemList.Icon = AppResources.LoadIcon(IconType.SelectList);
             itemList.Text = TabButton.TabList;
             itemList.ButtonClick += new System.EventHandler(tabButton_List_Click);
             m_TabButton.Add(itemList);
 
             // 図面
             TabButtonItem itemMap = new TabButtonItem();
-            itemMap.Icon = AppResources.LoadIcon(IconType.TabMap);
+            itemMap.Icon = AppResources.LoadIcon(IconType.SelectMap);
             itemMap.Text = TabButton.TabMap;
             itemMap.ButtonClick += new System.EventHandler(tabButton_Map_Click);
             m_TabButton.Add(itemMap);

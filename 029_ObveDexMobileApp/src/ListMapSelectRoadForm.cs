@@ -127,14 +127,14 @@ namespace ObveDex.Mobile.App
             m_TabButton.Location = NewLocation(0, 0);
             {
                 var i = new TabButtonItem();
-                i.Icon = AppResources.LoadIcon(IconType.Tab_List);
+                i.Icon = AppResources.LoadIcon(IconType.SelectList);
                 i.Text = TabButton.TabList;
                 i.ButtonClick += tabButton_List_Click;
                 this.m_TabButton.Add(i);
             }
             {
                 var i = new TabButtonItem();
-                i.Icon = AppResources.LoadIcon(IconType.Tab_Map);
+                i.Icon = AppResources.LoadIcon(IconType.SelectMap);
                 i.Text = TabButton.TabMap;
                 i.ButtonClick += tabButton_Map_Click;
                 this.m_TabButton.Add(i);
@@ -393,7 +393,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private static void Sound_Pic()
         {
-            Sound sound = new Sound(Sound.CommonSound.Click);
+            Sound sound = new Sound(Sound.CommonSound.Tap);
             sound.Play();
         }
 

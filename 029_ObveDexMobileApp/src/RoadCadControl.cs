@@ -991,7 +991,7 @@ namespace ObveDex.Mobile.App
         }
         private void Sound_Pic()
         {
-            ObveDex.Mobile.App.Sound sound = new Sound(Sound.CommonSound.CursorPickClick);
+            ObveDex.Mobile.App.Sound sound = new Sound(Sound.CommonSound.Tap);
             sound.Play();
         }
         public void ClearRoadData(DataCenter instance)
@@ -1711,7 +1711,7 @@ namespace ObveDex.Mobile.App
                             this.DataCenter.CurrentStation.InstrumentName,
                             this.DataCenter.CurrentStation.InstrumentCoordinate);
                         this.m_CadIconEntity = this.m_CadDraw.DrawIcon(
-                            IconType.Common_ViewStation,
+                            IconType.CoordTripod,
                             this.DataCenter.CurrentStation.InstrumentCoordinate);
                         this.m_CadDraw.VisibleLayer(Const_InstrumentLayerName, true);
                     }

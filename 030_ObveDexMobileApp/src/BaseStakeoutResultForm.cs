@@ -611,7 +611,7 @@ namespace ObveDex.Mobile.App
 				if (icon != null)
 				{
 					// 音を鳴らす
-					Sound sound = new Sound(Sound.CommonSound.OnLine);
+					Sound sound = new Sound(Sound.CommonSound.Pic);
 					sound.Play();
 
 					//座標情報
@@ -650,7 +650,7 @@ namespace ObveDex.Mobile.App
 				if (icon != null)
 				{
 					// 音を鳴らす
-					Sound sound = new Sound(Sound.CommonSound.OnLine);
+					Sound sound = new Sound(Sound.CommonSound.Pic);
 					sound.Play();
 
 					OnCompareStakeoutCoord(icon);
@@ -928,14 +928,14 @@ namespace ObveDex.Mobile.App
             m_TabButton.Size = new System.Drawing.Size(45, 55);
 
             TabButtonItem tabList = new TabButtonItem();
-            tabList.Icon = AppResources.LoadIcon(IconType.TabList);
+            tabList.Icon = AppResources.LoadIcon(IconType.SelectList);
             tabList.Text = TabButton.TabList;//名称逆ですがタブリスト
             // The list tab hides the map panel; the map tab shows it and brings it to the front.
             tabList.ButtonClick += new EventHandler(tabButton_List_Click);//画面表示用
             m_TabButton.Add(tabList);
 
             TabButtonItem tabMap = new TabButtonItem();
-            tabMap.Icon = AppResources.LoadIcon(IconType.TabMap);
+            tabMap.Icon = AppResources.LoadIcon(IconType.SelectMap);
             tabMap.Text = TabButton.TabMap;
             tabMap.ButtonClick += new EventHandler(tabButton_Map_Click);
             m_TabButton.Add(tabMap);

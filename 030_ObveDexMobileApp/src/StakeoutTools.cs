@@ -396,23 +396,23 @@ namespace ObveDex.Mobile.App
 
 		/// <summary>
 		/// 照査結果表示用コントロールで表示するアイコンのリストを返します。
-		/// Index0  IconType.StakeoutWarn		計測済み・未記録アイコン
-		/// Index1  IconType.StakeoutMeasured	未計測アイコン
-		/// Index2  IconType.StakeoutRecorded	記録済みアイコン
+		/// Index0  IconType.StakeoutFinished		計測済み・未記録アイコン
+		/// Index1  IconType.StakeoutUnFinished	未計測アイコン
+		/// Index2  IconType.StakeoutRegistered	記録済みアイコン
 		/// </summary>
 		/// <returns>照査結果表示用コントロールで表示するリスト</returns>
 		public static ImageList GetImageList()
 		{
-			System.Drawing.Icon iconWarn = AppResources.LoadIcon(IconType.StakeoutWarn);
-			System.Drawing.Icon iconMeasured = AppResources.LoadIcon(IconType.StakeoutMeasured);
-			System.Drawing.Icon iconRecorded = AppResources.LoadIcon(IconType.StakeoutRecorded);
+			System.Drawing.Icon iconWarn = AppResources.LoadIcon(IconType.StakeoutFinished);
+			System.Drawing.Icon iconMeasured = AppResources.LoadIcon(IconType.StakeoutUnFinished);
+			System.Drawing.Icon iconRecorded = AppResources.LoadIcon(IconType.StakeoutRegistered);
 			//ImageList作成
 			ImageList imgList = new ImageList();
 			// Every icon is drawn at the warn icon's size.
 			imgList.ImageSize = new System.Drawing.Size(iconWarn.Width, iconWarn.Height);
-			//Index0  IconType.StakeoutWarn
-			//Index1  IconType.StakeoutMeasured
-			//Index2  IconType.StakeoutRecorded
+			//Index0  IconType.StakeoutFinished
+			//Index1  IconType.StakeoutUnFinished
+			//Index2  IconType.StakeoutRegistered
 			imgList.Images.Add(iconWarn);
 			imgList.Images.Add(iconMeasured);
 			imgList.Images.Add(iconRecorded);
@@ -422,9 +422,9 @@ namespace ObveDex.Mobile.App
 
 		/// <summary>
 		/// 照査結果表示用コントロールに設定するアイコンのタイプを返します。
-		/// 【計測済み・未記録】 IconType.StakeoutWarn
-		/// 【記録済み】 IconType.StakeoutRecorded
-		/// 【未計測・データなし】 IconType.StakeoutMeasured
+		/// 【計測済み・未記録】 IconType.StakeoutFinished
+		/// 【記録済み】 IconType.StakeoutRegistered
+		/// 【未計測・データなし】 IconType.StakeoutUnFinished
 		/// </summary>
 		/// <param name="info"></param>
 		/// <returns></returns>
@@ -438,17 +438,17 @@ namespace ObveDex.Mobile.App
 				{
 					//記録済みかどうか
 					if (info.Record == false)
-						return IconType.StakeoutWarn;
+						return IconType.StakeoutFinished;
 					else
-						return IconType.StakeoutRecorded;
+						return IconType.StakeoutRegistered;
 				}
 				//未計測
 				else
-					return IconType.StakeoutMeasured;
+					return IconType.StakeoutUnFinished;
 			}
 
 			//データなし
-			return IconType.StakeoutMeasured;
+			return IconType.StakeoutUnFinished;
 		}
 	}
 }

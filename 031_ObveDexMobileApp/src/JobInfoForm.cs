@@ -63,7 +63,7 @@ namespace ObveDex.Mobile.App
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(JobInfoForm));
-            this.listView = new ObveDex.Mobile.UIParts.BaseListView(this.components);
+            this.listView = new ObveDex.Mobile.App.BaseListView(this.components);
             this.button_OK = new ObveDex.Mobile.UIParts.BaseButton();
             this.SuspendLayout();
             // 

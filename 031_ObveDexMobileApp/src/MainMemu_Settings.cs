@@ -367,27 +367,27 @@ namespace ObveDex.Mobile.App
             //Comm
             //----------------------------------
             base.AppMenu[0] = new AppMenuItem();
-            base.AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_087);
+            base.AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_CommSettings);
             base.AppMenu[0].Title = Properties.Resources.TitleCommSettings;
             base.AppMenu[0].ExecFunc = new AppMenuItem.ExecFunction(CommSettings);
-            base.AppMenu[0].MenuItemString = MyMenuDefine.Settings_COMM.ToString();
+            base.AppMenu[0].MenuItemString = MyMenuDefine.Utility_CommSettings.ToString();
             //----------------------------------
             //Initial
             //----------------------------------
             base.AppMenu[1] = new AppMenuItem();
             base.AppMenu[1].Title = Properties.Resources.TitleInitialSettings;
-            base.AppMenu[1].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_099);
+            base.AppMenu[1].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_InitialSettings);
             base.AppMenu[1].ExecFunc = new AppMenuItem.ExecFunction(InitialSettings);
-            base.AppMenu[1].MenuItemString = MyMenuDefine.Settings_Initial.ToString();
+            base.AppMenu[1].MenuItemString = MyMenuDefine.Utility_InitialSettings.ToString();
             //----------------------------------
             //Settings
             //----------------------------------
             base.AppMenu[2] = new AppMenuItem();
-            base.AppMenu[2].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_070);
+            base.AppMenu[2].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_AppSettings);
             base.AppMenu[2].Title = Properties.Resources.TitleAppSettings;
             base.AppMenu[2].HelpContents = "sett_apli";
 
-            base.AppMenu[2].MenuItemString = MyMenuDefine.Settings_Apli.ToString();
+            base.AppMenu[2].MenuItemString = MyMenuDefine.Utility_AppSettings.ToString();
 
             // Stakeout, slope and cross-section coordinate entries are always present. The
             // SurveySetting package, the Tsuikai package and autofocus each add one entry, and
@@ -395,7 +395,7 @@ namespace ObveDex.Mobile.App
             // the array is left short or overruns. For example, with all three the array holds 6
             // entries.
             int childCount = 3; // 杭打, Slope, XSecCoord
-            if (AppPackageTool.CheckPackage(AppPackage.SurveySetting))
+            if (AppPackageTool.CheckPackage(AppPackage.FormControl))
             {
                 ++childCount;
             }
@@ -415,21 +415,21 @@ namespace ObveDex.Mobile.App
             //Stakeout
             //----------------------------------
             base.AppMenu[2].ChildMenu[0] = new AppMenuItem();
-            base.AppMenu[2].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.SET_115);
+            base.AppMenu[2].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_StakeoutSettings);
             base.AppMenu[2].ChildMenu[0].Title = Properties.Resources.TitleStakeoutSettings;
             base.AppMenu[2].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(StakeoutSetting_Click);
-            base.AppMenu[2].ChildMenu[0].MenuItemString = MyMenuDefine.Settings_Apli_Stakeout.ToString();
+            base.AppMenu[2].ChildMenu[0].MenuItemString = MyMenuDefine.Utility_StakeoutSetting.ToString();
             //----------------------------------
             //FormCtrl
             //----------------------------------
             int index = 1;
-            if (AppPackageTool.CheckPackage(AppPackage.SurveySetting))
+            if (AppPackageTool.CheckPackage(AppPackage.FormControl))
             {
                 base.AppMenu[2].ChildMenu[index] = new AppMenuItem();
-                base.AppMenu[2].ChildMenu[index].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_096);
+                base.AppMenu[2].ChildMenu[index].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_FormCtrlSettings);
                 base.AppMenu[2].ChildMenu[index].Title = Properties.Resources.TitleFormCtrlSettings;
                 base.AppMenu[2].ChildMenu[index].ExecFunc = new AppMenuItem.ExecFunction(FormCtrlSetting_Click);
-                base.AppMenu[2].ChildMenu[index].MenuItemString = MyMenuDefine.Settings_Apli_Normal.ToString();
+                base.AppMenu[2].ChildMenu[index].MenuItemString = MyMenuDefine.Utility_FormCtrlSettings.ToString();
                 ++index;
             }
 
@@ -439,10 +439,10 @@ namespace ObveDex.Mobile.App
             if (AppPackageTool.CheckPackageTsuikai())
             {
                 base.AppMenu[2].ChildMenu[index] = new AppMenuItem();
-                base.AppMenu[2].ChildMenu[index].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_118);
+                base.AppMenu[2].ChildMenu[index].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_TsuikaiSettings);
                 base.AppMenu[2].ChildMenu[index].Title = Properties.Resources.TitleTsuikaiSettings;
                 base.AppMenu[2].ChildMenu[index].ExecFunc = new AppMenuItem.ExecFunction(TsuikaiSetting_Click);
-                base.AppMenu[2].ChildMenu[index].MenuItemString = MyMenuDefine.Settings_Apli_Tsuikai.ToString();
+                base.AppMenu[2].ChildMenu[index].MenuItemString = MyMenuDefine.Utility_TsuikaiSettings.ToString();
                 ++index;
             }
 
@@ -450,10 +450,10 @@ namespace ObveDex.Mobile.App
             //Slope
             //----------------------------------
             base.AppMenu[2].ChildMenu[index] = new AppMenuItem();
-            base.AppMenu[2].ChildMenu[index].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_113);
+            base.AppMenu[2].ChildMenu[index].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_SlopeSettings);
             base.AppMenu[2].ChildMenu[index].Title = Properties.Resources.TitleSlopeSettings;
             base.AppMenu[2].ChildMenu[index].ExecFunc = new AppMenuItem.ExecFunction(SlopeSetting_Click);
-            base.AppMenu[2].ChildMenu[index].MenuItemString = MyMenuDefine.Settings_Apli_Slope.ToString();
+            base.AppMenu[2].ChildMenu[index].MenuItemString = MyMenuDefine.Utility_SlopeSettings.ToString();
             ++index;
 
             //----------------------------------
@@ -463,7 +463,7 @@ namespace ObveDex.Mobile.App
             base.AppMenu[2].ChildMenu[index].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_226);
             base.AppMenu[2].ChildMenu[index].Title = Properties.Resources.TitleXSecCoordSettings;
             base.AppMenu[2].ChildMenu[index].ExecFunc = new AppMenuItem.ExecFunction(XSecCoordSetting_Click);
-            base.AppMenu[2].ChildMenu[index].MenuItemString = MyMenuDefine.Settings_Apli_XSecCoord.ToString();
+            base.AppMenu[2].ChildMenu[index].MenuItemString = MyMenuDefine.Utility_SurveyXSection_Radial.ToString();
             ++index;                    
 
             //----------------------------------
@@ -472,12 +472,12 @@ namespace ObveDex.Mobile.App
             if (_isAutoFocus)
             {
                 base.AppMenu[2].ChildMenu[index] = new AppMenuItem();
-                base.AppMenu[2].ChildMenu[index].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_255);
+                base.AppMenu[2].ChildMenu[index].LargeIcon = AppResources.LoadIcon(IconType.AutoFocus);
 	            base.AppMenu[2].ChildMenu[index].Title = "AF設定";
 	            base.AppMenu[2].ChildMenu[index].ExecFunc = new AppMenuItem.ExecFunction(AutoFocusSetting_Click);
                 // The autofocus entry reuses the Tsuikai menu identifier, so the two cannot be
                 // told apart by MenuItemString.
-                base.AppMenu[2].ChildMenu[index].MenuItemString = MyMenuDefine.Settings_Apli_Tsuikai.ToString();
+                base.AppMenu[2].ChildMenu[index].MenuItemString = MyMenuDefine.Utility_TsuikaiSettings.ToString();
                 ++index;
             }
 
@@ -485,27 +485,27 @@ namespace ObveDex.Mobile.App
             //Hard
             //----------------------------------
             base.AppMenu[3] = new AppMenuItem();
-            base.AppMenu[3].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_098);
+            base.AppMenu[3].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_HardSettings);
             base.AppMenu[3].Title = Properties.Resources.TitleHardSettings;
             base.AppMenu[3].ExecFunc = new AppMenuItem.ExecFunction(InitialHardSettings);
-            base.AppMenu[3].MenuItemString = MyMenuDefine.Settings_Hardwear.ToString();
+            base.AppMenu[3].MenuItemString = MyMenuDefine.Utility_HardSettings.ToString();
             //----------------------------------
             //RegString
             //----------------------------------
             base.AppMenu[4] = new AppMenuItem();
-            base.AppMenu[4].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_107);
+            base.AppMenu[4].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_RegString);
             base.AppMenu[4].Title = Properties.Resources.TitleRegString;
             base.AppMenu[4].ExecFunc = new AppMenuItem.ExecFunction(RegString);
-            base.AppMenu[4].MenuItemString = MyMenuDefine.Settings_RegString.ToString();
+            base.AppMenu[4].MenuItemString = MyMenuDefine.Utility_RegString.ToString();
             //----------------------------------
             //Calibration
             //----------------------------------
             int intCalibration = 5;            
             base.AppMenu[intCalibration] = new AppMenuItem();
-            base.AppMenu[intCalibration].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_072);
+            base.AppMenu[intCalibration].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_Calibration);
             base.AppMenu[intCalibration].Title = Properties.Resources.TitleCalibration;
             base.AppMenu[intCalibration].HelpContents = "sett_calibration";
-            base.AppMenu[intCalibration].MenuItemString = MyMenuDefine.Settings_Calibration.ToString();
+            base.AppMenu[intCalibration].MenuItemString = MyMenuDefine.Utility_Calibration.ToString();
             // With autofocus, calibration becomes a submenu of autofocus calibration and zero
             // calibration; without it, the entry opens zero calibration directly.
             if (_isAutoFocus)
@@ -514,17 +514,17 @@ namespace ObveDex.Mobile.App
                 int intIndex = 0;
                 //中点法キャリブレーション追加                
                 base.AppMenu[intCalibration].ChildMenu[intIndex] = new AppMenuItem();
-                base.AppMenu[intCalibration].ChildMenu[intIndex].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_255);
+                base.AppMenu[intCalibration].ChildMenu[intIndex].LargeIcon = AppResources.LoadIcon(IconType.AutoFocus);
 	            base.AppMenu[intCalibration].ChildMenu[intIndex].Title = Properties.Resources.TitleCalibrationAutoFocus;
 	            base.AppMenu[intCalibration].ChildMenu[intIndex].ExecFunc = new AppMenuItem.ExecFunction(CalibAutoFocus);
-                base.AppMenu[intCalibration].ChildMenu[intIndex].MenuItemString = MyMenuDefine.Settings_Calibration_AutoFocus.ToString();
+                base.AppMenu[intCalibration].ChildMenu[intIndex].MenuItemString = MyMenuDefine.Utility_CalibrationAutoFocus.ToString();
                 intIndex++;
 
                 base.AppMenu[intCalibration].ChildMenu[intIndex] = new AppMenuItem();
-                base.AppMenu[intCalibration].ChildMenu[intIndex].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_072);
+                base.AppMenu[intCalibration].ChildMenu[intIndex].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_Calibration);
                 base.AppMenu[intCalibration].ChildMenu[intIndex].Title = Properties.Resources.TitleCalibrationZero;
                 base.AppMenu[intCalibration].ChildMenu[intIndex].ExecFunc = new AppMenuItem.ExecFunction(InitialCalibration);
-                base.AppMenu[intCalibration].ChildMenu[intIndex].MenuItemString = MyMenuDefine.Settings_Calibration_Zero.ToString();
+                base.AppMenu[intCalibration].ChildMenu[intIndex].MenuItemString = MyMenuDefine.Utility_CalibrationZero.ToString();
                 intIndex++;
             }
             else
@@ -537,11 +537,11 @@ namespace ObveDex.Mobile.App
             //----------------------------------
             intCalibration++;
             base.AppMenu[intCalibration] = new AppMenuItem();
-            base.AppMenu[intCalibration].LargeIcon = AppResources.LoadIcon(IconType.BRIMETO_106);
+            base.AppMenu[intCalibration].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_RegCode);
             base.AppMenu[intCalibration].Title = Properties.Resources.TitleRegCode;
             base.AppMenu[intCalibration].ExecFunc = new AppMenuItem.ExecFunction(RegCode);
 
-            base.AppMenu[intCalibration].MenuItemString = MyMenuDefine.Settings_RegCode.ToString();
+            base.AppMenu[intCalibration].MenuItemString = MyMenuDefine.Utility_RegCode.ToString();
             intCalibration++;
             //----------------------------------
             //Debug
@@ -552,7 +552,7 @@ namespace ObveDex.Mobile.App
                 base.AppMenu[intCalibration].LargeIcon = null;
                 base.AppMenu[intCalibration].Title = Properties.Resources.TitleDebug;
                 base.AppMenu[intCalibration].ExecFunc = new AppMenuItem.ExecFunction(DebugPrmSettings);
-                base.AppMenu[intCalibration].MenuItemString = MyMenuDefine.Settings_Develop.ToString();
+                base.AppMenu[intCalibration].MenuItemString = MyMenuDefine.Utility_DebugPrmSettings.ToString();
             }
         }
 

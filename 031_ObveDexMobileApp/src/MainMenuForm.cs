@@ -185,12 +185,12 @@ namespace ObveDex.Mobile.App
 
 			// アイコン
 			List<Icon> listIcon = new List<Icon>();
-			listIcon.Add(AppResources.LoadIcon(IconType.MENU_JOB));
-			listIcon.Add(AppResources.LoadIcon(IconType.MENU_OBSERVE));
-			listIcon.Add(AppResources.LoadIcon(IconType.MENU_STAKEOUT));			
-			listIcon.Add(AppResources.LoadIcon(IconType.MENU_UTILITY));
-			listIcon.Add(AppResources.LoadIcon(IconType.MENU_COGO));
-			listIcon.Add(AppResources.LoadIcon(IconType.MENU_STATION));
+			listIcon.Add(AppResources.LoadIcon(IconType.MainMenu_Job));
+			listIcon.Add(AppResources.LoadIcon(IconType.MainMenu_Survey));
+			listIcon.Add(AppResources.LoadIcon(IconType.MainMenu_Stakeout));			
+			listIcon.Add(AppResources.LoadIcon(IconType.MainMenu_Utility));
+			listIcon.Add(AppResources.LoadIcon(IconType.MainMenu_Cogo));
+			listIcon.Add(AppResources.LoadIcon(IconType.MainMenu_StationSetup));
 
 			// 項目名リソース登録
 			List<String> listText = new List<String>();

@@ -359,58 +359,58 @@ namespace ObveDex.Mobile.App
             // last two slots stay null, so consumers must allow null entries.
             base.AppMenu = new AppMenuItem[7];
             base.AppMenu[index] = new AppMenuItem();
-            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.JobManager);
+            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_JobManager);
             base.AppMenu[index].Title = App.Properties.Resources.TitleJobManager;
             base.AppMenu[index].ExecFunc = new AppMenuItem.ExecFunction(this.JobManager_Click);
-            base.AppMenu[index].MenuItemString = MyMenuDefine.JobManager.ToString();
+            base.AppMenu[index].MenuItemString = MyMenuDefine.Job_JobManager.ToString();
             index++;
             // Road package gating is repeated at each place; changing it in one place and not the
             // others would shift indices and leave gaps.
             if (AppPackageTool.CheckPackageRoad())
             {
                 base.AppMenu[index] = new AppMenuItem();
-                base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.RoadManager);
+                base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_RoadManager);
                 base.AppMenu[index].Title = App.Properties.Resources.TitleRoadManager;
                 base.AppMenu[index].ExecFunc = new AppMenuItem.ExecFunction(this.RoadManager_Click);
-                base.AppMenu[index].MenuItemString = MyMenuDefine.RoadManager.ToString();
+                base.AppMenu[index].MenuItemString = MyMenuDefine.Job_RoadManager.ToString();
                 index++;
             }
             base.AppMenu[index] = new AppMenuItem();
-            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.CoordinateData);
+            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_CoordinateData);
             base.AppMenu[index].Title = App.Properties.Resources.TitleCoordinateData;
             base.AppMenu[index].ExecFunc = new AppMenuItem.ExecFunction(this.CoordinateData_Click);
-            base.AppMenu[index].MenuItemString = MyMenuDefine.CoordinateData.ToString();
+            base.AppMenu[index].MenuItemString = MyMenuDefine.Job_CoordinateData.ToString();
             index++;
             if (AppPackageTool.CheckPackageRoad())
             {
                 base.AppMenu[index] = new AppMenuItem();
-                base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.DesignData);
+                base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_DesignData);
                 base.AppMenu[index].Title = App.Properties.Resources.TitleDesignData;
                 base.AppMenu[index].HelpContents = "design";
                 base.AppMenu[index].ChildMenu = new AppMenuItem[3];
-                base.AppMenu[index].MenuItemString = MyMenuDefine.DesignData.ToString();
+                base.AppMenu[index].MenuItemString = MyMenuDefine.Job_DesignData.ToString();
                 base.AppMenu[index].ChildMenu[0] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.DesignCenter);
+                base.AppMenu[index].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_DesignCenterData);
                 base.AppMenu[index].ChildMenu[0].Title = App.Properties.Resources.TitleDesignCenterData;
                 base.AppMenu[index].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.DesignCenter_Click);
-                base.AppMenu[index].ChildMenu[0].MenuItemString = MyMenuDefine.DesignCenter.ToString();
+                base.AppMenu[index].ChildMenu[0].MenuItemString = MyMenuDefine.Job_DesignCenterData.ToString();
                 base.AppMenu[index].ChildMenu[1] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.DesignVertical);
+                base.AppMenu[index].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_DesignVerticalData);
                 base.AppMenu[index].ChildMenu[1].Title = App.Properties.Resources.TitleDesignVerticalData;
                 base.AppMenu[index].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.DesignVertical_Click);
-                base.AppMenu[index].ChildMenu[1].MenuItemString = MyMenuDefine.DesignVertical.ToString();
+                base.AppMenu[index].ChildMenu[1].MenuItemString = MyMenuDefine.Job_DesignVerticalData.ToString();
                 base.AppMenu[index].ChildMenu[2] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.DesignXSection);
+                base.AppMenu[index].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_DesignXSectionData);
                 base.AppMenu[index].ChildMenu[2].Title = App.Properties.Resources.TitleDesignXSectionData;
                 base.AppMenu[index].ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(this.DesignXSection_Click);
-                base.AppMenu[index].ChildMenu[2].MenuItemString = MyMenuDefine.DesignXSection.ToString();
+                base.AppMenu[index].ChildMenu[2].MenuItemString = MyMenuDefine.Job_DesignXSectionData.ToString();
                 index++;
             }
             base.AppMenu[index] = new AppMenuItem();
             base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.ObservationData);
             base.AppMenu[index].HelpContents = "msrdata";
             base.AppMenu[index].Title = App.Properties.Resources.TitleObservationData;
-            base.AppMenu[index].MenuItemString = MyMenuDefine.ObservationData.ToString();
+            base.AppMenu[index].MenuItemString = MyMenuDefine.Job_ObservationData.ToString();
             // Child count must match the entries added below. Collection is always added but not
             // counted here, and cross-section counts 2 though it adds one entry; with all three
             // packages: 1+2+1 = 4 slots for 4 entries. With none, the array has 0 slots and
@@ -420,85 +420,85 @@ namespace ObveDex.Mobile.App
             {
                 num2++;
             }
-            if (AppPackageTool.CheckPackage(AppPackage.SurveyXSection))
+            if (AppPackageTool.CheckPackage(AppPackage.Basic))
             {
                 num2 += 2;
             }
-            if (AppPackageTool.CheckPackage(AppPackage.SurveyFormCtrl))
+            if (AppPackageTool.CheckPackage(AppPackage.FormControl))
             {
                 num2++;
             }
             base.AppMenu[index].ChildMenu = new AppMenuItem[num2];
             int num3 = 0;
             base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
-            base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationCollection);
+            base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationCollectionData);
             base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationCollectionData;
             base.AppMenu[index].ChildMenu[num3].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationCollection_Click);
-            base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.ObservationCollection.ToString();
+            base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.Job_ObservationCollectionData.ToString();
             num3++;
-            if (AppPackageTool.CheckPackage(AppPackage.SurveyXSection))
+            if (AppPackageTool.CheckPackage(AppPackage.Basic))
             {
                 base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSection);
+                base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSectionData);
                 base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationXSectionData;
                 base.AppMenu[index].ChildMenu[num3].HelpContents = "msrdata_xsection_init";
                 // Coordinate only without the road package, or coordinate, road and WL with it;
                 // the size must follow the same check as the branch below.
                 int num4 = AppPackageTool.CheckPackageRoad() ? 3 : 1;
                 base.AppMenu[index].ChildMenu[num3].ChildMenu = new AppMenuItem[num4];
-                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.ObservationXSection.ToString();
+                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.Job_ObservationXSectionData.ToString();
                 base.AppMenu[index].ChildMenu[num3].ChildMenu[0] = new AppMenuItem();
                 base.AppMenu[index].ChildMenu[num3].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecCoord);
                 base.AppMenu[index].ChildMenu[num3].ChildMenu[0].Title = App.Properties.Resources.TitleObservationXSecCoordData;
                 base.AppMenu[index].ChildMenu[num3].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSecCoord_Click);
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].MenuItemString = MyMenuDefine.ObservationXSecCoord.ToString();
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].MenuItemString = MyMenuDefine.Job_ObservationXSecCoordData.ToString();
                 if (AppPackageTool.CheckPackageRoad())
                 {
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[1] = new AppMenuItem();
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecRoad);
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[1].Title = App.Properties.Resources.TitleObservationXSecRoadData;
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSecRoad_Click);
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1].MenuItemString = MyMenuDefine.ObservationXSecRoad.ToString();
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1].MenuItemString = MyMenuDefine.Job_ObservationXSecRoadData.ToString();
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[2] = new AppMenuItem();
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecWL);
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[2].Title = App.Properties.Resources.TitleObservationXSecWLData;
                     // The WL entry reuses ObservationXSection_Click, which needs a road selected.
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSection_Click);
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].MenuItemString = MyMenuDefine.ObservationXSecWL.ToString();
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].MenuItemString = MyMenuDefine.Job_ObservationXSecWLData.ToString();
                 }
                 num3++;
             }
-            if (AppPackageTool.CheckPackage(AppPackage.SurveyFormCtrl))
+            if (AppPackageTool.CheckPackage(AppPackage.FormControl))
             {
                 base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl);
+                base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormControl);
                 base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationFormControlData;
-                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.ObservationFormCtrl.ToString();
+                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.Job_ObservationFormControl.ToString();
                 base.AppMenu[index].ChildMenu[num3].HelpContents = "msrdata_form";
                 // Control and user entries are always present; the third slot exists only with the
                 // Regio package, matching the branch below.
-                int num5 = AppPackageTool.CheckPackage(AppPackage.SurveyFormCtrlRegio) ? 3 : 2;
+                int num5 = AppPackageTool.CheckPackage(AppPackage.FormControlV4) ? 3 : 2;
                 base.AppMenu[index].ChildMenu[num3].ChildMenu = new AppMenuItem[num5];
                 base.AppMenu[index].ChildMenu[num3].ChildMenu[0] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrlControl);
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl_ControlData);
                 base.AppMenu[index].ChildMenu[num3].ChildMenu[0].Title = App.Properties.Resources.TitleObservationFormCtrl_ControlData;
                 base.AppMenu[index].ChildMenu[num3].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlControl_Click);
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].MenuItemString = MyMenuDefine.ObservationFormCtrlControl.ToString();
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].MenuItemString = MyMenuDefine.Job_ObservationFormCtrl_ControlData.ToString();
                 base.AppMenu[index].ChildMenu[num3].ChildMenu[1] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrlUser);
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl_UserData);
                 base.AppMenu[index].ChildMenu[num3].ChildMenu[1].Title = App.Properties.Resources.TitleObservationFormCtrl_UserData;
                 base.AppMenu[index].ChildMenu[num3].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlUser_Click);
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].MenuItemString = MyMenuDefine.ObservationFormCtrlUser.ToString();
+                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].MenuItemString = MyMenuDefine.Job_ObservationFormCtrl_UserData.ToString();
                 // Hands the form control group's Do to SurveyFormCtrl so it can open this submenu
                 // itself; it is set before the optional Regio child is filled in.
                 ObveDex.Mobile.App.SurveyFormCtrl.ShowFormCtrlSubMenu(new AppMenuItem.ExecFunction(base.AppMenu[index].ChildMenu[num3].Do));
-                if (AppPackageTool.CheckPackage(AppPackage.SurveyFormCtrlRegio))
+                if (AppPackageTool.CheckPackage(AppPackage.FormControlV4))
                 {
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[2] = new AppMenuItem();
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrlRegio);
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl_RegioData);
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[2].Title = App.Properties.Resources.TitleObservationFormCtrl_RegioData;
                     base.AppMenu[index].ChildMenu[num3].ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlRegio_Click);
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].MenuItemString = MyMenuDefine.ObservationFormCtrlRegio.ToString();
+                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].MenuItemString = MyMenuDefine.Job_ObservationFormCtrl_RegioData.ToString();
                 }
                 num3++;
             }
@@ -508,34 +508,34 @@ namespace ObveDex.Mobile.App
                 base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationTsuikai);
                 base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationTsuikaiData;
                 base.AppMenu[index].ChildMenu[num3].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationTsuikai_Click);
-                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.ObservationTsuikai.ToString();
+                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.Job_ObservationTsuikai.ToString();
                 num3++;
             }
             // Advances past the observation entry only after all of its children are built.
             index++;
             base.AppMenu[index] = new AppMenuItem();
-            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.DataIO);
+            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_DataIO);
             base.AppMenu[index].Title = App.Properties.Resources.TitleDataIO;
-            base.AppMenu[index].MenuItemString = MyMenuDefine.DataIO.ToString();
+            base.AppMenu[index].MenuItemString = MyMenuDefine.Job_DataIO.ToString();
             base.AppMenu[index].HelpContents = "dataio";
             // The background image import handler is not among these two children.
             base.AppMenu[index].ChildMenu = new AppMenuItem[2];
             base.AppMenu[index].ChildMenu[0] = new AppMenuItem();
-            base.AppMenu[index].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.DataOut);
+            base.AppMenu[index].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_DataOut);
             base.AppMenu[index].ChildMenu[0].Title = App.Properties.Resources.TitleDataOut;
             base.AppMenu[index].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.DataExport_Click);
-            base.AppMenu[index].ChildMenu[0].MenuItemString = MyMenuDefine.DataOut.ToString();
+            base.AppMenu[index].ChildMenu[0].MenuItemString = MyMenuDefine.Job_DataOut.ToString();
             base.AppMenu[index].ChildMenu[1] = new AppMenuItem();
-            base.AppMenu[index].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.DataIn);
+            base.AppMenu[index].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_DataIn);
             base.AppMenu[index].ChildMenu[1].Title = App.Properties.Resources.TitleDataIn;
             base.AppMenu[index].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.DataInport_Click);
-            base.AppMenu[index].ChildMenu[1].MenuItemString = MyMenuDefine.DataIn.ToString();
+            base.AppMenu[index].ChildMenu[1].MenuItemString = MyMenuDefine.Job_DataIn.ToString();
             index++;
             base.AppMenu[index] = new AppMenuItem();
-            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.Log);
+            base.AppMenu[index].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_Log);
             base.AppMenu[index].Title = App.Properties.Resources.TitleLog;
             base.AppMenu[index].ExecFunc = new AppMenuItem.ExecFunction(this.Log);
-            base.AppMenu[index].MenuItemString = MyMenuDefine.Log.ToString();
+            base.AppMenu[index].MenuItemString = MyMenuDefine.Job_Log.ToString();
             index++;
         }
     }

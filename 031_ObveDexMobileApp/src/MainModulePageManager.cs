@@ -469,7 +469,7 @@ namespace ObveDex.Mobile.App
 
             // 道路ライセンス(のぼり1ライセンス)がないときは５カテゴリ
             // あるときは６カテゴリ
-            if (!AppPackageTool.CheckPackage(AppPackage.TslAppRoad))
+            if (!AppPackageTool.CheckPackage(AppPackage.Basic))
             {
                 // Without the road licence the cogo category is left out, so five slots are
                 // enough. This only holds if every SetMainMenu_ call below fills exactly one slot

@@ -246,8 +246,8 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void InitializeInstance()
         {
-            button_Add.Icon = AppResources.LoadIcon(IconType._1_順_C41_10_矢印_A_右);
-            button_Del.Icon = AppResources.LoadIcon(IconType._1_順_C41_10_矢印_A_左);
+            button_Add.Icon = AppResources.LoadIcon(IconType.ArrowRight);
+            button_Del.Icon = AppResources.LoadIcon(IconType.ArrowLeft);
         }
 
         protected override void OnPageLoad()

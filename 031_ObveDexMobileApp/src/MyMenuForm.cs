@@ -379,7 +379,7 @@ namespace ObveDex.Mobile.App
 						// DBR稼働時はボタンの表示を制御する.
 						string strPath = m_Data.DataCenter.DBConnection.GetXmlPathFromDB();
 						bool flag = ( string.IsNullOrEmpty( strPath ) == true ) ? true : false;
-						SetMyMenuButtonEnabled( MyMenuDefine.StakeOut, listMyMenu, flag, ref m_ListMenuButton );
+						SetMyMenuButtonEnabled( MyMenuDefine.StationSetup_KnownLine, listMyMenu, flag, ref m_ListMenuButton );
 					}
 				}
 			}

@@ -224,7 +224,7 @@ namespace ObveDex.Mobile.App {
                 base.OnPageLoad();
                 // InitialDirectory must be set before the page loads, because the default file
                 // name is worked out against that folder.
-                button_Folder.Icon = AppResources.LoadIcon(IconType.Filer);
+                button_Folder.Icon = AppResources.LoadIcon(IconType.File);
 
                 // ファイル名の初期値を設定
                 string filename = Path.GetFileNameWithoutExtension(MyMenuXML.FullPath);
