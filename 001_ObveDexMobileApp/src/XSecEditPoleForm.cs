@@ -360,7 +360,7 @@ namespace ObveDex.Mobile.App
 		// </summary>
 		private void Sound_Pic()
 		{
-			Sound sound = new Sound( Sound.CommonSound.Soft1 );
+			Sound sound = new Sound( Sound.CommonSound.Pic );
 			sound.Play();
 		}
 		// <summary>
@@ -368,7 +368,7 @@ namespace ObveDex.Mobile.App
 		// </summary>
 		private void Sound_Fail()
 		{
-			Sound sound = new Sound( Sound.CommonSound.Failure );
+			Sound sound = new Sound( Sound.CommonSound.Fail );
 			sound.Play();
 		}
 		// <summary>
