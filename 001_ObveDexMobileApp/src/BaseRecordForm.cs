@@ -592,11 +592,11 @@ namespace ObveDex.Mobile.App
 					EditOverWrite();
 					return true;
 
-				case RecordControl.SameNameType.OtherWork:
+				case RecordControl.SameNameType.Another:
 					UIParts.MesBox.Show(Properties.Resources.WarMes_UseInOtherMeasure, MessageBoxIcon.Exclamation);
 					return false;
 
-				case RecordControl.SameNameType.OtherMeasure:
+				case RecordControl.SameNameType.Same:
 					if (Data.RecordWay == RecordModuleData.Record_Way.Edit)
 					{
 						DialogResult dr = UIParts.MesBox.Show(Properties.Resources.Mes_OverWriteEdit, MessageBoxIcon.Question);
@@ -625,7 +625,7 @@ namespace ObveDex.Mobile.App
 		{
 			RecordControl.SameNameType retType = RecordControl.SameNameType.None;
 			// If the control does not set retType, it stays None and the edit is saved directly.
-			Data.RecordControl.CheckEditSameName(pointNameOld, Data.WorkInfo, Data.FormControlMeasurePoint, ref retType);
+			Data.RecordControl.CheckEditSameName(pointNameOld, Data.WorkInfo, Data.FormControlMeasurePoint, out retType);
 			return retType;
 		}
 		//----------------------------------------------------

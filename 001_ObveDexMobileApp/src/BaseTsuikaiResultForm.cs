@@ -276,6 +276,27 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
+        /// リストビューに設置観測結果データをセットする。
+        /// </summary>
+        /// <param name="pntData"></param>
+        private void AddListSetKakusa(TsuikaiPointData pntData)
+        {
+            // 左右視準差は表示中の面（右または左）のもの
+            bool left = (ViewType == ResultView.SetKakusaL);
+            string dataStr = CnvDstnItem(left ? pntData.SetnaiKakusaL : pntData.SetnaiKakusaR, pntData.LimitSetnaiKakusa);
+            listView_Data.AddList(new object[] { Properties.Resources.SetnaiKakusa, dataStr });
+            listView_Data.Items[0].BackColor = GetItemColor(left ? pntData.OverSetnaiKakusaL : pntData.OverSetnaiKakusaR);
+
+            dataStr = CnvDstnItem(pntData.SetkanKakusa, pntData.LimitSetkanKakusa);
+            listView_Data.AddList(new object[] { Properties.Resources.SetkanKakusa, dataStr });
+            listView_Data.Items[1].BackColor = GetItemColor(pntData.OverSetkanKakusa);
+
+            dataStr = CnvAnglItem(pntData.KoudoJosu, pntData.LimitKoudoJosu);
+            listView_Data.AddList(new object[] { Properties.Resources.KodoJosuusa, dataStr });
+            listView_Data.Items[2].BackColor = GetItemColor(pntData.OverKoudoJosu);
+        }
+
+        /// <summary>
         /// 画面の表示の制御をおこなう
         /// </summary>
         /// <param name="pntData"></param>
@@ -323,7 +344,7 @@ namespace ObveDex.Mobile.App
             button_Remsr.Visible = m_Data.CurrentTsuikaiNum != 0;
             button_info.Visible = m_Data.CurrentTsuikaiNum != 0;
 
-            MapTsIcon = m_Data.CurrentTsuikaiNum == 0 ? MapTsType.Nothing : MapTsType.Tsuikai;
+            MapTsIcon = m_Data.CurrentTsuikaiNum == 0 ? MapTsType.Nothing : MapTsType.MapTs;
 
             // 表示する結果データがない場合
             if (m_Data.SvyData.ResultData.Count == 1)
@@ -582,7 +603,7 @@ namespace ObveDex.Mobile.App
         protected void SetSetKakusa(TsuikaiPointData pntData)
         {
             // ButtonOkタイプの設定
-            ButtonOKType = ButtonOKType.BtnsvyTsuikai;
+            ButtonOKType = ButtonOKType.Next;
             // リストの内容をクリア
             listView_Data.Items.Clear();
             // 結果のリストを作成する
@@ -598,7 +619,7 @@ namespace ObveDex.Mobile.App
             {
                 labelTopMessage.Text = Properties.Resources.ResultSurveyTsuikai;
                 labelBtmMessage.Text = "";
-                ButtonOKType = ButtonOKType.SurveySaveCancel;
+                ButtonOKType = ButtonOKType.Record;
             }
             else
             {
@@ -611,13 +632,13 @@ namespace ObveDex.Mobile.App
                     labelTopMessage.Text = m_Data.CurrentTsuikaiNum +
                         Properties.Resources.FormTitle_TsuikaiNormal;
                     labelBtmMessage.Text = Properties.Resources.GoToNextStep;
-                    ButtonOKType = ButtonOKType.BtnsvyTsuikai;
+                    ButtonOKType = ButtonOKType.Next;
                 }
                 else
                 {
                     labelTopMessage.Text = Properties.Resources.FormTitle_TsuikaiNormal;
                     labelBtmMessage.Text = Properties.Resources.GoToAppEnd;
-                    ButtonOKType = ButtonOKType.EndCancel;
+                    ButtonOKType = ButtonOKType.Finish;
                 }
             }
             // The kind is added in brackets. A kind not listed here leaves "()" in the title.
@@ -824,10 +845,10 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.ButtonCancelType = ButtonCancelType.Prev;
-            this.ButtonOKType = ButtonOKType.BtnsvyTsuikai;
+            this.ButtonOKType = ButtonOKType.Next;
             this.ClientSize = new System.Drawing.Size(544, 272);
             this.HelpContents = "msrdata_tsuikai_result";
-            this.MapTsIcon = MapTsType.Tsuikai;
+            this.MapTsIcon = MapTsType.MapTs;
             this.MenuItemEndString = "この観測の終了";
             this.MenuItemEndVisible = true;
             this.Name = "BaseTsuikaiResultForm";

@@ -783,7 +783,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Vertical;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             this.cadButtonControl.DisplayRateVisible = false;
             this.cadButtonControl.Location = new System.Drawing.Point(253, 159);

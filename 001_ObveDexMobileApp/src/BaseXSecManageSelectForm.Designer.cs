@@ -104,7 +104,7 @@ namespace ObveDex.Mobile.App
             this.cadControl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.cadControl.Location = new System.Drawing.Point(308, 213);
             this.cadControl.Name = "cadControl";
-            this.cadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Stop;
+            this.cadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
             this.cadControl.ShowScale = true;
             this.cadControl.Size = new System.Drawing.Size(293, 178);
             this.cadControl.TabIndex = 1;
@@ -118,12 +118,12 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.Scroll;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.cadControl;
             this.cadButtonControl.DisplayRateVisible = false;
             this.cadButtonControl.Location = new System.Drawing.Point(600, 213);
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Stop;
+            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
             this.cadButtonControl.Size = new System.Drawing.Size(32, 100);
             this.cadButtonControl.TabIndex = 0;
             // 
@@ -133,7 +133,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "surv_xsect";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Cad;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapOnly;
             this.MenuItemEndVisible = true;
             this.Name = "BaseXSecManageSelectForm";
             this.PanelBottom = false;

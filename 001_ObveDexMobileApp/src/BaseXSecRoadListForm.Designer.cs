@@ -72,7 +72,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControlRoad
             // 
-            this.cadButtonControlRoad.ButtonType = CadButtonControl.CadButtonType.Normal;
+            this.cadButtonControlRoad.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControlRoad.CadControl = this.roadCadControl;
             this.cadButtonControlRoad.DisplayRateVisible = false;
             this.cadButtonControlRoad.Location = new System.Drawing.Point(269, 0);
@@ -95,7 +95,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControlXSec
             // 
-            this.cadButtonControlXSec.ButtonType = CadButtonControl.CadButtonType.Normal;
+            this.cadButtonControlXSec.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControlXSec.CadControl = this.xSecCadControl;
             this.cadButtonControlXSec.DisplayRateVisible = false;
             this.cadButtonControlXSec.Location = new System.Drawing.Point(269, 0);

@@ -565,7 +565,7 @@ namespace ObveDex.Mobile.App
             {
                 foreach (CadEntity entity in e.EntityList)
                 {
-                    if (entity == null || entity.Type != CadEntity.EntityType.CadPoint)
+                    if (entity == null || entity.Type != CadEntity.EntityType.Point)
                         continue;
 
                     CadPointEntity pt = new CadPointEntity(new Common.Coordinate(), "");

@@ -1154,7 +1154,7 @@ namespace ObveDex.Mobile.App
                 {
                     if (ent != null)
                     {
-                        if (ent.Type == CadEntity.EntityType.POINT)
+                        if (ent.Type == CadEntity.EntityType.Point)
                         {
                             // Entities are matched by reference against the display rows, so the
                             // cast entity itself is what gets compared.
@@ -1447,7 +1447,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControlRoad
             // 
-            this.cadButtonControlRoad.ButtonType = CadButtonControl.CadButtonType.Normal;
+            this.cadButtonControlRoad.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControlRoad.CadControl = this.roadCadControl;
             this.cadButtonControlRoad.DisplayRateVisible = false;
             this.cadButtonControlRoad.Location = new Point(269, 0);
@@ -1469,7 +1469,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControlXSec
             // 
-            this.cadButtonControlXSec.ButtonType = CadButtonControl.CadButtonType.Normal;
+            this.cadButtonControlXSec.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControlXSec.CadControl = this.xSecCadControl;
             this.cadButtonControlXSec.DisplayRateVisible = false;
             this.cadButtonControlXSec.Location = new Point(269, 0);

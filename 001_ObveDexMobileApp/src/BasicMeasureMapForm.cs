@@ -460,7 +460,7 @@ namespace ObveDex.Mobile.App
                 if (staCount != 0)
                 {
                     Coordinate lastPoint = new Coordinate(stationList[staCount - 1].Ni, stationList[staCount - 1].Ei, stationList[staCount - 1].Zi);
-                    cadDraw.DrawLine(lastPoint, stationPoint, CadDraw.CadDrawColor.White, CadEntity.LineStyle.Solid, LineWidth.Regular);
+                    cadDraw.DrawLine(lastPoint, stationPoint, CadDraw.CadDrawColor.BlackOrWhite, CadEntity.LineStyle.SOLID, LineWidth.Regular);
                 }
             }
             // 器械点
@@ -755,7 +755,7 @@ namespace ObveDex.Mobile.App
         private void CalcPrevStationFS(ref DbStation stationPrev, DbStation stationNow, BasicRawData raw, Angle ha1)
         {
             // ２点の方位角
-            Coordinate stationPoint = null; 
+            Coordinate stationPoint = new Coordinate(); 
 
             // If the reference station has no N/E, it is treated as sitting at the origin with its
             // stored height.
@@ -983,7 +983,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl_AllPoints
             // 
-            this.cadButtonControl_AllPoints.ButtonType = CadButtonControl.CadButtonType.FullFunction;
+            this.cadButtonControl_AllPoints.ButtonType = CadButtonControl.CadButtonType.WideCadButtonRotation;
             this.cadButtonControl_AllPoints.CadControl = this.roadCadControl_AllPoints;
             this.cadButtonControl_AllPoints.DisplayRateVisible = false;
             resources.ApplyResources(this.cadButtonControl_AllPoints, "cadButtonControl_AllPoints");
@@ -1008,7 +1008,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl_ObsPoints
             // 
-            this.cadButtonControl_ObsPoints.ButtonType = CadButtonControl.CadButtonType.FullFunction;
+            this.cadButtonControl_ObsPoints.ButtonType = CadButtonControl.CadButtonType.WideCadButtonRotation;
             this.cadButtonControl_ObsPoints.CadControl = this.roadCadControl_ObsPoints;
             this.cadButtonControl_ObsPoints.DisplayRateVisible = false;
             resources.ApplyResources(this.cadButtonControl_ObsPoints, "cadButtonControl_ObsPoints");
@@ -1039,7 +1039,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.HelpContents = "tool_map_all";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.SurveyReady;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
             this.Name = "BasicMeasureMapForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.panel_Top.ResumeLayout(false);

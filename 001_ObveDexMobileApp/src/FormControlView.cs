@@ -3946,7 +3946,7 @@ namespace ObveDex.Mobile.App
 			// Every instance shares it, and before any of those entry points has run it is null,
 			// which gives the non-conduit labels.
 			if (m_DataCenter != null) {
-				if (m_DataCenter.JobInfo.StructureType == StructureType.Conduit || m_DataCenter.JobInfo.StructureType == StructureType.UnderConduit) {
+				if (m_DataCenter.JobInfo.StructureType == StructureType.LayingUnderground || m_DataCenter.JobInfo.StructureType == StructureType.LayingUnderground) {
 					return true;
 				} else {
 					return false;
@@ -4432,7 +4432,7 @@ namespace ObveDex.Mobile.App
 			// to the last. Intermediate points are ignored.
 			Line2D line = new Line2D(pntList[0].Coordinate, pntList[pntList.Count - 1].Coordinate);
 			Coordinate intersect = default(Coordinate);
-			if (BasicCalc2D.GetIntersectPT(line, data.FormControlMeasurePoint.SurveyCoordinate.Coordinate, ref intersect) != BasicCalc2D.Status.OK)
+			if (BasicCalc2D.GetIntersectPT(line, data.FormControlMeasurePoint.SurveyCoordinate.Coordinate, ref intersect) != BasicCalc2D.Status.General)
 			{
 				MesBox.Show(RecordResource.WarMes_NoCalcIntersect, System.Windows.Forms.MessageBoxIcon.Exclamation);
 				return false;

@@ -546,7 +546,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// cadButtonControl
 			// 
-			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Simple;
+			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.WideCadButton;
 			this.cadButtonControl.CadControl = this.roadCadControl;
 			this.cadButtonControl.DisplayRateVisible = false;
 			this.cadButtonControl.Location = new Point(584, 0);

@@ -925,7 +925,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.Minus;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = roadCadControl;
             this.cadButtonControl.DisplayRateVisible = false;
             this.cadButtonControl.Location = new System.Drawing.Point(313, 55);

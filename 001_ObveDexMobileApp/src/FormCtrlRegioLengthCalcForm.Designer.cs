@@ -57,12 +57,12 @@ namespace ObveDex.Mobile.App {
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.CenterOnly;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             this.cadButtonControl.DisplayRateVisible = false;
             this.cadButtonControl.Location = new System.Drawing.Point(275, 0);
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Display;
+            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
             this.cadButtonControl.Size = new System.Drawing.Size(32, 100);
             this.cadButtonControl.TabIndex = 0;
             // 
@@ -72,7 +72,7 @@ namespace ObveDex.Mobile.App {
             this.roadCadControl.DataCenter = null;
             this.roadCadControl.Location = new System.Drawing.Point(0, 0);
             this.roadCadControl.Name = "roadCadControl";
-            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Display;
+            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
             this.roadCadControl.Size = new System.Drawing.Size(276, 415);
             this.roadCadControl.TabIndex = 1;
             // 

@@ -1388,7 +1388,7 @@ namespace ObveDex.Mobile.App
             this.roadCadControl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.roadCadControl.Location = new System.Drawing.Point(0, 15);
             this.roadCadControl.Name = "roadCadControl";
-            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.EntitySelect;
+            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Select;
             this.roadCadControl.ShowAzimuth = true;
             this.roadCadControl.ShowScale = true;
             this.roadCadControl.Size = new System.Drawing.Size(279, 400);
@@ -1397,18 +1397,18 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.ScrollUpZoomIn;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             this.cadButtonControl.DisplayRateVisible = false;
             this.cadButtonControl.Location = new System.Drawing.Point(278, 15);
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.EntitySelect;
+            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Select;
             this.cadButtonControl.Size = new System.Drawing.Size(32, 169);
             this.cadButtonControl.TabIndex = 0;
             // 
             // roadCadComponent
             // 
-            this.roadCadComponent.CurrentRotation = ObveDex.Mobile.Cad.CadControl.Rotation.Default;
+            this.roadCadComponent.CurrentRotation = ObveDex.Mobile.Cad.CadControl.Rotation.DEG0;
             // 
             // FormCtrlRegioMapForm
             // 

@@ -180,7 +180,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.SimpleTwoButton;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = this.xSectionCadControl;
             this.cadButtonControl.DisplayRateVisible = false;
             this.cadButtonControl.Location = new System.Drawing.Point(425, 55);
@@ -207,7 +207,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.NextSave;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Next;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "msrdata_formctrl.ctrl_dit";
             this.MenuItemEndString = "出来形観測データ編集の終了";

@@ -2598,7 +2598,7 @@ namespace ObveDex.Mobile.App
 						// Cumulative distances are rounded before grouping, so points measured a
 						// hair apart along the road share one cross section instead of producing
 						// near-duplicate entries.
-						Distance cumulative = Distance.Round(item.MeasureCumulative, DistanceUnit.Milli, RoadTools.GetCumulativeDistPrecision());
+						Distance cumulative = Distance.Round(item.MeasureCumulative, DistanceUnit.Meter, RoadTools.GetCumulativeDistPrecision());
 						int i = 0;
 						for (; i < temp.Count; i++)
 						{
@@ -3023,7 +3023,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// cadButton_XSection
 			// 
-			this.cadButton_XSection.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.XSection;
+			this.cadButton_XSection.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.WideCadButton;
 			this.cadButton_XSection.CadControl = this.xSectionCadControl;
 			this.cadButton_XSection.DisplayRateVisible = false;
 			resources.ApplyResources(this.cadButton_XSection, "cadButton_XSection");
@@ -3050,7 +3050,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// cadButton_Road
 			// 
-			this.cadButton_Road.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.Road;
+			this.cadButton_Road.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.WideCadButton;
 			this.cadButton_Road.CadControl = this.roadCadControl;
 			this.cadButton_Road.DisplayRateVisible = false;
 			resources.ApplyResources(this.cadButton_Road, "cadButton_Road");
@@ -3128,7 +3128,7 @@ namespace ObveDex.Mobile.App
 			// 
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Ope;
+			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
 			this.HelpContents = "msrdata_formctrl_usr";
 			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
 			this.MenuItemEndVisible = true;

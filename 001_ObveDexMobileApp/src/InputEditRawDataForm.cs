@@ -41,7 +41,7 @@ namespace ObveDex.Mobile.App {
                 // GetRawData returns the note through this ref argument, so it starts as empty in
                 // case no note is written back.
                 String note = String.Empty;
-                m_TSRawData = BasicMeasureControl.GetRawData(this.DataCenter, value, ref note);
+                m_TSRawData = BasicMeasureControl.GetRawData(this.DataCenter, value, out note);
 
                 this.SetListView_TSRawData(m_TSRawData);
 
@@ -70,7 +70,7 @@ namespace ObveDex.Mobile.App {
                 // The duplicate-name check runs only when the point has a coordinate. The
                 // coordinate is renamed in memory to the proposed name and compared before
                 // anything is saved.
-                if (BasicMeasureControl.CheckIncludeCoordinate(this.DataCenter, m_BasicMsrPntID, ref coordID)) {
+                if (BasicMeasureControl.CheckIncludeCoordinate(this.DataCenter, m_BasicMsrPntID, out coordID)) {
                     var buffCoordinate = CoordinateControl.SearchCoordinateByID(this.DataCenter, coordID);
                     buffCoordinate.PointName = this.comboBox_Name.Text;
 
@@ -105,7 +105,7 @@ namespace ObveDex.Mobile.App {
         private Boolean CheckSameNameNotExist(SurveyCoordinate coordinate) {
             var sameCoordinate = new SurveyCoordinate();
 
-            if (CoordinateControl.CheckExistSameNameCoordinateByInput(this.DataCenter, coordinate, ref sameCoordinate)) {
+            if (CoordinateControl.CheckExistSameNameCoordinateByInput(this.DataCenter, coordinate, out sameCoordinate)) {
                 if (sameCoordinate.CoordID == coordinate.CoordID)
                     return true;
 
@@ -172,7 +172,7 @@ namespace ObveDex.Mobile.App {
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.HelpContents = "msrdata_collect";
-            this.MapTsIcon = MapTsType.Location;
+            this.MapTsIcon = MapTsType.MapOnly;
             this.Name = "InputEditRawDataForm";
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

@@ -277,7 +277,7 @@ namespace ObveDex.Mobile.App {
             this.comboBox_HI.Max = 99.99;
             this.comboBox_HI.Min = -9.99;
             this.comboBox_HI.Name = "comboBox_HI";
-            this.comboBox_HI.Type = ComboBoxDistanceType.Height;
+            this.comboBox_HI.Type = ComboBoxDistanceType.InstrumentHeight;
             // 
             // comboBox_Name
             // 
@@ -296,10 +296,10 @@ namespace ObveDex.Mobile.App {
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.HelpContents = "msrdata_collect";
-            this.MapTsIcon = MapTsType.Location;
+            this.MapTsIcon = MapTsType.MapOnly;
             this.Name = "InputEditStationDataForm";
             this.SIPEnabled = true;
-            this.SIPEntType = SIPEntType.Keyboard;
+            this.SIPEntType = SIPEntType.MoveNextControl;
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.panel_Top.ResumeLayout(false);

@@ -145,7 +145,7 @@ namespace ObveDex.Mobile.App
 			this.InitializeComponent();
 
 			// 検索座標種別
-			this.SearchPointType = CoordSelectModule.Type.SearchCoordDel;
+			this.SearchPointType = CoordSelectModule.Type.DeleatablePoint;
 
 			// タブを左右に張り付ける
 			base.SetTabAlignment(this.tabControl);

@@ -465,11 +465,11 @@ namespace ObveDex.Mobile.App
 					{
 						// type receives the reason a point cannot be removed, but only the fact
 						// that a point was blocked is kept here.
-						var type = CoordinateControl.NotRemovableType.None;
+						var type = CoordinateControl.NotRemovableType.Enabled;
 						// Points that fail the removable check are left out of the batch and only
 						// set the warning flag, so one design or road point does not stop the
 						// others from being deleted.
-						if(CoordinateControl.CheckRemovableSelectedData(item.CoordBase, ref type))
+						if(CoordinateControl.CheckRemovableSelectedData(item.CoordBase, out type))
 						{
 							deleteCtyc.Add(item.CoordBase);
 						}
@@ -516,7 +516,7 @@ namespace ObveDex.Mobile.App
 				case CoordinateControl.NotRemovableType.Road:
 					MesBox.Show(Resources.MessageNotPermitRoadData, MessageBoxIcon.Warning);
 					break;
-				case CoordinateControl.NotRemovableType.None:
+				case CoordinateControl.NotRemovableType.Enabled:
 				default:
 					break;
 			}
@@ -596,7 +596,7 @@ namespace ObveDex.Mobile.App
 		private bool IsEditData(SurveyCoordinate cd)
 		{
 			// 設計データ編集不可
-			if (cd.DataSource == SurveyCoordinate.DataSourceT.DesignData)
+			if (cd.DataSource == SurveyCoordinate.DataSourceT.Design)
 			{
 				MesBox.Show(Resources.MessageNotPermitEditDesignData, MessageBoxIcon.Warning);
 				return false;

@@ -427,11 +427,11 @@ namespace ObveDex.Mobile.App
 				{
 					// User sections open in Move mode; other section types open in Pick mode,
 					// where tapping a point selects its row.
-					this.xSectionCadControl.OperationMode = CadControl.OpeMode.Move;
+					this.xSectionCadControl.OperationMode = CadControl.OpeMode.Pan;
 				}
 				else
 				{
-					this.xSectionCadControl.OperationMode = CadControl.OpeMode.Pick;
+					this.xSectionCadControl.OperationMode = CadControl.OpeMode.Select;
 				}
 
 				this.SetHelpContents();
@@ -571,7 +571,7 @@ namespace ObveDex.Mobile.App
 					// empty-distance value instead of a difference.
 					delta = RoundCalc.Round(Distance.DataEmpty);
 				}
-				this.listView.AddList(m_Data.MeasurePointList[i].SurveyCoordinate.PointName, m_Data.MeasurePointList[i].TargetPointCode, delta.ToString(true));
+				this.listView.AddList(m_Data.MeasurePointList[i].SurveyCoordinate.PointName, m_Data.MeasurePointList[i].TargetPointCode, AppResources.ToString(delta, true));
 				// m_ListCode is kept parallel to the list rows, so row i and m_ListCode[i] refer
 				// to the same measured point.
 				m_ListCode.Add(m_Data.MeasurePointList[i].TargetPointCode);
@@ -748,8 +748,8 @@ namespace ObveDex.Mobile.App
 		{
 			get
 			{
-				if (m_Data.DataCenter.JobInfo.StructureType == StructureType.Two  ||
-					m_Data.DataCenter.JobInfo.StructureType == StructureType.Four  )
+				if (m_Data.DataCenter.JobInfo.StructureType == StructureType.River  ||
+					m_Data.DataCenter.JobInfo.StructureType == StructureType.PaviorRiver  )
 				{
 					return true;
 				}
@@ -1209,12 +1209,12 @@ namespace ObveDex.Mobile.App
 			// 
 			// cadButtonControl
 			// 
-			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.OperationMode;
+			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.WideCadButton;
 			this.cadButtonControl.CadControl = this.xSectionCadControl;
 			this.cadButtonControl.DisplayRateVisible = false;
 			this.cadButtonControl.Location = new System.Drawing.Point(279, 0);
 			this.cadButtonControl.Name = "cadButtonControl";
-			this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Pick;
+			this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Select;
 			this.cadButtonControl.Size = new System.Drawing.Size(32, 166);
 			this.cadButtonControl.TabIndex = 0;
 			// 
@@ -1229,7 +1229,7 @@ namespace ObveDex.Mobile.App
 			this.xSectionCadControl.LabelXSectionVisible = false;
 			this.xSectionCadControl.Location = new System.Drawing.Point(0, 0);
 			this.xSectionCadControl.Name = "xSectionCadControl";
-			this.xSectionCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Pick;
+			this.xSectionCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Select;
 			this.xSectionCadControl.ShowScale = true;
 			this.xSectionCadControl.Size = new System.Drawing.Size(280, 281);
 			this.xSectionCadControl.TabIndex = 1;
@@ -1267,8 +1267,8 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Form;
-			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Execute;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
+			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
 			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "msrdata_formctrl_xsection";
 			this.MenuItemEndString = "出来形観測データ編集の終了";

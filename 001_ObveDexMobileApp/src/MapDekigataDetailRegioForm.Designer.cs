@@ -55,7 +55,7 @@ namespace ObveDex.Mobile.App
                 InitListView();
                 SetComboBoxItems();
 
-                this.roadCadControl.OperationMode = CadControl.OpeMode.PAN;
+                this.roadCadControl.OperationMode = CadControl.OpeMode.Pan;
             }
             finally
             {
@@ -231,7 +231,7 @@ namespace ObveDex.Mobile.App
                 foreach ( CadEntity entity in e.EntityList )
                 {
                     // エンティティが点の場合の処理
-                    if ( entity.Type == CadEntity.EntityType.POINT )
+                    if ( entity.Type == CadEntity.EntityType.Point )
                     {
                         // 対象となる点を取得
                         CadPointEntity cadPointEntity = (CadPointEntity)entity;
@@ -825,12 +825,12 @@ namespace ObveDex.Mobile.App
             //
             // cadButtonControl
             //
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.PAN;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             this.cadButtonControl.DisplayRateVisible = false;
             this.cadButtonControl.Location = new System.Drawing.Point(277, 0);
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.PAN;
+            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Pan;
             this.cadButtonControl.Size = new System.Drawing.Size(32, 169);
             this.cadButtonControl.TabIndex = 0;
             //
@@ -840,7 +840,7 @@ namespace ObveDex.Mobile.App
             this.roadCadControl.DataCenter = null;
             this.roadCadControl.Location = new System.Drawing.Point(0, 0);
             this.roadCadControl.Name = "roadCadControl";
-            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.PAN;
+            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Pan;
             this.roadCadControl.ShowAzimuth = true;
             this.roadCadControl.Size = new System.Drawing.Size(278, 315);
             this.roadCadControl.TabIndex = 1;

@@ -1694,7 +1694,7 @@ namespace ObveDex.Mobile.App
 		{
 			get
 			{
-				if (m_strType == StructureType.River || m_strType == StructureType.RiverTrans)
+				if (m_strType == StructureType.River || m_strType == StructureType.River)
 				{
 					return true;
 				}
@@ -1778,7 +1778,7 @@ namespace ObveDex.Mobile.App
 					// The stored cumulative distance is rounded to the configured millimetre
 					// precision before the exact comparison, so unrounded values would never
 					// match.
-					if (Distance.Round(item.MeasureCumulative, DistanceUnit.Millimeter, RoadTools.GetCumulativeDistPrecision()) == this.XSection.CumulativDist)
+					if (Distance.Round(item.MeasureCumulative, DistanceUnit.Meter, RoadTools.GetCumulativeDistPrecision()) == this.XSection.CumulativDist)
 					{
 						MeasurePointList.Add(item);
 					}
@@ -2289,17 +2289,19 @@ namespace ObveDex.Mobile.App
 				{
 					// Fill-type components use the fill limits. All other types, and a missing
 					// ComponentType, use the cut limits.
-					case ComponentType.Embankment:// 盛土
-					case ComponentType.FillSide:// 盛土側
-					case ComponentType.EdgeClip:// 縁き取り
+					case ComponentType.RoadbedFill:// 盛土
+					case ComponentType.SlopeFill:// 盛土側
+					case ComponentType.BermFill:// 縁き取り
 						isEmbankmentStrType = true;
 						break;
-					case ComponentType.CutSide:// 切土側
+					case ComponentType.SlopeCut:// 切土側
 					case ComponentType.Other:// その他
-					case ComponentType.SaddleLeft:// 法肩左
-					case ComponentType.SaddleRight:// 法肩右
-					case ComponentType.SaddleLeftRight:// 法肩左右
-					case ComponentType.Undefined:// 未設定
+					case ComponentType.RoadbedCut:// 切土
+					case ComponentType.BermCut:// 小段切土
+					case ComponentType.Roadbed:// 路体
+					case ComponentType.Slope:// 法面
+					case ComponentType.Berm:// 小段
+					case ComponentType.Invalid:// 未設定
 						isEmbankmentStrType = false;
 						break;
 					default:
@@ -5108,7 +5110,7 @@ namespace ObveDex.Mobile.App
 			// position.
 			Coordinate C_Depth = new Coordinate(start.Height, end.CLLength);
 
-			m_DepthAssistanceLine_A = cadDraw.DrawLine(C_Start, C_Depth, CadDraw.CadDrawColor.Depth_A, CadEntity.LineStyle.Chain2);
+			m_DepthAssistanceLine_A = cadDraw.DrawLine(C_Start, C_Depth, CadDraw.CadDrawColor.Depth_A, CadEntity.LineStyle.DASHDOT);
 			m_DepthAssistanceLine_B = cadDraw.DrawLine(C_End, C_Depth, CadDraw.CadDrawColor.Depth_B);
 			m_DepthAssistanceLine_B.LineWidth = 3;
 		}

@@ -49,7 +49,7 @@ namespace ObveDex.Mobile.App
                 AngleDist CurrentAngleDist = new AngleDist();
                 // This is the direction from the previous setup to the current one. Adding π turns
                 // it into the back direction, from the current setup toward the previous one.
-                BasicCalc2D.GetAngleDistFromCoord(oInstCoordList[i - 1].Coordinate, oSvyCoordJag[i - 1][CurrentIdx].Coordinate, ref CurrentAngleDist);
+                BasicCalc2D.GetAngleDistFromCoord(oInstCoordList[i - 1].Coordinate, oSvyCoordJag[i - 1][CurrentIdx].Coordinate, out CurrentAngleDist);
 
                 // The new setup's position is the frame coordinate of its sighting from the
                 // previous setup.

@@ -239,13 +239,13 @@ namespace ObveDex.Mobile.App
 
             switch (PointType)
             {
-                case TkPointType.GeneralPoint:
+                case TkPointType.Normal:
                     SyubetsuListStr = ObveDex.Mobile.App.Properties.Resources.General;
                     break;
-                case TkPointType.EccentricPoint:
+                case TkPointType.Offset:
                     SyubetsuListStr = ObveDex.Mobile.App.Properties.Resources.EccentricPoint;
                     break;
-                case TkPointType.CheckPoint:
+                case TkPointType.Check:
                     SyubetsuListStr = ObveDex.Mobile.App.Properties.Resources.InspectPoint;
                     break;
             }

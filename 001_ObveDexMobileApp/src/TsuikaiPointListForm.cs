@@ -358,7 +358,7 @@ namespace ObveDex.Mobile.App
 		private void IniListView()
 		{
 			//クライアントサイズを取得(スクロールバー分引く？)
-			int clientSize = listView_Data.ClientSize.Width - ObveDex.Mobile.Common.Win32API.GetSystemMetrics(2);
+			int clientSize = listView_Data.ClientSize.Width - ObveDex.Mobile.Common.Win32API.ScrollBarWidth;
 
 			//各カラムの幅を指定
 			int temp1 = 280;
@@ -514,7 +514,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ButtonCancelType = UIParts.ButtonCancelType.Prev;
-			this.ButtonOKType = UIParts.ButtonOKType.Map;
+			this.ButtonOKType = UIParts.ButtonOKType.Next;
 			this.ButtonOKClick += new System.EventHandler(this.button_Map_Click);
 			this.ButtonCancelClick += new System.EventHandler(this.button_Prev_Click);
 			this.ClientSize = new System.Drawing.Size(632, 453);

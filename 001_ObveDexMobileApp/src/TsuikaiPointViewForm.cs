@@ -285,7 +285,7 @@ namespace ObveDex.Mobile.App
 		private void IniListView()
 		{
 			//クライアントサイズを取得(スクロールバー分引く？)
-			int clientSize = listView_Data.ClientSize.Width - Win32API.GetSystemMetrics(2);
+			int clientSize = listView_Data.ClientSize.Width - Win32API.ScrollBarWidth;
 
 			//各カラムの幅を指定
 			int temp1 = 250;

@@ -358,7 +358,7 @@ namespace ObveDex.Mobile.App
         {
             // 表示領域の中の水平方向スクロールバーの領域は、
             // 横幅の計算対象からハズす必要がある
-            int lwidth = listView_Data.ClientSize.Width - Common.Win32API.GetSystemMetrics(Common.Win32API.SystemMetrics.SM_CXVSCROLL);
+            int lwidth = listView_Data.ClientSize.Width - Common.Win32API.ScrollBarWidth;
             // The remainder goes to the second column, so the two widths always add up to lwidth.
             // For example, 601 becomes 300 and 301.
             int colWidth1 = lwidth / 2;

@@ -224,7 +224,7 @@ namespace ObveDex.Mobile.App
                 {
                     // Only a face-left reading is present, so it is turned to face-right by adding
                     // π and normalizing.
-                    ha1n = Angle.Normalization( this.m_PointData[0].SvyItemData[n].HAngleL + Angle.Pai );
+                    ha1n = Angle.Normalization( this.m_PointData[0].SvyItemData[n].HAngleL + (Angle)Math.PI );
                 }
             }
             else
@@ -237,7 +237,7 @@ namespace ObveDex.Mobile.App
                     }
                     else if( this.m_PointBack[k].SvyItemData[n].RawDataIdL != 0 )
                     {
-                        ha1n = Angle.Normalization( this.m_PointBack[k].SvyItemData[n].HAngleL + Angle.Pai );
+                        ha1n = Angle.Normalization( this.m_PointBack[k].SvyItemData[n].HAngleL + (Angle)Math.PI );
                     }
                 }
             }
@@ -261,7 +261,7 @@ namespace ObveDex.Mobile.App
                         }
                         else if( this.m_PointData[i].SvyItemData[n].RawDataIdL != 0 )
                         {
-                            gap = Angle.Normalization( this.m_PointData[i].SvyItemData[n].HAngleL + Angle.Pai - this.m_PointData[i].SvyItemData[0].HAngleR );
+                            gap = Angle.Normalization( this.m_PointData[i].SvyItemData[n].HAngleL + (Angle)Math.PI - this.m_PointData[i].SvyItemData[0].HAngleR );
                             break;
                         }
                     }
@@ -291,9 +291,9 @@ namespace ObveDex.Mobile.App
                 Ha2 = tmp;
             }
             incAngle = Ha2 - Ha1;
-            if( incAngle > Angle.Pai )
+            if( incAngle > (Angle)Math.PI )
             {
-                incAngle = Angle.Pai * 2 - incAngle;
+                incAngle = (Angle)Math.PI * 2 - incAngle;
             }
             incAngle = Angle.Normalization( incAngle );
             return incAngle;

@@ -145,11 +145,11 @@ namespace ObveDex.Mobile.App
 			#region//Ctrl
 			switch (PointType)
 			{
-				case CoordinateControl.PointTypeT.ControlPoint:
+				case PointTypeT.ControlPoint:
 					SetListView_ControlPoint(coordID);
 					break;
 
-				case CoordinateControl.PointTypeT.BenchMark:
+				case PointTypeT.BenchMarkPoint:
 					SetListView_BenchMarkPoint(coordID);
 					break;
 
@@ -160,19 +160,19 @@ namespace ObveDex.Mobile.App
 					SetListView_Road();
 					break;
 
-				case CoordinateControl.PointTypeT.Undefined:
+				case PointTypeT.Undefined:
 					SetListView_Undefined(coordID, (int)plPointType);
 					break;
 
-				case CoordinateControl.PointTypeT.MeasurePoint:
+				case PointTypeT.MeasurePoint:
 					SetListView_MeasurePoint(coordID, (int)plPointType);
 					break;
 
-				case CoordinateControl.PointTypeT.StakeOutPoint:
+				case PointTypeT.StakeoutPoint:
 					SetListView_StakeoutPoint(coordID, (int)plPointType);
 					break;
 
-				case CoordinateControl.PointTypeT.CalculatePoint:
+				case PointTypeT.CalculatedPoint:
 					SetListView_CalculatedPoint(coordID, (int)plPointType);
 					break;
 
@@ -277,13 +277,13 @@ namespace ObveDex.Mobile.App
 		{
 			// Both checks can pass, so a point flagged as both control point and benchmark gets
 			// both class rows.
-			if (CoordinateControl.CheckPointTypeT(pointType, CoordinateControl.PointTypeT.ControlPoint))
+			if (CoordinateControl.CheckPointTypeT(pointType, PointTypeT.ControlPoint))
 			{
 				var cp = DbControlPoint.SearchDB(DataCenter.DBConnection, coordID);
 				listView.AddList(Resources.CoordinateClassCP, cp.ClassName);
 			}
 				
-			if (CoordinateControl.CheckPointTypeT(pointType, CoordinateControl.PointTypeT.BenchMark))
+			if (CoordinateControl.CheckPointTypeT(pointType, PointTypeT.BenchMarkPoint))
 			{
 				var bm = DbBenchMark.SearchDB(DataCenter.DBConnection, coordID);
 				listView.AddList(Resources.CoordinateClassBM, bm.ClassName);

@@ -68,7 +68,7 @@ namespace ObveDex.Mobile.App {
                 string note = string.Empty;
                 // The note is returned through ref next to the raw data and fills the note box
                 // below.
-                m_TSRawData = XSecCoordMeasureControl.GetRawData(this.DataCenter, value, ref note);
+                m_TSRawData = XSecCoordMeasureControl.GetRawData(this.DataCenter, value, out note);
 
                 //測定値設定
                 SetListView_TSRawData(this.m_TSRawData);
@@ -114,7 +114,7 @@ namespace ObveDex.Mobile.App {
                 int coordID = 0;
 
                 //横断放射観測計測点の座標が登録されているか
-                if (BasicMeasureControl.CheckIncludeCoordinate(this.DataCenter, m_XSecCoordMsrPntID, ref coordID)) {
+                if (BasicMeasureControl.CheckIncludeCoordinate(this.DataCenter, m_XSecCoordMsrPntID, out coordID)) {
                     //座標情報を取得
                     SurveyCoordinate coordinate = CoordinateControl.SearchCoordinateByID(this.DataCenter, coordID);
                     //登録する点名をセット
@@ -158,7 +158,7 @@ namespace ObveDex.Mobile.App {
         private bool CheckSameNameNotExist(SurveyCoordinate coordinate) {
             //点名チェック
             SurveyCoordinate sameNameCoordinate = new SurveyCoordinate();
-            if (CoordinateControl.CheckExistSameNameCoordinateByInput(this.DataCenter, coordinate, ref sameNameCoordinate)) {
+            if (CoordinateControl.CheckExistSameNameCoordinateByInput(this.DataCenter, coordinate, out sameNameCoordinate)) {
                 //自分自身なら読み飛ばす
                 if (sameNameCoordinate.CoordID == coordinate.CoordID) {
                     // Finding the point's own coordinate under the same name is not a clash, so

@@ -59,11 +59,11 @@ namespace ObveDex.Mobile.App
                 draw.DrawPoint(p2);
                 // The white point marks the point whose height is edited; it is the center when
                 // mode is true and the BM point otherwise.
-                draw.DrawPoint(p3, DrawDraw.PointType.White);
+                draw.DrawPoint(p3, DrawDraw.PointType.Regular);
             }
             else
             {
-                draw.DrawPoint(p1, DrawDraw.PointType.White);
+                draw.DrawPoint(p1, DrawDraw.PointType.Regular);
                 draw.DrawPoint(p2);
                 draw.DrawPoint(p3);
             }
@@ -71,15 +71,15 @@ namespace ObveDex.Mobile.App
             // the BM point and its reference line.
             draw.DrawLineArrow(p1, p5);
             draw.DrawLineArrow(p5, p1);
-            draw.DrawString(15, 30, XSectionResource.Draw_Height, DrawDraw.TextPosition.UpperLeft);
-            draw.DrawString(p1, XSectionResource.Draw_BMPoint, DrawDraw.TextPosition.OnBase);
+            draw.DrawString(15, 30, XSectionResource.Draw_Height, DrawDraw.TextPosition.Right);
+            draw.DrawString(p1, XSectionResource.Draw_BMPoint, DrawDraw.TextPosition.Up);
             if (mode)
             {
-                draw.DrawString(p3, XSectionResource.Draw_CenterPoint, DrawDraw.TextPosition.OnBase);
+                draw.DrawString(p3, XSectionResource.Draw_CenterPoint, DrawDraw.TextPosition.Up);
             }
             else
             {
-                draw.DrawString(p2, XSectionResource.Draw_WidthPoint, DrawDraw.TextPosition.OnBase);
+                draw.DrawString(p2, XSectionResource.Draw_WidthPoint, DrawDraw.TextPosition.Up);
             }
             DrawGround(draw, 10);
         }
@@ -104,13 +104,13 @@ namespace ObveDex.Mobile.App
             draw.DrawLine(p4, p5, Color.Blue);
             draw.DrawPoint(p1);
             draw.DrawPoint(p2);
-            draw.DrawPoint(p3, DrawDraw.PointType.White);
+            draw.DrawPoint(p3, DrawDraw.PointType.Regular);
             draw.DrawPoint(p4);
             draw.DrawPoint(p5);
             draw.DrawLineArrow(p3, p6);
             draw.DrawLineArrow(p6, p3);
             draw.DrawString(p3.X,30, XSectionResource.Draw_Height, DrawDraw.TextPosition.Up);
-            draw.DrawString(p3, XSectionResource.Draw_CenterPoint, DrawDraw.TextPosition.OnBase);
+            draw.DrawString(p3, XSectionResource.Draw_CenterPoint, DrawDraw.TextPosition.Up);
             DrawGround(draw, 45);
         }
 
@@ -137,9 +137,9 @@ namespace ObveDex.Mobile.App
             draw.DrawLine(p4, p5, Color.Blue);
             draw.DrawLineArrow(p1, p6);
             draw.DrawLineArrow(p6, p1);
-            draw.DrawString(15, 25, XSectionResource.Draw_Height, DrawDraw.TextPosition.UpperLeft);
-            draw.DrawString(p1.X - 10, p1.Y, XSectionResource.Draw_WidthPoint, DrawDraw.TextPosition.OnBase);
-            draw.DrawString(p3, XSectionResource.Draw_CenterPoint, DrawDraw.TextPosition.OnBase);
+            draw.DrawString(15, 25, XSectionResource.Draw_Height, DrawDraw.TextPosition.Right);
+            draw.DrawString(p1.X - 10, p1.Y, XSectionResource.Draw_WidthPoint, DrawDraw.TextPosition.Up);
+            draw.DrawString(p3, XSectionResource.Draw_CenterPoint, DrawDraw.TextPosition.Up);
             Point p7 = new Point(p3.X, 15);
             draw.DrawLineDot(p3, p7);
             draw.DrawString(40, 10, XSectionResource.Draw_WidthLength, DrawDraw.TextPosition.Up);
@@ -149,7 +149,7 @@ namespace ObveDex.Mobile.App
             draw.DrawLineArrow(p1.X, drawSize, p3.X, drawSize);
             draw.DrawLineArrow(p3.X, drawSize, p1.X, drawSize);
             // Points are drawn after the lines and arrows so that they sit on top of them.
-            draw.DrawPoint(p1, DrawDraw.PointType.White);
+            draw.DrawPoint(p1, DrawDraw.PointType.Regular);
             draw.DrawPoint(p2);
             draw.DrawPoint(p3);
             draw.DrawPoint(p4);

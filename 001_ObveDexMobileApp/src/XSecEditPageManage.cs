@@ -448,7 +448,7 @@ namespace ObveDex.Mobile.App
             List<XMeasurePnt> dataList = new List<XMeasurePnt>();
             // ReadAll walks the children of each top-level point recursively and adds every
             // descendant to m_ListPnt, so the resulting list is flat and holds all depths.
-            dataList = m_XMeasureControl.SearchDbByParentID(input.XMeasurePntsID);
+            dataList = m_XMeasureControl.SearchDbByParentID(input.XMeasurePntsID, null);
             m_ListPnt.AddRange(dataList);
             this.ReadAll(dataList);
             this.SortList();
@@ -469,7 +469,7 @@ namespace ObveDex.Mobile.App
         public List<XMeasurePnt> ReadXMeasurePnt(XMeasurePnts input)
         {
             List<XMeasurePnt> dataList = new List<XMeasurePnt>();
-            dataList = m_XMeasureControl.SearchDbByParentID(input.XMeasurePntsID);
+            dataList = m_XMeasureControl.SearchDbByParentID(input.XMeasurePntsID, null);
             m_ListPnt.Clear();
             m_ListPnt.AddRange(dataList);
             this.ReadXMeasurePnt(dataList);

@@ -837,7 +837,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "surv_xsect_editpt";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Normal;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
 			this.MenuItemEndVisible = true;
 			this.Name = "XSecEditPntForm";
 			this.Text = "横断観測データ";

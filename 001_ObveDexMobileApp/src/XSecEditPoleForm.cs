@@ -278,7 +278,7 @@ namespace ObveDex.Mobile.App
 				foreach ( var entity in e.EntityList )
 				{
 					// 現在CAD上に存在しているデータを参考にして幅、高さを決めるのでラインエンティティのみ
-					if ( entity != null && entity.Type == CadEntity.EntityType.L )
+					if ( entity != null && entity.Type == CadEntity.EntityType.Line )
 					{
 						CadLineEntity lt = new CadLineEntity( new Coordinate(), new Coordinate() );
 						// Only the first line entity in the pick is used. The break skips the
@@ -664,7 +664,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// cadButtonControl
 			// 
-			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Normal;
+			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
 			this.cadButtonControl.CadControl = this.cadControl;
 			this.cadButtonControl.DisplayRateVisible = false;
 			this.cadButtonControl.Location = new System.Drawing.Point( 596, 31 );

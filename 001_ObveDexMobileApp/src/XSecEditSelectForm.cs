@@ -730,7 +730,7 @@ namespace ObveDex.Mobile.App {
 
                 // エンティティ取得
                 foreach ( CadEntity entity in e.EntityList ) {
-                    if ( entity != null && entity.Type == CadEntity.EntityType.POINT ) {
+                    if ( entity != null && entity.Type == CadEntity.EntityType.Point ) {
 
                         // This new instance is replaced right away by the cast on the next line.
                         CadPointEntity pointEntity = new CadPointEntity ( new Coordinate (), string.Empty ) ;
@@ -1668,7 +1668,7 @@ namespace ObveDex.Mobile.App {
             this.cadControl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.cadControl.Location = new System.Drawing.Point(310, 179);
             this.cadControl.Name = "cadControl";
-            this.cadControl.OperationMode = CadControl.OpeMode.Move;
+            this.cadControl.OperationMode = CadControl.OpeMode.Pan;
             this.cadControl.ShowScale = true;
             this.cadControl.Size = new System.Drawing.Size(289, 203);
             this.cadControl.TabIndex = 1;
@@ -1711,12 +1711,12 @@ namespace ObveDex.Mobile.App {
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Bottom;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.cadControl;
             this.cadButtonControl.DisplayRateVisible = false;
             this.cadButtonControl.Location = new System.Drawing.Point(598, 179);
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = CadControl.OpeMode.Move;
+            this.cadButtonControl.OperationMode = CadControl.OpeMode.Pan;
             this.cadButtonControl.Size = new System.Drawing.Size(32, 100);
             this.cadButtonControl.TabIndex = 0;
             // 

@@ -281,11 +281,11 @@ namespace ObveDex.Mobile.App
 			// Every save, including an edit, sets the creation date to now.
 			data.CreateDate = DateTime.UtcNow;
 			// Index 0, which shows as undefined, and any index outside 0 to 4, including -1 when
-			// nothing is selected, become WeatherCode.None.
+			// nothing is selected, become WeatherCode.Undefined.
 			switch (comboBox_Weather.SelectedIndex)
 			{
 				case 0:
-					data.WeatherCode = WeatherCode.None;
+					data.WeatherCode = WeatherCode.Undefined;
 					break;
 				case 1:
 					data.WeatherCode = WeatherCode.Fine;
@@ -300,7 +300,7 @@ namespace ObveDex.Mobile.App
 					data.WeatherCode = WeatherCode.Snow;
 					break;
 				default:
-					data.WeatherCode = WeatherCode.None;
+					data.WeatherCode = WeatherCode.Undefined;
 					break;
 			}
 			// The wind scale is stored as the raw index, with 0 meaning undefined.
@@ -370,7 +370,7 @@ namespace ObveDex.Mobile.App
 			Distance cumdist = default(Distance);
 			// This overwrites the temperature and pressure just taken from the stacks; the
 			// cumulative distance it returns is not used.
-			BaseMeasure.ReadTempPressPrm(ref temp, ref press, ref cumdist);
+			BaseMeasure.ReadTempPressPrm(out temp, out press, out cumdist);
 			comboBox_Temp.Data = temp;
 			comboBox_Press.Data = press;
 
@@ -677,7 +677,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_SN.Null = true;
 			this.comboBox_SN.Size = new System.Drawing.Size(150, 26);
 			this.comboBox_SN.TabIndex = 31;
-			this.comboBox_SN.TwoByte = ObveDex.Mobile.UIParts.StringType.None;
+			this.comboBox_SN.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			// 
 			// label_SN
 			// 

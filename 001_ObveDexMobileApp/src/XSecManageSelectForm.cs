@@ -193,7 +193,7 @@ namespace ObveDex.Mobile.App
    this.cadControl.BorderStyle = BorderStyle.Fixed3D;
    this.cadControl.Location = new System.Drawing.Point(308, 213);
    this.cadControl.Name = "cadControl";
-   this.cadControl.OperationMode = CadControl.OpeMode.View;
+   this.cadControl.OperationMode = CadControl.OpeMode.None;
    this.cadControl.ShowScale = true;
    this.cadControl.Size = new System.Drawing.Size(293, 178);
    this.cadControl.TabIndex = 1;
@@ -207,12 +207,12 @@ namespace ObveDex.Mobile.App
    // 
    // cadButtonControl
    // 
-   this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType._3Buttons;
+   this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
    this.cadButtonControl.CadControl = this.cadControl;
    this.cadButtonControl.DisplayRateVisible = false;
    this.cadButtonControl.Location = new System.Drawing.Point(600, 213);
    this.cadButtonControl.Name = "cadButtonControl";
-   this.cadButtonControl.OperationMode = CadControl.OpeMode.View;
+   this.cadButtonControl.OperationMode = CadControl.OpeMode.None;
    this.cadButtonControl.Size = new System.Drawing.Size(32, 100);
    this.cadButtonControl.TabIndex = 0;
    // 

@@ -88,7 +88,7 @@ namespace ObveDex.Mobile.App
             // Only an explicit Error status stops the calculation; any other status goes on to
             // interpolate.
             CalcResultStatus ret = XSectionControlEx.CalcXSection(dc, coord, cumulativeBP, cumulativeEP, xSection);
-            if (ret != CalcResultStatus.Error)
+            if (ret != CalcResultStatus.Fail)
             {
                 if (CalcFormUserHeight(xSection, clLength, out heightPlan))
                 {

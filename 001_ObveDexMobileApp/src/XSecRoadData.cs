@@ -70,8 +70,7 @@ namespace ObveDex.Mobile.App {
                 // Needs DataCenter and its JobInfo to be set before reading; only the two river
                 // structure types count as river, and all other types count as road.
                 switch (this.DataCenter.JobInfo.StructureType) {
-                    case StructureType.RiverForever:
-                    case StructureType.RiverTemporary:
+                    case StructureType.River:
                         return true;
                 }
                 return false;

@@ -116,7 +116,7 @@ namespace ObveDex.Mobile.App
                 {
                     // The name check applies only when the raw data is tied to a coordinate.
                     // coordID is filled in by reference.
-                    if ( BasicMeasureControl.CheckIncludeCoordinate( DataCenter, tsRawData.CoordID.Value, ref coordID ) )
+                    if ( BasicMeasureControl.CheckIncludeCoordinate( DataCenter, tsRawData.CoordID.Value, out coordID ) )
                     {
                         SurveyCoordinate sc = CoordinateControl.SearchCoordinateByID( DataCenter, coordID );
                         // Sets the typed name on the looked-up coordinate so the duplicate check
@@ -190,7 +190,7 @@ namespace ObveDex.Mobile.App
             SurveyCoordinate sameGeo = new SurveyCoordinate();
 
             // IDが違うが同じ名前が登録されている場合は警告
-            if (CoordinateControl.CheckExistSameNameCoordinateByInput(DataCenter, coordinate, ref sameGeo))
+            if (CoordinateControl.CheckExistSameNameCoordinateByInput(DataCenter, coordinate, out sameGeo))
             {
                 if (sameGeo.CoordID == coordinate.CoordID)
                 {

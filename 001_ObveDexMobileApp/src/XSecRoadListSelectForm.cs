@@ -669,7 +669,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControlRoad
             // 
-            this.cadButtonControlRoad.ButtonType = CadButtonControl.CadButtonType.OnlyButton;
+            this.cadButtonControlRoad.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControlRoad.CadControl = this.roadCadControl;
             this.cadButtonControlRoad.DisplayRateVisible = false;
             this.cadButtonControlRoad.Location = new System.Drawing.Point(269, 0);
@@ -692,7 +692,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControlXSec
             // 
-            this.cadButtonControlXSec.ButtonType = CadButtonControl.CadButtonType.OnlyButton;
+            this.cadButtonControlXSec.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControlXSec.CadControl = this.xSecCadControl;
             this.cadButtonControlXSec.DisplayRateVisible = false;
             this.cadButtonControlXSec.Location = new System.Drawing.Point(269, 0);

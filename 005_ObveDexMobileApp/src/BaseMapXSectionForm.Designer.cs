@@ -96,19 +96,19 @@ namespace ObveDex.Mobile.App
             this.xSectionCadControl.LabelXSectionVisible = false;
             this.xSectionCadControl.Location = new System.Drawing.Point(0, 22);
             this.xSectionCadControl.Name = "xSectionCadControl";
-            this.xSectionCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.PANCENTER;
+            this.xSectionCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.PanCenter;
             this.xSectionCadControl.ShowScale = true;
             this.xSectionCadControl.Size = new System.Drawing.Size(312, 182);
             this.xSectionCadControl.TabIndex = 0;
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Circle;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = this.xSectionCadControl;
             this.cadButtonControl.DisplayRateVisible = false;
             this.cadButtonControl.Location = new System.Drawing.Point(311, 21);
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.PANCENTER;
+            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.PanCenter;
             this.cadButtonControl.Size = new System.Drawing.Size(32, 166);
             this.cadButtonControl.TabIndex = 1;
             // 

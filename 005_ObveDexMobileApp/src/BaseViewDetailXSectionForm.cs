@@ -67,12 +67,12 @@ namespace ObveDex.Mobile.App
 			{
 				switch (DataCenter.JobInfo.StructureType)
 				{
-					case StructureType.HighWay:		// 道路
-					case StructureType.General:		// その他
+					case StructureType.Road:		// 道路
+					case StructureType.Others:		// その他
 						return false;		// 道のモードで処理を行う
 					case StructureType.River:		// 河川
 					// Railway sections are listed the same way as rivers.
-					case StructureType.TWay:		// 鉄道
+					case StructureType.Rail:		// 鉄道
 						return true;		// 河川のモードで処理を行う
 				}
 				// Any other structure type falls back to road mode.
@@ -561,7 +561,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Cancel;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Close;
             this.ClientSize = new System.Drawing.Size(544, 272);
             this.HelpContents = "design_xsect_detail";
             this.MenuItemEndVisible = true;

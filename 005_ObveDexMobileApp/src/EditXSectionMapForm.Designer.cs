@@ -98,7 +98,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// cadButtonControl
 			// 
-			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.XSection;
+			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.WideCadButton;
 			this.cadButtonControl.CadControl = this.xSectionCadControl;
 			this.cadButtonControl.DisplayRateVisible = false;
 			this.cadButtonControl.Location = new System.Drawing.Point(417, 24);

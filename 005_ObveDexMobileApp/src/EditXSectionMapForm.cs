@@ -326,7 +326,7 @@ namespace ObveDex.Mobile.App
 					{
 						XSection xSection = m_Data.XSection;
 
-						if (entity.Type == CadEntity.EntityType.LINE)
+						if (entity.Type == CadEntity.EntityType.Line)
 						{	// ライン図形
 							// For line entities DataHandle carries the index of the segment's
 							// first composed point; the segment runs to index + 1.

@@ -105,7 +105,7 @@ namespace ObveDex.Mobile.App
       {
          try
          {
-            m_CoordSelect.SearchPointType = CoordSelectModule.Type.List;
+            m_CoordSelect.SearchPointType = CoordSelectModule.Type.CenterPoint;
             // 座標選択部品を呼び出し
             m_CoordSelect.SelectListCoord(this, CoordCenter);
          }
@@ -125,7 +125,7 @@ namespace ObveDex.Mobile.App
          try
          {
             // The map button also sets the List search type.
-            m_CoordSelect.SearchPointType = CoordSelectModule.Type.List;
+            m_CoordSelect.SearchPointType = CoordSelectModule.Type.CenterPoint;
             m_CoordSelect.SelectMapCoord(this, CoordCenter);
          }
          catch (Exception ex)
@@ -653,7 +653,7 @@ namespace ObveDex.Mobile.App
 
          // 中心点に一致する路線情報の取得
          RoadPosition roadPosition = null;
-         if (!ListMapSelectRoadForm.CalcRoadPosition(dc, ListMapSelectRoadForm.TypeSelect.CenterSelectCalc, centerName, Properties.Resources.WarningNoCalc, out roadPosition))
+         if (!ListMapSelectRoadForm.CalcRoadPosition(dc, ListMapSelectRoadForm.TypeSelect.Name, centerName, Properties.Resources.WarningNoCalc, out roadPosition))
          {
             // The wait cursor is reset on both the failure and success paths before any message
             // box appears.

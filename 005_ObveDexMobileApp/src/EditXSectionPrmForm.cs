@@ -280,15 +280,15 @@ namespace ObveDex.Mobile.App
             switch ((InputTypeT)selectedIndex)
             {
                 case InputTypeT.W_VP:
-                    return SlopeType.W_VP;
+                    return SlopeType.PercentWidth;
                 case InputTypeT.H_GD:
-                    return SlopeType.H_GD;
+                    return SlopeType.RateHeight;
                 case InputTypeT.W_H:
-                    return SlopeType.W_H;
+                    return SlopeType.WidthHeight;
                 case InputTypeT.W_GD:
-                    return SlopeType.W_GD;
+                    return SlopeType.WidthRate;
                 case InputTypeT.W:
-                    return SlopeType.W;
+                    return SlopeType.Width2D;
                 default:
                     // Unknown indexes map to the slope type's default value rather than throwing.
                     return default(SlopeType);
@@ -624,7 +624,7 @@ namespace ObveDex.Mobile.App
             Distance dH = Distance.DataEmpty;
             Distance dSlope = Distance.DataEmpty;
             Distance dSlopeRatio = Distance.DataEmpty;
-            SlopeType slopeType = SlopeType.W;
+            SlopeType slopeType = SlopeType.Width2D;
 
             // When the current parameters cannot be worked out, the combo boxes keep their
             // remembered values and the way is left as it was.
@@ -651,15 +651,15 @@ namespace ObveDex.Mobile.App
         {
             switch (slopeType)
             {
-                case SlopeType.W_VP:
+                case SlopeType.PercentWidth:
                     return InputTypeT.W_VP;
-                case SlopeType.H_GD:
+                case SlopeType.RateHeight:
                     return InputTypeT.H_GD;
-                case SlopeType.W_H:
+                case SlopeType.WidthHeight:
                     return InputTypeT.W_H;
-                case SlopeType.W_GD:
+                case SlopeType.WidthRate:
                     return InputTypeT.W_GD;
-                case SlopeType.W:
+                case SlopeType.Width2D:
                     return InputTypeT.W;
                 default:
                     // Unknown slope types fall back to width only.

@@ -140,11 +140,11 @@ namespace ObveDex.Mobile.App
 		void InitialComponentData()
 		{
 			// 中心線の測点名の入力スタック取得
-			comboBox_PT.ReadStack( RoadTools.GetStackPath( RoadTools.StackDataType.CenterPtName ), string.Empty );
+			comboBox_PT.ReadStack( RoadTools.GetStackPath( RoadTools.StackDataType.StationNoName ), string.Empty );
 			// 標高の入力スタック取得
 			comboBox_Elevation.ReadStack( RoadTools.GetStackPath( RoadTools.StackDataType.Elevation ), ( Distance )0.0 );
 			// 曲線長の入力スタック取得
-			comboBox_Length.ReadStack( RoadTools.GetStackPath( RoadTools.StackDataType.VerticalCurveLength ), ( Distance )0.0 );
+			comboBox_Length.ReadStack( RoadTools.GetStackPath( RoadTools.StackDataType.VCL ), ( Distance )0.0 );
 
             if ( m_oldPvi != null ) {
                 comboBox_PT.Text = XSectionControlEx.GetXsectionName( m_oldPvi.CumulativeDist );
@@ -318,7 +318,7 @@ namespace ObveDex.Mobile.App
             RoadPosition objPos = null;
             // Turns the typed station name into a position on the centre line. A failure here
             // aborts the save.
-            if ( !ListMapSelectRoadForm.CalcRoadPosition( m_dc, ListMapSelectRoadForm.TypeSelect.Center, comboBox_PT.Text, Resources.MessageCheckInputOnCenterLine, out objPos ) ) {
+            if ( !ListMapSelectRoadForm.CalcRoadPosition( m_dc, ListMapSelectRoadForm.TypeSelect.Name, comboBox_PT.Text, Resources.MessageCheckInputOnCenterLine, out objPos ) ) {
                 return false;
             }
             if ( objPos == null ) {
@@ -672,7 +672,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_PT.Null = true;
             this.comboBox_PT.Size = new System.Drawing.Size( 160, 26 );
             this.comboBox_PT.TabIndex = 0;
-            this.comboBox_PT.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.CenterPtName;
+            this.comboBox_PT.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             this.comboBox_PT.UseSIP_NTKeyPad = true;
             // 
             // label_PT
@@ -734,7 +734,7 @@ namespace ObveDex.Mobile.App
             this.HelpContents = "design_vertical_edit";
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "InputVerticalForm";
-            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Numeric;
+            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
             this.Text = "縦断変化点";
             this.ButtonOKClick += new System.EventHandler( this.form_ButtonOK_Click );
             this.ButtonCancelClick += new System.EventHandler( this.form_ButtonCancel_Click );

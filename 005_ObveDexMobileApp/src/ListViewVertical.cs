@@ -188,7 +188,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ButtonCancelType.Cancel;
-            this.ButtonOKType = ButtonOKType.PointCode;
+            this.ButtonOKType = ButtonOKType.OK;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "design_vertical";
             this.MapTsIcon = MapTsType.Nothing;
@@ -644,9 +644,9 @@ namespace ObveDex.Mobile.App
             for (int index = 0; index < this.m_pviList.Count; index++)
             {
                 //始点・終点以外の場合
-                if (index != 0 && index != lastIndex && this.m_pviList[lastIndex].PVItype != VerticalPviType.PVI)
+                if (index != 0 && index != lastIndex && this.m_pviList[lastIndex].PVItype != VerticalPviType.IntermediatePoint)
                 {
-                    this.m_pviList[index].PVItype = VerticalPviType.PVI;
+                    this.m_pviList[index].PVItype = VerticalPviType.IntermediatePoint;
                     this.m_pviList[index].UpdateToDB(this.m_Instance.DBConnection);
                 }
             }

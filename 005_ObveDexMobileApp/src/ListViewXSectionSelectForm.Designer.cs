@@ -123,7 +123,7 @@ namespace ObveDex.Mobile.App {
 			this.button_CPntMap.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
 			this.button_CPntMap.Icon = ((System.Drawing.Icon)(resources.GetObject("button_CPntMap.Icon")));
 			this.button_CPntMap.Image = ((System.Drawing.Image)(resources.GetObject("button_CPntMap.Image")));
-			this.button_CPntMap.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Contents;
+			this.button_CPntMap.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
 			this.button_CPntMap.Location = new System.Drawing.Point(358, 60);
 			this.button_CPntMap.Name = "button_CPntMap";
 			this.button_CPntMap.Size = new System.Drawing.Size(29, 29);
@@ -135,7 +135,7 @@ namespace ObveDex.Mobile.App {
 			this.button_CPntList.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
 			this.button_CPntList.Icon = ((System.Drawing.Icon)(resources.GetObject("button_CPntList.Icon")));
 			this.button_CPntList.Image = ((System.Drawing.Image)(resources.GetObject("button_CPntList.Image")));
-			this.button_CPntList.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Contents;
+			this.button_CPntList.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
 			this.button_CPntList.Location = new System.Drawing.Point(330, 60);
 			this.button_CPntList.Name = "button_CPntList";
 			this.button_CPntList.Size = new System.Drawing.Size(29, 29);
@@ -166,7 +166,7 @@ namespace ObveDex.Mobile.App {
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Text;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
 			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
 			this.ClientSize = new System.Drawing.Size(544, 272);
 			this.HelpContents = "design_xsect";

@@ -407,7 +407,7 @@ namespace ObveDex.Mobile.App {
 			if(false == XSectionControl.CheckXsectionList(dc)) {
 				// 横断登録なしならキロ程計算してみる
 				RoadPosition pos;
-				if(!ListMapSelectRoadForm.CalcRoadPosition(dc, ListMapSelectRoadForm.TypeSelect.StationNumber, centerName, Properties.Resources.WarningNoCalc, out pos)) {
+				if(!ListMapSelectRoadForm.CalcRoadPosition(dc, ListMapSelectRoadForm.TypeSelect.Name, centerName, Properties.Resources.WarningNoCalc, out pos)) {
 					return false;
 				}
 
@@ -432,7 +432,7 @@ namespace ObveDex.Mobile.App {
 
 				// 累積距離計算
 				RoadPosition pos;
-				if(!ListMapSelectRoadForm.CalcRoadPosition(dc, ListMapSelectRoadForm.TypeSelect.StationNumber, centerName, Properties.Resources.WarningNoCalc, out pos)) {
+				if(!ListMapSelectRoadForm.CalcRoadPosition(dc, ListMapSelectRoadForm.TypeSelect.Name, centerName, Properties.Resources.WarningNoCalc, out pos)) {
 					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 					return false;
 				}
@@ -532,7 +532,7 @@ namespace ObveDex.Mobile.App {
 		/// <param name="e"></param>
 		private void Event_ButtonCPntList_Click(object sender, EventArgs e) {
 			try {
-				m_CoordSelect.SearchPointType = CoordSelectModule.Type.Point;
+				m_CoordSelect.SearchPointType = CoordSelectModule.Type.CenterPoint;
 				m_CoordSelect.SelectListCoord(this, m_CoordCenter);
 			} catch (Exception exception) {
 				ExceptionMessage.Show(exception);
@@ -546,7 +546,7 @@ namespace ObveDex.Mobile.App {
 		/// <param name="e"></param>
 		private void Event_ButtonCPntMap_Click(object sender, EventArgs e) {
 			try {
-				this.m_CoordSelect.SearchPointType = CoordSelectModule.Type.Point;
+				this.m_CoordSelect.SearchPointType = CoordSelectModule.Type.CenterPoint;
 				this.m_CoordSelect.SelectMapCoord(this, m_CoordCenter);
 			} catch (Exception exception) {
 				ExceptionMessage.Show(exception);

@@ -96,19 +96,19 @@ namespace ObveDex.Mobile.App
             this.verticalCadControl.BorderStyle = BorderStyle.Fixed3D;
             this.verticalCadControl.Location = new Point(0, 28);
             this.verticalCadControl.Name = "verticalCadControl";
-            this.verticalCadControl.OperationMode = CadControl.OpeMode.Display;
+            this.verticalCadControl.OperationMode = CadControl.OpeMode.None;
             this.verticalCadControl.ShowScale = true;
             this.verticalCadControl.Size = new Size(599, 359);
             this.verticalCadControl.TabIndex = 1;
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Vertical;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = this.verticalCadControl;
             this.cadButtonControl.DisplayRateVisible = true;
             this.cadButtonControl.Location = new Point(598, 28);
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = CadControl.OpeMode.Display;
+            this.cadButtonControl.OperationMode = CadControl.OpeMode.None;
             this.cadButtonControl.Size = new Size(32, 166);
             this.cadButtonControl.TabIndex = 4;
             // 

@@ -56,7 +56,7 @@ namespace ObveDex.Mobile.App
 			using (ListSelectForm form = new ListSelectForm(dc))
 			{
 				form.SurveyCoordinate = InitCoord;
-				form.SearchPointType = CoordSelectModule.Type.All;
+				form.SearchPointType = CoordSelectModule.Type.AllPoint;
 				if (form.ShowDialog() == DialogResult.OK)
 				{
 					if (callBackFunc != null)
@@ -73,7 +73,7 @@ namespace ObveDex.Mobile.App
 			using (MapSelectForm form = new MapSelectForm(dc))
 			{
 				form.SurveyCoordinate = InitCoord;
-				form.SearchPointType = CoordSelectModule.Type.All;
+				form.SearchPointType = CoordSelectModule.Type.AllPoint;
 				if (form.ShowDialog() == DialogResult.OK)
 				{
 					if (callBackFunc != null)

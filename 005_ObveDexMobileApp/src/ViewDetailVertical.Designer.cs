@@ -181,7 +181,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.OK;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "design_vertical";

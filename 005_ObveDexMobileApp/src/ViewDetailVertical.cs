@@ -495,15 +495,15 @@ namespace ObveDex.Mobile.App
                 np.CalcStationNo(dbPVIPnt.CumulativeDist);
 
                 this.listView.AddList(new object[] { Properties.Resources.VerticalStationNo,np.StationNO .ToString ()});
-                this.listView.AddList(new object[] { Properties.Resources.VerticalAddDist, np.AddDist.ToString(true) });
-                this.listView.AddList(new object[] { Properties.Resources.VerticalCumulative, dbPVIPnt.CumulativeDist.ToString(true) });
-                this.listView.AddList(new object[] { Properties.Resources.VerticalElevation, dbPVIPnt.PH.ToString(true) });
+                this.listView.AddList(new object[] { Properties.Resources.VerticalAddDist, AppResources.ToString(np.AddDist, true) });
+                this.listView.AddList(new object[] { Properties.Resources.VerticalCumulative, AppResources.ToString(dbPVIPnt.CumulativeDist, true) });
+                this.listView.AddList(new object[] { Properties.Resources.VerticalElevation, AppResources.ToString(dbPVIPnt.PH, true) });
                 // A NaN curve length is shown as 0 rather than as NaN.
                 if (dbPVIPnt.VCL.HasValue && double.IsNaN(dbPVIPnt.VCL))
                 {
                     dbPVIPnt.VCL = 0;
                 }
-                this.listView.AddList(new object[] { Properties.Resources.VerticalCurveLength, dbPVIPnt.VCL.ToString(true) });
+                this.listView.AddList(new object[] { Properties.Resources.VerticalCurveLength, AppResources.ToString(dbPVIPnt.VCL, true) });
                 if (dbPVIPnt.VCL.HasValue && dbPVIPnt.VCL != 0)
                 {
                     // A stored radius wins. It is only derived when the point has a curve length
@@ -533,7 +533,7 @@ namespace ObveDex.Mobile.App
                     dbPVIPnt.VCL = 0;
                     dbPVIPnt.VCR = 0;
                 }
-                this.listView.AddList(new object[] { Properties.Resources.VerticalRadius, dbPVIPnt.VCR.ToString(true) });
+                this.listView.AddList(new object[] { Properties.Resources.VerticalRadius, AppResources.ToString(dbPVIPnt.VCR, true) });
                 // Slopes are in percent, or empty when there is no neighbour on that side.
                 this.listView.AddList(new object[] { Properties.Resources.VerticalFrontSlope, AppResources.ToString_rVp((double)frontSlope) });
                 this.listView.AddList(new object[] { Properties.Resources.VerticalRearSlope, AppResources.ToString_rVp((double)rearSlope) });

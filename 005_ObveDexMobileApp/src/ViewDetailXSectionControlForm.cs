@@ -590,7 +590,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF( 96F, 96F );
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ButtonCancelType.TYPE_SOFT;
+			this.ButtonCancelType = ButtonCancelType.Cancel;
 			this.ButtonOKType = ButtonOKType.None;
 			// 
 			// form_ClientSize

@@ -579,7 +579,7 @@ namespace ObveDex.Mobile.App
             var cmpHold = CopyComposedPoint(xSection, index);
             if( cmpHold == null) { return false; }
 
-            var execute = SlopeType.DELETED;
+            var execute = SlopeType.Invalid;
             if (!EditComposedPointMain( ref xSection, indexSpan, 0.0, 0.0, execute, no)) { return false; } // 消滅しない
             if (!ShiftComposedPoint(ref xSection, indexSpan, cmpHold,no)) { return false; }                // positionを一旦合わせる。
             xSection.ComposedPoints.RemoveAt( index);                                                      // 消去して＝＞消滅しない

@@ -12,5 +12,7 @@ namespace ObveDex.Mobile.DBManager
 		Normal,					// 通常点	CDPには通常点をCenterの連続で格納しているのでCDP.CenterPointIndex == -1
 		Offset,					// 補助点	
 		Check,					// チェック点
+		CtrlType,				// 既知点（補正計算をしない）
+		SETUP,					// 器械点（方向角なし）
 	}
 }
