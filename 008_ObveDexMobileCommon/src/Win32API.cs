@@ -282,5 +282,22 @@ namespace ObveDex.Mobile.Common
         }
 
         #endregion
+
+        #region Focus
+
+        /// <summary>
+        /// ウィンドウにフォーカスを移し、それまでフォーカスを持っていたウィンドウを返します。
+        /// </summary>
+        public static IntPtr SetFocus(IntPtr hWnd)
+        {
+            Form active = Form.ActiveForm;
+            Control previous = (active != null) ? GetFocusedControl(active) : null;
+            Control target = Control.FromHandle(hWnd);
+            if (target != null)
+                target.Focus();
+            return (previous != null) ? previous.Handle : IntPtr.Zero;
+        }
+
+        #endregion
     }
 }

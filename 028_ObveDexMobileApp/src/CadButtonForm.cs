@@ -24,7 +24,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private List<Icon> m_ListIcon = new List<Icon>();
         private CadControl.OpeMode m_OperationMode
-            = CadControl.OpeMode.Copy;
+            = CadControl.OpeMode.None;
 
         /// <summary>
         /// Fixed step passed to ZoomIn and ZoomOut on every click. Both directions use the same
@@ -602,7 +602,7 @@ namespace ObveDex.Mobile.App
                     {
                         // The current mode is kept so that releasing the button can return to it.
                         this.m_OperationMode = m_CadControl.OperationMode;
-                        this.m_CadControl.OperationMode = CadControl.OpeMode.ZoomWnd;
+                        this.m_CadControl.OperationMode = CadControl.OpeMode.ZoomWindow;
                     }
                     else
                     {

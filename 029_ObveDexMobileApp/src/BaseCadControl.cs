@@ -66,7 +66,7 @@ namespace ObveDex.Mobile.App
             ReadJobDepend();
 
             // 方位角基準
-            IsAzimuthNorth = BasicCalc2D.AzZone == BasicCalc2D.Az_Zone.NORTH;
+            IsAzimuthNorth = BasicCalc2D.AzZone == BasicCalc2D.Az_Zone.AZ_NORTH;
         }
 
         #region カレントジョブ、ジョブのパス
@@ -250,7 +250,7 @@ namespace ObveDex.Mobile.App
             
             // A left-hand curve is stored with a positive radius and turned negative here. This
             // sign is what makes the bulge below curve the correct way.
-            double r1 = elem.Direction == DirectionType.Left ? (double)(elem.R1 * (Distance)(-1d)) : (double)elem.R1;
+            double r1 = elem.Direction == DirectionType.CCW ? (double)(elem.R1 * (Distance)(-1d)) : (double)elem.R1;
 
             // A zero radius would make length / radius divide by zero, so the entity is drawn as a
             // straight chord with a bulge of 0.
@@ -315,7 +315,7 @@ namespace ObveDex.Mobile.App
 
             // Both end radii are negated for a left-hand transition so that the curve bends to the
             // correct side. This matches the sign rule used for arcs.
-            if (elem.Direction == DirectionType.Left)
+            if (elem.Direction == DirectionType.CCW)
             {
                 r1 = (double)(elem.R1 * (Distance)(-1d));
                 r2 = (double)(elem.R2 * (Distance)(-1d));

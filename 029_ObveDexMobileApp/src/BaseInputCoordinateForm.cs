@@ -538,7 +538,7 @@ namespace ObveDex.Mobile.App
             SurveyCoordinate coordOLD = new SurveyCoordinate();
             if (CoordinateControl.CheckExistSameNameCoordinateByInput(
                 m_Instance,
-                coordinate, ref coordOLD) == true)
+                coordinate, out coordOLD) == true)
             {
                 MesBox.Show(Resources.MessageFailRecordSameName, MessageBoxIcon.Exclamation);
                 comboBox_Name.Focus();
@@ -619,7 +619,7 @@ namespace ObveDex.Mobile.App
         {
             SurveyCoordinate coordOLD = new SurveyCoordinate();
             if (CoordinateControl.CheckExistSameNameCoordinateByInput(instance,
-                coordinate, ref coordOLD) == true)
+                coordinate, out coordOLD) == true)
             {
                 // Overwriting is offered only when the existing point was recorded by the same
                 // function. A name used by a different function is reported as a conflict and is
@@ -744,7 +744,7 @@ namespace ObveDex.Mobile.App
 
             LogRecord log = new LogRecord(instance.LogWriter, instance.CurrentStation);
             string kindmark = CnvKindMark(classText);
-            log.LogStart(TagNo.OutputDB);
+            log.LogStart(TagNo.CrtPrmIO);
             log.LogOutDbCoord(coord, kindmark);
             log.LogEnd();
         }
@@ -1105,8 +1105,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Class, "comboBox_Class");
             this.comboBox_Class.Name = "comboBox_Class";
             this.comboBox_Class.Null = true;
-            this.comboBox_Class.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.ASCII | ObveDex.Mobile.UIParts.StringType.EnableInput_0Byte) 
-            | ObveDex.Mobile.UIParts.StringType.InPreviousControl_0Byte)));
+            this.comboBox_Class.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_Class.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_Note
@@ -1117,13 +1116,12 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Note, "comboBox_Note");
             this.comboBox_Note.Name = "comboBox_Note";
             this.comboBox_Note.Null = true;
-            this.comboBox_Note.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.TwoByte | ObveDex.Mobile.UIParts.StringType.ASCII) 
-            | ObveDex.Mobile.UIParts.StringType.InPreviousControl_0Byte)));
+            this.comboBox_Note.TwoByte = (ObveDex.Mobile.UIParts.StringType.TwoByte | ObveDex.Mobile.UIParts.StringType.ASCII);
             this.comboBox_Note.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // button_CodeList
             // 
-            this.button_CodeList.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Small;
+            this.button_CodeList.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_CodeList.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_CodeList, "button_CodeList");
             this.button_CodeList.Name = "button_CodeList";
@@ -1138,8 +1136,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Code, "comboBox_Code");
             this.comboBox_Code.Name = "comboBox_Code";
             this.comboBox_Code.Null = true;
-            this.comboBox_Code.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.TwoByte | ObveDex.Mobile.UIParts.StringType.ASCII) 
-            | ObveDex.Mobile.UIParts.StringType.InPreviousControl_0Byte)));
+            this.comboBox_Code.TwoByte = (ObveDex.Mobile.UIParts.StringType.TwoByte | ObveDex.Mobile.UIParts.StringType.ASCII);
             this.comboBox_Code.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_Code.Validated += new System.EventHandler(this.comboBox_Code_Validated);
             // 
@@ -1168,7 +1165,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Z.Min = -999.99;
             this.comboBox_Z.Name = "comboBox_Z";
             this.comboBox_Z.Null = true;
-            this.comboBox_Z.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Minus;
+            this.comboBox_Z.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_E
             // 
@@ -1180,7 +1177,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_E.Min = -9999999.99;
             this.comboBox_E.Name = "comboBox_E";
             this.comboBox_E.Null = true;
-            this.comboBox_E.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Minus;
+            this.comboBox_E.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_N
             // 
@@ -1192,7 +1189,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_N.Min = -9999999.99;
             this.comboBox_N.Name = "comboBox_N";
             this.comboBox_N.Null = true;
-            this.comboBox_N.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Minus;
+            this.comboBox_N.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_Name
             // 
@@ -1201,9 +1198,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_Name.JobDepend = true;
             resources.ApplyResources(this.comboBox_Name, "comboBox_Name");
             this.comboBox_Name.Name = "comboBox_Name";
-            this.comboBox_Name.TwoByte = ((ObveDex.Mobile.UIParts.StringType)(((ObveDex.Mobile.UIParts.StringType.TwoByte | ObveDex.Mobile.UIParts.StringType.EnableInput_0Byte) 
-            | ObveDex.Mobile.UIParts.StringType.InPreviousControl_0Byte)));
-            this.comboBox_Name.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Name;
+            this.comboBox_Name.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
+            this.comboBox_Name.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             this.comboBox_Name.Validated += new System.EventHandler(this.comboBox_Name_Validated);
             // 
             // label_CoordZ
@@ -1234,7 +1230,7 @@ namespace ObveDex.Mobile.App
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "BaseInputCoordinateForm";
             this.PanelButton = false;
-            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.NumberType;
+            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
             this.panel_Top.ResumeLayout(false);
             this.panel_Top.PerformLayout();
             this.panel_Bottom.ResumeLayout(false);

@@ -156,7 +156,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Note.Name = "comboBox_Note";
             this.comboBox_Note.Null = true;
             this.comboBox_Note.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
-            this.comboBox_Note.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.List;
+            this.comboBox_Note.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // button_CodeList
             // 
@@ -174,7 +174,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Code.Name = "comboBox_Code";
             this.comboBox_Code.Null = true;
             this.comboBox_Code.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
-            this.comboBox_Code.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.List;
+            this.comboBox_Code.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_HT
             // 
@@ -184,7 +184,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_HT.Max = 99.99;
             this.comboBox_HT.Min = -9.99;
             this.comboBox_HT.Name = "comboBox_HT";
-            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Height;
+            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.TargetHeight;
             // 
             // comboBox_Name
             // 
@@ -194,7 +194,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Name, "comboBox_Name");
             this.comboBox_Name.Name = "comboBox_Name";
             this.comboBox_Name.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
-            this.comboBox_Name.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Stack;
+            this.comboBox_Name.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointNameIncrement;
             // 
             // label_Note
             // 

@@ -155,7 +155,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// [ボタン]ボタンが押されたことを親画面に通知(イベント)
         /// </summary>
-        protected override void OnButtonMapClicked()
+        protected internal override void OnButtonMapClicked()
         {
             try
             {
@@ -264,7 +264,7 @@ namespace ObveDex.Mobile.App
             res.ApplyResources(this.comboBox_NameInst, "comboBox_NameInst");
             this.comboBox_NameInst.Name = "comboBox_NameInst";
             this.comboBox_NameInst.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_NameInst.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.ID_INSTNAME;
+            this.comboBox_NameInst.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             // 
             // comboBox_HI
             // 
@@ -284,7 +284,7 @@ namespace ObveDex.Mobile.App
             res.ApplyResources(this.comboBox_NameBS, "comboBox_NameBS");
             this.comboBox_NameBS.Name = "comboBox_NameBS";
             this.comboBox_NameBS.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_NameBS.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.ID_STATION;
+            this.comboBox_NameBS.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             // 
             // listView
             // 

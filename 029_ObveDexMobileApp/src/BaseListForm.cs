@@ -23,6 +23,15 @@ namespace ObveDex.Mobile.App
         private const int PointTypeT_IM = 16;
         private const int PointTypeT_MS = 32;
 
+        /// <summary>
+        /// 一覧の行の取得元テーブル（PointTypeT_*）
+        /// </summary>
+        public enum ListViewItemType
+        {
+            Element = PointTypeT_EM,
+            Pnt = PointTypeT_IM,
+        }
+
         private bool m_InitListViewMode;
         private DataCenter m_Instance;
         SortPrmSettingsForm.SortItemData m_SortItem = new SortPrmSettingsForm.SortItemData();
@@ -458,7 +467,7 @@ namespace ObveDex.Mobile.App
             // search types order by CoordID. Other sort types order by point name. For distance
             // and name, SortOrder true means descending. For CoordID, SortOrder false means
             // descending.
-            if (sortItem.SortType == SolutionConstants.SortType.ClockFace) // 0:時計回り
+            if (sortItem.SortType == SortPrmSettingsForm.SortType.CoordID) // 0:時計回り
             {
                 if (SearchPointType == CoordSelectModule.Type.AllPoint)
                 {

@@ -109,7 +109,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_EP, "comboBox_EP");
             this.comboBox_EP.Name = "comboBox_EP";
             this.comboBox_EP.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_EP.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.POINT_POINT;
+            this.comboBox_EP.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             this.comboBox_EP.SelectedIndexChanged += new System.EventHandler(this.comboBox_EP_SelectedIndexChanged);
             // 
             // comboBox_BP
@@ -119,7 +119,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_BP, "comboBox_BP");
             this.comboBox_BP.Name = "comboBox_BP";
             this.comboBox_BP.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_BP.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.POINT_POINT;
+            this.comboBox_BP.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             this.comboBox_BP.SelectedIndexChanged += new System.EventHandler(this.comboBox_BP_SelectedIndexChanged);
             // 
             // label_EP
@@ -134,7 +134,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_List2
             // 
-            this.button_List2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.NoFrame;
+            this.button_List2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_List2.Icon_Disable = null;
             this.button_List2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_List2, "button_List2");
@@ -143,7 +143,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_List1
             // 
-            this.button_List1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.NoFrame;
+            this.button_List1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_List1.Icon_Disable = null;
             this.button_List1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_List1, "button_List1");

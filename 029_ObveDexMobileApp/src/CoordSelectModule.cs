@@ -957,7 +957,7 @@ namespace ObveDex.Mobile.App
 
                 // In static jobs the return value depends on the StationCoordManualInput setting
                 // read from the debug parameters. Every other job type returns true.
-                if (debugPrmIO.StationCoordManualInput != DebugWay.DEBUG_NONE)  //手入力が設定・選択されている場合、
+                if (debugPrmIO.StationCoordManualInput != DebugWay.Release)  //手入力が設定・選択されている場合、
                 {
                     return true;            //自動登録行わない
                 }
@@ -1091,15 +1091,14 @@ namespace ObveDex.Mobile.App
                             BaseForm baseForm = (BaseForm)form;
                             switch (baseForm.SIPEntType)
                             {
-                                case SIPEntType.BackToCancelButton:
-                                case SIPEntType.StakeOutEntType:
+                                case SIPEntType.ClickButton:
                                     // The pause comes before the OK button is clicked again for
                                     // these entry types.
                                     System.Threading.Thread.Sleep(500);
                                     button.DoClick();
                                     break;
-                                case SIPEntType.BackKeyEntType:
-                                case SIPEntType.BackKeyAndOKButton:
+                                case SIPEntType.MoveNextControl:
+                                case SIPEntType.MoveNextControlOnly:
                                     this.SelectNextControl();
                                     break;
                             }

@@ -51,7 +51,12 @@ namespace ObveDex.Mobile.App
         /// コンストラクタ
         /// </summary>
         /// <param name="dc"></param>
-        public CoordinateControlEx(DataCenter dc) : base(dc) { }
+        public CoordinateControlEx(DataCenter dc) : base(dc) { m_DataCenter = dc; }
+
+        /// <summary>
+        /// 入力画面に渡すデータ管理のインスタンス
+        /// </summary>
+        private DataCenter m_DataCenter;
 
         #endregion
 
@@ -65,7 +70,7 @@ namespace ObveDex.Mobile.App
         public DialogResult InputManualCoordinate(List<SurveyCoordinate> coordList, bool mode)
         {
             //座標入力画面の呼び出し
-            using (InputManualCoordinateForm f = new InputManualCoordinateForm(m_Instance, mode))
+            using (InputManualCoordinateForm f = new InputManualCoordinateForm(m_DataCenter, mode))
             {
                 // The dialog result is ignored here; success is decided only by whether the form
                 // produced any coordinates, so closing the form after recording still counts as
@@ -104,7 +109,7 @@ namespace ObveDex.Mobile.App
             TSRawData rawData, StakeoutType type)
         {
             //杭の情報として紐付ける
-            stakeoutCoord.Type = SurveyCoordinate.PointType.StakeMeasured;
+            stakeoutCoord.Type = SurveyCoordinate.PointType.StakeoutPoint;
 
             // The stake type is set before the form is built so the form starts from a coordinate
             // already marked as a staked point.
@@ -152,12 +157,12 @@ namespace ObveDex.Mobile.App
         public DialogResult InputCalcCoordinate(ref SurveyCoordinate coord)
         {
             //入力値が演算の為、「演算で作成」情報格納
-            coord.DataSource = SurveyCoordinate.DataSourceT.CalcInput;
+            coord.DataSource = SurveyCoordinate.DataSourceT.AutomaticallyInput;
             //演算点情報
-            coord.Type = SurveyCoordinate.PointType.CalcPoint;
+            coord.Type = SurveyCoordinate.PointType.CalculatedPoint;
 
             //座標入力画面呼び出し
-            using (InputMeasureCoordinateForm coordForm = new InputMeasureCoordinateForm(m_Instance, coord, true))
+            using (InputMeasureCoordinateForm coordForm = new InputMeasureCoordinateForm(m_DataCenter, coord, true))
             {
                 // Unlike stakeout entry, calculated points keep the basic measurement data flag
                 // on.
@@ -190,7 +195,7 @@ namespace ObveDex.Mobile.App
         public DialogResult InputManualRoadCoordinate(List<SurveyCoordinate> coordList, InputRoadCoordinateForm.IsExistSameNameDelegate callback)
         {
             //座標入力画面の呼び出し
-            using (InputRoadCoordinateForm f = new InputRoadCoordinateForm(m_Instance, callback))
+            using (InputRoadCoordinateForm f = new InputRoadCoordinateForm(m_DataCenter, callback))
             {
                 if (DialogResult.OK == f.ShowDialog())
                 {
@@ -251,7 +256,7 @@ namespace ObveDex.Mobile.App
 
 
             //杭の情報として紐付ける
-            stakeoutCoord.Type = SurveyCoordinate.PointType.StakeMeasured;
+            stakeoutCoord.Type = SurveyCoordinate.PointType.StakeoutPoint;
             //座標入力画面
             if (m_InputMeasureCoordinateForm == null)
             {
@@ -365,9 +370,9 @@ namespace ObveDex.Mobile.App
             m_CallBackFunc = func;
 
             //入力値が演算の為、「演算で作成」情報格納
-            coord.DataSource = SurveyCoordinate.DataSourceT.CalcInput;
+            coord.DataSource = SurveyCoordinate.DataSourceT.AutomaticallyInput;
             //演算点情報
-            coord.Type = SurveyCoordinate.PointType.CalcPoint;
+            coord.Type = SurveyCoordinate.PointType.CalculatedPoint;
 
             // 座標値のエラーチェック
             if( !BaseInputCoordinateForm.CheckCoordOverRange(coord.Coordinate) ){
@@ -381,7 +386,7 @@ namespace ObveDex.Mobile.App
             {
                 // If this instance was first used for stakeout, the existing form keeps its
                 // stakeout handlers and this handler is never attached.
-                m_InputMeasureCoordinateForm = new InputMeasureCoordinateForm(m_Instance, coord, true);
+                m_InputMeasureCoordinateForm = new InputMeasureCoordinateForm(m_DataCenter, coord, true);
                 m_InputMeasureCoordinateForm.Recorded += new EventHandler(msrCoordForm_Recorded_CalcCoord);
                 m_InputMeasureCoordinateForm.RecordBasicMsrData = true;
 

@@ -417,7 +417,7 @@ if (this.DataCenter.Horizontal.HorizontalID != 0)
                         DbBuildForm bf = end.XSecData.BuildForm.Find(delegate(DbBuildForm bfy) { return bfy.BuildFormID == endcp.BuildFormID; });
                         if (bf != null)
                         {
-                            if ((bf.Attributes & (int)(BsfAttribute.NoDisplay)) != 0)
+                            if ((bf.Attributes & BuildFormAttributesT.Begin) != 0)
                             {
                                 continue; // DVW 6.0.1 STF対応
                             }

@@ -482,7 +482,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_N.Max = 9999999.99D;
             this.comboBox_N.Min = -9999999.99D;
             this.comboBox_N.Name = "comboBox_N";
-            this.comboBox_N.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Coord_MinE_MaxN_NoSlope;
+            this.comboBox_N.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_E
             // 
@@ -492,7 +492,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_E.Max = 9999999.99D;
             this.comboBox_E.Min = -9999999.99D;
             this.comboBox_E.Name = "comboBox_E";
-            this.comboBox_E.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Coord_MinE_MaxN_NoSlope;
+            this.comboBox_E.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_Z
             // 
@@ -500,7 +500,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Z.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDown;
             resources.ApplyResources(this.comboBox_Z, "comboBox_Z");
             this.comboBox_Z.Name = "comboBox_Z";
-            this.comboBox_Z.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Coord_MinE_MaxN_NoSlope;
+            this.comboBox_Z.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_HI
             // 
@@ -510,7 +510,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_HI.Max = 99.99D;
             this.comboBox_HI.Min = -9.99D;
             this.comboBox_HI.Name = "comboBox_HI";
-            this.comboBox_HI.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Height;
+            this.comboBox_HI.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.InstrumentHeight;
             // 
             // comboBox_BSAngle
             // 
@@ -527,7 +527,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.Name = "InputDebugManualCoordinateForm";
             this.PanelBottom = false;
-            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Alphabet;
+            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
             this.panel_Top.ResumeLayout(false);

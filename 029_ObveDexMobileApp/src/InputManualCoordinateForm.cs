@@ -349,7 +349,7 @@ namespace ObveDex.Mobile.App
         {
 	        return new SurveyCoordinate()
             {
-                DataSource = SurveyCoordinate.DataSourceT.Manual,
+                DataSource = SurveyCoordinate.DataSourceT.ManuallyInput,
                 Type = 0,
                 Coordinate = coord,
                 PointName = this.comboBox_Name.Text,
@@ -362,7 +362,7 @@ namespace ObveDex.Mobile.App
         {
             // Any class name not recognised as a bench mark or control point is stored as an
             // ordinary coordinate.
-            PointType type = BaseInputCoordinateForm.GetPointType(this.comboBox_Class.Text);
+            PointType type = GetPointType(this.comboBox_Class.Text);
 
 			switch (type)
             {

@@ -149,7 +149,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.HelpContents = "surv_collect_msr";
             this.Name = "InputMeasureCoordinateForm";
-            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Numeric;
+            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
             this.panel_Top.ResumeLayout(false);

@@ -208,7 +208,7 @@ namespace ObveDex.Mobile.App
             // carried.
             if (this.CoordInput.Type == 32)
             {
-                inputData.DataSource = SurveyCoordinate.DataSourceT.BlockPoint;
+                inputData.DataSource = SurveyCoordinate.DataSourceT.Measure;
             }
             else
             {

@@ -567,7 +567,7 @@ namespace ObveDex.Mobile.App
                 coordinate = CoordinateControl.SearchCoordinateByID(DataCenter, CoordInput.CoordID);
             }
 
-            coordinate.DataSource = SurveyCoordinate.DataSourceT.Input;
+            coordinate.DataSource = SurveyCoordinate.DataSourceT.ManuallyInput;
             // Input from this form always gets type 0, whatever type the loaded point had.
             coordinate.Type = 0;
             coordinate.Coordinate = coord;

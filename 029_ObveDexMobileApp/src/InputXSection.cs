@@ -63,7 +63,7 @@ namespace ObveDex.Mobile.App
                         }
                     }
                     //削除
-                    if ((sameSectionData.XSection.Attributes & XSection._MASK_GLOBAL) != 0)
+                    if ((sameSectionData.XSection.Attributes & XSectAttributesT.DesignedData) != 0)
                     {
                         //ケープ．．．作り直せない
                         return false;
@@ -150,7 +150,7 @@ namespace ObveDex.Mobile.App
                 //2012/09/18 勾配モードだと横断図を上書きすると不整合が起きるのでプロファイル法に戻す2012/10/12 Comm.MB90902対応
                 var bf = new DbBuildForm();
                 // The connect flag selects the lining attribute; false stores the part as normal.
-                bf.Attributes = connectFlag ? (int)DbBuildForm.EnumAttributes.Lining : (int)DbBuildForm.EnumAttributes.Normal;
+                bf.Attributes = connectFlag ? BuildFormAttributesT.None : BuildFormAttributesT.Begin;
                 bf.XSectionID = dbXSection.XSectionID;
 
                 if (instance.XSectType.DbXSectTypeList.Count != 0)
@@ -330,7 +330,7 @@ namespace ObveDex.Mobile.App
         {
             #region 横断図 可否判定
             //横断図 可否判定
-            if ((xsecOld.Attributes & DbBase.GLOBAL_DATA) != 0) { return false; }
+            if ((xsecOld.Attributes & XSectAttributesT.DesignedData) != 0) { return false; }
             // Both versions need at least one part; global sections are never edited.
             if (xsecNew.BuildForm.Count == 0 || xsecOld.BuildForm.Count == 0) { return false; }
             if (instance.Horizontal.HorizontalID == 0
@@ -412,7 +412,7 @@ namespace ObveDex.Mobile.App
 
                 //横断に接続するかどうかの属性を書き換える
                 DbBuildForm buildNew = xsecNew.BuildForm[0];
-                buildNew.Attributes = (connectFlagNew) ? (int)DbBuildForm.EnumAttributes.Lining : (int)DbBuildForm.EnumAttributes.Normal;
+                buildNew.Attributes = (connectFlagNew) ? BuildFormAttributesT.None : BuildFormAttributesT.Begin;
                 // The edited part must exist among the old section's parts, matched by id, or
                 // nothing is written.
                 int aaIndex = xsecOld.BuildForm.FindIndex(bf => bf.BuildFormID == buildNew.BuildFormID);

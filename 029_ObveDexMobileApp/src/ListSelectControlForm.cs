@@ -231,7 +231,7 @@ namespace ObveDex.Mobile.App
             saveData.PointCode = (data.PointCtrl.FCode == null) ? string.Empty : data.PointCtrl.FCode;
             saveData.Type = 0;
 
-            saveData.DataSource = SurveyCoordinate.DataSourceT.ExternalFile;
+            saveData.DataSource = SurveyCoordinate.DataSourceT.Upload;
 
             DbCoordinate regdata = CoordinateControl.AddToDB_Coordinate(DataCenter, saveData);
             // Keeps the row returned by the database, not the input, so SurveyCoordinate carries
@@ -408,12 +408,12 @@ namespace ObveDex.Mobile.App
                     if (sortItem.UseCC)
                     {
                         // 図根点を追加する
-                        this.AddAllList(data, (int)CoordSelectModule.Type.Control);
+                        this.AddAllList(data, PointTypeT.ControlPoint);
                     }
                     if (sortItem.UseSS)
                     {
                         // 街区を追加する
-                        this.AddAllList(data, (int)CoordSelectModule.Type.BlockPoint);
+                        this.AddAllList(data, PointTypeT.StakeoutPoint);
                     }
                     if (sortItem.UseUDF)
                     {
@@ -423,7 +423,7 @@ namespace ObveDex.Mobile.App
                     if (sortItem.UseBM)
                     {
                         // 水準点を追加する
-                        this.AddAllList(data, (int)CoordSelectModule.Type.BkMark);
+                        this.AddAllList(data, PointTypeT.BenchMarkPoint);
                     }
                     if (sortItem.UseCP)
                     {

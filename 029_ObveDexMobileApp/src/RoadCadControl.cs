@@ -166,15 +166,15 @@ namespace ObveDex.Mobile.App
         {
             switch (e.Type)
             {
-                case CoordinateControlList.Type.BenchMark:
+                case CoordinateControlList.Type.DbBenchMark:
                     return base.DrawCoordinate(e.Data.DbBenchMark, LayerCoordinateBM);
-                case CoordinateControlList.Type.ControlPoint:
+                case CoordinateControlList.Type.DbControlPoint:
                     return base.DrawCoordinate(e.Data.DbControlPoint, LayerCoordinateCP);
-                case CoordinateControlList.Type.Coordinate:
+                case CoordinateControlList.Type.DbCoordinate:
                     return base.DrawCoordinate(e.Data.DbCoordinate, LayerCoordinateUDF);
-                case CoordinateControlList.Type.ElementPnt:
+                case CoordinateControlList.Type.DbElementPnt:
                     return base.DrawCoordinate(e.Data.DbElementPnt, LayerCoordinateEM);
-                case CoordinateControlList.Type.IntermediatePnt:
+                case CoordinateControlList.Type.DbIntermediatePnt:
                     return base.DrawCoordinate(e.Data.DbIntermediatePnt, LayerCoordinateMid);
                 default:
                     return null;
@@ -1575,7 +1575,7 @@ namespace ObveDex.Mobile.App
                     if (point.DataHandle >= 0 && xSec != null)
                     {
                         // コントロールデータの探索
-                        ms = m_RecordControl.FindMeasurePointByComposedPointID(point.DataHandle,  FormControlMeasurePoint.MeasureSectionType.Normal);
+                        ms = m_RecordControl.FindMeasurePointByComposedPointID(point.DataHandle,  FormControlMeasurePoint.MeasureSectionType.Controled);
                         if (ms != null)
                         {
                             Sound_Pic();
@@ -1586,7 +1586,7 @@ namespace ObveDex.Mobile.App
                     }
                     else if (point.DataHandle < 0)
                     {//初期値
-                        List<FormControlMeasurePoint> fList = m_RecordControl.GetRecordMeasurePointList(FormControlMeasurePoint.MeasureSectionType.Optional1);
+                        List<FormControlMeasurePoint> fList = m_RecordControl.GetRecordMeasurePointList(FormControlMeasurePoint.MeasureSectionType.Any);
                         // A negative DataHandle -n refers to entry n-1 of the Optional1 measure
                         // points. Example: -1 gives index 0.
                         int index = Math.Abs(point.DataHandle) - 1;

@@ -65,7 +65,7 @@ namespace ObveDex.Mobile.App
                     );
                 if (position == null)
                 {
-                    throw new DCException(DCException.IDType.FailCalcRoadPos);
+                    throw new DCException(DCException.IDType.ErrorCalcRoad);
                 }
 
                 // Height is only filled in when the observed point has one; otherwise the centre

@@ -46,7 +46,7 @@ namespace ObveDex.Mobile.App
             {
                 // Any failure is rethrown as a single error type, and sections already made are
                 // not rolled back.
-                throw new DCException(DCException.IDType.FailMakeupXSection);
+                throw new DCException(DCException.IDType.ErrorAddToDB);
             }
 
         }
@@ -93,7 +93,7 @@ namespace ObveDex.Mobile.App
             catch
             {
                 m_Instance.DBConnection.RollBackTransaction();
-                throw new DCException(DCException.IDType.RoadStakeout);
+                throw new DCException(DCException.IDType.ErrorDeleteToDB);
             }
         }
 

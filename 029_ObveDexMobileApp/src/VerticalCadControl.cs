@@ -231,7 +231,7 @@ namespace ObveDex.Mobile.App
                 pvic.VCR = Math.Abs(pvic.VCL / (b - a));
                 if (double.IsInfinity(pvic.VCR))
                 {
-                    throw new DCException(DCException.IDType.MODE);
+                    throw new DCException(DCException.IDType.ErrorCalcRoad);
                 }
                 prm.tl = Math.Abs(pvic.VCR * Math.Tan(0.5 * prm.alpha));
             }

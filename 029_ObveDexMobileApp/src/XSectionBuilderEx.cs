@@ -30,11 +30,11 @@ namespace ObveDex.Mobile.App
 
             //既に作図位置（カレント）が設定されている断面は、本メソッドの引数により属性を変更する。
             var xsec = new XSection();
-            CalcResultStatus status = CalcResultStatus.NoMatching;
+            CalcResultStatus status = CalcResultStatus.Fail;
             // The computed section must have at least one composed point, otherwise nothing is
             // written and no transaction is opened.
             status = XSectionControlEx.CalcXSection(instance, cumulativeDist, xsec, instance.XSectType);
-            if (status == CalcResultStatus.Failure
+            if (status == CalcResultStatus.Fail
                 || xsec.ComposedPoints.Count == 0
                 )
             {
@@ -53,7 +53,7 @@ namespace ObveDex.Mobile.App
                     targetXS.XSectionsID = instance.XSections.XSectionsID;
                     // A section counts as a control section only when the add attributes carry
                     // none of the operation mask bits.
-                    targetXS.ControlSect = (addAttributes & XSection._MASK_OPE) == 0;
+                    targetXS.ControlSect = (addAttributes & (XSectAttributesT.NumberStake | XSectAttributesT.PlusStake | XSectAttributesT.SubPitchStake | XSectAttributesT.InputStake)) == 0;
                     targetXS.CumulativeDist = cumulativeDist;
                     targetXS.Attributes = addAttributes;
                     targetXS.AddToDB(dbCon);
@@ -62,14 +62,14 @@ namespace ObveDex.Mobile.App
                 {
                     // A section carrying the global flag is never modified; the empty transaction
                     // is committed so the connection is not left open before returning.
-                    if ((targetXS.Attributes & DbBase.GLOBAL_DATA) != 0) { dbCon.CommitTransaction(); return false; }
+                    if ((targetXS.Attributes & XSectAttributesT.DesignedData) != 0) { dbCon.CommitTransaction(); return false; }
 
                     //既に作図位置（カレント）が設定されている断面は、
                     //本メソッドの引数（属性）になるように作図部品以下の属性を修正する。
                     //横断情報の上書き再登録
                     targetXS.Attributes &= (~deleteAttributes);
                     targetXS.Attributes |= (addAttributes);
-                    targetXS.ControlSect = (addAttributes & XSection._MASK_OPE) == 0;
+                    targetXS.ControlSect = (addAttributes & (XSectAttributesT.NumberStake | XSectAttributesT.PlusStake | XSectAttributesT.SubPitchStake | XSectAttributesT.InputStake)) == 0;
                     targetXS.UpdateToDB(dbCon);
 
                     targetBFList = new List<DbBuildForm>();

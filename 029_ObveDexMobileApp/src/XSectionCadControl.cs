@@ -609,8 +609,8 @@ namespace ObveDex.Mobile.App
         {
             get
             {
-                if (m_XSection.StructureType == StructureType.RIVER_SURVEY ||
-                m_XSection.StructureType == StructureType.E_WITHOUT_CALC)
+                if (m_XSection.StructureType == StructureType.River ||
+                m_XSection.StructureType == StructureType.PaviorRiver)
                 {
                     return true;
                 }
@@ -695,7 +695,7 @@ namespace ObveDex.Mobile.App
 
             // Only the first CL point with a non-zero CLLength gets a dashed centre line. A CL
             // point at 0 would sit on top of the axis that is already drawn.
-            ComposedPoint cp = xSectionList.Find(delegate(ComposedPoint cp_) { return cp_.LocationType == LocationType.CL && cp_.CLLength != (Distance)0d; });
+            ComposedPoint cp = xSectionList.Find(delegate(ComposedPoint cp_) { return cp_.LocationType == LocationType.Center && cp_.CLLength != (Distance)0d; });
             if (cp != null)
             {
                 CadLineEntity clLine = DrawStraightLine(new Coordinate(m_MaxHeight, CLLengthDirection * cp.CLLength),

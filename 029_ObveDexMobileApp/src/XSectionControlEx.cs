@@ -625,7 +625,7 @@ namespace ObveDex.Mobile.App
                 // 3．横断計算（座標から） 
                 if (!RoadCalcu_SearchPoint(instance, coord, cumulativeBP, cumulativeEP, out searchPoint))
                 {
-                    return CalcResultStatus.ERROR;   // 偏心が大きすぎて中心線上の点を求められない
+                    return CalcResultStatus.Fail;   // 偏心が大きすぎて中心線上の点を求められない
                 }
 
                 // 2.1.7
@@ -633,7 +633,7 @@ namespace ObveDex.Mobile.App
             }
             catch
             {
-                return CalcResultStatus.ERROR;   // 偏心が大きすぎて中心線上の点を求められない
+                return CalcResultStatus.Fail;   // 偏心が大きすぎて中心線上の点を求められない
             }
         }
 
@@ -838,7 +838,7 @@ namespace ObveDex.Mobile.App
                 // 3．横断計算（座標から） 
                 if (!RoadCalcu_SearchPoint(instance, coord, cumulativeBP, cumulativeEP, out searchPoint))
                 {
-                    return CalcResultStatus.ERROR;   // 偏心が大きすぎて中心線上の点を求められない
+                    return CalcResultStatus.Fail;   // 偏心が大きすぎて中心線上の点を求められない
                 }
 
                 // 2.1.7
@@ -846,7 +846,7 @@ namespace ObveDex.Mobile.App
             }
             catch
             {
-                return CalcResultStatus.ERROR;   // 偏心が大きすぎて中心線上の点を求められない
+                return CalcResultStatus.Fail;   // 偏心が大きすぎて中心線上の点を求められない
             }
         }
 
@@ -941,7 +941,7 @@ namespace ObveDex.Mobile.App
             // A null argument yields ERROR before anything on the section is reset.
             if (instance == null || xSection == null || xsectType == null)
             {
-                return CalcResultStatus.ERROR;
+                return CalcResultStatus.Fail;
             }
 
             Distance cumulativDist = RoundCalc.Round(xSection.CumulativDist);
@@ -960,12 +960,12 @@ namespace ObveDex.Mobile.App
             // 4．全横断リストの個数を取得する
             if (xSecList == null)
             {
-                return CalcResultStatus.ERROR;          //unknown error
+                return CalcResultStatus.Fail;          //unknown error
             }
             // An empty list is not an error. The section simply gets no points.
             if (xSecList.Count == 0)
             {
-                return CalcResultStatus.ICALC;
+                return CalcResultStatus.Success;
             }
 
             // The order matters here. An exact distance match copies that section, a
@@ -975,25 +975,25 @@ namespace ObveDex.Mobile.App
             {
                 if (!GetControlXSection(instance, xSecList, index, true, ref xSection))
                 {
-                    return CalcResultStatus.ERROR;          //unknown error
+                    return CalcResultStatus.Fail;          //unknown error
                 }
-                return CalcResultStatus.ICALC;              //normal
+                return CalcResultStatus.Success;              //normal
             }
 
             if (xSecList.Count == 1)
             {
                 if (!GetControlXSectionOne(instance, xSecList, ref xSection))
                 {
-                    return CalcResultStatus.ERROR;          //unknown error
+                    return CalcResultStatus.Fail;          //unknown error
                 }
-                return CalcResultStatus.ICALC;              //normal
+                return CalcResultStatus.Success;              //normal
             }
 
             // 6．EP前後の全横断データを取得する
             XSectionData xSecDataA = GetXSectionData(xSecList, xSecList.Count - 1);
             if (xSecDataA == null)
             {
-                return CalcResultStatus.ERROR;          //unknown error
+                return CalcResultStatus.Fail;          //unknown error
             }
 
             // Past the last section, that section's shape is reused unchanged and is not flagged
@@ -1002,17 +1002,17 @@ namespace ObveDex.Mobile.App
             {
                 if (!GetControlXSection(instance, xSecList, xSecList.Count - 1, false, ref xSection))
                 {
-                    return CalcResultStatus.ERROR;          //unknown error
+                    return CalcResultStatus.Fail;          //unknown error
                 }
-                return CalcResultStatus.ICALC;              //normal
+                return CalcResultStatus.Success;              //normal
             }
             if (cumulativDist < xSecList[0].XSection.CumulativDist)
             {
                 if (!GetControlXSection(instance, xSecList, 0, false, ref xSection))
                 {
-                    return CalcResultStatus.ERROR;          //unknown error
+                    return CalcResultStatus.Fail;          //unknown error
                 }
-                return CalcResultStatus.ICALC;              //normal
+                return CalcResultStatus.Success;              //normal
             }
 
 			//横断図位置の処理に入る
@@ -1027,12 +1027,12 @@ namespace ObveDex.Mobile.App
                     // Fallback when the interpolation throws. Points are still filled in by simple
                     // pairing, but the caller is told ERROR.
                     SafetyCalc(instance, xSection, index, xSecList, xsectType);
-                    return CalcResultStatus.ERROR;
+                    return CalcResultStatus.Fail;
                 }
             }
             else
             {
-                return CalcResultStatus.ERROR;              //index not found , error
+                return CalcResultStatus.Fail;              //index not found , error
             }
         }
 
@@ -1160,7 +1160,7 @@ namespace ObveDex.Mobile.App
             XSectionData xSecDataA = GetXSectionData(xSecList, index);
             if (xSecDataA == null || xSecDataA.XSection == null || xSecDataA.XSection.BuildForm == null)
             {
-                return CalcResultStatus.ERROR;          //unknown error
+                return CalcResultStatus.Fail;          //unknown error
             }
 
             // 3.3.3.5
@@ -1168,19 +1168,19 @@ namespace ObveDex.Mobile.App
             XSectionData xSecDataB = GetXSectionData(xSecList, index - 1);
             if (xSecDataB == null || xSecDataB.XSection == null || xSecDataB.XSection.BuildForm == null)
             {
-                return CalcResultStatus.ERROR;          //unknown error
+                return CalcResultStatus.Fail;          //unknown error
             }
 
-            CalcResultStatus result = CalcResultStatus.ICALC;
+            CalcResultStatus result = CalcResultStatus.Success;
             // A bend at either bracketing section does not stop the calculation. The points are
             // still computed, and only the status reports ERROR_ICALC_B.
             if (CheckBend(instance, xSecDataA.XSection.CumulativDist))
             {
-                result = CalcResultStatus.ERROR_ICALC_B;  //ERROR
+                result = CalcResultStatus.Bend;  //ERROR
             }
             else if (CheckBend(instance, xSecDataB.XSection.CumulativDist))
             {
-                result = CalcResultStatus.ERROR_ICALC_B;  //ERROR
+                result = CalcResultStatus.Bend;  //ERROR
             }
 
             List<DbBuildForm> buildFormsEP = new List<DbBuildForm>();
@@ -1202,19 +1202,19 @@ namespace ObveDex.Mobile.App
 					List<ComposedPointData> cmpDatasBP = new List<ComposedPointData>();
 					if (!GetComposedPoints(xSecDataB, bfEP, ref cmpDatasBP))
 					{
-						return CalcResultStatus.ERROR;          //unknown error
+						return CalcResultStatus.Fail;          //unknown error
 					}
 
 					// EPから類似する構成点の検索
 					if (!SearchComposedPointDataList(cmpPointsEP, ref cmpDatasBP))
 					{
-						return CalcResultStatus.ERROR;          //unknown error
+						return CalcResultStatus.Fail;          //unknown error
 					}
 
 					// 類似するBPの構成点からEPの構成点情報リストを作成
 					if (!SearchDbComposedPntList(cmpDatasBP, ref cmpPointsEP, ref cmpDatasEP))
 					{
-						return CalcResultStatus.ERROR;          //unknown error
+						return CalcResultStatus.Fail;          //unknown error
 					}
 
 					// An EP build form with no counterpart in BP contributes no points.
@@ -1743,7 +1743,7 @@ namespace ObveDex.Mobile.App
                 xSection.CenterComposedPoint.CLLength = (Distance)0.0;
                 xSection.CenterComposedPoint.Height = xSection.CenterCoordinate.Z;
                 xSection.CenterComposedPoint.LocationType = LocationType.Center;
-                xSection.CenterComposedPoint.SlopeType = SlopeType.None;
+                xSection.CenterComposedPoint.SlopeType = SlopeType.Center;
 
                 xSection.CenterComposedPoint.Coordinate
                     = new Coordinate(xSection.CenterCoordinate.N, xSection.CenterCoordinate.E, xSection.CenterCoordinate.Z);
