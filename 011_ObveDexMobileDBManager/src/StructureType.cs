@@ -17,5 +17,8 @@ namespace ObveDex.Mobile.DBManager
 		PaviorRiver,					// 護岸
 		LayingUnderground,				// 敷設
 		Others,							// その他
+		Bridge,							// 橋梁 (JobInfo.StructureType は返さない)
+		Mixed,							// 混合 (JobInfo.StructureType は返さない)
+		Embankment,						// 盛土 (JobInfo.StructureType は返さない)
 	}
 }

@@ -12,5 +12,6 @@ namespace ObveDex.Mobile.DBManager
 		Normal,					// 通常点	CDPには通常点をCenterの連続で格納しているのでCDP.CenterPointIndex == -1
 		Offset,					// 補助点	
 		Check,					// チェック点
+		Backsight,				// 後視点 (TsuikaiTSRawData.Empty が設定する)
 	}
 }

@@ -10,6 +10,7 @@ namespace ObveDex.Mobile.DBManager
 		/// </summary>
 		Traverse,					// TK：トラバース測量
 		Brder,						// BD：ボーダ測量
-		Radial						// RD：放射測量
+		Radial,						// RD：放射測量
+		Level						// 水準 (TsuikaiTSRawData.Empty が設定する)
 	}
 }

@@ -92,7 +92,7 @@ namespace ObveDex.Mobile.App
                     DbCoordinate dbCoordinate = DbCoordinate.SearchDB(instance.DBConnection, coordID);
                     // Throws if the coordinate row is missing; the outer catch turns that into
                     // ErrorUpdateToDB.
-                    tsRawData.PointID = dbCoordinate.CoordBase.PointCtrl.PointID;
+                    tsRawData.PointID = dbCoordinate.PointCtrl.PointID;
 
                     //編集データの登録先は、現在選択されている測器データとなる
                     RawDataControl.AddToDB_TSRawData(instance, tsRawData);
@@ -319,7 +319,7 @@ namespace ObveDex.Mobile.App
                 //管理点の場合
                 //点名(管理点)テーブル、管理点座標テーブルを登録
                 //点名(管理点)テーブルにはPointID（ForeignKey)、座標テーブルにはPointID（PrimaryKey）のみ
-                if ((coordinate.Type & SurveyCoordinate.CoordTypeT.Control) > 0)
+                if ((coordinate.Type & SurveyCoordinate.PointType.ControlPoint) > 0)
                 {
                     CoordinateControl.AddToDB_ControlPoint(instance, coordinate, coordinate.Class);
                 }
@@ -338,7 +338,7 @@ namespace ObveDex.Mobile.App
                 DbCoordinate dbCoordinate = DbCoordinate.SearchDB(instance.DBConnection, coordinate.CoordID);
                 // Must come after the coordinate is added, because the PointID only exists once
                 // that row is written.
-                tsRawData.PointID = dbCoordinate.CoordBase.PointCtrl.PointID;
+                tsRawData.PointID = dbCoordinate.PointCtrl.PointID;
 
                 //観測データを登録する
                 RawDataControl.AddToDB_TSRawData(instance, tsRawData);
@@ -576,7 +576,7 @@ namespace ObveDex.Mobile.App
                         {
                             // Control points are deleted through the control-point table, others
                             // through the coordinate table.
-                            if ((coordinate.PointType & DbCoordinate.PointTypeFlags.Control) > 0)
+                            if ((coordinate.PointType & PointTypeT.ControlPoint) > 0)
                             {
                                 DbControlPoint.DeleteFromDB(instance.DBConnection, (int)coordId, true);
                             }

@@ -88,9 +88,9 @@ namespace ObveDex.Mobile.App
 
             m_gmElemList = GmElement.GetGmElementList(instance);
 
-            // Only GCurve alignments from design-data jobs have their IPs rebuilt from the line
+            // Only line-element alignments from design-data jobs have their IPs rebuilt from the line
             // elements; all other jobs keep the IP values as loaded.
-            if (instance.Horizontal.Method == HorizontalMethod.GCurve
+            if (instance.Horizontal.Method == HorizontalMethod.Element
                 && instance.IsDesignDataJob())
             {
                 //方向、半径は%%RM%%等で上書きされる前の値を取得、なければＩＰ追加と同じロジック
@@ -101,7 +101,7 @@ namespace ObveDex.Mobile.App
                     ip.R = 0;
                     ip.A1 = 0;
                     ip.A2 = 0;
-                    ip.IPType = IPType.Line;
+                    ip.IPType = IPType.Normal;
 
                     GmElement arc = m_gmElemList.Find(gm => gm.PI_ID == ip.PI_ID && gm.LineType == LineElementType.CurveLine);
                     if (arc != null)
@@ -110,7 +110,7 @@ namespace ObveDex.Mobile.App
                         ip.Direction = arc.Direction;
                         // Marked as a curve only when the arc is at least half a circle long. For
                         // example, with R = 100 the arc needs a length of at least about 314.16.
-                        if ((double)arc.Length >= Math.PI * (double)arc.R1) { ip.IPType = IPType.Curve; }
+                        if ((double)arc.Length >= Math.PI * (double)arc.R1) { ip.IPType = IPType.Hairpin; }
                     }
 
                     List<GmElement> spirals = m_gmElemList.FindAll(gm => gm.PI_ID == ip.PI_ID && gm.LineType == LineElementType.ClothoidCurveLine);

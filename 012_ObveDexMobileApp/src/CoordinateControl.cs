@@ -567,8 +567,8 @@ namespace ObveDex.Mobile.App
             DbControlPoint cp = DbControlPoint.SearchDB(instance.DBConnection, coord.CoordID);
             cp.ClassName = className;
             cp.CoordValue = coord.Coordinate;
-            cp.DataSource = coord.DataSource;
-            cp.RecordedFunction = coord.RecordedFunction;
+            cp.DataSource = (DataSource)coord.DataSource;
+            cp.RecordedFunction = (RecordedFunction)coord.RecordedFunction;
             cp.Note = coord.Note;
             cp.PointCtrl.PointName = coord.PointName;
             cp.PointCtrl.FCode = coord.PointCode;
@@ -583,8 +583,8 @@ namespace ObveDex.Mobile.App
             DbBenchMark bm = DbBenchMark.SearchDB(instance.DBConnection, coord.CoordID);
             bm.ClassName = className;
             bm.CoordValue = coord.Coordinate;
-            bm.DataSource = coord.DataSource;
-            bm.RecordedFunction = coord.RecordedFunction;
+            bm.DataSource = (DataSource)coord.DataSource;
+            bm.RecordedFunction = (RecordedFunction)coord.RecordedFunction;
             bm.Note = coord.Note;
             bm.PointCtrl.PointName = coord.PointName;
             bm.PointCtrl.FCode = coord.PointCode;
@@ -1241,8 +1241,8 @@ namespace ObveDex.Mobile.App
                 PointName = coord.PointCtrl.PointName,
                 PointCode = coord.PointCtrl.FCode,
                 CoordID = coord.CoordID,
-                DataSource = coord.DataSource,
-                RecordedFunction = coord.RecordedFunction,
+                DataSource = (SurveyCoordinate.DataSourceT)coord.DataSource,
+                RecordedFunction = (SurveyCoordinate.RecordedFunctionT)coord.RecordedFunction,
                 Note = coord.Note,
                 TimeStamp = coord.RecDate ?? DateTime.MinValue
             };
@@ -1276,8 +1276,8 @@ namespace ObveDex.Mobile.App
             dbCoord.PointCtrl.PointName = coord.PointName;
             dbCoord.PointCtrl.FCode = coord.PointCode;
             dbCoord.Note = coord.Note;
-            dbCoord.DataSource = coord.DataSource;
-            dbCoord.RecordedFunction = coord.RecordedFunction;
+            dbCoord.DataSource = (DataSource)coord.DataSource;
+            dbCoord.RecordedFunction = (RecordedFunction)coord.RecordedFunction;
             // DateTime.MinValue means "no time yet", so the current UTC time is stamped instead.
             // ConvertToSurveyCoordinate maps a null RecDate to MinValue, so such a point gets a
             // new stamp when saved back.
@@ -1525,8 +1525,8 @@ namespace ObveDex.Mobile.App
             cd.PointCtrl.PointName = coord.PointName;
             cd.PointCtrl.FCode = coord.PointCode;
             cd.Note = coord.Note;
-            cd.DataSource = coord.DataSource;
-            cd.RecordedFunction = coord.RecordedFunction;
+            cd.DataSource = (DataSource)coord.DataSource;
+            cd.RecordedFunction = (RecordedFunction)coord.RecordedFunction;
             if (DateTime.MinValue != coord.TimeStamp)
             {
                 cd.RecDate = coord.TimeStamp;
@@ -1612,15 +1612,15 @@ namespace ObveDex.Mobile.App
                 switch (coord.RecordedFunction)
                 {
                     // ロードリンク
-                    case RecordedFunction.RoadLink:
+                    case RecordedFunction.FormControl:
                         instance.CoordinateControlList.ListUVSS.Add(coord);
                         break;
                     // X-Sec
-                    case RecordedFunction.XSection:
+                    case RecordedFunction.XSecCoordMeasure:
                         instance.CoordinateControlList.ListXSec.Add(coord);
                         break;
                     // X-Sec Road
-                    case RecordedFunction.RoadXSection:
+                    case RecordedFunction.XRadialMeasure:
                         instance.CoordinateControlList.ListXSecRoad.Add(coord);
                         break;
                 }
@@ -1795,7 +1795,7 @@ namespace ObveDex.Mobile.App
                 // shrinking during DeleteCoordinate.
                 if ((0 <= j) && (j < ent.Count))
                 {
-                    if (ent[j].Type == CadEntity.EntityType.TYPE_POINT)
+                    if (ent[j].Type == CadEntity.EntityType.Point)
                     {
                         if (ent[j].DataHandle == coord.CoordID)
                         {
@@ -1836,6 +1836,10 @@ namespace ObveDex.Mobile.App
             StakeoutRoad_Point = 6,
             StakeoutRoad_List = 7,
             StakeoutCoord_List = 8,
+            Intersection = 9,           // 交点杭
+            IntersectionHtLine = 10,    // 交点杭（高さ線）
+            BridgeCenter = 11,          // 橋梁中心杭 設計座標
+            TunnelCenter = 12,          // トンネル中心杭 設計座標
         }
 
         /// <summary>
@@ -1891,7 +1895,7 @@ namespace ObveDex.Mobile.App
                     // recorded as Stakeout.
                     case StakeoutType.StakeoutRoad_List:
                     case StakeoutType.StakeoutRoad_Point:
-                        dbcd.RecordedFunction = RecordedFunction.RoadStakeOut;
+                        dbcd.RecordedFunction = RecordedFunction.StakeoutRoad;
                         break;
                     default:
                         dbcd.RecordedFunction = RecordedFunction.Stakeout;
@@ -1998,7 +2002,7 @@ namespace ObveDex.Mobile.App
             }
 
             cd.PointType = PointTypeT.StakeoutPoint;
-            cd.DataSource = DataSource.Stakeout;
+            cd.DataSource = DataSource.Measure;
 
             return cd;
         }

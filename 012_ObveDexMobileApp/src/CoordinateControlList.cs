@@ -468,7 +468,7 @@ namespace ObveDex.Mobile.App
 
             // A null result from the search is turned into an empty list so later loops and
             // callers never see null.
-            ListCC = DbCoordinate.SearchDbByType(dc.DBConnection, (int)PointType.ChainStaion);
+            ListCC = DbCoordinate.SearchDbByType(dc.DBConnection, PointTypeT.CalculatedPoint);
 
             if (ListCC == null)
                 ListCC = new List<DbCoordinate>();
@@ -494,7 +494,7 @@ namespace ObveDex.Mobile.App
             {
                 // PointType is a bit set; any point with the Invisible bit is dropped whatever its
                 // other bits.
-                if ((list[i].PointType & (int)PointType.Invisible) > 0)
+                if ((list[i].PointType & PointTypeT.InvisiblePoint) > 0)
                 {
                     list.RemoveAt(i);
                 }
@@ -506,7 +506,7 @@ namespace ObveDex.Mobile.App
             for (int i = list.Count - 1; i >= 0; i--)
             {
                 // Both flags are tested at once; a point with either CP or BM set is removed.
-                if ((list[i].PointType & (int)(PointType.CP | PointType.BM)) > 0)
+                if ((list[i].PointType & (PointTypeT.ControlPoint | PointTypeT.BenchMarkPoint)) > 0)
                 {
                     list.RemoveAt(i);
                 }
@@ -526,7 +526,7 @@ namespace ObveDex.Mobile.App
 
             #region 対象DBコントロールポイント取得
 
-            ListSS = DbCoordinate.SearchDbByType(dc.DBConnection, (int)PointType.Stakeout);
+            ListSS = DbCoordinate.SearchDbByType(dc.DBConnection, (PointTypeT.MeasurePoint | PointTypeT.StakeoutPoint));
 
             if (ListSS == null)
                 ListSS = new List<DbCoordinate>();
@@ -559,7 +559,7 @@ namespace ObveDex.Mobile.App
 
             // Uses the same stakeout query as ListSS but keeps the opposite subset: only the
             // invisible points remain, and CP or BM points are not removed here.
-            ListUVSS = DbCoordinate.SearchDbByType(dc.DBConnection, (int)PointType.Stakeout);
+            ListUVSS = DbCoordinate.SearchDbByType(dc.DBConnection, (PointTypeT.MeasurePoint | PointTypeT.StakeoutPoint));
 
             if (ListUVSS == null)
                 ListUVSS = new List<DbCoordinate>();
@@ -577,7 +577,7 @@ namespace ObveDex.Mobile.App
             for (int i = list.Count - 1; i >= 0; i--)
             {
                 // Keeps a point only when its Invisible bit is set.
-                if ((list[i].PointType & (int)PointType.Invisible) == 0)
+                if ((list[i].PointType & PointTypeT.InvisiblePoint) == 0)
                 {
                     list.RemoveAt(i);
                 }
@@ -601,7 +601,7 @@ namespace ObveDex.Mobile.App
 
             // Cross-section points are selected by the function that recorded them, not by point
             // type, and are not filtered for visibility.
-            ListXSec = DbCoordinate.SearchDbByRecordedFunction(dc.DBConnection, RecordedFunction.XSecIP_CoordCalc);
+            ListXSec = DbCoordinate.SearchDbByRecordedFunction(dc.DBConnection, RecordedFunction.XSecCoordMeasure);
 
             if (ListXSec == null)
                 ListXSec = new List<DbCoordinate>();
@@ -614,7 +614,7 @@ namespace ObveDex.Mobile.App
                 ListXSecRoad.Clear();
             }
 
-            ListXSecRoad = DbCoordinate.SearchDbByRecordedFunction(dc.DBConnection, RecordedFunction.RoadXsecIP_BestFitLine);
+            ListXSecRoad = DbCoordinate.SearchDbByRecordedFunction(dc.DBConnection, RecordedFunction.XRadialMeasure);
 
             if (ListXSecRoad == null)
                 ListXSecRoad = new List<DbCoordinate>();
@@ -636,7 +636,7 @@ namespace ObveDex.Mobile.App
             #region 不定コントロールポイント取得
 
             // Undefined points get only the visibility filter; CP or BM flags are kept.
-            ListUDF = DbCoordinate.SearchDbByType(dc.DBConnection, (int)PointType.UnDefined);
+            ListUDF = DbCoordinate.SearchDbByType(dc.DBConnection, PointTypeT.Undefined);
 
             if (ListUDF == null)
                 ListUDF = new List<DbCoordinate>();
@@ -672,7 +672,7 @@ namespace ObveDex.Mobile.App
 
             for (int i = ListCP.Count - 1; i >= 0; i--)
             {
-                if ((ListCP[i].PointType & (int)PointType.Invisible) > 0)
+                if ((ListCP[i].PointType & PointTypeT.InvisiblePoint) > 0)
                 {
                     ListCP.RemoveAt(i);
                 }
@@ -706,7 +706,7 @@ namespace ObveDex.Mobile.App
 
             for (int i = ListBM.Count - 1; i >= 0; i--)
             {
-                if ((ListBM[i].PointType & (int)PointType.Invisible) > 0)
+                if ((ListBM[i].PointType & PointTypeT.InvisiblePoint) > 0)
                 {
                     ListBM.RemoveAt(i);
                 }
@@ -743,7 +743,7 @@ namespace ObveDex.Mobile.App
 
                 for (int i = ListMid.Count - 1; i >= 0; i--)
                 {
-                    if ((ListMid[i].PointType & (int)PointType.Invisible) > 0)
+                    if ((ListMid[i].PointType & PointTypeT.InvisiblePoint) > 0)
                     {
                         ListMid.RemoveAt(i);
                     }
@@ -780,7 +780,7 @@ namespace ObveDex.Mobile.App
 
                 for (int i = ListEM.Count - 1; i >= 0; i--)
                 {
-                    if ((ListEM[i].PointType & (int)PointType.Invisible) > 0)
+                    if ((ListEM[i].PointType & PointTypeT.InvisiblePoint) > 0)
                     {
                         ListEM.RemoveAt(i);
                     }
@@ -844,7 +844,7 @@ namespace ObveDex.Mobile.App
 
                 for (int i = ListIP.Count - 1; i >= 0; i--)
                 {
-                    if ((ListIP[i].PointType & (int)PointType.Invisible) > 0)
+                    if ((ListIP[i].PointType & PointTypeT.InvisiblePoint) > 0)
                     {
                         ListIP.RemoveAt(i);
                     }

@@ -15,6 +15,25 @@ namespace ObveDex.Mobile.App
         private int m_Order;
         private ObveDex.Mobile.Common.CoordinateAzimuth m_Azimuth;
         private int m_CoordListOrder;
+
+        /// <summary>
+        /// ラベル（DspLabel の値）
+        /// </summary>
+        public static class Label
+        {
+            public const int XYH = 0;
+            public const int NEZ = 2;
+        }
+
+        /// <summary>
+        /// PT→PL点の優先順位（Order の値）
+        /// </summary>
+        public static class CoordinateOrder
+        {
+            public const int NEZ = 0;
+            public const int YXH = 1;
+        }
+
         public CoordinatePrmIO()
         {
 

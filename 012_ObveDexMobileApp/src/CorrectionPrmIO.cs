@@ -183,7 +183,7 @@ namespace ObveDex.Mobile.App
 			CurvatureRefractionParameter = RegistryDistance.GetValue(keyName,
 				CurvatureRefractionParameterSec,
 					(Distance)0.133,
-					DistanceUnit.Meters);
+					DistanceUnit.Meter);
 			tmp = (int)RegistryMgr.GetValue(keyName, CorrectionMeteorologicalSec, (object)1);
 			CorrectionMeteorological = IntToBool(tmp);
 			tmp = (int)RegistryMgr.GetValue(keyName, CorrectionAxisSec, (object)1);
@@ -195,7 +195,7 @@ namespace ObveDex.Mobile.App
 				ScaleFactorSec,
 					(Distance)1d,
 					1e-6,
-					DistanceUnit.Meters));
+					DistanceUnit.Meter));
 			// Values outside 0.9996 to 1.0004 reset to 1. Example: 1.0005 becomes 1.
 			if (0.9996 <= m_ScaleFactor && m_ScaleFactor <= 1.0004)
 			{
@@ -231,14 +231,14 @@ namespace ObveDex.Mobile.App
 			tmp = BoolToInt(CorrectionProjection);
 			RegistryMgr.SetValue(keyName, CorrectionProjectionSec, tmp);
 			// The correction parameter is saved in meters, matching the unit Read uses.
-			RegistryDistance.SetValue(keyName, CurvatureRefractionParameterSec, CurvatureRefractionParameter, DistanceUnit.Meters);
+			RegistryDistance.SetValue(keyName, CurvatureRefractionParameterSec, CurvatureRefractionParameter, DistanceUnit.Meter);
 			tmp = BoolToInt(CorrectionMeteorological);
 			RegistryMgr.SetValue(keyName, CorrectionMeteorologicalSec, tmp);
 			tmp = BoolToInt(CorrectionAxis);
 			RegistryMgr.SetValue(keyName, CorrectionAxisSec, tmp);
 			RegistryMgr.SetValue(keyName, CorrectionTiltSec, CorrectionTilt);
 			// CorrectionScale is not written, since Read works it out again from the factor.
-			RegistryDistance.SetValue(keyName, ScaleFactorSec, (Distance)m_ScaleFactor, 1e-6, DistanceUnit.Meters);
+			RegistryDistance.SetValue(keyName, ScaleFactorSec, (Distance)m_ScaleFactor, 1e-6, DistanceUnit.Meter);
 			RegistryTemperature.SetValue(keyName, TemperatureSec, m_Temperature);
 			RegistryPressure.SetValue(keyName, PressureSec, m_Pressure);
 			tmp = BoolToInt(IsCalcCorrectionScale);

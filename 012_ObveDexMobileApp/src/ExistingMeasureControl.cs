@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.Utilities;
 
 
 namespace ObveDex.Mobile.App

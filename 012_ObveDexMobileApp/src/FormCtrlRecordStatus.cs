@@ -14,6 +14,10 @@ namespace ObveDex.Mobile.App
 		ERROR_CANOVERWRITE = -3,
 		ERROR_DATABASE_UNEXPECTED = -2,
 		ERROR_USEDIN_OTHERFUNCTION = -1,
-		OK = 0
+		OK = 0,
+		/// <summary>
+		/// 記録中断
+		/// </summary>
+		Cancel = -7
 	}
 }

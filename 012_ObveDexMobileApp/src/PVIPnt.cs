@@ -299,7 +299,7 @@ namespace ObveDex.Mobile.App
                 }
 
                 // VCLが値を持つ場合はSymmetrical、0の場合はIPとする
-                currentPvi.PVILineType = (currentPvi.VCL.HasValue && currentPvi.VCL != (Distance)0.0) ? PVILineType.Symmetrical : PVILineType.IP;
+                currentPvi.PVILineType = (currentPvi.VCL.HasValue && currentPvi.VCL != (Distance)0.0) ? PVILineType.CurveLine : PVILineType.StraightLine;
             }
         }
         #endregion

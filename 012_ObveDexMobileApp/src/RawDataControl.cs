@@ -306,7 +306,7 @@ namespace ObveDex.Mobile.App
             rawData.Accuracy = (MeasureAccuracy)db.Accuracy;
             rawData.TargetType = (MeasureTarget)db.TargetType;
             // 測点タイプが0だと検索、表示に差し支えがあるので、ATYPE_AVGに仮変換する。
-            rawData.PointType = (db.PointType == (int)CP_Attribute.ATYPE_NULL) ? (int)CP_Attribute.ATYPE_AVG : db.PointType;
+            rawData.PointType = (db.PointType == RawPointTypeT.Undefined) ? RawPointTypeT.MeasurePoint : db.PointType;
 
             return rawData;
         }
@@ -349,7 +349,7 @@ namespace ObveDex.Mobile.App
             dbRaw.TargetType = (int)rawData.TargetType;
 
             // 測点タイプが0だと検索、表示に差し支えがあるので、ATYPE_AVGに仮変換する。
-            dbRaw.PointType = (rawData.PointType == (int)CP_Attribute.ATYPE_NULL) ? (int)CP_Attribute.ATYPE_AVG : rawData.PointType;
+            dbRaw.PointType = (rawData.PointType == RawPointTypeT.Undefined) ? RawPointTypeT.MeasurePoint : rawData.PointType;
             if (rawData.StationID != 0)
             {
                 dbRaw.StationID = rawData.StationID;

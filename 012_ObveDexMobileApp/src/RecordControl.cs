@@ -250,17 +250,17 @@ namespace ObveDex.Mobile.App
         {
             // Every recorded point carries the MeasurePnt bit. EditPointType_ToInvisible and
             // CheckEditSameName test for this bit later.
-            recordPoint.SurveyCoordinate.Type |= (int)SurveyCoordinate.CoordTypeT.MeasurePnt;
+            recordPoint.SurveyCoordinate.Type |= SurveyCoordinate.PointType.MeasurePoint;
             // When mode is false, the coordinate is also flagged Temp.
             if (!mode)
             {
-                recordPoint.SurveyCoordinate.Type |= (int)SurveyCoordinate.CoordTypeT.Temp;
+                recordPoint.SurveyCoordinate.Type |= SurveyCoordinate.PointType.InvisiblePoint;
             }
             recordPoint.SurveyCoordinate.DataSource = SurveyCoordinate.DataSourceT.Measure;
 
             // A RecordedFunction that was already set is kept. Only NA is replaced with
             // FormControl.
-            if (recordPoint.SurveyCoordinate.RecordedFunction == SurveyCoordinate.RecordedFunctionT.NA)
+            if (recordPoint.SurveyCoordinate.RecordedFunction == SurveyCoordinate.RecordedFunctionT.Undefined)
             {
                 recordPoint.SurveyCoordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.FormControl;
             }
@@ -673,13 +673,13 @@ namespace ObveDex.Mobile.App
                 int type = pnt.SurveyCoordinate.Type;
                 int coordID = pnt.SurveyCoordinate.CoordID;
 
-                if ((int)(type & (int)SurveyCoordinate.CoordTypeT.MeasurePnt) != 0)
+                if ((int)(type & SurveyCoordinate.PointType.MeasurePoint) != 0)
                 { 
                     CoordinateControl.RemoveFromGlobalList(instance, coordID);
                     DbCoordinate coord = DbCoordinate.SearchDB(instance.DBConnection, coordID);
                     if (coord != null)
                     {
-                        coord.PointType = coord.PointType | (int)SurveyCoordinate.CoordTypeT.Invisible;
+                        coord.PointType = coord.PointType | SurveyCoordinate.PointType.InvisiblePoint;
                         coord.UpdateToDB(instance.DBConnection);
                     }
                 }
@@ -1034,7 +1034,7 @@ namespace ObveDex.Mobile.App
         private static DbCoordinate ConvertToDbCoordinate(SurveyCoordinate coord)
         {
             DbCoordinate dbCoord = CoordinateControl.ConvertToSetDbCoordinate(coord);
-            dbCoord.PointType = dbCoord.PointType | (int)DataBank.PointTypeT.MS;
+            dbCoord.PointType = dbCoord.PointType | PointTypeT.MeasurePoint;
             dbCoord.DataSource = DataSource.Measure;
             return dbCoord;
         }
@@ -1070,7 +1070,7 @@ namespace ObveDex.Mobile.App
                 if (type == SameNameType.None)
                 {
 
-                    if ((newPoint.SurveyCoordinate.Type & (int)SurveyCoordinate.CoordTypeT.MeasurePnt) != 0)
+                    if ((newPoint.SurveyCoordinate.Type & SurveyCoordinate.PointType.MeasurePoint) != 0)
                     {
                         if (CheckExistSameNameCoordinateByInput(this.m_Instance, newPoint))
                         {

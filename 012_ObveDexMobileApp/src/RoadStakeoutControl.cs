@@ -74,7 +74,7 @@ namespace ObveDex.Mobile.App
                 // A pitch of zero or less never ends the loop.
                 for (Distance bp = startCumulativeDist; bp <= endCumulativeDist; bp += pitch)
                 {
-                     XSectionBuilder.MakeupXSection(dc,chgList, bp, (int)ComposedAttributes.CATYPE_BUILD,0);
+                     XSectionBuilder.MakeupXSection(dc,chgList, bp, XSectAttributesT.SubPitchStake,0);
                 }
             }
             catch
@@ -93,7 +93,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                XSectionBuilder.MakeupXSection(m_Instance,m_chgList, cumulativeDist, (int)ComposedAttributes.CATYPE_BUILD,0);
+                XSectionBuilder.MakeupXSection(m_Instance,m_chgList, cumulativeDist, XSectAttributesT.SubPitchStake,0);
             }
             catch
             {
@@ -115,7 +115,7 @@ namespace ObveDex.Mobile.App
                 // The range check includes both ends; only sub-pitch sections are considered.
                 if (xs.CumulativeDist >= startCumulativeDist && xs.CumulativeDist <= endCumulativeDist)
                 {
-                    if ((xs.Attributes & (int)XSectionAttributes.XSATYPE_SUBPITCH) != 0)
+                    if ((xs.Attributes & XSectAttributesT.SubPitchStake) != 0)
                     {
                         try
                         {
@@ -133,12 +133,12 @@ namespace ObveDex.Mobile.App
                                     // A build form still before the field-stake stage is removed,
                                     // unless the section is also a set point, in which case the
                                     // section is rebuilt without the build attribute.
-                                    if ((bf.Attributes & BUILD_FORM_STAGE.BF_FLDSTAKE_STAGE_MASK) == BUILD_FORM_STAGE.BF_FLDSTAKE_STAGE_BEFORE)
+                                    if ((bf.Attributes & BuildFormAttributesT.EdgeTypeMask) == BuildFormAttributesT.None)
                                     {
-                                        if ((xs.Attributes & ((int)XSectionAttributes.XSATYPE_SETPOINT)) != 0)
+                                        if ((xs.Attributes & (XSectAttributesT.NumberStake | XSectAttributesT.PlusStake)) != 0)
                                         {
                                             XSectionBuilder.MakeupXSection(m_Instance, m_chgList, xs.CumulativeDist,
-                                                                            0, (int)ComposedAttributes.CATYPE_BUILD);
+                                                                            0, XSectAttributesT.SubPitchStake);
                                            
                                         }
                                         else
@@ -150,7 +150,7 @@ namespace ObveDex.Mobile.App
                                     {
                                         //測定終了している場合にはデータは削除しない
                                         XSectionBuilder.MakeupXSection(m_Instance, m_chgList, xs.CumulativeDist,
-                                                                        0, (int)ComposedAttributes.CATYPE_BUILD);
+                                                                        0, XSectAttributesT.SubPitchStake);
                                     }
                                 }
                             }
@@ -165,7 +165,7 @@ namespace ObveDex.Mobile.App
                             else
                             {
                                 // 出来形が存在している場合には削除しないが、増設は解除する。
-                                xs.Attributes &= ~(int)XSectionAttributes.XSATYPE_SUBPITCH;
+                                xs.Attributes &= ~XSectAttributesT.SubPitchStake;
                                 // A section that still has build forms stays in place, with only
                                 // its sub-pitch flag cleared.
                                 xs.UpdateToDB(m_Instance.DBConnection);
@@ -333,7 +333,7 @@ namespace ObveDex.Mobile.App
         public static List<RoadSOInfo> GetRoadSOInfoList(BaseDataCenter dc)
         {
             // Wraps every row in the table, with no filtering.
-            List<DbSoItemInfo> dbSOInfoList = DbSoItemInfo.SearchDB(dc.DBConnection);
+            List<DbSoItemInfo> dbSOInfoList = DbSoItemInfo.SearchDB(dc.DBConnection, null);
             List<RoadSOInfo> soInfoList = new List<RoadSOInfo>();
             foreach (DbSoItemInfo soInfo in dbSOInfoList)
             {

@@ -264,7 +264,7 @@ namespace ObveDex.Mobile.App
 			ioxy.Read();
 			// The azimuth zone is static too; constructing a Station resets it for all
 			// calculations from the stored coordinate settings.
-			Calculation.BasicCalc2D.AzZone = (ioxy.Azimuth == CoordinateAzimuth.AzimuthNorth) ? Calculation.BasicCalc2D.Az_Zone.Zero : Calculation.BasicCalc2D.Az_Zone.Space;
+			Common.Calculation.BasicCalc2D.AzZone = (ioxy.Azimuth == CoordinateAzimuth.North) ? Common.Calculation.BasicCalc2D.Az_Zone.AZ_NORTH : Common.Calculation.BasicCalc2D.Az_Zone.AZ_SOUTH;
 
 			m_refInstCoordID = (int)0;
 			m_setupWay = (SetupWay)0;
@@ -357,7 +357,7 @@ namespace ObveDex.Mobile.App
 
 			CoordinatePrmIO ioxy = new CoordinatePrmIO();
 			ioxy.Read();
-			Calculation.BasicCalc2D.AzZone = (ioxy.Azimuth == CoordinateAzimuth.AzimuthNorth) ? Calculation.BasicCalc2D.Az_Zone.Zero : Calculation.BasicCalc2D.Az_Zone.Space;
+			Common.Calculation.BasicCalc2D.AzZone = (ioxy.Azimuth == CoordinateAzimuth.North) ? Common.Calculation.BasicCalc2D.Az_Zone.AZ_NORTH : Common.Calculation.BasicCalc2D.Az_Zone.AZ_SOUTH;
 		}
 
 		/// <summary>
@@ -373,9 +373,9 @@ namespace ObveDex.Mobile.App
 			// 0.9999 turns it on, while 1.0 turns it off.
 			CorrectionScale = (info.MapScale != 1.0) ? (true) : (false);
 			MapScale = info.MapScale;
-			Calculation.BasicCalc2D.AzZone =
-				(info.AzimuthNorth) ? Calculation.BasicCalc2D.Az_Zone.Zero :
-				Calculation.BasicCalc2D.Az_Zone.Space;
+			Common.Calculation.BasicCalc2D.AzZone =
+				(info.AzimuthNorth) ? Common.Calculation.BasicCalc2D.Az_Zone.AZ_NORTH :
+				Common.Calculation.BasicCalc2D.Az_Zone.AZ_SOUTH;
 		}
 
 		/// <param name="tsr"></param>
@@ -436,7 +436,7 @@ namespace ObveDex.Mobile.App
 				ha.Normalization();
 			}
 
-			ha = Calculation.BasicCalc2D.TurnHAngle(ha);
+			ha = Common.Calculation.BasicCalc2D.TurnHAngle(ha);
 
 			Coordinate tg = new Coordinate();
 			// The origin height is instrument Z plus instrument height minus target height, so

@@ -31,7 +31,7 @@ namespace ObveDex.Mobile.App
             // stored.
             backSingtRaw.PointName = station.BackSightName;
 
-            station.SetupWay = SetupWay.KnownPoint;
+            station.SetupWay = SetupWay.Known;
             AddToDB_Station(instance, station, false);
             AddToDB_BSRaw(instance, backSingtRaw, station, null);
         }
@@ -39,7 +39,7 @@ namespace ObveDex.Mobile.App
         public static void AddToDBKnownStation(BaseDataCenter instance, Station station,
             SurveyCoordinate refInstCoord, TSRawData backSingtRaw, Angle? InputBsAngle, SurveyCoordinate refBsCoord)
         {
-            AddToBaseStation(instance, station, refInstCoord, backSingtRaw, InputBsAngle, refBsCoord, SetupWay.KnownPoint);
+            AddToBaseStation(instance, station, refInstCoord, backSingtRaw, InputBsAngle, refBsCoord, SetupWay.Known);
         }
 
         private static void AddToBaseStation(BaseDataCenter instance, Station station,
@@ -164,7 +164,7 @@ namespace ObveDex.Mobile.App
         public static void AddToDBQuickStation(BaseDataCenter instance, Station station,
             SurveyCoordinate refInstCoord, TSRawData backSingtRaw, Angle? InputBsAngle, SurveyCoordinate refBsCoord)
         {
-            AddToBaseStation(instance, station, refInstCoord, backSingtRaw, InputBsAngle, refBsCoord, SetupWay.QuickStation);
+            AddToBaseStation(instance, station, refInstCoord, backSingtRaw, InputBsAngle, refBsCoord, SetupWay.Quick);
         }
 
         public static void AddToDBBaseXYZ(BaseDataCenter instance, Station station, TSRawData backSingtRaw, Angle? InputBsAngle)
@@ -292,7 +292,7 @@ namespace ObveDex.Mobile.App
                     retStation.SetBackSightName(backSite);
                 }
 
-                retStation.EquipmentType = dbSt.EquipmentType.HasValue ? dbSt.EquipmentType.Value : EquipmentType.NONE;
+                retStation.EquipmentType = dbSt.EquipmentType.HasValue ? dbSt.EquipmentType.Value : EquipmentType.None;
             }
 
             return retStation;
@@ -711,7 +711,7 @@ namespace ObveDex.Mobile.App
             instance.CoordinateControlList.ListSS.Clear();
 
             instance.CoordinateControlList.ListSS = DbCoordinate.
-                SearchDbByType(instance.DBConnection, (int)CoordType.POINT_CIRCLE);
+                SearchDbByType(instance.DBConnection, (PointTypeT.MeasurePoint | PointTypeT.StakeoutPoint));
 
             // A null query result is replaced by an empty list so the list can always be iterated.
             if (null == instance.CoordinateControlList.ListSS)
@@ -725,7 +725,7 @@ namespace ObveDex.Mobile.App
             instance.CoordinateControlList.ListXSec.Clear();
 
             instance.CoordinateControlList.ListXSec = DbCoordinate.
-                SearchDbByRecordedFunction(instance.DBConnection, RecordedFunction.CrossSectionRefPnt);
+                SearchDbByRecordedFunction(instance.DBConnection, RecordedFunction.XSecCoordMeasure);
 
             // A null query result is replaced by an empty list so the list can always be iterated.
             if (null == instance.CoordinateControlList.ListXSec)

@@ -470,9 +470,9 @@ namespace ObveDex.Mobile.App
 				return tSRawData;
 			}
 			RawDataInfoHaVaSdHt dataInfo = new RawDataInfoHaVaSdHt();
-			// The data is kept only when the call returns ANGLE_OUT_OF_RANGE; every other status
+			// The data is kept only when the calculation completes; every other status
 			// falls through to empty angles and distance.
-			if (MeasureOffset.CalcRawDataFromCoord(target, station, ht, hi, ref dataInfo) == CalcStatus.ANGLE_OUT_OF_RANGE)
+			if (MeasureOffset.CalcRawDataFromCoord(target, station, ht, hi, ref dataInfo) == MeasureOffsetStatus.Complete)
 			{
 				// For a backsight the horizontal angle is forced to zero.
 				if (bs)

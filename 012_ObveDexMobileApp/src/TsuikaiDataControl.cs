@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.Utilities;
 
 namespace ObveDex.Mobile.App
 {

@@ -1,6 +1,5 @@
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.BgiManager;
 using ObveDex.Mobile.Calculation;
 
 namespace ObveDex.Mobile.App

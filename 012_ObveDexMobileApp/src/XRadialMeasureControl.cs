@@ -157,7 +157,7 @@ namespace ObveDex.Mobile.App
 
 				// Type, recorded function and data source are forced to measure values so that
 				// every coordinate saved here is marked as coming from this radial measurement.
-				coordinate.Type = (int)SurveyCoordinate.CoordinateType.Measure;
+				coordinate.Type = SurveyCoordinate.PointType.MeasurePoint;
 				coordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.XRadialMeasure;
 				coordinate.DataSource = SurveyCoordinate.DataSourceT.Measure;
 				// The coordinate must be stored first: its CoordID is assigned here and then
@@ -577,7 +577,7 @@ namespace ObveDex.Mobile.App
 			{
 				instance.DBConnection.BeginTransaction();
 
-				coordinate.Type = (int)SurveyCoordinate.CoordinateType.Measure;
+				coordinate.Type = SurveyCoordinate.PointType.MeasurePoint;
 				coordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.XRadialMeasure;
 				coordinate.DataSource = SurveyCoordinate.DataSourceT.Measure;
 				CoordinateControl.AddToDB_Coordinate(instance, coordinate);

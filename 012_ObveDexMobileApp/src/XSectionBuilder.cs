@@ -288,9 +288,9 @@ namespace ObveDex.Mobile.App
                     rightCmPnts.Add(c.ComposedPnt);
                 }
 
-                if (c.ComposedPnt.LocationType == LocationType.Floor || c.Code.Contains("F"))
+                if (c.ComposedPnt.LocationType == LocationType.Center || c.Code.Contains("F"))
                 {
-                    c.ComposedPnt.LocationType = LocationType.Floor;
+                    c.ComposedPnt.LocationType = LocationType.Center;
                     c.ComposedPnt.CPCode = c.Code;
                     // Only one floor point is kept; a later floor match replaces an earlier one.
                     centerPnt = c.ComposedPnt;
@@ -309,7 +309,7 @@ namespace ObveDex.Mobile.App
             {
                 // The floor must be stored first: the left and right chains read
                 // centerPnt.ComposedPntID, which is only assigned by its AddToDB.
-                AddNewPnts(dbConnection, buildForm.Template, buildForm, centerPnt, LocationType.Floor, null, true, control, false);
+                AddNewPnts(dbConnection, buildForm.Template, buildForm, centerPnt, LocationType.Center, null, true, control, false);
                 AddNewPnts(dbConnection, buildForm.Template, buildForm, centerPnt, LocationType.Left, leftCmPnts, true, control, false);
                 AddNewPnts(dbConnection, buildForm.Template, buildForm, centerPnt, LocationType.Right, rightCmPnts, true, control, false);
             }
@@ -350,12 +350,12 @@ namespace ObveDex.Mobile.App
 
             // The floor point gets one height target that refers to itself and no target-point
             // rows. It returns before pnts is touched, so pnts may be null here.
-            if (locationType == LocationType.Floor)
+            if (locationType == LocationType.Center)
             {
                 DbFormCtrlTarget target = new DbFormCtrlTarget();
                 target.BuildFormID = buildForm.BuildFormID;
                 target.ControlItem = FormCtrlItemType.Height;
-                target.TargetPntType = FormCtrlPntType.Terrestrial;
+                target.TargetPntType = FormCtrlPntType.TargetPnt;
                 target.XSectionsID = buildForm.XSectionsID;
 
                 //センターのみ
@@ -389,7 +389,7 @@ namespace ObveDex.Mobile.App
 
             tempthis.BuildFormID = buildForm.BuildFormID;
             tempthis.ControlItem = FormCtrlItemType.Height;
-            tempthis.TargetPntType = FormCtrlPntType.Terrestrial;
+            tempthis.TargetPntType = FormCtrlPntType.InnerOuter;
             tempthis.XSectionsID = buildForm.XSectionsID;
 
             // The chain starts at the center, so the first segment runs from the center to the
@@ -513,7 +513,7 @@ namespace ObveDex.Mobile.App
             DbFormCtrlTarget tempthis1 = new DbFormCtrlTarget();
             tempthis1.BuildFormID = buildForm.BuildFormID;
             tempthis1.ControlItem = FormCtrlItemType.Height;
-            tempthis1.TargetPntType = FormCtrlPntType.Terrestrial;
+            tempthis1.TargetPntType = FormCtrlPntType.InnerOuter;
             List<DbComposedPnt> list1 = leftOuters1;
             List<DbComposedPnt> list2 = leftOuters2;
 
@@ -643,7 +643,7 @@ namespace ObveDex.Mobile.App
                 {
                     rightPnts.Add(comPnt);
                 }
-                if (comPnt.LocationType == LocationType.Floor)
+                if (comPnt.LocationType == LocationType.Center)
                 {
                     centerPnt = comPnt;
                 }

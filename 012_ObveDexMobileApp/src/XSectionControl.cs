@@ -92,7 +92,7 @@ namespace ObveDex.Mobile.App
             var nameList = new List<DbBuildFormTemplate>();
             
             // NameごとにXSectTypeを作成
-            if (instance.JobInfo.SchemaVersion >= DbJobInfo.JOB_SCHEMA_VERSION400)
+            if (instance.JobInfo.SchemaVersion >= (int)SchemaVersion.Version400)
             {
                 foreach (var template in templateAllList)
                 {
@@ -225,7 +225,7 @@ namespace ObveDex.Mobile.App
         public static void ChangeComponentType(int schemaVersion, DbBuildFormTemplate temp, ComposedPoint composedPoint)
         {
             // Jobs at schema version 2.00 or below keep the stored component types unchanged.
-            if (schemaVersion <= DbJobInfo.JOB_SCHEMA_VERSION200)
+            if (schemaVersion <= (int)SchemaVersion.Version200)
             {
                 return;
             }
@@ -235,35 +235,35 @@ namespace ObveDex.Mobile.App
             // downgraded to the matching "none" types.
             if (temp.IsFill())
             {
-                if (composedPoint.ComponentType == ComponentType.COMPONENT_TYPE_FILL_OUTLINE)
+                if (composedPoint.ComponentType == ComponentType.RoadbedCut)
                 {
-                    composedPoint.ComponentType = ComponentType.COMPONENT_TYPE_LINE_FILL_OUTLINE;
+                    composedPoint.ComponentType = ComponentType.RoadbedFill;
                 }
-                else if (composedPoint.ComponentType == ComponentType.COMPONENT_TYPE_FA_OUTLINE)
+                else if (composedPoint.ComponentType == ComponentType.SlopeCut)
                 {
-                    composedPoint.ComponentType = ComponentType.COMPONENT_TYPE_DIM_OUTLINE;
+                    composedPoint.ComponentType = ComponentType.SlopeFill;
                 }
-                else if (composedPoint.ComponentType == ComponentType.COMPONENT_TYPE_FA_POINT)
+                else if (composedPoint.ComponentType == ComponentType.BermCut)
                 {
-                    composedPoint.ComponentType = ComponentType.COMPONENT_TYPE_DIM_POINT;
+                    composedPoint.ComponentType = ComponentType.BermFill;
                 }
             }
             else
             {
-                if (composedPoint.ComponentType == ComponentType.COMPONENT_TYPE_FILL_OUTLINE ||
-                    composedPoint.ComponentType == ComponentType.COMPONENT_TYPE_LINE_FILL_OUTLINE)
+                if (composedPoint.ComponentType == ComponentType.RoadbedCut ||
+                    composedPoint.ComponentType == ComponentType.RoadbedFill)
                 {
-                    composedPoint.ComponentType = ComponentType.COMPONENT_TYPE_OUTLINE;
+                    composedPoint.ComponentType = ComponentType.Roadbed;
                 }
-                else if (composedPoint.ComponentType == ComponentType.COMPONENT_TYPE_FA_OUTLINE ||
-                         composedPoint.ComponentType == ComponentType.COMPONENT_TYPE_DIM_OUTLINE)
+                else if (composedPoint.ComponentType == ComponentType.SlopeCut ||
+                         composedPoint.ComponentType == ComponentType.SlopeFill)
                 {
-                    composedPoint.ComponentType = ComponentType.COMPONENT_TYPE_FA_OUTLINE_NONE;
+                    composedPoint.ComponentType = ComponentType.Slope;
                 }
-                else if (composedPoint.ComponentType == ComponentType.COMPONENT_TYPE_FA_POINT ||
-                         composedPoint.ComponentType == ComponentType.COMPONENT_TYPE_DIM_POINT)
+                else if (composedPoint.ComponentType == ComponentType.BermCut ||
+                         composedPoint.ComponentType == ComponentType.BermFill)
                 {
-                    composedPoint.ComponentType = ComponentType.COMPONENT_TYPE_FA_POINT_NONE;
+                    composedPoint.ComponentType = ComponentType.Berm;
                 }
             }
         }
@@ -1025,7 +1025,7 @@ namespace ObveDex.Mobile.App
                 int lineNo = 0;
                 //DbJobInfo.STRUCTURE_TYPE_SPB
                 LocationType locationType = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                                             instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ?
+                                             instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ?
                                             LocationType.Right : LocationType.Left;
                 // Road sections walk from the centre towards lower indices until a left point is
                 // reached. River and bridge sections mirror this and walk upward, so left and
@@ -1037,7 +1037,7 @@ namespace ObveDex.Mobile.App
                     {
                         //DbJobInfo.STRUCTURE_TYPE_SPB
                         cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                                   instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ? cpIndex + 1 : cpIndex - 1;
+                                   instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ? cpIndex + 1 : cpIndex - 1;
 
                         if (cpIndex < 0 || cpIndex >= composedPoints.Count)
                         {
@@ -1068,7 +1068,7 @@ namespace ObveDex.Mobile.App
 
                     //DbJobInfo.STRUCTURE_TYPE_SPB
                     cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                               instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ? cpIndex + 1 : cpIndex - 1;
+                               instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ? cpIndex + 1 : cpIndex - 1;
                     // Stopping at the next centre keeps the elements of one build form from
                     // running into the neighbouring build form's points.
                     if (cpIndex < 0 || cpIndex >= composedPoints.Count || composedPoints[cpIndex].LocationType == LocationType.Center)
@@ -1122,7 +1122,7 @@ namespace ObveDex.Mobile.App
                 // 中心以外(中心右)
                 //DbJobInfo.STRUCTURE_TYPE_SPB
                 LocationType locationType = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                                             instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ?
+                                             instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ?
                                             LocationType.Left : LocationType.Right;
 
                 // This mirrors the left-hand walk. Roads step up through the indices, while rivers
@@ -1133,7 +1133,7 @@ namespace ObveDex.Mobile.App
                     {
                         //DbJobInfo.STRUCTURE_TYPE_SPB
                         cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                                   instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ? cpIndex - 1 : cpIndex + 1;
+                                   instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ? cpIndex - 1 : cpIndex + 1;
 
                         if (cpIndex < 0 || cpIndex >= composedPoints.Count)
                         {
@@ -1164,7 +1164,7 @@ namespace ObveDex.Mobile.App
 
                     //DbJobInfo.STRUCTURE_TYPE_SPB
                     cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                               instance.JobInfo.StructureType == (StructureType)StructureType.BRIDGE) ? cpIndex - 1 : cpIndex + 1;
+                               instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ? cpIndex - 1 : cpIndex + 1;
 
                     if (cpIndex < 0 || cpIndex >= composedPoints.Count || composedPoints[cpIndex].LocationType == LocationType.Center)
                     {

@@ -1,5 +1,6 @@
 using System;
 using ObveDex.Mobile.Common;
+using ObveDex.Mobile.DBManager;
 
 namespace ObveDex.Mobile.App
 {

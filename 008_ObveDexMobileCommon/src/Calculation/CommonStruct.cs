@@ -144,7 +144,8 @@ namespace ObveDex.Mobile.Common.Calculation
         /// </summary>
         ErrorBadOffset = -10,         // （BadOffsetを生成不可）
         ErrorSlopeDistanceZero = -9,  // （標高0のためSlopeDistanceを生成不可）
-        General = -8                  // (共通戻り値)
+        General = -8,                 // (共通戻り値)
+        Complete = 0                  // 計算完了
     }
 
     /// <summary>
