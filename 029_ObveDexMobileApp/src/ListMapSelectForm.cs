@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Control;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.UIParts;
 using System.ComponentModel;
@@ -300,7 +299,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private static void Sound_Pic()
         {
-            Sound s = new Sound(Sound.CommonSound.Pol);
+            Sound s = new Sound(Sound.CommonSound.Pic);
             s.Play();
         }
 
@@ -309,7 +308,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private static void Sound_Fail()
         {
-            Sound s = new Sound(Sound.CommonSound.Error);
+            Sound s = new Sound(Sound.CommonSound.Fail);
             s.Play();
         }
 
@@ -327,7 +326,7 @@ namespace ObveDex.Mobile.App
             // 選択点アイコンの表示
             if (m_Icon == null)
             {
-                m_Icon = m_CadDraw.DrawIcon(IconType.MapArrowDown, coord);
+                m_Icon = m_CadDraw.DrawIcon(IconType.ArrowDown, coord);
             }
             else
             {
@@ -654,14 +653,14 @@ namespace ObveDex.Mobile.App
 
             // 座標リスト
             TabButtonItem itemList = new TabButtonItem();
-            itemList.Icon = AppResources.LoadIcon(IconType.TabList);
+            itemList.Icon = AppResources.LoadIcon(IconType.SelectList);
             itemList.Text = TabButton.TabList;
             itemList.ButtonClick += new System.EventHandler(tabButton_List_Click);
             m_TabButton.Add(itemList);
 
             // 図面
             TabButtonItem itemMap = new TabButtonItem();
-            itemMap.Icon = AppResources.LoadIcon(IconType.TabMap);
+            itemMap.Icon = AppResources.LoadIcon(IconType.SelectMap);
             itemMap.Text = TabButton.TabMap;
             itemMap.ButtonClick += new System.EventHandler(tabButton_Map_Click);
             m_TabButton.Add(itemMap);
@@ -822,7 +821,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.Collapse;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             res.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";
@@ -834,7 +833,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             res.ApplyResources(this, "$this");
             this.HelpContents = "toolcoord_listmap";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.ID_DEFAULT;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
             this.Name = "ListMapSelectForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
