@@ -2396,5 +2396,48 @@ namespace ObveDex.Mobile.UIParts
 				break;
 			}
 		}
+
+		#region Face2
+		// The keys of the instrument's second face (Enter, F1, MSR) and the controller's two
+		// hardware MSR keys. This build has neither, so nothing raises these events.
+
+		[Description("Face2のOKボタンを選択したときの処理を明記します。")]
+		public event EventHandler Face2ButtonOKClick;
+
+		[Description("Face2のF1ボタンを選択したときの処理を明記します。")]
+		public event EventHandler Face2ButtonF1Click;
+
+		[Description("Face2のMSRボタンを選択したときの処理を明記します。")]
+		public event EventHandler Face2ButtonMSRClick;
+
+		[Description("MSR1ボタンを選択したときの処理を明記します。")]
+		public event EventHandler ButtonMSR1Click;
+
+		[Description("MSR2ボタンを選択したときの処理を明記します。")]
+		public event EventHandler ButtonMSR2Click;
+
+		private bool m_Face2MessageVisible = true;
+
+		[DefaultValue(true), Description("Face2のメッセージの表示／非表示を設定します。")]
+		public bool Face2MessageVisible
+		{
+			get
+			{
+				return this.m_Face2MessageVisible;
+			}
+			set
+			{
+				this.m_Face2MessageVisible = value;
+			}
+		}
+
+		protected virtual void OnKeyEntDownFace2(object sender, KeyEventArgs e)
+		{
+		}
+
+		protected virtual void OnKeyEntUpFace2(object sender, KeyEventArgs e)
+		{
+		}
+		#endregion
 	}
 }

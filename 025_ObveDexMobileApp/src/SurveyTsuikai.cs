@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.DataOperation;
-using ObveDex.Mobile.Log;
-using ObveDex.Mobile.StationSetup;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

@@ -3,10 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Lang;
-using ObveDex.DataManage;
-using ObveDex.DataManage.Data;
-using ObveDex.Mobile.App.TSMeasure;
 
 namespace ObveDex.Mobile.App
 {

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
 
 namespace ObveDex.Mobile.App
 {

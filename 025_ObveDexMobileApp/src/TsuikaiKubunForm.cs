@@ -4,11 +4,8 @@ namespace ObveDex.Mobile.App
     using System.Windows.Forms;
     using System.Drawing;
     using ObveDex.Mobile.Common;
-    using ObveDex.Mobile.DataOperation;
-    using ObveDex.Mobile.DataCenter;
     using ObveDex.Mobile.DBManager;
     using ObveDex.Mobile.UIParts;
-    using ObveDex.Mobile.TSMeasure;
     using ObveDex.Mobile.DataExchange;
 
     /// <summary>

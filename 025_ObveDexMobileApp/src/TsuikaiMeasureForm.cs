@@ -1,8 +1,6 @@
-using AppCmn.Settings;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.Settings;
 using ObveDex.Mobile.UIParts;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ namespace ObveDex.Mobile.App
 {
     using ObveDex.Mobile.Common;
     using ObveDex.Mobile.DBManager;
-    using ObveDex.Mobile.SharedData;
     using ObveDex.Mobile.UIParts;
     using System;
     using System.ComponentModel;

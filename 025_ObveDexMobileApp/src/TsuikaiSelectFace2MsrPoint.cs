@@ -5,20 +5,7 @@ using System.Drawing;
 
 using ObveDex.Mobile;
 using ObveDex.Mobile.UIParts;
-using Bellerio.Mobile.SurveyPad.Commands;
-using Bellerio.Mobile.SurveyPad.DataEdit;
-using Bellerio.Mobile.Communications;
-using Bellerio.Mobile.Base.SharedData;
-using Bellerio.Mobile.Base;
-using Bellerio.Mobile.Base.DataExchange;
-using Bellerio.Mobile.SurveyPad.DataCenter;
-using Bellerio.Mobile.SurveyPad.TSMeasure;
-using Bellerio.Mobile.Base.Log;
 using ObveDex.Mobile.Communications;
-using Bellerio.Mobile.SurveyPad.DataOperation;
-using Bellerio.Mobile.SurveyPad.Commands.DataExchange;
-using Bellerio.Mobile.Utility;
-using Brimeto.Mobile;
 
 
 namespace ObveDex.Mobile.App

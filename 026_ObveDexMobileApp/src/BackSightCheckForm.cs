@@ -5,7 +5,6 @@ using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.App.Properties;
-using ObveDex.Mobile.DataOperation;
 
 namespace ObveDex.Mobile.App
 {

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Settings;
-using Geometry;
 
 namespace ObveDex.Mobile.App
 {
@@ -153,7 +151,7 @@ namespace ObveDex.Mobile.App
 			}
 
 			//Z
-			if (Data.Dimention == Dimention.Three_D && stdDeviation.Z != Distance.DataEmpty)
+			if (Data.Dimention == Dimention.Dimention_3D && stdDeviation.Z != Distance.DataEmpty)
 			{
 				if (prmIO.DiffZ == 0 || prmIO.DiffZ == Distance.DataEmpty)
 				{
@@ -190,7 +188,7 @@ namespace ObveDex.Mobile.App
 			try
 			{
 				// 高さ2D警告表示
-				if (m_Data.Dimention == Dimention.Three_D && m_Data.CoordInst.IsExist2D() &&
+				if (m_Data.Dimention == Dimention.Dimention_3D && m_Data.CoordInst.IsExist2D() &&
 					m_Data.CoordInst.Coordinate.Z == Distance.DataEmpty)
 				{
 					MesBox.Show(Properties.Resources.WarMes_StnIs2Dimention, MessageBoxIcon.Warning);
@@ -254,7 +252,7 @@ namespace ObveDex.Mobile.App
 					listView.AddList(new object[] { Properties.Resources.View_BSAngle, data.AngleBS });
 				}
 			}
-			else if (data.Dimention == Dimention.Two_D)
+			else if (data.Dimention == Dimention.Dimention_2D)
 			{
 				//2D
 				listView.AddListVertical2D(data.CoordInst);
@@ -333,7 +331,7 @@ namespace ObveDex.Mobile.App
 			}
 
 			//Z
-			if (data.Dimention == Dimention.Three_D)
+			if (data.Dimention == Dimention.Dimention_3D)
 			{
 				listView.AddList(Properties.Resources.View_ErrorZ, errorCoordinate.Z);
 				if (errorCoordinate.Z != Distance.DataEmpty)
@@ -423,7 +421,7 @@ namespace ObveDex.Mobile.App
 				SetBackColor(listView, Data.DiffHD, prmIO.DiffHD);
 			}
 
-			if (Data.Dimention == Dimention.Three_D && Data.DiffVD != Distance.DataEmpty)
+			if (Data.Dimention == Dimention.Dimention_3D && Data.DiffVD != Distance.DataEmpty)
 			{
 				listView.AddList(Properties.Resources.View_DiffVD, Data.DiffVD);
 				SetBackColor(listView, Data.DiffVD, prmIO.DiffVD);

@@ -363,7 +363,7 @@ namespace ObveDex.Mobile.App
                 StationSetupMeasureForm.FixedModeType fixedMode = StationSetupMeasureForm.FixedModeType.Distance;
                 // Benchmark setup needs a 3D measurement, because the vertical distance is what
                 // sets the height.
-                this.m_Data.Dimention = Dimention.Dimention3;
+                this.m_Data.Dimention = Dimention.Dimention_3D;
 
                 if (DialogResult.OK == msrTool.Msr(Properties.Resources.Point_Benchmark, Properties.Resources.TitleStationBenchmark, fixedMode))
                 {

@@ -271,7 +271,7 @@ namespace ObveDex.Mobile.App
 			this.button_Map.Visible = true;
 			this.label_HT.Visible = true;
 			this.comboBox_HT.Visible = true;
-			this.comboBox_HT.Enabled = (Dimention._3D == this.m_Data.Dimention);
+			this.comboBox_HT.Enabled = (Dimention.Dimention_3D == this.m_Data.Dimention);
 			this.comboBox_BSCoord.Visible = true;
 			this.comboBox_BSAngle.Visible = false;
 			this.textBox_Mes.Text = Properties.Resources.Help_KnownPoint_BS;
@@ -283,7 +283,7 @@ namespace ObveDex.Mobile.App
 			switch (this.m_Data.StationSetupWay)
 			{
 			case StationSetupWay.Coordinate:
-				if (Dimention._3D == this.m_Data.Dimention)
+				if (Dimention.Dimention_3D == this.m_Data.Dimention)
 				{
 					this.comboBox_HT.Enabled = true;
 					// In 3D the target height is reloaded from its stack and copied into the setup

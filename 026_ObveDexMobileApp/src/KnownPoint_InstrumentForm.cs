@@ -287,7 +287,7 @@ namespace ObveDex.Mobile.App
 			// The height can be edited only in 3D, and only when it is not being taken from the
 			// instrument point. For example, 3D on with Inst on disables it, and 2D always
 			// disables it.
-			if (m_Data.Dimention == Dimention.Dimention3D)
+			if (m_Data.Dimention == Dimention.Dimention_3D)
 			{
 				comboBox_IH.Enabled = true;
 				if (checkBox_Inst.Checked)
@@ -429,14 +429,14 @@ namespace ObveDex.Mobile.App
 			{
 				if (checkBox_3D.Checked)
 				{
-					m_Data.Dimention = Dimention.Dimention3D;
+					m_Data.Dimention = Dimention.Dimention_3D;
 					// The height-from-point option only applies in 3D. Going back to 3D restores
 					// whatever the Inst box still shows.
 					m_Data.CalcHeightInstrument = checkBox_Inst.Checked;
 				}
 				else
 				{
-					m_Data.Dimention = Dimention.Dimention2D;
+					m_Data.Dimention = Dimention.Dimention_2D;
 					// In 2D the flag is forced off, but the Inst check box keeps its state.
 					m_Data.CalcHeightInstrument = false;
 				}
@@ -685,12 +685,12 @@ namespace ObveDex.Mobile.App
 			if (dimention == 0)
 			{
 				checkBox_3D.Checked = true;
-				m_Data.Dimention = Dimention.Dimention3D;
+				m_Data.Dimention = Dimention.Dimention_3D;
 			}
 			else
 			{
 				checkBox_3D.Checked = false;
-				m_Data.Dimention = Dimention.Dimention2D;
+				m_Data.Dimention = Dimention.Dimention_2D;
 			}
 
 			// Any nonzero stored value counts as checked. A missing value defaults to 0, which

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.Communications.Tsmeasure;
-using ObveDex.Mobile.DataExchange.Log;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App
@@ -213,7 +211,7 @@ namespace ObveDex.Mobile.App
             {
                 // The vertical difference is checked only in 3D; in 2D only the horizontal one
                 // counts.
-                bool flag = Data.Dimention == Dimention.D3;
+                bool flag = Data.Dimention == Dimention.Dimention_3D;
 
                 StationSetupPrmIO prmIO = new StationSetupPrmIO();
                 // Limits are read again on each access, so changes to the parameters apply at

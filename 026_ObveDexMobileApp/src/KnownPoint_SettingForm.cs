@@ -2,14 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Applib.Ts;
-using ObveDex.Mobile.Base.Communications;
-using ObveDex.Mobile.AppUnit.Common;
-using ObveDex.Mobile.AppCommon.Tsunit;
-using ObveDex.Mobile.Base.UIParts;
-using ObveDex.Mobile.AppUnit.DataOperation;
-using ObveDex.Mobile.Base.DataExchange;
-using ObveDex.Mobile.Base.IO;
 
 namespace ObveDex.Mobile.App
 {

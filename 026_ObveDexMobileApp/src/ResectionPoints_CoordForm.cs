@@ -331,7 +331,7 @@ namespace ObveDex.Mobile.App
 			button_Detail.Enabled = ( 1 <= m_Data.ResectionArray.Count );
 
 			//3次元設定されているか
-			if ( m_Data.Dimention == Dimention.ELEVATION )
+			if ( m_Data.Dimention == Dimention.Dimention_3D )
 			{
 				// Entering 3D mode resets the target height to 0 each time the view is refreshed.
 				comboBox_HT.Enabled = true;
@@ -382,13 +382,13 @@ namespace ObveDex.Mobile.App
 			{
 				// The module's dimension must match the form's before SelectedIndexChanged,
 				// because that call may open the registration screen for a new point.
-				if ( m_Data.Dimention == Dimention.ELEVATION ) //標高
+				if ( m_Data.Dimention == Dimention.Dimention_3D ) //標高
 				{
-					m_CoordSelect.Dimention = Dimention.ELEVATION;
+					m_CoordSelect.Dimention = Dimention.Dimention_3D;
 				}
 				else
 				{
-					m_CoordSelect.Dimention = Dimention.NONE;
+					m_CoordSelect.Dimention = Dimention.Dimention_2D;
 				}
 
 				//新規入力なら登録画面表示 既知ならnullが戻る
@@ -716,8 +716,8 @@ namespace ObveDex.Mobile.App
 		{
 			try
 			{
-				m_Data.Dimention = checkBox_3D.Checked ? Dimention.ELEVATION : Dimention.NONE;
-				comboBox_HT.Enabled = m_Data.Dimention == Dimention.ELEVATION;
+				m_Data.Dimention = checkBox_3D.Checked ? Dimention.Dimention_3D : Dimention.Dimention_2D;
+				comboBox_HT.Enabled = m_Data.Dimention == Dimention.Dimention_3D;
 				m_CoordSelect.Dimention = m_Data.Dimention;
 
 				if ( checkBox_3D.Checked )

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.App.Properties;
-using ObveDex.Mobile.DataOperation;
 
 namespace ObveDex.Mobile.App
 {

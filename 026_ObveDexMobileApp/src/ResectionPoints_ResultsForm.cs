@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Cad;
-using ObveDex.Mobile.Cad.CadControl;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 
@@ -396,7 +395,7 @@ namespace ObveDex.Mobile.App
             do
             {
                 //器械高入力
-                if (dimention == Dimention.XYZ && !InputHeight(ref instHeight))
+                if (dimention == Dimention.Dimention_3D && !InputHeight(ref instHeight))
                 {
                     // Cancelling the height dialog restores the original coordinate, so the
                     // caller's object is left as it was before the first attempt.
@@ -408,7 +407,7 @@ namespace ObveDex.Mobile.App
                 CalcInstCoord(original, instHeight, ref coordInst);
                 // XY setups carry no elevation, so Z is replaced with DataEmpty after the
                 // calculation.
-                if (dimention == Dimention.XY)
+                if (dimention == Dimention.Dimention_2D)
                 {
                     coordInst.Coordinate = new Coordinate(coordInst.Coordinate.N, coordInst.Coordinate.E, Distance.DataEmpty);
                 }
@@ -418,7 +417,7 @@ namespace ObveDex.Mobile.App
                 {
                     return true;
                 }
-            } while (dimention != Dimention.XY);
+            } while (dimention != Dimention.Dimention_2D);
 
             // Reached only in XY mode when the station-name dialog is not completed.
             return false;
@@ -478,7 +477,7 @@ namespace ObveDex.Mobile.App
                 SurveyCoordinate input = coordInst;
                 input.Type = 256;
                 input.DataSource = SurveyCoordinate.DataSourceT.Resection;
-                bool isXY = dimention == Dimention.XY;
+                bool isXY = dimention == Dimention.Dimention_2D;
 
                 // The dialog works on the same object as coordInst, so the name and the Z it sets
                 // land there directly.
@@ -532,7 +531,7 @@ namespace ObveDex.Mobile.App
             lg.LogStart(TagNo.Resection_Result);
             lg.LogOutCoord(iPointName, Data.ResectionResult.tsPos, AtrNo.Coordinate_E, AtrNo.Coordinate_N, AtrNo.Coordinate_Z, AtrNo.Coordinate_Type);
             //標定観測
-            if (Data.Dimention == Dimention.XYZ)
+            if (Data.Dimention == Dimention.Dimention_3D)
             {
                 lg.LogOutValue(AtrNo.HeightInstrument, Data.HeightInstrument);
             }
@@ -548,7 +547,7 @@ namespace ObveDex.Mobile.App
             //指定位置標準偏差         
             lg.LogOutValue(AtrNo.Resec_REastDev, Data.ResectionResult.stdDeviation.N);
             lg.LogOutValue(AtrNo.Resec_RNorthDev, Data.ResectionResult.stdDeviation.E);
-            if (Data.Dimention == Dimention.XYZ)
+            if (Data.Dimention == Dimention.Dimention_3D)
             {
                 lg.LogOutValue(AtrNo.Resec_RElevDev, Data.ResectionResult.stdDeviation.Z);
             }
@@ -580,7 +579,7 @@ namespace ObveDex.Mobile.App
             lg.LogStart(TagNo.X_Result);
             lg.LogOutCoord(iPointName, Data.KnownLineResult.tsPos, AtrNo.Coordinate_E, AtrNo.Coordinate_N, AtrNo.Coordinate_Z, AtrNo.Coordinate_Type);
             //標定観測
-            if (Data.Dimention == Dimention.XYZ)
+            if (Data.Dimention == Dimention.Dimention_3D)
             {
                 lg.LogOutValue(AtrNo.HeightInstrument, Data.HeightInstrument);
             }

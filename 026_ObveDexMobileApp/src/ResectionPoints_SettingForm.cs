@@ -6,16 +6,9 @@ using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
-using ObveDex.Mobile.SharedData.Data;
-using ObveDex.Mobile.TSMeasure;
-using ObveDex.Mobile.DataOperation;
-using ObveDex.Mobile.App.Prm;
-using ObveDex.Mobile.Settings;
 
 
 namespace ObveDex.Mobile.App

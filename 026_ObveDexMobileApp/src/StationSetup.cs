@@ -458,7 +458,7 @@ namespace ObveDex.Mobile.App
         public bool CheckStationSetup()
         {
             // With no dimension given, a two-dimensional setup is enough.
-            return CheckStationSetup(Dimention.Dimension_2);
+            return CheckStationSetup(Dimention.Dimention_2D);
         }
 
         /// <summary>
@@ -480,7 +480,7 @@ namespace ObveDex.Mobile.App
             }
 
             //3次元入力が必要な場合、器械点設置を促す
-            if (dimention == Dimention.Dimension_3)
+            if (dimention == Dimention.Dimention_3D)
             {
                 //座標は存在しない場合 次元をチェック
                 if (((BaseDataCenter)m_Data.DataCenter).CurrentStation.InstrumentCoordinate.Z == Distance.DataEmpty)

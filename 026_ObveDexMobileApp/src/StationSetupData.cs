@@ -4,14 +4,6 @@ using ObveDex.Mobile.Common.Calculation;
 
 namespace ObveDex.Mobile.App
 {
-    // 観測座標計算方法
-    enum Dimention
-    {
-        Coord2Dimention,                   // 平面2次元
-        Coord3Dimention,                   // 立体3次元
-        CoordHeight
-    }
-
     /// <summary>
     /// Working state for one station setup pass. Coordinate, list and result fields start as fresh
     /// objects, so they are never null unless a caller assigns null through a setter.
@@ -31,7 +23,7 @@ namespace ObveDex.Mobile.App
         private Station m_Station = new Station();
         private TSRawData m_TSRawData = new TSRawData();
         private StationSetupType m_StationSetupType;
-        private Dimention m_Dimention = Dimention.Coord3Dimention;
+        private Dimention m_Dimention = Dimention.Dimention_3D;
         private bool m_CalcHeightInstrument = false;
         private StationSetupWay m_StationSetupWay = StationSetupWay.Angle;
 

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ObveDex.Mobile.Device;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 
@@ -60,7 +59,7 @@ namespace ObveDex.Mobile.App {
             ViewControl.ControlStationSetup.Visible = false;
             // The station is marked as set up before any measurement is taken.
             Station.SetSetupDone(true);
-            if (data.Dimention == Dimention.Dimention2D)
+            if (data.Dimention == Dimention.Dimention_2D)
             {
                 // The instrument starts at the local origin. A 2D setup has no height, so it is
                 // given Distance.DataEmpty, while a 3D setup uses zero.

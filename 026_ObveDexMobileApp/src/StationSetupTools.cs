@@ -68,7 +68,7 @@ namespace ObveDex.Mobile.App
 				}
             }
 
-			if( m_Data.Dimention == Dimention.ThreeDimention )
+			if( m_Data.Dimention == Dimention.Dimention_3D )
 			{
 				//選択した座標のZが空白なら
 				if( coord.Coordinate.Z == Distance.DataEmpty )
@@ -334,7 +334,7 @@ namespace ObveDex.Mobile.App
 			Distance Hi = Distance.DataEmpty;
 			// In 2D setup the station is stored without Z and with a zero instrument height. This
 			// keeps the two consistent.
-			if( m_Data.Dimention == Dimention.TwoDimention )
+			if( m_Data.Dimention == Dimention.Dimention_2D )
 			{
 				Hi = 0.0;
 				Coordinate c = input.Coordinate;
@@ -590,7 +590,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void GetCoordInstFromBSCalc(TSRawData tsRawData)
         {
-            if (m_Data.Dimention == Dimention.ThreeDimention)
+            if (m_Data.Dimention == Dimention.Dimention_3D)
             {
                 //器械設置が2次元点で、BSは3次元点の場合
                 if (IsCalcBM(m_Data.CoordInst, m_Data.CoordBS))

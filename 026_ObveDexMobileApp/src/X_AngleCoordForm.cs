@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Communications.Tsmeasure;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App
@@ -312,7 +311,7 @@ namespace ObveDex.Mobile.App
         {
             // Target height only matters for a 3D setup, so the box is enabled and refilled from
             // its history only in D3.
-            if (m_Data.Dimention == Dimention.D3)
+            if (m_Data.Dimention == Dimention.Dimention_3D)
             {
                 comboBox_HT.Enabled = true;
                 comboBox_HT.ReadStack_Height(0);
@@ -340,13 +339,13 @@ namespace ObveDex.Mobile.App
             {
                 // The module's dimension is synced before it resolves the selection, so the
                 // returned coordinate is 2D or 3D to match the current setup.
-                if (m_Data.Dimention == Dimention.D3)
+                if (m_Data.Dimention == Dimention.Dimention_3D)
                 {
-                    m_CoordSelect.Dimention = ObveDex.Mobile.Common.Dimention.D3;
+                    m_CoordSelect.Dimention = Dimention.Dimention_3D;
                 }
                 else
                 {
-                    m_CoordSelect.Dimention = ObveDex.Mobile.Common.Dimention.D2;
+                    m_CoordSelect.Dimention = Dimention.Dimention_2D;
                 }
 
                 m_Data.CoordP1 = m_CoordSelect.SelectedIndexChanged();
@@ -616,8 +615,8 @@ namespace ObveDex.Mobile.App
             {
                 // 次元の変更に伴って、座標選択の次元を修正する
 
-                m_Data.Dimention     = checkBox_3D.Checked ? Dimention.D3 : Dimention.D2;
-                comboBox_HT.Enabled  = (m_Data.Dimention == Dimention.D3);
+                m_Data.Dimention     = checkBox_3D.Checked ? Dimention.Dimention_3D : Dimention.Dimention_2D;
+                comboBox_HT.Enabled  = (m_Data.Dimention == Dimention.Dimention_3D);
                 m_CoordSelect.Dimention = m_Data.Dimention;
 
                 // 次元の変更に伴って、既知点座標を変更する
@@ -727,7 +726,7 @@ namespace ObveDex.Mobile.App
             int d2 = (int)ObveDex.Mobile.Common.RegistryMgr.GetValue(StationSetup.RegRoot, StationSetup.RegDimention, (object)0);
             bool d3 = (d2 == 0);
             this.checkBox_3D.Checked = d3;
-            m_Data.Dimention = (d3 ? Dimention.D3 : Dimention.D2);
+            m_Data.Dimention = (d3 ? Dimention.Dimention_3D : Dimention.Dimention_2D);
         }
 
         private void WriteReg()

@@ -98,7 +98,7 @@ namespace ObveDex.Mobile.App
 
 			// Target height can be edited only in 2D. It is reloaded from stack entry 0 and copied
 			// into the data straight away.
-			if (m_Data.Dimention == Dimention.Dimention2)
+			if (m_Data.Dimention == Dimention.Dimention_2D)
 			{
 				comboBox_HT.Enabled = true;
 				comboBox_HT.ReadStack_Height(0);
@@ -316,13 +316,13 @@ namespace ObveDex.Mobile.App
 			try
 			{
 				// 高さ
-				if (m_Data.Dimention == Dimention.Dimention2)
+				if (m_Data.Dimention == Dimention.Dimention_2D)
 				{
-					m_CoordSelect.Dimention = Dimention.Dimention2;
+					m_CoordSelect.Dimention = Dimention.Dimention_2D;
 				}
 				else
 				{
-					m_CoordSelect.Dimention = Dimention.Dimention3;
+					m_CoordSelect.Dimention = Dimention.Dimention_3D;
 				}
 				m_Data.CoordP2 = m_CoordSelect.SelectedIndexChanged();
 			}

@@ -1,7 +1,6 @@
 using System.Drawing;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.Communications;
 
 namespace ObveDex.Mobile.App

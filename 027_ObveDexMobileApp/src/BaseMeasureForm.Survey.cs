@@ -2,9 +2,6 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Log;
-using ObveDex.Mobile.SharedData;
-using ObveDex.Mobile.Settings;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

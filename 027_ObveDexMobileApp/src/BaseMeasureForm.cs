@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.Settings;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

@@ -10,9 +10,6 @@ using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.UIParts;
-using AppUnit.DataCenter;
-using AppUnit.DataCenter.DataName;
-using Base.DBManager;
 
 namespace ObveDex.Mobile.App
 {

@@ -6,7 +6,6 @@ using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
 
 namespace ObveDex.Mobile.App
 {

@@ -2,11 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.SharedData;
-using ObveDex.Mobile.Log;
-using ObveDex.Mobile.JobManager;
-using ObveDex.Mobile.Settings;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.App.Properties;
 

@@ -191,6 +191,21 @@ namespace ObveDex.Mobile.App
             None
         };
 
+        /// <summary>
+        /// 表示行の位置（ListTitleF1/ListTitleF2/ListViewTypeの添字）
+        /// </summary>
+        public enum ItemPos
+        {
+            /// <summary>1行目</summary>
+            Item1,
+            /// <summary>2行目</summary>
+            Item2,
+            /// <summary>3行目</summary>
+            Item3,
+            /// <summary>4行目</summary>
+            Item4
+        };
+
         #region メンバー
         /// <summary>Meas時第2画面の情報</summary>
         private MeasurePageIndexType m_MeasurePageIndex = MeasurePageIndexType.PageRawData;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.MeasureDataTool;
+using static ObveDex.Mobile.App.MeasureDataTool;
 
 namespace ObveDex.Mobile.App
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using MeasureDataTool = AppUnit.Common.MeasureDataTool;
 using AppProperties = ObveDex.Mobile.App.Properties;
 
 

@@ -5,10 +5,7 @@ using System.Resources;
 
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.App.Properties;
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.Log;
 
 namespace ObveDex.Mobile.App
 {

@@ -2,14 +2,9 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Resources;
 
-using ObveDex.Mobile.Log;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.JobManager;
-using ObveDex.Mobile.Settings;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App

@@ -3,12 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.AppUnit.DataCenter;
-using ObveDex.Mobile.App.TSOperation;
-using ObveDex.Mobile.Base.Common;
-using ObveDex.Mobile.Base.DBManager;
-using ObveDex.Mobile.ExtensionMethod;
-using ObveDex.Mobile.ShareData.Measure;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

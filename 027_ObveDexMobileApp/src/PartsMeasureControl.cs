@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Drawing;
-using ObveDex.Mobile.JobManager;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

@@ -5,8 +5,6 @@ using System.ComponentModel;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.SharedData;
-using ObveDex.Mobile.AppUnit.DataCenter;
 
 namespace ObveDex.Mobile.App
 {

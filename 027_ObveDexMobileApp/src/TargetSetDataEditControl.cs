@@ -3,7 +3,6 @@ using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Communications;
 using System.IO;
-using ObveDex.Mobile.DataCenter;
 
 namespace ObveDex.Mobile.App {
     /// <summary>

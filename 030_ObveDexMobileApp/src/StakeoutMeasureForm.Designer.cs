@@ -1,5 +1,4 @@
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.StationMeasurement;
 
 namespace ObveDex.Mobile.App
 {

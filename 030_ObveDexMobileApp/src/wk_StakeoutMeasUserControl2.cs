@@ -3,14 +3,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Communication;
-using ObveDex.Mobile.Communication.SerialCommunication;
-using ObveDex.Mobile.StationMeasurement;
-using ObveDex.Mobile.DataOperation;
-using ObveDex.Mobile.Tool;
-using ObveDex.Mobile.CadDrawDll;
-using ObveDex.Mobile.Setting;
-using ObveDex.Mobile.CoordRoadManager;
 
 namespace ObveDex.Mobile.App
 {

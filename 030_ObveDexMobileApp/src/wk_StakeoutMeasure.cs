@@ -3,12 +3,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Communication;
-using ObveDex.Mobile.StationMeasurement;
-using ObveDex.Mobile.DataOperation;
-using ObveDex.Mobile.Tool;
-using ObveDex.Mobile.CadDrawDll;
-using ObveDex.Mobile.Setting;
 
 namespace ObveDex.Mobile.App
 {
