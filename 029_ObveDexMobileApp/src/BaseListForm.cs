@@ -2,19 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ObveDex.Mobile.Base.Cad;
-using ObveDex.Mobile.Base.Common;
-using ObveDex.Mobile.Base.DBManager;
-using ObveDex.Mobile.Base.Log;
-using ObveDex.Mobile.Base.UIParts;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.App.Properties;
-using ObveDex.Mobile.DataCenter.Toolbox;
-using ObveDex.Mobile.DataCenter.DataModel;
-using ObveDex.Mobile.DataCenter.DxfTools;
-using ObveDex.Mobile.DataCenter.Common;
 using System.ComponentModel;
 
 namespace ObveDex.Mobile.App
@@ -141,13 +132,13 @@ namespace ObveDex.Mobile.App
 
         private void AddImageList()
         {
-            Icon deleatbeIcon = AppResources.LoadIcon(IconType.Delete_PointColor);
-            Icon ccIcon = AppResources.LoadIcon(IconType.ControlPoint_16x16);
-            Icon ssIcon = AppResources.LoadIcon(IconType.StakeoutPoint_16x16);
-            Icon udfIcon = AppResources.LoadIcon(IconType.UDFPoint_16x16);
-            Icon bmIcon = AppResources.LoadIcon(IconType.FP_16x16);
+            Icon deleatbeIcon = AppResources.LoadIcon(IconType.Delete);
+            Icon ccIcon = AppResources.LoadIcon(IconType.CoordBase);
+            Icon ssIcon = AppResources.LoadIcon(IconType.CoordSO);
+            Icon udfIcon = AppResources.LoadIcon(IconType.CoordUndefined);
+            Icon bmIcon = AppResources.LoadIcon(IconType.CoordBM);
             Icon piIcon = AppResources.LoadIcon(IconType.PI);
-            Icon imIcon = AppResources.LoadIcon(IconType.ElementPoint);
+            Icon imIcon = AppResources.LoadIcon(IconType.CoordPrime);
 
             // All images take the size of the delete icon. The order of Add calls fixes the image
             // indexes that MapListTool.ConvertImageIndex returns.
