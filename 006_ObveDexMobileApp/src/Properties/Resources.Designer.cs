@@ -8728,7 +8728,7 @@ namespace ObveDex.Mobile.App.Properties {
         
         internal static string QueMes_OverWrite {
             get {
-                return ResourceManager.GetString("QueMes_OverWrite", resourceCulture);
+                return ResourceManager.GetString("QueMes_Overwrite", resourceCulture);
             }
         }
         
