@@ -462,7 +462,7 @@ namespace ObveDex.Mobile.App
             // place.
             if (m_SelectIcon == null)
             {
-                m_SelectIcon = CadDraw.DrawIcon(IconType.XSecCoordPoint, coord.Coordinate);
+                m_SelectIcon = CadDraw.DrawIcon(IconType.SelectedPoint, coord.Coordinate);
             }
             else
             {
@@ -489,7 +489,7 @@ namespace ObveDex.Mobile.App
         private void Sound_Pic()
         {
             // 再生
-            Sound sound = new Sound(Sound.CommonSound.Sound_001);
+            Sound sound = new Sound(Sound.CommonSound.Pic);
             sound.Play();
         }
 
@@ -576,7 +576,7 @@ namespace ObveDex.Mobile.App
             DbCoordBase coordBase = GetCoordBase(index);
             // Only entries whose PointType has the XsCoord flag set are added, so ListData can
             // hold fewer items than ListXSec.
-            if (coordBase != null && (coordBase.PointType & CoordinateType.XsCoord) > 0)
+            if (coordBase != null && (coordBase.PointType & PointTypeT.XSecCoordMsrPoint) > 0)
             {
                 XSecCoordDispData data = new XSecCoordDispData();
 

@@ -309,8 +309,8 @@ namespace ObveDex.Mobile.App
 
         private void SetIconButton()
         {
-            this.button_List.Icon = AppResources.LoadIcon(IconType.List);
-            this.button_Map.Icon = AppResources.LoadIcon(IconType.Map);
+            this.button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
+            this.button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
         }
 
         // 既知点
@@ -363,7 +363,7 @@ namespace ObveDex.Mobile.App
                 StationSetupMeasureForm.FixedModeType fixedMode = StationSetupMeasureForm.FixedModeType.Distance;
                 // Benchmark setup needs a 3D measurement, because the vertical distance is what
                 // sets the height.
-                this.m_Data.Dimention = Dimention.Dimention3;
+                this.m_Data.Dimention = Dimention.Dimention_3D;
 
                 if (DialogResult.OK == msrTool.Msr(Properties.Resources.Point_Benchmark, Properties.Resources.TitleStationBenchmark, fixedMode))
                 {

@@ -10,9 +10,6 @@ using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.UIParts;
-using AppUnit.DataCenter;
-using AppUnit.DataCenter.DataName;
-using Base.DBManager;
 
 namespace ObveDex.Mobile.App
 {
@@ -1287,7 +1284,7 @@ namespace ObveDex.Mobile.App
                             // NearRange. In that case it replaces the normal measure sound.
                             if (m_Prm.NearRange >= Math.Sqrt(m_StakeoutCalc.Length * m_StakeoutCalc.Length + m_StakeoutCalc.Width * m_StakeoutCalc.Width))
                             {
-                                Sound sound = new Sound(Sound.CommonSound.Warning);
+                                Sound sound = new Sound(Sound.CommonSound.Stakeout);
                                 sound.Play();
                                 return;
                             }
