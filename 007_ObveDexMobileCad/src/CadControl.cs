@@ -391,7 +391,8 @@ namespace ObveDex.Mobile.Cad
             m_Entities = new List<CadEntity>(source.m_Entities);
             m_Layers = new List<CadLayer>(source.m_Layers);
             m_DisplayRate = source.m_DisplayRate;
-            ZoomExtent();
+            // The taken layers may all be hidden yet; the view is fitted to the whole drawing.
+            FitExtents(m_ExtentMargin, false);
         }
 
         /// <summary>
@@ -475,7 +476,7 @@ namespace ObveDex.Mobile.Cad
         /// </summary>
         public void ZoomExtent()
         {
-            FitExtents(m_ExtentMargin);
+            FitExtents(m_ExtentMargin, true);
         }
 
         /// <summary>
@@ -484,7 +485,7 @@ namespace ObveDex.Mobile.Cad
         /// </summary>
         public void AdjustPointSize()
         {
-            FitExtents(m_ExtentMargin + (int)System.Math.Ceiling((double)m_PointSize / 2));
+            FitExtents(m_ExtentMargin + (int)System.Math.Ceiling((double)m_PointSize / 2), true);
         }
 
         /// <summary>
@@ -671,15 +672,16 @@ namespace ObveDex.Mobile.Cad
 
 
         /// <summary>
-        /// Box of the entities on visible layers; null when there is nothing to measure.
+        /// Box of the entities (of visible layers only, if asked); null when there is nothing to
+        /// measure.
         /// </summary>
-        private Extents GetDrawingExtents()
+        private Extents GetDrawingExtents(bool visibleOnly)
         {
             Extents ext = new Extents();
             bool found = false;
             foreach (CadEntity entity in m_Entities)
             {
-                if (!IsEntityVisible(entity) || !HasLocation(entity))
+                if ((visibleOnly && !IsEntityVisible(entity)) || !HasLocation(entity))
                 {
                     continue;
                 }
@@ -694,9 +696,9 @@ namespace ObveDex.Mobile.Cad
             return found ? ext : null;
         }
 
-        private void FitExtents(int margin)
+        private void FitExtents(int margin, bool visibleOnly)
         {
-            Extents ext = GetDrawingExtents();
+            Extents ext = GetDrawingExtents(visibleOnly);
             if (ext == null)
             {
                 return;
