@@ -5,7 +5,6 @@ using System.IO.Ports;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using Bellerio.GCS21.Common;
 using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.UIParts;
 

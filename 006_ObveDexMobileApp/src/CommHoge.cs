@@ -1,4 +1,3 @@
-using ObveDex.Mobile.Communications.Device;
 using Common = ObveDex.Mobile.Common;
 
 namespace ObveDex.Mobile.App

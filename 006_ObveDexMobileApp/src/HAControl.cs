@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Communications.Device;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

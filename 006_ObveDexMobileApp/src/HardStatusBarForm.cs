@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.Communications;
 
 namespace ObveDex.Mobile.App {

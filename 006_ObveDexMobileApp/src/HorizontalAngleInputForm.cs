@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.TrimTalk.App;
 
 namespace ObveDex.Mobile.App
 {

@@ -3,12 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ObveDex.Mobile.Base;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.Log;
 using ObveDex.Mobile.UIParts;
 
 

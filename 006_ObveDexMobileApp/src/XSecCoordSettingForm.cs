@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.App.Struct;
 using System.ComponentModel;
 
 namespace ObveDex.Mobile.App

@@ -1,5 +1,4 @@
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.SharedData;
 
 namespace ObveDex.Mobile.App
 {

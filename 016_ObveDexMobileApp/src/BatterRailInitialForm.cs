@@ -6,12 +6,8 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.Road;
-using ObveDex.Mobile.RoadManager_;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.StationSetup;
-using ObveDex.Mobile.TSMeasure;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.App.Properties;
 
@@ -470,7 +466,7 @@ namespace ObveDex.Mobile.App
 			{
 				// Next accepts a two-dimensional station setup, while the measure button below
 				// also requires an instrument height.
-				if (!m_Data.StationSetup.CheckStationSetup((Dimention)EnumDimention.Bi_Dimension))
+				if (!m_Data.StationSetup.CheckStationSetup(Dimention.Dimention_2D))
 				{
 					return;
 				}

@@ -5,7 +5,6 @@ using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Cad;
-using ObveDex.Mobile.RoadManager;
 using ObveDex.Mobile.StationSetup;
 using ObveDex.Mobile.UIParts;
 using Resource = ObveDex.Mobile.App.Properties.Resources;

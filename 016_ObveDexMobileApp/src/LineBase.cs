@@ -3,7 +3,6 @@ using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
-using AppCmn;
 using ObveDex.Mobile.Communications;
 using System.Text;
-using ObveDex.Mobile.Settings;
 using System.Drawing;
 using ObveDex.Mobile.App.Properties;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using ObveDex.Mobile.SurvProc;
 using ObveDex.Mobile.UIParts;
 namespace ObveDex.Mobile.App
 {

@@ -6,8 +6,6 @@ using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.App.Properties;
-using AppUnit.DataOperation;
-using AppUnit.Tool;
 
 namespace ObveDex.Mobile.App
 {

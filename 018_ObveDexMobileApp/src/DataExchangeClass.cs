@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.UIParts;

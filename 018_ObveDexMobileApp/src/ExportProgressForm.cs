@@ -8,7 +8,6 @@ using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.DataExchange.RemoteFile;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
-using AppCmn.Settings;
 
 namespace ObveDex.Mobile.App
 {

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataExchange;
-using ObveDex.Mobile.DataExchange.Context;
+using static ObveDex.Mobile.DataExchange.Context;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Communications;
 using System.Drawing;
 using System.IO;
-using ObveDex.Mobile.Common.Settings;
 
 namespace ObveDex.Mobile.App
 {

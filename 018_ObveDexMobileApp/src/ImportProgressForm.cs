@@ -8,7 +8,7 @@ using System.Threading;
 using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataExchange.Context;
+using static ObveDex.Mobile.DataExchange.Context;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.TSMeasure;
 using ObveDex.Mobile.Common.Calculation;
 
 namespace ObveDex.Mobile.App 

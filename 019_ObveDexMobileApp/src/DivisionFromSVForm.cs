@@ -5,10 +5,6 @@ using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
-using ObveDex.Mobile.TSMeasure;
-using ObveDex.Mobile.Cad.Interface;
-using ObveDex.Mobile.Cad.Entities;
-using ObveDex.Mobile.Cad.Geometry;
 
 namespace ObveDex.Mobile.App
 {

@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
-using ObveDex.Mobile.Cad.Geometry;
-using ObveDex.Mobile.Cad.Entities;
-using ObveDex.Mobile.Cad.Interface;
 
 namespace ObveDex.Mobile.App
 {

@@ -7,9 +7,6 @@ using System.ComponentModel;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Cad;
-using ObveDex.Mobile.Cad.CadControl;
-using ObveDex.Mobile.Graphics;
-using ObveDex.Mobile.Graphics.Bitmaps;
 
 namespace ObveDex.Mobile.App
 {

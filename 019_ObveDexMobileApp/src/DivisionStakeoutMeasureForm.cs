@@ -1,8 +1,6 @@
 using System;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.TSMeasure;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
 
 namespace ObveDex.Mobile.App
 {

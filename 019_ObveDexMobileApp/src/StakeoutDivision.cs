@@ -2,11 +2,8 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.TSMeasure;
 using ObveDex.Mobile.UIParts;
 
-using DataOperation;
 
 namespace ObveDex.Mobile.App
 {
