@@ -87,7 +87,7 @@ namespace ObveDex.Mobile.App
             // DPI
             m_XRate = 0.8;
             m_YRate = 0.8;
-            if (Common.DPITool.Type == Common.DPITool.DisplayType.High)
+            if (Common.DPITool.Type == Common.DPITool.DisplayType.VGA)
             {
                 m_XRate = 1.6;
                 m_YRate = 1.6;
@@ -407,7 +407,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         protected void ReconstructionDisplay()
         {
-            if (Common.DPITool.Type == Common.DPITool.DisplayType.High)
+            if (Common.DPITool.Type == Common.DPITool.DisplayType.VGA)
             {
                 m_XRate = 2.0;
                 m_YRate = 2.0;
@@ -633,7 +633,7 @@ namespace ObveDex.Mobile.App
                 {
                     pictureBoxArrowU.Image
                                 = ImageEx.RotateImage(
-                                        RotateFlipType.RotateNoneFlipY,
+                                        RotateFlipType.Rotate180FlipX,
                                         AppResources.LoadBitMap(BitMapType.ArrowUOff));
                 }
                 else

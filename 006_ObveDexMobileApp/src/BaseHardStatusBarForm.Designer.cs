@@ -32,7 +32,7 @@ namespace ObveDex.Mobile.App
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(BaseHardStatusBarForm));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BaseHardStatusBarForm));
             this.panel_Info = new System.Windows.Forms.Panel();
 			this.pictureBox_StationSetup = new ObveDex.Mobile.UIParts.BasePictureBox();
 			this.pictureBox_Map = new ObveDex.Mobile.UIParts.BasePictureBox();

@@ -65,30 +65,12 @@ namespace ObveDex.Mobile.App
             BaseForm.StatusBarSize = this.Size;
 
             // Create StatusBar Buffer Image
-            IntPtr hDcWindow = Win32API.GetDC(this.Handle);
-            // The memory DC and bitmap are kept in BaseForm statics and act as the shared back
-            // buffer. Every icon is drawn here first, and RefleshStatusBar copies the whole buffer
-            // to the window.
-            BaseForm.StatusBarDC = Win32API.CreateCompatibleDC(hDcWindow);
-            BaseForm.StatusBarBitmap = Win32API.CreateCompatibleBitmap(
-                hDcWindow, 
-                BaseForm.StatusBarSize.Width, 
-                BaseForm.StatusBarSize.Height); 
-            // The bitmap has to be selected into the memory DC before FillRect or DrawIconEx can
-            // draw onto it.
-            Win32API.SelectObject(BaseForm.StatusBarDC, BaseForm.StatusBarBitmap);
-            // The window DC is only needed to create compatible objects, so it is released at
-            // once. The memory DC and bitmap outlive it.
-            Win32API.ReleaseDC(this.Handle, hDcWindow);
+            // The bitmap is kept in a static and acts as the shared back buffer. Every icon is
+            // drawn here first, and RefleshStatusBar copies the whole buffer to the window.
+            m_StatusBarImage = new Bitmap(BaseForm.StatusBarSize.Width, BaseForm.StatusBarSize.Height);
 
             // Draw Fill
-            Color clrBG = this.panel_Info.BackColor;
-            // Win32 COLORREF order is 0x00BBGGRR, so red stays in the low byte and blue is shifted
-            // highest. For example, R=0x87, G=0xCE, B=0xEB gives 0x00EBCE87.
-            uint nR = clrBG.R;
-            uint nG = (uint)clrBG.G << 8;
-            uint nB = (uint)clrBG.B << 16;
-            m_hBrush = Win32API.CreateSolidBrush(nR | nG | nB);
+            m_Brush = new SolidBrush(this.panel_Info.BackColor);
             this.FrmDrawFill();
 
             // Just for create StatusBar Form
@@ -114,7 +96,10 @@ namespace ObveDex.Mobile.App
         // WndProc
         private WndProc m_WndProc = new WndProc();
 
-        private IntPtr m_hBrush = IntPtr.Zero;
+        // StatusBar Buffer Image (drawn with System.Drawing in place of a memory DC)
+        private static Bitmap m_StatusBarImage;
+
+        private SolidBrush m_Brush;
 
         // Hard Type
         private NTStatusBarEventType m_iHardType = (NTStatusBarEventType)(-1);
@@ -144,7 +129,7 @@ namespace ObveDex.Mobile.App
         private uint m_DeactivateTime;
 		public void GetDeactivateTime()
 		{
-			this.m_DeactivateTime = Win32API.GetTickCount();
+			this.m_DeactivateTime = (uint)Environment.TickCount;
 		}
 
         // ハードサブメニュー一時レイヤ上げ動作抑制フラグプロパティ
@@ -164,23 +149,25 @@ namespace ObveDex.Mobile.App
         // Draw Custom Bar
         protected void FrmDrawFill()
         {
-            Win32API.RECT rct;
-            rct.left = 0;
-            rct.top = 0;
-            rct.right = BaseForm.StatusBarSize.Width;
-            rct.bottom = BaseForm.StatusBarSize.Height;
-            Win32API.FillRect( BaseForm.StatusBarDC, ref rct, m_hBrush );
+            FillStatusBarImage(new Rectangle(0, 0, BaseForm.StatusBarSize.Width, BaseForm.StatusBarSize.Height));
         }
 
         protected void PbxDrawFill(BasePictureBox pbx)
         {
-            Win32API.RECT rct;
-            rct.left = pbx.Location.X;
-            rct.top = pbx.Location.Y;
-            rct.right = pbx.Location.X + pbx.Width;
-            rct.bottom = pbx.Location.Y + pbx.Height;
+            FillStatusBarImage(new Rectangle(pbx.Location.X, pbx.Location.Y, pbx.Width, pbx.Height));
+        }
 
-            Win32API.FillRect(BaseForm.StatusBarDC, ref rct, m_hBrush);
+        // Fills a rectangle of the buffer image; like drawing on a missing memory DC, nothing
+        // happens while the buffer has not been made.
+        private void FillStatusBarImage(Rectangle rct)
+        {
+            if (m_StatusBarImage == null)
+                return;
+
+            using (Graphics g = Graphics.FromImage(m_StatusBarImage))
+            {
+                g.FillRectangle(m_Brush, rct);
+            }
         }
 
         protected void PbxDrawIcon(BasePictureBox pbx)
@@ -208,15 +195,13 @@ namespace ObveDex.Mobile.App
                 nX = (pbx.Size.Width - nIconWidth) / 2;
                 nY = (pbx.Size.Height - nIconHeight) / 2;
 
-                Win32API.DrawIconEx(
-                    BaseForm.StatusBarDC,
-                    pbx.Location.X + nX,
-                    pbx.Location.Y + nY,
-                    pbx.Icon.Handle,
-                    nIconWidth, nIconHeight,
-                    0,
-                    IntPtr.Zero,
-                    (uint)(Win32API.DrawIconEx_Flags.DI_IMAGE | Win32API.DrawIconEx_Flags.DI_MASK));
+                if (m_StatusBarImage != null)
+                {
+                    using (Graphics g = Graphics.FromImage(m_StatusBarImage))
+                    {
+                        g.DrawIcon(pbx.Icon, new Rectangle(pbx.Location.X + nX, pbx.Location.Y + nY, nIconWidth, nIconHeight));
+                    }
+                }
             }
         }
 
@@ -224,15 +209,14 @@ namespace ObveDex.Mobile.App
         {
             // The copy is skipped when the target status-bar window does not exist, so buffer
             // updates made before it is created are only shown on a later refresh.
-            if (Win32API.IsWindow(BaseForm.StatusBarHandle))
+            Control statusBar = Control.FromHandle(BaseForm.StatusBarHandle);
+            if (statusBar != null && m_StatusBarImage != null)
             {
-                IntPtr hdcStatusBar = Win32API.GetDC(BaseForm.StatusBarHandle);
-                Win32API.BitBlt(hdcStatusBar,
-                    BaseForm.StatusBarLocation.X, BaseForm.StatusBarLocation.Y,
-                    BaseForm.StatusBarSize.Width, BaseForm.StatusBarSize.Height,
-                    BaseForm.StatusBarDC, 0, 0,
-                    Win32API.RasterOperations.SRCCOPY);
-                Win32API.ReleaseDC(BaseForm.StatusBarHandle, hdcStatusBar);
+                using (Graphics g = statusBar.CreateGraphics())
+                {
+                    g.DrawImage(m_StatusBarImage,
+                        BaseForm.StatusBarLocation.X, BaseForm.StatusBarLocation.Y);
+                }
             }
         }
 
@@ -370,7 +354,7 @@ namespace ObveDex.Mobile.App
                 case NTStatusBarEventType.LaserPointer:
                 case NTStatusBarEventType.LumiGuide:
                 case NTStatusBarEventType.Reticle:
-                case NTStatusBarEventType.HARD_MQS:
+                case NTStatusBarEventType.HardSetting:
                     // Only these four key types go through the repeat-press check. Battery and the
                     // other types always open their submenu.
                     if (!CheckDeactivateTime((NTStatusBarEventType)HardType)) { return; }
@@ -396,7 +380,7 @@ namespace ObveDex.Mobile.App
         {
             if (hardType == m_iHardType)
             {
-                uint nDeactivateElapsedTime = Win32API.GetTickCount() - this.m_DeactivateTime;
+                uint nDeactivateElapsedTime = (uint)Environment.TickCount - this.m_DeactivateTime;
                 // GetTickCount wraps as an unsigned value, so the subtraction still gives the
                 // right elapsed time across a wrap. A second press of the same hard key within 500
                 // ms of the last deactivate is swallowed, which makes a quick repeat press close

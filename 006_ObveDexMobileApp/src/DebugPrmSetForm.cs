@@ -179,10 +179,10 @@ namespace ObveDex.Mobile.App
 			// overrides whatever ReadStack fills in; 150.0 is the fallback passed when nothing is
 			// stored under this key.
 			this.comboBox_StnMaxLength.ReadStack("MaxMeasureLength", (Distance)150.0);
-			this.comboBox_StnMaxLength.Data = debugPrmIO.GetMaxMeasureLength(JPGradeType.Normal);
+			this.comboBox_StnMaxLength.Data = debugPrmIO.GetMaxMeasureLength(JPGradeType.Standard);
 			// Set here directly because assigning SelectedIndex above may not raise the change
 			// handler when the index is unchanged, which would leave Enabled stale.
-			this.comboBox_StnMaxLength.Enabled = (debugPrmIO.OverRangeStationMsrMaxLength == DebugWay.Manual);
+			this.comboBox_StnMaxLength.Enabled = (debugPrmIO.OverRangeStationMsrMaxLength == DebugWay.Debug);
 			this.comboBox_StnUseManualInput.SelectedIndex = this.DebugWayToInt(debugPrmIO.StationCoordManualInput);
 			this.comboBox_OverRangeXSection.SelectedIndex = this.DebugWayToInt(debugPrmIO.OverRangeXSection);
 			this.comboBox_OverRangeThickness.SelectedIndex = this.DebugWayToInt(debugPrmIO.OverRangeThickness);
@@ -190,7 +190,7 @@ namespace ObveDex.Mobile.App
 			// As with the station length, ReadStack runs before Data is assigned; 100.0 is the
 			// fallback for this key.
 			this.comboBox_ThicknessMaxLength.ReadStack("ThicknessMaxMeasureLength", (Distance)100.0);
-			this.comboBox_ThicknessMaxLength.Data = debugPrmIO.GetThicknessMaxMeasureLength(JPGradeType.Normal);
+			this.comboBox_ThicknessMaxLength.Data = debugPrmIO.GetThicknessMaxMeasureLength(JPGradeType.Standard);
 		}
 
 		/// <summary>
@@ -199,7 +199,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private int DebugWayToInt(DebugWay way)
 		{
-			if (way != DebugWay.Automatic)
+			if (way != DebugWay.Release)
 			{
 				return 1;
 			}
@@ -246,9 +246,9 @@ namespace ObveDex.Mobile.App
 		{
 			if (index != 0)
 			{
-				return DebugWay.Manual;
+				return DebugWay.Debug;
 			}
-			return DebugWay.Automatic;
+			return DebugWay.Release;
 		}
 
 		protected override void Dispose(bool disposing)
@@ -319,7 +319,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_CommWay.Items.Add(componentResourceManager.GetString("comboBox_CommWay.Items1"));
 			componentResourceManager.ApplyResources(this.comboBox_CommWay, "comboBox_CommWay");
 			this.comboBox_CommWay.Name = "comboBox_CommWay";
-			this.comboBox_CommWay.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
+			this.comboBox_CommWay.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_CommWay.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			componentResourceManager.ApplyResources(this.label_CommWay, "label_CommWay");
 			this.label_CommWay.Name = "label_CommWay";
@@ -342,7 +342,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_StnUseManualInput.Items.Add(componentResourceManager.GetString("comboBox_StnUseManualInput.Items1"));
 			componentResourceManager.ApplyResources(this.comboBox_StnUseManualInput, "comboBox_StnUseManualInput");
 			this.comboBox_StnUseManualInput.Name = "comboBox_StnUseManualInput";
-			this.comboBox_StnUseManualInput.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
+			this.comboBox_StnUseManualInput.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_StnUseManualInput.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_StnMaxLength.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
 			this.comboBox_StnMaxLength.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDown;
@@ -350,13 +350,13 @@ namespace ObveDex.Mobile.App
 			this.comboBox_StnMaxLength.Max = 10000.0;
 			this.comboBox_StnMaxLength.Min = 0.0;
 			this.comboBox_StnMaxLength.Name = "comboBox_StnMaxLength";
-			this.comboBox_StnMaxLength.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Write;
+			this.comboBox_StnMaxLength.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			this.comboBox_StnUseMaxLength.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBox_StnUseMaxLength.Items.Add(componentResourceManager.GetString("comboBox_StnUseMaxLength.Items"));
 			this.comboBox_StnUseMaxLength.Items.Add(componentResourceManager.GetString("comboBox_StnUseMaxLength.Items1"));
 			componentResourceManager.ApplyResources(this.comboBox_StnUseMaxLength, "comboBox_StnUseMaxLength");
 			this.comboBox_StnUseMaxLength.Name = "comboBox_StnUseMaxLength";
-			this.comboBox_StnUseMaxLength.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
+			this.comboBox_StnUseMaxLength.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_StnUseMaxLength.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_StnUseMaxLength.SelectedIndexChanged += new System.EventHandler(this.comboBox_StnUseMaxLength_SelectedIndexChanged);
 			this.comboBox_StnOverRange.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -364,14 +364,14 @@ namespace ObveDex.Mobile.App
 			this.comboBox_StnOverRange.Items.Add(componentResourceManager.GetString("comboBox_StnOverRange.Items1"));
 			componentResourceManager.ApplyResources(this.comboBox_StnOverRange, "comboBox_StnOverRange");
 			this.comboBox_StnOverRange.Name = "comboBox_StnOverRange";
-			this.comboBox_StnOverRange.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
+			this.comboBox_StnOverRange.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_StnOverRange.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_StationSetup.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBox_StationSetup.Items.Add(componentResourceManager.GetString("comboBox_StationSetup.Items"));
 			this.comboBox_StationSetup.Items.Add(componentResourceManager.GetString("comboBox_StationSetup.Items1"));
 			componentResourceManager.ApplyResources(this.comboBox_StationSetup, "comboBox_StationSetup");
 			this.comboBox_StationSetup.Name = "comboBox_StationSetup";
-			this.comboBox_StationSetup.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
+			this.comboBox_StationSetup.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_StationSetup.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			componentResourceManager.ApplyResources(this.label_StnUseManualInput, "label_StnUseManualInput");
 			this.label_StnUseManualInput.Name = "label_StnUseManualInput";
@@ -404,13 +404,13 @@ namespace ObveDex.Mobile.App
 			this.comboBox_ThicknessMaxLength.Max = 10000.0;
 			this.comboBox_ThicknessMaxLength.Min = 0.0;
 			this.comboBox_ThicknessMaxLength.Name = "comboBox_ThicknessMaxLength";
-			this.comboBox_ThicknessMaxLength.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Write;
+			this.comboBox_ThicknessMaxLength.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			this.comboBox_ThicknessUseMaxLength.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBox_ThicknessUseMaxLength.Items.Add(componentResourceManager.GetString("comboBox_ThicknessUseMaxLength.Items"));
 			this.comboBox_ThicknessUseMaxLength.Items.Add(componentResourceManager.GetString("comboBox_ThicknessUseMaxLength.Items1"));
 			componentResourceManager.ApplyResources(this.comboBox_ThicknessUseMaxLength, "comboBox_ThicknessUseMaxLength");
 			this.comboBox_ThicknessUseMaxLength.Name = "comboBox_ThicknessUseMaxLength";
-			this.comboBox_ThicknessUseMaxLength.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
+			this.comboBox_ThicknessUseMaxLength.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_ThicknessUseMaxLength.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_ThicknessUseMaxLength.SelectedIndexChanged += new System.EventHandler(this.comboBox_ThicknessUseMaxLength_SelectedIndexChanged);
 			this.comboBox_OverRangeThickness.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -418,14 +418,14 @@ namespace ObveDex.Mobile.App
 			this.comboBox_OverRangeThickness.Items.Add(componentResourceManager.GetString("comboBox_OverRangeThickness.Items1"));
 			componentResourceManager.ApplyResources(this.comboBox_OverRangeThickness, "comboBox_OverRangeThickness");
 			this.comboBox_OverRangeThickness.Name = "comboBox_OverRangeThickness";
-			this.comboBox_OverRangeThickness.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
+			this.comboBox_OverRangeThickness.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_OverRangeThickness.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_OverRangeXSection.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBox_OverRangeXSection.Items.Add(componentResourceManager.GetString("comboBox_OverRangeXSection.Items"));
 			this.comboBox_OverRangeXSection.Items.Add(componentResourceManager.GetString("comboBox_OverRangeXSection.Items1"));
 			componentResourceManager.ApplyResources(this.comboBox_OverRangeXSection, "comboBox_OverRangeXSection");
 			this.comboBox_OverRangeXSection.Name = "comboBox_OverRangeXSection";
-			this.comboBox_OverRangeXSection.TwoByte = ObveDex.Mobile.UIParts.StringType.Fix;
+			this.comboBox_OverRangeXSection.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_OverRangeXSection.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			componentResourceManager.ApplyResources(this.label_ThicknessMaxLength, "label_ThicknessMaxLength");
 			this.label_ThicknessMaxLength.Name = "label_ThicknessMaxLength";

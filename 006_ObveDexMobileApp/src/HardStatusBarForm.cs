@@ -289,7 +289,7 @@ namespace ObveDex.Mobile.App {
             base.OnShowHardSubMenu(type, point);
 
             switch (type) {
-                case BaseForm.NTStatusBarEventType.Base:
+                case BaseForm.NTStatusBarEventType.HardSetting:
                     this.ShowSubMenu();
                     break;
                 case BaseForm.NTStatusBarEventType.LaserPointer:

@@ -128,14 +128,14 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Text;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "sett_hard";
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "HardSubMenuForm";
             this.PanelBottom = false;
             this.PanelButtonOK = false;
-            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Hard;
+            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.FocusedControlSelect;
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.panel_Top.ResumeLayout(false);
             this.panel_Button.ResumeLayout(false);

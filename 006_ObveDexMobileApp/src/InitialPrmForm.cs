@@ -32,7 +32,11 @@ namespace ObveDex.Mobile.App
 			Display = 3,
 			Unit = 4,
 			None = 5,
+			Power = 6,
 		}
+
+		/// <summary>この画面を表示中か</summary>
+		public static bool IsShowing { get; private set; }
 
 		private AnglePrmIO m_AnglePrmIO = new AnglePrmIO();
 		private CorrectionPrmIO m_CorrectionPrmIO = new CorrectionPrmIO();
@@ -161,9 +165,9 @@ namespace ObveDex.Mobile.App
 			{
 				switch (UIParts.ConstantData.DistanceUnit)
 				{
-					case DistanceUnit.InternationalFeet:        // 国際フィート
+					case DistanceUnit.IFeet:        // 国際フィート
 						return comboBox_DistanceResolutionIf.SelectedIndex;
-					case DistanceUnit.USFeet:       // USフィート
+					case DistanceUnit.UFeet:       // USフィート
 						return comboBox_DistanceResolutionUf.SelectedIndex;
 					default:                // メートル
 						return comboBox_DistanceResolution.SelectedIndex;
@@ -173,10 +177,10 @@ namespace ObveDex.Mobile.App
 			{
 				switch (UIParts.ConstantData.DistanceUnit)
 				{
-					case DistanceUnit.InternationalFeet:        // 国際フィート
+					case DistanceUnit.IFeet:        // 国際フィート
 						SetSelectedIndex(comboBox_DistanceResolutionIf, value);
 						break;
-					case DistanceUnit.USFeet:       // USフィート
+					case DistanceUnit.UFeet:       // USフィート
 						SetSelectedIndex(comboBox_DistanceResolutionUf, value);
 						break;
 					default:                // メートル
@@ -223,11 +227,11 @@ namespace ObveDex.Mobile.App
                 switch (UIParts.ConstantData.AngleUnit)
                 {
                     case AngleUnit.Degree:
-                    case AngleUnit.DegreeMIN:
+                    case AngleUnit.DMS:
                         return comboBox_AngleResolution.SelectedIndex;
-                    case AngleUnit.Gradian:
+                    case AngleUnit.Gon:
                         return comboBox_AngleResolutionGon.SelectedIndex;
-                    case AngleUnit.Milli:
+                    case AngleUnit.Mil:
                         return comboBox_AngleResolutionMil.SelectedIndex;
                     default:
                         return comboBox_AngleResolution.SelectedIndex;
@@ -238,13 +242,13 @@ namespace ObveDex.Mobile.App
                 switch (UIParts.ConstantData.AngleUnit)
                 {
                     case AngleUnit.Degree:
-                    case AngleUnit.DegreeMIN:
+                    case AngleUnit.DMS:
                         SetSelectedIndex(comboBox_AngleResolution, value);
                         break;
-                    case AngleUnit.Gradian:
+                    case AngleUnit.Gon:
                         SetSelectedIndex(comboBox_AngleResolutionGon, value);
                         break;
-                    case AngleUnit.Milli:
+                    case AngleUnit.Mil:
                         SetSelectedIndex(comboBox_AngleResolutionMil, value);
                         break;
                     default:
@@ -319,6 +323,7 @@ namespace ObveDex.Mobile.App
 			try
 			{
 				base.OnPageLoad();
+				IsShowing = true;
 
 				// Shows the tab remembered by ReadActivePage. The value was already bounded by
 				// SetMaxPage.
@@ -437,12 +442,12 @@ namespace ObveDex.Mobile.App
 			switch (comboBox_HA0.SelectedIndex)
 			{
 				case 1:
-					if (prm.H0Direction != AngleH0Direction.Clockwise)
+					if (prm.H0Direction != AngleH0Direction.BackSight)
 						return false;
 					break;
 				case 0:
 				default:
-					if (prm.H0Direction != AngleH0Direction.CounterClockwise)
+					if (prm.H0Direction != AngleH0Direction.North)
 						return false;
 					break;
 			}
@@ -493,7 +498,7 @@ namespace ObveDex.Mobile.App
             switch (UIParts.ConstantData.AngleUnit)
             {
                 case AngleUnit.Degree:
-                case AngleUnit.DegreeMIN:
+                case AngleUnit.DMS:
                 default:
                     // Logical indexes map to the same values that WriteDisplayPrm writes. For
                     // example, index 2 in degrees is a rounding of 5.0.
@@ -517,7 +522,7 @@ namespace ObveDex.Mobile.App
                     
                     break;
 
-                case AngleUnit.Gradian:
+                case AngleUnit.Gon:
                     switch (ResolutionAngle_SelectedIndex)
                     {
                         case 0: angle = 0.0001;
@@ -536,7 +541,7 @@ namespace ObveDex.Mobile.App
 
                     break;
 
-                case AngleUnit.Milli:
+                case AngleUnit.Mil:
                     switch (ResolutionAngle_SelectedIndex)
                     {
                         case 0: angle = 0.002;
@@ -797,7 +802,7 @@ namespace ObveDex.Mobile.App
 			double round;
 			switch (UIParts.ConstantData.AngleUnit)
 			{
-				case AngleUnit.Gradian:
+				case AngleUnit.Gon:
 					// Gon rounding is scaled by 10 before comparing. For example, a stored 0.0002
 					// becomes 0.002, which gives index 1.
 					round = UIParts.ConstantData.AngleRound * 10.0;
@@ -815,7 +820,7 @@ namespace ObveDex.Mobile.App
 						ResolutionAngle_SelectedIndex = 1;
 					break;
 
-				case AngleUnit.Milli:
+				case AngleUnit.Mil:
 					round = UIParts.ConstantData.AngleRound;
 					if (RoundCalc.Compare((Distance)round, (Distance)0.002) == 0)
 						ResolutionAngle_SelectedIndex = 0;
@@ -863,7 +868,7 @@ namespace ObveDex.Mobile.App
 			double angle = 0.001;
 			switch (UIParts.ConstantData.AngleUnit)
 			{
-				case AngleUnit.Gradian:
+				case AngleUnit.Gon:
 					switch (ResolutionAngle_SelectedIndex)
 					{
 						case 0: angle = 0.0001;
@@ -879,7 +884,7 @@ namespace ObveDex.Mobile.App
 					}
 					break;
 
-				case AngleUnit.Milli:
+				case AngleUnit.Mil:
 					switch (ResolutionAngle_SelectedIndex)
 					{
 						case 0: angle = 0.002;
@@ -932,10 +937,10 @@ namespace ObveDex.Mobile.App
 				case DistanceUnit.Meter:
 					comboBox_UnitDistance.SelectedIndex = 0;
 					break;
-				case DistanceUnit.USFeet:
+				case DistanceUnit.UFeet:
 					comboBox_UnitDistance.SelectedIndex = 1;
 					break;
-				case DistanceUnit.InternationalFeet:
+				case DistanceUnit.IFeet:
 					comboBox_UnitDistance.SelectedIndex = 2;
 					break;
 			}
@@ -945,10 +950,10 @@ namespace ObveDex.Mobile.App
 				case AngleUnit.Degree:
 					comboBox_UnitAngle.SelectedIndex = 0;
 					break;
-				case AngleUnit.Gradian:
+				case AngleUnit.Gon:
 					comboBox_UnitAngle.SelectedIndex = 1;
 					break;
-				case AngleUnit.Milli:
+				case AngleUnit.Mil:
 					comboBox_UnitAngle.SelectedIndex = 2;
 					break;
 			}
@@ -965,13 +970,13 @@ namespace ObveDex.Mobile.App
 
 			switch (UIParts.ConstantData.PressureUnit)
 			{
-				case PressureUnit.HPa:
+				case PressureUnit.HechtPascal:
 					comboBox_UnitPress.SelectedIndex = 0;
 					break;
-				case PressureUnit.MmHg:
+				case PressureUnit.MillimeterHg:
 					comboBox_UnitPress.SelectedIndex = 1;
 					break;
-				case PressureUnit.InHg:
+				case PressureUnit.InchHg:
 					comboBox_UnitPress.SelectedIndex = 2;
 					break;
 			}
@@ -1070,9 +1075,9 @@ namespace ObveDex.Mobile.App
 			switch (index)
 			{
 				case 1:
-					return DistanceUnit.USFeet;
+					return DistanceUnit.UFeet;
 				case 2:
-					return DistanceUnit.InternationalFeet;
+					return DistanceUnit.IFeet;
 				default:
 					return DistanceUnit.Meter;
 			}
@@ -1083,9 +1088,9 @@ namespace ObveDex.Mobile.App
 			switch (index)
 			{
 				case 1:
-					return AngleUnit.Gradian;
+					return AngleUnit.Gon;
 				case 2:
-					return AngleUnit.Milli;
+					return AngleUnit.Mil;
 				default:
 					return AngleUnit.Degree;
 			}
@@ -1107,11 +1112,11 @@ namespace ObveDex.Mobile.App
 			switch (index)
 			{
 				case 1:
-					return PressureUnit.MmHg;
+					return PressureUnit.MillimeterHg;
 				case 2:
-					return PressureUnit.InHg;
+					return PressureUnit.InchHg;
 				default:
-					return PressureUnit.HPa;
+					return PressureUnit.HechtPascal;
 			}
 		}
 
@@ -1139,7 +1144,7 @@ namespace ObveDex.Mobile.App
 
 			switch (m_AnglePrmIO.H0Direction)
 			{
-				case AngleH0Direction.Clockwise:
+				case AngleH0Direction.BackSight:
 					comboBox_HA0.SelectedIndex = 1;
 					break;
 				default:
@@ -1160,10 +1165,10 @@ namespace ObveDex.Mobile.App
 			switch (comboBox_HA0.SelectedIndex)
 			{
 				case 0:
-					m_AnglePrmIO.H0Direction = AngleH0Direction.CounterClockwise;
+					m_AnglePrmIO.H0Direction = AngleH0Direction.North;
 					break;
 				case 1:
-					m_AnglePrmIO.H0Direction = AngleH0Direction.Clockwise;
+					m_AnglePrmIO.H0Direction = AngleH0Direction.BackSight;
 					break;
 			}
 			m_AnglePrmIO.Write();
@@ -1246,6 +1251,13 @@ namespace ObveDex.Mobile.App
 				return input;
 		}
 
+		/// <summary>フォームを閉じた時</summary>
+		protected override void OnClosed(System.EventArgs e)
+		{
+			IsShowing = false;
+			base.OnClosed(e);
+		}
+
 		//=======================================
 		#region Windows フォーム デザイナで生成されたコード 
 		protected override void Dispose( bool disposing )
@@ -1317,7 +1329,7 @@ namespace ObveDex.Mobile.App
             // 
             // tsControl
             // 
-            this.tsControl.VA0Direction = ObveDex.Mobile.Common.AngleV0Direction.Horizon;
+            this.tsControl.VA0Direction = ObveDex.Mobile.Common.AngleV0Direction.Horizontal;
             // 
             // tabPage_Unit
             // 

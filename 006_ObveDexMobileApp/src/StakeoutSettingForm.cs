@@ -352,7 +352,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_SaveCoordinate, "comboBox_SaveCoordinate");
             this.comboBox_SaveCoordinate.Name = "comboBox_SaveCoordinate";
             this.comboBox_SaveCoordinate.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
-            this.comboBox_SaveCoordinate.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.OnlyList;
+            this.comboBox_SaveCoordinate.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_Guide
             // 

@@ -997,7 +997,7 @@ namespace ObveDex.Mobile.App
             {
                 // Only in-range values are rounded to the instrument's step (AngleRound) and
                 // formatted. The "OVER" text is returned as is.
-                input = RoundEx.Round(input, AngleUnit.DDMMSS, AngleRound);
+                input = RoundEx.Round(input, AngleUnit.DMS, AngleRound);
                 ret = RoundEx.ToStringSView(input, AngleRound);
             }
 

@@ -1173,7 +1173,7 @@ namespace ObveDex.Mobile.App
     /// <returns></returns>
     private string ToString(Angle input)
     {
-      return RoundEx.ToString(input, AngleUnit.DDDD_MM_SS_SS, AngleRound, true);
+      return RoundEx.ToString(input, AngleUnit.DMS, AngleRound, true);
     }
 
     /// <summary>
