@@ -71,16 +71,16 @@ namespace ObveDex.Mobile.App
                 cause = "";
                 switch (info.id)
                 {
-                    case DataExchangeException.DeExceptionID.OverRange_PointRange:
+                    case DataExchangeException.DeExceptionID.ERR_OVERRANGE:
                         cause = Resources.Err_OverRange;
                         break;
-                    case DataExchangeException.DeExceptionID.PointNameLegthOver:
+                    case DataExchangeException.DeExceptionID.ERR_PTNAMELENGTH_OVER:
                         cause = Resources.Err_PtNameLength_Over;
                         break;
-                    case DataExchangeException.DeExceptionID.CodeLegthOver:
+                    case DataExchangeException.DeExceptionID.ERR_CODELENGTH_OVER:
                         cause = Resources.Err_CodeLength_Over;
                         break;
-                    case DataExchangeException.DeExceptionID.WrongPointName:
+                    case DataExchangeException.DeExceptionID.RXL_ERR_PointName:
                         cause = Resources.Err_PointName;
                         break;
                 }

@@ -264,9 +264,9 @@ namespace ObveDex.Mobile.App
             //
             // button_Settings
             //
-            this.button_Settings.ButtonType = ButtonType.Shortcut;
+            this.button_Settings.ButtonType = ButtonType.Normal;
             this.button_Settings.Icon_Disable = null;
-            this.button_Settings.ImagePosition = ImagePosition.TopLeft;
+            this.button_Settings.ImagePosition = ImagePosition.Left;
             resources.ApplyResources(this.button_Settings, "button_Settings");
             this.button_Settings.Name = "button_Settings";
             this.button_Settings.Click += new System.EventHandler(this.button_Settings_Click);
@@ -485,7 +485,7 @@ namespace ObveDex.Mobile.App
             if (radioButtonFile.Checked)
                 return StreamType.File;
 
-            return StreamType.Com;
+            return StreamType.Serial;
         }
 
         /// <summary>
@@ -509,7 +509,7 @@ namespace ObveDex.Mobile.App
                         this.radioButtonFile.Checked = true;
                         break;
 
-                    case StreamType.Com:
+                    case StreamType.Serial:
                         // Transfer may already be disabled by SetVisibleControlItems for file-only
                         // formats. In that case the saved Com setting falls back to File.
                         if (this.radioButtonTrans.Enabled)
@@ -534,7 +534,7 @@ namespace ObveDex.Mobile.App
             if (way == 0)
                 return StreamType.File;
             else
-                return StreamType.Com;
+                return StreamType.Serial;
         }
 
         /// <summary>
@@ -549,7 +549,7 @@ namespace ObveDex.Mobile.App
                     value = 0;
                     break;
 
-                case StreamType.Com:
+                case StreamType.Serial:
                     value = 1;
                     break;
 
@@ -725,7 +725,7 @@ namespace ObveDex.Mobile.App
             commonParam.FilePath = System.IO.Path.Combine(useZModem ? m_tmpPathForZModem : m_path, textBox_FileName.Text);
 
             //転送時
-            if (streamType == StreamType.Com)
+            if (streamType == StreamType.Serial)
             {
                 //転送時はファイル名不要
                 commonParam.FilePath = string.Empty;
@@ -733,7 +733,7 @@ namespace ObveDex.Mobile.App
             else
             {
                 //ファイル出力時
-                if (format != ExportFormat.CsvGrid && System.IO.File.Exists(commonParam.FilePath))//設計外の点成果＋路線を含むCSV出力時は上書き確認メッセージなし
+                if (format != ExportFormat.CSV_Grid && System.IO.File.Exists(commonParam.FilePath))//設計外の点成果＋路線を含むCSV出力時は上書き確認メッセージなし
                 {
                     // The ZModem folder holds only this form's temporary output, so an old file
                     // there is deleted without asking.
@@ -788,7 +788,7 @@ namespace ObveDex.Mobile.App
             //データ出力形式の記憶
             SetExportFormat(m_JobInfo, type, format);
             //入出力有無の記憶
-            SetIOWay(useZModem ? StreamType.Com : streamType);
+            SetIOWay(useZModem ? StreamType.Serial : streamType);
 
             commonParam.CR = m_dc.JobInfo.UseCRCorrection ? 1 : 0;
             commonParam.CRConst = m_dc.JobInfo.CRConst;
@@ -801,27 +801,27 @@ namespace ObveDex.Mobile.App
 
             switch (format)
             {
-                case ExportFormat.CrossHC:
-                case ExportFormat.CrossResult:
+                case ExportFormat.SIMA_CrossRaw:
+                case ExportFormat.SIMA_CrossResult:
                     // If the user cancels the cross-section dialog, the export stops. The log
                     // writer has not been closed for these formats, so nothing needs reopening.
                     if (!SelectXSection(commonParam))
                         return;
                     break;
-                case ExportFormat.RoadTSV:
-                case ExportFormat.RxlRoad:
+                case ExportFormat.SIMA_Road:
+                case ExportFormat.RXL_Road:
                     // A horizontal ID of 0 means no road is selected. The user is warned and the
                     // export stops.
                     if (!CheckHorizontalID(m_horizontalID))
                         return;//路線が選択されていない場合は終了
                     break;
 
-                case ExportFormat.BellerioRaw:
-                case ExportFormat.SdrCoord:
-                case ExportFormat.SdrRaw:
-                case ExportFormat.SdrCoordEx:
-                case ExportFormat.SdrRawEx:
-                case ExportFormat.Log:
+                case ExportFormat.Bellerio_Raw:
+                case ExportFormat.SDR2x_Coord:
+                case ExportFormat.SDR2x_Raw:
+                case ExportFormat.SDR33_Coord:
+                case ExportFormat.SDR33_Raw:
+                case ExportFormat.Log_HTML:
                     m_dc.LogWriter.Close();
                     break;
             }
@@ -834,7 +834,7 @@ namespace ObveDex.Mobile.App
             // time.
             try//同時実行による.txt読込エラーコードキャッチ
             {
-                if (format == ExportFormat.Log)
+                if (format == ExportFormat.Log_HTML)
                 {
                     // Log export runs through its own dialog instead of the progress form. This
                     // form closes only when that dialog returns OK.
@@ -877,12 +877,12 @@ namespace ObveDex.Mobile.App
                 // must be kept in step, or the log stays closed or is opened twice.
                 switch (format)
                 {
-                    case ExportFormat.BellerioRaw:
-                    case ExportFormat.SdrCoord:
-                    case ExportFormat.SdrRaw:
-                    case ExportFormat.SdrCoordEx:
-                    case ExportFormat.SdrRawEx:
-                    case ExportFormat.Log:
+                    case ExportFormat.Bellerio_Raw:
+                    case ExportFormat.SDR2x_Coord:
+                    case ExportFormat.SDR2x_Raw:
+                    case ExportFormat.SDR33_Coord:
+                    case ExportFormat.SDR33_Raw:
+                    case ExportFormat.Log_HTML:
                         m_dc.LogWriter = LogWriter.Create(JobInfoPrmIO.LogFileFullPath);
                         break;
 
@@ -920,7 +920,7 @@ namespace ObveDex.Mobile.App
             //角度丸め(°′″)
             param.AngleRoundDms = (string)RegistryMgr.GetValue("Settings\\DspForm", "AngleRoundDms", "1");
             //出力順
-            param.IoOrder = format == ExportFormat.CsvGrid ? EditOrderForm.GetIOOrderGrid() : EditOrderForm.GetIOOrder();
+            param.IoOrder = format == ExportFormat.CSV_Grid ? EditOrderForm.GetIOOrderGrid() : EditOrderForm.GetIOOrder();
 
             param.PnToPt = (CheckState)RegistryMgr.GetValue("Settings\\IO", "PnToPt", (int)CheckState.Unchecked);
 
@@ -1134,7 +1134,7 @@ namespace ObveDex.Mobile.App
         {
             // The FilerForm is never disposed in this method.
             FilerForm f = new FilerForm();
-            f.FileChoice = FilerForm.ChoceType.Directory;
+            f.FileChoice = FilerForm.ChoceType.Folder;
             f.InitialDirectory = initialPath;
             f.InitialDirectoryUSB = initialPathUSB;
             f.FilterIndex = 0;
@@ -1157,7 +1157,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 ExportFormat format = GetSelectItemFormat((string)comboBox_ExportFormat.SelectedItem);
-                bool gridFlag = format == ExportFormat.CsvGrid ? true : false;
+                bool gridFlag = format == ExportFormat.CSV_Grid ? true : false;
                 using (EditOrderForm f = new EditOrderForm(gridFlag))
                 {
                     f.Order = this.text_Order.Text;
@@ -1166,7 +1166,7 @@ namespace ObveDex.Mobile.App
                         this.text_Order.Text = f.Order;
                         // CsvGrid keeps its own output order, saved apart from the order shared by
                         // the other formats.
-                        if (format == ExportFormat.CsvGrid)
+                        if (format == ExportFormat.CSV_Grid)
                         {
                             EditOrderForm.SetIOOrderGrid(text_Order.Text);
                         }
@@ -1430,7 +1430,7 @@ namespace ObveDex.Mobile.App
                 m_FileNameFullPath = SetFileName(m_path, m_jobName, format);
                 this.textBox_FileName.Text = System.IO.Path.GetFileName(m_FileNameFullPath);
                 // CsvGrid shows its own order string, separate from the other formats.
-                this.text_Order.Text = (format == ExportFormat.CsvGrid) ? EditOrderForm.GetIOOrderStringGrid() : EditOrderForm.GetIOOrderString();
+                this.text_Order.Text = (format == ExportFormat.CSV_Grid) ? EditOrderForm.GetIOOrderStringGrid() : EditOrderForm.GetIOOrderString();
                 SetVisibleControlItems(format);
 
                 SetHelpMessage(format, ref textBox_Mes);
@@ -1460,7 +1460,7 @@ namespace ObveDex.Mobile.App
 
             // CsvGrid keeps its base name even if the file exists. Other formats add -1, -2 and so
             // on, for example job_240101.csv, then job_240101-1.csv.
-            if (format != ExportFormat.CsvGrid)
+            if (format != ExportFormat.CSV_Grid)
             {
                 while (System.IO.File.Exists(outPath))
                 {
@@ -1481,68 +1481,68 @@ namespace ObveDex.Mobile.App
         {
             switch (format)
             {
-                case ExportFormat.APA:
+                case ExportFormat.APA_Coord:
                     // The default name is the job name plus the current date as yyMMdd. The date
                     // is taken again on every call.
                     fileName = jobName + "_" + DateTime.Now.ToString("yyMMdd");
                     fileExt = m_apaExt;//out.xyz
                     break;
 
-                case ExportFormat.APARaw:
-                case ExportFormat.APATsuikai:
+                case ExportFormat.APA_Raw:
+                case ExportFormat.APA_Tsuikai:
                     fileName = jobName + "_" + DateTime.Now.ToString("yyMMdd");
                     fileExt = m_aparawExt;
                     break;
 
-                case ExportFormat.CSV:
-                case ExportFormat.CrossRoadCSV:
-                case ExportFormat.CsvGrid:
+                case ExportFormat.CSV_Coord:
+                case ExportFormat.CSV_CrossRoadCoord:
+                case ExportFormat.CSV_Grid:
                     fileName = jobName + "_" + DateTime.Now.ToString("yyMMdd");
                     fileExt = m_csvExt;
                     break;
 
-                case ExportFormat.SIMACoordSP:
-                case ExportFormat.CrossHC:
-                case ExportFormat.CrossCoordTSV:
-                case ExportFormat.RoadCoordTSV:
-                case ExportFormat.CrossResult:
-                case ExportFormat.RoadResult:
-                case ExportFormat.RoadTSV:
+                case ExportFormat.SIMA_Coord:
+                case ExportFormat.SIMA_CrossRaw:
+                case ExportFormat.SIMA_CoordXSecMeasure:
+                case ExportFormat.SIMA_CrossRoadCoord:
+                case ExportFormat.SIMA_CrossResult:
+                case ExportFormat.SIMA_CrossRoadResult:
+                case ExportFormat.SIMA_Road:
                     fileName = jobName + "_" + DateTime.Now.ToString("yyMMdd");
                     fileExt = m_simaExt;
                     break;
 
-                case ExportFormat.RoadXML:
+                case ExportFormat.XSections:
                     fileName = jobName + "_" + DateTime.Now.ToString("yyMMdd");
                     fileExt = m_xmlExt;
                     break;
 
-                case ExportFormat.RxlMiddle:
+                case ExportFormat.IntermediatePoint:
                     // RxlMiddle uses a fixed resource word in place of the date, so its name stays
                     // the same from day to day.
                     fileName = jobName + "_" + App.Properties.Resources.IntermediatePoint;//"中間点";
                     fileExt = m_xmlExt;
                     break;
 
-                case ExportFormat.BellerioRaw:
+                case ExportFormat.Bellerio_Raw:
                     fileName = jobName + "_" + DateTime.Now.ToString("yyMMdd");
                     fileExt = m_rawExt;
                     break;
 
-                case ExportFormat.SdrCoord:
-                case ExportFormat.SdrRaw:
-                case ExportFormat.SdrCoordEx:
-                case ExportFormat.SdrRawEx:
+                case ExportFormat.SDR2x_Coord:
+                case ExportFormat.SDR2x_Raw:
+                case ExportFormat.SDR33_Coord:
+                case ExportFormat.SDR33_Raw:
                     fileName = jobName + "_" + DateTime.Now.ToString("yyMMdd");
                     fileExt = m_txtExt;
                     break;
 
-                case ExportFormat.Log:
+                case ExportFormat.Log_HTML:
                     fileName = jobName + "_" + DateTime.Now.ToString("yyMMdd");
                     fileExt = m_htmlExt;
                     break;
 
-                case ExportFormat.RxlRoad:
+                case ExportFormat.RXL_Road:
                     fileName = jobName + "_" + DateTime.Now.ToString("yyMMdd");
                     fileExt = m_rxlExt;
 
@@ -1564,9 +1564,9 @@ namespace ObveDex.Mobile.App
         {
             switch (format)
             {
-                case ExportFormat.CSV:
-                case ExportFormat.CrossRoadCSV:
-                case ExportFormat.CsvGrid:
+                case ExportFormat.CSV_Coord:
+                case ExportFormat.CSV_CrossRoadCoord:
+                case ExportFormat.CSV_Grid:
                     this.text_Order.Show();
                     text_Order.ReadOnly = true;
                     this.button_Edit.Show();
@@ -1574,8 +1574,8 @@ namespace ObveDex.Mobile.App
 
                     break;
 
-                case ExportFormat.RoadXML:
-                case ExportFormat.RxlMiddle:
+                case ExportFormat.XSections:
+                case ExportFormat.IntermediatePoint:
                     this.text_Order.Hide();
                     text_Order.ReadOnly = false;
                     this.button_Edit.Hide();
@@ -1596,10 +1596,10 @@ namespace ObveDex.Mobile.App
             // transfer button is never left disabled.
             switch (format)
             {
-                case ExportFormat.RoadXML:
-                case ExportFormat.RxlMiddle:
-                case ExportFormat.Log:
-                case ExportFormat.RxlRoad:
+                case ExportFormat.XSections:
+                case ExportFormat.IntermediatePoint:
+                case ExportFormat.Log_HTML:
+                case ExportFormat.RXL_Road:
                     //XML出力と中間点取得RXLはファイル出力のみ
                     this.radioButtonFile.Checked = true;
                     this.radioButtonTrans.Enabled = false;
@@ -1625,67 +1625,67 @@ namespace ObveDex.Mobile.App
                 // message.
                 switch (format)
                 {
-                    case ExportFormat.APA:
+                    case ExportFormat.APA_Coord:
                         strHelpMessage = App.Properties.Resources.HelpMessage_APACoord;
                         break;
-                    case ExportFormat.APARaw:
+                    case ExportFormat.APA_Raw:
                         strHelpMessage = App.Properties.Resources.HelpMessage_APARaw;
                         break;
-                    case ExportFormat.APATsuikai:
+                    case ExportFormat.APA_Tsuikai:
                         strHelpMessage = App.Properties.Resources.HelpMessage_APATsuikai;
                         break;
-                    case ExportFormat.CSV:
+                    case ExportFormat.CSV_Coord:
                         strHelpMessage = App.Properties.Resources.HelpMessage_CSVCoord;
                         break;
-                    case ExportFormat.CrossRoadCSV:
+                    case ExportFormat.CSV_CrossRoadCoord:
                         strHelpMessage = App.Properties.Resources.HelpMessage_CSVCrossRoadCoord;
                         break;
-                    case ExportFormat.CsvGrid:
+                    case ExportFormat.CSV_Grid:
                         strHelpMessage = App.Properties.Resources.HelpMessage_CSV_Grid;
                         break;
-                    case ExportFormat.Log:
+                    case ExportFormat.Log_HTML:
                         strHelpMessage = App.Properties.Resources.HelpMessage_LogHTML;
                         break;
-                    case ExportFormat.BellerioRaw:
+                    case ExportFormat.Bellerio_Raw:
                         strHelpMessage = App.Properties.Resources.HelpMessage_BellerioRaw;
                         break;
-                    case ExportFormat.RxlRoad:
+                    case ExportFormat.RXL_Road:
                         strHelpMessage = App.Properties.Resources.HelpMessage_RXL;
                         break;
-                    case ExportFormat.SdrCoord:
+                    case ExportFormat.SDR2x_Coord:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SDR2xCoord;
                         break;
-                    case ExportFormat.SdrRaw:
+                    case ExportFormat.SDR2x_Raw:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SDR2xRaw;
                         break;
-                    case ExportFormat.SdrCoordEx:
+                    case ExportFormat.SDR33_Coord:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SDR33Coord;
                         break;
-                    case ExportFormat.SdrRawEx:
+                    case ExportFormat.SDR33_Raw:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SDR33Raw;
                         break;
-                    case ExportFormat.SIMACoordSP:
+                    case ExportFormat.SIMA_Coord:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SIMACoord;
                         break;
-                    case ExportFormat.CrossCoordTSV:
+                    case ExportFormat.SIMA_CoordXSecMeasure:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SIMACoordXSecMeasure;
                         break;
-                    case ExportFormat.CrossHC:
+                    case ExportFormat.SIMA_CrossRaw:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SIMACrossRaw;
                         break;
-                    case ExportFormat.CrossResult:
+                    case ExportFormat.SIMA_CrossResult:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SIMACrossResult;
                         break;
-                    case ExportFormat.RoadCoordTSV:
+                    case ExportFormat.SIMA_CrossRoadCoord:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SIMACrossRoadCoord;
                         break;
-                    case ExportFormat.RoadResult:
+                    case ExportFormat.SIMA_CrossRoadResult:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SIMACrossRoadResult;
                         break;
-                    case ExportFormat.RoadTSV:
+                    case ExportFormat.SIMA_Road:
                         strHelpMessage = App.Properties.Resources.HelpMessage_SIMARoad;
                         break;
-                    case ExportFormat.RoadXML:
+                    case ExportFormat.XSections:
                         strHelpMessage = App.Properties.Resources.HelpMessage_XSections;
                         break;
                 }
@@ -1722,7 +1722,7 @@ namespace ObveDex.Mobile.App
 
                 // The order text follows the saved format. The format handler may already have set
                 // it, and this sets it again from the same source.
-                this.text_Order.Text = (m_ExportPrm.ExportFormat == ExportFormat.CsvGrid) ? EditOrderForm.GetIOOrderStringGrid() : EditOrderForm.GetIOOrderString();
+                this.text_Order.Text = (m_ExportPrm.ExportFormat == ExportFormat.CSV_Grid) ? EditOrderForm.GetIOOrderStringGrid() : EditOrderForm.GetIOOrderString();
                 // This runs after the combos are filled, because the format handler may disable
                 // transfer and this method reads that state.
                 SetIOWayControlState();
@@ -1830,95 +1830,95 @@ namespace ObveDex.Mobile.App
         {
             // Any text that matches no format, including null, falls back to APA. The caller
             // cannot tell this apart from a real APA choice.
-            ExportFormat format = ExportFormat.APA;
+            ExportFormat format = ExportFormat.APA_Coord;
 
             if (item == App.Properties.Resources.FormatAPACoordinate)
             {
-                format = ExportFormat.APA;
+                format = ExportFormat.APA_Coord;
             }
             else if (item == App.Properties.Resources.FormatAPARaw)
             {
-                format = ExportFormat.APARaw;
+                format = ExportFormat.APA_Raw;
             }
             else if (item == App.Properties.Resources.FormatAPATsuikai)
             {
-                format = ExportFormat.APATsuikai;
+                format = ExportFormat.APA_Tsuikai;
             }
             else if (item == App.Properties.Resources.FormatCVSCoordinate)
             {
-                format = ExportFormat.CSV;
+                format = ExportFormat.CSV_Coord;
             }
             else if (item == App.Properties.Resources.FormatCSVCrossRoadCoordinate)
             {
-                format = ExportFormat.CrossRoadCSV;
+                format = ExportFormat.CSV_CrossRoadCoord;
             }
             else if (item == App.Properties.Resources.FormatCVSCoordinateGrid)
             {
-                format = ExportFormat.CsvGrid;
+                format = ExportFormat.CSV_Grid;
             }
             else if (item == App.Properties.Resources.FormatSIMACoordinate)
             {
-                format = ExportFormat.SIMACoordSP;
+                format = ExportFormat.SIMA_Coord;
             }
             else if (item == App.Properties.Resources.FormatSIMACoordinateTSXMeasure)
             {
-                format = ExportFormat.CrossCoordTSV;
+                format = ExportFormat.SIMA_CoordXSecMeasure;
             }
             else if (item == App.Properties.Resources.FormatSIMARoadCoordinate)
             {
-                format = ExportFormat.RoadCoordTSV;
+                format = ExportFormat.SIMA_CrossRoadCoord;
             }
             else if (item == App.Properties.Resources.FormatSIMARoadResult)
             {
-                format = ExportFormat.RoadResult;
+                format = ExportFormat.SIMA_CrossRoadResult;
             }
             else if (item == App.Properties.Resources.FormatSIMAXMeasureRaw)
             {
-                format = ExportFormat.CrossHC;
+                format = ExportFormat.SIMA_CrossRaw;
             }
             else if (item == App.Properties.Resources.FormatSIMAXMeasureResult)
             {
-                format = ExportFormat.CrossResult;
+                format = ExportFormat.SIMA_CrossResult;
             }
             else if (item == App.Properties.Resources.FormatSIMARoad)
             {
-                format = ExportFormat.RoadTSV;
+                format = ExportFormat.SIMA_Road;
             }
             else if (item == App.Properties.Resources.FormatFormMeasure)
             {
-                format = ExportFormat.RoadXML;
+                format = ExportFormat.XSections;
             }
             else if (item == App.Properties.Resources.FormatFormIntermediate)
             {
-                format = ExportFormat.RxlMiddle;
+                format = ExportFormat.IntermediatePoint;
             }
             else if (item == App.Properties.Resources.FormatBellerioRaw)
             {
-                format = ExportFormat.BellerioRaw;
+                format = ExportFormat.Bellerio_Raw;
             }
             else if (item == App.Properties.Resources.FormatSDR2xCoordinate)
             {
-                format = ExportFormat.SdrCoord;
+                format = ExportFormat.SDR2x_Coord;
             }
             else if (item == App.Properties.Resources.FormatSDR2xRaw)
             {
-                format = ExportFormat.SdrRaw;
+                format = ExportFormat.SDR2x_Raw;
             }
             else if (item == App.Properties.Resources.FormatSDR33Coordinate)
             {
-                format = ExportFormat.SdrCoordEx;
+                format = ExportFormat.SDR33_Coord;
             }
             else if (item == App.Properties.Resources.FormatSDR33Raw)
             {
-                format = ExportFormat.SdrRawEx;
+                format = ExportFormat.SDR33_Raw;
             }
             else if (item == App.Properties.Resources.FormatLogHTML)
             {
-                format = ExportFormat.Log;
+                format = ExportFormat.Log_HTML;
             }
             else if (item == App.Properties.Resources.FormatRXLRoad)
             {
-                format = ExportFormat.RxlRoad;
+                format = ExportFormat.RXL_Road;
             }
             return format;
         }

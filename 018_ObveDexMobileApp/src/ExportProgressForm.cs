@@ -87,7 +87,7 @@ namespace ObveDex.Mobile.App
                     labelTitle.Text = zmodem ? Resources.PreparingForTransfer : Path.GetFileName(m_param.FilePath);
                     break;
 
-                case StreamType.Comm:
+                case StreamType.Serial:
                     // CommType 1 means Bluetooth. Any other value, or a missing value, means
                     // serial.
                     bool bluetooth = (int)RegistryMgr.GetValue("Settings\\Comm", "CommType", (int)0) == 1;
@@ -180,7 +180,7 @@ namespace ObveDex.Mobile.App
                 // A cancel raised by the export ends the worker as cancelled. Any other
                 // DataExchangeException is swallowed, and the run then continues as if the export
                 // had succeeded.
-                if(ex.Id == DataExchangeException.DeExceptionID.CancelButtonPressed)
+                if(ex.Id == DataExchangeException.DeExceptionID.ERR_USERABORT)
                 {
                     e.Cancel = true;
                     return;
@@ -333,7 +333,7 @@ namespace ObveDex.Mobile.App
 
                 //通信を行った場合は必ず標示する
                 bool zmodem = !string.IsNullOrEmpty(m_param.ZModemPortName);
-                if (m_streamType == StreamType.Comm || zmodem)
+                if (m_streamType == StreamType.Serial || zmodem)
                 {
                     labelState.Text = m_DataExchange.GetStateMessage();
                     labelState.Refresh();

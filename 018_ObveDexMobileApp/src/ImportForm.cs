@@ -168,7 +168,7 @@ namespace ObveDex.Mobile.App
                         break;
                     }
                 case StreamType.Serial:
-                case StreamType.ZModem:
+                case StreamType.RemoteFile:
                     {
                         way = 1;
                         break;
@@ -544,7 +544,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // ファイルダイアログ
-                FileIO.DataExchangePrmIO iOParameter = new ObveDex.Mobile.FileIO.DataExchangePrmIO();
+                DataExchangePrmIO iOParameter = new DataExchangePrmIO();
                 iOParameter.Read();
                 m_path = iOParameter.GetImportPath();
                 // m_path is set first from the saved import path so that OK works with the
@@ -571,12 +571,12 @@ namespace ObveDex.Mobile.App
                 // the XYZ filter.
                 switch (m_ImportFormat)
                 {
-                    case ImportFormat.CSV: return Properties.Resources.FileDlgFilter_CSV;
-                    case ImportFormat.GTR: return Properties.Resources.FileDlgFilter_GTR;
+                    case ImportFormat.CSV_Coord: return Properties.Resources.FileDlgFilter_CSV;
+                    case ImportFormat.GTFormControl: return Properties.Resources.FileDlgFilter_GTR;
                     case ImportFormat.SIMA_Coord: return Properties.Resources.FileDlgFilter_SIMA;
                     case ImportFormat.SIMA_Road: return Properties.Resources.FileDlgFilter_SIMA;
                     case ImportFormat.DXF: return Properties.Resources.FileDlgFilter_DXF;
-                    case ImportFormat.RXL: return Properties.Resources.FileDlgFilter_RXL;
+                    case ImportFormat.RXL_Road: return Properties.Resources.FileDlgFilter_RXL;
                     default: return Properties.Resources.FileDlgFilter_XYZ;
                 }
             }
@@ -592,7 +592,7 @@ namespace ObveDex.Mobile.App
         private string FileDialog(string initialPath, string initialPathUSB, string filter)
         {
             FilerForm frm = new FilerForm();
-            frm.FileChoice = FilerForm.ChoceType.Open;
+            frm.FileChoice = FilerForm.ChoceType.File;
             frm.Filter = filter;
             frm.InitialDirectory = initialPath;
             frm.InitialDirectoryUSB = initialPathUSB;
@@ -695,12 +695,12 @@ namespace ObveDex.Mobile.App
                 switch (format)
                 {
                     // ＡＰＡ
-                    case ImportFormat.APACoord:
+                    case ImportFormat.APA_Coord:
                         message = Properties.Resources.HelpMessage_Import_APACoord;
                         break;
 
                     // ＣＳＶ
-                    case ImportFormat.CSV:
+                    case ImportFormat.CSV_Coord:
                         message = Properties.Resources.HelpMessage_Import_CSVCoord;
                         break;
                     
@@ -715,12 +715,12 @@ namespace ObveDex.Mobile.App
                         break;
 
                     // ＧＴＲ
-                    case ImportFormat.GTR:
+                    case ImportFormat.GTFormControl:
                         message = Properties.Resources.HelpMessage_Import_GTRRoad;
                         break;
 
                     // ＲＸＬ
-                    case ImportFormat.RXL:
+                    case ImportFormat.RXL_Road:
                         message = Properties.Resources.HelpMessage_Import_RXLRoad;
                         break;
                 }
@@ -867,9 +867,9 @@ namespace ObveDex.Mobile.App
             DataExchangeParam param = new DataExchangeParam();
 
             //ファイルパス
-            StreamType io = useZModem ? StreamType.ZModem : GetStreamType();
+            StreamType io = useZModem ? StreamType.RemoteFile : GetStreamType();
             // Serial and ZModem imports read from the instrument, so no file path is passed.
-            if (io == StreamType.Serial || io == StreamType.ZModem)
+            if (io == StreamType.Serial || io == StreamType.RemoteFile)
             {
                 param.FilePath = string.Empty;
             }
@@ -1008,7 +1008,7 @@ namespace ObveDex.Mobile.App
                 }
                 catch { };
 
-                RoadManager.RoadManager.RoadManagerForm(m_dc);
+                RoadManager.RoadManagerForm(m_dc);
             }
         }
 
@@ -1052,7 +1052,7 @@ namespace ObveDex.Mobile.App
         private ImportFormat GetImportFormat()
         {
             // 形式を取得
-            return (ImportFormat)RegistryMgr.GetValue("Settings\\IO", "ImportFormat", (int)ImportFormat.APACoord);
+            return (ImportFormat)RegistryMgr.GetValue("Settings\\IO", "ImportFormat", (int)ImportFormat.APA_Coord);
         }
 
         /// <summary>
@@ -1093,11 +1093,11 @@ namespace ObveDex.Mobile.App
             switch (format)
             {
                 // APA座標データ
-                case ImportFormat.APACoord:
+                case ImportFormat.APA_Coord:
                     list = Properties.Resources.FormatAPACoordinate;
                     break;
                 // CSV座標データ
-                case ImportFormat.CSV:
+                case ImportFormat.CSV_Coord:
                     list = Properties.Resources.FormatCVSCoordinate;
                     break;
                 // SIMA座標データ
@@ -1111,11 +1111,11 @@ namespace ObveDex.Mobile.App
                 case ImportFormat.DXF:
                     list = Properties.Resources.FormatDXF;
                     break;
-                case ImportFormat.RXL:
+                case ImportFormat.RXL_Road:
                     list = Properties.Resources.FormatRXLRoad;
                     break;
                 //GTR編集路線データ
-                case ImportFormat.GTR:
+                case ImportFormat.GTFormControl:
                     list = FormatGTR;
                     break;
                 default:
@@ -1142,7 +1142,7 @@ namespace ObveDex.Mobile.App
         {
             if (item == Properties.Resources.FormatAPACoordinate)
             {
-                return ImportFormat.APACoord;
+                return ImportFormat.APA_Coord;
             }
             if (item == Properties.Resources.FormatSIMACoordinate)
             {
@@ -1150,7 +1150,7 @@ namespace ObveDex.Mobile.App
             }
             if (item == Properties.Resources.FormatCVSCoordinate)
             {
-                return ImportFormat.CSV;
+                return ImportFormat.CSV_Coord;
             }
             if (item == Properties.Resources.FormatSIMARoad)
             {
@@ -1162,15 +1162,15 @@ namespace ObveDex.Mobile.App
             }
             if (item == Properties.Resources.FormatRXLRoad)
             {
-                return ImportFormat.RXL;
+                return ImportFormat.RXL_Road;
             }
             if (item == FormatGTR)
             {
-                return ImportFormat.GTR;
+                return ImportFormat.GTFormControl;
             }
             // Unmatched text falls back to APA coordinates, the same default as the registry
             // reading.
-            return ImportFormat.APACoord;
+            return ImportFormat.APA_Coord;
         }
 
         /// <summary>
@@ -1184,7 +1184,7 @@ namespace ObveDex.Mobile.App
             this.radioButtonTrans.Enabled = true;
             switch (format)
             {
-                case ImportFormat.CSV: // CSV座標
+                case ImportFormat.CSV_Coord: // CSV座標
                     this.text_Order.Show();
                     // The order text is read-only for CSV; it is changed only through
                     // EditOrderForm.
@@ -1202,7 +1202,7 @@ namespace ObveDex.Mobile.App
                     break;
                 default:// その他
                     // GTR and SIMA road can only be imported from a file.
-                    if (format == ImportFormat.GTR || format == ImportFormat.SIMA_Road)
+                    if (format == ImportFormat.GTFormControl || format == ImportFormat.SIMA_Road)
                     {
                         this.radioButtonFile.Checked = true;
                         this.radioButtonTrans.Enabled = false;

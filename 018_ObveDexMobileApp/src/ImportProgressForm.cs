@@ -120,14 +120,14 @@ namespace ObveDex.Mobile.App
 
                 switch (streamType)
                 {
-                    case StreamType.DATA_BASE:
+                    case StreamType.File:
                         this.labelTitle.Text = System.IO.Path.GetFileName(m_param.FilePath);
                         break;
 
-                    case StreamType.SERIAL:
+                    case StreamType.Serial:
                         // Only a registry comm type equal to BLUETOOTH selects the Bluetooth
                         // title; SERIAL is passed as the fallback value.
-                        bool commType = (int)RegistryMgr.GetValue(Parameters.RegistryPath + @"\Comm", Parameters.RegKeyCommType, (int)RiotCommType.SERIAL) == (int)RiotCommType.BLUETOOTH;
+                        bool commType = (int)RegistryMgr.GetValue("Settings\\Comm", "CommType", (int)0) == 1;
                         if (commType)
                         {
                             this.labelTitle.Text = Properties.Resources.TextInputFromBluetooth;
@@ -137,7 +137,7 @@ namespace ObveDex.Mobile.App
                             this.labelTitle.Text = Properties.Resources.TextInputFromSerial;
                         }
                         break;
-                    case StreamType.BLUETOOTH:
+                    case StreamType.RemoteFile:
                         // This waiting text is replaced once ProgressChanged reports 1 or less.
                         this.labelTitle.Text = Properties.Resources.WaitingForCommPartner;
                         break;
@@ -262,7 +262,7 @@ namespace ObveDex.Mobile.App
             {
                 switch (deErr.Id)
                 {
-                    case DataExchangeException.DeExceptionID.UserCanceled:
+                    case DataExchangeException.DeExceptionID.ERR_USERABORT:
                         //ユーザーによってインポートがキャンセルされたとき
                         e.Cancel = true;
                         return;
@@ -306,14 +306,14 @@ namespace ObveDex.Mobile.App
 			progressBar1.Value = e.ProgressPercentage;
 
             //通信時は交換状態を表示するラベルを更新する
-            if (m_streamType == StreamType.SERIAL)
+            if (m_streamType == StreamType.Serial)
             {
                 this.labelState.Text = m_DataExchange.GetStateMessage();
                 this.labelState.Refresh();
             }
             
             //Bluetoothのときは進捗が1以下であればタイトル文字列を更新する
-            if (m_streamType == StreamType.BLUETOOTH)
+            if (m_streamType == StreamType.RemoteFile)
             {
                 if (e.ProgressPercentage <= 1)
                 {
