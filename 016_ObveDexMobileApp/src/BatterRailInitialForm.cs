@@ -196,7 +196,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_Center.Name = "comboBox_Center";
 			this.comboBox_Center.Null = true;
 			this.comboBox_Center.TwoByte = StringType.TwoByte;
-			this.comboBox_Center.Type = ComboBoxStringType.Station;
+			this.comboBox_Center.Type = ComboBoxStringType.Road;
 			this.comboBox_Center.UseSIP_NTKeyPad = true;
 			this.comboBox_Center.GotFocus += new System.EventHandler(this.Event_comboBoxCenter_GotFocus);
 			this.comboBox_Center.SelectedIndexChanged += new System.EventHandler(this.Event_comboBoxCenter_SelectedIndexChanged);
@@ -382,7 +382,7 @@ namespace ObveDex.Mobile.App
 			try
 			{
 				//リスト表示
-				m_CoordSelect.SearchPointType =  CoordSelectModule.Type.PointAndCoord;
+				m_CoordSelect.SearchPointType =  CoordSelectModule.Type.CenterPoint;
 				m_CoordSelect.SelectListCoord(this, m_CoordCenter);
 				// The phase is set after the selector returns so OnActivated copies the chosen
 				// point into the combo box.
@@ -401,7 +401,7 @@ namespace ObveDex.Mobile.App
 			try
 			{
 				//図から選択表示
-				m_CoordSelect.SearchPointType =  CoordSelectModule.Type.PointAndCoord;
+				m_CoordSelect.SearchPointType =  CoordSelectModule.Type.CenterPoint;
 				m_CoordSelect.SelectMapCoord(this, m_CoordCenter);
 				this.m_Data.BatterRailPhase = BatterRailPhase.Setup_CenterPoint;
 			}
@@ -602,7 +602,7 @@ namespace ObveDex.Mobile.App
 						this.m_Data.UserXSectionMeasureCoordinate = this.m_Data.DataCenter.CurrentStation.GetTargetCoordinate(m_Data.TSRawData);
 						//輪郭形状算出
 						CalcResultStatus status = CalcXSection();
-						if (status != CalcResultStatus.OK)
+						if (status != CalcResultStatus.Success)
 						{
 							comboBox_Center.Text = string.Empty;
 
@@ -634,7 +634,7 @@ namespace ObveDex.Mobile.App
 						this.m_CoordSelectOK = false;
 						// The point name is shown with AddPlus applied; GetCenterName strips one
 						// trailing '+' again before the chainage is computed.
-						comboBox_Center.Text = this.m_CoordCenter.PointName.AddPlus();
+						comboBox_Center.Text = AppResources.AddPlus(this.m_CoordCenter.PointName);
 						this.comboBox_Center.Focus();
 					}
 					break;
@@ -782,13 +782,13 @@ namespace ObveDex.Mobile.App
 					return false;
 				}
 
-				CalcResultStatus status = CalcResultStatus.OK;
+				CalcResultStatus status = CalcResultStatus.Success;
 				string centerName = GetCenterName();
 				comboBox_Center.Text = centerName;
 				RoadPosition roadPos = null;
 				// CalcRoadPosition returns false when the name cannot be resolved to a road
 				// position; it is passed the warning text to show in that case.
-				if (!ListMapSelectRoadForm.CalcRoadPosition(this.m_Data.DataCenter, ListMapSelectRoadForm.TypeSelect.ListSelect, centerName, Resources.WarningNoAddDist, out roadPos))
+				if (!ListMapSelectRoadForm.CalcRoadPosition(this.m_Data.DataCenter, ListMapSelectRoadForm.TypeSelect.Name, centerName, Resources.WarningNoAddDist, out roadPos))
 				{
 					return false;
 				}
@@ -866,7 +866,7 @@ namespace ObveDex.Mobile.App
 				, m_Data.BaseCalcAsBuiltData.CumulativeBP, m_Data.BaseCalcAsBuiltData.CumulativeEP, false);
 			if (roadPos == null)
 			{
-				return CalcResultStatus.Cancel;
+				return CalcResultStatus.Fail;
 			}
 			m_Data.XSection = new XSection();
 			return XSectionControlEx.CalcXSection(this.m_Data.DataCenter, roadPos.CumulativeDist, m_Data.XSection, this.m_Data.DataCenter.XSectType);

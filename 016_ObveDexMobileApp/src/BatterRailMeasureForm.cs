@@ -684,7 +684,7 @@ namespace ObveDex.Mobile.App
                     SetReverseButtonView(false, false);
                     ButtonOK.Enabled = (m_CadTargetIcon != null) ? true : false;
                     panel_Guide.Visible = true;
-                    ButtonOKType = ButtonOKType.ClearMoveDrop;
+                    ButtonOKType = ButtonOKType.Stakeout;
                     button_LeftRight.Focus();
                     HelpContents = "so_btrail_lead";
                     break;
@@ -1063,7 +1063,7 @@ namespace ObveDex.Mobile.App
             else
             {
                 line.ColorNumber = 0;
-                line.LineStyle = CadEntity.LineStyle.Dash2;
+                line.LineStyle = CadEntity.LineStyle.DASHED;
             }
 
             xSectionCadControl.AddEntity(line);
@@ -1147,7 +1147,7 @@ namespace ObveDex.Mobile.App
                 // An Overlap status means no single crossing point, so the height difference is
                 // left empty instead of using an unset intersection.
                 if (BasicCalc2D.GetIntersect2L(rv, l, ref m_IntPtV_Local) !=
-                    BasicCalc2D.Status.Overlap)
+                    BasicCalc2D.Status.NotCrossPt)
                 {
 
                     m_Data.HeightDifference =
@@ -1179,7 +1179,7 @@ namespace ObveDex.Mobile.App
                 //交点求める
                 m_IntPtH_Local = new Coordinate();
                 if (BasicCalc2D.GetIntersect2L(rh, l, ref m_IntPtH_Local) !=
-                    BasicCalc2D.Status.Overlap)
+                    BasicCalc2D.Status.NotCrossPt)
                 {
 
                     m_Data.HorizontalDifference =

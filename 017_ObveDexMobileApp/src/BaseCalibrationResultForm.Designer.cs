@@ -260,7 +260,7 @@ namespace ObveDex.Mobile.App
         }
 
 
-        protected bool CheckAngle(ObveDex.Mobile.Common.Angle input, int range)
+        protected bool CheckAngle(ObveDex.Mobile.Common.Angle input, float range)
         {
             ObveDex.Mobile.Common.Angle WorkAngle = (ObveDex.Mobile.Common.Angle)(double)input.ToDegree();
             WorkAngle = WorkAngle * (ObveDex.Mobile.Common.Angle)60.0 * (ObveDex.Mobile.Common.Angle)60.0;
@@ -450,7 +450,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// 判定規定値内どうか
         /// </summary>
-        protected bool JudgeOfRange(ObveDex.Mobile.Common.Angle input, int range)
+        protected bool JudgeOfRange(ObveDex.Mobile.Common.Angle input, float range)
         {
             if (input == ObveDex.Mobile.Common.Angle.DataEmpty)
             {

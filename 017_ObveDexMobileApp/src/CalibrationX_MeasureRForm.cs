@@ -210,7 +210,7 @@ namespace ObveDex.Mobile.App
         //データ保存及び直からの判断①
         private void SetDataAndNextPage()
         {
-            if (Data.Point == CalibrationData.PointType.Point0)//点0の場合
+            if (Data.Point == CalibrationData.PointType.Point1)//点0の場合
             {
                 Data.MoveToThe_X_LPage(this);    //X校正左側測定画面へ
             }
@@ -243,7 +243,7 @@ namespace ObveDex.Mobile.App
             Angle HAx_Temp = 0;
 
             //視準軸誤差計算
-            horPos = (int)CalibrationData.PointType.Point0;   //PointType→｛Point0(0),Point1(1),MSR(2)｝
+            horPos = (int)CalibrationData.PointType.Point1;   //PointType→｛Point0(0),Point1(1),MSR(2)｝
             // Collimation averaging starts at index 1, skipping set 0, so it divides by count - 1,
             // for example 3 - 1 = 2 sets.
             for (int i = 1; i < count; i++) //「１」から「測定完了回数－１」まで
@@ -263,7 +263,7 @@ namespace ObveDex.Mobile.App
             Data.ResultData_X.ACH = ACH_Temp;                     //「ACH(1)」
 
             //傾斜誤差計算
-            verPos = (int)CalibrationData.PointType.Point1;   //PointType→｛Point0(0),Point1(1),MSR(2)｝
+            verPos = (int)CalibrationData.PointType.Point2;   //PointType→｛Point0(0),Point1(1),MSR(2)｝
             // The horizontal-axis average uses every set from 0 and divides by count.
             for (int i = 0; i < count; i++) //「０」から「測定完了回数－１」まで
             {

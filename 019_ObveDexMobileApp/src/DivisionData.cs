@@ -203,7 +203,7 @@ namespace ObveDex.Mobile.App
                                               m_CoordP2.Coordinate,
                                               m_DivNum,
                                               out divisionResult);
-            if (status != BasicCalc2D.Status.OK)
+            if (status != BasicCalc2D.Status.General)
             {
                 return status;
             }

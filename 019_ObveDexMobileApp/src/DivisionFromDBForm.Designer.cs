@@ -205,7 +205,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_P1.JobDepend = true;
             resources.ApplyResources(this.comboBox_P1, "comboBox_P1");
             this.comboBox_P1.Name = "comboBox_P1";
-            this.comboBox_P1.TwoByte = ObveDex.Mobile.UIParts.StringType.Normal;
+            this.comboBox_P1.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_P1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_P1.SelectedIndexChanged += new System.EventHandler(this.comboBox_P1_SelectedIndexChanged);
             // 
@@ -236,7 +236,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_P2.JobDepend = true;
             resources.ApplyResources(this.comboBox_P2, "comboBox_P2");
             this.comboBox_P2.Name = "comboBox_P2";
-            this.comboBox_P2.TwoByte = ObveDex.Mobile.UIParts.StringType.Normal;
+            this.comboBox_P2.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_P2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_P2.SelectedIndexChanged += new System.EventHandler(this.comboBox_P2_SelectedIndexChanged);
             // 
@@ -608,14 +608,14 @@ namespace ObveDex.Mobile.App
         {
             switch (m_Data.CalcStakeOutDivision())
             {
-                case Common.Calculation.BasicCalc2D.Status.NoError:
+                case Common.Calculation.BasicCalc2D.Status.General:
                     break;
 
-                case Common.Calculation.BasicCalc2D.Status.Error_OutOfSpan:
+                case Common.Calculation.BasicCalc2D.Status.ErrorSameCoord:
                     UIParts.MesBox.Show(Properties.Resources.MsgErrorSameCoord, MessageBoxIcon.Warning);    // 同一の座標です。
                     return false;
 
-                case Common.Calculation.BasicCalc2D.Status.Error_Invalid:
+                case Common.Calculation.BasicCalc2D.Status.ErrorInvalidCoord:
                     UIParts.MesBox.Show(Properties.Resources.MsgErrorInvalidCoord, MessageBoxIcon.Warning); // 正しい座標ではありません。
                     return false;
 

@@ -131,16 +131,16 @@ namespace ObveDex.Mobile.App
             // 
             // button_P1
             // 
-            this.button_P1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Application;
-            this.button_P1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.TopLeft;
+            this.button_P1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
+            this.button_P1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_P1, "button_P1");
             this.button_P1.Name = "button_P1";
             this.button_P1.Click += new System.EventHandler(this.button_P1_Click);
             // 
             // button_P2
             // 
-            this.button_P2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Application;
-            this.button_P2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.TopLeft;
+            this.button_P2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
+            this.button_P2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_P2, "button_P2");
             this.button_P2.Name = "button_P2";
             this.button_P2.Click += new System.EventHandler(this.button_P2_Click);
@@ -161,16 +161,16 @@ namespace ObveDex.Mobile.App
             // 
             // button_DownDiv
             // 
-            this.button_DownDiv.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Application;
-            this.button_DownDiv.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.TopLeft;
+            this.button_DownDiv.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
+            this.button_DownDiv.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_DownDiv, "button_DownDiv");
             this.button_DownDiv.Name = "button_DownDiv";
             this.button_DownDiv.Click += new System.EventHandler(this.button_DownDiv_Click);
             // 
             // button_UpDiv
             // 
-            this.button_UpDiv.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Application;
-            this.button_UpDiv.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.TopLeft;
+            this.button_UpDiv.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
+            this.button_UpDiv.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_UpDiv, "button_UpDiv");
             this.button_UpDiv.Name = "button_UpDiv";
             this.button_UpDiv.Click += new System.EventHandler(this.button_UpDiv_Click);
@@ -440,7 +440,7 @@ namespace ObveDex.Mobile.App
             BasicCalc2D.Status status = m_Data.CalcStakeOutDivision();
 
             //計算OK
-            if (status == BasicCalc2D.Status.Ok)
+            if (status == BasicCalc2D.Status.General)
             {
                 return true;
             }
@@ -449,14 +449,14 @@ namespace ObveDex.Mobile.App
             string strMes;
             switch (status)
             {
-                case BasicCalc2D.Status.SameCoord:
+                case BasicCalc2D.Status.ErrorSameCoord:
                     strMes = Resources.MsgErrorSameCoord;
                     break;
-                case BasicCalc2D.Status.InvalidCoord:
+                case BasicCalc2D.Status.ErrorInvalidCoord:
                     strMes = Resources.MsgErrorInvalidCoord;
                     break;
                 // UnCalculatable and any unknown status show the invalid-coordinate message.
-                case BasicCalc2D.Status.UnCalculatable:
+                case BasicCalc2D.Status.ErrorParameter:
                 default:
                     strMes = Resources.MsgErrorInvalidCoord;
                     break;

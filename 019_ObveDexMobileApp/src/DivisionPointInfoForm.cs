@@ -289,9 +289,9 @@ namespace ObveDex.Mobile.App
             // The list layout depends on where the coordinates came from: database selection uses
             // the DB layout, and every other way uses the station-based layout, which also needs
             // the station.
-            switch ((eCoordSelectWay)m_Data.CoordSelectWay)
+            switch (m_Data.CoordSelectWay)
             {
-                case eCoordSelectWay.DataBase:
+                case CoordSelectWay.SelectFromDB:
                     StakeoutTools.SetListViewDetailDB3D(m_Data.StakeoutInfoList, listView_PointInfo);
                     break;
                 default:

@@ -476,7 +476,7 @@ namespace ObveDex.Mobile.App
         {
             BaseStakeoutInfo stkInfo = this.GetCurrentStakeoutInfo();
             // Four list layouts are possible: key-in or other coordinate source, each in 2D or 3D.
-            if (this.m_Data.CoordSelectWay == CoordSelectType.KeyInCoordinate)
+            if (this.m_Data.CoordSelectWay == CoordSelectWay.SelectFromDB)
             {
                 // ２次元
                 if (this.CheckDimension() == false)

@@ -181,7 +181,7 @@ namespace ObveDex.Mobile.App
                 // 画面表示
                 base.Module(
                     m_Form.GetCurrentStakeoutInfo(),
-                    CoordinateControl.StakeoutType.Division,
+                    CoordinateControl.StakeoutType.StakeoutDivision,
                     recordForm_ButtonOK_Clicked,
                     m_Form);
             }
