@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.DataOperation;
-using ObveDex.Mobile.Log;
-using ObveDex.Mobile.StationSetup;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App
@@ -21,10 +17,10 @@ namespace ObveDex.Mobile.App
             // The module exposes exactly one menu entry; Tsuikai runs when it is chosen.
             base.AppMenu = new AppMenuItem[1];
             base.AppMenu[0] = new AppMenuItem();
-            base.AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.TSUIKAI);
+            base.AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.SurveyTsuikai);
             base.AppMenu[0].Title = Properties.Resources.TitleSurveyTsuikai;
             base.AppMenu[0].ExecFunc = new AppMenuItem.ExecFunction(Tsuikai);
-            base.AppMenu[0].MenuItemString = MyMenuDefine.MENUID_TSUIKAI.ToString();
+            base.AppMenu[0].MenuItemString = MyMenuDefine.Survey_Tsuikai.ToString();
         }
 
         #endregion コンストラクタ

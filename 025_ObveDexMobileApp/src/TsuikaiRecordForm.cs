@@ -2,7 +2,6 @@ namespace ObveDex.Mobile.App
 {
     using ObveDex.Mobile.Common;
     using ObveDex.Mobile.DBManager;
-    using ObveDex.Mobile.SharedData;
     using ObveDex.Mobile.UIParts;
     using System;
     using System.ComponentModel;
@@ -189,7 +188,7 @@ namespace ObveDex.Mobile.App
                 this.InitializeComponent();
                 this.SetButtonInstance();
                 this.m_Data = data;
-                this.button_CodeList.Icon = AppResources.LoadIcon(IconType.Point);
+                this.button_CodeList.Icon = AppResources.LoadIcon(IconType.CodeList);
             }
             catch (Exception exception)
             {

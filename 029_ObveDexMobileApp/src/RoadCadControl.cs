@@ -991,7 +991,7 @@ namespace ObveDex.Mobile.App
         }
         private void Sound_Pic()
         {
-            ObveDex.Mobile.App.Sound sound = new Sound(Sound.CommonSound.CursorPickClick);
+            ObveDex.Mobile.App.Sound sound = new Sound(Sound.CommonSound.Tap);
             sound.Play();
         }
         public void ClearRoadData(DataCenter instance)
@@ -1084,7 +1084,7 @@ namespace ObveDex.Mobile.App
             CadDraw.CadDrawColor color;
             foreach (XSectionData xSecData in this.roadCadComponent.XSectionDataAll)
             {
-                color = CadDraw.CadDrawColor.White;
+                color = CadDraw.CadDrawColor.BlackOrWhite;
 
                 m_CadDraw.DrawLine(xSecData.XSectionEntity.LocationStart, xSecData.XSectionEntity.LocationEnd, color);
             }
@@ -1711,7 +1711,7 @@ namespace ObveDex.Mobile.App
                             this.DataCenter.CurrentStation.InstrumentName,
                             this.DataCenter.CurrentStation.InstrumentCoordinate);
                         this.m_CadIconEntity = this.m_CadDraw.DrawIcon(
-                            IconType.Common_ViewStation,
+                            IconType.CoordTripod,
                             this.DataCenter.CurrentStation.InstrumentCoordinate);
                         this.m_CadDraw.VisibleLayer(Const_InstrumentLayerName, true);
                     }
