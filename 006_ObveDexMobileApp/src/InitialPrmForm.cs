@@ -1010,7 +1010,7 @@ namespace ObveDex.Mobile.App
 			{
 				LogRecord log = new LogRecord(dataCenterComponent.DataCenter.LogWriter, dataCenterComponent.DataCenter.CurrentStation);
 				log.LogStart(TagNo.InitialPrm);
-				log.LogOutAtrb(AtrNo.HA0Direction, comboBox_HA0.SelectedIndex);
+				log.LogOutAtrb(AtrNo.Job_HA0, comboBox_HA0.SelectedIndex);
 				log.LogEnd();
 			}
 		}
@@ -1277,7 +1277,7 @@ namespace ObveDex.Mobile.App
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(InitialPrmForm));
             this.tsControl = new ObveDex.Mobile.Communications.TSControl(this.components);
-            this.dataCenterComponent = new ObveDex.Mobile.UIParts.DataCenterComponent(this.components);
+            this.dataCenterComponent = new ObveDex.Mobile.App.DataCenterComponent(this.components);
             this.tabPage_Unit = new System.Windows.Forms.TabPage();
             this.comboBox_UnitPress = new ObveDex.Mobile.UIParts.ComboBoxString(this.components);
             this.label_UnitPress = new System.Windows.Forms.Label();

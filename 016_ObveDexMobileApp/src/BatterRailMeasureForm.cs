@@ -7,7 +7,6 @@ using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.StationSetup;
 using ObveDex.Mobile.UIParts;
-using Resource = ObveDex.Mobile.App.Properties.Resources;
 
 namespace ObveDex.Mobile.App
 {
@@ -81,12 +80,12 @@ namespace ObveDex.Mobile.App
             m_ResultSign[0] = new string[2];
             m_ResultSign[1] = new string[2];
             m_ResultSign[2] = new string[2];
-            m_ResultSign[0][0] = Resource.LabelFront;
-            m_ResultSign[0][1] = Resource.LabelBehind;
-            m_ResultSign[1][0] = Resource.LabelIn;
-            m_ResultSign[1][1] = Resource.LabelOut;
-            m_ResultSign[2][0] = Resource.LabelUpper;
-            m_ResultSign[2][1] = Resource.LabelLower;
+            m_ResultSign[0][0] = Properties.Resources.LabelFront;
+            m_ResultSign[0][1] = Properties.Resources.LabelBehind;
+            m_ResultSign[1][0] = Properties.Resources.LabelIn;
+            m_ResultSign[1][1] = Properties.Resources.LabelOut;
+            m_ResultSign[2][0] = Properties.Resources.LabelUpper;
+            m_ResultSign[2][1] = Properties.Resources.LabelLower;
 
             comboBox_Offset.ReadStack(GuideOffsetReg, 0.0);
             // The left/right choice is read as a registry integer, where 1 means set and any other
@@ -384,7 +383,7 @@ namespace ObveDex.Mobile.App
         protected override void OnMenuItemEndClick(object sender, EventArgs e)
         {
             DialogResult Answer = DialogResult.No;
-            Answer = MesBox.Show(Resource.FinishMessage, MessageBoxIcon.Question);
+            Answer = MesBox.Show(Properties.Resources.FinishMessage, MessageBoxIcon.Question);
             if (DialogResult.Yes == Answer)
             {
                 CloseAll(true);
@@ -397,7 +396,7 @@ namespace ObveDex.Mobile.App
         {
             MenuItem xSectionMenuItem = new MenuItem();
             xSectionMenuItem.Checked = true;
-            xSectionMenuItem.Text = Resource.LabelShowXSection;
+            xSectionMenuItem.Text = Properties.Resources.LabelShowXSection;
             xSectionMenuItem.Click += new EventHandler(menuItem_XSection_Click);
             xSectionCadControl.UserMenuItems.Add(xSectionMenuItem);
         }
@@ -447,21 +446,21 @@ namespace ObveDex.Mobile.App
             listView_Result.Columns.Add(string.Empty, value_Width, HorizontalAlignment.Left);
             listView_Result.Columns.Add(string.Empty, sign_Width, HorizontalAlignment.Left);
 
-            listView_Result.AddList(Resource.LabelFromXSection, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelHorizontalDiffernece, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelHeightDifference, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelPerpendicularDiffernece, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelMeasurePointSlopeLength, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelHeightStartPoint, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelHorizontalStartPoint, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelSeaLevel, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelFromCenterPoint, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelFromCenterLine, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelSlopeGradient, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelSlopeGradientRatio, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelSlopeLength, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelHorizontalWidth, string.Empty, string.Empty);
-            listView_Result.AddList(Resource.LabelVerticalHeight, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelFromXSection, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelHorizontalDiffernece, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelHeightDifference, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelPerpendicularDiffernece, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelMeasurePointSlopeLength, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelHeightStartPoint, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelHorizontalStartPoint, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelSeaLevel, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelFromCenterPoint, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelFromCenterLine, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelSlopeGradient, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelSlopeGradientRatio, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelSlopeLength, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelHorizontalWidth, string.Empty, string.Empty);
+            listView_Result.AddList(Properties.Resources.LabelVerticalHeight, string.Empty, string.Empty);
 
             // 結果が存在する場合は、再計算
             if (m_Data.TSRawData.SlopeDistance != Distance.DataEmpty) PhaseMeasuredProcess();
@@ -500,7 +499,7 @@ namespace ObveDex.Mobile.App
                         || resultItem == ResultItem.HorizontalStartPoint))
                     {
                         // 未計算
-                        listView_Result.Items[(int)resultItem].SubItems[1].Text = Resource.Uncalculation;
+                        listView_Result.Items[(int)resultItem].SubItems[1].Text = Properties.Resources.Uncalculation;
                         listView_Result.Items[(int)resultItem].SubItems[2].Text = string.Empty;
                         return;
                     }
@@ -517,7 +516,7 @@ namespace ObveDex.Mobile.App
                         && (data > 999.999))
                     {
                         // 表示範囲外
-                        listView_Result.Items[(int)resultItem].SubItems[1].Text = Resource.OverrangeString;
+                        listView_Result.Items[(int)resultItem].SubItems[1].Text = Properties.Resources.OverrangeString;
                         listView_Result.Items[(int)resultItem].SubItems[2].Text = string.Empty;
                         return;
                     }
@@ -660,7 +659,7 @@ namespace ObveDex.Mobile.App
             // flag is swapped to match what the user sees.
             bool right = (IsStructureTypeRiver == true) ? 
                         (m_OffsetLeftRight == false) : (m_OffsetLeftRight == true) ? true : false;
-            button_LeftRight.Text = (right == true) ? Resource.LabelRight : Resource.LabelLeft;
+            button_LeftRight.Text = (right == true) ? Properties.Resources.LabelRight : Properties.Resources.LabelLeft;
         }
 
         private bool IsStructureTypeRiver
@@ -753,7 +752,7 @@ namespace ObveDex.Mobile.App
             cadControl.SetupData(m_Data.XSection);
             cadControl.SetExtentMargin(30);
 
-            cadControl.SetLabelXSectionText(Resource.LabelXSection + m_Data.XSection.Name);
+            cadControl.SetLabelXSectionText(Properties.Resources.LabelXSection + m_Data.XSection.Name);
 
         }
 
@@ -1322,7 +1321,7 @@ namespace ObveDex.Mobile.App
         private void LogBatterRail()
         {
             LogRecord logRecord = new LogRecord(m_Data.DataCenter.LogWriter, m_Data.DataCenter.CurrentStation);
-            logRecord.LogStart(TagNo.BatterRail);
+            logRecord.LogStart(TagNo.BatterRailCalc);
             // The header record comes before the child result record, and LogEnd must close it
             // before LogChildStkRail is written.
             logRecord.LogOutAtrb(AtrNo.BatterRailType, (int)m_Data.BatterRailType);

@@ -116,7 +116,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.ZoomInZoomOut;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";

@@ -252,10 +252,9 @@ namespace ObveDex.Mobile.App
         /// <param name="tsRawDataP2">P2の観測値</param>
         public void CalcMsrPoints(TSRawData tsRawDataP1, TSRawData tsRawDataP2)
         {
-            // The out parameters replace m_CoordP1 and m_CoordP2 with new objects, so references
-            // to the earlier CoordP1/CoordP2 held elsewhere no longer track them.
-            StakeoutTools.CalcMsrPoint3D(Station, tsRawDataP1, AppResources.Draw_P1, out m_CoordP1);
-            StakeoutTools.CalcMsrPoint3D(Station, tsRawDataP2, AppResources.Draw_P2, out m_CoordP2);
+            // m_CoordP1 and m_CoordP2 are filled in place with the measured coordinates.
+            StakeoutTools.CalcMsrPoint3D(Station, tsRawDataP1, AppResources.Draw_P1, ref m_CoordP1);
+            StakeoutTools.CalcMsrPoint3D(Station, tsRawDataP2, AppResources.Draw_P2, ref m_CoordP2);
         }
 
         #endregion
