@@ -11,6 +11,7 @@ namespace ObveDex.Mobile.DBManager
 		IPCoord,		// IP座標
 		IPAngDist,		// IP連続
 		BearingDist,	// 方位距離
-		Element			// 線形要素
+		Element,		// 線形要素
+		PolyLine		// 折れ線(座標のみ)
 	}
 }

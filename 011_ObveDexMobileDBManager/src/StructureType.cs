@@ -17,5 +17,6 @@ namespace ObveDex.Mobile.DBManager
 		PaviorRiver,					// 護岸
 		LayingUnderground,				// 敷設
 		Others,							// その他
+		Bridge,							// 橋梁
 	}
 }

@@ -30,7 +30,8 @@ namespace ObveDex.Mobile.UIParts
 			PwwResume = 2048,
 			AutoFocusSettings = 4096,
 			ARDisabled = 4096,
-			SearchFail = 8192
+			SearchFail = 8192,
+			StationSetup = 16384
 		}
 
 		public enum NTMessage : uint
