@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.Communications;
 
 namespace ObveDex.Mobile.App {
@@ -290,7 +289,7 @@ namespace ObveDex.Mobile.App {
             base.OnShowHardSubMenu(type, point);
 
             switch (type) {
-                case BaseForm.NTStatusBarEventType.Base:
+                case BaseForm.NTStatusBarEventType.HardSetting:
                     this.ShowSubMenu();
                     break;
                 case BaseForm.NTStatusBarEventType.LaserPointer:

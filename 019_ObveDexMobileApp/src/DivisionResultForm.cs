@@ -7,9 +7,6 @@ using System.ComponentModel;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Cad;
-using ObveDex.Mobile.Cad.CadControl;
-using ObveDex.Mobile.Graphics;
-using ObveDex.Mobile.Graphics.Bitmaps;
 
 namespace ObveDex.Mobile.App
 {
@@ -479,7 +476,7 @@ namespace ObveDex.Mobile.App
         {
             BaseStakeoutInfo stkInfo = this.GetCurrentStakeoutInfo();
             // Four list layouts are possible: key-in or other coordinate source, each in 2D or 3D.
-            if (this.m_Data.CoordSelectWay == CoordSelectType.KeyInCoordinate)
+            if (this.m_Data.CoordSelectWay == CoordSelectWay.SelectFromDB)
             {
                 // ２次元
                 if (this.CheckDimension() == false)
