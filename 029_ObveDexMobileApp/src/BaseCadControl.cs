@@ -447,7 +447,7 @@ namespace ObveDex.Mobile.App
             {
                 #region 由来の異なるコントロールポイントレイヤー
                 // 既知、既知設定杭
-                case PointTypeT.ControlPoint:
+                case PointTypeT.CalculatedPoint:
                     pt.Layer = LayerCoordinateCC.Name;
                     break;
                 // 割当、道路メモリ杭
@@ -456,13 +456,13 @@ namespace ObveDex.Mobile.App
                     pt.Layer = LayerCoordinateSS.Name;
                     break;
                 // 未知
-                case PointTypeT.CalculatedPoint:
+                case PointTypeT.Undefined:
                     pt.Layer = LayerCoordinateUDF.Name;
                     break;
                 #endregion
                 #region 値による選択の可能性があるレーヤー
                 // GPS
-                case PointTypeT.ElementPoint:
+                case PointTypeT.ControlPoint:
                     pt.Layer = LayerCoordinateCP.Name;
                     break;
                 // 路線杭
@@ -471,7 +471,7 @@ namespace ObveDex.Mobile.App
                     break;
                 // IPコードを除く Layer None
                 case PointTypeT.IntermediatePoint:
-                case PointTypeT.Undefined:
+                case PointTypeT.InvisiblePoint:
                     break;
                 #endregion
                 // その他の既知

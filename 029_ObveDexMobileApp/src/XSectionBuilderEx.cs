@@ -53,7 +53,7 @@ namespace ObveDex.Mobile.App
                     targetXS.XSectionsID = instance.XSections.XSectionsID;
                     // A section counts as a control section only when the add attributes carry
                     // none of the operation mask bits.
-                    targetXS.ControlSect = (addAttributes & (XSectAttributesT.NumberStake | XSectAttributesT.PlusStake | XSectAttributesT.SubPitchStake | XSectAttributesT.InputStake)) == 0;
+                    targetXS.ControlSect = (addAttributes & (XSectAttributesT.PlusStake | XSectAttributesT.SubPitchStake)) == 0;
                     targetXS.CumulativeDist = cumulativeDist;
                     targetXS.Attributes = addAttributes;
                     targetXS.AddToDB(dbCon);
@@ -69,7 +69,7 @@ namespace ObveDex.Mobile.App
                     //横断情報の上書き再登録
                     targetXS.Attributes &= (~deleteAttributes);
                     targetXS.Attributes |= (addAttributes);
-                    targetXS.ControlSect = (addAttributes & (XSectAttributesT.NumberStake | XSectAttributesT.PlusStake | XSectAttributesT.SubPitchStake | XSectAttributesT.InputStake)) == 0;
+                    targetXS.ControlSect = (addAttributes & (XSectAttributesT.PlusStake | XSectAttributesT.SubPitchStake)) == 0;
                     targetXS.UpdateToDB(dbCon);
 
                     targetBFList = new List<DbBuildForm>();
