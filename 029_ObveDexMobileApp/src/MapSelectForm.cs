@@ -594,14 +594,14 @@ namespace ObveDex.Mobile.App
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MapSelectForm));
             this.roadCadControl = new ObveDex.Mobile.App.RoadCadControl();
             this.cadButtonControl = new ObveDex.Mobile.App.CadButtonControl();
-            this.panel_Bottom.SuspendLayout();
+            this.panel_Top.SuspendLayout();
             this.SuspendLayout();
             // 
-            // panel_Bottom
+            // panel_Top
             // 
-            this.panel_Bottom.Controls.Add(this.cadButtonControl);
-            this.panel_Bottom.Controls.Add(this.roadCadControl);
-            resources.ApplyResources(this.panel_Bottom, "panel_Bottom");
+            this.panel_Top.Controls.Add(this.cadButtonControl);
+            this.panel_Top.Controls.Add(this.roadCadControl);
+            resources.ApplyResources(this.panel_Top, "panel_Top");
             // 
             // roadCadControl
             // 
@@ -632,7 +632,7 @@ namespace ObveDex.Mobile.App
             this.Name = "MapSelectForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
-            this.panel_Bottom.ResumeLayout(false);
+            this.panel_Top.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
