@@ -385,8 +385,16 @@ namespace ObveDex.Mobile.App
 
             if (regkeyPort == null)
             {
-                this.comboBox_PortName.Items.Add(Properties.Resources.ComboBox_NotUseCommPort);
-                this.comboBox_PortName.Enabled = false;
+                // Without this registry key (not Windows) the ports are the ones the system lists.
+                foreach (string name in SerialPort.GetPortNames())
+                {
+                    this.comboBox_PortName.Items.Add(name);
+                }
+                if (this.comboBox_PortName.Items.Count == 0)
+                {
+                    this.comboBox_PortName.Items.Add(Properties.Resources.ComboBox_NotUseCommPort);
+                    this.comboBox_PortName.Enabled = false;
+                }
                 return; 
             }
 

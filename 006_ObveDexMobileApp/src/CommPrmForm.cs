@@ -107,8 +107,13 @@ namespace ObveDex.Mobile.App
 			//ポートの存在がなし
 			if (rk == null)
 			{
+				// Without this registry key (not Windows) the ports are the ones the system lists.
+				foreach (string name in SerialPort.GetPortNames())
+				{
+					comboBox_PortName.Items.Add(name);
+				}
                 // A disabled port box means no port is available; OK then saves and opens nothing.
-                comboBox_PortName.Enabled = false;
+                comboBox_PortName.Enabled = comboBox_PortName.Items.Count != 0;
  				return;
 			}
 
