@@ -8,11 +8,7 @@ using ObveDex.Mobile.Cad;
 
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Log;
-using ObveDex.Mobile.GpsComm;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.XmlData;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.App.FormControl;
 
@@ -1045,7 +1041,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.XSection;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = this.xSectionCadControl;
             this.cadButtonControl.DisplayRateVisible = false;
             this.cadButtonControl.Location = new System.Drawing.Point(281, 73);

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataSource;
 using ObveDex.Mobile.App.Properties;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.Common;
 
 namespace ObveDex.Mobile.App
@@ -147,7 +145,7 @@ namespace ObveDex.Mobile.App
 			this.InitializeComponent();
 
 			// 検索座標種別
-			this.SearchPointType = CoordSelectModule.Type.SearchCoordDel;
+			this.SearchPointType = CoordSelectModule.Type.DeleatablePoint;
 
 			// タブを左右に張り付ける
 			base.SetTabAlignment(this.tabControl);

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App {
@@ -408,7 +407,7 @@ namespace ObveDex.Mobile.App {
 			if(false == XSectionControl.CheckXsectionList(dc)) {
 				// 横断登録なしならキロ程計算してみる
 				RoadPosition pos;
-				if(!ListMapSelectRoadForm.CalcRoadPosition(dc, ListMapSelectRoadForm.TypeSelect.StationNumber, centerName, Properties.Resources.WarningNoCalc, out pos)) {
+				if(!ListMapSelectRoadForm.CalcRoadPosition(dc, ListMapSelectRoadForm.TypeSelect.Name, centerName, Properties.Resources.WarningNoCalc, out pos)) {
 					return false;
 				}
 
@@ -433,7 +432,7 @@ namespace ObveDex.Mobile.App {
 
 				// 累積距離計算
 				RoadPosition pos;
-				if(!ListMapSelectRoadForm.CalcRoadPosition(dc, ListMapSelectRoadForm.TypeSelect.StationNumber, centerName, Properties.Resources.WarningNoCalc, out pos)) {
+				if(!ListMapSelectRoadForm.CalcRoadPosition(dc, ListMapSelectRoadForm.TypeSelect.Name, centerName, Properties.Resources.WarningNoCalc, out pos)) {
 					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 					return false;
 				}
@@ -533,7 +532,7 @@ namespace ObveDex.Mobile.App {
 		/// <param name="e"></param>
 		private void Event_ButtonCPntList_Click(object sender, EventArgs e) {
 			try {
-				m_CoordSelect.SearchPointType = CoordSelectModule.Type.Point;
+				m_CoordSelect.SearchPointType = CoordSelectModule.Type.CenterPoint;
 				m_CoordSelect.SelectListCoord(this, m_CoordCenter);
 			} catch (Exception exception) {
 				ExceptionMessage.Show(exception);
@@ -547,7 +546,7 @@ namespace ObveDex.Mobile.App {
 		/// <param name="e"></param>
 		private void Event_ButtonCPntMap_Click(object sender, EventArgs e) {
 			try {
-				this.m_CoordSelect.SearchPointType = CoordSelectModule.Type.Point;
+				this.m_CoordSelect.SearchPointType = CoordSelectModule.Type.CenterPoint;
 				this.m_CoordSelect.SelectMapCoord(this, m_CoordCenter);
 			} catch (Exception exception) {
 				ExceptionMessage.Show(exception);
@@ -709,7 +708,7 @@ namespace ObveDex.Mobile.App {
 		/// <summary>
 		/// 地図画面に遷移するボタンが押された場合の処理。
 		/// </summary>
-		protected override void OnButtonMapClicked() {
+		protected internal override void OnButtonMapClicked() {
 			try {
 				DoModalCallBack(
 					this.MoveToThe_MapAllControl,	// 既定断面地図ボタン

@@ -20,5 +20,6 @@ namespace ObveDex.Mobile.DBManager
 		Bridge,							// 橋梁 (JobInfo.StructureType は返さない)
 		Mixed,							// 混合 (JobInfo.StructureType は返さない)
 		Embankment,						// 盛土 (JobInfo.StructureType は返さない)
+		Rail,							// 鉄道
 	}
 }

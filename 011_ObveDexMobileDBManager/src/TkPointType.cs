@@ -13,5 +13,7 @@ namespace ObveDex.Mobile.DBManager
 		Offset,					// 補助点	
 		Check,					// チェック点
 		Backsight,				// 後視点 (TsuikaiTSRawData.Empty が設定する)
+		CtrlType,				// 既知点（補正計算をしない）
+		SETUP,					// 器械点（方向角なし）
 	}
 }
