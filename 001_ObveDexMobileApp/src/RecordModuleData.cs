@@ -32,7 +32,9 @@ namespace ObveDex.Mobile.App
 			/// <summary>2：確認断面から計測</summary>
 			ConfPnt,
 			/// <summary>器械高から計測（機械設置点）</summary>
-			VIH
+			VIH,
+			/// <summary>高さを計測しない</summary>
+			None
 		}
 		#endregion
 

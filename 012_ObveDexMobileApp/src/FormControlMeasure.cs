@@ -196,6 +196,20 @@ namespace ObveDex.Mobile.App
 			PavementC,
 			/// <summary>主要地方道・裏法</summary>
 			PavementAlpha,
+			/// <summary>断面計算（確認計測）</summary>
+			Check,
+			/// <summary>測設</summary>
+			Survey,
+			/// <summary>出来形測設</summary>
+			FormSurvey,
+			/// <summary>開口測設</summary>
+			OpenSurvey,
+			/// <summary>標識測設</summary>
+			SignSurvey,
+			/// <summary>測設記録</summary>
+			SurveyRecord,
+			/// <summary>断面の最初の点</summary>
+			FirstPoint,
 		}
 	}
 

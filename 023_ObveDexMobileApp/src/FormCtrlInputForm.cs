@@ -1322,7 +1322,7 @@ namespace ObveDex.Mobile.App
                                 DialogResult.Yes == MesBox.Show(Resources.QueMes_SelectControledData,
                                                     MessageBoxIcon.Question))
                             {
-                                m_Data.SetupToComposedPoint_FromRef(point, FormControlMeasurePoint.MeasureSectionType.Observed);
+                                m_Data.SetupToComposedPoint_FromRef(point, FormControlMeasurePoint.MeasureSectionType.Controled);
                             }
                         }
                     }

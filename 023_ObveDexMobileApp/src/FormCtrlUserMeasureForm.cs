@@ -273,7 +273,7 @@ namespace ObveDex.Mobile.App
 			{
 				// With the normal control type and normal height, the plan is cleared rather than
 				// computed.
-				if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.Normal)
+				if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
 				{
 					//法線始点の計算局所座標系をクリアにする
 					m_Data.ViewData.ClearCLDiffHeightPlan();

@@ -397,7 +397,7 @@ namespace ObveDex.Mobile.App
                 else
                 {
                     // コンボボックス_芯までの距離の先頭だった場合のみ呼ぶ
-                    if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.Center && 
+                    if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt && 
                         m_Data.ComposedPoint.Code != string.Empty)
                     {
                         m_Data.ComposedPoint = new ComposedPointEx( m_HeightCmpPnt );
@@ -518,7 +518,7 @@ namespace ObveDex.Mobile.App
                 {
                     // In free mode the index to restore depends on the height method: 0 for
                     // Center, 1 otherwise.
-                    selectedIndex = typeHeight == RecordModuleData.FormCtrlHeight.Center ? 0 : 1;
+                    selectedIndex = typeHeight == RecordModuleData.FormCtrlHeight.UserPnt ? 0 : 1;
                     return false;
                 }
             }
@@ -532,7 +532,7 @@ namespace ObveDex.Mobile.App
         private void SetTypeSurveyAndHeight()
         {
             RecordModuleData.FormCtrlType typeSurvey = RecordModuleData.FormCtrlType.Free;
-            RecordModuleData.FormCtrlHeight typeHeight = RecordModuleData.FormCtrlHeight.Design;
+            RecordModuleData.FormCtrlHeight typeHeight = RecordModuleData.FormCtrlHeight.ConfPnt;
             
             SetTypeSurveyAndHeight(comboBox_MsrTarget.SelectedIndex, ref typeSurvey, ref typeHeight);
 
@@ -556,12 +556,12 @@ namespace ObveDex.Mobile.App
             {
                 case 0:
                     typeSurvey = RecordModuleData.FormCtrlType.Free;
-                    typeHeight = RecordModuleData.FormCtrlHeight.Center;
+                    typeHeight = RecordModuleData.FormCtrlHeight.UserPnt;
                     break;
 
                 case 1:
                     typeSurvey = RecordModuleData.FormCtrlType.Free;
-                    typeHeight = RecordModuleData.FormCtrlHeight.Design;
+                    typeHeight = RecordModuleData.FormCtrlHeight.ConfPnt;
                     break;
 
                 case 2:
@@ -600,7 +600,7 @@ namespace ObveDex.Mobile.App
                     DeleteDrawData();
                     SetControlVisible();
 
-                    if( m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.Center )
+                    if( m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt )
                     {
                         DrawVerticalLine();
                     }
@@ -660,7 +660,7 @@ namespace ObveDex.Mobile.App
         {
             // Only free mode with the center height method hides the design-point combo, so only
             // that mode moves the list up over it.
-            bool mode = m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.Center;
+            bool mode = m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt;
             SetListViewSize(m_ListView_LocationY, m_ListView_Height, comboBox_ConfPnt, mode, ref ListView_Detail);
         }
 
@@ -799,7 +799,7 @@ namespace ObveDex.Mobile.App
             {
                 // In free mode with the center method there is no design point to pick, so taps on
                 // the section view are ignored.
-                if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.Center)
+                if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
                 {
                     return;
                 }
@@ -948,7 +948,7 @@ namespace ObveDex.Mobile.App
                     return 2;
 
                 case RecordModuleData.FormCtrlType.Free :
-                    return typeHeight == RecordModuleData.FormCtrlHeight.Center ? 0 : 1;
+                    return typeHeight == RecordModuleData.FormCtrlHeight.UserPnt ? 0 : 1;
 
                 default :
                     return 1;
@@ -974,7 +974,7 @@ namespace ObveDex.Mobile.App
                     m_Data.DrawXSection( xSectionCadControl );
                     xSectionCadControl.ZoomExtent();
 
-                    if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.Center)
+                    if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
                     {
                         DrawVerticalLine(); // 縦線を表示する
                     }
@@ -1272,7 +1272,7 @@ namespace ObveDex.Mobile.App
             // In center mode there is no design point to pick. The point to record is built at the
             // measured plan position (N, E), with the planned height from the view data as its
             // height.
-            if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.Center)
+            if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
             {
                 if (!m_Data.ViewData.CalcFormUserHeight(m_Data))
                 {

@@ -329,7 +329,7 @@ namespace ObveDex.Mobile.App
                 RecordModuleData.FormCtrlType type = RecordModuleData.FormCtrlType.Registered;
                 // These defaults stay in place when the index is out of range, since the mapper
                 // then writes nothing.
-                RecordModuleData.FormCtrlHeight height = RecordModuleData.FormCtrlHeight.Plane;
+                RecordModuleData.FormCtrlHeight height = RecordModuleData.FormCtrlHeight.ConfPnt;
                 // Width, Slope and Depth leave the height unchanged, so it keeps the Plane
                 // default.
                 SetTypeSurveyAndHeight(this.comboBox_MsrTarget.SelectedIndex, ref type, ref height);
@@ -363,12 +363,12 @@ namespace ObveDex.Mobile.App
             {
                 case 0:
                     typeSurvey = RecordModuleData.FormCtrlType.Registered;
-                    typeHeight = RecordModuleData.FormCtrlHeight.Control;
+                    typeHeight = RecordModuleData.FormCtrlHeight.UserPnt;
                     break;
 
                 case 1:
                     typeSurvey = RecordModuleData.FormCtrlType.Registered;
-                    typeHeight = RecordModuleData.FormCtrlHeight.Plane;
+                    typeHeight = RecordModuleData.FormCtrlHeight.ConfPnt;
                     break;
 
                 // Only the survey type is set for indices 2 to 4; the caller's height value stays
@@ -538,7 +538,7 @@ namespace ObveDex.Mobile.App
                 case RecordModuleData.FormCtrlType.Registered:
                     // Registered with Control height maps to item 0; any other height maps to item
                     // 1.
-                    index = typeHeight == RecordModuleData.FormCtrlHeight.Control ? 0 : 1;
+                    index = typeHeight == RecordModuleData.FormCtrlHeight.UserPnt ? 0 : 1;
                     break;
 
                 case RecordModuleData.FormCtrlType.Width:

@@ -993,7 +993,7 @@ namespace ObveDex.Mobile.App
 					switch (index)
 					{
 						case 0:
-							m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.ByConstruction;
+							m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.Controled;
 							break;
 						case 1:
 							m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.QualityInspection;
@@ -1002,17 +1002,17 @@ namespace ObveDex.Mobile.App
 					break;
 
 				case RecordModuleData.FormCtrlXSectionType.User:
-					m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.None;
+					m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.Any;
 					break;
 
 				case RecordModuleData.FormCtrlXSectionType.InspecterRecord:
 					switch (index)
 					{
 						case 0:
-							m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.SuperViser;
+							m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.BySupervisor;
 							break;
 						case 1:
-							m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.Inspector;
+							m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.ByInspector;
 							break;
 					}
 					break;

@@ -200,7 +200,7 @@ namespace ObveDex.Mobile.App
                 AppInstanceData instance = (AppInstanceData)sender;
                 FormCtrlData data = new FormCtrlData(instance.DataCenter);
                 data.StationSetup = instance.StationSetup;
-                result = SurveyFormMain(data, RecordModuleData.FormCtrlXSectionType.Inspector);
+                result = SurveyFormMain(data, RecordModuleData.FormCtrlXSectionType.Inspect);
             }
             catch (Exception ex)
             {
@@ -920,7 +920,7 @@ namespace ObveDex.Mobile.App
                 // through data.FormCtrlPageForm.
                 m_Data.FormCtrlPageForm = this;
                 // 記録モード
-                m_Data.RecordWay = RecordModuleData.Record_Way.High;
+                m_Data.RecordWay = RecordModuleData.Record_Way.Record;
                 // 記録モジュールインスタンス作成
                 m_Data.RecordControl = new RecordControl(this.m_Data.DataCenter);
 
