@@ -460,7 +460,7 @@ namespace ObveDex.Mobile.App
                 if (staCount != 0)
                 {
                     Coordinate lastPoint = new Coordinate(stationList[staCount - 1].Ni, stationList[staCount - 1].Ei, stationList[staCount - 1].Zi);
-                    cadDraw.DrawLine(lastPoint, stationPoint, CadDraw.CadDrawColor.White, CadEntity.LineStyle.Solid, LineWidth.Regular);
+                    cadDraw.DrawLine(lastPoint, stationPoint, CadDraw.CadDrawColor.BlackOrWhite, CadEntity.LineStyle.Solid, LineWidth.Regular);
                 }
             }
             // 器械点

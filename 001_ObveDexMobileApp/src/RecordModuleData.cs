@@ -2200,7 +2200,7 @@ namespace ObveDex.Mobile.App
 					{
 						DebugPrmIO dprm = new DebugPrmIO();
 						dprm.Read();
-						if (dprm.OverRangeXSection == DebugWay.Abort)
+						if (dprm.OverRangeXSection == DebugWay.Release)
 						{
 							MesBox.Show(Resources.ErrMes_DiffXSection, MessageBoxIcon.Error);
 							return false;
@@ -2427,7 +2427,7 @@ namespace ObveDex.Mobile.App
 			dprm.Read();
 			// In Abort mode this returns false and the recording stops. Otherwise the operator
 			// only sees a warning and recording continues.
-			if (dprm.OverRangeThickness == DebugWay.Abort)
+			if (dprm.OverRangeThickness == DebugWay.Release)
 			{
 				MesBox.Show(Resources.ErrMes_DiffThicknessHD, MessageBoxIcon.Error);
 				return false;
@@ -5102,8 +5102,8 @@ namespace ObveDex.Mobile.App
 			// position.
 			Coordinate C_Depth = new Coordinate(start.Height, end.CLLength);
 
-			m_DepthAssistanceLine_A = cadDraw.DrawLine(C_Start, C_Depth, CadDraw.CadDrawColor.Depth_A, CadEntity.LineStyle.Chain2);
-			m_DepthAssistanceLine_B = cadDraw.DrawLine(C_End, C_Depth, CadDraw.CadDrawColor.Depth_B);
+			m_DepthAssistanceLine_A = cadDraw.DrawLine(C_Start, C_Depth, CadDraw.CadDrawColor.Blue, CadEntity.LineStyle.Chain2);
+			m_DepthAssistanceLine_B = cadDraw.DrawLine(C_End, C_Depth, CadDraw.CadDrawColor.Blue);
 			m_DepthAssistanceLine_B.LineWidth = 3;
 		}
 

@@ -211,7 +211,7 @@ namespace ObveDex.Mobile.App
         {
             // コピー元ジョブファイル
             FilerForm frm = new FilerForm();
-            frm.FileChoice = FilerForm.ChoceType.OpenFile;
+            frm.FileChoice = FilerForm.ChoceType.File;
             frm.Filter = Properties.Resources.FileDialog_Filter_Job;
             frm.InitialDirectory = JobInfoPrmIO.JobPath;
             frm.InitialDirectoryUSB = JobInfoPrmIO.JobPathUSB;

@@ -141,7 +141,7 @@ namespace ObveDex.Mobile.App
         private void Event_ButtonFileDialog_Click(object sender, EventArgs e)
         {
             FilerForm dlg = new FilerForm();
-            dlg.FileChoice = FilerForm.ChoceType.FileChoice;
+            dlg.FileChoice = FilerForm.ChoceType.File;
             dlg.Filter = Properties.Resources.FileDialog_Filter_Job;
             // Browsing starts at whichever backup location the radio buttons currently select.
             dlg.InitialDirectory = m_BackupPath;

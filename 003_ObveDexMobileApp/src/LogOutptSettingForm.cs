@@ -158,7 +158,7 @@ namespace ObveDex.Mobile.App
 				FilerForm form = new FilerForm();
 
 				//フォルダ指定
-				form.FileChoice = FilerForm.ChoceType.FolderOnly;
+				form.FileChoice = FilerForm.ChoceType.Folder;
 
 				//ファイル指定
 				form.FileName = string.Empty;

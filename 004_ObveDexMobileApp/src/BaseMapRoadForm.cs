@@ -50,14 +50,14 @@ namespace ObveDex.Mobile.App
             {
 				// Before switching, the old section's highlight is restored, to Control for a
 				// control section and Ccont otherwise.
-				CadDraw.CadDrawColor colotr = CadDraw.CadDrawColor.Control;
+				CadDraw.CadDrawColor colotr = CadDraw.CadDrawColor.SkyBlue;
                 if (m_SelectedXSection.ControlSect)
                 {
-                     colotr = CadDraw.CadDrawColor.Control;
+                     colotr = CadDraw.CadDrawColor.SkyBlue;
                 }
                 else
                 {
-                     colotr = CadDraw.CadDrawColor.Ccont;
+                     colotr = CadDraw.CadDrawColor.BlackOrWhite;
                 }
 				roadCadControl.SetSelectedXSectionColor(m_SelectedXSection, (int)colotr);
 
@@ -65,7 +65,7 @@ namespace ObveDex.Mobile.App
                 // the old reference is gone.
                 m_SelectedXSection = value;
                 //赤色
-                roadCadControl.SetSelectedXSectionColor(m_SelectedXSection, (int)CadDraw.CadDrawColor.Select);
+                roadCadControl.SetSelectedXSectionColor(m_SelectedXSection, (int)CadDraw.CadDrawColor.Red);
                 label_XSectionName.Text = m_SelectedXSection.Name;
             }
         }

@@ -459,17 +459,17 @@ namespace ObveDex.Mobile.App
 		{
             // The Selected colour is the starting value; when the section is null nothing is drawn
             // at all.
-            CadDraw.CadDrawColor color = CadDraw.CadDrawColor.Selected;
+            CadDraw.CadDrawColor color = CadDraw.CadDrawColor.SkyBlue;
 
 			if(xSection != null)
 			{
                 if (xSection.ControlSect)
                 {
-                    color = CadDraw.CadDrawColor.Selected;  // 管理断面のとき水色
+                    color = CadDraw.CadDrawColor.SkyBlue;  // 管理断面のとき水色
                 }
                 else
                 {
-                    color = CadDraw.CadDrawColor.Unselected; // 非管理断面のとき白色
+                    color = CadDraw.CadDrawColor.BlackOrWhite; // 非管理断面のとき白色
                 }
                 roadCadControl.SetSelectedXSectionColor(xSection, (int)color);
 			}
@@ -484,7 +484,7 @@ namespace ObveDex.Mobile.App
 			if(xSection != null)
 			{
 				//選択断面の描画
-				roadCadControl.SetSelectedXSectionColor(xSection, (int)CadDraw.CadDrawColor.ItemSelect);
+				roadCadControl.SetSelectedXSectionColor(xSection, (int)CadDraw.CadDrawColor.Red);
 
 				//リストへ選択を通知
 				ListViewXSection.SelectXSection(xSection);

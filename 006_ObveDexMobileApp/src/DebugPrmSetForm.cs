@@ -182,7 +182,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_StnMaxLength.Data = debugPrmIO.GetMaxMeasureLength(JPGradeType.Normal);
 			// Set here directly because assigning SelectedIndex above may not raise the change
 			// handler when the index is unchanged, which would leave Enabled stale.
-			this.comboBox_StnMaxLength.Enabled = (debugPrmIO.OverRangeStationMsrMaxLength == DebugWay.Manual);
+			this.comboBox_StnMaxLength.Enabled = (debugPrmIO.OverRangeStationMsrMaxLength == DebugWay.Debug);
 			this.comboBox_StnUseManualInput.SelectedIndex = this.DebugWayToInt(debugPrmIO.StationCoordManualInput);
 			this.comboBox_OverRangeXSection.SelectedIndex = this.DebugWayToInt(debugPrmIO.OverRangeXSection);
 			this.comboBox_OverRangeThickness.SelectedIndex = this.DebugWayToInt(debugPrmIO.OverRangeThickness);
@@ -199,7 +199,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private int DebugWayToInt(DebugWay way)
 		{
-			if (way != DebugWay.Automatic)
+			if (way != DebugWay.Release)
 			{
 				return 1;
 			}
@@ -246,9 +246,9 @@ namespace ObveDex.Mobile.App
 		{
 			if (index != 0)
 			{
-				return DebugWay.Manual;
+				return DebugWay.Debug;
 			}
-			return DebugWay.Automatic;
+			return DebugWay.Release;
 		}
 
 		protected override void Dispose(bool disposing)

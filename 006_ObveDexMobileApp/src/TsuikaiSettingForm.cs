@@ -59,7 +59,7 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// 測量等設による条件
 		/// </summary>
-		Level m_JPGrade = Level.Grade2;
+		Level m_JPGrade = Level.Class2;
 
 		/// <summary>
 		/// コンストラクタです。
@@ -377,13 +377,13 @@ namespace ObveDex.Mobile.App
 			// math depends on this order.
 			switch (m_JPGrade)
 			{
-				case Level.Grade1:
+				case Level.Class1:
 					this.comboBox_Kubun.Items.Add(Properties.Resources.Class1);
 					this.comboBox_Kubun.Items.Add(Properties.Resources.Class2);
 					this.comboBox_Kubun.Items.Add(Properties.Resources.Class3);
 					this.comboBox_Kubun.Items.Add(Properties.Resources.Class4);
 					break;
-				case Level.Grade2:
+				case Level.Class2:
 					this.comboBox_Kubun.Items.Add(Properties.Resources.Class2);
 					this.comboBox_Kubun.Items.Add(Properties.Resources.Class3);
 					this.comboBox_Kubun.Items.Add(Properties.Resources.Class4);
@@ -398,7 +398,7 @@ namespace ObveDex.Mobile.App
 
 		private void RadioButonChangedMain(TkSurveyType KanKubun)
 		{
-			Level SvyKubun = Level.Null;
+			Level SvyKubun = Level.UNKNOWN;
 			// Pending edits belong to the type being left. WriteSettings reads KanKubun, so it
 			// must run before KanKubun is reassigned. It may also show a confirmation box.
 			if (m_TsuikaiPrm.KanKubun != KanKubun)
@@ -445,12 +445,12 @@ namespace ObveDex.Mobile.App
 			int itemNum = 0;
 			switch (m_JPGrade)
 			{
-				case Level.Grade1:
+				case Level.Class1:
 					// The grade 1 list starts at Class1, so the index math needs Grade1 to Grade4
 					// numbered consecutively, with Grade1 shown at index 0.
 					itemNum = (int)svyKubun - 1;
 					break;
-				case Level.Grade2:
+				case Level.Class2:
 					// The grade 2 list starts at Class2, so Grade2 is index 0 and Grade4 is index
 					// 2.
 					itemNum = (int)svyKubun - 2;
@@ -458,7 +458,7 @@ namespace ObveDex.Mobile.App
 				default:
 					// Only Class4 and the user presets are listed here. Grades 1 and 2 have no
 					// entry, so they fall back to index 0, which is Class4.
-					if (svyKubun == Level.Grade1 || svyKubun == Level.Grade2)
+					if (svyKubun == Level.Class1 || svyKubun == Level.Class2)
 					{
 						itemNum = 0;				
 					}
@@ -494,8 +494,8 @@ namespace ObveDex.Mobile.App
 		private void SetReadOnlyCtrl(Level svyKubun)
 		{
 			//測量等級更新画面以降は作らない
-			if ((svyKubun == Level.Grade1) || (svyKubun == Level.Grade2) // 追加　2012/2/6　境界への等級適用無理なので
-				|| (svyKubun == Level.Grade3) || (svyKubun == Level.Grade4))
+			if ((svyKubun == Level.Class1) || (svyKubun == Level.Class2) // 追加　2012/2/6　境界への等級適用無理なので
+				|| (svyKubun == Level.Class3) || (svyKubun == Level.Class4))
 			{
 				this.comboBox_HTsuikaiNum.ReadOnly = true;
 				this.comboBox_VTsuikaiNum.ReadOnly = true;
@@ -686,19 +686,19 @@ namespace ObveDex.Mobile.App
 		{
 			if (this.comboBox_Kubun.Text == Properties.Resources.Class1)
 			{
-				return Level.Grade1;
+				return Level.Class1;
 			}
 			else if (this.comboBox_Kubun.Text == Properties.Resources.Class2)
 			{
-				return Level.Grade2;
+				return Level.Class2;
 			}
 			else if (this.comboBox_Kubun.Text == Properties.Resources.Class3)
 			{
-                return Level.Grade3;
+                return Level.Class3;
 			}
 			else if (this.comboBox_Kubun.Text == Properties.Resources.Class4)
 			{
-				return Level.Grade4;
+				return Level.Class4;
 			}
 			else if (this.comboBox_Kubun.Text == Properties.Resources.User1)
 			{

@@ -27,7 +27,9 @@ namespace ObveDex.Mobile.Common
 		public enum DisplayType
 		{
 			QVGA,
-			VGA
+			VGA,
+			/// <summary>PC の画面(呼び出し側が比べる値。Type はこの値を返さない)</summary>
+			PC
 		}
 
 		/// <summary>

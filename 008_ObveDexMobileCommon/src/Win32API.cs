@@ -282,5 +282,36 @@ namespace ObveDex.Mobile.Common
         }
 
         #endregion
+
+        #region キャプチャ
+
+        /// <summary>
+        /// マウスをキャプチャしているウィンドウのハンドルを返します(開いているフォームの中から探し、無ければ IntPtr.Zero)。
+        /// </summary>
+        public static IntPtr GetCapture()
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                Control control = FindCapture(form);
+                if (control != null)
+                    return control.Handle;
+            }
+            return IntPtr.Zero;
+        }
+
+        private static Control FindCapture(Control parent)
+        {
+            if (parent.Capture)
+                return parent;
+            foreach (Control child in parent.Controls)
+            {
+                Control control = FindCapture(child);
+                if (control != null)
+                    return control;
+            }
+            return null;
+        }
+
+        #endregion
     }
 }

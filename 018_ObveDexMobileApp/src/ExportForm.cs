@@ -1134,7 +1134,7 @@ namespace ObveDex.Mobile.App
         {
             // The FilerForm is never disposed in this method.
             FilerForm f = new FilerForm();
-            f.FileChoice = FilerForm.ChoceType.Directory;
+            f.FileChoice = FilerForm.ChoceType.Folder;
             f.InitialDirectory = initialPath;
             f.InitialDirectoryUSB = initialPathUSB;
             f.FilterIndex = 0;

@@ -593,7 +593,7 @@ namespace ObveDex.Mobile.App
         private string FileDialog(string initialPath, string initialPathUSB, string filter)
         {
             FilerForm frm = new FilerForm();
-            frm.FileChoice = FilerForm.ChoceType.Open;
+            frm.FileChoice = FilerForm.ChoceType.File;
             frm.Filter = filter;
             frm.InitialDirectory = initialPath;
             frm.InitialDirectoryUSB = initialPathUSB;

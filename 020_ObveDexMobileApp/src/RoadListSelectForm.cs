@@ -123,7 +123,7 @@ namespace ObveDex.Mobile.App
                 CadLineEntity line = cadDraw.DrawLine(
                     start.StakeoutCoordinate,
                     end.StakeoutCoordinate,
-                    CadDraw.CadDrawColor.YellowGreen);
+                    CadDraw.CadDrawColor.Green);
 
                 line.LineWidth = 2;
             }
@@ -1239,7 +1239,7 @@ namespace ObveDex.Mobile.App
                 cadDraw.DrawCircle(
                   cd,
                   prm.DistanceFromStation,
-                  CadDraw.CadDrawColor.YellowGreen,
+                  CadDraw.CadDrawColor.Green,
                   CadEntity.LineStyle.LineStyle4_Cent);
 
                 return true;

@@ -710,7 +710,7 @@ namespace ObveDex.Mobile.App
 
             m_LineEntity = m_CadDraw.DrawLine(
                 arrCoord[0], arrCoord[1],
-                CadDraw.CadDrawColor.CursorColor,
+                CadDraw.CadDrawColor.Red,
                 CadEntity.LineStyle.DotLine
                 );
 

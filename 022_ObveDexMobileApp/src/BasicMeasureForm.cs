@@ -230,7 +230,7 @@ namespace ObveDex.Mobile.App
         {
             // The export setting is read on every call, so the icon follows the current setting.
             m_InportExportPrmIO.Read();
-            if (m_InportExportPrmIO.RecordExport == InportExportPrmIO.RecordExportType.External)
+            if (m_InportExportPrmIO.RecordExport == InportExportPrmIO.RecordExportType.SerialPort)
             {
                 this.ButtonOK.GetBaseButtonControl().Image = this.m_ComBitmap;
             }
@@ -362,7 +362,7 @@ namespace ObveDex.Mobile.App
             // other mode it goes ahead at once.
             try
             {
-                if (this.m_DebugPrmIO.CommWay == DebugWay.Remort)
+                if (this.m_DebugPrmIO.CommWay == DebugWay.Debug)
                 {
                     if (this.RecordResult != DialogResult.OK)
                     {
@@ -436,7 +436,7 @@ namespace ObveDex.Mobile.App
                 m_InportExportPrmIO.Read();
                 // The export setting is read again on every record, so a change made in another
                 // screen applies without reloading this form.
-                if (m_InportExportPrmIO.RecordExport == InportExportPrmIO.RecordExportType.External)
+                if (m_InportExportPrmIO.RecordExport == InportExportPrmIO.RecordExportType.SerialPort)
                 {
                     this.tsControl.AngleH0Direction = AngleH0Direction; // 方位角を設定
                     this.tsControl.RemoteSendMsrData();
@@ -470,11 +470,11 @@ namespace ObveDex.Mobile.App
             this.TargetSetData = TargetSetReg.ReadCurrent();
             switch (this.TargetSetData.RecordType)
             {
-                case  TargetSetData.TargetRecordType.WithOutUI:
-                case  TargetSetData.TargetRecordType.RecordFormWrite:
+                case  TargetSetData.TargetRecordType.Manual:
+                case  TargetSetData.TargetRecordType.Record:
                     boolFlag = true;
                     break;
-                case  TargetSetData.TargetRecordType.AutoCountWithOutUI:
+                case  TargetSetData.TargetRecordType.Check:
                     boolFlag = false;
                     break;
                 default:
@@ -510,17 +510,17 @@ namespace ObveDex.Mobile.App
             {
                 switch (this.TargetSetData.RecordType)
                 {
-                    case TargetSetData.TargetRecordType.AutoCountWithOutUI:
+                    case TargetSetData.TargetRecordType.Check:
                         Record_MeasureCompleted();
                         break;
-                    case TargetSetData.TargetRecordType.RecordFormWrite:
+                    case TargetSetData.TargetRecordType.Record:
                         m_InportExportPrmIO.Read();
-                        if (m_InportExportPrmIO.RecordExport != InportExportPrmIO.RecordExportType.External)
+                        if (m_InportExportPrmIO.RecordExport != InportExportPrmIO.RecordExportType.SerialPort)
                         {
                             Record_MeasureCompleted();
                         }
                         break;
-                    case TargetSetData.TargetRecordType.WithOutUI:
+                    case TargetSetData.TargetRecordType.Manual:
                         break;
                     default:
                         break;
@@ -684,7 +684,7 @@ namespace ObveDex.Mobile.App
         {
             this.GetAngleRawData();
             // 測定待ち
-            if (this.m_DebugPrmIO.CommWay == DebugWay.Remort)
+            if (this.m_DebugPrmIO.CommWay == DebugWay.Debug)
             {
                 if (this.RecordResult != DialogResult.OK)
                 {

@@ -128,7 +128,7 @@ namespace ObveDex.Mobile.App
             // Debug settings are read on every call, and the angle is set only in DebugWay0.
             DebugPrmIO debugPrm = new DebugPrmIO();
             debugPrm.Read();
-            if (debugPrm.StationSetupWay == DebugWay.DebugWay0)
+            if (debugPrm.StationSetupWay == DebugWay.Release)
             {
                 Angle hAngle;
                 hAngle = this.m_Station.BackSightAngle;

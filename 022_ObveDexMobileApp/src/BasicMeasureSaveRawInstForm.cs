@@ -292,7 +292,7 @@ namespace ObveDex.Mobile.App
 
         private bool SetHAngle(Angle angleBS)
         {
-            if (m_DebugPrmIO.StationSetupWay == DebugWay.Module)
+            if (m_DebugPrmIO.StationSetupWay == DebugWay.Release)
             {
                 SetHAngleModule(tsControl, m_TSRawData, angleBS);
             }

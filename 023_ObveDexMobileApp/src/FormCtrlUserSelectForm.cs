@@ -209,7 +209,7 @@ namespace ObveDex.Mobile.App
                     // warning is shown and measuring is blocked.
                     DebugPrmIO info = new DebugPrmIO();
                     info.Read();
-                    if (info.StationCoordType == DebugWay.Control)
+                    if (info.StationCoordType == DebugWay.Debug)
                     {
                         MesBox.Show(Resources.WarMes_IsUseExceptCPorBMPoint, MessageBoxIcon.Hand);
                         return false;

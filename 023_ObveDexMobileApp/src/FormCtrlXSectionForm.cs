@@ -384,8 +384,8 @@ namespace ObveDex.Mobile.App
 					DebugPrmIO prmIO = new DebugPrmIO();
 					prmIO.Read();
 					// A station that is not a control or BM point is blocked only when the debug
-					// parameter file selects DebugWay.both.
-					if (prmIO.StationCoordType == DebugWay.both)
+					// parameter file selects DebugWay.Debug.
+					if (prmIO.StationCoordType == DebugWay.Debug)
 					{
 						Bellerio.UIParts.MesBox.Show(Properties.Resources.WarMes_IsUseExceptCPorBMPoint, MessageBoxIcon.Stop);
 						return false;

@@ -814,7 +814,7 @@ namespace ObveDex.Mobile.App
              debugPrmIO.Read();
              // The over-range check runs only when the station coordinate setting is VerticalForm.
              // In every other case this returns true.
-             if (debugPrmIO.StationCoordType == DebugWay.VerticalForm)
+             if (debugPrmIO.StationCoordType == DebugWay.Debug)
              {
                  // 鉛直化ありのとき、上限描除を行う
 

@@ -617,18 +617,18 @@ namespace ObveDex.Mobile.App
         public bool ChkEditData(string pointName)
         {
             TsuikaiRecordError err = ChkUsedPointName(pointName);
-            if (err != TsuikaiRecordError.NoError)
+            if (err != TsuikaiRecordError.OK)
             {
                 string msg = String.Empty;
                 switch (err)
                 {
-                    case TsuikaiRecordError.InvalidInputData:
+                    case TsuikaiRecordError.Error_InvalidInputData:
                         msg = Properties.Resources.MsgWarning_InvalidInputData;
                         break;
-                    case TsuikaiRecordError.SamePoinetName:
+                    case TsuikaiRecordError.Error_SameWithOtherPointName:
                         msg = Properties.Resources.MsgWarning_SamePointName;
                         break;
-                    case TsuikaiRecordError.SameWithStationName:
+                    case TsuikaiRecordError.Error_SameWithStationName:
                         msg = Properties.Resources.MsgWarning_SameWithStationName;
                         break;
                 }
@@ -648,18 +648,18 @@ namespace ObveDex.Mobile.App
         {
             // 重複点名・局名がないチェック
             TsuikaiRecordError err = ChkUsedPointName(pointName);
-            if (err != TsuikaiRecordError.NoError)
+            if (err != TsuikaiRecordError.OK)
             {
                 string msg = String.Empty;
                 switch (err)
                 {
-                    case TsuikaiRecordError.InvalidInputData:
+                    case TsuikaiRecordError.Error_InvalidInputData:
                         msg = Properties.Resources.MsgWarning_InvalidInputData;
                         break;
-                    case TsuikaiRecordError.SamePoinetName:
+                    case TsuikaiRecordError.Error_SameWithOtherPointName:
                         msg = Properties.Resources.MsgWarning_SamePointName;
                         break;
-                    case TsuikaiRecordError.SameWithStationName:
+                    case TsuikaiRecordError.Error_SameWithStationName:
                         msg = Properties.Resources.MsgWarning_SameWithStationName;
                         break;
                 }
@@ -1291,18 +1291,18 @@ namespace ObveDex.Mobile.App
             // 点名が未入力
             if (pointName == "")
             {
-                return TsuikaiRecordError.InvalidInputData;
+                return TsuikaiRecordError.Error_InvalidInputData;
             }
             // A point name equal to the instrument name is rejected ahead of the duplicate check.
             if (pointName == m_TsuikaiStation.InstrumentName)
             {
-                return TsuikaiRecordError.SameWithStationName;
+                return TsuikaiRecordError.Error_SameWithStationName;
             }
             if (SvyData.SrcUsedPointName(pointName))
             {
-                return TsuikaiRecordError.SamePoinetName;
+                return TsuikaiRecordError.Error_SameWithOtherPointName;
             }
-            return TsuikaiRecordError.NoError;
+            return TsuikaiRecordError.OK;
         }
 
         /// <summary>
@@ -1653,7 +1653,7 @@ namespace ObveDex.Mobile.App
             {
                 name = PointNameUtility.IncrementPointName(name);
                 err = ChkUsedPointName(name);
-            } while (err != TsuikaiRecordError.NoError);
+            } while (err != TsuikaiRecordError.OK);
 
             m_NextPointName = name;
             return;

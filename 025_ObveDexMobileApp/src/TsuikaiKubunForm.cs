@@ -959,22 +959,22 @@ namespace ObveDex.Mobile.App
             // 観測レベル
             switch ( level )
             {
-            case Level.CLASS1:              //1級
+            case Level.Class1:              //1級
                 str += Properties.Resources.Class1;
                 break;
-            case Level.CLASS2:              //2級
+            case Level.Class2:              //2級
                 str += Properties.Resources.Class2;
                 break;
-            case Level.CLASS3:              //3級
+            case Level.Class3:              //3級
                 str += Properties.Resources.Class3;
                 break;
-            case Level.CLASS4:              //4級
+            case Level.Class4:              //4級
                 str += Properties.Resources.Class4;
                 break;
-            case Level.USER1:               //ユーザー１
+            case Level.User1:               //ユーザー１
                 str += Properties.Resources.User1;
                 break;
-            case Level.USER2:               //ユーザー２
+            case Level.User2:               //ユーザー２
                 str += Properties.Resources.User2;
                 break;
             }

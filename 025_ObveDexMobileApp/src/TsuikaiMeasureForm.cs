@@ -210,7 +210,7 @@ namespace ObveDex.Mobile.App {
                     TargetSetData.TargetKind = currentData.TargetType;
                     TargetSetData.PrismConst = currentData.PrismConst;
                     TargetSetData.RecordType = currentData.RecordType;
-                    TargetSetData.TargetSelectedType = (currentData.CurrentSelected == 0) ? TargetSetData.TargetType.User : TargetSetData.TargetType.Choice;
+                    TargetSetData.TargetSelectedType = (currentData.CurrentSelected == 0) ? TargetSetData.TargetType.Target1 : TargetSetData.TargetType.Target2;
                     ShowTargetInfo();
                 }
             }
@@ -391,7 +391,7 @@ namespace ObveDex.Mobile.App {
                 //観測ページ遷移時に始めて観測する場合のみ
                 if (m_Data.SetHAngle == true) {
                     m_Data.SetHAngle = false;
-                    if (m_Data.DebugPrm.CommWay == DebugWay.Normal) {
+                    if (m_Data.DebugPrm.CommWay == DebugWay.Release) {
                         this.tsControl.SetHAngle(m_Data.SvyData.InitHAngle);
                     }
                     if (m_Data.CurrentTsuikaiNum == 1) {

@@ -369,7 +369,7 @@ namespace ObveDex.Mobile.App
             // The horizontal angle is only written to the instrument when the debug setting says
             // to talk to the real instrument. Otherwise the method returns true without resetting
             // the angle or marking setup as done.
-            if (debug.CommWay == DebugWay.TS)
+            if (debug.CommWay == DebugWay.Release)
             {
                 try
                 {

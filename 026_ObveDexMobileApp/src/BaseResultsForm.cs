@@ -538,7 +538,7 @@ namespace ObveDex.Mobile.App
 			cadData.Coord = coord;
 			cadData.TSRawData = tsRawData;
 
-			CadDraw.LineColorNumber = CadDraw.CadDrawColor.Magenta;	//点線
+			CadDraw.LineColorNumber = CadDraw.CadDrawColor.Purple;	//点線
 			// The line and point entities are kept with their raw data in ListEntity so subclasses
 			// can match drawn items back to readings.
 			cadData.CadLineEntity = CadDraw.DrawLine(Data.CoordInst, coord);

@@ -553,7 +553,7 @@ namespace ObveDex.Mobile.App
 							// When the debug setting is Mes, an over-range backsight to a masked
 							// control or benchmark point is refused with a warning instead of the
 							// Yes/No question.
-							if (debugPrmIO.OverRangeStationMsrMaxLength == DebugWay.Mes)
+							if (debugPrmIO.OverRangeStationMsrMaxLength == DebugWay.Debug)
 							{
 								MesBox.Show(Properties.Resources.WarMes_OverSlopeDistance, MessageBoxIcon.Exclamation);
 								result = false;

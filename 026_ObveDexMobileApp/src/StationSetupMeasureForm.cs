@@ -315,7 +315,7 @@ namespace ObveDex.Mobile.App {
                 {
                     DebugPrmIO io = new DebugPrmIO();
                     io.Read();
-                    if (io.CommWay == DebugWay.DebugCode)
+                    if (io.CommWay == DebugWay.Debug)
                     {
                         if (m_Data.StationSetupType == StationSetupType.KnownPoint)
                         {

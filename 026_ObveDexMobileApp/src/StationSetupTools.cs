@@ -133,7 +133,7 @@ namespace ObveDex.Mobile.App
                     DebugPrmIO prm = new DebugPrmIO();
                     prm.Read();
                     //デバッグメニューが？
-                    if (prm.StationCoordType == DebugWay.OFF)
+                    if (prm.StationCoordType == DebugWay.Release)
                     {
                         //選択した座標は基準点ではありません。この座標は使用しますか?
                         if (DialogResult.Yes == MesBox.Show(Resources.WarMes_IsUseExceptCPorBMPoint, MessageBoxIcon.Question))
@@ -189,7 +189,7 @@ namespace ObveDex.Mobile.App
 					// the debug override is on. Without the flag the user is only asked.
 					if( m_Data.IsMaskControlAndBMPoint == true )
 					{
-						if( prm.OverRangeStationMsrMaxLength == DebugWay.OFF )
+						if( prm.OverRangeStationMsrMaxLength == DebugWay.Release )
 						{
 							// 範囲外にある器械点の測定はできません
 							MesBox.Show( Resources.WarMes_OverLength, MessageBoxIcon.Error );
@@ -396,7 +396,7 @@ namespace ObveDex.Mobile.App
                 prm.Read();
                 // The instrument is driven only when both debug switches are OFF. Otherwise
                 // nothing is sent and the result stays true, so the station is still stored.
-                if (prm.StationSetupWay == DebugWay.OFF && prm.CommWay == DebugWay.OFF)
+                if (prm.StationSetupWay == DebugWay.Release && prm.CommWay == DebugWay.Release)
                 {
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -477,7 +477,7 @@ namespace ObveDex.Mobile.App
                 prm.Read();
                 // Same debug gating as SetHAngle: with either switch on, no rotation is sent and
                 // the result is true.
-                if (prm.StationSetupWay == DebugWay.OFF && prm.CommWay == DebugWay.OFF)
+                if (prm.StationSetupWay == DebugWay.Release && prm.CommWay == DebugWay.Release)
                 {
                     bResult = RotateHAngleModule(tsControl, dHA, angleBS);
                 }

@@ -2460,7 +2460,7 @@ namespace ObveDex.Mobile.App
         {
             // Live angles are only read from the instrument in Normal mode. The manual mode
             // supplies its own raw data.
-            if (m_DebugPrmIO.CommWay == DebugWay.Normal)
+            if (m_DebugPrmIO.CommWay == DebugWay.Release)
             {
                 if (this.CheckAngleReDraw(true))
                 {
@@ -2700,7 +2700,7 @@ namespace ObveDex.Mobile.App
                 return;
             }
             ClearCommon(true);
-            if (m_DebugPrmIO.CommWay == DebugWay.Normal)
+            if (m_DebugPrmIO.CommWay == DebugWay.Release)
             {
                 OnStartMsr( this.TargetSetData );
             }
@@ -3479,7 +3479,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                if (m_DebugPrmIO.CommWay == DebugWay.Normal)
+                if (m_DebugPrmIO.CommWay == DebugWay.Release)
                 {
                     SetDataWhenAverage0();
                 }
@@ -3488,7 +3488,7 @@ namespace ObveDex.Mobile.App
                 // method returns before the target height and point name are written.
                 if (!MeasureOK)
                 {
-                    if (m_DebugPrmIO.CommWay == DebugWay.Normal)
+                    if (m_DebugPrmIO.CommWay == DebugWay.Release)
                     {
                         // The wait message is shown for every record type except NonRelect.
                         bool waitMessageDisplayForAngle = TargetSetData.RecordType != TargetSetData.TargetRecordType.NonRelect;

@@ -872,7 +872,7 @@ namespace ObveDex.Mobile.App
                 if (DesignSupport.IsDesignMode) { return; }
                 // With manual input, the angle comes from elsewhere, so the instrument angle is
                 // not read.
-                if (m_DebugPrmIO.CommWay == DebugWay.ManualInput)
+                if (m_DebugPrmIO.CommWay == DebugWay.Debug)
                 {
                     //ç„¡å‡¦ç†
                 }
@@ -1385,7 +1385,7 @@ namespace ObveDex.Mobile.App
             DebugPrmIO prmIO = new DebugPrmIO();
             prmIO.Read();
 
-            if (prmIO.CommWay == DebugWay.ManualInput)
+            if (prmIO.CommWay == DebugWay.Debug)
             {
                 return true;
             }

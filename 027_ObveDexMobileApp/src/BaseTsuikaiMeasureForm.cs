@@ -798,7 +798,7 @@ namespace ObveDex.Mobile.App
 
 			// Only the Bellerio communication path drives the instrument; every other CommWay
 			// setting falls back to the typed-in dialog.
-			if(debugPrm.CommWay == DebugWay.Bellerio)
+			if(debugPrm.CommWay == DebugWay.Release)
 			{
 				// Held true only while MeasureStartDist runs, so the condition-change
 				// notifications it triggers are ignored; it must be reset afterwards or later real

@@ -346,7 +346,7 @@ namespace ObveDex.Mobile.App
                     break;
 
                 case 2:
-                    this.m_TargetSelect.Refresh(TargetSetData.TargetType.SelectableLess, mode);
+                    this.m_TargetSelect.Refresh(TargetSetData.TargetType.None, mode);
                     break;
 
                 default:
@@ -387,7 +387,7 @@ namespace ObveDex.Mobile.App
         {
             // Any type other than SelectableWork1, including SelectableLess, shows button 2 as
             // pushed.
-            if (tsd.TargetSelectedType == TargetSetData.TargetType.SelectableWork1)
+            if (tsd.TargetSelectedType == TargetSetData.TargetType.Target1)
             {
                 this.button_TargetTypeBNo1.Pushed = true;
                 this.button_TargetTypeBNo2.Pushed = false;
@@ -535,7 +535,7 @@ namespace ObveDex.Mobile.App
                 // Refresh decides whether the target display is redrawn. The selected target is
                 // passed to the tool whatever the value of refresh.
                 bool refresh = IsRefresh(e);
-                this.m_TargetSelect.Refresh(TargetSetData.TargetType.SelectableWork1, refresh);
+                this.m_TargetSelect.Refresh(TargetSetData.TargetType.Target1, refresh);
             }
             catch (Exception exception)
             {
@@ -551,7 +551,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 bool refresh = IsRefresh(e);
-                this.m_TargetSelect.Refresh(TargetSetData.TargetType.SelectableWork2, refresh);
+                this.m_TargetSelect.Refresh(TargetSetData.TargetType.Target2, refresh);
             }
             catch (Exception exception)
             {

@@ -378,7 +378,7 @@ namespace ObveDex.Mobile.App
             // E1:実際の状態で確認
             var prm = new DebugPrmIO();
             prm.Read();
-            if (prm.CommWay == DebugWay.Real) {
+            if (prm.CommWay == DebugWay.Release) {
                 if (tsControl.MeasureDistStatus.Measuring == MobileComm.TSControl.MeasuringType.Measuring) {
                     return true;
                 }

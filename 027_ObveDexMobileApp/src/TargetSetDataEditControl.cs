@@ -187,10 +187,10 @@ namespace ObveDex.Mobile.App {
                     switch (comboBox_RecordType.SelectedIndex) {
                         case 0:
                         default:
-                            output.RecordType = TargetSetData.TargetRecordType.CheckNormal;
+                            output.RecordType = TargetSetData.TargetRecordType.Check;
                             break;
                         case 1:
-                            output.RecordType = TargetSetData.TargetRecordType.RecordNormal;
+                            output.RecordType = TargetSetData.TargetRecordType.Record;
                             break;
                     }
                 }
@@ -345,10 +345,10 @@ namespace ObveDex.Mobile.App {
                 else if (comboBox_RecordType.Items.Count == 2) {
                     switch (data.RecordType) {
                         case TargetSetData.TargetRecordType.Manual:
-                        case TargetSetData.TargetRecordType.CheckNormal:
+                        case TargetSetData.TargetRecordType.Check:
                             comboBox_RecordType.SelectedIndex = 0;
                             break;
-                        case TargetSetData.TargetRecordType.RecordNormal:
+                        case TargetSetData.TargetRecordType.Record:
                             comboBox_RecordType.SelectedIndex = 1;
                             break;
                     }

@@ -213,7 +213,7 @@ namespace ObveDex.Mobile.App
                     if ( DialogResult.OK == p.ShowDialog() )
                     {
                         // 簡易
-                        p.TargetSetData.RecordType = TargetSetReg.ReadRecordType(TargetSetData.TargetType.Target_1);
+                        p.TargetSetData.RecordType = TargetSetReg.ReadRecordType(TargetSetData.TargetType.Target1);
                         this.m_Tool1.DataToControlPrm(p.TargetSetData);
                         // The selected preset number may have changed in the dialog, so the button
                         // caption is refreshed.
@@ -240,7 +240,7 @@ namespace ObveDex.Mobile.App
                     if (DialogResult.OK == p.ShowDialog())
                     {
                         // 簡易
-                        p.TargetSetData.RecordType = TargetSetReg.ReadRecordType(TargetSetData.TargetType.Target_2);
+                        p.TargetSetData.RecordType = TargetSetReg.ReadRecordType(TargetSetData.TargetType.Target2);
                         this.m_Tool2.DataToControlPrm(p.TargetSetData);
                         SetButtunText();
                     }
@@ -468,8 +468,8 @@ namespace ObveDex.Mobile.App
         //------------------------------------------
         private void ReadRecordType()
         {
-            m_TargetSetData1.RecordType = TargetSetReg.ReadRecordType(TargetSetData.TargetType.Target_1);
-            m_TargetSetData2.RecordType = TargetSetReg.ReadRecordType(TargetSetData.TargetType.Target_2);
+            m_TargetSetData1.RecordType = TargetSetReg.ReadRecordType(TargetSetData.TargetType.Target1);
+            m_TargetSetData2.RecordType = TargetSetReg.ReadRecordType(TargetSetData.TargetType.Target2);
         }
 
         /// <summary>
@@ -481,8 +481,8 @@ namespace ObveDex.Mobile.App
         //------------------------------------------
         private void WriteRecordType()
         {
-            TargetSetReg.WriteRecordType( TargetSetData.TargetType.Target_1, m_TargetSetData1.RecordType );
-            TargetSetReg.WriteRecordType( TargetSetData.TargetType.Target_2, m_TargetSetData2.RecordType );
+            TargetSetReg.WriteRecordType( TargetSetData.TargetType.Target1, m_TargetSetData1.RecordType );
+            TargetSetReg.WriteRecordType( TargetSetData.TargetType.Target2, m_TargetSetData2.RecordType );
         }
 
         // 温度設定 格納キー名

@@ -112,7 +112,7 @@ namespace ObveDex.Mobile.App
                 // there is none or the list is null.
                 for (int i = 0; i < list.Count; i++)
                 {
-                    if (list[i].TargetSelectedType == TargetSetData.TargetType.Empty)
+                    if (list[i].TargetSelectedType == TargetSetData.TargetType.None)
                     {
                         return i;
                     }

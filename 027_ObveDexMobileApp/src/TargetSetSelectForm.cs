@@ -170,7 +170,7 @@ namespace ObveDex.Mobile.App
                 case TargetSetData.TargetType.Target2:
                     index = TargetSetReg.Target2Selected;
                     break;
-                case TargetSetData.TargetType.BothTargets:
+                case TargetSetData.TargetType.Target3:
                     index = TargetSetReg.Target3Selected;
                     break;
                 default:
@@ -507,8 +507,8 @@ namespace ObveDex.Mobile.App
                     {
                         return false;
                     }
-                case TargetSetData.TargetType.Empty:
-                case TargetSetData.TargetType.BothTargets:
+                case TargetSetData.TargetType.None:
+                case TargetSetData.TargetType.Target3:
                 default:
                     return true;
             }
@@ -537,7 +537,7 @@ namespace ObveDex.Mobile.App
                 case TargetSetData.TargetType.Target2:
                     targetNo = 2;
                     break;
-                case TargetSetData.TargetType.BothTargets:
+                case TargetSetData.TargetType.Target3:
                     targetNo = 3;
                     break;
                 default:
@@ -722,7 +722,7 @@ namespace ObveDex.Mobile.App
             {
                 if (target.TargetSelectedType == m_TargetSelectedType)
                 {
-                    target.TargetSelectedType = TargetSetData.TargetType.Empty;
+                    target.TargetSelectedType = TargetSetData.TargetType.None;
                 }
             }
         }

@@ -24,25 +24,25 @@ namespace ObveDex.Mobile.App
 				switch(status)
 				{ 
 				 
-					case Common.Calculation.BasicCalc2D.Status.Error_BadGeometry:
+					case Common.Calculation.BasicCalc2D.Status.ErrorBadGeometry:
 						m_Message = Properties.Resources.ErrMes_ErrorBadGeometry;
 						break;
-					case Common.Calculation.BasicCalc2D.Status.Error_InvalidCoord:
+					case Common.Calculation.BasicCalc2D.Status.ErrorInvalidCoord:
 						m_Message = Properties.Resources.ErrMes_ErrorInvalidCoord;
 						break;
-					case Common.Calculation.BasicCalc2D.Status.Error_InvalidObservedPts:
+					case Common.Calculation.BasicCalc2D.Status.ErrorInvalidObservedPt:
 						m_Message = Properties.Resources.ErrMes_ErrorInvalidObservedPt;
 						break;
-					case Common.Calculation.BasicCalc2D.Status.Error_ParaLine:
+					case Common.Calculation.BasicCalc2D.Status.ErrorParaLine:
 						m_Message = Properties.Resources.ErrMes_ErrorParaLine;
 						break;
-					case Common.Calculation.BasicCalc2D.Status.Error_Parameter:
+					case Common.Calculation.BasicCalc2D.Status.ErrorParameter:
 						m_Message = Properties.Resources.ErrMes_ErrorParameter;
 						break;
-					case Common.Calculation.BasicCalc2D.Status.Error_SameCoord:
+					case Common.Calculation.BasicCalc2D.Status.ErrorSameCoord:
 						m_Message = Properties.Resources.ErrMes_ErrorSameCoord;
 						break;
-					case Common.Calculation.BasicCalc2D.Status.Failed_NotCrossPt:
+					case Common.Calculation.BasicCalc2D.Status.NotCrossPt:
 						m_Message = Properties.Resources.ErrMes_NotCrossPt;
 						break;
 
@@ -66,10 +66,10 @@ namespace ObveDex.Mobile.App
 				case Common.Calculation.PolygonAreaStatus.ErrorZHasNotValue:
 					m_Message = Properties.Resources.ErrMes_ErrorZHasNotValue;
 					break;
-				case Common.Calculation.PolygonAreaStatus.ErrorSamePoint:
+				case Common.Calculation.PolygonAreaStatus.ErrorSameCoord:
 					m_Message = Properties.Resources.ErrMes_ErrorSameCoord;
 					break;
-				case Common.Calculation.PolygonAreaStatus.ErrorInvalidPointCount:
+				case Common.Calculation.PolygonAreaStatus.ErrorInvalidCoordNum:
 					m_Message = Properties.Resources.ErrMes_ErrorInvalidCoordNum;
 					break;
 				case Common.Calculation.PolygonAreaStatus.ErrorInvalidCrossLine:
@@ -81,11 +81,11 @@ namespace ObveDex.Mobile.App
 				case Common.Calculation.PolygonAreaStatus.ErrorOverMaximamCrossLine:
 					m_Message = Properties.Resources.ErrMes_ErrorOverMaximamCrossLine;
 					break;
-				case Common.Calculation.PolygonAreaStatus.ErrorPointIsOverBorder:
+				case Common.Calculation.PolygonAreaStatus.ErrorPtIsOverBorder:
 					m_Message = Properties.Resources.ErrMes_ErrorPtIsOverBorder;
 					break;
 				// This warning status also travels as an exception and carries the warning text.
-				case Common.Calculation.PolygonAreaStatus.WarningTriangleIsNotFull:
+				case Common.Calculation.PolygonAreaStatus.ErrorTriangleIsnotFull:
 					m_Message = Properties.Resources.WarMes_TriangleIsNotFull;
 					break;
 
@@ -124,7 +124,7 @@ namespace ObveDex.Mobile.App
 				{ 
 					return m_Status; 
 				}
-				return Common.Calculation.BasicCalc2D.Status.Success; 
+				return Common.Calculation.BasicCalc2D.Status.General; 
 			}
 		}
 		public Common.Calculation.PolygonAreaStatus PolygonAreaStatus {
@@ -132,7 +132,7 @@ namespace ObveDex.Mobile.App
 				if (m_PolygonAreaStatusFlag) {
 					return m_PolygonAreaStatus;
 				}
-				return Common.Calculation.PolygonAreaStatus.Success;
+				return Common.Calculation.PolygonAreaStatus.General;
 			}
 		}
 		public override string ToString()

@@ -79,7 +79,7 @@ namespace ObveDex.Mobile.App
 		public event EventHandler RotateButton_Click;
 
 		/// <summary>操作モードを代入します。</summary>
-		private CadControl.OpeMode m_OperationMode = CadControl.OpeMode.DragAndZoom;
+		private CadControl.OpeMode m_OperationMode = CadControl.OpeMode.ZoomWindow;
 
 		/// <summary>自動表示機能を有するCadボタンのコンストラクタです。</summary>
 		public CadButtonControl()

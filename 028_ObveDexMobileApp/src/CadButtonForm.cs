@@ -24,7 +24,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private List<Icon> m_ListIcon = new List<Icon>();
         private CadControl.OpeMode m_OperationMode
-            = CadControl.OpeMode.Copy;
+            = CadControl.OpeMode.None;
 
         /// <summary>
         /// Fixed step passed to ZoomIn and ZoomOut on every click. Both directions use the same
@@ -483,9 +483,9 @@ namespace ObveDex.Mobile.App
         private void SetButtonIconNormal()
         {
             this.button_MapZoomWnd.Icon = this.m_ListIcon[(int)IconArrNo.MapZoomWnd];
-            this.button_MapZoomWnd.ButtonType = ButtonType.Lock;
+            this.button_MapZoomWnd.ButtonType = ButtonType.Toggle;
             this.button_MapPan.Icon = this.m_ListIcon[(int)IconArrNo.MapPan];
-            this.button_MapPan.ButtonType = ButtonType.Lock;
+            this.button_MapPan.ButtonType = ButtonType.Toggle;
             this.button_MapZoomExt.Icon = this.m_ListIcon[(int)IconArrNo.MapZoomExt];
         }
 
@@ -602,7 +602,7 @@ namespace ObveDex.Mobile.App
                     {
                         // The current mode is kept so that releasing the button can return to it.
                         this.m_OperationMode = m_CadControl.OperationMode;
-                        this.m_CadControl.OperationMode = CadControl.OpeMode.ZoomWnd;
+                        this.m_CadControl.OperationMode = CadControl.OpeMode.ZoomWindow;
                     }
                     else
                     {

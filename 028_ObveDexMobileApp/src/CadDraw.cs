@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.UIParts.DrawDraw;
+using static ObveDex.Mobile.UIParts.DrawDraw;
 
 namespace ObveDex.Mobile.App
 {
@@ -56,7 +56,7 @@ namespace ObveDex.Mobile.App
 		private CadDrawColor m_LineColorNumber = CadDrawColor.Blue;
 
 		//라인 타입
-		private CadEntity.LineStyle m_LineStyle = CadEntity.LineStyle.Solid;
+		private CadEntity.LineStyle m_LineStyle = CadEntity.LineStyle.SOLID;
 
 		#endregion
 
@@ -156,7 +156,7 @@ namespace ObveDex.Mobile.App
 
 			// The layer always gets a solid line style whatever LineStyle is set to; only its
 			// colour comes from LayerColorNumber.
-			CadLayer ly = new CadLayer(name, (int)m_LayerColorNumber, CadEntity.LineStyle.Solid, true);
+			CadLayer ly = new CadLayer(name, (int)m_LayerColorNumber, CadEntity.LineStyle.SOLID, true);
 			ly.ForceDrawPoint = mode;
 			this.m_Cad.AddLayer(ly);
 			// Later entities go to this layer until another layer is created; deleting the layer
@@ -855,7 +855,7 @@ namespace ObveDex.Mobile.App
 			// A non-zero offset also switches hit-testing to a rectangle around the shifted icon.
 			if (!offset.IsEmpty) {
 				icon.Offset = offset;
-				icon.SearchBound = CadEntity.SearchBound.Rectangle;
+				icon.SearchBound = CadEntity.SearchBound.OffsetPoint;
 			}
 
 			icon.Location = coord;
@@ -930,7 +930,7 @@ namespace ObveDex.Mobile.App
 			CadIconEntity ic = new CadIconEntity(m_icon);
 			if (!offset.IsEmpty) {
 				ic.Offset = offset;
-				ic.SearchBound = CadEntity.SearchBound.Rectangle;
+				ic.SearchBound = CadEntity.SearchBound.OffsetPoint;
 			}
 
 			ic.Location = coord;
@@ -1153,7 +1153,12 @@ namespace ObveDex.Mobile.App
 			/// <summary>
 			/// Line, Circle, Point 의 색상(CadColorNum => 7)
 			/// </summary>
-			BlackOrWhite = 7
+			BlackOrWhite = 7,
+
+			/// <summary>
+			/// 灰色(CadControl の色番号 8)
+			/// </summary>
+			Gray = 8
 		}
 
 		#endregion

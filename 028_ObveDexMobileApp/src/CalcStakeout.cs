@@ -192,7 +192,7 @@ namespace ObveDex.Mobile.App
 			Common.Calculation.BasicCalc2D.Status sts = Common.Calculation.BasicCalc2D.GetAngleDistFromCoord(m_Station.InstrumentCoordinate, m_CoordStakeout, out adVal);
 			// If the angle from instrument to target cannot be computed, the offset becomes
 			// DataEmpty and CalcDiffHA works on that value.
-			m_Offset = sts == Common.Calculation.BasicCalc2D.Status.Normal ? adVal.HaVal : Common.Angle.DataEmpty;
+			m_Offset = sts == Common.Calculation.BasicCalc2D.Status.General ? adVal.HaVal : Common.Angle.DataEmpty;
 		}
 	}
 }

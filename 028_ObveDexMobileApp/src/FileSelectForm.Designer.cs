@@ -120,7 +120,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "tool_fileselect";
-			this.MapTsIcon = MapTsType.MES;
+			this.MapTsIcon = MapTsType.Nothing;
 			this.Name = "FileSelectForm";
 			this.PanelBottom = false;
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

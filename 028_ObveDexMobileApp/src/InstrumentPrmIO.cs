@@ -31,7 +31,7 @@ namespace ObveDex.Mobile.App
 
 		TSType m_TypeTS = TSType.Other;					// TS種別設定
 		EDMType m_TypeEDM;								// EDM種別設定
-        JPGradeType m_TypeJPGrade = JPGradeType.VN;     // JPGrade種別設定
+        JPGradeType m_TypeJPGrade = JPGradeType.Standard;     // JPGrade種別設定
 
         string m_SerialNo = string.Empty;				// シリアル番号設定
 
@@ -67,7 +67,7 @@ namespace ObveDex.Mobile.App
 		public void Read()
 		{
 			TypeTS = (TSType)RegistryMgr.GetValue(keyName_TS, TSTypeSec, (int)TSType.Other);
-            TypeJPGrade = (JPGradeType)RegistryMgr.GetValue(keyName_TS, JPGradeTypeSec, (int)JPGradeType.VN);
+            TypeJPGrade = (JPGradeType)RegistryMgr.GetValue(keyName_TS, JPGradeTypeSec, (int)JPGradeType.Standard);
 			// With nothing stored the default is whatever EDMType member has value zero.
 			TypeEDM = (EDMType)RegistryMgr.GetValue(keyName_TS, EDMTypeSec, (int)default(EDMType));
             // A missing serial number yields an empty string, never null, unless a non-string

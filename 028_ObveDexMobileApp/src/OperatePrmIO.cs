@@ -163,8 +163,8 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// The resection horizontal angle window defaults to 30 to 150 degrees, held in radians.
         /// </summary>
-        Angle m_HAMin = AngleSub.ConvertToRad(30d);	// 交会観測の水平角Min
-        Angle m_HAMax = AngleSub.ConvertToRad(150d);	// 交会観測の水平角Max
+        Angle m_HAMin = Angle.DegreeToRadian(30d);	// 交会観測の水平角Min
+        Angle m_HAMax = Angle.DegreeToRadian(150d);	// 交会観測の水平角Max
         /// <summary>
         /// The field name says BS but the registry value name says DB; both refer to the same flag.
         /// </summary>
@@ -246,8 +246,8 @@ namespace ObveDex.Mobile.App
             int data = (int)RegistryMgr.GetValue(keyName, RegSaveInst, 1);
             SaveInstCoord = Tool.IntToBool(data);
             // Read does not check that HAMin is below HAMax; any stored pair is accepted.
-            HAMin = RegistryAngle.GetValue(keyName, RegHAMin, AngleSub.ConvertToRad(30d));
-            HAMax = RegistryAngle.GetValue(keyName, RegHAMax, AngleSub.ConvertToRad(150d));
+            HAMin = RegistryAngle.GetValue(keyName, RegHAMin, Angle.DegreeToRadian(30d));
+            HAMax = RegistryAngle.GetValue(keyName, RegHAMax, Angle.DegreeToRadian(150d));
             // The pseudo-resection flag defaults to off.
             data = (int)RegistryMgr.GetValue(keyName, RegResectionDBDefaultPoint, 0);
             ResectionBSDefaultPoint = Tool.IntToBool(data);

@@ -83,7 +83,7 @@ namespace ObveDex.Mobile.App
             item.Button.TabIndex = this.m_ListItems.Count;
             item.Button.Click += new EventHandler(this.button_Click);
 
-            item.Button.ButtonType = ButtonType.ImageOnly;
+            item.Button.ButtonType = ButtonType.TabTypeV;
             item.Button.BackColor = Color.White;
             item.Button.ReverseColor = SystemColors.Control;
             this.m_Parent.Controls.Add(item.Button);

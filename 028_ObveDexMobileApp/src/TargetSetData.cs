@@ -10,7 +10,12 @@ namespace ObveDex.Mobile.App {
 		public enum TargetRecordType {
 			Manual,
 			Check,
-			Record
+			Record,
+			// 以下は呼び出し側(追加観測・測定画面)が比べる記録方法で、記録タイプの選択肢(0～2)には無い
+			XYZ,
+			XYZTSD,
+			SOKUSHI,
+			NonRelect
 		}
 		public enum TargetType {
 			None,
@@ -24,7 +29,7 @@ namespace ObveDex.Mobile.App {
 		private Mobile.Common.Distance m_PrismConst = 0;
 		private Mobile.Common.Distance m_HeightTarget = 0;
 		private Mobile.Common.MeasureAccuracy m_Accuracy = 
-			Mobile.Common.MeasureAccuracy.GeneralManual;
+			Mobile.Common.MeasureAccuracy.Normal;
 		private TargetType m_TargetSelectedType;
 		private TargetRecordType m_RecordType;
 
@@ -103,7 +108,7 @@ namespace ObveDex.Mobile.App {
 			TargetKind = Mobile.Common.MeasureTarget.Prism;
 			PrismConst = 0;
 			HeightTarget = 0;
-			Accuracy = Common.MeasureAccuracy.GeneralManual;
+			Accuracy = Common.MeasureAccuracy.Normal;
 			TargetSelectedType = TargetType.None;
 			RecordType = TargetRecordType.Manual;
 		}
@@ -127,9 +132,9 @@ namespace ObveDex.Mobile.App {
 			switch (input) {
 				case Mobile.Common.MeasureTarget.Prism:
 					return Properties.Resources.TargetSet_Prism;
-				case Mobile.Common.MeasureTarget.ReflectCorrection:
+				case Mobile.Common.MeasureTarget.RefSheet:
 					return Properties.Resources.TargetSet_RefSheet;
-				case Mobile.Common.MeasureTarget.None:
+				case Mobile.Common.MeasureTarget.DirectReflection:
 					return Properties.Resources.TargetSet_NonePrism;
 				// DirectReflection and other kinds have no display text and give an empty string.
 				default:
@@ -138,11 +143,11 @@ namespace ObveDex.Mobile.App {
 		}
 		private static string AccuracyToString(Mobile.Common.MeasureAccuracy input) {
 			switch (input) {
-				case Mobile.Common.MeasureAccuracy.GeneralManual:
+				case Mobile.Common.MeasureAccuracy.Normal:
 					return Properties.Resources.TargetSet_AccuracyNormal;
 				case Mobile.Common.MeasureAccuracy.Accurate:
 					return Properties.Resources.TargetSet_AccuracyAccurate;
-				case Mobile.Common.MeasureAccuracy.Coarse:
+				case Mobile.Common.MeasureAccuracy.coarse:
 					return Properties.Resources.TargetSet_AccuracyCoarse;
 				// Touch has no display text and gives an empty string.
 				default:

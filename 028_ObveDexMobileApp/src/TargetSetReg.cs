@@ -84,12 +84,12 @@ namespace ObveDex.Mobile.App {
 			Mobile.Common.Distance RegDefPrismDist = (Mobile.Common.Distance)(m_IsPrismDistance ? 0.0001 : UIParts.ConstantData.DistanceCoordinateRound);
 			// The value name switches with IsPrismDistance, so toggling the mode reads a different
 			// registry value rather than converting the stored one.
-			targetData.PrismConst = UIParts.RegistryDistance.GetValue(valueName, PrismConstDistReg, (Mobile.Common.Distance)0, (double)RegDefPrismDist);
+			targetData.PrismConst = UIParts.RegistryDistance.GetValue(valueName, PrismConstDistReg, (Mobile.Common.Distance)0, (double)RegDefPrismDist, UIParts.ConstantData.DistanceUnit);
 			targetData.HeightTarget = UIParts.RegistryDistance.
 				GetValue(valueName, regHT, (Mobile.Common.Distance)0);
 
 			// Render accuracy - 観測精度
-			Mobile.Common.MeasureAccuracy defAccuracy = (index == 0 ? Common.MeasureAccuracy.Accurate : Common.MeasureAccuracy.GeneralManual);
+			Mobile.Common.MeasureAccuracy defAccuracy = (index == 0 ? Common.MeasureAccuracy.Accurate : Common.MeasureAccuracy.Normal);
 			int accuracyInt = AccuracyToInt(defAccuracy);
 
 			targetInt = (int)Mobile.Common.RegistryMgr.GetValue(valueName, regAccuracy,
@@ -245,7 +245,7 @@ namespace ObveDex.Mobile.App {
 			Mobile.Common.Distance RegDefPrismDist = (Mobile.Common.Distance)(m_IsPrismDistance ? 0.0001 : UIParts.ConstantData.DistanceCoordinateRound);
 			// Uses the same mode-dependent value name and default as Read so a round trip stays
 			// consistent.
-			UIParts.RegistryDistance.SetValue(valueName, PrismConstDistReg, data.PrismConst, (double)RegDefPrismDist);
+			UIParts.RegistryDistance.SetValue(valueName, PrismConstDistReg, data.PrismConst, (double)RegDefPrismDist, UIParts.ConstantData.DistanceUnit);
 			UIParts.RegistryDistance.SetValue(valueName, regHT, data.HeightTarget);
 
 			// Render accuracy - 観測精度
@@ -270,24 +270,24 @@ namespace ObveDex.Mobile.App {
 		public static Mobile.Common.MeasureTarget IntToTargetKind(int input) {
 			switch (input) {
 				case -1:
-					return Mobile.Common.MeasureTarget.DirectReflection;
+					return Mobile.Common.MeasureTarget.Unknown;
 				case 1:
-					return Mobile.Common.MeasureTarget.ReflectCorrection;
+					return Mobile.Common.MeasureTarget.RefSheet;
 				case 2:
-					return Mobile.Common.MeasureTarget.None;
+					return Mobile.Common.MeasureTarget.DirectReflection;
 				default:
 					return Mobile.Common.MeasureTarget.Prism;
 			}
 		}
 		public static int TargetKindToInt(Mobile.Common.MeasureTarget input) {
 			switch (input) {
-				case Mobile.Common.MeasureTarget.DirectReflection:
+				case Mobile.Common.MeasureTarget.Unknown:
 					return -1;
 				case Mobile.Common.MeasureTarget.Prism:
 					return 0;
-				case Mobile.Common.MeasureTarget.ReflectCorrection:
+				case Mobile.Common.MeasureTarget.RefSheet:
 					return 1;
-				case Mobile.Common.MeasureTarget.None:
+				case Mobile.Common.MeasureTarget.DirectReflection:
 					return 2;
 				default:
 					return 0;
@@ -299,26 +299,26 @@ namespace ObveDex.Mobile.App {
 		public static Mobile.Common.MeasureAccuracy IntToAccuracy(int input) {
 			switch (input) {
 				case 0:
-					return Mobile.Common.MeasureAccuracy.GeneralManual;
+					return Mobile.Common.MeasureAccuracy.Normal;
 				case 1:
 					return Mobile.Common.MeasureAccuracy.Accurate;
 				case 2:
-					return Mobile.Common.MeasureAccuracy.Coarse;
+					return Mobile.Common.MeasureAccuracy.coarse;
 				case -1:
-					return Mobile.Common.MeasureAccuracy.Touch;
+					return Mobile.Common.MeasureAccuracy.Unknown;
 				default:
-					return Mobile.Common.MeasureAccuracy.GeneralManual;
+					return Mobile.Common.MeasureAccuracy.Normal;
 			}
 		}
 		public static int AccuracyToInt(Mobile.Common.MeasureAccuracy input) {
 			switch (input) {
-				case Common.MeasureAccuracy.GeneralManual:
+				case Common.MeasureAccuracy.Normal:
 					return 0;
 				case Common.MeasureAccuracy.Accurate:
 					return 1;
-				case Common.MeasureAccuracy.Coarse:
+				case Common.MeasureAccuracy.coarse:
 					return 2;
-				case Common.MeasureAccuracy.Touch:
+				case Common.MeasureAccuracy.Unknown:
 					return -1;
 				default:
 					return 0;

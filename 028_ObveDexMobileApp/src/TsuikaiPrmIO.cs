@@ -154,7 +154,7 @@ namespace ObveDex.Mobile.App
             {Level.Class4, new KubunDef() {SvyKubun = Level.Class4, HTsuikaiNum = 2, VTsuikaiNum = 1, SdSetNum = 2, SdDokuteiNum = 2, Baikakusa = 60, Kansokusa = 40, Josuusa = 60, HKakusa = null, SetnaiKakusa = 20, SetkanKakusa = 20, JosusaOver60 = true}}, 
             {Level.User1,   new KubunDef() {SvyKubun = Level.User1,   HTsuikaiNum = 1, VTsuikaiNum = 1, SdSetNum = 2, SdDokuteiNum = 2, Baikakusa = null, Kansokusa = null, Josuusa = 60, HKakusa = 60, SetnaiKakusa = 20, SetkanKakusa = 20, JosusaOver60 = true}}, 
             {Level.User2,   new KubunDef() {SvyKubun = Level.User2,   HTsuikaiNum = 0,       VTsuikaiNum = 0,       SdSetNum = 1, SdDokuteiNum = 2, Baikakusa = null, Kansokusa = null, Josuusa = null, HKakusa = null, SetnaiKakusa = 20, SetkanKakusa = null, JosusaOver60 = true}}, 
-            {Level.Class2Joint, new KubunDef() {SvyKubun = Level.Class2, HTsuikaiNum = 3, VTsuikaiNum = 1, SdSetNum = 2, SdDokuteiNum = 2, Baikakusa = 30, Kansokusa = 20, Josuusa = 30, HKakusa = null, SetnaiKakusa = 20, SetkanKakusa = 20, JosusaOver60 = true}},
+            {Level.Class22, new KubunDef() {SvyKubun = Level.Class2, HTsuikaiNum = 3, VTsuikaiNum = 1, SdSetNum = 2, SdDokuteiNum = 2, Baikakusa = 30, Kansokusa = 20, Josuusa = 30, HKakusa = null, SetnaiKakusa = 20, SetkanKakusa = 20, JosusaOver60 = true}},
         };
 
         ObveDex.Mobile.DBManager.TkSurveyType m_KanKubun;

@@ -698,7 +698,7 @@ namespace ObveDex.Mobile.App
 			{
                 FilerForm frmFiler = new FilerForm();
                 // フォームの各プロパティを設定します ---------------------------------------------------------------------
-                frmFiler.FileChoice = FilerForm.ChoceType.OpenFile;
+                frmFiler.FileChoice = FilerForm.ChoceType.File;
                 frmFiler.Filter = Resources.CodeListFilter;
                 frmFiler.InitialDirectory = m_Prm.Path;
                 frmFiler.FileName = m_Prm.FileName;

@@ -957,7 +957,7 @@ namespace ObveDex.Mobile.App
 
                 // In static jobs the return value depends on the StationCoordManualInput setting
                 // read from the debug parameters. Every other job type returns true.
-                if (debugPrmIO.StationCoordManualInput != DebugWay.DEBUG_NONE)  //手入力が設定・選択されている場合、
+                if (debugPrmIO.StationCoordManualInput != DebugWay.Release)  //手入力が設定・選択されている場合、
                 {
                     return true;            //自動登録行わない
                 }

@@ -501,7 +501,7 @@ namespace ObveDex.Mobile.App
         {
             if (m_Icon == null)
             {
-                m_Icon = m_CadDraw.DrawIcon(IconType.MapArrowDown, coord);
+                m_Icon = m_CadDraw.DrawIcon(IconType.ArrowDown, coord);
             }
             else
             {

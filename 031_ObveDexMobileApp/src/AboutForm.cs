@@ -109,7 +109,7 @@ namespace ObveDex.Mobile.App
 
 		private void form_Load ( object sender, EventArgs e )
 		{
-			if ( DPITool.DisplayType_IPaq == DPITool.Type )
+			if ( DPITool.DisplayType.VGA == DPITool.Type )
 			{
 				pictureBox1.Image = Properties.Resources.BellerioLogoVGA;
 			}

@@ -74,7 +74,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_OK
             // 
-            this.button_OK.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Form;
+            this.button_OK.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_OK.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_OK, "button_OK");
             this.button_OK.Name = "button_OK";

@@ -154,7 +154,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Add
             // 
-            this.button_Add.ButtonType = ObveDex.Mobile.UIParts.ButtonType.MonochromeA;
+            this.button_Add.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Add.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Add, "button_Add");
             this.button_Add.Name = "button_Add";
@@ -162,7 +162,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Del
             // 
-            this.button_Del.ButtonType = ObveDex.Mobile.UIParts.ButtonType.MonochromeA;
+            this.button_Del.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Del.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Del, "button_Del");
             this.button_Del.Name = "button_Del";
@@ -513,7 +513,7 @@ namespace ObveDex.Mobile.App
             {
                 // ファイルダイアログ Open用
                 FilerForm fileForm = new FilerForm();
-                fileForm.FileChoice = FilerForm.ChoceType.Open;
+                fileForm.FileChoice = FilerForm.ChoceType.File;
                 fileForm.Filter = Properties.Resources.MyMenuFileFilter;
                 // Browsing starts in the current job folder.
                 fileForm.InitialDirectory = JobInfoPrmIO.JobPath; // 現場フォルダの表示

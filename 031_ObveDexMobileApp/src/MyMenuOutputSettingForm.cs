@@ -202,7 +202,7 @@ namespace ObveDex.Mobile.App {
             try {
                 // display file dialog
                 FilerForm filerForm = new FilerForm();
-                filerForm.FileChoice = FilerForm.ChoceType.FilePath;
+                filerForm.FileChoice = FilerForm.ChoceType.Folder;
                 filerForm.FileName = string.Empty;
                 // Browsing always starts in the job folder, not in the folder already shown.
                 filerForm.InitialDirectory = JobInfoPrmIO.JobPath;
