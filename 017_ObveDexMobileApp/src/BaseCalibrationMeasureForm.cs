@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
-using AppCmn;
 using ObveDex.Mobile.Communications;
 using System.Text;
-using ObveDex.Mobile.Settings;
 using System.Drawing;
 using ObveDex.Mobile.App.Properties;
 
@@ -1175,7 +1173,7 @@ namespace ObveDex.Mobile.App
     /// <returns></returns>
     private string ToString(Angle input)
     {
-      return RoundEx.ToString(input, AngleUnit.DDDD_MM_SS_SS, AngleRound, true);
+      return RoundEx.ToString(input, AngleUnit.DMS, AngleRound, true);
     }
 
     /// <summary>

@@ -1091,15 +1091,14 @@ namespace ObveDex.Mobile.App
                             BaseForm baseForm = (BaseForm)form;
                             switch (baseForm.SIPEntType)
                             {
-                                case SIPEntType.BackToCancelButton:
-                                case SIPEntType.StakeOutEntType:
+                                case SIPEntType.ClickButton:
                                     // The pause comes before the OK button is clicked again for
                                     // these entry types.
                                     System.Threading.Thread.Sleep(500);
                                     button.DoClick();
                                     break;
-                                case SIPEntType.BackKeyEntType:
-                                case SIPEntType.BackKeyAndOKButton:
+                                case SIPEntType.MoveNextControl:
+                                case SIPEntType.MoveNextControlOnly:
                                     this.SelectNextControl();
                                     break;
                             }
