@@ -2206,7 +2206,7 @@ namespace ObveDex.Mobile.App
 					{
 						DebugPrmIO dprm = new DebugPrmIO();
 						dprm.Read();
-						if (dprm.OverRangeXSection == DebugWay.Abort)
+						if (dprm.OverRangeXSection == DebugWay.Debug)
 						{
 							MesBox.Show(Resources.ErrMes_DiffXSection, MessageBoxIcon.Error);
 							return false;
@@ -2435,7 +2435,7 @@ namespace ObveDex.Mobile.App
 			dprm.Read();
 			// In Abort mode this returns false and the recording stops. Otherwise the operator
 			// only sees a warning and recording continues.
-			if (dprm.OverRangeThickness == DebugWay.Abort)
+			if (dprm.OverRangeThickness == DebugWay.Debug)
 			{
 				MesBox.Show(Resources.ErrMes_DiffThicknessHD, MessageBoxIcon.Error);
 				return false;

@@ -107,7 +107,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF( 96F, 96F );
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.OK;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
 			resources.ApplyResources( this, "$this" );
 			this.Controls.Add( this.Btn_LogUpload );
 			this.Controls.Add( this.OK_Btn );

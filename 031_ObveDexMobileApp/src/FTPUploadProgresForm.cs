@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.Log;
 using ObveDex.Mobile.UIParts;
 using Ionic.Zip;
 

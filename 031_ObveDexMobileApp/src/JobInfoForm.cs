@@ -175,7 +175,7 @@ namespace ObveDex.Mobile.App
                         //  一連の配置点データ件数を取得
                         int cntTgtOrd = RecordControl.GetCountFormCtrlTargetPnt(m_DataCenter);
                         // Shown as measured points over target points, so 3 of 10 reads "3/10".
-                        int cntMsPnt = RecordControl.GetCountMeasurePoint(m_DataCenter, FormControlMeasurePoint.MeasureSectionType.TrgPntMeasurePoint);
+                        int cntMsPnt = RecordControl.GetCountMeasurePoint(m_DataCenter, FormControlMeasurePoint.MeasureSectionType.Controled);
 
                         // 施工完了箇所測定
                         listView.AddList(

@@ -229,7 +229,7 @@ namespace ObveDex.Mobile.App
 			//
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Reset;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
 			this.ButtonSIP = false;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "main_contents";

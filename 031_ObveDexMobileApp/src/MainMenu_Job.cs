@@ -5,7 +5,6 @@ namespace ObveDex.Mobile.App
     using System;
     using System.Windows.Forms;
     using ObveDex.Mobile.DBManager;
-    using ObveDex.Mobile.DataOperation;
 
     /// <summary>
     /// Builds the top-level job menu; entries and submenus depend on which packages are installed,

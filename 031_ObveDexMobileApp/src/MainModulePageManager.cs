@@ -7,11 +7,9 @@ using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.UIParts;
 
 #region BackCompatibleDirective
-using ObveDex.Mobile.AppCmn.Log;
 #endregion
 
 namespace ObveDex.Mobile.App

@@ -38,7 +38,7 @@ namespace ObveDex.Mobile.App
                     switch ((UIParts.BaseForm.NTStatusType)e.lParam)
                     {
                         // プロジェクト
-                        case UIParts.BaseForm.NTStatusType.JobInfo:
+                        case UIParts.BaseForm.NTStatusType.StatusMap:
                             m_Data.MapView();   // マップ表示開始
                             break;
                         // 観測位置情報
@@ -119,7 +119,7 @@ namespace ObveDex.Mobile.App
                     // LogStart and LogEnd bracket a single Memo record.
                     log.LogStart(TagNo.Memo);
 
-                    log.LogOutValue<string>(AtrNo.MemoText, form.Memo);
+                    log.LogOutValue<string>(AtrNo.MemoData, form.Memo);
 
                     log.LogEnd();
                     // 記録した旨のメッセージを表示する

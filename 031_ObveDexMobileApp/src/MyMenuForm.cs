@@ -525,7 +525,7 @@ namespace ObveDex.Mobile.App
 
 		void form_ButtonCancel_Click( object sender, EventArgs e )
 		{
-			MoveToThePage( PageIndex.FirstPage );
+			MoveToThePage( 0 );
 		}
 
 		void menuButton_Click( object sender, EventArgs e )
