@@ -483,9 +483,9 @@ namespace ObveDex.Mobile.App
         private void SetButtonIconNormal()
         {
             this.button_MapZoomWnd.Icon = this.m_ListIcon[(int)IconArrNo.MapZoomWnd];
-            this.button_MapZoomWnd.ButtonType = ButtonType.Lock;
+            this.button_MapZoomWnd.ButtonType = ButtonType.Toggle;
             this.button_MapPan.Icon = this.m_ListIcon[(int)IconArrNo.MapPan];
-            this.button_MapPan.ButtonType = ButtonType.Lock;
+            this.button_MapPan.ButtonType = ButtonType.Toggle;
             this.button_MapZoomExt.Icon = this.m_ListIcon[(int)IconArrNo.MapZoomExt];
         }
 
