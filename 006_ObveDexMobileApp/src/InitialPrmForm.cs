@@ -33,6 +33,7 @@ namespace ObveDex.Mobile.App
 			Unit = 4,
 			None = 5,
 			Power = 6,
+			AddCode = 7,
 		}
 
 		/// <summary>この画面を表示中か</summary>
@@ -77,6 +78,8 @@ namespace ObveDex.Mobile.App
 		private Label label_UnitDistance;
 		public event InitialPrmForm.InitialPrmEventHandler IsSelectedJobInfoEvent;
 		public event InitialPrmForm.InitialPrmEventHandler CreateNewJobEvent;
+		/// <summary>OKで距離単位が変わった時</summary>
+		public event EventHandler DistanceUnitChanged;
 
 		/// <summary>
 		/// Joins the key under the "Settings" root with Path.Combine, so "NameIncrement" becomes
@@ -293,6 +296,15 @@ namespace ObveDex.Mobile.App
 		{
 			// Windows フォーム デザイナでのデザインにのみ必要
 			InitializeComponent();
+		}
+
+        /// <summary>
+        /// mode sets MenuItemEndVisible, as the other settings forms do; false hides the end item.
+        /// </summary>
+        public InitialPrmForm(Station input, bool mode)
+			: this(input)
+		{
+			this.MenuItemEndVisible = mode;
 		}
 
         /// <summary>コンストラクタ</summary>
@@ -985,6 +997,20 @@ namespace ObveDex.Mobile.App
 		/// <summary>単位の書き込み</summary>
 		private void WriteUnitPrm()
 		{
+			// The log compares the units in use with the new ones, so it is written first.
+			WriteUnitPrmLog();
+
+			bool distanceChanged = UIParts.ConstantData.DistanceUnit != NewDistanceUnit;
+
+			UIParts.ConstantData.DistanceUnit = NewDistanceUnit;
+			UIParts.ConstantData.AngleUnit = NewAngleUnit;
+			UIParts.ConstantData.TemperatureUnit = NewTemperatureUnit;
+			UIParts.ConstantData.PressureUnit = NewPressureUnit;
+
+			if (distanceChanged && DistanceUnitChanged != null)
+			{
+				DistanceUnitChanged(this, EventArgs.Empty);
+			}
 		}
 
 		private static bool IntToBool(int index)
