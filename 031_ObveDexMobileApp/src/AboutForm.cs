@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ObveDex.Mobile.Base;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App
@@ -109,7 +107,7 @@ namespace ObveDex.Mobile.App
 
 		private void form_Load ( object sender, EventArgs e )
 		{
-			if ( DPITool.DisplayType_IPaq == DPITool.Type )
+			if ( DPITool.DisplayType.VGA == DPITool.Type )
 			{
 				pictureBox1.Image = Properties.Resources.BellerioLogoVGA;
 			}
