@@ -21,7 +21,7 @@ namespace ObveDex.Mobile.App
 		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.Label label_Memo;
 		private ComboBoxString comboBox_Memo;
-		private BaseListView listView;
+		protected BaseListView listView;
 
 		#endregion フィールド
 

@@ -45,7 +45,11 @@ namespace ObveDex.Mobile.UIParts
             Down,                   // 下
             Right,                  // 右
             Left,                   // 左
-            Center                  // 中央
+            Center,                 // 中央
+            RightDown,              // 右下
+            RightUp,                // 右上
+            LeftDown,               // 左下
+            LeftUp                  // 左上
         }
 
 
@@ -424,6 +428,24 @@ namespace ObveDex.Mobile.UIParts
                     break;
                 case TextPosition.Center:
                     pt.X -= siz.Width / 2;
+                    break;
+                case TextPosition.RightDown:
+                    pt.X += knstPxl;
+                    pt.Y += distance;
+                    break;
+                case TextPosition.RightUp:
+                    pt.X += knstPxl;
+                    pt.Y -= distance;
+                    break;
+                case TextPosition.LeftDown:
+                    pt.X -= siz.Width;
+                    pt.X -= knstPxl;
+                    pt.Y += distance;
+                    break;
+                case TextPosition.LeftUp:
+                    pt.X -= siz.Width;
+                    pt.X -= knstPxl;
+                    pt.Y -= distance;
                     break;
             }
             rect.X = pt.X;

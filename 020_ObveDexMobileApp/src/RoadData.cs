@@ -1,4 +1,3 @@
-extern alias Base;
 
 using System;
 using System.Collections.Generic;
@@ -253,7 +252,7 @@ namespace ObveDex.Mobile.App
 			//WOðQlÉoµÄ¨¢½Ì§£cÚWO(L1)ðµëÊp
 			string name = centerName;
 			// Formation points are named by the centre name alone.
-			if(ComposedPoint.LocationType != LocationType.Formation)
+			if(ComposedPoint.LocationType != LocationType.Center)
 			{
 				string rlTxt = null;
 				Distance rlWLength = System.Math.Abs(ComposedPoint.CLLength);
@@ -268,7 +267,7 @@ namespace ObveDex.Mobile.App
 				// distance.
 				rlWLength = System.Math.Abs(rlWLength);
 				
-				rlTxt = (ComposedPoint.LocationType == LocationType.CenterRight) ? 
+				rlTxt = (ComposedPoint.LocationType == LocationType.Right) ? 
 					AppResources.RoadPoint_Right : AppResources.RoadPoint_Left;
 				
 				name = name + rlTxt + AppResources.ToString(rlWLength, 0.001);
@@ -314,7 +313,7 @@ namespace ObveDex.Mobile.App
 			for (int i = 0; i < xSection.ComposedPoints.Count; i++)
 			{
 				ComposedPoint composedPt = xSection.ComposedPoints[i];
-				if (composedPt.LocationType == LocationType.Formation)
+				if (composedPt.LocationType == LocationType.Center)
 				{
 					return i;
 				}

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.TSMeasure;
 using ObveDex.Mobile.UIParts;
 using System;
 using ObveDex.Mobile.App.Properties;
@@ -727,7 +726,7 @@ namespace ObveDex.Mobile.App
 				case LocationType.Right:
 					output = Resources.LabelRight + input.LocationNumber.ToString();
 					break;
-				case LocationType.CL:
+				case LocationType.Center:
 					output = Resources.LabelCener;
 					break;
 				default:

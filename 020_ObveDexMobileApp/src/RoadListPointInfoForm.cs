@@ -1,4 +1,3 @@
-extern alias Base;
 
 using System;
 using System.Windows.Forms;
@@ -277,13 +276,13 @@ namespace ObveDex.Mobile.App
 			string ElmCode = "";
 			switch (Type)
 			{
-				case LocationType.CenterLeft:
+				case LocationType.Left:
 					ElmCode = "L";
 					break;
-				case LocationType.CenterRight:
+				case LocationType.Right:
 					ElmCode = "R";
 					break;
-				case LocationType.Formation:
+				case LocationType.Center:
 					ElmCode = "F";
 					break;
 			}

@@ -83,18 +83,18 @@ namespace ObveDex.Mobile.App
             this.roadCadControl.DistanceUnit = ObveDex.Mobile.Common.DistanceUnit.Meter;
             resources.ApplyResources(this.roadCadControl, "roadCadControl");
             this.roadCadControl.Name = "roadCadControl";
-            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Zoom;
+            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.ZoomWindow;
             this.roadCadControl.ShowAzimuth = true;
             this.roadCadControl.Paint += new System.Windows.Forms.PaintEventHandler(this.cadControl_Paint);
             this.roadCadControl.SelectEntity += new ObveDex.Mobile.Cad.CadControl.SelectEntityHandler(this.cadControl_SelectEntity);
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Zoom;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Zoom;
+            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.ZoomWindow;
             // 
             // virtualListView
             // 
@@ -142,7 +142,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.New;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Stakeout;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "so_road_list_select";
             this.MenuItemEndVisible = true;

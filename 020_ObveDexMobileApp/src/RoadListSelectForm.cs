@@ -1240,7 +1240,7 @@ namespace ObveDex.Mobile.App
                   cd,
                   prm.DistanceFromStation,
                   CadDraw.CadDrawColor.Green,
-                  CadEntity.LineStyle.LineStyle4_Cent);
+                  CadEntity.LineStyle.CENTER);
 
                 return true;
             }
@@ -1297,7 +1297,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// override設協釘秘囃TSクリック
         /// </summary>
-        protected override void OnButtonTSClicked()
+        protected internal override void OnButtonTSClicked()
         {
             try
             {

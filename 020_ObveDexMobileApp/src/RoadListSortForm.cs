@@ -528,7 +528,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "so_road_list_sort";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOffTrack;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
 			this.Name = "RoadListSortForm";
 			this.PanelBottom = false;
 			this.PanelButton = false;

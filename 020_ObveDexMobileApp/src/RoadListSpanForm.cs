@@ -577,7 +577,7 @@ namespace ObveDex.Mobile.App
 			// button_ListSPoint
 			// 
 			this.button_ListSPoint.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
-			this.button_ListSPoint.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.BottomLeft;
+			this.button_ListSPoint.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
 			resources.ApplyResources(this.button_ListSPoint, "button_ListSPoint");
 			this.button_ListSPoint.Name = "button_ListSPoint";
 			this.button_ListSPoint.Click += new System.EventHandler(this.button_ListSPoint_Click);
@@ -585,7 +585,7 @@ namespace ObveDex.Mobile.App
 			// button_MapSPoint
 			// 
 			this.button_MapSPoint.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
-			this.button_MapSPoint.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.BottomLeft;
+			this.button_MapSPoint.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
 			resources.ApplyResources(this.button_MapSPoint, "button_MapSPoint");
 			this.button_MapSPoint.Name = "button_MapSPoint";
 			this.button_MapSPoint.Click += new System.EventHandler(this.button_MapSPoint_Click);
@@ -608,7 +608,7 @@ namespace ObveDex.Mobile.App
 			// button_ListEPoint
 			// 
 			this.button_ListEPoint.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
-			this.button_ListEPoint.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.BottomLeft;
+			this.button_ListEPoint.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
 			resources.ApplyResources(this.button_ListEPoint, "button_ListEPoint");
 			this.button_ListEPoint.Name = "button_ListEPoint";
 			this.button_ListEPoint.Click += new System.EventHandler(this.button_ListEPoint_Click);
@@ -616,7 +616,7 @@ namespace ObveDex.Mobile.App
 			// button_MapEPoint
 			// 
 			this.button_MapEPoint.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
-			this.button_MapEPoint.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.BottomLeft;
+			this.button_MapEPoint.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
 			resources.ApplyResources(this.button_MapEPoint, "button_MapEPoint");
 			this.button_MapEPoint.Name = "button_MapEPoint";
 			this.button_MapEPoint.Click += new System.EventHandler(this.button_MapEPoint_Click);

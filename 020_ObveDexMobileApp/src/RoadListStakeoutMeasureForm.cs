@@ -6,7 +6,6 @@ using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.UIParts.CoordinateControlEx;
-using CoordinateControl = ObveDex.Mobile.App.SurveyCoordinateControlForm;
 
 namespace ObveDex.Mobile.App
 {
@@ -85,7 +84,7 @@ namespace ObveDex.Mobile.App
                 {
                     // Recording goes through the record screen first; RecordModule then runs from
                     // recordForm_ButtonOK_Clicked once the point is saved.
-                    Module(m_Form.GetCurrentStakeoutInfo(), CoordinateControl.StakeoutType.RoadList, new EventHandler(recordForm_ButtonOK_Clicked), m_Form);
+                    Module(m_Form.GetCurrentStakeoutInfo(), CoordinateControl.StakeoutType.StakeoutRoad_List, new EventHandler(recordForm_ButtonOK_Clicked), m_Form);
                 }
                 else if (IsOK)
                 {
@@ -133,7 +132,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                RecordSuperClass form = (RecordSuperClass)sender;
+                CoordinateControlEx.RecordSuperClass form = (CoordinateControlEx.RecordSuperClass)sender;
 
                 StakeoutInfo.MeasureCoordinate.PointName = form.CoordinateControlEx.RecordedPointName;
                 int selectedId = form.SO_ID;
@@ -166,7 +165,7 @@ namespace ObveDex.Mobile.App
             // record of this form instance.
             if (!m_LogFlag)
             {
-                log.LogStart(TagNo.Stakeout);
+                log.LogStart(TagNo.StkRoadCalc);
                 log.LogOutAtrb(AtrNo.Target, (int)B_ChildTarget.PointList);
 
                 log.LogEnd();
@@ -706,7 +705,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// 横断・マップの描画を行い、セットするためのコンボボックス情報をセットする
         /// </summary>
-        public void SetComboBoxItem(CadControlEx.XSectionCadControl xSectionCadControl, CadDraw cadDraw, ComboBoxString comboBox_StkPoint)
+        public void SetComboBoxItem(XSectionCadControl xSectionCadControl, CadDraw cadDraw, ComboBoxString comboBox_StkPoint)
         {
             // Drawing and filling the combo box happen only once until DrawFlag is reset by the
             // caller.
@@ -727,7 +726,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// 横断描画をする
         /// </summary>
-        private void DrawXSection(CadControlEx.XSectionCadControl xSectionCadControl)
+        private void DrawXSection(XSectionCadControl xSectionCadControl)
         {
             // With no section, the control's data, entities and label are all cleared so no
             // earlier section stays visible.
@@ -861,7 +860,7 @@ namespace ObveDex.Mobile.App
             {
                 if (m_XSection != null)
                 {
-                    if (m_XSection.StructureType == DBManager.StructureType.River || m_XSection.StructureType == DBManager.StructureType.Aqueduct)
+                    if (m_XSection.StructureType == DBManager.StructureType.River || m_XSection.StructureType == DBManager.StructureType.PaviorRiver)
                     {
                         return true;
                     }

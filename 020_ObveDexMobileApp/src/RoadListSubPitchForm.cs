@@ -148,7 +148,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_SPoint.JobDepend = true;
             resources.ApplyResources( this.comboBox_SPoint, "comboBox_SPoint" );
             this.comboBox_SPoint.Name = "comboBox_SPoint";
-            this.comboBox_SPoint.TwoByte = StringType.Normal;
+            this.comboBox_SPoint.TwoByte = StringType.ASCII;
             this.comboBox_SPoint.Type = ComboBoxStringType.Default;
             this.comboBox_SPoint.SelectedIndexChanged += new System.EventHandler( this.comboBox_SPoint_SelectedIndexChanged );
             // 
@@ -181,7 +181,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_EPoint.JobDepend = true;
             resources.ApplyResources( this.comboBox_EPoint, "comboBox_EPoint" );
             this.comboBox_EPoint.Name = "comboBox_EPoint";
-            this.comboBox_EPoint.TwoByte = StringType.Normal;
+            this.comboBox_EPoint.TwoByte = StringType.ASCII;
             this.comboBox_EPoint.Type = ComboBoxStringType.Default;
             this.comboBox_EPoint.SelectedIndexChanged += new System.EventHandler( this.comboBox_EPoint_SelectedIndexChanged );
             // 
@@ -709,7 +709,7 @@ namespace ObveDex.Mobile.App
         private bool IsSubPitchState( XSection xSec )
         {
             // 細分割データ判定
-            return !( ( xSec.Attributes & ( int ) SectionFlag.SUBPITCH ) == 0 );
+            return !( ( xSec.Attributes & DBManager.XSectAttributesT.SubPitchStake ) == 0 );
         }
 
         /// <summary>

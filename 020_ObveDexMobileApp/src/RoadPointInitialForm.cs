@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Threading;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Common.TSLink;
-using ObveDex.Mobile.Common.TSController;
 using ObveDex.Mobile.Cad;
 
 namespace ObveDex.Mobile.App
@@ -353,7 +351,7 @@ namespace ObveDex.Mobile.App
 		{
 			try
 			{
-				m_CoordSelect.SearchPointType = CoordSelectModule.Type.ControlPoint;
+				m_CoordSelect.SearchPointType = CoordSelectModule.Type.AllPointControl;
 				// The result arrives asynchronously through Event_SelectCoordButtonOK_Click and is
 				// applied in OnActivated.
 				m_CoordSelect.SelectListCoord(this, m_CoordCenter);
@@ -371,7 +369,7 @@ namespace ObveDex.Mobile.App
 		{
 			try
 			{
-				m_CoordSelect.SearchPointType = CoordSelectModule.Type.ControlPoint;
+				m_CoordSelect.SearchPointType = CoordSelectModule.Type.AllPointControl;
 				m_CoordSelect.SelectMapCoord(this, m_CoordCenter);
 			}
 			catch(Exception exc)
@@ -637,7 +635,7 @@ namespace ObveDex.Mobile.App
 					// 横断の計算
 					CalcResultStatus calcStatus = CalcXSection();
 					// OverCenter still produces a usable section, so it is treated like Success.
-					if(calcStatus == CalcResultStatus.Success || calcStatus == CalcResultStatus.OverCenter)
+					if(calcStatus == CalcResultStatus.Success || calcStatus == CalcResultStatus.Bend)
 					{
 						comboBox_Center.Text = m_Data.XSection.Name;
 					}
@@ -693,7 +691,7 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// ＴＳクリックイベント[Bind; OnMenuItemTSClick()]
 		/// </summary>
-		protected override void OnButtonTSClicked()
+		protected internal override void OnButtonTSClicked()
 		{
 			try
 			{
@@ -991,7 +989,7 @@ namespace ObveDex.Mobile.App
 			if(!XSectionControl.CheckXsectionList(m_Data.DataCenter))
 			{
 				RoadPosition pos = null;
-				if(!ListMapSelectRoadForm.CalcRoadPosition(m_Data.DataCenter, ListMapSelectRoadForm.TypeSelect.CumulativeDist, name, Properties.Resources.WarningNoCalc, ref pos))
+				if(!ListMapSelectRoadForm.CalcRoadPosition(m_Data.DataCenter, ListMapSelectRoadForm.TypeSelect.Name, name, Properties.Resources.WarningNoCalc, out pos))
 				{
 					return false;
 				}
@@ -1030,7 +1028,7 @@ namespace ObveDex.Mobile.App
 
 				// 道路位置を算出
 				RoadPosition pos = null;
-				if(!ListMapSelectRoadForm.CalcRoadPosition(m_Data.DataCenter, ListMapSelectRoadForm.TypeSelect.CumulativeDist, name, Properties.Resources.WarningNoCalc, ref pos))
+				if(!ListMapSelectRoadForm.CalcRoadPosition(m_Data.DataCenter, ListMapSelectRoadForm.TypeSelect.Name, name, Properties.Resources.WarningNoCalc, out pos))
 				{
 					Cursor.Current = Cursors.Default;
 					return false;
@@ -1273,7 +1271,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_Center.Name = "comboBox_Center";
 			this.comboBox_Center.Null = true;
 			this.comboBox_Center.TwoByte = StringType.TwoByte;
-			this.comboBox_Center.Type = ComboBoxStringType.CumulativeDist;
+			this.comboBox_Center.Type = ComboBoxStringType.Road;
 			this.comboBox_Center.UseSIP_NTKeyPad = true;
 			this.comboBox_Center.SelectedIndexChanged += new System.EventHandler(this.Event_comboBoxCenter_SelectedIndexChanged);
 			this.comboBox_Center.GotFocus += new System.EventHandler(this.Event_comboBoxCenter_GotFocus);

@@ -3,7 +3,6 @@ using System.Xml.XPath;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.UIParts.CoordinateControlEx;
-using CoordinateControl = ObveDex.Mobile.App.SurveyCoordinateControlForm;
 
 namespace ObveDex.Mobile.App
 {

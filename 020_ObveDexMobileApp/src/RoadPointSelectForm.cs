@@ -299,10 +299,10 @@ namespace ObveDex.Mobile.App
             string id = "";
             switch (m_Data.XSectionType)
             {
-                case RecordModuleData.FormCtrlXSectionType.Use:
+                case RecordModuleData.FormCtrlXSectionType.Control:
                     id = "so_road_point_csel";
                     break;
-                case RecordModuleData.FormCtrlXSectionType.NotUse:
+                case RecordModuleData.FormCtrlXSectionType.User:
                     id = "so_road_point_usel";
                     break;
                 default:
@@ -320,7 +320,7 @@ namespace ObveDex.Mobile.App
 
             // 横断図オブジェクトが属している場合、
             // 横断図は非表示、入力タイプが１項目の場合、コンポ点の施工高を削除する
-			if (m_Data.XSectionType == RecordModuleData.FormCtrlXSectionType.NotUse)
+			if (m_Data.XSectionType == RecordModuleData.FormCtrlXSectionType.User)
 			{
                 if (CheckXSectionPresence() == false)
                 {
@@ -422,7 +422,7 @@ namespace ObveDex.Mobile.App
             get
             {
                 // 工区オブジェクトの現況Classの取得
-                if (m_Data.DataCenter.JobInfo.StructureType == StructureType.RiverCoast ||
+                if (m_Data.DataCenter.JobInfo.StructureType == StructureType.PaviorRiver ||
                     m_Data.DataCenter.JobInfo.StructureType == StructureType.Bridge)
                 {
                     return true;
@@ -465,7 +465,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         void GetXSection()
         {
-            if(m_Data.XSectionType == RecordModuleData.FormCtrlXSectionType.Use)
+            if(m_Data.XSectionType == RecordModuleData.FormCtrlXSectionType.Control)
             {
                 // An index outside the list leaves the current cross-section and offset as they
                 // are.
@@ -516,7 +516,7 @@ namespace ObveDex.Mobile.App
             m_SelData.SetComboBoxItem(this.xSectionCadControl, m_CadDraw, this.comboBox_StkPoint);
             this.xSectionCadControl.ZoomExtent();
 
-            if (m_Data.XSectionType == RecordModuleData.FormCtrlXSectionType.Use)
+            if (m_Data.XSectionType == RecordModuleData.FormCtrlXSectionType.Control)
             {
                 SetPrevNextButton();
             }
@@ -711,7 +711,7 @@ namespace ObveDex.Mobile.App
             m_LineEntity = m_CadDraw.DrawLine(
                 arrCoord[0], arrCoord[1],
                 CadDraw.CadDrawColor.Red,
-                CadEntity.LineStyle.DotLine
+                CadEntity.LineStyle.DOT
                 );
 
             m_SelData.DrawSelectIcon(m_CadDraw, arrCoord[1].N, arrCoord[1].E);
@@ -1188,7 +1188,7 @@ namespace ObveDex.Mobile.App
         {
             // A NotUse section with station number -999 is treated as having no cross-section, as
             // is one without composed points.
-            if (m_Data.XSectionType == RecordModuleData.FormCtrlXSectionType.NotUse &&
+            if (m_Data.XSectionType == RecordModuleData.FormCtrlXSectionType.User &&
                 m_Data.XSection.StationNo == -999)
             {
                 return false;
@@ -1333,7 +1333,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Normal;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.xSectionCadControl;
             resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";

@@ -4,7 +4,6 @@ using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.UIParts.CoordinateControlEx;
-using CoordinateControl = ObveDex.Mobile.App.SurveyCoordinateControlForm;
 
 namespace ObveDex.Mobile.App
 {
@@ -101,7 +100,7 @@ namespace ObveDex.Mobile.App
             {
                 // recordForm_ButtonOK_Clicked runs only after the record screen has saved the
                 // current point; nothing is logged or closed here.
-                Module(m_Data.StakeoutInfo, CoordinateControl.StakeoutType.Road, new EventHandler(recordForm_ButtonOK_Clicked), null);
+                Module(m_Data.StakeoutInfo, CoordinateControl.StakeoutType.StakeoutRoad_Point, new EventHandler(recordForm_ButtonOK_Clicked), null);
             }
             catch (Exception ex)
             {
@@ -118,7 +117,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                RecordSuperClass form = (RecordSuperClass)sender;
+                CoordinateControlEx.RecordSuperClass form = (CoordinateControlEx.RecordSuperClass)sender;
 
                 // The name comes from the record screen, so the log below carries the name the
                 // point was actually saved under.
@@ -152,7 +151,7 @@ namespace ObveDex.Mobile.App
             // only a road child entry beneath it.
             if (!m_LogFlag)
             {
-                log.LogStart(TagNo.Stakeout);
+                log.LogStart(TagNo.StkRoadCalc);
                 log.LogOutAtrb(AtrNo.Target, (int)B_ChildTarget.SelectDatabase);
 
                 log.LogEnd();

@@ -1,4 +1,3 @@
-extern alias Base;
 
 using System;
 using ObveDex.Mobile.Common;

@@ -1,4 +1,3 @@
-extern alias Base;
 
 using System.IO;
 using System.Windows.Forms;

@@ -1,19 +1,8 @@
 using System;
 using System.Windows.Forms;
 
-using ApplicationCommon;
-using ApplicationCommon.DataManager;
-using ApplicationCommon.Road;
-using ApplicationCommon.TopographySurvey;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.SharedData;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.MapDraw;
-using ObveDex.Mobile.DXF;
-using ObveDex.Mobile.CommonRes;
-using ObveDex.Mobile.SurveyRegistry;
-using ObveDex.Mobile.Controller;
 
 namespace ObveDex.Mobile.App
 {
@@ -252,7 +241,7 @@ namespace ObveDex.Mobile.App
 
 		#region Member
 		private StationSetup m_StationSetup = null;
-		private Dimention m_Dimention = Dimention.Single; // 次元
+		private Dimention m_Dimention = Dimention.Dimention_2D; // 次元
 		private RoadPosition m_RoadMeasure = new RoadPosition(); // 計測平面点
 		private RoadPosition m_RoadPlan = null; // 計画平面位置
 		private RoadPosition m_RoadPositionForDraw = null; // 出来形描画用

@@ -15,13 +15,13 @@ namespace ObveDex.Mobile.App
             // Any Dimention value other than these two returns without drawing anything.
             switch (data.Dimention)
             {
-                case Dimention.RoadND:
+                case Dimention.Dimention_2D:
 
                     // Both dimensions draw the same start/end diagram with mode 0, so the BP and
                     // EP labels carry no marker.
                     Draw_Road_StartEnd(draw, 0);
                     return;
-                case Dimention.RoadDimention:
+                case Dimention.Dimention_3D:
 
                     Draw_Road_StartEnd(draw, 0);
                     return;
@@ -59,12 +59,12 @@ namespace ObveDex.Mobile.App
                     typeEP = typeBP = DrawDraw.PointType.Regular;
                     break;
                 case 1: // BPを#/PI
-                    typeBP = DrawDraw.PointType.Plus;
+                    typeBP = DrawDraw.PointType.Selected;
                     typeEP = DrawDraw.PointType.Regular;
                     break;
                 case 2: // EPを#/PI
                     typeBP = DrawDraw.PointType.Regular;
-                    typeEP = DrawDraw.PointType.Plus;
+                    typeEP = DrawDraw.PointType.Selected;
                     break;
             }
 
@@ -101,8 +101,8 @@ namespace ObveDex.Mobile.App
             // them.
             draw.DrawPoint(pPointBP, typeBP);
             draw.DrawPoint(pPointEP, typeEP);
-            draw.DrawPoint(pSP2, DrawDraw.PointType.Plus);
-            draw.DrawPoint(pSP1, DrawDraw.PointType.Plus);
+            draw.DrawPoint(pSP2, DrawDraw.PointType.Selected);
+            draw.DrawPoint(pSP1, DrawDraw.PointType.Selected);
             // すべての描画が終わる
         }
 
@@ -138,13 +138,13 @@ namespace ObveDex.Mobile.App
             switch (mode)
             {
                 case 1: // BPを#/PI
-                    typeBP = DrawDraw.PointType.Plus;
+                    typeBP = DrawDraw.PointType.Selected;
                     break;
                 case 2: // EPを#/PI
-                    typeEP = DrawDraw.PointType.Plus;
+                    typeEP = DrawDraw.PointType.Selected;
                     break;
                 case 3: // TPを#/PI
-                    typeTP = DrawDraw.PointType.Plus;
+                    typeTP = DrawDraw.PointType.Selected;
                     break;
             }
 
@@ -154,16 +154,16 @@ namespace ObveDex.Mobile.App
                 DrawDraw.TextPosition.Left, typeBP);
             draw.DrawString(
                 pPointEP.X - 2, pPointEP.Y + 2, Properties.Resources.Draw_EP, 
-                DrawDraw.TextPosition.BottomRight, typeEP);
+                DrawDraw.TextPosition.RightDown, typeEP);
             // The target point label is anchored at pSlantE offset by (+5, −3), giving (82, 38).
             draw.DrawString(
                 pSlantE.X + 5, pSlantE.Y - 3, Properties.Resources.Draw_TargetPoint,
-                DrawDraw.TextPosition.TopLeft, typeTP);
+                DrawDraw.TextPosition.LeftUp, typeTP);
             draw.DrawString(70, 30, Properties.Resources.Draw_Slant, DrawDraw.TextPosition.Right);
-            draw.DrawString(55, 10, Properties.Resources.Draw_Height, DrawDraw.TextPosition.BottomLeft);
+            draw.DrawString(55, 10, Properties.Resources.Draw_Height, DrawDraw.TextPosition.LeftDown);
             draw.DrawString(
                 pCenter.X + 5, pCenter.Y + 7, Properties.Resources.Draw_Center,
-                DrawDraw.TextPosition.BottomRight);
+                DrawDraw.TextPosition.RightDown);
 
             // 飛竜線始点終点
             draw.DrawArc(pCurveP, 100, 108, 124);   // 器械位置より

@@ -1,12 +1,6 @@
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataAccess;
-using ObveDex.Mobile.DataAccess.WorkflowManager;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.Device;
-using ObveDex.Mobile.DeviceService;
-using ObveDex.Mobile.MeasureDataTool;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.UIParts;
 using System;
 using System.ComponentModel;
@@ -56,10 +50,10 @@ namespace ObveDex.Mobile.App
 				},
 				ListViewType = 
 				{
-					[0] = MeasureViewType.ListHead,
-					[1] = MeasureViewType.ListDistance,
-					[2] = MeasureViewType.Width,
-					[3] = MeasureViewType.Width
+					[0] = MeasureDataTool.MeasureViewType.Other,
+					[1] = MeasureDataTool.MeasureViewType.CumulativDist,
+					[2] = MeasureDataTool.MeasureViewType.Wide,
+					[3] = MeasureDataTool.MeasureViewType.Wide
 				}
 			};
 			ListMeasureData item2 = new ListMeasureData
@@ -72,9 +66,9 @@ namespace ObveDex.Mobile.App
 				},
 				ListViewType = 
 				{
-					[0] = MeasureViewType.Width,
-					[1] = MeasureViewType.Width,
-					[2] = MeasureViewType.Width
+					[0] = MeasureDataTool.MeasureViewType.Wide,
+					[1] = MeasureDataTool.MeasureViewType.Wide,
+					[2] = MeasureDataTool.MeasureViewType.Wide
 				}
 			};
 			ListMeasureData item3 = new ListMeasureData
@@ -87,15 +81,15 @@ namespace ObveDex.Mobile.App
 				},
 				ListViewType = 
 				{
-					[0] = MeasureViewType.Swan,
-					[1] = MeasureViewType.Swan,
-					[2] = MeasureViewType.Swan
+					[0] = MeasureDataTool.MeasureViewType.Coordinate,
+					[1] = MeasureDataTool.MeasureViewType.Coordinate,
+					[2] = MeasureDataTool.MeasureViewType.Coordinate
 				}
 			};
 			base.ListData.Add(item);
 			base.ListData.Add(item2);
 			base.ListData.Add(item3);
-			base.MeasurePageIndex = MeasurePageIndexType.Current;
+			base.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
 		}
 
 		/// <summary>
@@ -108,29 +102,29 @@ namespace ObveDex.Mobile.App
 			{
 				ListMeasureData listMeasureData = base.ListData[0];
 				listMeasureData.ListTitleF1[3] = Resources.ListView_OffsetHeight;
-				listMeasureData.ListViewType[3] = MeasureViewType.Width;
+				listMeasureData.ListViewType[3] = MeasureDataTool.MeasureViewType.Wide;
 				listMeasureData = base.ListData[1];
 				listMeasureData.ListTitleF1[0] = Resources.ListView_DiffHeight;
 				listMeasureData.ListTitleF1[1] = Resources.ListView_DiffCLLength;
 				listMeasureData.ListTitleF1[2] = Resources.ListView_DiffXSection;
-				listMeasureData.ListViewType[2] = MeasureViewType.Width;
+				listMeasureData.ListViewType[2] = MeasureDataTool.MeasureViewType.Wide;
 				listMeasureData = base.ListData[2];
 				listMeasureData.ListTitleF1[2] = AppResources.GetLabelThirdDiff();
-				listMeasureData.ListViewType[2] = MeasureViewType.Swan;
+				listMeasureData.ListViewType[2] = MeasureDataTool.MeasureViewType.Coordinate;
 			}
 			else
 			{
 				ListMeasureData listMeasureData = base.ListData[0];
 				listMeasureData.ListTitleF1[3] = string.Empty;
-				listMeasureData.ListViewType[3] = MeasureViewType.None;
+				listMeasureData.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
 				listMeasureData = base.ListData[1];
 				listMeasureData.ListTitleF1[0] = Resources.ListView_DiffCLLength;
 				listMeasureData.ListTitleF1[1] = Resources.ListView_DiffXSection;
 				listMeasureData.ListTitleF1[2] = string.Empty;
-				listMeasureData.ListViewType[2] = MeasureViewType.None;
+				listMeasureData.ListViewType[2] = MeasureDataTool.MeasureViewType.None;
 				listMeasureData = base.ListData[2];
 				listMeasureData.ListTitleF1[2] = string.Empty;
-				listMeasureData.ListViewType[2] = MeasureViewType.None;
+				listMeasureData.ListViewType[2] = MeasureDataTool.MeasureViewType.None;
 			}
 			base.UserAddPageDataToListDspData();
 			base.LabelReLocation();
@@ -316,7 +310,7 @@ namespace ObveDex.Mobile.App
 		{
 			get
 			{
-				return this.m_Data.DataCenter.JobInfo.StructureType == StructureType.River || this.m_Data.DataCenter.JobInfo.StructureType == StructureType.Vertical;
+				return this.m_Data.DataCenter.JobInfo.StructureType == StructureType.River || this.m_Data.DataCenter.JobInfo.StructureType == StructureType.PaviorRiver;
 			}
 		}
 
@@ -394,7 +388,7 @@ namespace ObveDex.Mobile.App
 				Station currentStation = this.m_Data.DataCenter.CurrentStation;
 				// Height is shown only when the station has an instrument height and the job is in
 				// height dimension; both are needed.
-				return currentStation.InstrumentCoordinate.Z != Distance.DataEmpty && this.m_Data.Dimention == Dimention.Height_;
+				return currentStation.InstrumentCoordinate.Z != Distance.DataEmpty && this.m_Data.Dimention == Dimention.Dimention_3D;
 			}
 		}
 
@@ -402,7 +396,7 @@ namespace ObveDex.Mobile.App
 		{
 			// On the current page with a duplicate match, the labels are shifted up to make room;
 			// otherwise they are moved back only when an offset is present.
-			if (base.Duplicate && base.MsrPage == (int)MeasurePageIndexType.Current)
+			if (base.Duplicate && base.MsrPage == (int)MeasureDataTool.MeasurePageIndexType.PageAdd0)
 			{
 				this.RoadInfoRefleshLabel(DPITool.ChangeSizeY(-5), mode);
 				return;

@@ -1,8 +1,5 @@
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataAccess;
-using ObveDex.Mobile.DataAccess.WorkflowManager;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.Log;
 using ObveDex.Mobile.UIParts;
 using System;
 using System.ComponentModel;
@@ -169,36 +166,36 @@ namespace ObveDex.Mobile.App
 			}
 			this.m_LogCompare.SetData(this.m_Data);
 			this.m_LogCompare.BPEPWrite = true;
-			log.LogStart(TagNo.AsBuiltCalc);
-			log.LogOutAtrb(AtrNo.DIMENSION, (int)this.m_Data.Dimention);
-			log.LogOutValue(AtrNo.EIGHT_NAME_RB, this.m_Data.CoordCenter.PointName);
-			log.LogOutValue(AtrNo.CORD_N_RB, this.m_Data.CoordCenter.Coordinate.N);
-			log.LogOutValue(AtrNo.CORD_E_RB, this.m_Data.CoordCenter.Coordinate.E);
-			log.LogOutValue(AtrNo.CORD_H_RB, this.m_Data.Height);
-			log.LogOutValue(AtrNo.ROAD_WIDTH, this.m_Data.Width);
-			log.LogOutValue(AtrNo.ROAD_HEIGHT, this.m_Data.Slant);
-			log.LogOutValue(AtrNo.EIGHT_NAME_DVBP, this.m_Data.CoordBP.PointName);
-			log.LogOutValue(AtrNo.CORD_N_DVBP, this.m_Data.CoordBP.Coordinate.N);
-			log.LogOutValue(AtrNo.CORD_E_DVBP, this.m_Data.CoordBP.Coordinate.E);
+			log.LogStart(TagNo.SvyAsBuiltCalc);
+			log.LogOutAtrb(AtrNo.Dimention, (int)this.m_Data.Dimention);
+			log.LogOutValue(AtrNo.CenterP, this.m_Data.CoordCenter.PointName);
+			log.LogOutValue(AtrNo.CenterN, this.m_Data.CoordCenter.Coordinate.N);
+			log.LogOutValue(AtrNo.CenterE, this.m_Data.CoordCenter.Coordinate.E);
+			log.LogOutValue(AtrNo.Height, this.m_Data.Height);
+			log.LogOutValue(AtrNo.Width, this.m_Data.Width);
+			log.LogOutValue(AtrNo.Slope, this.m_Data.Slant);
+			log.LogOutValue(AtrNo.StartP, this.m_Data.CoordBP.PointName);
+			log.LogOutValue(AtrNo.StartN, this.m_Data.CoordBP.Coordinate.N);
+			log.LogOutValue(AtrNo.StartE, this.m_Data.CoordBP.Coordinate.E);
 			// Base and end point heights are logged only when present, since a 2D point holds
 			// Distance.DataEmpty in Z.
 			if (this.m_Data.CoordBP.Coordinate.Z != Distance.DataEmpty)
 			{
-				log.LogOutValue(AtrNo.CORE_B_DVBP, this.m_Data.CoordBP.Coordinate.Z);
+				log.LogOutValue(AtrNo.StartZ, this.m_Data.CoordBP.Coordinate.Z);
 			}
-			log.LogOutValue(AtrNo.EIGHT_NAME_DVEP, this.m_Data.CoordEP.PointName);
-			log.LogOutValue(AtrNo.CORD_N_DVEP, this.m_Data.CoordEP.Coordinate.N);
-			log.LogOutValue(AtrNo.CORD_E_DVEP, this.m_Data.CoordEP.Coordinate.E);
+			log.LogOutValue(AtrNo.EndP, this.m_Data.CoordEP.PointName);
+			log.LogOutValue(AtrNo.EndN, this.m_Data.CoordEP.Coordinate.N);
+			log.LogOutValue(AtrNo.EndE, this.m_Data.CoordEP.Coordinate.E);
 			if (this.m_Data.CoordEP.Coordinate.Z != Distance.DataEmpty)
 			{
-				log.LogOutValue(AtrNo.CORE_B_DVEP, this.m_Data.CoordEP.Coordinate.Z);
+				log.LogOutValue(AtrNo.EndZ, this.m_Data.CoordEP.Coordinate.Z);
 			}
 		}
 
 		private void LogChildAsBuiltData(LogRecord log)
 		{
 			bool viewY = false;
-			if (this.m_Data.Dimention == Dimention.Height_)
+			if (this.m_Data.Dimention == Dimention.Dimention_3D)
 			{
 				viewY = true;
 			}
@@ -213,7 +210,7 @@ namespace ObveDex.Mobile.App
 		{
 			get
 			{
-				return this.m_Data.DataCenter.JobInfo.StructureType == StructureType.River || this.m_Data.DataCenter.JobInfo.StructureType == StructureType.Vertical;
+				return this.m_Data.DataCenter.JobInfo.StructureType == StructureType.River || this.m_Data.DataCenter.JobInfo.StructureType == StructureType.PaviorRiver;
 			}
 		}
 

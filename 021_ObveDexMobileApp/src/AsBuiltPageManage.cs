@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.UnitAccess.SharedData;
 
 namespace ObveDex.Mobile.App
 {

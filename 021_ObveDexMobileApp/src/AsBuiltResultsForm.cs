@@ -6,9 +6,6 @@ using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
-using ObveDex.Mobile.Common.Stakeout;
-using ObveDex.Mobile.UnitAccess.DataCenter;
-using ObveDex.Mobile.Log;
 
 namespace ObveDex.Mobile.App
 {
@@ -84,7 +81,7 @@ namespace ObveDex.Mobile.App
             this.roadCadControl.DistanceUnit = ObveDex.Mobile.Common.DistanceUnit.Meter;
             resources.ApplyResources(this.roadCadControl, "roadCadControl");
             this.roadCadControl.Name = "roadCadControl";
-            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Move;
+            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Pan;
             this.roadCadControl.ShowAzimuth = true;
             // 
             // label_HT
@@ -104,11 +101,11 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.Less6;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Move;
+            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Pan;
             // 
             // AsBuiltResultsForm
             // 
@@ -470,7 +467,7 @@ namespace ObveDex.Mobile.App
 			// This projects the measured point onto the line from the centre point to the offset
 			// point. crossPt is used only when the status is Normal.
 			BasicCalc2D.Status status = BasicCalc2D.GetIntersectPT( existLine, this.m_Data.CoordMeasure.Coordinate, ref crossPt );
-			if( status == BasicCalc2D.Status.Normal )
+			if( status == BasicCalc2D.Status.General )
 			{
 				crossCoord.Coordinate = crossPt;
 			}
@@ -567,7 +564,7 @@ namespace ObveDex.Mobile.App
 			get
 			{
 				if( this.m_Data.DataCenter.JobInfo.StructureType == ObveDex.Mobile.DBManager.StructureType.River ||
-					this.m_Data.DataCenter.JobInfo.StructureType == ObveDex.Mobile.DBManager.StructureType.RiverBank )
+					this.m_Data.DataCenter.JobInfo.StructureType == ObveDex.Mobile.DBManager.StructureType.PaviorRiver )
 				{
 					return true;
 				}
@@ -667,7 +664,7 @@ namespace ObveDex.Mobile.App
 		{
 			get
 			{
-				if( this.m_Data.Dimention == Dimention.d3D )
+				if( this.m_Data.Dimention == Dimention.Dimention_3D )
 				{
 					return true;
 				}
@@ -794,7 +791,7 @@ namespace ObveDex.Mobile.App
 			this.m_Stakeout.Coordinate = roadCoord;
 			// In 2D jobs, the stakeout target is rebuilt with an empty height, so no Z is staked
 			// out.
-			if (this.m_Data.Dimention == Dimention.d2D)
+			if (this.m_Data.Dimention == Dimention.Dimention_2D)
 			{
 				Coordinate roadCoordTmp = roadCoord.Coordinate;
 				Coordinate roadCoordNew;

@@ -3,16 +3,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ApplicationCommon;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.TSMeasure;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.MapDraw;
-using ObveDex.Mobile.DXF;
-using ObveDex.Mobile.CommonRes;
-using ObveDex.Mobile.SharedData;
-using ObveDex.Mobile.CoordinateSystem;
-using ObveDex.Mobile.Controller;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.App.Properties;
 

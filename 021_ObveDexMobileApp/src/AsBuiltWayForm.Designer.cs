@@ -74,7 +74,7 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add( this.label_Name );
             this.button_Map1.ButtonType = global::ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Map1.Icon_Disable = null;
-            this.button_Map1.ImagePosition = global::ObveDex.Mobile.UIParts.ImagePosition.Overwrite;
+            this.button_Map1.ImagePosition = global::ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources( this.button_Map1, "button_Map1" );
             this.button_Map1.Name = "button_Map1";
             this.button_Map1.Click += new System.EventHandler( this.button_Map_Click );
@@ -83,7 +83,7 @@ namespace ObveDex.Mobile.App
             // 
             this.button_List1.ButtonType = global::ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_List1.Icon_Disable = null;
-            this.button_List1.ImagePosition = global::ObveDex.Mobile.UIParts.ImagePosition.Overwrite;
+            this.button_List1.ImagePosition = global::ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources( this.button_List1, "button_List1" );
             this.button_List1.Name = "button_List1";
             this.button_List1.Click += new System.EventHandler( this.button_List_Click );
@@ -153,8 +153,8 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources( this.comboBox_Center, "comboBox_Center" );
             this.comboBox_Center.Name = "comboBox_Center";
             this.comboBox_Center.Null = true;
-            this.comboBox_Center.TwoByte = global::ObveDex.Mobile.UIParts.StringType.Byte2248;
-            this.comboBox_Center.Type = global::ObveDex.Mobile.UIParts.ComboBoxStringType.Coord_SP;
+            this.comboBox_Center.TwoByte = global::ObveDex.Mobile.UIParts.StringType.TwoByte;
+            this.comboBox_Center.Type = global::ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             this.comboBox_Center.UseSIP_NTKeyPad = true;
             this.comboBox_Center.SelectedIndexChanged += new System.EventHandler( this.comboBox_Center_SelectedIndexChanged );
             this.comboBox_Center.Validated += new System.EventHandler( this.comboBox_Center_Validated );

@@ -51,7 +51,7 @@ namespace ObveDex.Mobile.App
         // 画面表示の設定
         private void SetViewData()
         {
-            if( m_Data.Dimention == Dimention.Two )
+            if( m_Data.Dimention == Dimention.Dimention_2D )
             {
                 label_Height.Visible = false;
                 comboBox_Height.Visible = false;
@@ -96,7 +96,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                m_CoordSelect.SearchPointType = CoordSelectModule.Type.All;
+                m_CoordSelect.SearchPointType = CoordSelectModule.Type.AllPoint;
                 m_CoordSelect.SelectListCoord( this, m_Data.CoordCenter );
             }
             catch( Exception exp )
@@ -110,7 +110,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                m_CoordSelect.SearchPointType = CoordSelectModule.Type.All;
+                m_CoordSelect.SearchPointType = CoordSelectModule.Type.AllPoint;
                 m_CoordSelect.SelectMapCoord( this, m_Data.CoordCenter );
             }
             catch( Exception exp )
@@ -140,11 +140,11 @@ namespace ObveDex.Mobile.App
             {
                 if( checkBox_Dimention.Checked )
                 {
-                    m_Data.Dimention = Dimention.Second;
+                    m_Data.Dimention = Dimention.Dimention_3D;
                 }
                 else
                 {
-                    m_Data.Dimention = Dimention.Two;
+                    m_Data.Dimention = Dimention.Dimention_2D;
                 }
 
                 pictureBox_Mes.Invalidate();
@@ -374,7 +374,7 @@ namespace ObveDex.Mobile.App
             get
             {
                 if( m_Data.DataCenter.JobInfo.StructureType == StructureType.River ||
-                    m_Data.DataCenter.JobInfo.StructureType == StructureType.MeasuringRiver )
+                    m_Data.DataCenter.JobInfo.StructureType == StructureType.PaviorRiver )
                         return true;
 
                 return false;
@@ -393,8 +393,8 @@ namespace ObveDex.Mobile.App
 
             // 中心線上点の計画位置を計算
             RoadPosition roadPos = null;
-            if( !ListMapSelectRoadForm.CalcRoadPosition( m_Data.DataCenter, ListMapSelectRoadForm.TypeSelect.PT,
-                    comboBox_Center.Text, Properties.Resources.WarMes_SelectPoint, ref roadPos ) )
+            if( !ListMapSelectRoadForm.CalcRoadPosition( m_Data.DataCenter, ListMapSelectRoadForm.TypeSelect.Name,
+                    comboBox_Center.Text, Properties.Resources.WarMes_SelectPoint, out roadPos ) )
             {
                 return false;
             }
@@ -422,7 +422,7 @@ namespace ObveDex.Mobile.App
             }
 
             // The center height is required only in 3D mode, and only while the box is enabled.
-            if( ( m_Data.Dimention == Dimention.Second ) && comboBox_Height.Enabled
+            if( ( m_Data.Dimention == Dimention.Dimention_3D ) && comboBox_Height.Enabled
                 && ( comboBox_Height.Data == Distance.DataEmpty ) )
             {
                 MesBox.Show( Properties.Resources.WarMes_InputCenterHeight, MessageBoxIcon.Warning );
@@ -535,12 +535,12 @@ namespace ObveDex.Mobile.App
             if( dim == 0 )
             {
                 checkBox_Dimention.Checked = false;
-                m_Data.Dimention = Dimention.Two;
+                m_Data.Dimention = Dimention.Dimention_2D;
             }
             else
             {
                 checkBox_Dimention.Checked = true;
-                m_Data.Dimention = Dimention.Second;
+                m_Data.Dimention = Dimention.Dimention_3D;
             }
         }
 

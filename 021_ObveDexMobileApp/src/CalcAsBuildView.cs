@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Controls;
-using ObveDex.Mobile.BaseDB;
-using ObveDex.Mobile.Device;
 using ObveDex.Mobile.DataExchange;
 
 namespace ObveDex.Mobile.App
@@ -26,7 +23,7 @@ namespace ObveDex.Mobile.App
         private Distance m_CLLengthDiff = Distance.DataEmpty;
         private Distance m_HeightDiff = Distance.DataEmpty;
 
-        private Dimention m_Dimention = Dimention.Dim2D;
+        private Dimention m_Dimention = Dimention.Dimention_2D;
         private SurveyCoordinate m_CoordPt = new SurveyCoordinate();
         private SurveyCoordinate m_CoordCenter = new SurveyCoordinate();
         private ComposedPoint m_CenterComposedPoint = new ComposedPoint();

@@ -2,16 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 
-using ApplicationCommon;
-using ApplicationCommon.TopographySurvey;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
-using ObveDex.Mobile.MapDraw;
-using ObveDex.Mobile.DXF;
-using ObveDex.Mobile.RoadManager;
-using ObveDex.Mobile.CommonRes;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App
