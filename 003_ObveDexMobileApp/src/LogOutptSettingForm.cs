@@ -204,7 +204,7 @@ namespace ObveDex.Mobile.App
 				string output = string.Empty;
 				// Proposes a file name in the log's folder with the .html extension, written to
 				// the file name box.
-				FileTools.GetDefaultFileName(InitialDirectory, name, ".html", out output);
+				FileTools.GetDefaultFileName(InitialDirectory, name, ".html", ref output);
 				InitialFileName = output;
 
 			}

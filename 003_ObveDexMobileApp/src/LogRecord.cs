@@ -464,7 +464,7 @@ namespace ObveDex.Mobile.App
         {
             // RDM results share tag 106 with the angle and distance overload below; the attribute
             // set is what tells them apart.
-            LogStart(TagNo.TagNo106);
+            LogStart(TagNo.CogoCd2Rw);
             LogOutValue(AtrNo.Sd, rdmResult.rSd);
             LogOutValue(AtrNo.Vd, rdmResult.rVd);
             LogOutValue(AtrNo.Hd, rdmResult.rHd);
@@ -476,7 +476,7 @@ namespace ObveDex.Mobile.App
 
         public void LogOutCalcCoordToAngleDist(Angle ca, Distance HDP1P2, Distance HDP1P3)
         {
-            LogStart(TagNo.TagNo106);
+            LogStart(TagNo.CogoCd2Rw);
             LogOutValue(AtrNo.Corner, ca);
             LogOutValue(AtrNo.StartDist, HDP1P2);
             LogOutValue(AtrNo.EndDist, HDP1P3);
@@ -596,7 +596,7 @@ namespace ObveDex.Mobile.App
             int date_pos;
             string date_s2;
 
-            LogStart(TagNo.TagNo32);
+            LogStart(TagNo.SvyXSectionCrt);
 
             // 日付の時間部分をカット
             DateTime date1 = xMPnts.CreateDate;
@@ -634,7 +634,7 @@ namespace ObveDex.Mobile.App
         /// <param name="tsRawData">各種観測値</param>
         public void LogOutXMeasureFirstPrm(int smrPnt, int direction, Distance heightStake, TSRawData tsRawData)
         {
-            LogStart(TagNo.TagNo37);
+            LogStart(TagNo.SvyXSectionFprm);
             LogOutAtrb(AtrNo.MeasuringPoint, smrPnt);				// 測定位置区分
             LogOutAtrb(AtrNo.MsrDirection, direction);			// 測定方向
             LogOutValue(AtrNo.HeightStake, heightStake);		// 路盤高
@@ -648,7 +648,7 @@ namespace ObveDex.Mobile.App
         /// <param name="tsRawData">観測値データ</param>
         public void LogOutXMeasureSecondPrm(int msrPnt, int direction, TSRawData tsRawData)
         {
-            LogStart(TagNo.TagNo38);
+            LogStart(TagNo.SvyXSectionPram);
             LogOutAtrb(AtrNo.MeasuringPoint, msrPnt);				// 測定位置区分
             LogOutAtrb(AtrNo.MsrDirection, direction);			// 測定方向
             OutObsData(tsRawData);
@@ -661,7 +661,7 @@ namespace ObveDex.Mobile.App
         /// <param name="height">測定高線測定位置(上下)</param>
         public void LogOutXMeasurePole(Distance width, Distance height)
         {
-            LogStart(TagNo.TagNo39);
+            LogStart(TagNo.SvyXSectionPole);
             LogOutValue(AtrNo.ShopSetOffset, width);		// 測定高線位置(左右)
             LogOutValue(AtrNo.Height, height);		// 測定高線位置(上下)
             LogEnd();
@@ -696,7 +696,7 @@ namespace ObveDex.Mobile.App
         {
             // The job-create record nests tag 4 (scale) and tag 5 (header) inside tag 0. Because
             // of this, the child LogStart/LogEnd pairs must run before the closing LogEnd.
-            LogStart(TagNo.TagNo0);
+            LogStart(TagNo.JobCreate);
             LogOutAtrb(AtrNo.JobType, JobKind);
             LogOutValue(AtrNo.DesignFile, DesignFile);
             LogOutValue(AtrNo.SaveFolder, SaveFolder);
@@ -717,7 +717,7 @@ namespace ObveDex.Mobile.App
         /// <param name="corrPrm">縮尺/地球曲率設定パラメータ</param>
         private void LogChildJobCtrlPrmIO(CorrectionPrmIO corrPrm)
         {
-            LogStart(TagNo.TagNo4);
+            LogStart(TagNo.CrtPrmIO);
 
             // The scale factor is formatted as a distance to 6 decimals, for example 0.9999
             // becomes 0.999900.
@@ -750,7 +750,7 @@ namespace ObveDex.Mobile.App
                                           , int distanceUnit, int angleUnit, int Azimuth0Direction, int Va0Direction, int CoordOrder
                                           , int Ha0Direction, int TiltCorrectionVA, int TiltCorrectionHA, DateTime TimeToCreate, string SelectionProjectName)
         {
-            LogStart(TagNo.TagNo5);
+            LogStart(TagNo.CtrPrmHead);
 
             LogOutValue(AtrNo.AppName, ApplicationName);
             LogOutValue(AtrNo.AppVersion, ApplicationVersion);
@@ -780,7 +780,7 @@ namespace ObveDex.Mobile.App
         /// <param name="survCoord">サーベイ座標クラス</param>
         public void LogCdtCreate(SurveyCoordinate survCoord)
         {
-            LogStart(TagNo.TagNo12);
+            LogStart(TagNo.CdtCreate);
             // The creation record uses Name25, not the Name26 used elsewhere.
             OutCrdData(survCoord.PointName, survCoord.Coordinate, AtrNo.Name25, AtrNo.N, AtrNo.E, AtrNo.Z29);
             LogEnd();
@@ -807,7 +807,7 @@ namespace ObveDex.Mobile.App
                                       , Coordinate coordMsrCL, Distance diffH, Distance diffCL, Distance diffXSec, Angle tanLineAngle
                                       , string memo, bool mode)
         {
-            LogStart(TagNo.TagNo48);			// タグを開始
+            LogStart(TagNo.SvyAsBuiltData);			// タグを開始
             OutObsData(rawData);
             LogOutValue(AtrNo.Name26, pointName);
             LogOutValue(AtrNo.Length, cumulativeDist);		    // 累加距離
@@ -854,7 +854,7 @@ namespace ObveDex.Mobile.App
         /// <param name="memo">メモ</param>
         public void LogChildObsSlope(int way, Distance areas3D, Distance areas2D, string memo)
         {
-            LogStart(TagNo.TagNo49);			// タグを開始
+            LogStart(TagNo.SvySlope);			// タグを開始
 
             LogOutAtrb(AtrNo.Slopemode, way);						// 距離モード
                                                                     // ＳＤ3D、ＨＤ2Dを表示する
@@ -884,7 +884,7 @@ namespace ObveDex.Mobile.App
         public void LogChildObsRDM(TSRawData rawData, string nameFrom, string nameSv
                                     , RdmResult rdmResult, string memo)
         {
-            LogStart(TagNo.TagNo51);
+            LogStart(TagNo.SvyRDMData);
             OutObsData(rawData);
             // Here both null and empty memos are skipped.
             if(!(String.IsNullOrEmpty(memo)))
@@ -914,7 +914,7 @@ namespace ObveDex.Mobile.App
         /// <param name="memo">備考</param>
         public void LogChildObsREM(Angle vA, Distance hM, string memo)
         {
-            LogStart(TagNo.TagNo53);            // タグを開始
+            LogStart(TagNo.SvyREMData);            // タグを開始
             if(memo != string.Empty)
             {
                 LogOutValue(AtrNo.Memo, memo);                  // 備考				
@@ -934,7 +934,7 @@ namespace ObveDex.Mobile.App
         /// <param name="result">路線計算結果</param>
         public void LogChildObsOfst(TSRawData rawData, SurveyCoordinate msrCoord, LineOffsetResult result)
         {
-            LogStart(TagNo.TagNo55);			// タグを開始
+            LogStart(TagNo.SvyOfsLineData);			// タグを開始
             LogOutValue(AtrNo.Name26, msrCoord.PointName);
             OutObsData(rawData);					// 交会した観測値データ
             LogOutValue(AtrNo.Length, result.Sta);	// 累加距離
@@ -951,7 +951,7 @@ namespace ObveDex.Mobile.App
         /// <param name="result">路線計算結果</param>
         public void LogChildObsOfst(TSRawData rawData, SurveyCoordinate msrCoord, CurveOffsetResult result)
         {
-            LogStart(TagNo.TagNo57);			// タグを開始
+            LogStart(TagNo.SvyOfsCurvData);			// タグを開始
             LogOutValue(AtrNo.Name26, msrCoord.PointName);
             OutObsData(rawData);					// 交会した観測値データ
             LogOutValue(AtrNo.Length, result.Sta);	// 累加距離
@@ -981,10 +981,10 @@ namespace ObveDex.Mobile.App
                 // PavementR and PavementC share the main-road tag 72. All other types use tag 69.
                 case FormControlMeasurePoint.MeasureSectionType.PavementR:      // 主要地方道・路体
                 case FormControlMeasurePoint.MeasureSectionType.PavementC:      // 主要地方道・路床
-                    LogStart(TagNo.TagNo72);
+                    LogStart(TagNo.SvyFormChkCalc);
                     break;
                 default:
-                    LogStart(TagNo.TagNo69);
+                    LogStart(TagNo.SvyFormObsCalc);
                     break;
             }
 
@@ -1021,13 +1021,13 @@ namespace ObveDex.Mobile.App
             {
                 case FormControlMeasurePoint.MeasureSectionType.PavementR:      // 主要地方道・路体
                 case FormControlMeasurePoint.MeasureSectionType.PavementC:      // 主要地方道・路床
-                    LogStart(TagNo.TagNo73);
+                    LogStart(TagNo.SvyFormChkData);
                     break;
                 case FormControlMeasurePoint.MeasureSectionType.PavementAlpha:  // 主要地方道・裏法           
-                    LogStart(TagNo.TagNo71);
+                    LogStart(TagNo.SvyFormUserObsData);
                     break;
                 default:
-                    LogStart(TagNo.TagNo70);
+                    LogStart(TagNo.SvyFormObsData);
                     break;
             }
             LogOutValue(AtrNo.PointName, msrPnt.SurveyCoordinate.PointName);
@@ -1075,13 +1075,13 @@ namespace ObveDex.Mobile.App
             {
                 case FormControlMeasurePoint.MeasureSectionType.PavementR:      // 主要地方道・路体
                 case FormControlMeasurePoint.MeasureSectionType.PavementC:      // 主要地方道・路床
-                    LogStart(TagNo.TagNo76);                        // タグを開始
+                    LogStart(TagNo.SvyFormChkPairData);                        // タグを開始
                     break;
                 case FormControlMeasurePoint.MeasureSectionType.PavementAlpha:  // 主要地方道・裏法
-                    LogStart(TagNo.TagNo75);                        // タグを開始
+                    LogStart(TagNo.SvyFormUserObsPairData);                        // タグを開始
                     break;
                 default:
-                    LogStart(TagNo.TagNo74);                        // タグを開始
+                    LogStart(TagNo.SvyFormObsPairData);                        // タグを開始
                     break;
             }
             LogOutValue(AtrNo.PointName, msrPnt.SurveyCoordinate.PointName);    // 土工管理図測定位置
@@ -1314,7 +1314,7 @@ namespace ObveDex.Mobile.App
         {
             // This record has no TagNo here of its own for settings; LogChildObsTsuiSetting writes
             // attributes only, so it must be called inside a tag the caller opened.
-            LogStart(TagNo.TagNo64);
+            LogStart(TagNo.SvyTsuikaiData);
             LogOutValue(AtrNo.Name26, rawData.PointName);
 
             LogOutValue(AtrNo.Tsuikai, rawData.TsuikaiNumber);
@@ -1336,7 +1336,7 @@ namespace ObveDex.Mobile.App
             }
             // Points of the input type have no measured horizontal angle, so HA is skipped for
             // them.
-            if(!Equals(rawData.PointType, TkPointType.TKTypeInput))//入力座標点以外のみ格納                                                                
+            if(!Equals(rawData.PointType, TkPointType.SETUP))//入力座標点以外のみ格納                                                                
             {
                 LogOutValue(AtrNo.HA, rawData.HorizontalAngle);
             }
@@ -1363,7 +1363,7 @@ namespace ObveDex.Mobile.App
         /// <param name="rawData">座標観測値クラス</param>
         public void LogFobsBase(string pointName, TSRawData rawData)
         {
-            LogStart(TagNo.TagNo77);
+            LogStart(TagNo.FobsBase);
             LogOutValue(AtrNo.Name26, pointName);
             OutObsData(rawData);
             OutObsDataF1F2(rawData);
@@ -1384,7 +1384,7 @@ namespace ObveDex.Mobile.App
         public void LogOutTargetSet(int averageCount, Distance prismConst, string targetKind
                                   , Distance heightTarget, string accuracy, Temperature Temp, Pressure Press)
         {
-            LogStart(TagNo.TagNo78);
+            LogStart(TagNo.TargetSet);
             LogOutValue(AtrNo.Count, averageCount);				// 測定回数
             string prismConstValue = AppResources.ToString_PrismConst(prismConst, false);
             prismConstValue = NumberDecimalSeparator.ReplaceToPeriod(prismConstValue);
@@ -1409,7 +1409,7 @@ namespace ObveDex.Mobile.App
         /// <param name="rawData">観測値</param> 
         public void LogOutOfsTape(TSRawData rawData)
         {
-            LogStart(TagNo.TagNo79);
+            LogStart(TagNo.OfsTape);
 
             LogOutValue(AtrNo.BasePointCode, rawData.PointName);		// 基準点コード
             LogOutValue(AtrNo.TapeRightLeft, rawData.Offset.TapeRightLeft);		// 左右距離
@@ -1434,7 +1434,7 @@ namespace ObveDex.Mobile.App
         /// <param name="rawData">観測値</param>
         public void LogOutOfsAngle(TSRawData rawData)
         {
-            LogStart(TagNo.TagNo80);
+            LogStart(TagNo.OfsAngle);
 
             LogOutValue(AtrNo.BasePointCode, rawData.PointName);		// 基準点コード
             LogOutValue(AtrNo.AngleSD, rawData.Offset.AngleSD);			// 現在Θ点までの測定距離(PRM、AngleでのSDの取得データ)
@@ -1454,7 +1454,7 @@ namespace ObveDex.Mobile.App
         /// <param name="rawData">観測値</param>
         public void LogOutOfsTarget(TSRawData rawData)
         {
-            LogStart(TagNo.TagNo81);
+            LogStart(TagNo.OfsTarget);
 
             LogOutValue(AtrNo.BasePointCode, rawData.PointName);		// 基準点コード
             LogOutValue(AtrNo.TargetP1P2, rawData.Offset.TargetP1P2);			// 現在Θ1、Θ2点までの測定距離
@@ -1473,7 +1473,7 @@ namespace ObveDex.Mobile.App
         /// <param name="rawData">観測値</param> 
         public void LogOutOfsHD(TSRawData rawData)
         {
-            LogStart(TagNo.TagNo82);
+            LogStart(TagNo.OfsHD);
 
             LogOutValue(AtrNo.BasePointCode, rawData.PointName);		// 基準点コード
             LogOutValue(AtrNo.HorizontalDstn, rawData.Offset.HorizontalDstn);		// 平距
@@ -1490,7 +1490,7 @@ namespace ObveDex.Mobile.App
         /// <param name="rawData">観測値</param>
         public void LogOutOfsSD(TSRawData rawData)
         {
-            LogStart(TagNo.TagNo83);
+            LogStart(TagNo.OfsSD);
 
             LogOutValue(AtrNo.BasePointCode, rawData.PointName);		// 基準点コード
             LogOutValue(AtrNo.SlopingDstn, rawData.Offset.SlopeDstn);		// 斜距
@@ -1510,7 +1510,7 @@ namespace ObveDex.Mobile.App
         /// <param name="rawData">観測値</param>
         public void LogOutOfsCylinder(TSRawData rawData)
         {
-            LogStart(TagNo.TagNo84);
+            LogStart(TagNo.OfsCylinder);
 
             LogOutValue(AtrNo.BasePointCode, rawData.PointName);       // 基準点コード
             LogOutValue(AtrNo.AngleSD, rawData.Offset.CircleSD);			// 現在Θ点までの測定距離(PRM、AngleでのSDの取得データ)
@@ -1550,7 +1550,7 @@ namespace ObveDex.Mobile.App
         public void LogChildStkRail(TSRawData rawData, Distance fx, Distance htd, Distance hod, Distance hpd
                                     , Distance fcp, Distance fcl, Distance sl, Distance opsl, Distance bpv, Distance bph, string memo)
         {
-            LogStart(TagNo.TagNo86);            // タグを開始
+            LogStart(TagNo.BatterRailData);            // タグを開始
 
             OutObsData(rawData);                // 交会した観測値
 
@@ -1580,7 +1580,7 @@ namespace ObveDex.Mobile.App
         /// <param name="measureCoord">観測座標</param>
         public void LogChildStkCoord(SurveyCoordinate coord, TSRawData rawData, SurveyCoordinate measureCoord)
         {
-            LogStart(TagNo.TagNo89);
+            LogStart(TagNo.StkCoord);
             LogChildStakeout(coord, rawData, measureCoord);
             LogEnd();
         }
@@ -1633,28 +1633,28 @@ namespace ObveDex.Mobile.App
 
         public void LogChildStkRoad(SurveyCoordinate coord, TSRawData rawData, SurveyCoordinate measureCoord)
         {
-            LogStart(TagNo.TagNo88);
+            LogStart(TagNo.StkRoadData);
             LogChildStakeout(coord, rawData, measureCoord);
             LogEnd();
         }
 
         public void LogChildStkAngldstn(SurveyCoordinate coord, TSRawData rawData, SurveyCoordinate measureCoord)
         {
-            LogStart(TagNo.TagNo90);
+            LogStart(TagNo.StkCd2RwData);
             LogChildStakeout(coord, rawData, measureCoord);
             LogEnd();
         }
 
         public void LogChildStkDivision(SurveyCoordinate coord, TSRawData rawData, SurveyCoordinate measureCoord)
         {
-            LogStart(TagNo.TagNo92);
+            LogStart(TagNo.StkDivisionData);
             LogChildStakeout(coord, rawData, measureCoord);
             LogEnd();
         }
 
         public void LogChildStkOffset(SurveyCoordinate coord, TSRawData rawData, SurveyCoordinate measureCoord, bool selectWayRefPoint, Distance diffH)
         {
-            LogStart(TagNo.TagNo94);
+            LogStart(TagNo.StkOfsLineData);
             LogChildStakeout(coord, rawData, measureCoord);
             // The bool is logged as 1 or 0.
             int wayValue = selectWayRefPoint ? 1 : 0;
@@ -1665,14 +1665,14 @@ namespace ObveDex.Mobile.App
 
         public void LogChildStkCornerL(SurveyCoordinate coord, TSRawData rawData, SurveyCoordinate measureCoord)
         {
-            LogStart(TagNo.TagNo96);
+            LogStart(TagNo.StkCnrLineData);
             LogChildStakeout(coord, rawData, measureCoord);
             LogEnd();
         }
 
         public void LogChildStkCornerC(SurveyCoordinate coord, TSRawData rawData, SurveyCoordinate measureCoord)
         {
-            LogStart(TagNo.TagNo98);
+            LogStart(TagNo.StkCnrCurvData);
             LogChildStakeout(coord, rawData, measureCoord);
             LogEnd();
         }
@@ -1684,7 +1684,7 @@ namespace ObveDex.Mobile.App
         /// <summary>オフセット計算(角度あり) 記録</summary>
         public void LogChildCalOfst(string name, Angle angle, Distance length, Distance width, Distance height, Coordinate coord)
         {
-            LogStart(TagNo.TagNo107);
+            LogStart(TagNo.CogoRw2Cd);
             LogOutValue(AtrNo.OffsetAngle, angle);
             LogOutValue(AtrNo.Length, length);
             LogOutValue(AtrNo.ShopSetOffset, width);
@@ -1696,7 +1696,7 @@ namespace ObveDex.Mobile.App
         /// <summary>オフセット計算 記録</summary>
         public void LogChildCalOfst(string name, Distance length, Distance width, Distance height, Coordinate coord)
         {
-            LogStart(TagNo.TagNo104);
+            LogStart(TagNo.CogoOfsLen);
             LogOutValue(AtrNo.Length, length);
             LogOutValue(AtrNo.ShopSetOffset, width);
             LogOutValue(AtrNo.Height, height);
@@ -1707,7 +1707,7 @@ namespace ObveDex.Mobile.App
         /// <summary>参照点計算 記録</summary>
         public void LogChildCalRefPt(SurveyCoordinate coordRef, string clName, Coordinate clCoord, Distance width, Distance height, Distance addDist, string memo)
         {
-            LogStart(TagNo.TagNo111);
+            LogStart(TagNo.RefPtData);
             OutCrdData(coordRef, AtrNo.Name26, AtrNo.N, AtrNo.E, AtrNo.Z29);
             LogOutValue(AtrNo.CenterColumnName, clName);
             LogOutValue(AtrNo.CenterColumnX, clCoord.N);
@@ -1729,7 +1729,7 @@ namespace ObveDex.Mobile.App
         /// <summary>既知点による局設置 記録</summary>
         public void LogChildStnKwnp(string kPoint, Coordinate coord, TSRawData rawData, Angle dHA, Distance dVD, Distance dHD)
         {
-            LogStart(TagNo.TagNo118);
+            LogStart(TagNo.StnKwnp);
             OutCrdData(kPoint, coord, AtrNo.KnownPointName, AtrNo.N, AtrNo.E, AtrNo.Z29);
             OutObsData(rawData);
             OutObsDataF1F2(rawData);
@@ -1759,7 +1759,7 @@ namespace ObveDex.Mobile.App
 
             // This uses the same tag 5 as the job header, and writes the unit fields with the VA0
             // and HA0 directions.
-            LogStart(TagNo.TagNo5);                                                             // タグを開始
+            LogStart(TagNo.CtrPrmHead);                                                             // タグを開始
             LogOutAtrb(AtrNo.VA0Type, (int)AnglePrm.V0Direction);
             LogOutAtrb(AtrNo.HA0Type, (int)AnglePrm.H0Direction);
             LogInitialPrmUnitMain(distanceUnit, angleUnit, tempUnit, pressUnit);
@@ -1780,7 +1780,7 @@ namespace ObveDex.Mobile.App
 
             // Tag 0 here carries only the angle directions, unlike the full job-create record that
             // also uses tag 0.
-            LogStart(TagNo.TagNo0);                                                             // タグを開始
+            LogStart(TagNo.JobCreate);                                                             // タグを開始
             LogOutAtrb(AtrNo.VA0Type, (int)AnglePrm.V0Direction);
             LogOutAtrb(AtrNo.HA0Type, (int)AnglePrm.H0Direction);
             LogEnd();																			// タグを閉じる
@@ -1796,7 +1796,7 @@ namespace ObveDex.Mobile.App
         /// <param name="pressUnit">圧力単位</param>
         public void LogInitialPrmUnit(DistanceUnit distanceUnit, AngleUnit angleUnit, TemperatureUnit tempUnit, PressureUnit pressUnit)
         {
-            LogStart(TagNo.TagNo5);                                                             // タグを開始
+            LogStart(TagNo.CtrPrmHead);                                                             // タグを開始
             LogInitialPrmUnitMain(distanceUnit, angleUnit, tempUnit, pressUnit);
             LogEnd();																			// タグを閉じる
         }
@@ -1807,13 +1807,13 @@ namespace ObveDex.Mobile.App
             // There is no default case, so an unlisted distance unit logs an empty DistanceType.
             switch (distanceUnit)
             {
-                case DistanceUnit.Metre:
+                case DistanceUnit.Meter:
                     value = "Metres";
                     break;
-                case DistanceUnit.FeetUS:
+                case DistanceUnit.UFeet:
                     value = "Feet US";
                     break;
-                case DistanceUnit.FeetINTL:
+                case DistanceUnit.IFeet:
                     value = "Feet INTL";
                     break;
             }
@@ -1824,14 +1824,14 @@ namespace ObveDex.Mobile.App
             {
                 // Unknown angle units fall back to DDDMMSS. Both DMS variants log the same text.
                 default:
-                case AngleUnit.DegreesMinSec:
-                case AngleUnit.DegreesMinSec100:
+                case AngleUnit.DMS:
+                case AngleUnit.Degree:
                     value = "DDDMMSS";
                     break;
-                case AngleUnit.Gons:
+                case AngleUnit.Gon:
                     value = "Gons";
                     break;
-                case AngleUnit.Mils:
+                case AngleUnit.Mil:
                     value = "Mils 6400";
                     break;
             }
@@ -1842,10 +1842,10 @@ namespace ObveDex.Mobile.App
             {
                 // Unknown temperature units log "C".
                 default:
-                case TemperatureUnit.C:
+                case TemperatureUnit.Celsius:
                     value = "C";
                     break;
-                case TemperatureUnit.F:
+                case TemperatureUnit.Fahrenheit:
                     value = "F";
                     break;
             }
@@ -1854,15 +1854,15 @@ namespace ObveDex.Mobile.App
             value = string.Empty;
             switch (pressUnit)
             {
-                case PressureUnit.mmHg:
+                case PressureUnit.MillimeterHg:
                     value = "mmHg";
                     break;
                 // Unknown pressure units log "hPa".
                 default:
-                case PressureUnit.hPa:
+                case PressureUnit.HechtPascal:
                     value = "hPa";
                     break;
-                case PressureUnit.inHg:
+                case PressureUnit.InchHg:
                     value = "inHg";
                     break;
             }
@@ -1876,7 +1876,7 @@ namespace ObveDex.Mobile.App
         /// <param name="input">入力HA</param>
         public void LogWriteSetHA(Angle input)
         {
-            LogStart(TagNo.TagNo124);                                                             // タグを開始
+            LogStart(TagNo.HASet);                                                             // タグを開始
             LogOutValue(AtrNo.HA, input);
             LogEnd();                                   // タグを閉じる
         }
@@ -2036,8 +2036,8 @@ namespace ObveDex.Mobile.App
             // written in degree-minute-second form with '-' separators.
             switch (ConstantData.AngleUnit)
             {
-                case AngleUnit.Gons:
-                case AngleUnit.Mils:    // "Mils 6400"
+                case AngleUnit.Gon:
+                case AngleUnit.Mil:    // "Mils 6400"
                     retStr = value;
                     break;
                 default:
@@ -2115,10 +2115,10 @@ namespace ObveDex.Mobile.App
             switch (ConstantData.TemperatureUnit)
             {
                 default:
-                case TemperatureUnit.C:
+                case TemperatureUnit.Celsius:
                     retStr += "C";
                     break;
-                case TemperatureUnit.F:
+                case TemperatureUnit.Fahrenheit:
                     retStr += "F";
                     break;
             }
@@ -2138,13 +2138,13 @@ namespace ObveDex.Mobile.App
             switch (ConstantData.PressureUnit)
             {
                 default:
-                case PressureUnit.hPa:
+                case PressureUnit.HechtPascal:
                     retStr += "hPa";
                     break;
-                case PressureUnit.inHg:
+                case PressureUnit.InchHg:
                     retStr += "inHg";
                     break;
-                case PressureUnit.mmHg:
+                case PressureUnit.MillimeterHg:
                     retStr += "mmHg";
                     break;
             }

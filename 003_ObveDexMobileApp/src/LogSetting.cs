@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObveDex.Mobile.Common;
+using ObveDex.Mobile.DBManager;
 
 namespace ObveDex.Mobile.App
 {
@@ -473,49 +474,49 @@ namespace ObveDex.Mobile.App
       int index = 0;
       switch (pointType)
       {
-        case POINT_TYPE.fsADD_POINTTYPE_UNDEFINED:
+        case SurveyCoordinate.PointType.Undefined:
           {
             index = 0;
             break;
           }
-        case POINT_TYPE.fsADD_POINTTYPE_REFERENCE:
+        case SurveyCoordinate.PointType.ControlPoint:
           {
             index = 1;
             break;
           }
-        case POINT_TYPE.fsADD_POINTTYPE_BENCHMARK:
+        case SurveyCoordinate.PointType.BenchMarkPoint:
           {
             index = 2;
             break;
           }
-        case POINT_TYPE.fsADD_POINTTYPE_PRINCIPAL:
+        case SurveyCoordinate.PointType.ElementPoint:
           {
             index = 3;
             break;
           }
-        case POINT_TYPE.fsADD_POINTTYPE_IPPOINT:
+        case SurveyCoordinate.PointType.IntersectionPoint:
           {
             index = 4;
             break;
           }
-        case POINT_TYPE.fsADD_POINTTYPE_INTPOINT:
+        case SurveyCoordinate.PointType.IntermediatePoint:
           {
             index = 5;
             break;
           }
-        case POINT_TYPE.fsADD_POINTTYPE_OBSPOINT:
+        case SurveyCoordinate.PointType.MeasurePoint:
           {
             index = 6;
             break;
           }
-        case POINT_TYPE.fsADD_POINTTYPE_STAKEOUTOBS:
+        case SurveyCoordinate.PointType.StakeoutPoint:
           {
             index = 7;
             break;
           }
-        case POINT_TYPE.fsADD_POINTTYPE_CALCULATION:
+        case SurveyCoordinate.PointType.CalculatedPoint:
         // A temporary point shares the same text as a calculated point.
-        case POINT_TYPE.fsADD_POINTTYPE_TEMPORARY:
+        case SurveyCoordinate.PointType.TemporaryPoint:
           {
             index = 8;
             break;
@@ -708,17 +709,17 @@ namespace ObveDex.Mobile.App
       int index;
       switch (TkType)
       {
-        case (int)TSUIKAITK_DATA_TYPE.DATA_TK__MULTI:
+        case (int)TkSurveyType.Traverse:
           {
             index = 0;
             break;
           }
-        case (int)TSUIKAITK_DATA_TYPE.DATA_TK__KEI:
+        case (int)TkSurveyType.Brder:
           {
             index = 1;
             break;
           }
-        case (int)TSUIKAITK_DATA_TYPE.DATA_TK__KEI_MULTI:
+        case (int)TkSurveyType.Radial:
         // Every unrecognised code shows the same text as KEI_MULTI, so this getter never throws.
         default:
           {

@@ -1,10 +1,7 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using ObveDex.Mobile.Base.SharedData;
-using ObveDex.Mobile.Base.Common.Utility;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Base.UIParts;
 
 namespace ObveDex.Mobile.App
 {

@@ -134,6 +134,10 @@ namespace ObveDex.Mobile.App
 			/// 地形コンタ図出力点
 			/// </summary>
 			public const int GridMsrPoint = 0x2000;
+			/// <summary>
+			/// 一時点（ログでは計算点と同じ表示）
+			/// </summary>
+			public const int TemporaryPoint = 0x4000;
 		}
 		/// <summary>
 		/// 記録したときの計測機能種別です。
