@@ -35,6 +35,9 @@ namespace ObveDex.Mobile.UIParts
 			set{ this.Text = value;}
 		}
 
+		/// <summary>タイトルを複数行で表示するか。</summary>
+		public bool Multiline { get; set; }
+
 		/// <summary>背景色。</summary>
 		[DefaultValue( typeof( Color ), "Control" )]
 		public new Color BackColor
@@ -165,7 +168,7 @@ namespace ObveDex.Mobile.UIParts
 			Rectangle string_rectangle;
 			string_rectangle = new Rectangle();
 			//文字の大きさ
-			Size string_size = grp.MeasureString( Text, Font ).ToSize();
+			Size string_size = ( Multiline ? grp.MeasureString( Text, Font, Width - 20 ) : grp.MeasureString( Text, Font ) ).ToSize();
 			//座標＋大きさ
 			string_rectangle.X = 0;
 			string_rectangle.Y = 0;
