@@ -135,19 +135,19 @@ namespace ObveDex.Mobile.App
 					case db.PointDspStyle.NO_AddDist:
 						listView.AddList(Resources.SelectJobPtNameMethod, Resources.LabelNO_AddDist);
 						break;
-					case db.PointDspStyle.DistansePrefix:
+					case db.PointDspStyle.CumulativeDist:
 						listView.AddList(Resources.SelectJobPtNameMethod, Resources.LabelCumulativeDist);
 						break;
-					case db.PointDspStyle.SP_NO:
+					case db.PointDspStyle.SP_CumulativeDist:
 						listView.AddList(Resources.SelectJobPtNameMethod, Resources.LabelSP);
 						break;
-					case db.PointDspStyle.KmPlusM:
+					case db.PointDspStyle.SK_3digit:
 						listView.AddList(Resources.SelectJobPtNameMethod, Resources.LabelCumulativeDist);
 						break;
-					case db.PointDspStyle.KmPlusM_2digit:
+					case db.PointDspStyle.SK_2digit:
 						listView.AddList(Resources.SelectJobPtNameMethod, Resources.LabelSK_2digit);
 						break;
-					case db.PointDspStyle.SP_SubNo:
+					case db.PointDspStyle.Absolute:
 						listView.AddList(Resources.SelectJobPtNameMethod, Resources.LabelSP);
 						break;
 				}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.SharedData;
 
 namespace ObveDex.Mobile.App
 {

@@ -485,19 +485,19 @@ namespace ObveDex.Mobile.App
 
             switch (dataCenter.JobInfo.PointDspStyle)
             {
-                case PointDspStyle.GL:
+                case PointDspStyle.CumulativeDist:
                     RegString.SetRegString(i++, "K");
                     // Every style except the default clears the point-number prefix.
                     data.PrefixNO = "";
                     break;
 
-                case PointDspStyle.IP:
+                case PointDspStyle.SP_CumulativeDist:
 
-                case PointDspStyle.CHAIN:
+                case PointDspStyle.SK_3digit:
                     data.PrefixNO = "";
                     break;
 
-                case PointDspStyle.KILO:
+                case PointDspStyle.SK_2digit:
                     data.PrefixNO = "";
                     break;
 

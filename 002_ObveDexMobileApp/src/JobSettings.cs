@@ -118,16 +118,16 @@ namespace ObveDex.Mobile.App
             int index = (int)m_ptDspStyle;
             switch (m_ptDspStyle)
             {
-                case PointDspStyle.PlUnknow:
-                case PointDspStyle.PlStyle1:
+                case PointDspStyle.NO_AddDist:
+                case PointDspStyle.Absolute:
                     break;
-                case PointDspStyle.PcStyle1:
+                case PointDspStyle.CumulativeDist:
                     index = 1;
                     break;
-                case PointDspStyle.PcStyle2:
+                case PointDspStyle.SP_CumulativeDist:
                     index = 2;
                     break;
-                case PointDspStyle.PcStyle3:
+                case PointDspStyle.SK_3digit:
                     index = 3;
                     break;
             }

@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.Common;
 
 namespace ObveDex.Mobile.App

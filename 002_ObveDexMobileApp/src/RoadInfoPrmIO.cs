@@ -187,7 +187,7 @@ namespace ObveDex.Mobile.App
 		{
 			// The style is written as an int, so the read casts it back to the enum; NormalDisp is
 			// the default when no value exists.
-			return (PointDspStyle)RegistryMgr.GetValue(m_projectKey, "PointDspStyle", PointDspStyle.NormalDisp);
+			return (PointDspStyle)RegistryMgr.GetValue(m_projectKey, "PointDspStyle", PointDspStyle.NO_AddDist);
 		}
 
 		internal static void SetLastUsePointDspStyle(PointDspStyle ptDspStyle)

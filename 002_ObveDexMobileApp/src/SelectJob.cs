@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using ObveDex.Mobile.Base.Common;
-using ObveDex.Mobile.Base.DataExchange;
-using ObveDex.Mobile.Base.SharedData;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
@@ -1944,21 +1941,21 @@ namespace ObveDex.Mobile.App
 			int regIndex = 12;
 			switch ( m_Instance.JobInfo.PointDspStyle )
 			{
-				case PointDspStyle.TypeA:
+				case PointDspStyle.CumulativeDist:
 					RegString.SetRegString( regIndex ++, "K" );
 					// For TypeA to TypeD the point-number prefix is blanked in memory only. The
 					// database copy is not updated here, but the blank value reaches
 					// m_Instance.Prefix and NamePrmIO below.
 					ppInfo.PrefixNO = string.Empty; 
 					break;
-				case PointDspStyle.TypeB:
-				case PointDspStyle.TypeC:
+				case PointDspStyle.SP_CumulativeDist:
+				case PointDspStyle.SK_3digit:
 					ppInfo.PrefixNO = string.Empty; 
 					break;
-				case PointDspStyle.TypeD:
+				case PointDspStyle.SK_2digit:
 					ppInfo.PrefixNO = string.Empty; 
 					break;
-				case PointDspStyle.TypeE:
+				case PointDspStyle.Absolute:
 				default:
 					RegString.SetRegString( regIndex ++, ppInfo.PrefixNO );
 					break;

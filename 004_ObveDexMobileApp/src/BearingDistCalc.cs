@@ -78,7 +78,7 @@ namespace ObveDex.Mobile.App
                     // Half the central angle. With L = 20 and R = 100, alpha = 0.1 rad.
                     double alpha = lineElement.Length / ((Distance)2.0 * arc.Radius);
                     // 始終側で見て左回り時は正、右回り時は負のずれを追加
-                    double dir = (arc.Direction == DirectionType.Left ? 1.0 : -1.0);
+                    double dir = (arc.Direction == DirectionType.CCW ? 1.0 : -1.0);
 
                     // Tangent rotated by half the turn; this is the chord direction of the arc.
                     double trueTangentLinerAngle = gmElem.TangentAngle + (Angle)(alpha * dir);
@@ -106,10 +106,10 @@ namespace ObveDex.Mobile.App
                     if (clot.StartRadius == 0.0 && clot.EndRadius == 0.0 ||
                         clot.StartRadius != 0.0 && clot.EndRadius != 0.0 || clot.A == 0)
                     {
-                        throw new DCException(DCException.IDType.ExceededInputLimits);
+                        throw new DCException(DCException.IDType.ErrorInput);
                     }
 
-                    double dirClot = (clot.Direction == DirectionType.Left ? 1.0 : -1.0);
+                    double dirClot = (clot.Direction == DirectionType.CCW ? 1.0 : -1.0);
 
                     ClothoidParameter clothoidParam = new ClothoidParameter();
 
@@ -210,11 +210,11 @@ namespace ObveDex.Mobile.App
             // 終点局点番号を取得
             CenterLineData.SetHorizontalStationNo(data.Horizontal);
 
-            data.Horizontal.InputStat = InputStat.ForceCalculated;
+            data.Horizontal.InputStat = InputStat.Done;
 
             if (data.CalcState == 0)
             {
-                data.Horizontal.InputStat = InputStat.Incemplete;
+                data.Horizontal.InputStat = InputStat.Undone;
             }
             data.Horizontal.UpdateToDB(data.DataCenter.DBConnection);
         }

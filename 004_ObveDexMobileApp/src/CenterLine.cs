@@ -56,7 +56,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                if (m_data.Method == HorizontalMethod.IPAD || m_data.Method == HorizontalMethod.IPCD)
+                if (m_data.Method == HorizontalMethod.IPAngDist || m_data.Method == HorizontalMethod.IPCoord)
                 {
                     if (m_data.IPList == null)
                     {
@@ -130,12 +130,12 @@ namespace ObveDex.Mobile.App
 
         internal DialogResult CenterLineIPCD(object sender)
         {
-            return InputCenterLine(sender, HorizontalMethod.IPCD);
+            return InputCenterLine(sender, HorizontalMethod.IPCoord);
         }
 
         internal DialogResult CenterLineIPAD(object sender)
         {
-            return InputCenterLine(sender, HorizontalMethod.IPAD);
+            return InputCenterLine(sender, HorizontalMethod.IPAngDist);
         }
 
         internal DialogResult CenterLineBearingDistance(object sender)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Base.Common;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
@@ -260,8 +259,8 @@ namespace ObveDex.Mobile.App
             m_IPList.Sort(new Comparison<DbPI>(CompareByID));
             // HELEMENT and IP build their elements from the IP points when calculated, so no
             // stored elements are loaded here. They start with an empty list.
-            if (horizontal.Method == HorizontalMethod.HELEMENT ||
-                horizontal.Method == HorizontalMethod.IP)
+            if (horizontal.Method == HorizontalMethod.IPAngDist ||
+                horizontal.Method == HorizontalMethod.IPCoord)
             {
                 if (m_gmElemList == null)
                 {
@@ -419,8 +418,8 @@ namespace ObveDex.Mobile.App
                     case HorizontalMethod.BearingDist:
                         BearingDistCalc.CalcCenterLine(data);
                         break;
-                    case HorizontalMethod.IP:
-                    case HorizontalMethod.HELEMENT:
+                    case HorizontalMethod.IPCoord:
+                    case HorizontalMethod.IPAngDist:
                         // An IP or HELEMENT result is stored only on OK. Otherwise the horizontal
                         // is marked unfilled with zero length, so no old length is left behind.
                         try
@@ -433,7 +432,7 @@ namespace ObveDex.Mobile.App
                             else
                             {
                                 data.Horizontal.Length = 0;
-                                data.Horizontal.InputStat = InputStat.DONOT_FILL;
+                                data.Horizontal.InputStat = InputStat.Undone;
                                 data.Horizontal.UpdateToDB(data.DataCenter.DBConnection);
                             }
                         }
@@ -481,11 +480,11 @@ namespace ObveDex.Mobile.App
                 result = DialogResult.Cancel;
                 // A duplicate name or coordinate under IP or HELEMENT returns No instead of
                 // Cancel. This tells the caller the failure came from point duplication.
-                if (ex.ID == DCException.IDType.COULD_NOT_DEFINE_SAME_NAME ||
-                    ex.ID == DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE)
+                if (ex.ID == DCException.IDType.ErrorSameName ||
+                    ex.ID == DCException.IDType.ErrorSameCoordValue)
                 {
-                    if (data.Method == HorizontalMethod.HELEMENT ||
-                        data.Method == HorizontalMethod.IP)
+                    if (data.Method == HorizontalMethod.IPAngDist ||
+                        data.Method == HorizontalMethod.IPCoord)
                     {
                         result = DialogResult.No;
                     }
@@ -631,13 +630,13 @@ namespace ObveDex.Mobile.App
                     DbElementPnt elem = this.ElementList[i];
                     if (IsExistSameCoordinateValue(elem.CoordValue, this.ElementList, i))
                     {
-                        throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                        throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                               Resources.MessageRoadIncludeSameCoordinateValue);
                     }
 
                     if (IsExistSameName(elem.PointCtrl.PointName, this.ElementList, i))
                     {
-                        throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                        throw new DCException(DCException.IDType.ErrorSameName,
                                               Resources.MessageRoadIncludeSameName);
                     }
                 }
@@ -649,33 +648,33 @@ namespace ObveDex.Mobile.App
                 // Coordinate checks apply only to IP, while name checks apply to both IP and
                 // HELEMENT. ElementList must not be empty here.
                 DbElementPnt elem = this.ElementList[0];
-                if (Method == HorizontalMethod.IP && IsExistSameCoordinateValue(elem.CoordValue, this.IPList))
+                if (Method == HorizontalMethod.IPCoord && IsExistSameCoordinateValue(elem.CoordValue, this.IPList))
                 {
-                    throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                    throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                           Resources.MessageRoadIncludeSameCoordinateValue);
                 }
-                if (Method == HorizontalMethod.HELEMENT || Method == HorizontalMethod.IP)
+                if (Method == HorizontalMethod.IPAngDist || Method == HorizontalMethod.IPCoord)
                 {
                     if (IsExistSameName(elem.PointCtrl.PointName, this.IPList))
                     {
-                        throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                        throw new DCException(DCException.IDType.ErrorSameName,
                                               Resources.MessageRoadIncludeSameName);
                     }
                 }
                 for (i = 0; i < this.IPList.Count; i++)
                 {
                     DbPI ip = this.IPList[i];
-                    if (Method == HorizontalMethod.IP && IsExistSameCoordinateValue(ip.CoordValue, this.IPList, i))
+                    if (Method == HorizontalMethod.IPCoord && IsExistSameCoordinateValue(ip.CoordValue, this.IPList, i))
                     {
-                        throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                        throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                               Resources.MessageRoadIncludeSameCoordinateValue);
                     }
 
-                    if (Method == HorizontalMethod.HELEMENT || Method == HorizontalMethod.IP)
+                    if (Method == HorizontalMethod.IPAngDist || Method == HorizontalMethod.IPCoord)
                     {
                         if (IsExistSameName(ip.PointCtrl.PointName, this.IPList, i))
                         {
-                            throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                            throw new DCException(DCException.IDType.ErrorSameName,
                                                   Resources.MessageRoadIncludeSameName);
                         }
                     }
@@ -699,13 +698,13 @@ namespace ObveDex.Mobile.App
                     // 先頭追加は別途ここでチェック
                     if (IsExistSameCoordinateValue(coord.Coordinate, this.ElementList, index))
                     {
-                        throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                        throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                               Resources.MessageAlreadyExistSameCoordValue
                                               );
                     }
                     if (IsExistSameName(coord.PointName, this.ElementList, index))
                     {
-                        throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                        throw new DCException(DCException.IDType.ErrorSameName,
                                               Resources.MessageAlreadyExistSameName
                                               );
                     }
@@ -732,14 +731,14 @@ namespace ObveDex.Mobile.App
         {
             if (IsExistSameCoordinateValue(coord.Coordinate, this.ElementList))
             {
-                throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                       Resources.MessageAlreadyExistSameCoordValue
                                       );
             }
 
             if (IsExistSameName(coord.PointName, this.ElementList))
             {
-                throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                throw new DCException(DCException.IDType.ErrorSameName,
                                       Resources.MessageAlreadyExistSameName
                                       );
             }
@@ -952,7 +951,7 @@ namespace ObveDex.Mobile.App
                 {
                     exist = IsExistSameCoordinateValue(surveyCoordinate.Coordinate, this.m_elemPntList, this.PageNumber);
                 }
-                else if (Method == HorizontalMethod.IP)
+                else if (Method == HorizontalMethod.IPCoord)
                 {
                     if (ElementList.Count > 0)
                     {
@@ -1326,8 +1325,8 @@ namespace ObveDex.Mobile.App
         {
             String direction = string.Empty;
             Distance length = 0;
-            if (gmElem.Direction == DirectionType.LEFT) { direction = Resources.DirectionLeft; }
-            if (gmElem.Direction == DirectionType.RIGHT) { direction = Resources.DirectionRight; }
+            if (gmElem.Direction == DirectionType.CCW) { direction = Resources.DirectionLeft; }
+            if (gmElem.Direction == DirectionType.CW) { direction = Resources.DirectionRight; }
             if (gmElem.Length.HasValue)
             {
                 length = gmElem.Length;
@@ -1370,8 +1369,8 @@ namespace ObveDex.Mobile.App
             }
             String direction = string.Empty;
             Distance length = 0;
-            if (gmElem.Direction == DirectionType.LEFT) { direction = Resources.DirectionLeft; }
-            if (gmElem.Direction == DirectionType.RIGHT) { direction = Resources.DirectionRight; }
+            if (gmElem.Direction == DirectionType.CCW) { direction = Resources.DirectionLeft; }
+            if (gmElem.Direction == DirectionType.CW) { direction = Resources.DirectionRight; }
             if (this.ListView.Items.Count > index)
             {
                 this.ListView.Items.RemoveAt(index);
@@ -1403,8 +1402,8 @@ namespace ObveDex.Mobile.App
         {
             String direction = string.Empty;
             Distance length = 0;
-            if (gmElem.Direction == DirectionType.LEFT) { direction = Resources.DirectionLeft; }
-            if (gmElem.Direction == DirectionType.RIGHT) { direction = Resources.DirectionRight; }
+            if (gmElem.Direction == DirectionType.CCW) { direction = Resources.DirectionLeft; }
+            if (gmElem.Direction == DirectionType.CW) { direction = Resources.DirectionRight; }
             if (gmElem.Length.HasValue)
             {
                 length = gmElem.Length;
@@ -1487,7 +1486,7 @@ namespace ObveDex.Mobile.App
         {
             if (IsExistSameName(coord.PointName, IPList, index))
             {
-                throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                throw new DCException(DCException.IDType.ErrorSameName,
                                       Resources.MessageAlreadyExistSameName
                                       );
             }
@@ -1496,22 +1495,22 @@ namespace ObveDex.Mobile.App
             // its name. Under IP it also may not repeat its coordinate.
             if (coord.PointName == ElementList[0].PointCtrl.PointName)
             {
-                throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                throw new DCException(DCException.IDType.ErrorSameName,
                                       Resources.MessageAlreadyExistSameName
                                       );
             }
 
-            if (this.Method == HorizontalMethod.IP)
+            if (this.Method == HorizontalMethod.IPCoord)
             {
                 if (IsExistSameCoordinateValue(coord.Coordinate, IPList, index))
                 {
-                    throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                    throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                         Resources.MessageAlreadyExistSameCoordValue
                                         );
                 }
                 if (RoundCalc.Equals2D(coord.Coordinate, ElementList[0].CoordValue))
                 {
-                    throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                    throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                         Resources.MessageAlreadyExistSameCoordValue
                                         );
                 }
@@ -1535,7 +1534,7 @@ namespace ObveDex.Mobile.App
             // A hairpin curve with no A1, R or A2 has no defined shape, so it is rejected.
             if (A1 == 0 && R == 0 && A2 == 0 && hairpin)
             {
-                throw new DCException(DCException.IDType.INVALID_DATA_CUSTOM,
+                throw new DCException(DCException.IDType.ErrorInput,
                                       Resources.MessageCheckInputData
                                       );
             }
@@ -1551,17 +1550,17 @@ namespace ObveDex.Mobile.App
             }
             else if (this.IPList.Count == index)
             {
-                if (Method == HorizontalMethod.IP)
+                if (Method == HorizontalMethod.IPCoord)
                 {
                     if (IsExistSameCoordinateValue(coord.Coordinate, IPList))
                     {
-                        throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                        throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                               Resources.MessageAlreadyExistSameCoordValue
                                               );
                     }
                     if (IsExistSameCoordinateValue(coord.Coordinate, ElementList))
                     {
-                        throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                        throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                               Resources.MessageAlreadyExistSameCoordValue
                                               );
                     }
@@ -1569,14 +1568,14 @@ namespace ObveDex.Mobile.App
 
                 if (IsExistSameName(coord.PointName, IPList))
                 {
-                    throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                    throw new DCException(DCException.IDType.ErrorSameName,
                                           Resources.MessageAlreadyExistSameName
                                           );
                 }
 
                 if (coord.PointName == ElementList[0].PointCtrl.PointName)
                 {
-                    throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                    throw new DCException(DCException.IDType.ErrorSameName,
                                           Resources.MessageAlreadyExistSameName
                                           );
                 }
@@ -1595,8 +1594,8 @@ namespace ObveDex.Mobile.App
                 ip.R = R;
                 if (hairpin)
                 {
-                    ip.IPType = IPType.HAIRPINCURVE;
-                    ip.Direction = (directionCCW) ? DirectionType.LEFT : DirectionType.RIGHT;
+                    ip.IPType = IPType.Hairpin;
+                    ip.Direction = (directionCCW) ? DirectionType.CCW : DirectionType.CW;
                 }
                 else
                 {
@@ -1644,7 +1643,7 @@ namespace ObveDex.Mobile.App
         {
             if (A1 == 0 && R == 0 && A2 == 0 && hairpin)
             {
-                throw new DCException(DCException.IDType.INVALID_DATA_CUSTOM,
+                throw new DCException(DCException.IDType.ErrorInput,
                                       Resources.MessageCheckInputData
                                       );
             }
@@ -1653,27 +1652,27 @@ namespace ObveDex.Mobile.App
             {
                 if (IsExistSameName(coord.PointName, IPList))
                 {
-                    throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                    throw new DCException(DCException.IDType.ErrorSameName,
                                           Resources.MessageAlreadyExistSameName
                                           );
                 }
                 if (coord.PointName == ElementList[0].PointCtrl.PointName)
                 {
-                    throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_NAME,
+                    throw new DCException(DCException.IDType.ErrorSameName,
                                           Resources.MessageAlreadyExistSameName
                                           );
                 }
-                if (Method == HorizontalMethod.IP)
+                if (Method == HorizontalMethod.IPCoord)
                 {
                     if (IsExistSameCoordinateValue(coord.Coordinate, IPList))
                     {
-                        throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                        throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                               Resources.MessageAlreadyExistSameCoordValue
                                               );
                     }
                     if (RoundCalc.Equals2D(coord.Coordinate, ElementList[0].CoordValue))
                     {
-                        throw new DCException(DCException.IDType.COULD_NOT_DEFINE_SAME_COORDVALUE,
+                        throw new DCException(DCException.IDType.ErrorSameCoordValue,
                                               Resources.MessageAlreadyExistSameCoordValue
                                               );
                     }
@@ -1694,8 +1693,8 @@ namespace ObveDex.Mobile.App
                 ip.R = R;
                 if (hairpin)
                 {
-                    ip.IPType = IPType.HAIRPINCURVE;
-                    ip.Direction = (directionCCW) ? DirectionType.LEFT : DirectionType.RIGHT;
+                    ip.IPType = IPType.Hairpin;
+                    ip.Direction = (directionCCW) ? DirectionType.CCW : DirectionType.CW;
                 }
                 else
                 {
@@ -1779,7 +1778,7 @@ namespace ObveDex.Mobile.App
                 return false;
             }
             // Under HELEMENT the last row cannot be moved up.
-            if (this.ListView.Items.Count - 1 == indexDown && this.Method == HorizontalMethod.HELEMENT)
+            if (this.ListView.Items.Count - 1 == indexDown && this.Method == HorizontalMethod.IPAngDist)
             {
                 return false;
             }
@@ -1854,8 +1853,8 @@ namespace ObveDex.Mobile.App
         /// <param name="data"></param>
         private static void DeleteGmElementForMethodIP(CenterLineData data)
         {
-            if (data.Method == HorizontalMethod.IP ||
-                data.Method == HorizontalMethod.HELEMENT)
+            if (data.Method == HorizontalMethod.IPCoord ||
+                data.Method == HorizontalMethod.IPAngDist)
             {
                 List<DbGmElement> gmElemList = DbGmElement.GetGmElementListFromDB(data.DataCenter.DBConnection,
                         data.Horizontal.HorizontalID);
@@ -1890,7 +1889,7 @@ namespace ObveDex.Mobile.App
             // This runs for every method and marks the horizontal as having zero length with
             // status EXTERN.
             data.Horizontal.Length = 0;
-            data.Horizontal.InputStat = InputStat.EXTERN;
+            data.Horizontal.InputStat = InputStat.Undone;
             data.Horizontal.UpdateToDB(data.DataCenter.DBConnection);
         }
 

@@ -107,7 +107,7 @@ namespace ObveDex.Mobile.App
                 {
                     // Only the duplicate-name failure becomes a user message; any other
                     // DCException is rethrown past the general handler below.
-                    if (dc_e.ID == DCException.IDType.SameName)
+                    if (dc_e.ID == DCException.IDType.ErrorSameName)
                     {
                         //「作成する道路名と同名の道路がすでに存在します」
                         MesBox.Show(Resources.MessageFailCreateRoadBySameName, MessageBoxIcon.Exclamation);
@@ -145,7 +145,7 @@ namespace ObveDex.Mobile.App
 
                 DbHorizontal horizontal = new DbHorizontal();
                 // 観測点または計画点表示の場合は 1.000 をセット
-                if (m_dc.JobInfo.PointDspStyle != PointDspStyle.Free)
+                if (m_dc.JobInfo.PointDspStyle != PointDspStyle.NO_AddDist)
                 {
                     // In observed or planned point display the main interval is fixed at 1.000 and
                     // only the sub interval takes the entered pitch.
@@ -160,14 +160,14 @@ namespace ObveDex.Mobile.App
                 // The horizontal record shares the alignment's ID, which is how EditRoad and
                 // InitializeComponentEx find it again.
                 horizontal.HorizontalID = alignment.AlignmentID;
-                horizontal.InputStat = InputStat.Nothing;
+                horizontal.InputStat = InputStat.Unfixed;
                 horizontal.StartStationNO = 0;
                 horizontal.StartAddDist = (Distance)0d;
                 horizontal.CumulativeDist = (Distance)0d;
                 horizontal.Length = (Distance)0d;
                 horizontal.EndStationNO = 0;
                 horizontal.EndAddDist = (Distance)0d;
-                horizontal.Method = HorizontalMethod.TwoPoints;
+                horizontal.Method = HorizontalMethod.IPCoord;
                 horizontal.AddToDB(m_dc.DBConnection);
 
                 // The ID is written onto the data centre's current horizontal before that
@@ -183,7 +183,7 @@ namespace ObveDex.Mobile.App
             }
             else
             {
-                throw new DCException(DCException.IDType.SameName);
+                throw new DCException(DCException.IDType.ErrorSameName);
             }
         }
 
@@ -210,7 +210,7 @@ namespace ObveDex.Mobile.App
                 }
                 else
                 {
-                    throw new DCException(DCException.IDType.SameName);
+                    throw new DCException(DCException.IDType.ErrorSameName);
                 }
             }
             // The horizontal is re-read after any rename so its name can be synced with the
@@ -222,7 +222,7 @@ namespace ObveDex.Mobile.App
                 // 編集
                 horizontal.Name = m_alignment.Name;
                 // 観測点または計画点表示の場合は 1.000 をセット
-                if (m_dc.JobInfo.PointDspStyle != PointDspStyle.Free)
+                if (m_dc.JobInfo.PointDspStyle != PointDspStyle.NO_AddDist)
                 {
                     horizontal.IntervalMain = (Distance)1d;
                 }

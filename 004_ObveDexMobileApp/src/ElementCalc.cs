@@ -322,10 +322,10 @@ namespace ObveDex.Mobile.App
             data.Horizontal.Length = startCumulative - data.Horizontal.CumulativeDist;
 
             CenterLineData.SetHorizontalStationNo(data.Horizontal);
-            data.Horizontal.InputStat = InputStat.Nothing;
+            data.Horizontal.InputStat = InputStat.Unfixed;
             // The state becomes Clear only when no element failed; otherwise it stays Nothing.
             if (data.CalcState == 0)    // エラーなしの場合は、計算状態をクリアする
-                data.Horizontal.InputStat = InputStat.Clear;
+                data.Horizontal.InputStat = InputStat.Done;
             data.Horizontal.UpdateToDB(data.DataCenter.DBConnection);
         }
         #endregion

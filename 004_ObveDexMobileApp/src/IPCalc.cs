@@ -39,7 +39,7 @@ namespace ObveDex.Mobile.App
                 CumulativeDist = (double) data.Horizontal.CumulativeDist,
                 Name = data.ElementList[0].PointCtrl.PointName
             };
-            if (data.Method == HorizontalMethod.CenterLine)
+            if (data.Method == HorizontalMethod.IPCoord)
             {
                 if (data.IPList[0].IPType != IPType.Hairpin)
                 {
@@ -63,7 +63,7 @@ namespace ObveDex.Mobile.App
             newIP.A2 = newIP.A1 = 0.0;
             newIP.PointCtrl.PointName = data.ElementList[0].PointCtrl.PointName;
             newIP.CoordValue = data.ElementList[0].CoordValue;
-            if (data.Method == HorizontalMethod.IPCoordinate)
+            if (data.Method == HorizontalMethod.IPAngDist)
             {
                 newIP.IA = (Angle) helem.TangentAngle;
                 newIP.Distance = data.Horizontal.LengthToIP;
@@ -103,7 +103,7 @@ namespace ObveDex.Mobile.App
             }
             catch (DCException exception)
             {
-                if (exception.ID == DCException.IDType.IGNORE_ERROR)
+                if (exception.ID == DCException.IDType.UserAbort)
                 {
                     return DialogResult.Retry;
                 }
@@ -141,22 +141,22 @@ namespace ObveDex.Mobile.App
             {
                 nameTail = prdIP.PointCtrl.PointName;
             }
-            if (data.Method == HorizontalMethod.IPCoordinate)
+            if (data.Method == HorizontalMethod.IPAngDist)
             {
                 Angle intersectionAngle = prdIP.IA;
                 // In IP-coordinate mode the sign of the stored deflection decides the side: a
                 // negative IA is an InnerLine turn.
                 data.mf = (((double) intersectionAngle) < 0.0) ? -1 : 1;
                 data.mIp = (double) intersectionAngle;
-                prdIP.Direction = new DirectionType?((data.mf < 0) ? DirectionType.InnerLine : DirectionType.CenterLine);
+                prdIP.Direction = new DirectionType?((data.mf < 0) ? DirectionType.CCW : DirectionType.CW);
             }
             else if (prdIP.IPType == IPType.Hairpin)
             {
-                data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
+                data.mf = (prdIP.Direction == DirectionType.CCW) ? -1 : 1;
             }
             else
             {
-                prdIP.Direction = new DirectionType?((data.mf < 0) ? DirectionType.InnerLine : DirectionType.CenterLine);
+                prdIP.Direction = new DirectionType?((data.mf < 0) ? DirectionType.CCW : DirectionType.CW);
             }
             double radius = (double) prdIP.R;
             double a1 = prdIP.A1.Value;
@@ -174,7 +174,7 @@ namespace ObveDex.Mobile.App
             CopyHelemData(lastHelem, prevHelem);
             if ((radius == 0.0) && ((a1 == 0.0) && (a2 == 0.0)))
             {
-                if (data.Method == HorizontalMethod.CenterLine)
+                if (data.Method == HorizontalMethod.IPCoord)
                 {
                     if ((retWriteIP = CalcBendIPCD(data, prevHelem, prevIP, prdIP, nextIP, lastHelem)) != 0)
                     {
@@ -209,16 +209,16 @@ namespace ObveDex.Mobile.App
                 }
                 // After a hairpin that follows the inserted start IP, the entry point is recorded
                 // with the hairpin's PI_ID.
-                if ((data.Method == HorizontalMethod.CenterLine) && ((prdIP.IPType == IPType.Hairpin) && (prevIP.IPType == data.IPTypeUndefined)))
+                if ((data.Method == HorizontalMethod.IPCoord) && ((prdIP.IPType == IPType.Hairpin) && (prevIP.IPType == data.IPTypeUndefined)))
                 {
                     lastHelem.PI_ID = prdIP.PI_ID;
                     HelemData item = new HelemData();
                     CopyHelemData(item, lastHelem);
                     data.AddHelemData(item);
                 }
-                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin))
+                if ((data.Method == HorizontalMethod.IPCoord) && (prdIP.IPType == IPType.Hairpin))
                 {
-                    data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
+                    data.mf = (prdIP.Direction == DirectionType.CCW) ? -1 : 1;
                 }
                 helemKA1.A = a1;
                 helemKE1.A = a2;
@@ -238,7 +238,7 @@ namespace ObveDex.Mobile.App
                 helemBC = new HelemData();
                 helemSP = new HelemData();
                 helemEC = new HelemData();
-                if (data.Method == HorizontalMethod.CenterLine)
+                if (data.Method == HorizontalMethod.IPCoord)
                 {
                     if ((retWriteIP = CalcCurveIPCD(data, lastHelem, prevIP, prdIP, nextIP, helemBC, helemSP, helemEC)) != 0)
                     {
@@ -267,9 +267,9 @@ namespace ObveDex.Mobile.App
                         return retWriteIP;
                     }
                 }
-                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin))
+                if ((data.Method == HorizontalMethod.IPCoord) && (prdIP.IPType == IPType.Hairpin))
                 {
-                    data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
+                    data.mf = (prdIP.Direction == DirectionType.CCW) ? -1 : 1;
                 }
                 // Curve radii are stored signed by the turn side, and CreateDataAddToDB reads the
                 // sign back as the direction.
@@ -290,16 +290,16 @@ namespace ObveDex.Mobile.App
                 {
                     return retWriteIP;
                 }
-                if (((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
+                if (((data.Method == HorizontalMethod.IPCoord) && (prdIP.IPType == IPType.Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
                 {
                     lastHelem.PI_ID = prdIP.PI_ID;
                     HelemData item = new HelemData();
                     CopyHelemData(item, lastHelem);
                     data.AddHelemData(item);
                 }
-                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin))
+                if ((data.Method == HorizontalMethod.IPCoord) && (prdIP.IPType == IPType.Hairpin))
                 {
-                    data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
+                    data.mf = (prdIP.Direction == DirectionType.CCW) ? -1 : 1;
                 }
                 helemKA1.A = a1;
                 helemKA1.ER = radius * data.mf;
@@ -323,16 +323,16 @@ namespace ObveDex.Mobile.App
                 {
                     return retWriteIP;
                 }
-                if (((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
+                if (((data.Method == HorizontalMethod.IPCoord) && (prdIP.IPType == IPType.Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
                 {
                     lastHelem.PI_ID = prdIP.PI_ID;
                     HelemData item = new HelemData();
                     CopyHelemData(item, lastHelem);
                     data.AddHelemData(item);
                 }
-                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin))
+                if ((data.Method == HorizontalMethod.IPCoord) && (prdIP.IPType == IPType.Hairpin))
                 {
-                    data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
+                    data.mf = (prdIP.Direction == DirectionType.CCW) ? -1 : 1;
                 }
                 helemBC.SR = radius * data.mf;
                 helemKE2.A = a2;
@@ -351,16 +351,16 @@ namespace ObveDex.Mobile.App
                 {
                     return retWriteIP;
                 }
-                if (((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
+                if (((data.Method == HorizontalMethod.IPCoord) && (prdIP.IPType == IPType.Hairpin)) && (prevIP.IPType == data.IPTypeUndefined))
                 {
                     lastHelem.PI_ID = prdIP.PI_ID;
                     HelemData item = new HelemData();
                     CopyHelemData(item, lastHelem);
                     data.AddHelemData(item);
                 }
-                if ((data.Method == HorizontalMethod.CenterLine) && (prdIP.IPType == IPType.Hairpin))
+                if ((data.Method == HorizontalMethod.IPCoord) && (prdIP.IPType == IPType.Hairpin))
                 {
-                    data.mf = (prdIP.Direction == DirectionType.InnerLine) ? -1 : 1;
+                    data.mf = (prdIP.Direction == DirectionType.CCW) ? -1 : 1;
                 }
                 helemKA1.A = a1;
                 helemKA1.ER = radius * data.mf;
@@ -378,7 +378,7 @@ namespace ObveDex.Mobile.App
             clothoidParam1.Clear();
             clothoidParam2.Clear();
             double a1 = ip.A1.Value;
-            double radius = ((double) ip.R) * ((ip.Direction == DirectionType.InnerLine) ? -1 : 1);
+            double radius = ((double) ip.R) * ((ip.Direction == DirectionType.CCW) ? -1 : 1);
             double a2 = ip.A2.Value;
             double intersectionAngle = IA;
             Tsd2 = Tsd1 = 0.0;
@@ -455,9 +455,9 @@ namespace ObveDex.Mobile.App
                     }
                     else
                     {
-                        // IGNORE_ERROR travels up to CalcCenterLine, which turns it into
+                        // UserAbort travels up to CalcCenterLine, which turns it into
                         // DialogResult.Retry. Any other DCException is rethrown there.
-                        throw new DCException(DCException.IDType.IGNORE_ERROR);
+                        throw new DCException(DCException.IDType.UserAbort);
                     }
                 }
             }
@@ -476,7 +476,7 @@ namespace ObveDex.Mobile.App
                 string limit = RoundEx.ToString((Distance) Math.Abs(OverlapDistLimitation), ConstantData.DistanceUnit, 0.001, true);
                 object[] values = new object[] { limit, ip.PointCtrl.PointName, RoundEx.ToString((Distance) L, ConstantData.DistanceUnit, OverlapDistRound, true) };
                 MesBox.Show(string.Format(MessageFormat, values), MessageBoxIcon.Hand);
-                throw new DCException(DCException.IDType.IGNORE_ERROR);
+                throw new DCException(DCException.IDType.UserAbort);
             }
         }
 
@@ -531,7 +531,7 @@ namespace ObveDex.Mobile.App
                     }
                     else
                     {
-                        throw new DCException(DCException.IDType.IGNORE_ERROR);
+                        throw new DCException(DCException.IDType.UserAbort);
                     }
                 }
             }
@@ -645,7 +645,7 @@ namespace ObveDex.Mobile.App
                     }
                     else
                     {
-                        throw new DCException(DCException.IDType.IGNORE_ERROR);
+                        throw new DCException(DCException.IDType.UserAbort);
                     }
                 }
                 else if ((ip.Attributes & 1) != 0)
@@ -667,17 +667,17 @@ namespace ObveDex.Mobile.App
             double ipE = (double) ip.CoordValue.E;
             double nextN = (double) nextIP.CoordValue.N;
             double nextE = (double) nextIP.CoordValue.E;
-            double radius = ((double) ip.R) * ((ip.Direction == DirectionType.InnerLine) ? -1 : 1);
+            double radius = ((double) ip.R) * ((ip.Direction == DirectionType.CCW) ? -1 : 1);
             int sign = (radius < 0.0) ? -1 : 1;
             radius *= sign;
             double inAngle = (double) prevIP.CoordValue.CalcDirectionAngle(ip.CoordValue);
             double outAngle = (double) ip.CoordValue.CalcDirectionAngle(nextIP.CoordValue);
             double prevDistance = (double) prevIP.CoordValue.CalcHorizontalDistance(ip.CoordValue);
             double nextDistance = (double) ip.CoordValue.CalcHorizontalDistance(nextIP.CoordValue);
-            double prevRadius = ((double) prevIP.R) * ((prevIP.Direction == DirectionType.InnerLine) ? -1 : 1);
+            double prevRadius = ((double) prevIP.R) * ((prevIP.Direction == DirectionType.CCW) ? -1 : 1);
             int prevSign = (prevRadius < 0.0) ? -1 : 1;
             prevRadius *= prevSign;
-            double nextRadius = ((double) nextIP.R) * ((nextIP.Direction == DirectionType.InnerLine) ? -1 : 1);
+            double nextRadius = ((double) nextIP.R) * ((nextIP.Direction == DirectionType.CCW) ? -1 : 1);
             int nextSign = (nextRadius < 0.0) ? -1 : 1;
             nextRadius *= nextSign;
             double nextA1 = nextIP.A1.Value;
@@ -783,7 +783,7 @@ namespace ObveDex.Mobile.App
                     }
                     else
                     {
-                        throw new DCException(DCException.IDType.IGNORE_ERROR);
+                        throw new DCException(DCException.IDType.UserAbort);
                     }
                 }
             }
@@ -903,7 +903,7 @@ namespace ObveDex.Mobile.App
                     }
                     else
                     {
-                        throw new DCException(DCException.IDType.IGNORE_ERROR);
+                        throw new DCException(DCException.IDType.UserAbort);
                     }
                 }
             }
@@ -946,7 +946,7 @@ namespace ObveDex.Mobile.App
                     }
                     else
                     {
-                        throw new DCException(DCException.IDType.IGNORE_ERROR);
+                        throw new DCException(DCException.IDType.UserAbort);
                     }
                 }
             }
@@ -1081,7 +1081,7 @@ namespace ObveDex.Mobile.App
                 retCalcLb = CalcLb(data, prevIP, prdIP, clothoidParam, clothoidParam2, out lb);
                 intersectionAngle = (double) prdIP.IA;
             }
-            radius = ((double) prdIP.R) * ((prdIP.Direction == DirectionType.InnerLine) ? -1 : 1);
+            radius = ((double) prdIP.R) * ((prdIP.Direction == DirectionType.CCW) ? -1 : 1);
             if (retCalcLb != 0)
             {
                 return retCalcLb;
@@ -1107,7 +1107,7 @@ namespace ObveDex.Mobile.App
             // calculation is aborted with an error.
             if (((prevIP.IPType == IPType.Hairpin) && (prdIP.IPType == IPType.Normal)) || ((prdIP.IPType == IPType.Normal) && (nextIP.IPType == IPType.Hairpin)) || ((prevIP.IPType == IPType.Normal) && (prdIP.IPType == IPType.Hairpin)))
             {
-                throw new DCException(DCException.IDType.ERROR_EXP, Resources.MessageIPCalcHairpinConvexClothoidError);
+                throw new DCException(DCException.IDType.ErrorCalcRoad, Resources.MessageIPCalcHairpinConvexClothoidError);
             }
             if (!prdIP.IA.HasValue)
             {
@@ -1310,14 +1310,14 @@ namespace ObveDex.Mobile.App
 
                     case LineType.Curve:
                     {
-                        DirectionType dirType = (hElem.SR >= 0.0) ? DirectionType.CenterLine : DirectionType.InnerLine;
+                        DirectionType dirType = (hElem.SR >= 0.0) ? DirectionType.CW : DirectionType.CCW;
                         ElementCalc.SetCurveLine(newElem, prevPT, (Distance) hElem.CumulativeDist, dirType, (Distance) Math.Abs(hElem.SR), elementNo);
                         break;
                     }
                     case LineType.ClothoidF:
                     case LineType.ClothoidR:
                     {
-                        DirectionType clothoidDirType = ((hElem.SR < 0.0) || (hElem.A < 0.0) || (hElem.ER < 0.0)) ? DirectionType.InnerLine : DirectionType.CenterLine;
+                        DirectionType clothoidDirType = ((hElem.SR < 0.0) || (hElem.A < 0.0) || (hElem.ER < 0.0)) ? DirectionType.CCW : DirectionType.CW;
                         ElementCalc.SetClothoidLine(newElem, prevPT, (Distance) hElem.CumulativeDist, clothoidDirType, (Distance) Math.Abs(hElem.SR), Math.Abs(hElem.A), (Distance) Math.Abs(hElem.ER), elementNo);
                         break;
                     }
@@ -1339,7 +1339,7 @@ namespace ObveDex.Mobile.App
             // element.
             data.Horizontal.Length = (element.CumulativeDist + element.Length) - data.Horizontal.CumulativeDist;
             CenterLineData.SetHorizontalStationNo(data.Horizontal);
-            data.Horizontal.InputStat = InputStat.CalcIP;
+            data.Horizontal.InputStat = InputStat.CenterDone;
             data.Horizontal.UpdateToDB(data.DataCenter.DBConnection);
         }
 
@@ -1389,7 +1389,7 @@ namespace ObveDex.Mobile.App
 
         public static void CalcIPADCoordinate(CenterLineData data)
         {
-            if (data.Method != HorizontalMethod.IPCoordinate)
+            if (data.Method != HorizontalMethod.IPAngDist)
             {
                 return;
             }
@@ -1409,7 +1409,7 @@ namespace ObveDex.Mobile.App
                     if (helemData != null)
                     {
                         double radius = (((double) ip.R) != 0.0) ? (double) ip.R : ip.A1.Value;
-                        int sign = (ip.Direction == DirectionType.InnerLine) ? -1 : 1;
+                        int sign = (ip.Direction == DirectionType.CCW) ? -1 : 1;
                         double angle = helemData.TangentAngle + (1.5707963267948966 * sign);
                         double n = helemData.N + (radius * Math.Cos(angle));
                         double e = helemData.E + (radius * Math.Sin(angle));

@@ -1395,7 +1395,7 @@ namespace ObveDex.Mobile.App
                     // 直線の距離入力チェック
                     if (comboBox_Length.Data <= 0.0)
                     {
-                        throw new DCException(DCException.IDType.ErrorFormat, Properties.Resources.MessageCheckInputData);
+                        throw new DCException(DCException.IDType.ErrorInput, Properties.Resources.MessageCheckInputData);
                     }
 
                     ElementCalc.SetStraightLine(editElemPnt, comboBox_Length.Data, index);
@@ -1405,7 +1405,7 @@ namespace ObveDex.Mobile.App
                     // 円曲線の距離入力チェック
                     if (comboBox_Length.Data <= 0.0 || comboBox_R.Data == 0.0)
                     {
-                        throw new DCException(DCException.IDType.ErrorFormat, Properties.Resources.MessageCheckInputData);
+                        throw new DCException(DCException.IDType.ErrorInput, Properties.Resources.MessageCheckInputData);
                     }
 
                     editElemPnt.Direction = (radioButton_CW.Checked == true) ? DirectionType.CW : DirectionType.CCW;
@@ -1418,13 +1418,13 @@ namespace ObveDex.Mobile.App
                     // クロソイド曲線の距離入力チェック
                     if (comboBox_R1.Data == 0.0 && comboBox_A.Data == 0.0 && comboBox_R2.Data == 0.0)
                     {
-                        throw new DCException(DCException.IDType.ErrorFormat, Properties.Resources.MessageCheckInputData);
+                        throw new DCException(DCException.IDType.ErrorInput, Properties.Resources.MessageCheckInputData);
                     }
                     // If all three are positive, the input is rejected with the egg-shaped curve
                     // message instead of the general input error.
                     if (comboBox_R1.Data > 0.0 && comboBox_A.Data > 0.0 && comboBox_R2.Data > 0.0)
                     {
-                        throw new DCException(DCException.IDType.egg, Properties.Resources.MessageCheckEggShaped);
+                        throw new DCException(DCException.IDType.ErrorInputEggShape, Properties.Resources.MessageCheckEggShaped);
                     }
 
                     editElemPnt.Direction = (radioButton_CW.Checked == true) ? DirectionType.CW : DirectionType.CCW;
@@ -1466,7 +1466,7 @@ namespace ObveDex.Mobile.App
             catch (DCException dcEx)
             {
                 // DCException.IDType.egg error
-                if (dcEx.ID == DCException.IDType.egg)
+                if (dcEx.ID == DCException.IDType.ErrorInputEggShape)
                 {
                     MesBox.Show(Properties.Resources.MessageCheckEggShaped, MessageBoxIcon.Exclamation);
                 }

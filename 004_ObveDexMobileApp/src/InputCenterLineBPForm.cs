@@ -7,7 +7,6 @@ using ObveDex.Mobile.Calculation;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.JobManager;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App
@@ -60,7 +59,7 @@ namespace ObveDex.Mobile.App
 
             switch (this.m_data.Method)
             {
-                case HorizontalMethod.IPCD:
+                case HorizontalMethod.IPCoord:
                     this.Text = Properties.Resources.InputCenterLineMethodIPCD;
                     this.label_Angle.Visible = false;
                     this.comboBox_Angle.Visible = false;
@@ -68,11 +67,11 @@ namespace ObveDex.Mobile.App
                     this.comboBox_Length.Visible = false;
                     this.label_Type.Visible = false;
                     break;
-                case HorizontalMethod.IPAD:
+                case HorizontalMethod.IPAngDist:
                     this.Text = Properties.Resources.InputCenterLineMethodIPAD;
                     this.label_Type.Visible = false;
                     break;
-                case HorizontalMethod.AngleDistance:
+                case HorizontalMethod.BearingDist:
                     this.Text = Properties.Resources.InputCenterLineMethodAngleDistance;
                     this.label_Angle.Visible = false;
                     this.comboBox_Angle.Visible = false;
@@ -255,10 +254,10 @@ namespace ObveDex.Mobile.App
 
             switch (m_data.Method)
             {
-                case HorizontalMethod.IPCD:
+                case HorizontalMethod.IPCoord:
                     break;
 
-                case HorizontalMethod.IPAD:
+                case HorizontalMethod.IPAngDist:
                     m_Draw.DrawNorth(pt1, 60);
                     m_Draw.DrawString(new Point(40, 55), Properties.Resources.Draw_HA);
                     m_Draw.DrawArcArrow(pt1, 20, 30, 90);
@@ -268,7 +267,7 @@ namespace ObveDex.Mobile.App
                     m_Draw.DrawPoint(pt2);
                     break;
 
-                case HorizontalMethod.AngleDistance:
+                case HorizontalMethod.BearingDist:
                     break;
 
                 case HorizontalMethod.Element:
@@ -470,7 +469,7 @@ namespace ObveDex.Mobile.App
 
                 // In IPAD mode a zero length to the IP is rejected, because the first bend needs a
                 // distance.
-                if (m_data.Method == HorizontalMethod.IPAD && comboBox_Length.Data == (Distance)0)
+                if (m_data.Method == HorizontalMethod.IPAngDist && comboBox_Length.Data == (Distance)0)
                 {
                     MesBox.Show(global::ObveDex.Mobile.App.Properties.Resources.MessageCheckInputData,
                         MessageBoxIcon.Exclamation);
@@ -498,7 +497,7 @@ namespace ObveDex.Mobile.App
                 m_data.PageNumber = 0;
 
                 this.m_data.Horizontal.CumulativeDist = comboBox_Cumulative.Data;
-                this.m_data.Horizontal.InputStat = InputStat.BP_Only;
+                this.m_data.Horizontal.InputStat = InputStat.Unfixed;
 
                 //測点は
                 NumberPoint num = XSectionControl.ToNumberPoint(comboBox_PT.Text, RoadInfoPrmIO.GetPrefix(this.m_data.DataCenter), this.m_data.Horizontal.IntervalMain, null, null);
@@ -524,8 +523,8 @@ namespace ObveDex.Mobile.App
                 m_data.Horizontal.Method = m_data.Method;
 
                 //曲線要素化しないパターン
-                if (m_data.Method == HorizontalMethod.IPAD
-                    || m_data.Method == HorizontalMethod.IPCD)
+                if (m_data.Method == HorizontalMethod.IPAngDist
+                    || m_data.Method == HorizontalMethod.IPCoord)
                 {
                     if (m_data.IPList == null)
                     {
@@ -601,7 +600,7 @@ namespace ObveDex.Mobile.App
                         gmElem.CumulativeDist = comboBox_Cumulative.Data;
                     }
 
-                    if (m_data.Method == HorizontalMethod.AngleDistance)
+                    if (m_data.Method == HorizontalMethod.BearingDist)
                     {
                         gmElem.TangentAngle = this.ComboBox_Angle_Data;
                     }
@@ -712,16 +711,16 @@ namespace ObveDex.Mobile.App
         {
             switch (m_data.Method)
             {
-                case HorizontalMethod.IPCD:
+                case HorizontalMethod.IPCoord:
                     this.HelpContents = "road_input_ip_coord1";
                     break;
-                case HorizontalMethod.AngleDistance:
+                case HorizontalMethod.BearingDist:
                     this.HelpContents = "road_input_bearing1";
                     break;
                 case HorizontalMethod.Element:
                     this.HelpContents = "road_input_element1";
                     break;
-                case HorizontalMethod.IPAD:
+                case HorizontalMethod.IPAngDist:
                     this.HelpContents = "road_input_ip_angdist1";
                     break;
             }
@@ -768,7 +767,7 @@ namespace ObveDex.Mobile.App
             {
                 isEdited = true;
             }
-            if (this.m_data.Method == HorizontalMethod.IPAD)
+            if (this.m_data.Method == HorizontalMethod.IPAngDist)
             {
                 if (RoundCalc.Compare(this.m_data.Horizontal.TangentAngle, this.ComboBox_Angle_Data) != 0)
                 {

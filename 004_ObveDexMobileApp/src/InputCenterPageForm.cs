@@ -1,14 +1,8 @@
 using System;
 using System.Windows.Forms;
 
-using ObveDex.Mobile.Resources;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataOperation;
-using ObveDex.Mobile.Graphics;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.App.DataBase;
-using ObveDex.Mobile.Cad.DataStructure;
-using ObveDex.Mobile.App.CommonTable;
 
 
 namespace ObveDex.Mobile.App
@@ -81,15 +75,15 @@ namespace ObveDex.Mobile.App
         // and it is still passed to Add below.
         switch (this.m_Data.Method)
         {
-          case HorizontalMethod.IpCl:
+          case HorizontalMethod.IPCoord:
             this.m_InputForm = new InputCenterIPCDForm(this.m_Data);
             break;
 
-          case HorizontalMethod.IPAD:
+          case HorizontalMethod.IPAngDist:
             this.m_InputForm = new InputIPADForm(this.m_Data);
             break;
 
-          case HorizontalMethod.BD:
+          case HorizontalMethod.BearingDist:
             this.m_InputForm = new InputBearingDistForm(this.m_Data);
             break;
 

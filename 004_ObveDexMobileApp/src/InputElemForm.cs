@@ -583,7 +583,7 @@ namespace ObveDex.Mobile.App
             }
             catch (DCException ex)
             {
-                if (ex.ID == DCException.IDType.InputData)
+                if (ex.ID == DCException.IDType.ErrorInput)
                 {
                     MesBox.Show(Properties.Resources.MessageCheckInputData,
                         MessageBoxIcon.Exclamation);
@@ -745,7 +745,7 @@ namespace ObveDex.Mobile.App
                 // handler shows as a message.
                 if (this.comboBox_R.Data == 0.0)
                 {
-                    throw new DCException(DCException.IDType.InputData,
+                    throw new DCException(DCException.IDType.ErrorInput,
                     Properties.Resources.MessageCheckInputData);
                 }
 
@@ -758,7 +758,7 @@ namespace ObveDex.Mobile.App
             {
                 if (this.comboBox_A.Data == 0.0)
                 {
-                    throw new DCException(DCException.IDType.InputData,
+                    throw new DCException(DCException.IDType.ErrorInput,
                     Properties.Resources.MessageCheckInputData);
                 }
 
@@ -766,7 +766,7 @@ namespace ObveDex.Mobile.App
                 // stands for the straight side.
                 if (this.comboBox_R1.Data == 0.0 && this.comboBox_R2.Data == 0.0)
                 {
-                    throw new DCException(DCException.IDType.InputData,
+                    throw new DCException(DCException.IDType.ErrorInput,
                     Properties.Resources.MessageCheckInputData);
                 }
 

@@ -67,7 +67,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_A2.WriteStack();
 			// The distance history is written only when the method is AngleDistance. The other
 			// histories are always written.
-			if (this.m_data.Method == HorizontalMethod.AngleDistance)
+			if (this.m_data.Method == HorizontalMethod.BearingDist)
 				this.comboBox_IPLength.WriteStack();
 			this.comboBox_IA.WriteStack();
 			this.comboBox_PT.WriteStack();
@@ -513,7 +513,7 @@ namespace ObveDex.Mobile.App
 				//Length
 				if (RoundCalc.Compare(pi.Distance, this.comboBox_IPLength.Data) != 0) bl = true;
 				//ヘアピンアリ
-				if ((pi.IPType == IPType.AngleDistance) && (checkBox_hairpin.Checked))
+				if ((pi.IPType == IPType.Normal) && (checkBox_hairpin.Checked))
 					bl = true;
 				//ヘアピンナシ
 				if ((pi.IPType == IPType.Hairpin) && (checkBox_hairpin.Checked == false))

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Operation;
 using ObveDex.Mobile.Cad;
 
 namespace ObveDex.Mobile.App

@@ -5,8 +5,6 @@ namespace ObveDex.Mobile.App {
 	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
 
-	using ObveDex.Mobile.DataCenter;
-	using ObveDex.Mobile.DataOperation;
 	using ObveDex.Mobile.DBManager;
 	using ObveDex.Mobile.UIParts;
 

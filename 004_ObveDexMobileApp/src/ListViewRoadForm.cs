@@ -258,8 +258,8 @@ namespace ObveDex.Mobile.App
             if (MesBox.Show(Resources.MessageQue_Delete, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 // IP/CD法の場合は数値データで削除判定
-                if (m_data.Method == HorizontalMethod.Direction
-                    || m_data.Method == HorizontalMethod.IntersectionPiont)
+                if (m_data.Method == HorizontalMethod.IPCoord
+                    || m_data.Method == HorizontalMethod.IPAngDist)
                 {
                     m_data.DeleteIP();
                 }
@@ -344,21 +344,21 @@ namespace ObveDex.Mobile.App
                 {
                     switch (m_data.Method)
                     {
-                        case HorizontalMethod.Direction:
+                        case HorizontalMethod.IPCoord:
                             using (InputCenterIPCDForm f = new InputCenterIPCDForm(m_data))
                             {
                                 ret = f.ShowDialog();
                             }
                             break;
 
-                        case HorizontalMethod.IntersectionPiont:
+                        case HorizontalMethod.IPAngDist:
                             using (InputIPADForm f = new InputIPADForm(m_data))
                             {
                                 ret = f.ShowDialog();
                             }
                             break;
 
-                        case HorizontalMethod.Tangent:
+                        case HorizontalMethod.BearingDist:
                             using (InputBearingDistForm f = new InputBearingDistForm(m_data))
                             {
                                 ret = f.ShowDialog();
@@ -498,7 +498,7 @@ namespace ObveDex.Mobile.App
                             break;
                         case LineElementType.CurveLine:
                             sRoadTypeName = Resources.RoadCurve;
-                            string str = (gmTmp.Direction == DirectionType.Left) ? Resources.RoadCounterclockwise : Resources.RoadClockwise;
+                            string str = (gmTmp.Direction == DirectionType.CCW) ? Resources.RoadCounterclockwise : Resources.RoadClockwise;
 
                             this.baseListViewElem.AddList(
                                 new object[]
@@ -517,7 +517,7 @@ namespace ObveDex.Mobile.App
                             break;
                         case LineElementType.ClothoidCurveLine:
                             sRoadTypeName = Resources.RoadClothoid;
-                            string str2 = (gmTmp.Direction == DirectionType.Left) ? Resources.RoadCounterclockwise : Resources.RoadClockwise;
+                            string str2 = (gmTmp.Direction == DirectionType.CCW) ? Resources.RoadCounterclockwise : Resources.RoadClockwise;
 
                             this.baseListViewElem.AddList(
                                 new object[]
@@ -1244,7 +1244,7 @@ namespace ObveDex.Mobile.App
             // In the intersection point method, a last IP whose distance compares equal to zero
             // marks the end of the line. While that entry exists, no entry may be appended after
             // it and it may not be reordered.
-            if (m_data.Method == HorizontalMethod.IntersectionPiont)
+            if (m_data.Method == HorizontalMethod.IPAngDist)
             {
                 if (m_data.IPList.Count > 0 && RoundCalc.Compare(m_data.IPList[m_data.IPList.Count - 1].Distance, 0.0) == 0)
                 {
@@ -1395,7 +1395,7 @@ namespace ObveDex.Mobile.App
                 return;
             }
 
-            if(m_data.Method == HorizontalMethod.IntersectionPiont)
+            if(m_data.Method == HorizontalMethod.IPAngDist)
             {
                 if (this.baseListViewInput.Items.Count - 1 == index)
                 {
@@ -1405,7 +1405,7 @@ namespace ObveDex.Mobile.App
             }
 
             m_data.PageNumber = index;
-            if (m_data.Method == HorizontalMethod.IntersectionPiont || m_data.Method == HorizontalMethod.Direction)
+            if (m_data.Method == HorizontalMethod.IPAngDist || m_data.Method == HorizontalMethod.IPCoord)
             {
                 // A swap that returns false leaves PageNumber, the data and EditFlag unchanged.
                 if (m_data.SwapListViewUPIP(m_data.PageNumber))
@@ -1454,7 +1454,7 @@ namespace ObveDex.Mobile.App
                 return;
             }
 
-            if (m_data.Method == HorizontalMethod.IntersectionPiont)
+            if (m_data.Method == HorizontalMethod.IPAngDist)
             {
                 // The two checks are identical. Either neighbour having distance 0 blocks the
                 // move, because that entry marks the end of the line.
@@ -1472,7 +1472,7 @@ namespace ObveDex.Mobile.App
             }
 
             m_data.PageNumber = index;
-            if (m_data.Method == HorizontalMethod.IntersectionPiont || m_data.Method == HorizontalMethod.Direction)
+            if (m_data.Method == HorizontalMethod.IPAngDist || m_data.Method == HorizontalMethod.IPCoord)
             {
                 // Moving down is done as swapping the next entry up. On success the selection
                 // follows the moved entry to PageNumber + 1.

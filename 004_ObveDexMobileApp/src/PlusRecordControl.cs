@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Calculation;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
 
 namespace ObveDex.Mobile.App
 {

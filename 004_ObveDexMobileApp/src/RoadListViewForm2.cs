@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.SharedData;
 
 namespace ObveDex.Mobile.App
 {

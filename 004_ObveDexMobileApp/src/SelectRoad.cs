@@ -179,16 +179,16 @@ namespace ObveDex.Mobile.App
 					string inputMethod = string.Empty;
 					switch (horizontal.Method)
 					{
-						case HorizontalMethod.TypeIPCD:
+						case HorizontalMethod.IPCoord:
 							inputMethod = Properties.Resources.InputCenterLineMethodIPCD;
 							break;
-						case HorizontalMethod.TypeIPAD:
+						case HorizontalMethod.IPAngDist:
 							inputMethod = Properties.Resources.InputCenterLineMethodIPAD;
 							break;
-						case HorizontalMethod.TypeAngleDistance:
+						case HorizontalMethod.BearingDist:
 							inputMethod = Properties.Resources.InputCenterLineMethodAngleDistance;
 							break;
-						case HorizontalMethod.TypeElement:
+						case HorizontalMethod.Element:
 							inputMethod = Properties.Resources.InputCenterLineMethodElement;
 							break;
 					}

@@ -6,7 +6,6 @@ using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
 
 namespace ObveDex.Mobile.App
 {
@@ -313,7 +312,7 @@ namespace ObveDex.Mobile.App
             dataTableInput.Clear();
             switch (m_dc.Horizontal.Method)
             {
-                case HorizontalMethod.TenSyu:
+                case HorizontalMethod.IPCoord:
                     if (index == 0)
                     {
                         // BPの座標計算
@@ -356,10 +355,10 @@ namespace ObveDex.Mobile.App
                                         RoadTools.DistToString(m_data.IPList[index - 1].A2.Value)});
                         // The hairpin row appears only for curve IPs. Straight IPs show only A1, R
                         // and A2.
-                        if (m_data.IPList[index - 1].IPType == DBManager.IPType.Curve)
+                        if (m_data.IPList[index - 1].IPType == DBManager.IPType.Hairpin)
                         {
                             string direct;
-                            if (m_data.IPList[index - 1].Direction == DirectionType.Clockwise)
+                            if (m_data.IPList[index - 1].Direction == DirectionType.CW)
                                 direct = Properties.Resources.RoadClockwise;
                             else
                                 direct = Properties.Resources.RoadCounterclockwise;
@@ -369,7 +368,7 @@ namespace ObveDex.Mobile.App
                         }
                     }
                     break;
-                case HorizontalMethod.BPOnSyuten:
+                case HorizontalMethod.IPAngDist:
                     if (index == 0)
                     {
                         dataTableInput.Rows.Add(new object[]{
@@ -412,10 +411,10 @@ namespace ObveDex.Mobile.App
                                         RoadTools.DistToString(m_data.IPList[index - 1].R)});
                         dataTableInput.Rows.Add(new object[]{Properties.Resources.RoadA2,
                                         RoadTools.DistToString(m_data.IPList[index - 1].A2.Value)});
-                        if (m_data.IPList[index - 1].IPType == DBManager.IPType.Curve)
+                        if (m_data.IPList[index - 1].IPType == DBManager.IPType.Hairpin)
                         {
                             string direct;
-                            if (m_data.IPList[index - 1].Direction == DirectionType.Clockwise)
+                            if (m_data.IPList[index - 1].Direction == DirectionType.CW)
                                 direct = Properties.Resources.RoadClockwise;
                             else
                                 direct = Properties.Resources.RoadCounterclockwise;
@@ -425,7 +424,7 @@ namespace ObveDex.Mobile.App
                         }
                     }
                     break;
-                case HorizontalMethod.BP_IP_Pass:
+                case HorizontalMethod.BearingDist:
                     if (index == 0)
                     {
                         dataTableInput.Rows.Add(new object[]{
@@ -454,15 +453,15 @@ namespace ObveDex.Mobile.App
                         // start and end radius, and its parameter.
                         switch (gm.LineType)
                         {
-                            case LineElementType.Line:
+                            case LineElementType.StraightLine:
                                 dataTableInput.Rows.Add(new object[]{ Properties.Resources.RoadType, Properties.Resources.RoadLine});
                                 dataTableInput.Rows.Add(new object[]{ Properties.Resources.RoadSegmentLength,
 									RoadTools.DistToString(gm.Length)});
                                 break;
-                            case LineElementType.Curve:
+                            case LineElementType.CurveLine:
                                 dataTableInput.Rows.Add(new object[]{ Properties.Resources.RoadType, Properties.Resources.RoadCurve});
                                 string direct;
-                                if (gm.Direction == DirectionType.Clockwise)
+                                if (gm.Direction == DirectionType.CW)
                                     direct = Properties.Resources.RoadClockwise;
                                 else
                                     direct = Properties.Resources.RoadCounterclockwise;
@@ -473,10 +472,10 @@ namespace ObveDex.Mobile.App
                                 dataTableInput.Rows.Add(new object[]{Properties.Resources.RoadCurveLength,
                                         RoadTools.DistToString(gm.Length)});
                                 break;
-                            case LineElementType.Clothoid:
+                            case LineElementType.ClothoidCurveLine:
                                 dataTableInput.Rows.Add(new object[]{ Properties.Resources.RoadType, Properties.Resources.RoadClothoid});
                                 string direct2;
-                                if (gm.Direction == DirectionType.Clockwise)
+                                if (gm.Direction == DirectionType.CW)
                                     direct2 = Properties.Resources.RoadClockwise;
                                 else
                                     direct2 = Properties.Resources.RoadCounterclockwise;
@@ -493,7 +492,7 @@ namespace ObveDex.Mobile.App
                         }
                     }
                     break;
-                case HorizontalMethod.LineCurveToCurve:
+                case HorizontalMethod.Element:
                     if (index == 0)
                     {
                         dataTableInput.Rows.Add(new object[]{
@@ -522,13 +521,13 @@ namespace ObveDex.Mobile.App
 
                         switch (gm.LineType)
                         {
-                            case LineElementType.Line:
+                            case LineElementType.StraightLine:
                                 dataTableInput.Rows.Add(new object[]{ Properties.Resources.RoadType, Properties.Resources.RoadLine});
                                 break;
-                            case LineElementType.Curve:
+                            case LineElementType.CurveLine:
                                 dataTableInput.Rows.Add(new object[]{ Properties.Resources.RoadType, Properties.Resources.RoadCurve});
                                 string direct;
-                                if (gm.Direction == DirectionType.Clockwise)
+                                if (gm.Direction == DirectionType.CW)
                                     direct = Properties.Resources.RoadClockwise;
                                 else
                                     direct = Properties.Resources.RoadCounterclockwise;
@@ -538,10 +537,10 @@ namespace ObveDex.Mobile.App
                                 dataTableInput.Rows.Add(new object[]{Properties.Resources.RoadRadius,
                                         RoadTools.DistToString(gm.R1)});
                                 break;
-                            case LineElementType.Clothoid:
+                            case LineElementType.ClothoidCurveLine:
                                 dataTableInput.Rows.Add(new object[]{ Properties.Resources.RoadType, Properties.Resources.RoadClothoid});
                                 string direct2;
-                                if (gm.Direction == DirectionType.Clockwise)
+                                if (gm.Direction == DirectionType.CW)
                                     direct2 = Properties.Resources.RoadClockwise;
                                 else
                                     direct2 = Properties.Resources.RoadCounterclockwise;

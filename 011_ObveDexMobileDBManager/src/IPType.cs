@@ -10,5 +10,6 @@ namespace ObveDex.Mobile.DBManager
 		/// </summary>
 		Normal,
 		Hairpin,
+		StartPI,	// 始点の仮IP(IPCalcが開始点に置く)
 	}
 }

@@ -14,5 +14,7 @@ namespace ObveDex.Mobile.DBManager
 		ElementDone,// 線形情報済み
 		Done,		// 完了
 		Undone,		// 未完了
+		Elevation,		// 標高計算済み
+		BoreholeSelection,	// ボーリング選択入力中
 	}
 }
