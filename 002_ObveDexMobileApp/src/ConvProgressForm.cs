@@ -141,7 +141,7 @@ namespace ObveDex.Mobile.App
 			catch( DataExchangeException exp )
 			{
 				// 中断処理
-				if( exp.Id == DataExchangeException.DeExceptionID.IsInterrupt )
+				if( exp.Id == DataExchangeException.DeExceptionID.ERR_USERABORT )
 				{
 					// Only an interrupt counts as cancel; any other DataExchangeException falls
 					// through and is reported as complete at 100 percent.

@@ -88,7 +88,7 @@ namespace ObveDex.Mobile.App
             // button_FolderDialog
             // 
             resources.ApplyResources(this.button_FolderDialog, "button_FolderDialog");
-            this.button_FolderDialog.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Stretch;
+            this.button_FolderDialog.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_FolderDialog.Name = "button_FolderDialog";
             this.button_FolderDialog.Click += new System.EventHandler(this.button_FolderDialog_Click);
             // 
@@ -122,7 +122,7 @@ namespace ObveDex.Mobile.App
             // button_FileDialog
             // 
             resources.ApplyResources(this.button_FileDialog, "button_FileDialog");
-            this.button_FileDialog.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Stretch;
+            this.button_FileDialog.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_FileDialog.Name = "button_FileDialog";
             this.button_FileDialog.Click += new System.EventHandler(this.button_FileDialog_Click);
             // 

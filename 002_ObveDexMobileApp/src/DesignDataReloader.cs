@@ -261,7 +261,7 @@ namespace ObveDex.Mobile.App
             orgTsRawID2newTsRawID = new Dictionary<int,int>();
 
             // Create NameControl ID Table
-            foreach (DbCoordinate orgCoord in DbCoordinate.SearchDbByDataSourceAndType(dbcOrg, DataSource.InputPoint, 15))
+            foreach (DbCoordinate orgCoord in DbCoordinate.SearchDbByDataSourceAndType(dbcOrg, DataSource.ManuallyInput, 15))
             {
                 int id = orgCoord.PointCtrl.PointID;
                 int newID;

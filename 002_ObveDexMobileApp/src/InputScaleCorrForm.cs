@@ -102,7 +102,7 @@ namespace ObveDex.Mobile.App
         private void SetComboBox(ComboBoxDistance comboBox, Distance  data, bool mode)
 		{
 			// Values are rounded to 1e-6. For example, 0.99993512 becomes 0.999935.
-			comboBox.SetRoundDecimal(1 / 1000000.0, DistanceUnit.M);
+			comboBox.SetRoundDecimal(1 / 1000000.0, DistanceUnit.Meter);
 			
 			
 			//入力基準による縮尺係数の入力は設定のスタックを使用する

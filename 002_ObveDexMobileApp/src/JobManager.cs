@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
@@ -195,7 +196,7 @@ namespace ObveDex.Mobile.App
         /// <returns></returns>
         private bool SelectRoadManager(BaseDataCenter instance)
         {
-            AlignmentList alignList = DbAlignment.GetAlignmentListFromDB(instance.DBConnection);
+            List<DbAlignment> alignList = DbAlignment.GetAlignmentListFromDB(instance.DBConnection);
             // With no alignments in the job, true is returned without calling the delegate.
             // Otherwise the result is the delegate's, or false when no handler is subscribed.
             if (alignList.Count <= 0)

@@ -320,7 +320,7 @@ using System.Drawing;
                 this.DialogResult = DialogResult.Cancel;
                 return;
             }
-            else if (this.modeField == IOMode.ReLoad && ((DesignDataReloader.JobUpdateResult)e.Result != DesignDataReloader.JobUpdateResult.Updated))
+            else if (this.modeField == IOMode.ReLoad && ((DesignDataReloader.JobUpdateResult)e.Result != DesignDataReloader.JobUpdateResult.Success))
             {
                 this.DialogResult = DialogResult.Abort;
             }

@@ -1066,7 +1066,7 @@ namespace ObveDex.Mobile.App
 				prmCoord.Read();
 				prmCoord.Azimuth = ( m_Instance.JobInfo.AzimuthNorth ? CoordinateAzimuth.North : CoordinateAzimuth.South );
 				prmCoord.Write();
-				BasicCalc2D.AzZone = ( m_Instance.JobInfo.AzimuthNorth ? BasicCalc2D.Az_Zone.North : BasicCalc2D.Az_Zone.South );
+				BasicCalc2D.AzZone = ( m_Instance.JobInfo.AzimuthNorth ? BasicCalc2D.Az_Zone.AZ_NORTH : BasicCalc2D.Az_Zone.AZ_SOUTH );
 				
 				#endregion
 
@@ -1713,7 +1713,7 @@ namespace ObveDex.Mobile.App
 						CoordinatePrmIO prmCoordinate = new CoordinatePrmIO();
 						prmCoordinate.Read();
 						jobInfo.AzimuthNorth = ( prmCoordinate.Azimuth == CoordinateAzimuth.North );
-						BasicCalc2D.AzZone = ( prmCoordinate.Azimuth == CoordinateAzimuth.North ) ? BasicCalc2D.Az_Zone.North : BasicCalc2D.Az_Zone.South;
+						BasicCalc2D.AzZone = ( prmCoordinate.Azimuth == CoordinateAzimuth.North ) ? BasicCalc2D.Az_Zone.AZ_NORTH : BasicCalc2D.Az_Zone.AZ_SOUTH;
 						
 						// Measurement jobs and schema 200 jobs take the point display style from
 						// the registry instead of keeping the value stored in the job.
@@ -2504,8 +2504,8 @@ namespace ObveDex.Mobile.App
 						instrument_Job.AzimuthNorth = (prmCoordinate.Azimuth == CoordinateAzimuth.North);
 						ObveDex.Mobile.Common.Calculation.BasicCalc2D.AzZone =
 							(prmCoordinate.Azimuth == CoordinateAzimuth.North) ? 
-						      ObveDex.Mobile.Common.Calculation.BasicCalc2D.Az_Zone.North : 
-						      ObveDex.Mobile.Common.Calculation.BasicCalc2D.Az_Zone.South;
+						      ObveDex.Mobile.Common.Calculation.BasicCalc2D.Az_Zone.AZ_NORTH : 
+						      ObveDex.Mobile.Common.Calculation.BasicCalc2D.Az_Zone.AZ_SOUTH;
 
 						if (instrument_Job.JobType == JobType.Muramasa
 							|| instrument_Job.SchemaVersion == 200)

@@ -450,7 +450,7 @@ namespace ObveDex.Mobile.App
 			//
 			//roadCadComponent
 			//
-			this.roadCadComponent.CurrentRotation = global::ObveDex.Mobile.Cad.CadControl.Rotation.None;
+			this.roadCadComponent.CurrentRotation = global::ObveDex.Mobile.Cad.CadControl.Rotation.DEG0;
             //
             //imageList
             //

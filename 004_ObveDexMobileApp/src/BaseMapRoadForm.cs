@@ -292,7 +292,7 @@ namespace ObveDex.Mobile.App
 			this.roadCadControl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.roadCadControl.Location = new System.Drawing.Point(0, 38);
 			this.roadCadControl.Name = "roadCadControl";
-			this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.ReadOnly;
+			this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
 			this.roadCadControl.ShowAzimuth = true;
 			this.roadCadControl.ShowScale = true;
 			this.roadCadControl.Size = new System.Drawing.Size(600, 360);
@@ -318,18 +318,18 @@ namespace ObveDex.Mobile.App
 			// 
 			// cadButtonControl
 			// 
-			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.RoadList;
+			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
 			this.cadButtonControl.CadControl = this.roadCadControl;
 			this.cadButtonControl.DisplayRateVisible = false;
 			this.cadButtonControl.Location = new System.Drawing.Point(599, 38);
 			this.cadButtonControl.Name = "cadButtonControl";
-			this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.ReadOnly;
+			this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.None;
 			this.cadButtonControl.Size = new System.Drawing.Size(32, 169);
 			this.cadButtonControl.TabIndex = 0;
 			//
 			// roadCadComponent
 			//
-			this.roadCadComponent.CurrentRotation = global::ObveDex.Mobile.Cad.CadControl.Rotation.None;
+			this.roadCadComponent.CurrentRotation = global::ObveDex.Mobile.Cad.CadControl.Rotation.DEG0;
             //
             // BaseMapRoadForm
             //

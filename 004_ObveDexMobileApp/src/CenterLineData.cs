@@ -522,7 +522,7 @@ namespace ObveDex.Mobile.App
                 using (ListSelectForm selectForm = new ListSelectForm(m_dc))
                 {
                     selectForm.SurveyCoordinate = coord;
-                    selectForm.SearchPointType = CoordSelectModule.Type.CENTERLINEPOINT;
+                    selectForm.SearchPointType = CoordSelectModule.Type.CenterPoint;
 
 
                     if (DialogResult.OK == selectForm.ShowDialog())
@@ -561,7 +561,7 @@ namespace ObveDex.Mobile.App
                 using (MapSelectForm mapForm = new MapSelectForm(m_dc))
                 {
                     mapForm.SurveyCoordinate = coord;
-                    mapForm.SearchPointType = CoordSelectModule.Type.CENTERLINEPOINT;
+                    mapForm.SearchPointType = CoordSelectModule.Type.CenterPoint;
                     if (DialogResult.OK == mapForm.ShowDialog())
                     {
                         if (callBackFunc != null)
@@ -710,7 +710,7 @@ namespace ObveDex.Mobile.App
                     }
                 }
                 this.ElementList[index].CoordValue = coord.Coordinate;
-                this.ElementList[index].PointType = PointType.CMLPOINT;
+                this.ElementList[index].PointType = PointTypeT.ElementPoint;
                 this.ElementList[index].PointCtrl.PointName = coord.PointName;
                 this.ElementList[index].PointCtrl.FCode = coord.PointCode;
                 this.ElementList[index].Note = coord.Note;
@@ -750,7 +750,7 @@ namespace ObveDex.Mobile.App
             if (coord.CoordID == 0)
             {
                 elem.HorizontalID = this.Horizontal.HorizontalID;
-                elem.PointType = PointType.CMLPOINT;
+                elem.PointType = PointTypeT.ElementPoint;
                 elem.AddToDB(DataCenter.DBConnection);
                 coord.CoordID = elem.ElementPntID;
             }

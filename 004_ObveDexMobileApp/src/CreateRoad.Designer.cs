@@ -105,7 +105,7 @@ namespace ObveDex.Mobile.App
             this.HelpContents = "road_new";
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "CreateRoad";
-            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Open;
+            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
             this.Text = "路線情報";
             this.ButtonOKClick += new System.EventHandler(this.CreateRoad_ButtonOKClick);
             this.ButtonCancelClick += new System.EventHandler(this.CreateRoad_ButtonCancelClick);

@@ -1359,7 +1359,7 @@ namespace ObveDex.Mobile.App
                 PointCtrl = { PointName = helem.Name },
                 HorizontalID = data.Horizontal.HorizontalID
             };
-            pnt.DataSource = DataSource.GeometricCalcPoint;
+            pnt.DataSource = DataSource.AutomaticallyInput;
             pnt.AddToDB(data.DataCenter.DBConnection);
             return pnt;
         }

@@ -334,7 +334,7 @@ namespace ObveDex.Mobile.App
             this.MenuItemEndString = "中心線入力を終了";
             this.MenuItemEndVisible = true;
             this.Name = "InputBearingDistForm";
-            this.SIPEntType = SIPEntType.Show;
+            this.SIPEntType = SIPEntType.MoveNextControl;
             this.Text = "片押し法";
             this.ButtonOKClick += new System.EventHandler(this.button_OK_Click);
             this.ButtonCancelClick += new System.EventHandler(this.InputBearingDistForm_ButtonCancelClick);

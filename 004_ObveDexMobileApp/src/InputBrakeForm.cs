@@ -479,7 +479,7 @@ namespace ObveDex.Mobile.App
             comboBox_PT1.Size = new System.Drawing.Size(160, 26);
             comboBox_PT1.TabIndex = 1;
             comboBox_PT1.TabStop = false;
-            comboBox_PT1.Type = ComboBoxStringType.TargetStationNo;
+            comboBox_PT1.Type = ComboBoxStringType.Road;
             comboBox_PT1.UseSIP_NTKeyPad = true;
             label1.Font = new System.Drawing.Font("Tahoma", 11F);
             label1.Location = new System.Drawing.Point(15, 44);
@@ -516,7 +516,7 @@ namespace ObveDex.Mobile.App
             comboBox_PT2.Null = true;
             comboBox_PT2.Size = new System.Drawing.Size(160, 26);
             comboBox_PT2.TabIndex = 2;
-            comboBox_PT2.Type = ComboBoxStringType.TargetStationNo;
+            comboBox_PT2.Type = ComboBoxStringType.Road;
             comboBox_PT2.UseSIP_NTKeyPad = true;
             comboBox_PT2.LostFocus += comboBox_PT2_LostFocus;
             AutoScaleDimensions = new System.Drawing.SizeF(96f, 96f);
@@ -525,7 +525,7 @@ namespace ObveDex.Mobile.App
             HelpContents = "design_center_break";
             MapTsIcon = MapTsType.Nothing;
             Name = "InputBrakeForm";
-            SIPEntType = SIPEntType.Partial;
+            SIPEntType = SIPEntType.MoveNextControl;
             Text = "ブレーキ点";
             ButtonOKClick += InputBrakeForm_ButtonOKClick;
             ButtonCancelClick += InputBrakeForm_ButtonCancelClick;

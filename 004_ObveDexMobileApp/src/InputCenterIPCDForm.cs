@@ -205,7 +205,7 @@ namespace ObveDex.Mobile.App
 				this.m_CoordSelect = new CoordSelectModule(m_data.DataCenter);
 			}
 			this.m_CoordSelect.ComboBox = this.comboBox_PT;
-			this.m_CoordSelect.SearchPointType = CoordSelectModule.Type.ROAD;
+			this.m_CoordSelect.SearchPointType = CoordSelectModule.Type.ExceptionRoadPoint;
 			this.m_CoordSelect.IsExistSameName = m_data.ExistSameName;
 
 		}
@@ -969,7 +969,7 @@ namespace ObveDex.Mobile.App
 			this.MenuItemEndString = "中心線入力を終了";
 			this.MenuItemEndVisible = true;
 			this.Name = "InputCenterIPCDForm";
-			this.SIPEntType = SIPEntType.SHOW;
+			this.SIPEntType = SIPEntType.MoveNextControl;
 			this.Text = "IP座標法";
 			this.ButtonOKClick += new EventHandler(this.baseButtonOK_Click);
 			this.ButtonCancelClick += new EventHandler(this.InputCenterIPCDForm_ButtonCancelClick);

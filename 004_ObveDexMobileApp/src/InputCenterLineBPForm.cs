@@ -39,7 +39,7 @@ namespace ObveDex.Mobile.App
             InitializeComponentData();
             SetHelpContents();
             SaveMethod();
-            ButtonCancelType = ButtonCancelType.BpForm;
+            ButtonCancelType = ButtonCancelType.Cancel;
             MenuItemEndString = Properties.Resources.MenuItemFinishForEdit;
         }
 
@@ -95,7 +95,7 @@ namespace ObveDex.Mobile.App
             if (m_CoordSelect == null) m_CoordSelect = new CoordSelectModule(m_data.DataCenter);
 
             m_CoordSelect.ComboBox = comboBox_PT;
-            m_CoordSelect.SearchPointType = CoordSelectModule.Type.Except_TrialPoint;
+            m_CoordSelect.SearchPointType = CoordSelectModule.Type.ExceptionRoadPoint;
             m_CoordSelect.IsExistSameName = new InputRoadCoordinateForm.IsExistSameNameDelegate(m_data.ExistSameName);
         }
 
@@ -261,7 +261,7 @@ namespace ObveDex.Mobile.App
                     m_Draw.DrawNorth(pt1, 60);
                     m_Draw.DrawString(new Point(40, 55), Properties.Resources.Draw_HA);
                     m_Draw.DrawArcArrow(pt1, 20, 30, 90);
-                    m_Draw.DrawParenthesis(pt1, pt2, -10, DrawDraw.PointType.BP);
+                    m_Draw.DrawParenthesis(pt1, pt2, -10, DrawDraw.PointType.Regular);
                     m_Draw.DrawString(new Point(70, 40), Properties.Resources.Draw_L);
                     m_Draw.DrawString(new Point(pt2.X + 10, pt2.Y + 10), Properties.Resources.Draw_IP);
                     m_Draw.DrawPoint(pt2);
@@ -432,7 +432,7 @@ namespace ObveDex.Mobile.App
             {
                 this.Close();
             }
-            else if (m_data.EditMode == CenterLineData.EditModeT.INPUTBP)
+            else if (m_data.EditMode == CenterLineData.EditModeT.CONTINUOUS_BP)
             {
                 //入力画面全体をクローズ
                 CloseAll(false);
@@ -636,7 +636,7 @@ namespace ObveDex.Mobile.App
             if (CheckExistNewInputData())
                 return;
 
-            if (m_data.EditMode == CenterLineData.EditModeT.INPUTBP
+            if (m_data.EditMode == CenterLineData.EditModeT.CONTINUOUS_BP
                 || m_data.EditMode == CenterLineData.EditModeT.ONE
                 || m_data.EditMode == CenterLineData.EditModeT.INSERT)
             {
@@ -940,7 +940,7 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			this.comboBox_PT.Name = "comboBox_PT";
 			this.comboBox_PT.Size = new System.Drawing.Size(211, 26);
 			this.comboBox_PT.TabIndex = 0;
-			this.comboBox_PT.Type = global::ObveDex.Mobile.UIParts.ComboBoxStringType.List;
+			this.comboBox_PT.Type = global::ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
 			this.comboBox_PT.SelectedIndexChanged += new System.EventHandler(this.comboBox_PT_SelectedIndexChanged);
 			// 
 			// comboBox_Cumulative
@@ -1031,13 +1031,13 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = global::ObveDex.Mobile.UIParts.ButtonCancelType.BpForm;
+			this.ButtonCancelType = global::ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
 			this.ClientSize = new System.Drawing.Size(544, 272);
-			this.MapTsIcon = global::ObveDex.Mobile.UIParts.MapTsType.Road;
+			this.MapTsIcon = global::ObveDex.Mobile.UIParts.MapTsType.TsOnly;
 			this.MenuItemEndString = "中心線入力を終了";
 			this.MenuItemEndVisible = true;
 			this.Name = "InputCenterLineBPForm";
-			this.SIPEntType = global::ObveDex.Mobile.UIParts.SIPEntType.RoadCenterLineBP;
+			this.SIPEntType = global::ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
 			this.ButtonCancelClick += new System.EventHandler(this.InputCenterLineBPForm_ButtonCancelClick);
 			this.ButtonOKClick += new System.EventHandler(this.InputCenterLineBPForm_ButtonOKClick);
 			this.panel_Top.ResumeLayout(false);

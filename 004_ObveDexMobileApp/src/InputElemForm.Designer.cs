@@ -274,14 +274,14 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Start;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.ClientSize = new System.Drawing.Size(544, 272);
             this.HelpContents = "road_input_element2";
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
             this.MenuItemEndString = "中心線入力を終了";
             this.MenuItemEndVisible = true;
             this.Name = "InputCenterElemForm";
-            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Num;
+            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
             this.Text = "要素法";
             this.ButtonOKClick += new System.EventHandler(this.baseButtonOK_Click);
             this.ButtonCancelClick += new System.EventHandler(this.InputCenterElemForm_ButtonCancelClick);

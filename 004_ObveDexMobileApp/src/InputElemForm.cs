@@ -29,7 +29,7 @@ namespace ObveDex.Mobile.App
             //リストボタン
             button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
             button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
-            comboBox_PT.Type = ComboBoxStringType.PointNameSearch;
+            comboBox_PT.Type = ComboBoxStringType.PointName;
             InitializeComponentEx();
             // 座標選択(後付加)初期化
             InitializeSelectCoord();
@@ -247,7 +247,7 @@ namespace ObveDex.Mobile.App
             m_CoordSelect.ComboBox = comboBox_PT;
 
             m_CoordSelect.SearchPointType =
-                CoordSelectModule.Type.Output_Road;
+                CoordSelectModule.Type.ExceptionRoadPoint;
 
             m_CoordSelect.IsExistSameName =
                 new InputRoadCoordinateForm.IsExistSameNameDelegate(

@@ -387,7 +387,7 @@ namespace ObveDex.Mobile.App
 				{
 					// Yes saves everything and closes all forms. Any other answer, or an
 					// exception, returns Cancel.
-					if (RoadData.ConfirmFinish(this.m_data) == DialogResult.Yes)
+					if (CenterLineData.ConfirmFinish(this.m_data) == DialogResult.Yes)
 					{
 						//全てを登録
 						CloseAll(true);

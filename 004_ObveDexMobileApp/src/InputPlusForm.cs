@@ -386,7 +386,7 @@ namespace ObveDex.Mobile.App
             // The result is passed straight through. Cancel means the user aborted a follow-up
             // choice, and the OK handler then returns silently with the dialog still open. Any
             // other result may still leave position null, which the callers check.
-            DialogResult dr =  ListMapSelectRoadForm.CalcRoadPositionForDupulicate(this.m_dc,ListMapSelectRoadForm.TypeSelect.Plus_Select, name, null, out result);
+            DialogResult dr =  ListMapSelectRoadForm.CalcRoadPositionForDupulicate(this.m_dc,ListMapSelectRoadForm.TypeSelect.Name, name, null, out result);
 
             position = result;
 
@@ -634,7 +634,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                m_CoordSelectP1.SearchPointType = CoordSelectModule.Type.Type_Normal;
+                m_CoordSelectP1.SearchPointType = CoordSelectModule.Type.AllPoint;
                 m_CoordSelectP1.SelectListCoord(this, m_coordinateP1);
             }
             catch (Exception ex)
@@ -650,7 +650,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                m_CoordSelectP2.SearchPointType = CoordSelectModule.Type.Type_Normal;
+                m_CoordSelectP2.SearchPointType = CoordSelectModule.Type.AllPoint;
                 m_CoordSelectP2.SelectListCoord(this, m_coordinateP2);
             }
             catch (Exception ex)
@@ -666,7 +666,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                m_CoordSelectP1.SearchPointType = CoordSelectModule.Type.Type_Normal;
+                m_CoordSelectP1.SearchPointType = CoordSelectModule.Type.AllPoint;
                 m_CoordSelectP1.SelectMapCoord(this, m_coordinateP1);
             }
             catch (Exception ex)
@@ -682,7 +682,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                m_CoordSelectP2.SearchPointType = CoordSelectModule.Type.Type_Normal;
+                m_CoordSelectP2.SearchPointType = CoordSelectModule.Type.AllPoint;
                 m_CoordSelectP2.SelectMapCoord(this, m_coordinateP2);
             }
             catch (Exception ex)
@@ -1219,7 +1219,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_P1, "comboBox_P1");
             this.comboBox_P1.Name = "comboBox_P1";
             this.comboBox_P1.Null = true;
-            this.comboBox_P1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Direct;
+            this.comboBox_P1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_P1.UseSIP_NTKeyPad = true;
             this.comboBox_P1.SelectedIndexChanged += new System.EventHandler(this.comboBox_P1_SelectedIndexChanged);
             this.comboBox_P1.GotFocus += new System.EventHandler(this.comboBox_P1_GotFocus);
@@ -1231,7 +1231,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_P2, "comboBox_P2");
             this.comboBox_P2.Name = "comboBox_P2";
             this.comboBox_P2.Null = true;
-            this.comboBox_P2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Direct;
+            this.comboBox_P2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_P2.UseSIP_NTKeyPad = true;
             this.comboBox_P2.SelectedIndexChanged += new System.EventHandler(this.comboBox_P2_SelectedIndexChanged);
             this.comboBox_P2.GotFocus += new System.EventHandler(this.comboBox_P2_GotFocus);
@@ -1241,7 +1241,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.HelpContents = "design_center_plus";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.COGO;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
             this.Name = "InputPlusForm";
             this.ButtonOKClick += new System.EventHandler(this.button_OK_Click);
             this.ButtonCancelClick += new System.EventHandler(this.button_Cancel_Click);

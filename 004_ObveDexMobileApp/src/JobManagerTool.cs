@@ -72,7 +72,7 @@ namespace ObveDex.Mobile.App
 			DialogResult dr = DialogResult.Cancel;
 			try
 			{
-				dr = base.JobManagerForm(OnRoadManager, mode, true);//true=New ON
+				dr = base.JobManagerForm(OnRoadManager, mode, true, false);//true=New ON
 				// 座標データ計算
 				RoadManager.SetupCoordData(m_DataCenter);
 			}

@@ -60,7 +60,7 @@ namespace ObveDex.Mobile.App {
 
 			// Every point type can be searched; element points and some intermediate points are
 			// removed afterwards in OnListAllAdded.
-			this.SearchPointType = CoordSelectModule.Type.All;
+			this.SearchPointType = CoordSelectModule.Type.AllPoint;
 
 			SetTabAlignment(tabControl);
 			ReControlsAdd(tabPage_List);

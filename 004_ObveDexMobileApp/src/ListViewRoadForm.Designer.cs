@@ -227,7 +227,7 @@ namespace ObveDex.Mobile.App
             // 
             // roadCadComponent
             // 
-            this.roadCadComponent.CurrentRotation = CadControl.Rotation.Degree0;
+            this.roadCadComponent.CurrentRotation = CadControl.Rotation.DEG0;
             // 
             // ListViewRoadForm
             // 

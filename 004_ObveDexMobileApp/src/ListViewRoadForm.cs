@@ -647,7 +647,7 @@ namespace ObveDex.Mobile.App
                 // zero offset, from the current element, geometric element and PVI lists.
                 RoadPositionInfo info = RoadCalculator.CalcCoordinate(inpt.CumulativeDist, 0,
                     m_dc.CoordinateControlList.ListEM,
-                    m_dc.CoordinateControlList.ListGM, m_dc.PVIPntList, true);
+                    m_dc.CoordinateControlList.ListGM, m_dc.PVIPntList, true, false);
                 inpt.TangentAngle = info.TangentLineAngle.Normalization();
             }
         }
@@ -955,7 +955,7 @@ namespace ObveDex.Mobile.App
                 {
                     // Points imported from a journal cannot be deleted here. The user is told so
                     // and nothing changes.
-                    if (this.m_plusList[index].DataSource == DataSource.ImportJnl)
+                    if (this.m_plusList[index].DataSource == DataSource.Upload)
                     {
                         MesBox.Show(Resources.MessageNotPermitEditData, MessageBoxIcon.Asterisk);
                         return;

@@ -118,7 +118,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Edit5;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
 			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "toolxsec_map_clconf";
 			this.Name = "MapRoadCenterLineConfimationForm";

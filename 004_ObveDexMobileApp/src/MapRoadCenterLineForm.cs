@@ -149,8 +149,8 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Edit4;
-			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Edit0;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
+			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.None;
 			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "tool_map_cl";
 			this.Name = "MapRoadCenterLineForm";

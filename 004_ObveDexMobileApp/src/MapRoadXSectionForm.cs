@@ -168,8 +168,8 @@ namespace ObveDex.Mobile.App
 				// only takes effect if SelectMode is cleared after construction.
 				if (!SelectMode)
 				{
-					base.ButtonCancelType = UIParts.ButtonCancelType.Edit4;
-					base.ButtonOKType = UIParts.ButtonOKType.Edit0;
+					base.ButtonCancelType = UIParts.ButtonCancelType.Close;
+					base.ButtonOKType = UIParts.ButtonOKType.None;
 				}
 			}
 			catch (Exception ex)

@@ -59,7 +59,7 @@ namespace ObveDex.Mobile.App
         public static DbIntermediatePnt AddToDBIntermidiatePnt(DataCenter dc, RoadPosition pos)
         {
             DbIntermediatePnt plus = AddToDBIntermidiatePnt(dc,
-                pos.GetRoadPositionInfo(), pos.Name, DataSource.NRS, (int)PlusAttrib.CreateByNRS2);
+                pos.GetRoadPositionInfo(), pos.Name, DataSource.ManuallyInput, XSectAttributesT.PlusStake);
             dc.CoordinateControlList.ListMid.Add(plus);
             return plus;
         }
@@ -118,9 +118,9 @@ namespace ObveDex.Mobile.App
                 {
                     foreach (DbIntermediatePnt plus in dc.CoordinateControlList.ListMid)
                     {
-                        if (plus.DataSource == DataSource.CSV) // flCSVfirst|CgɂXVȂ
+                        if (plus.DataSource == DataSource.Upload) // flCSVfirst|CgɂXVȂ
                             continue;
-                        if ((plus.Attributes & (int)PlusAttrib.CreateByDraw) == 0) // gqn
+                        if ((plus.Attributes & XSectAttributesT.PlusStake) == 0) // gqn
                             continue;
                         XSectionData xSecData = xSecList.Find(delegate(XSectionData xsec)
                         {
@@ -133,7 +133,7 @@ namespace ObveDex.Mobile.App
                                 DeleteXSectionPlusStake(dc, xSecData, true);
                                 xSecList.Remove(xSecData);
                                 XSectionBuilderEx.MakeupXSection(dc,
-                                    plus.CumulativeDist, (int)GetXSectionLine.Digging, (int)MakeupXSectionMethod.All);
+                                    plus.CumulativeDist, XSectAttributesT.PlusStake, XSectAttributesT.None);
                             }
                             continue;
                         }
@@ -141,7 +141,7 @@ namespace ObveDex.Mobile.App
                             && xSecList[xSecList.Count - 1].CumulativeDist > plus.CumulativeDist)
                         {
                             XSectionBuilderEx.MakeupXSection(dc,
-                                plus.CumulativeDist, (int)GetXSectionLine.Digging, (int)MakeupXSectionMethod.All);
+                                plus.CumulativeDist, XSectAttributesT.PlusStake, XSectAttributesT.None);
                         }                    
                     }
                 }
@@ -175,8 +175,8 @@ namespace ObveDex.Mobile.App
                     List<XSectionData> targets = xSecList.FindAll(delegate(XSectionData xsec)
                     {
                         return RoundCalc.Compare(xsec.CumulativeDist, plusList[i].CumulativeDist) == 0
-                            && (xsec.XSection.Attributes & (int)XSecAttrib.FromFile) == 0
-                            && (xsec.XSection.Attributes & (int)XSecAttrib.CreateByDraw) != 0;
+                            && (xsec.XSection.Attributes & XSectAttributesT.DesignedData) == 0
+                            && (xsec.XSection.Attributes & XSectAttributesT.PlusStake) != 0;
                     });
                     foreach (XSectionData xSecData in targets)
                     {
@@ -232,7 +232,7 @@ namespace ObveDex.Mobile.App
                         if ((dbXSec.Attributes & attr) != 0)
                         {
                             XSectionBuilder.MakeupXSection(dc, srcFormDataList, dbXSec.CumulativeDist
-                                , (int)GetBuildFormLine.Digging, (int)GetBuildFormLine.Manual
+                                , XSectAttributesT.None, XSectAttributesT.PlusStake
                             );
                         }
                         else
@@ -247,8 +247,8 @@ namespace ObveDex.Mobile.App
                         bool deletes = false;
                         if (!mode)
                         {
-                            deletes = (dbXSec.Attributes & (int)XSecAttrib.FromFile) == 0
-                                   && (dbXSec.Attributes & (int)XSecAttrib.CreateByDraw) != 0;
+                            deletes = (dbXSec.Attributes & XSectAttributesT.DesignedData) == 0
+                                   && (dbXSec.Attributes & XSectAttributesT.PlusStake) != 0;
                         }
                         else
                         {
@@ -271,7 +271,7 @@ namespace ObveDex.Mobile.App
             }
             else
             {
-                dbXSec.Attributes &= ~(int)XSecAttrib.CreateByDraw;
+                dbXSec.Attributes &= ~XSectAttributesT.PlusStake;
                 dbXSec.UpdateToDB(dc.DBConnection);
             }
         }

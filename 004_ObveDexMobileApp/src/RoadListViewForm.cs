@@ -697,7 +697,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// cadButtonControl
 			// 
-			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Map;
+			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
 			this.cadButtonControl.CadControl = this.roadCadControl;
 			this.cadButtonControl.DisplayRateVisible = false;
 			this.cadButtonControl.Location = new System.Drawing.Point(599, 47);

@@ -114,7 +114,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// roadCadComponent
 			// 
-			this.roadCadComponent.CurrentRotation = ObveDex.Mobile.Cad.CadControl.Rotation.ROTATE_PORTRAIT;
+			this.roadCadComponent.CurrentRotation = ObveDex.Mobile.Cad.CadControl.Rotation.DEG0;
 			// 
 			// textBox_XSectTypeName
 			// 

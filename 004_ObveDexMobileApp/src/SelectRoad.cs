@@ -608,7 +608,7 @@ namespace ObveDex.Mobile.App
 				// survey.
 				if (dc.CoordinateControlList.ListEM.Count > 0)
 				{
-					if (dc.CoordinateControlList.ListEM[0].DataSource != DataSource.Survey)
+					if (dc.CoordinateControlList.ListEM[0].DataSource != DataSource.Measure)
 					{
 						UpdateXSection(dc);
 					}
@@ -717,7 +717,7 @@ namespace ObveDex.Mobile.App
 											recalcMid.TangentAngle);
 
 								recalcMid = PlusRecordControl.AddToDBIntermidiatePnt(dc, pos, recalcMid.PointCtrl.PointName,
-									DataSource.Calc, 2);
+									DataSource.AutomaticallyInput, 2);
 								dc.CoordinateControlList.ListMid.Add(recalcMid);
 							}
 

@@ -125,7 +125,7 @@ namespace ObveDex.Mobile.App
 
             // In design mode, the selected tab is derived from the page id. On a design-data job,
             // tab = page - 1, so page 2 (Prime) opens tab 1.
-            if (listForm.inputMode == ListViewRoadForm.InputMode.Design)
+            if (listForm.inputMode == ListViewRoadForm.InputMode.ViewInput)
             {
                 tabControl1.SelectedIndex = (m_dc as DataCenter).IsDesignDataJob() ? page - 1 : page;
             }
@@ -1537,7 +1537,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
-            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Display;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.List;
             this.HelpContents = "design_center";
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndString = "中心線データを終了";
