@@ -387,7 +387,7 @@ namespace ObveDex.Mobile.App
     #region オフセット種別
 
     //■ オフセット種別定義
-    internal enum OffsetType
+    internal enum RawOffsetType
     {
         /// <summary>
         /// Members have no explicit values, so Angle is 0 and Target is 6; None sits at 2, not at 0
