@@ -174,7 +174,7 @@ namespace ObveDex.Mobile.DataExchange
                         bool meteorological = (param.Meteorological != 0);
                         // A C block is written only when its text changes. Consecutive
                         // observations with equal temperature, pressure and ppm share one C block.
-                        string cBlock = CreateCBlockString(WeatherCode.Unknown, 0, param, 
+                        string cBlock = CreateCBlockString(WeatherCode.Undefined, 0, param, 
                                                            tsRawData.Temperature, tsRawData.Pressure, tsRawData.PPM,
                                                            meteorological);
                         // Ｃブロックが変更した場合
@@ -318,7 +318,7 @@ namespace ObveDex.Mobile.DataExchange
                 {
                     // The computed correction is rounded at the mm unit with step 1 and truncated
                     // to an integer for the field.
-                    int distppm = (int)(double)Distance.Round((Distance)TSControl.GetDistPPM((double)temprature, (double)pressure), DistanceUnit.mm, 1d);
+                    int distppm = (int)(double)Distance.Round((Distance)TSControl.GetDistPPM((double)temprature, (double)pressure), DistanceUnit.Meter, 1d);
                     cBlock = string.Format("C,{0:D},{1:D},{2:s},{3:s},{4:D},{5:D},",
                         (int)weatherCode, windScale, temprature.ToString(), pressure.ToString(), distppm, 1);
                 }
@@ -331,7 +331,7 @@ namespace ObveDex.Mobile.DataExchange
             }
             else
             {
-                int distppm = (int)(double)Distance.Round((Distance)ppmValue.Value, DistanceUnit.mm, 1d);
+                int distppm = (int)(double)Distance.Round((Distance)ppmValue.Value, DistanceUnit.Meter, 1d);
                 // Weather and wind are written as passed; the only caller passes Unknown and 0.
                 cBlock = string.Format("C,{0:D},{1:D},{2:s},{3:s},{4:D},{5:D},",
                     (int)weatherCode, windScale, temprature.ToString(), pressure.ToString(), distppm, 1);
@@ -374,7 +374,7 @@ namespace ObveDex.Mobile.DataExchange
             }
 
             // Ｖ追回し1回のみ
-            if (tkMeasuringCondition.VTsuikai == (int)DbTkMeasuringCondition.VTsuikaiConditionDetail.Once)
+            if (tkMeasuringCondition.VTsuikai == 0)
             {
                 // With a single vertical repetition, only the first repetition on face 1 keeps its
                 // vertical angle and height.
@@ -400,7 +400,7 @@ namespace ObveDex.Mobile.DataExchange
             }
 
             // 入力方法のコード
-            if ((tkMeasureData.InputCode & DbTkMeasureData.InputCodeDetail.SlopeReduction) == DbTkMeasureData.InputCodeDetail.SlopeReduction)
+            if ((tkMeasureData.InputCode & TkInputCode.SD) == TkInputCode.SD)
             {
                 // 数値入力
                 inputCode = inputCode + "1";
@@ -410,7 +410,7 @@ namespace ObveDex.Mobile.DataExchange
                 // 自動補正あり（ＴＳＲ）
                 inputCode = inputCode + "0";
             }
-            if ((tkMeasureData.InputCode & DbTkMeasureData.InputCodeDetail.VHorzCorrection) == DbTkMeasureData.InputCodeDetail.VHorzCorrection)
+            if ((tkMeasureData.InputCode & TkInputCode.VA) == TkInputCode.VA)
             {
                 // 数値入力
                 inputCode = inputCode + "1";
@@ -420,7 +420,7 @@ namespace ObveDex.Mobile.DataExchange
                 // 自動補正あり（ＴＳＲ）
                 inputCode = inputCode + "0";
             }
-            if ((tkMeasureData.InputCode & DbTkMeasureData.InputCodeDetail.PPM) == DbTkMeasureData.InputCodeDetail.PPM)
+            if ((tkMeasureData.InputCode & TkInputCode.HA) == TkInputCode.HA)
             {
                 // 数値入力
                 inputCode = inputCode + "1";
@@ -432,7 +432,7 @@ namespace ObveDex.Mobile.DataExchange
             }
 
             // Zero means a single horizontal repetition. The zone writes it as 9.
-            int hTsuikai = (tkMeasuringCondition.HTsuikai == (int)DbTkMeasuringCondition.HTsuikaiConditionDetail.Once) ? 
+            int hTsuikai = (tkMeasuringCondition.HTsuikai == 0) ? 
                             0 : tkMeasureData.TsuikaiNumber;
 
             return CreateFBlockString(param, tkMeasureData.Face2, hTsuikai, directionIndex, pt, code,
@@ -465,7 +465,7 @@ namespace ObveDex.Mobile.DataExchange
             {
                 // Horizontal0 reports angles relative to the backsight by subtracting the entered
                 // backsight angle and normalising the result.
-                case AngleH0Direction.Horizontal0:
+                case AngleH0Direction.BackSight:
                     // 水平０有効
                     ha = Angle.Normalization(TSRawData.HA - bsInputAngle);
                     break;

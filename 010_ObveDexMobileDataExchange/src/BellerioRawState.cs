@@ -120,17 +120,17 @@ namespace ObveDex.Mobile.DataExchange
 		/// <summary>局における器械点：リスト</summary>
 		private static List<DbCoordinate> m_ListCoordStation = null;
 		/// <summary>角度単位</summary>
-		private static AngleUnit m_AngleUnit = AngleUnit.Deg;
+		private static AngleUnit m_AngleUnit = AngleUnit.Degree;
 		/// <summary>距離単位</summary>
 		private static DistanceUnit m_DistanceUnit = DistanceUnit.Meter;
 		/// <summary>温度単位</summary>
 		private static TemperatureUnit m_TemperatureUnit = TemperatureUnit.Celsius;
 		/// <summary>気圧単位</summary>
-		private static PressureUnit m_PressureUnit = PressureUnit.HectoPascal;
+		private static PressureUnit m_PressureUnit = PressureUnit.HechtPascal;
 		/// <summary>VOの方向</summary>
-		private static AngleV0Direction m_AngleV0Direction = AngleV0Direction.Zenith0;
+		private static AngleV0Direction m_AngleV0Direction = AngleV0Direction.Zenith;
 		/// <summary>HOの方向</summary>
-		private static AngleH0Direction m_AngleH0Direction = AngleH0Direction.Azimuth;
+		private static AngleH0Direction m_AngleH0Direction = AngleH0Direction.North;
 		/// <summary>BSの角度</summary>
 		private static Angle m_AngleBS0;
 		/// <summary>温度</summary>
@@ -167,6 +167,12 @@ namespace ObveDex.Mobile.DataExchange
 			IsExsitData = false;
 			m_TargetOut = false;
 			IsLoopBreak = false;
+		}
+
+		/// <summary>インポート実行（Bellerio-Rawは出力専用）</summary>
+		public override State ImportExecute(Context context, DataExchangeParam param, string strLine)
+		{
+			throw new NotSupportedException();
 		}
 
 		/// <summary>エクスポート実行</summary>
@@ -369,16 +375,16 @@ namespace ObveDex.Mobile.DataExchange
 				case AngleV0Direction.Compass:
 					va0 = ConstV0DirectionCompass;
 					break;
-				case AngleV0Direction.Horizontal0:
+				case AngleV0Direction.Horizontal:
 					va0 = ConstV0DirectionHorizontal;
 					break;
-				case AngleV0Direction.Zenith0:
+				case AngleV0Direction.Zenith:
 				default:
 					va0 = ConstV0DirectionZenith;
 					break;
 			}
 
-			if (m_param.H0Direction == AngleH0Direction.Azimuth)
+			if (m_param.H0Direction == AngleH0Direction.North)
 			{
 				ha0 = ConstH0DirectionAzimuth;
 			}
@@ -387,8 +393,8 @@ namespace ObveDex.Mobile.DataExchange
 				ha0 = ConstH0DirectionHAzerotoBS;
 			}
 
-			cod = (m_param.CoordinateOrder == CoordinateOrder.NorthingEasting) ? "NEZ" : "ENZ";
-			za0 = (m_param.CoordinateAzimuth == CoordinateAzimuth.AzimuthNorth) ? "North" : "South";
+			cod = (m_param.CoordinateOrder == CoordinateOrder.NE) ? "NEZ" : "ENZ";
+			za0 = (m_param.CoordinateAzimuth == CoordinateAzimuth.North) ? "North" : "South";
 		}
 
 		/// <summary>ヘッダー記録文字列の作成</summary>
@@ -464,7 +470,7 @@ namespace ObveDex.Mobile.DataExchange
 				switch (str)
 				{
 					case ConstAngleUnitDMS:
-						XMLAngleUnit = AngleUnit.Deg;
+						XMLAngleUnit = AngleUnit.Degree;
 						break;
 					case ConstAngleUnitGon:
 						XMLAngleUnit = AngleUnit.Gon;
@@ -497,11 +503,11 @@ namespace ObveDex.Mobile.DataExchange
 						XMLPressureUnit = PressureUnit.InchHg;
 						break;
 					case ConstPressureUnitMillimeterHg:
-						XMLPressureUnit = PressureUnit.MilliMeterHg;
+						XMLPressureUnit = PressureUnit.MillimeterHg;
 						break;
 					case ConstPressureUnitHechtPascal:
 					default:
-						XMLPressureUnit = PressureUnit.HectoPascal;
+						XMLPressureUnit = PressureUnit.HechtPascal;
 						break;
 				}
 			}
@@ -512,10 +518,10 @@ namespace ObveDex.Mobile.DataExchange
 				switch (str)
 				{
 					case ConstV0DirectionZenith:
-						XMLAngleV0Direction = AngleV0Direction.Zenith0;
+						XMLAngleV0Direction = AngleV0Direction.Zenith;
 						break;
 					case ConstV0DirectionHorizontal:
-						XMLAngleV0Direction = AngleV0Direction.Horizontal0;
+						XMLAngleV0Direction = AngleV0Direction.Horizontal;
 						break;
 					case ConstV0DirectionCompass:
 						XMLAngleV0Direction = AngleV0Direction.Compass;
@@ -528,11 +534,11 @@ namespace ObveDex.Mobile.DataExchange
 			{
 				if (str == ConstH0DirectionAzimuth)
 				{
-					XMLAngleH0Direction = AngleH0Direction.Azimuth;
+					XMLAngleH0Direction = AngleH0Direction.North;
 				}
 				else if (str == ConstH0DirectionHAzerotoBS)
 				{
-					XMLAngleH0Direction = AngleH0Direction.BasisHA;
+					XMLAngleH0Direction = AngleH0Direction.BackSight;
 				}
 			}
 		}
@@ -620,9 +626,9 @@ namespace ObveDex.Mobile.DataExchange
 		/// <summary>アップロード用座標取得判定</summary>
 		private static bool CheckUploadPoint(DataSource dataSource, int pointType)
 		{
-			// Only points with DataSource.Forced and the Plane point type become UP records.
+			// Only points with DataSource.Upload and the Plane point type become UP records.
 			// Anything else returns false.
-			if (dataSource != DataSource.Forced ||
+			if (dataSource != DataSource.Upload ||
 			    pointType != (int)PointTypeCode.Plane)
 			{
 				return false;
@@ -1728,7 +1734,7 @@ namespace ObveDex.Mobile.DataExchange
 			// Every setup overwrites the stored backsight azimuth. All later HA parsing and view
 			// conversion depend on it until the next setup.
 			XMLAngleBS0 = az;
-			if (m_param.H0Direction == AngleH0Direction.BasisHA)
+			if (m_param.H0Direction == AngleH0Direction.BackSight)
 			{
 				// When the output is HA-zero-to-BS, the backsight written to the record is 0.
 				bs = 0.0;
@@ -1941,7 +1947,7 @@ namespace ObveDex.Mobile.DataExchange
 			}
 			DateTime time = ConvertToDateTime(s_t);
 
-			string fwrd = ObveDex.Mobile.App.StringTools.GetAngleFaceString(va, AngleV0Direction.Zenith0);
+			string fwrd = ObveDex.Mobile.App.StringTools.GetAngleFaceString(va, AngleV0Direction.Zenith);
 			string pris = CreatePrisimConstString(reader);
 			string f1 = m_Instance.CreateF1F2RecordString(fwrd, null, pn, ht, sd, ha, va, time);
 			string result = pris + f1;
@@ -2255,7 +2261,7 @@ namespace ObveDex.Mobile.DataExchange
 				default:
 					// Forced points are written by the UP path, so they are skipped here to avoid
 					// duplicates.
-					if(dataSource == DataSource.Forced)
+					if(dataSource == DataSource.Upload)
 					{
 						break;
 					}
@@ -2382,7 +2388,7 @@ namespace ObveDex.Mobile.DataExchange
 			}
 
 			DateTime time = ConvertToDateTime(s_t);
-			string fwrd = ObveDex.Mobile.App.StringTools.GetAngleFaceString(va, AngleV0Direction.Zenith0);
+			string fwrd = ObveDex.Mobile.App.StringTools.GetAngleFaceString(va, AngleV0Direction.Zenith);
 			string pris = CreatePrisimConstString(reader);
 			string f1 = CreateF1F2RecordString(fwrd, null, pn, ht, sd, ha, va, time);
 			string result = pris + f1;
@@ -2446,7 +2452,7 @@ namespace ObveDex.Mobile.DataExchange
 				e = bsInput;
 			}
 
-			if (m_param.H0Direction == AngleH0Direction.BasisHA)
+			if (m_param.H0Direction == AngleH0Direction.BackSight)
 			{
 				// Same rule as in GetInstBSAZ, applied again because callers may pass a nonzero
 				// bs.
@@ -2557,7 +2563,7 @@ namespace ObveDex.Mobile.DataExchange
 				return string.Empty;
 			}
 			// Only degree input uses the dashed form. Gon and mil values pass through unchanged.
-			if(XMLAngleUnit != AngleUnit.Deg)
+			if(XMLAngleUnit != AngleUnit.Degree)
 			{
 				return angle;
 			}
@@ -2596,9 +2602,9 @@ namespace ObveDex.Mobile.DataExchange
 		{
 			switch (angleH0)
 			{
-				case AngleH0Direction.Azimuth:
+				case AngleH0Direction.North:
 					break;
-				case AngleH0Direction.BasisHA:
+				case AngleH0Direction.BackSight:
 					{
 						if (bsAngle != Angle.DataEmpty)
 						{
@@ -2632,7 +2638,7 @@ namespace ObveDex.Mobile.DataExchange
 		{
 			switch(angleV0)
 			{
-				case AngleV0Direction.Horizontal0:
+				case AngleV0Direction.Horizontal:
 					{
 						// Horizontal-zero to zenith-zero: 2π − v + π/2, normalised. For example,
 						// horizontal 10° gives 440°, which normalises to 80°.
@@ -2767,9 +2773,9 @@ namespace ObveDex.Mobile.DataExchange
 		{
 			switch (angleH0)
 			{
-				case AngleH0Direction.Azimuth:
+				case AngleH0Direction.North:
 					break;
-				case AngleH0Direction.BasisHA:
+				case AngleH0Direction.BackSight:
 					{
 						if (bsAngle != Angle.DataEmpty)
 						{
@@ -2787,7 +2793,7 @@ namespace ObveDex.Mobile.DataExchange
 		{
 			switch (angleV0)
 			{
-				case AngleV0Direction.Horizontal0:
+				case AngleV0Direction.Horizontal:
 					{
 						// Same formula as ConvertVAToZenith, which is its own inverse here. Zenith
 						// 80° gives 440°, which normalises to 10°.
@@ -2841,7 +2847,7 @@ namespace ObveDex.Mobile.DataExchange
 		{
 			label1 = "N";
 			label2 = "E";
-			if (m_param.CoordinateOrder == CoordinateOrder.NorthingEasting)
+			if (m_param.CoordinateOrder == CoordinateOrder.NE)
 			{
 				// Display label choices 0 and 1 both give X/Y. Choice 2 keeps N/E, or E/N for
 				// Easting-Northing order.
@@ -2886,7 +2892,7 @@ namespace ObveDex.Mobile.DataExchange
 		private static void CheckCoordOrder(ref Distance n, ref Distance e)
 		{
 			Coordinate coord = new Coordinate(n, e, Distance.DataEmpty);
-			if (m_param.CoordinateOrder == CoordinateOrder.NorthingEasting)
+			if (m_param.CoordinateOrder == CoordinateOrder.NE)
 			{
 				n = coord.N;
 				e = coord.E;
@@ -2970,11 +2976,11 @@ namespace ObveDex.Mobile.DataExchange
 		{
 			switch (unit)
 			{
-				case PressureUnit.MilliMeterHg:
+				case PressureUnit.MillimeterHg:
 					return ConstPressureUnitMillimeterHg;
 				case PressureUnit.InchHg:
 					return ConstPressureUnitInchHg;
-				case PressureUnit.HectoPascal:
+				case PressureUnit.HechtPascal:
 				default:
 					return ConstPressureUnitHechtPascal;
 			}

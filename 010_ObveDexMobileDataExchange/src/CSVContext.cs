@@ -342,7 +342,7 @@ namespace ObveDex.Mobile.DataExchange
 			List<DbCoordinate> coords = new List<DbCoordinate>();
 			if (param.ExportFormat == ExportFormat.CSV_CrossRoadCoord)
 			{
-				coords = DbCoordinate.SearchDbByRecordedFunction(param.Connection, RecordedFunction.SIMA_XynParamOut);
+				coords = DbCoordinate.SearchDbByRecordedFunction(param.Connection, RecordedFunction.XSecCoordMeasure);
 			}
 			else if (param.ExportFormat == ExportFormat.CSV_Grid)
 			{
@@ -350,11 +350,11 @@ namespace ObveDex.Mobile.DataExchange
 			}
 			else if (param.ExportFormat == ExportFormat.CSV_Coord)
 			{
-                int surveyPointType = (int)PointTypeFlag.MIGRATION | (int)PointTypeFlag.SURVEY | (int)PointTypeFlag.CALCULATION;
+                int surveyPointType = PointTypeT.StakeoutPoint | PointTypeT.MeasurePoint | PointTypeT.CalculatedPoint;
 				// Spot coordinates acquired by code (except fixed)
 				List<DbCoordinate> surveyCoords = DbCoordinate.SearchDbByType(param.Connection, surveyPointType);
 				// Point coordinates of the regulation point　other
-                List<DbCoordinate> fixCoords = DbCoordinate.SearchDbByType(param.Connection, (int)PointTypeFlag.EMPTY);
+                List<DbCoordinate> fixCoords = DbCoordinate.SearchDbByType(param.Connection, PointTypeT.Undefined);
 				foreach (DbCoordinate undefinedcoord in fixCoords)
 				{
 					// Removes survey points that also have a fixed point with the same name and
@@ -368,7 +368,7 @@ namespace ObveDex.Mobile.DataExchange
 
                 // Exclude the centering points
                 coords.RemoveAll(coordinate =>
-                        ((int)coordinate.PointType & (int)PointTypeFlag.INTERSECTIONCENTER) != 0);
+                        ((int)coordinate.PointType & PointTypeT.IntersectionPoint) != 0);
 			}
 			// Sort by Coordinate ID
 			coords.Sort(ComparisonByCoordID);
@@ -421,7 +421,7 @@ namespace ObveDex.Mobile.DataExchange
 					else if (matchCSVFormat.Groups[i].Value == "X" ||
 						matchCSVFormat.Groups[i].Value == "N")
 					{
-						if (param.Definition == CoordinateDefinition.NorthEast)
+						if (param.Definition == CoordinateDefinition.Survey)
 						{
 							// Index 1 is N and 2 is E, so for North/East the X/N column gets
 							// Northing, otherwise Easting.
@@ -435,7 +435,7 @@ namespace ObveDex.Mobile.DataExchange
 					else if (matchCSVFormat.Groups[i].Value == "Y" ||
 						matchCSVFormat.Groups[i].Value == "E")
 					{
-						if (param.Definition == CoordinateDefinition.NorthEast)
+						if (param.Definition == CoordinateDefinition.Survey)
 						{
 							strOutFormat += "{2:s}";
 						}

@@ -470,6 +470,14 @@ namespace ObveDex.Mobile.DataExchange
 
         #endregion // プロパティ -------------------------------------
 
+        /// <summary>
+        /// エクスポート（取込み専用）
+        /// </summary>
+        public override void Export(DataExchangeParam param, DataStream stream)
+        {
+            throw new NotSupportedException();
+        }
+
         #region メソッド -------------------------------------------
 
         /// <summary>

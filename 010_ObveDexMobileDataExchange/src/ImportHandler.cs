@@ -209,11 +209,11 @@ namespace ObveDex.Mobile.DataExchange
 
                         switch (param.UnitDistance)
                         {
-                            case DistanceUnit.FEET_I:
+                            case DistanceUnit.IFeet:
                                 floor = FloorDist.ToIFeet();
                                 ceiling = CeilingDist.ToIFeet();
                                 break;
-                            case DistanceUnit.FEET_U:
+                            case DistanceUnit.UFeet:
                                 floor = FloorDist.ToUFeet();
                                 ceiling = CeilingDist.ToUFeet();
                                 break;

@@ -11,6 +11,15 @@ namespace ObveDex.Mobile.DataExchange
     class SIMACrossRawContext : Context
     {
         /// <summary>
+        /// インポート（出力専用）
+        /// </summary>
+        public override void Import(DataExchangeParam param, DataStream stream, out List<Context.ErrorInfo> ErrorInfoList)
+        {
+            ErrorInfoList = new List<ErrorInfo>();
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
         /// 出力処理
         /// </summary>
         /// <param name="param"></param>

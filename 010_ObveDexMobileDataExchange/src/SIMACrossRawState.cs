@@ -183,7 +183,7 @@ namespace ObveDex.Mobile.DataExchange
 						string l11 = "L11,{0:s},{1:dist},{2:dist},{3:s},{4:dist},\r\n";
 						l11 = l11.Replace("dist", distFormat);
 						int digits =  Int32.Parse(param.AngleRoundDms);
-						string vaStr = RoundEx.ToString(va, AngleUnit.Radians, digits, false);
+						string vaStr = RoundEx.ToString(va, AngleUnit.Radian, digits, false);
 						DistanceUnit distUnit = param.UnitDistance;
 						// coord is dereferenced before this check, so a null coordinate fails
 						// before it is reached.
@@ -342,8 +342,8 @@ namespace ObveDex.Mobile.DataExchange
 									Distance stakeLen = pnt.StakeLen;
 									Distance width = SIMACrossTool.GetWidth(xmeasurePnts);
 									int digits = Int32.Parse(param.AngleRoundDms);
-									string haStr = RoundEx.ToString(ha, AngleUnit.Radians, digits, false);
-									string vaStr = RoundEx.ToString(va, AngleUnit.Radians, digits, false);
+									string haStr = RoundEx.ToString(ha, AngleUnit.Radian, digits, false);
+									string vaStr = RoundEx.ToString(va, AngleUnit.Radian, digits, false);
 									if (!lrF)
 									{
 										resultStr = string.Format(l14, type, null, null, sd, haStr, vaStr, ht, stakeLen, width, 1);
@@ -384,8 +384,8 @@ namespace ObveDex.Mobile.DataExchange
 									Distance ht = rawData.Ht;
 									Distance stakeLen = pnt.StakeLen;
 									int digits = Int32.Parse(param.AngleRoundDms);
-									string haStr = RoundEx.ToString(ha, AngleUnit.Radians, digits, false);
-									string vaStr = RoundEx.ToString(va, AngleUnit.Radians, digits, false);
+									string haStr = RoundEx.ToString(ha, AngleUnit.Radian, digits, false);
+									string vaStr = RoundEx.ToString(va, AngleUnit.Radian, digits, false);
 									DistanceUnit distUnit = param.UnitDistance;
 									resultStr = string.Format(l14, type, pointName, null, GetDistanceByUnit(sd, distUnit), haStr, vaStr, GetDistanceByUnit(ht, distUnit), GetDistanceByUnit(stakeLen, distUnit), null, 1);
 								}									
@@ -444,8 +444,8 @@ namespace ObveDex.Mobile.DataExchange
 							string l15 = "L15,{0:d},{1:d},{2:dist},{3:s},{4:s},{5:dist},{6:dist},{7:s},{8:s},{9:d},{10:d}," + "\r\n";
 							l15 = l15.Replace("dist", distFormat);
 							int digits =  Int32.Parse(param.AngleRoundDms);
-							string haStr = RoundEx.ToString(ha, AngleUnit.Radians, digits, false);
-							string vaStr = RoundEx.ToString(va, AngleUnit.Radians, digits, false);
+							string haStr = RoundEx.ToString(ha, AngleUnit.Radian, digits, false);
+							string vaStr = RoundEx.ToString(va, AngleUnit.Radian, digits, false);
 							DistanceUnit distUnit = param.UnitDistance;
 							tmp = string.Format(l15, type, lr, GetDistanceByUnit(sd, distUnit), haStr, vaStr, GetDistanceByUnit(ht, distUnit), GetDistanceByUnit(stakeLen, distUnit), null, null, wwMode, 1);
 							stringList.Add(tmp);

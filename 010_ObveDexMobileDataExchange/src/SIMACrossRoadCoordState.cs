@@ -153,7 +153,7 @@ namespace ObveDex.Mobile.DataExchange
            List<DbCoordinate> dbCoordList = new List<DbCoordinate>();
 
            dbCoordList = DbCoordinate.SearchDbByRecordedFunction( param.Connection,
-                                                                 RecordedFunction.CrossMeasure );
+                                                                 RecordedFunction.XSecCoordMeasure );
            if (dbCoordList == null || dbCoordList.Count == 0)
             {
                 return null;

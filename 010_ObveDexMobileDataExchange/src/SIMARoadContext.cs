@@ -531,12 +531,12 @@ namespace ObveDex.Mobile.DataExchange
 					// The value -1 marks a horizontal alignment that has no start angle yet.
 					horizontal.TangentAngle = -1;//-1は平面線形の開始角がない場合に入る値
 					horizontal.Name = alignment.Name;
-					horizontal.Method = HorizontalMethod.MIDDEL;
+					horizontal.Method = HorizontalMethod.Element;
 					foreach (SIMARoadData target in dataList)
 					{
 						if (target.Type == SIMARoadData.RoadType.IP_LINE)
 						{
-							horizontal.Method = HorizontalMethod.CL;
+							horizontal.Method = HorizontalMethod.IPCoord;
 							break;
 						}
 					}
@@ -569,12 +569,12 @@ namespace ObveDex.Mobile.DataExchange
 					// The station interval is taken from the file only when the project shows
 					// stations in meters. Any other display style uses a fixed interval of 1.0,
 					// while the sub interval still takes the file's pitch.
-					if (jobInfo.PointDspStyle != PointDspStyle.METER)
+					if (jobInfo.PointDspStyle != PointDspStyle.CumulativeDist)
 					{
 						horizontal.IntervalMain = 1.0; //デフォルト値
 					}
 					horizontal.IntervalSub = baseRoad.StationPitch; //固定ピッチ
-					horizontal.InputStat = InputStat.MESH_INFO;
+					horizontal.InputStat = InputStat.CenterDone;
 					// The chosen main interval is written to the shared name settings, so later
 					// point naming in this project uses the same pitch.
 					SetPitchToReg(horizontal.IntervalMain);
@@ -713,7 +713,7 @@ namespace ObveDex.Mobile.DataExchange
 								lineInfo.Length;
 							CurveLine cLine = new CurveLine();
 							cLine.Direction = ((double)section.Radius > 0.0) ?
-								DirectionType.RIGHT : DirectionType.LEFT;
+								DirectionType.CW : DirectionType.CCW;
 							cLine.Length = section.Distance;
 							cLine.CumulativeDist = startPoint.AddDist;
 							// The radius is negated for this tangent calculation. The tangent is
@@ -755,7 +755,7 @@ namespace ObveDex.Mobile.DataExchange
 					horizontal.EndStationNO += horizontal.StartStationNO;
 					horizontal.EndAddDist = (horizontal.Length + horizontal.StartAddDist) % horizontal.IntervalMain;
 
-					horizontal.InputStat = InputStat.ELEMENT_INFO;
+					horizontal.InputStat = InputStat.ElementDone;
 					horizontal.AddToDB(param.Connection);
 
 					List<DbElementPnt> bList;               // 要素座標
@@ -795,12 +795,12 @@ namespace ObveDex.Mobile.DataExchange
 											// that cannot be resolved are skipped.
 											if (coord != null
 												&& coord.PointType == 0
-												&& coord.DataSource == DataSource.ROAD)
+												&& coord.DataSource == DataSource.Upload)
 											{
 												DbPI newPI = new DbPI(coord)
 												{
 													HorizontalID = alignmentID,
-													IPType = IPType.LINE,
+													IPType = IPType.Normal,
 													A1 = 0.0,
 													A2 = 0.0,
 													R = 0.0
@@ -1061,12 +1061,12 @@ namespace ObveDex.Mobile.DataExchange
 									// direction.
 									if (section.Radius > 0.0)
 									{
-										element.Direction = DirectionType.RIGHT;
+										element.Direction = DirectionType.CW;
 										element.R1 = section.Radius;
 									}
 									else
 									{
-										element.Direction = DirectionType.LEFT;
+										element.Direction = DirectionType.CCW;
 										element.R1 = section.Radius * -1;
 									}
 									element.Length = section.Distance;
@@ -1084,7 +1084,7 @@ namespace ObveDex.Mobile.DataExchange
 										if (section.Radius != 0.0 && section.Radius != Distance.DataEmpty)
 											if ((double)section.Distance > Math.PI * Math.Abs((double)section.Radius))
 											{ //不通角
-												piID.IPType = IPType.FALSE_CURVE;
+												piID.IPType = IPType.Hairpin;
 											}
 										piID.UpdateToDB(param.Connection);
 									}
@@ -1099,13 +1099,13 @@ namespace ObveDex.Mobile.DataExchange
 									// therefore stored as left.
 									if (section.StartRadius > 0.0 || section.EndRadius > 0.0)
 									{
-										element.Direction = DirectionType.RIGHT;
+										element.Direction = DirectionType.CW;
 										element.R1 = section.StartRadius;
 										element.R2 = section.EndRadius;
 									}
 									else
 									{
-										element.Direction = DirectionType.LEFT;
+										element.Direction = DirectionType.CCW;
 										element.R1 = -section.StartRadius;
 										element.R2 = -section.EndRadius;
 									}
@@ -1534,12 +1534,12 @@ namespace ObveDex.Mobile.DataExchange
 
 					if (section.Radius > 0.0)
 					{
-						newCurve.Direction = DirectionType.RIGHT;
+						newCurve.Direction = DirectionType.CW;
 						newCurve.Radius = section.Radius;
 					}
 					else
 					{
-						newCurve.Direction = DirectionType.LEFT;
+						newCurve.Direction = DirectionType.CCW;
 						newCurve.Radius = section.Radius * -1;
 					}
 					return newCurve;
@@ -1550,13 +1550,13 @@ namespace ObveDex.Mobile.DataExchange
 
 					if (section.StartRadius > 0.0 || section.EndRadius > 0.0)
 					{
-						newCloth.Direction = DirectionType.RIGHT;
+						newCloth.Direction = DirectionType.CW;
 						newCloth.StartRadius = section.StartRadius;
 						newCloth.EndRadius = section.EndRadius;
 					}
 					else
 					{
-						newCloth.Direction = DirectionType.LEFT;
+						newCloth.Direction = DirectionType.CCW;
 						newCloth.StartRadius = section.StartRadius * -1;
 						newCloth.EndRadius = section.EndRadius * -1;
 					}
@@ -1819,7 +1819,7 @@ namespace ObveDex.Mobile.DataExchange
 			composedPnt.BuildFormID = buildForm.BuildFormID;
 			composedPnt.Existence = null;
 			composedPnt.CLOffset = 0.0;
-			composedPnt.SlopeType = SlopeType.V;
+			composedPnt.SlopeType = SlopeType.WidthHeight;
 			composedPnt.TemplatePnt = template;
 			composedPnt.H = 0.0;
 			composedPnt.AddToDB(connection);
@@ -1894,7 +1894,7 @@ namespace ObveDex.Mobile.DataExchange
 				composedPnt.BuildFormID = buildForm.BuildFormID;
 				composedPnt.Existence = null;
 				composedPnt.CLOffset = point.Offset;
-				composedPnt.SlopeType = SlopeType.V;
+				composedPnt.SlopeType = SlopeType.WidthHeight;
 				composedPnt.TemplatePnt = wTemplate;
 				composedPnt.H = 0.0;
 				composedPnt.AddToDB(connection);
@@ -1945,7 +1945,7 @@ namespace ObveDex.Mobile.DataExchange
 				wFormCtrl.BuildFormID = buildForm.BuildFormID;
 				wFormCtrl.ComposedPntID1 = composedPntID1;
 				wFormCtrl.ComposedPntID2 = composedPntID2;
-				wFormCtrl.TargetPntType = FormCtrlPntType.CENTER;
+				wFormCtrl.TargetPntType = FormCtrlPntType.InnerOuter;
 				wFormCtrl.XSectionsID = buildForm.XSectionsID;
 				wFormCtrl.AddToDB(connection);
 			}
@@ -2976,7 +2976,7 @@ namespace ObveDex.Mobile.DataExchange
 					case LineElementType.CurveLine:  // 円弧
 						centerLineSection = new SIMAElementSection(SIMAElementSection.SectionType.radius);
 
-						if (elementItem.Direction.Value == DirectionType.RIGHT)
+						if (elementItem.Direction.Value == DirectionType.CW)
 						{
 							centerLineSection.Radius = elementItem.R1;
 						}
@@ -2990,7 +2990,7 @@ namespace ObveDex.Mobile.DataExchange
 						centerLineSection = new SIMAElementSection(SIMAElementSection.SectionType.clothoid);
 
 						centerLineSection.ParamA = (double)elementItem.A;
-						if (elementItem.Direction.Value == DirectionType.RIGHT)
+						if (elementItem.Direction.Value == DirectionType.CW)
 						{
 							centerLineSection.StartRadius = elementItem.R1;
 							centerLineSection.EndRadius = elementItem.R2;
@@ -3178,7 +3178,7 @@ namespace ObveDex.Mobile.DataExchange
 			foreach (DbPI pi in piList)
 			{
 				// 不通角のIPは省く
-				if (pi.IPType != IPType.FALSE_CURVE)
+				if (pi.IPType != IPType.Hairpin)
 				{
 					// An IP that has the same name and plan position as the alignment's start or
 					// end is not listed twice.
@@ -3235,7 +3235,7 @@ namespace ObveDex.Mobile.DataExchange
 					case LineElementType.CurveLine:
 						mainLineSection = new SIMAElementSection(SIMAElementSection.SectionType.radius);
 
-						if (elementItem.Direction.Value == DirectionType.RIGHT)
+						if (elementItem.Direction.Value == DirectionType.CW)
 						{
 							mainLineSection.Radius = elementItem.R1;
 						}
@@ -3249,7 +3249,7 @@ namespace ObveDex.Mobile.DataExchange
 					case LineElementType.ClothoidCurveLine:
 						mainLineSection = new SIMAElementSection(SIMAElementSection.SectionType.clothoid);
 						mainLineSection.ParamA = (double)elementItem.A;
-						if (elementItem.Direction.Value == DirectionType.RIGHT)
+						if (elementItem.Direction.Value == DirectionType.CW)
 						{
 							mainLineSection.StartRadius = elementItem.R1;
 							mainLineSection.EndRadius = elementItem.R2;

@@ -198,7 +198,7 @@ namespace ObveDex.Mobile.DataExchange
                             // than half a circle of its radius. For example, with radius 10 the
                             // half circle is about 31.42, so a length of 40 gives 1.
                             string strC01 = "C01,{0},{1:dist},\r\n".Replace("dist",strDistStringFormat);
-                            int div = (section.IPType == IPType.IP_BEND) ? 1 : 0;
+                            int div = (section.IPType == IPType.Hairpin) ? 1 : 0;
                             if( (div == 0) && (3.141592653589793 * Math.Abs((double)section.Radius) < (double)section.Distance))
                             {
                                 div = 1;

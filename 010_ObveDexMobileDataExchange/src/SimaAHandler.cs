@@ -138,7 +138,7 @@ namespace ObveDex.Mobile.DataExchange
                 strHeight = strHeight.Trim();
 
                 //データベースへ
-                coordinate = CreateDbCoordinate(param, strName, strSouth, strGrand, strHeight, null, DistanceUnit.METER);
+                coordinate = CreateDbCoordinate(param, strName, strSouth, strGrand, strHeight, null, DistanceUnit.Meter);
                 CoordinateAddToDB(param.Connection, context, coordinate, param);
             }
 
@@ -170,7 +170,7 @@ namespace ObveDex.Mobile.DataExchange
             if (param.ExportFormat == ExportFormat.SIMA_CoordXSecMeasure)
             {
                 //光波測点座標
-                outputCoordList = DbCoordinate.SearchDbByRecordedFunction(param.Connection, RecordedFunction.SectionMeasurements);
+                outputCoordList = DbCoordinate.SearchDbByRecordedFunction(param.Connection, RecordedFunction.XSecCoordMeasure);
             }
             else if (param.ExportFormat != ExportFormat.SIMA_CoordGrid)
             {

@@ -252,7 +252,7 @@ namespace ObveDex.Mobile.DataExchange
                     strGrand = strGrand.Trim();
                     strHeight = strHeight.Trim();
 
-                    DbCoordinate coordinate = CreateDbCoordinate(param, strName, strSouth, strGrand, strHeight, null, DistanceUnit.METER);
+                    DbCoordinate coordinate = CreateDbCoordinate(param, strName, strSouth, strGrand, strHeight, null, DistanceUnit.Meter);
                     // Coordinates are held in the context with their set number, not written to
                     // the database here.
                     context.AddToCoordinate(coordinate, intSetNo);

@@ -537,7 +537,7 @@ namespace ObveDex.Mobile.DataExchange
             rtn.CoordValue = coordinate;
             // The source is always marked as ExchangeValue, so imported points can be told apart
             // from measured ones.
-            rtn.DataSource = DataSource.ExchangeValue;
+            rtn.DataSource = DataSource.Upload;
             rtn.PointCtrl.PointName = name;
             rtn.PointCtrl.FCode = code;
             return rtn;
@@ -562,9 +562,9 @@ namespace ObveDex.Mobile.DataExchange
                     // Any unit other than these three falls through and gives DataEmpty.
                     case DistanceUnit.Meter:
                         return (Distance)DoubleParse(dist);
-                    case DistanceUnit.InternationalFeet:
+                    case DistanceUnit.IFeet:
                         return (Distance)Distance.IFeetToMeter(DoubleParse(dist));
-                    case DistanceUnit.UsSurveyFeet:
+                    case DistanceUnit.UFeet:
                         return (Distance)Distance.UFeetToMeter(DoubleParse(dist));
                 }
             }
@@ -693,9 +693,9 @@ namespace ObveDex.Mobile.DataExchange
 
             switch (unit)
             {
-                case DistanceUnit.InternationalFeet:
+                case DistanceUnit.IFeet:
                     return distance.ToIFeet();
-                case DistanceUnit.UsSurveyFeet:
+                case DistanceUnit.UFeet:
                     return distance.ToUFeet();
             }
 
@@ -711,9 +711,9 @@ namespace ObveDex.Mobile.DataExchange
         {
             switch (unit)
             {
-                case DistanceUnit.InternationalFeet:
+                case DistanceUnit.IFeet:
                     return ObveDex.Mobile.Common.Distance.IFeetToMeter(value);
-                case DistanceUnit.UsSurveyFeet:
+                case DistanceUnit.UFeet:
                     return ObveDex.Mobile.Common.Distance.UFeetToMeter(value);
                 default:
                     return value;
@@ -960,7 +960,7 @@ namespace ObveDex.Mobile.DataExchange
                 DistanceUnit = un;
                 CoordinateRoundMeter = input;
                 // 以下については、引数での外部入力がそもそも無い。
-                AngleUnit = AngleUnit.Dms;
+                AngleUnit = AngleUnit.DMS;
                 AngleRound = "1";
                 TemperatureUnit = ConstantData.TemperatureUnit;
                 TemperatureRound = ConstantData.TemperatureRound.ToString();
@@ -971,7 +971,7 @@ namespace ObveDex.Mobile.DataExchange
             {
                 DistanceUnit = param.UnitDistance;
                 CoordinateRoundMeter = param.CoordinateRoundMeter;
-                AngleUnit = AngleUnit.Dms;
+                AngleUnit = AngleUnit.DMS;
                 AngleRound = param.AngleRoundDms;
                 TemperatureUnit = ConstantData.TemperatureUnit;
                 TemperatureRound = ConstantData.TemperatureRound.ToString();

@@ -1,9 +1,20 @@
+using System;
+using System.Collections.Generic;
 using ObveDex.Mobile.DBManager;
 
 namespace ObveDex.Mobile.DataExchange
 {
     internal class XSectionContext : Context
     {
+        /// <summary>
+        /// インポート（出力専用）
+        /// </summary>
+        public override void Import(DataExchangeParam param, DataStream stream, out List<Context.ErrorInfo> ErrorInfoList)
+        {
+            ErrorInfoList = new List<ErrorInfo>();
+            throw new NotSupportedException();
+        }
+
         public override void Export(DataExchangeParam param, DataStream stream)
         {
             // 角度区切り文字は先頭の一文字を使う

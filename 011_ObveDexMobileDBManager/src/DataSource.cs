@@ -11,6 +11,7 @@ namespace ObveDex.Mobile.DBManager
 		Design,				// 設計データ
 		AutomaticallyInput,	// 自動入力
 		Measure,			// 計測
-		Resection			// 計測（器械点）
+		Resection,			// 計測（器械点）
+		Base				// 基地点（Bellerio-Raw出力ではこの器械点の座標を書かない）
 	}
 }

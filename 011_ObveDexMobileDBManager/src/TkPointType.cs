@@ -15,5 +15,7 @@ namespace ObveDex.Mobile.DBManager
 		Backsight,				// 後視点 (TsuikaiTSRawData.Empty が設定する)
 		CtrlType,				// 既知点（補正計算をしない）
 		SETUP,					// 器械点（方向角なし）
+		Collimation,			// 視通点（APA出力では代表1の鉛直角のみ有効）
+		StandardPoint,			// 基準点（複観測では観測回数分の方向を作る）
 	}
 }

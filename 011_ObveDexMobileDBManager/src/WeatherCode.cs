@@ -12,6 +12,7 @@ namespace ObveDex.Mobile.DBManager
 		Fine,	// "晴"
 		Cloudy,	// "曇"
 		Rain,	// "雨"
-		Snow	// "雪"
+		Snow,	// "雪"
+		Foggy	// "霧"
 	}
 }
