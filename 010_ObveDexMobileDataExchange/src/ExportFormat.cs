@@ -34,6 +34,10 @@ namespace ObveDex.Mobile.DataExchange
         Log_HTML,
         RXL_Road,
         SIMA_CoordGrid,
+        BellerioGSIHV,              //〔観測〕GSI形式（HV）
+        BellerioGSIHVZ,             //〔観測〕GSI形式（HVZ）
+        BellerioGSINEZ,             //〔座標〕GSI形式（NEZ）
+        BellerioGSINEZHV,           //〔座標・観測〕GSI形式（NEZHV）
 
     }
     #endregion

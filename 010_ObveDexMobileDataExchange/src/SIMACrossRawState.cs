@@ -46,7 +46,7 @@ namespace ObveDex.Mobile.DataExchange
 			foreach (DbXMeasurePnts xmeasurePnts in xmeasureList)
 			{
 
-				List<DbXMeasurePnt> xmeasurePointList = DbXMeasurePnt.SearchDbByParentID(connection, xmeasurePnts.XMeasurePntsID);
+				List<DbXMeasurePnt> xmeasurePointList = DbXMeasurePnt.SearchDbByParentID(connection, xmeasurePnts.XMeasurePntsID, null);
 				// Stations that have no measured points produce no block at all, not even L19.
 				if (xmeasurePointList == null || xmeasurePointList.Count < 1)
 				{

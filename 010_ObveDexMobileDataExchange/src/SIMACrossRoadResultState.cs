@@ -428,7 +428,7 @@ namespace ObveDex.Mobile.DataExchange
                     {
                         // The side of the whole pole group is decided by the first pole whose
                         // width offset is non-zero after rounding.
-                        comp = RoundCalc.Compare(dbData.DbXRadialMeasurePole.OffsetW, 0);
+                        comp = RoundCalc.Compare((Distance)dbData.DbXRadialMeasurePole.OffsetW, (Distance)0.0);
                         if(comp != 0)
                         {
                             break;

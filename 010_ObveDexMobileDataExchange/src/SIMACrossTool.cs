@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
 
 namespace ObveDex.Mobile.DataExchange

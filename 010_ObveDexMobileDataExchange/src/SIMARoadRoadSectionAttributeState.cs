@@ -10,7 +10,6 @@ using ObveDex.Mobile.DBManager;
 
 using ObveDex.Mobile.DataExchange.Properties;
 
-using ObveDex.Mobile.Common.CommonClass;
 
 
 namespace ObveDex.Mobile.DataExchange
