@@ -107,7 +107,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Normal;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.xSectionCadControl;
             this.cadButtonControl.Location = new System.Drawing.Point(208, 0);
             this.cadButtonControl.Name = "cadButtonControl";

@@ -76,7 +76,7 @@ namespace ObveDex.Mobile.App
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Normal;
+            this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.xSectionCadControl;
             resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";

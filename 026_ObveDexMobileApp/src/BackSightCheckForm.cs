@@ -394,13 +394,13 @@ namespace ObveDex.Mobile.App
 			LogRecord logRecord = new LogRecord(m_Data.DataCenter.LogWriter, m_Data.DataCenter.CurrentStation);
 
 			// ログのスタート
-			logRecord.LogStart(TagNo.ST_B_SCHK);
+			logRecord.LogStart(TagNo.StnSetBS);
 
 			// 目標方向角
 			Angle targetAngle = tsRawData.HorizontalAngle + diffAngle;
 			targetAngle = targetAngle.Normalization();
-			logRecord.LogOutValue(AtrNo.CB_KAKU, AppResources.ConvertHA(m_Data.Station.BackSightAngle, m_Data.Station.BackSightAngle));
-			logRecord.LogOutValue(AtrNo.SOKUT_KAKU, AppResources.ConvertHA(targetAngle, m_Data.Station.BackSightAngle));
+			logRecord.LogOutValue(AtrNo.StnBS_NewBSH, AppResources.ConvertHA(m_Data.Station.BackSightAngle, m_Data.Station.BackSightAngle));
+			logRecord.LogOutValue(AtrNo.StnBS_OldBSH, AppResources.ConvertHA(targetAngle, m_Data.Station.BackSightAngle));
 
 			// 観測値
 			logRecord.OutObsData(tsRawData);

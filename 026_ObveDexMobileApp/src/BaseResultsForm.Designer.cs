@@ -33,7 +33,7 @@ namespace ObveDex.Mobile.App
 			this.listView = new BaseListView(this.components);
 			this.roadCadControl = new ObveDex.Mobile.App.RoadCadControl();
 			this.tsControl = new ObveDex.Mobile.Communications.TSControl(this.components);
-			this.cadButtonControl = new ObveDex.Mobile.UIParts.CadButtonControl();
+			this.cadButtonControl = new ObveDex.Mobile.App.CadButtonControl();
 			this.panel_Top.SuspendLayout();
 			this.panel_Bottom.SuspendLayout();
 			this.panel_Button.SuspendLayout();
@@ -78,7 +78,7 @@ namespace ObveDex.Mobile.App
 			this.roadCadControl.DataCenter = null;
 			resources.ApplyResources(this.roadCadControl, "roadCadControl");
 			this.roadCadControl.Name = "roadCadControl";
-			this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.View;
+			this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Pan;
 			this.roadCadControl.ShowAzimuth = true;
 			//
 			// tsControl
@@ -87,11 +87,11 @@ namespace ObveDex.Mobile.App
 			//
 			// cadButtonControl
 			//
-			this.cadButtonControl.ButtonType = ObveDex.Mobile.UIParts.CadButtonControl.CadButtonType.ActionOnly;
+			this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.TinyCadButton;
 			this.cadButtonControl.CadControl = this.roadCadControl;
 			resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
 			this.cadButtonControl.Name = "cadButtonControl";
-			this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.View;
+			this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Pan;
 			//
 			// BaseResultsForm
 			//

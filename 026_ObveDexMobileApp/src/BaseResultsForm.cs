@@ -481,7 +481,7 @@ namespace ObveDex.Mobile.App
 		{
 			SurveyCoordinate coordBS;
 
-			if (Data.StationSetupWay == StationSetupWay.BS)
+			if (Data.StationSetupWay == StationSetupWay.Coordinate)
 			{
 				coordBS = Data.CoordBS;	//BS点（-）ターゲット高はほかの配点と同じなので省略
 			}
@@ -548,7 +548,7 @@ namespace ObveDex.Mobile.App
 
 		private void DrawCad_X()
 		{
-			if (Data.StationSetupWay == StationSetupWay.BS)
+			if (Data.StationSetupWay == StationSetupWay.Coordinate)
 			{
 				DrawCad_Resection();
 			}

@@ -76,16 +76,16 @@ namespace ObveDex.Mobile.App
             // 
             // button_Map
             // 
-            this.button_Map.ButtonType = ButtonType.SelectRead;
-            this.button_Map.ImagePosition = ImagePosition.All;
+            this.button_Map.ButtonType = ButtonType.Normal;
+            this.button_Map.ImagePosition = ImagePosition.Center;
             resources.ApplyResources(this.button_Map, "button_Map");
             this.button_Map.Name = "button_Map";
             this.button_Map.Click += new System.EventHandler(this.button_Map_Click);
             // 
             // button_List
             // 
-            this.button_List.ButtonType = ButtonType.SelectRead;
-            this.button_List.ImagePosition = ImagePosition.All;
+            this.button_List.ButtonType = ButtonType.Normal;
+            this.button_List.ImagePosition = ImagePosition.Center;
             resources.ApplyResources(this.button_List, "button_List");
             this.button_List.Name = "button_List";
             this.button_List.Click += new System.EventHandler(this.button_List_Click);
@@ -108,7 +108,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Coord, "comboBox_Coord");
             this.comboBox_Coord.Name = "comboBox_Coord";
             this.comboBox_Coord.Null = true;
-            this.comboBox_Coord.TwoByte = StringType.Custom;
+            this.comboBox_Coord.TwoByte = StringType.TwoByte;
             this.comboBox_Coord.Type = ComboBoxStringType.Default;
             this.comboBox_Coord.SelectedIndexChanged += new System.EventHandler(this.comboBox_Coord_SelectedIndexChanged);
             // 
@@ -154,7 +154,7 @@ namespace ObveDex.Mobile.App
             this.ButtonOKType = ButtonOKType.Measure;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "stn_bm";
-            this.MapTsIcon = MapTsType.Nonprism;
+            this.MapTsIcon = MapTsType.TsOnly;
             this.MenuItemEndVisible = true;
             this.Name = "Benchmark_CoordForm";
             this.ButtonCancelClick += new System.EventHandler(this.button_Prev_Click);
@@ -321,7 +321,7 @@ namespace ObveDex.Mobile.App
             this.m_CoordSelect.ComboBox = this.comboBox_Coord;
             this.m_CoordSelect.Controls.Add(this.button_List);
             this.m_CoordSelect.Controls.Add(this.button_Map);
-            this.m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.BSCheckModule;
+            this.m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.SearchOnlyButtonOK;
 
             // 道路座標入力
             this.m_CoordSelect.SelectedIndexChangedSecond += new CoordSelectModule.SelectedIndexChangedSecondDelegete(this.coordSelect_RoadCoordInput_Click);
@@ -329,7 +329,7 @@ namespace ObveDex.Mobile.App
             // 座標新規登録はしない
             if (!CoordSelectModule.IsAddData(this.m_Data.DataCenter))
             {
-                this.m_CoordSelect.SearchPointType = CoordSelectModule.Type.NewPoint;
+                this.m_CoordSelect.SearchPointType = CoordSelectModule.Type.ControlAndBMPoint;
             }
             
         }

@@ -59,11 +59,11 @@ namespace ObveDex.Mobile.App
         {
             // ログ書込地をセット
             LogRecord log = new LogRecord(base.Data.DataCenter.LogWriter, base.Data.DataCenter.CurrentStation);
-            log.LogStart(TagNo.Benchmark);
-            log.LogOutAtrb(AtrNo.BenchmarkWay, (int)base.Data.BenchmarkWay);
+            log.LogStart(TagNo.StnSetBM);
+            log.LogOutAtrb(AtrNo.StnData_BenDesignMethod, (int)base.Data.BenchmarkWay);
             log.LogOutCoordObs(base.Data.CoordBenchmark, rawData);
-            log.LogOutValue(AtrNo.InstrumentZ, base.Data.CoordInst.Coordinate.Z);
-            log.LogOutValue(AtrNo.InstrumentHgt, base.Data.HeightInstrument);
+            log.LogOutValue(AtrNo.StnData_Zi, base.Data.CoordInst.Coordinate.Z);
+            log.LogOutValue(AtrNo.StnData_HI, base.Data.HeightInstrument);
             log.LogEnd();
         }
 
@@ -74,7 +74,7 @@ namespace ObveDex.Mobile.App
             {
                 base.Data.Station.SetInstrumentCoordinate( base.Data.CoordInst.Coordinate );
                 base.Data.Station.SetInstrumentHeight( base.Data.HeightInstrument );
-                base.Data.Station.EquipmentType = this.tsControl.InstInformation.JPGrade;		// 器械クラス
+                base.Data.Station.EquipmentType = (EquipmentType)this.tsControl.InstInformation.JPGrade;		// 器械クラス
                 StationControl.UpdateStation( 
                                     base.Data.DataCenter, 
                                     base.Data.DataCenter.CurrentStation.StationID, 

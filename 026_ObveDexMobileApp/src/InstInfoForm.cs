@@ -86,7 +86,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_StationSetup
             // 
-            this.button_StationSetup.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Function;
+            this.button_StationSetup.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_StationSetup.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_StationSetup, "button_StationSetup");
             this.button_StationSetup.Name = "button_StationSetup";
@@ -94,7 +94,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_OK
             // 
-            this.button_OK.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Function;
+            this.button_OK.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_OK.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_OK, "button_OK");
             this.button_OK.Name = "button_OK";
@@ -114,7 +114,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Separate;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.None;
             resources.ApplyResources(this, "$this");
             this.Controls.Add(this.label_StationName);
             this.Controls.Add(this.label_Station);

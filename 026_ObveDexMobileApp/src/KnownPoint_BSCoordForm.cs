@@ -173,7 +173,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_BSCoord.Name = "comboBox_BSCoord";
 			this.comboBox_BSCoord.Null = true;
 			this.comboBox_BSCoord.TwoByte = StringType.TwoByte;
-			this.comboBox_BSCoord.Type = ComboBoxStringType.All;
+			this.comboBox_BSCoord.Type = ComboBoxStringType.PointName;
 			this.comboBox_BSCoord.SelectedIndexChanged += new EventHandler(this.comboBox_BSCoord_SelectedIndexChanged);
 			this.tsControl.SynchronizationObject = this;
 			componentResourceManager.ApplyResources(this.menuItem_Setting, "menuItem_Setting");
@@ -184,7 +184,7 @@ namespace ObveDex.Mobile.App
 			base.ButtonOKType = ButtonOKType.Measure;
 			componentResourceManager.ApplyResources(this, "$this");
 			this.HelpContents = "stn_known_bs";
-			this.MapTsIcon = MapTsType.Topo;
+			this.MapTsIcon = MapTsType.TsOnly;
 			this.MenuItemEndVisible = true;
 			base.Name = "KnownPoint_BSCoordForm";
 			this.PanelButton = false;
@@ -235,13 +235,13 @@ namespace ObveDex.Mobile.App
 			this.m_CoordSelect.ComboBox = this.comboBox_BSCoord;
 			this.m_CoordSelect.Controls.Add(this.button_List);
 			this.m_CoordSelect.Controls.Add(this.button_Map);
-			this.m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.SearchPointOther;
+			this.m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.SearchOnlyButtonOK;
 			this.m_CoordSelect.SelectedIndexChangedSecond += new CoordSelectModule.SelectedIndexChangedSecondDelegete(this.coordSelect_RoadCoordInput_Click);
 			// The search is narrowed to known and benchmark points only when new points cannot be
 			// added and masking is on.
 			if (!CoordSelectModule.IsAddData(this.m_Data.DataCenter) && this.m_Data.IsMaskControlAndBMPoint)
 			{
-				this.m_CoordSelect.SearchPointType = CoordSelectModule.Type.KnownAndBMPoint;
+				this.m_CoordSelect.SearchPointType = CoordSelectModule.Type.ControlAndBMPoint;
 			}
 		}
 

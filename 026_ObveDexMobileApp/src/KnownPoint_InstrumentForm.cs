@@ -135,12 +135,12 @@ namespace ObveDex.Mobile.App
 			this.comboBox_Instrument.Name = "comboBox_Instrument";
 			this.comboBox_Instrument.Null = true;
 			this.comboBox_Instrument.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
-			this.comboBox_Instrument.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.High2;
+			this.comboBox_Instrument.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
 			this.comboBox_Instrument.SelectedIndexChanged += new System.EventHandler(this.comboBox_Instrument_SelectedIndexChanged);
 			// 
 			// button_List
 			// 
-			this.button_List.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonMiddle;
+			this.button_List.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
 			this.button_List.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
 			resources.ApplyResources(this.button_List, "button_List");
 			this.button_List.Name = "button_List";
@@ -148,7 +148,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// button_Map
 			// 
-			this.button_Map.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonMiddle;
+			this.button_Map.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
 			this.button_Map.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
 			resources.ApplyResources(this.button_Map, "button_Map");
 			this.button_Map.Name = "button_Map";
@@ -167,7 +167,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_IH.Max = 99.99;
 			this.comboBox_IH.Min = -9.99;
 			this.comboBox_IH.Name = "comboBox_IH";
-			this.comboBox_IH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.BELLERIO3;
+			this.comboBox_IH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.InstrumentHeight;
 			// 
 			// checkBox_3D
 			// 
@@ -201,7 +201,7 @@ namespace ObveDex.Mobile.App
 			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Next;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "stn_known";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Bellerio;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
 			this.MenuItemEndVisible = true;
 			this.Name = "KnownPoint_InstrumentForm";
 			this.PanelButton = false;
@@ -325,13 +325,13 @@ namespace ObveDex.Mobile.App
 			m_CoordSelect.Controls.Add(button_List);
 			m_CoordSelect.Controls.Add(button_Map);
 
-			m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.SameDifferentIndex;
+			m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.SearchOnlyButtonOK;
 			m_CoordSelect.SelectedIndexChangedSecond += new CoordSelectModule.SelectedIndexChangedSecondDelegete(coordSelect_RoadCoordInput_Click);
 
 			// When new points cannot be added and control and BM points are masked, the search is
 			// limited to known points.
 			if (!CoordSelectModule.IsAddData(m_Data.DataCenter) && m_Data.IsMaskControlAndBMPoint)
-				m_CoordSelect.SearchPointType = CoordSelectModule.Type.KnownPoint;
+				m_CoordSelect.SearchPointType = CoordSelectModule.Type.ControlAndBMPoint;
 		}
 
 		private void SetHelpContents()

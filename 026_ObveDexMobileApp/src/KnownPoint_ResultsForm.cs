@@ -102,32 +102,32 @@ namespace ObveDex.Mobile.App
             LogRecord logRecord = new LogRecord(Data.DataCenter.LogWriter, Data.DataCenter.CurrentStation);
 
             // ログ開始
-            logRecord.LogStart(TagNo.InstrumentSetupResection);
+            logRecord.LogStart(TagNo.StnSetKpt);
 
             // 設置方法
-            logRecord.LogOutAtrb(AtrNo.ResectionWay, (Int32)Data.StationSetupWay);
+            logRecord.LogOutAtrb(AtrNo.StnData_BSDesignMethod, (Int32)Data.StationSetupWay);
             // Backsight coordinates are logged only for KnownPoint6, the one way that has a
             // backsight.
-            if (Data.StationSetupWay == StationSetupWay.KnownPoint6)
+            if (Data.StationSetupWay == StationSetupWay.Coordinate)
             {
                 // 後視点座標
-                logRecord.LogOutCoord(Data.CoordBS, true, AtrNo.BSX, AtrNo.BSY, AtrNo.BSZ, AtrNo.BSName);
+                logRecord.LogOutCoord(Data.CoordBS, true, AtrNo.StnKpt_KPoint, AtrNo.StnData_Nb, AtrNo.StnData_Eb, AtrNo.StnData_Zb);
             }
 
             // 器械点座標
-            logRecord.LogOutCoord(Data.CoordInst, true, AtrNo.InstX, AtrNo.InstY, AtrNo.InstZ, AtrNo.InstName);
+            logRecord.LogOutCoord(Data.CoordInst, true, AtrNo.StnData_BP, AtrNo.StnData_Ni, AtrNo.StnData_Ei, AtrNo.StnData_Zi);
             
             // 器械高
-            logRecord.LogOutValue(AtrNo.InstHeight, Data.HeightInstrument);           
+            logRecord.LogOutValue(AtrNo.StnData_HI, Data.HeightInstrument);           
 
             // 後視方向角
-            logRecord.LogOutValue(AtrNo.ResectionDirAngle, Data.AngleBS);
+            logRecord.LogOutValue(AtrNo.StnData_AZ, Data.AngleBS);
 
             // 標定方向角表示 
-            logRecord.LogOutValue(AtrNo.OritentAngle, AppResources.ConvertHA(Data.AngleBS, Data.AngleBS));
+            logRecord.LogOutValue(AtrNo.StnData_BS, AppResources.ConvertHA(Data.AngleBS, Data.AngleBS));
 
             // 設置日 
-            logRecord.LogOutValue(AtrNo.SetupDate, Data.DataCenter.CurrentStation.SetupDate);
+            logRecord.LogOutValue(AtrNo.StnData_OT, Data.DataCenter.CurrentStation.SetupDate);
 
             // A missing target height in the raw data is filled from HeightTarget before logging,
             // so the logged observation always carries one.
@@ -156,7 +156,7 @@ namespace ObveDex.Mobile.App
             string tsName = string.Empty;
             // Only KnownPoint6 passes a station name to the instrument; other ways pass an empty
             // name.
-            if (Data.StationSetupWay == StationSetupWay.KnownPoint6)
+            if (Data.StationSetupWay == StationSetupWay.Coordinate)
             {
                 // BS->Set on Station Name
                 tsName = Data.CoordBS.PointName;
@@ -188,7 +188,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // 機種情報(EquipmentType)保存
-                Data.Station.EquipmentType = tsControl.InstInformation.JPGrade;
+                Data.Station.EquipmentType = (EquipmentType)tsControl.InstInformation.JPGrade;
                 StationControl.AddToDBKnownStation(Data.DataCenter,
                     Data.Station, Data.CoordInst, tsRawData, Data.AngleBS, Data.CoordBS);
             }
@@ -280,7 +280,7 @@ namespace ObveDex.Mobile.App
                 this.AddListCoordInst(listView);
 
                 // 後視点が存在するとき、座標ズレ量を表示
-                if (Data.StationSetupWay == StationSetupWay.KnownPoint6)
+                if (Data.StationSetupWay == StationSetupWay.Coordinate)
                 {
                     AddListKnownBSDiff(listView);
                 }

@@ -308,14 +308,14 @@ namespace ObveDex.Mobile.App
 			m_CoordSelect.ComboBox = comboBox_Coord;
 			m_CoordSelect.Controls.Add( button_List );
 			m_CoordSelect.Controls.Add( button_Map );
-			m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.FirstNearest;
+			m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.SearchOnlyButtonOK;
 			m_CoordSelect.SelectedIndexChangedSecond += new CoordSelectModule.SelectedIndexChangedSecondDelegete( coordSelect_RoadCoordInput_Click );
 
 			// Reference-only search is applied only when the data center cannot add points and
 			// control or BM points are masked. Otherwise the module keeps its default search type.
 			if ( !CoordSelectModule.IsAddData( m_Data.DataCenter ) && m_Data.IsMaskControlAndBMPoint )  //制御点含まない?
 			{
-				m_CoordSelect.SearchPointType = CoordSelectModule.Type.Reference;  //登録点を検索
+				m_CoordSelect.SearchPointType = CoordSelectModule.Type.ControlAndBMPoint;  //登録点を検索
 			}
 
 		}

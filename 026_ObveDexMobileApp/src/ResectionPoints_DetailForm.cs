@@ -266,7 +266,7 @@ namespace ObveDex.Mobile.App
 				}
 				// Recalculate without the deleted point before redrawing, so lines and circles use
 				// the new result.
-				m_Tools.Calc_Resection_X();
+				m_Tools.Calc_Resection_X(false, string.Empty);
 
 				DrawData();
 				ReDrawLine();
@@ -335,7 +335,7 @@ namespace ObveDex.Mobile.App
 					// state stay as they are.
 					m_Data.ResectionArray[selectIndex].TSRawData.Copy(tools.TSRawData);
 
-					m_Tools.Calc_Resection_X();
+					m_Tools.Calc_Resection_X(false, string.Empty);
 					// AddList rebuilds the list and map and selects the first row again.
 					AddList();
 				}
@@ -575,7 +575,7 @@ namespace ObveDex.Mobile.App
 			{
 				// The result is recalculated every time, because checking or unchecking points
 				// changes which points take part.
-				bool ret = m_Tools.Calc_Resection_X();
+				bool ret = m_Tools.Calc_Resection_X(false, string.Empty);
 
 				SetListView(pt, ret);
 			}
@@ -805,7 +805,7 @@ namespace ObveDex.Mobile.App
 				m_ItemCheckBlock = false;
 			}
 
-			m_Tools.Calc_Resection_X();
+			m_Tools.Calc_Resection_X(false, string.Empty);
 
 			DrawData();
 
@@ -1182,7 +1182,7 @@ namespace ObveDex.Mobile.App
 			//
 			// cadButtonControl
 			//
-			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Map;
+			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.WideCadButton;
 			this.cadButtonControl.CadControl = this.roadCadControl;
 			resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
 			this.cadButtonControl.Name = "cadButtonControl";

@@ -93,7 +93,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_IH.Max = 99.99;
             this.comboBox_IH.Min = -9.99;
             this.comboBox_IH.Name = "comboBox_IH";
-            this.comboBox_IH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Height;
+            this.comboBox_IH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.InstrumentHeight;
             // 
             // label_IT
             // 

@@ -254,7 +254,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_BS, "comboBox_BS");
             this.comboBox_BS.Name = "comboBox_BS";
             this.comboBox_BS.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
-            this.comboBox_BS.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.BS;
+            this.comboBox_BS.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_BS.SelectedIndexChanged += new System.EventHandler(this.comboBox_BS_SelectedIndexChanged);
             // 
             // label_BS
@@ -528,31 +528,31 @@ namespace ObveDex.Mobile.App
         {
             //標定観測位置取得・セット
             LogRecord lg = new LogRecord(Data.DataCenter.LogWriter, Data.DataCenter.CurrentStation);
-            lg.LogStart(TagNo.Resection_Result);
-            lg.LogOutCoord(iPointName, Data.ResectionResult.tsPos, AtrNo.Coordinate_E, AtrNo.Coordinate_N, AtrNo.Coordinate_Z, AtrNo.Coordinate_Type);
+            lg.LogStart(TagNo.StnSetRsct);
+            lg.LogOutCoord(iPointName, Data.ResectionResult.tsPos, AtrNo.Coord_Point, AtrNo.StnData_Ni, AtrNo.StnData_Ei, AtrNo.StnData_Zi);
             //標定観測
             if (Data.Dimention == Dimention.Dimention_3D)
             {
-                lg.LogOutValue(AtrNo.HeightInstrument, Data.HeightInstrument);
+                lg.LogOutValue(AtrNo.StnData_HI, Data.HeightInstrument);
             }
             //器械点名
-            lg.LogOutValue(AtrNo.InstPointName, ListEntity[comboBox_BS.SelectedIndex].CadPointEntity.Name);
+            lg.LogOutValue(AtrNo.StnData_BP, ListEntity[comboBox_BS.SelectedIndex].CadPointEntity.Name);
             //後視角
-            lg.LogOutValue(AtrNo.BackSightHA, Data.AngleBS);
-            lg.LogOutValue(AtrNo.BackSightVA, AppResources.ConvertHA(Data.AngleBS, Data.AngleBS));
+            lg.LogOutValue(AtrNo.StnData_AZ, Data.AngleBS);
+            lg.LogOutValue(AtrNo.StnData_BS, AppResources.ConvertHA(Data.AngleBS, Data.AngleBS));
             //回転角
-            lg.LogOutValue(AtrNo.HAdeltaVal, Data.ResectionResult.dphi);
+            lg.LogOutValue(AtrNo.StnRsct_dPhi, Data.ResectionResult.dphi);
             //分散
-            lg.LogOutValue(AtrNo.Resec_StandardDeviation, Data.ResectionResult.sigma);
+            lg.LogOutValue(AtrNo.StnRsct_SIGMA, Data.ResectionResult.sigma);
             //指定位置標準偏差         
-            lg.LogOutValue(AtrNo.Resec_REastDev, Data.ResectionResult.stdDeviation.N);
-            lg.LogOutValue(AtrNo.Resec_RNorthDev, Data.ResectionResult.stdDeviation.E);
+            lg.LogOutValue(AtrNo.StnRsct_stdN, Data.ResectionResult.stdDeviation.N);
+            lg.LogOutValue(AtrNo.StnRsct_stdE, Data.ResectionResult.stdDeviation.E);
             if (Data.Dimention == Dimention.Dimention_3D)
             {
-                lg.LogOutValue(AtrNo.Resec_RElevDev, Data.ResectionResult.stdDeviation.Z);
+                lg.LogOutValue(AtrNo.StnRsct_stdZ, Data.ResectionResult.stdDeviation.Z);
             }
             //計測年月日
-            lg.LogOutValue(AtrNo.MeasureDate, Data.DataCenter.CurrentStation.SetupDate);
+            lg.LogOutValue(AtrNo.StnData_OT, Data.DataCenter.CurrentStation.SetupDate);
             // 値の回転
             RotateHA(this.comboBox_BS.SelectedIndex);
             // 方位残差を求める
@@ -576,36 +576,36 @@ namespace ObveDex.Mobile.App
         {
             //標定観測位置取得・セット
             LogRecord lg = new LogRecord(Data.DataCenter.LogWriter, Data.DataCenter.CurrentStation);
-            lg.LogStart(TagNo.X_Result);
-            lg.LogOutCoord(iPointName, Data.KnownLineResult.tsPos, AtrNo.Coordinate_E, AtrNo.Coordinate_N, AtrNo.Coordinate_Z, AtrNo.Coordinate_Type);
+            lg.LogStart(TagNo.StnSetKln);
+            lg.LogOutCoord(iPointName, Data.KnownLineResult.tsPos, AtrNo.Coord_Point, AtrNo.StnData_Ni, AtrNo.StnData_Ei, AtrNo.StnData_Zi);
             //標定観測
             if (Data.Dimention == Dimention.Dimention_3D)
             {
-                lg.LogOutValue(AtrNo.HeightInstrument, Data.HeightInstrument);
+                lg.LogOutValue(AtrNo.StnData_HI, Data.HeightInstrument);
             }
             //後視角
-            lg.LogOutValue(AtrNo.BackSightHA, Data.AngleBS);
-            lg.LogOutValue(AtrNo.BackSightVA, AppResources.ConvertHA(Data.AngleBS, Data.AngleBS));
+            lg.LogOutValue(AtrNo.StnData_AZ, Data.AngleBS);
+            lg.LogOutValue(AtrNo.StnData_BS, AppResources.ConvertHA(Data.AngleBS, Data.AngleBS));
             //計測年月日
-            lg.LogOutValue(AtrNo.MeasureDate, Data.DataCenter.CurrentStation.SetupDate);
+            lg.LogOutValue(AtrNo.StnData_OT, Data.DataCenter.CurrentStation.SetupDate);
 
             // The setup method is logged as its integer value.
-            lg.LogOutAtrb(AtrNo.StationSetupWay, (int)Data.StationSetupWay);
+            lg.LogOutAtrb(AtrNo.StnKln_StdAxInstMethod, (int)Data.StationSetupWay);
 
-            if (Data.StationSetupWay == StationSetupWay.P0P1P2)
+            if (Data.StationSetupWay == StationSetupWay.Coordinate)
             {
                 //基線長残差(水平距離)
                 Distance baseLineHd = this.CaldP1P2dHD();
-                lg.LogOutValue(AtrNo.BaseLineGapHD, baseLineHd);
+                lg.LogOutValue(AtrNo.StnKln_dHD, baseLineHd);
 
                 //基線長残差(高低差)
                 Distance baseLineZ = this.CaldP1P2dZ();
-                lg.LogOutValue(AtrNo.BaseLineGapEL, baseLineZ); 
+                lg.LogOutValue(AtrNo.StnKln_dZ, baseLineZ); 
             }
             else
             {
                 // P1 は水平角のみをセット
-                lg.LogOutValue(AtrNo.P1_HA, Data.AngleHA);
+                lg.LogOutValue(AtrNo.StnKln_StdAxHAngle, Data.AngleHA);
 
                 //基線長(水平距離)
                 Station station = new Station();
@@ -621,11 +621,11 @@ namespace ObveDex.Mobile.App
                 // The horizontal distance between the known first point and the observed second
                 // point is logged as the baseline length.
                 Distance hd = this.Data.ResectionArray[0].Coord.Coordinate.CalcHorizontalDistance(otherPos);
-                lg.LogOutValue(AtrNo.BaseLineHD, hd);
+                lg.LogOutValue(AtrNo.StnKln_HD, hd);
 
                 //高低差
                 Distance vd = this.Data.ResectionArray[0].Coord.Coordinate.CalcVerticalDistance(otherPos);
-                lg.LogOutValue(AtrNo.BaseLineEL, vd);
+                lg.LogOutValue(AtrNo.StnKln_VD, vd);
             }
 
             this.Log_Resection_XXCoord(lg);
@@ -718,7 +718,7 @@ namespace ObveDex.Mobile.App
             // 値の回転
             RotateHA(this.comboBox_BS.SelectedIndex);
             //既知点観測/後視観測 開始
-            lg.LogStart(TagNo.ChildStnKwnp_InitialPoint);
+            lg.LogStart(TagNo.StnKwnp1);
             // 既知座標をログ出力
             ResectionArray Coordx = Data.ResectionArray[0];
             // The first entry is always logged as the initial point and the second as the
@@ -727,10 +727,10 @@ namespace ObveDex.Mobile.App
             //既知点観測/後視観測 終了
             lg.LogEnd();
             //既知点観測/後視観測 開始
-            lg.LogStart(TagNo.ChildStnKwnp_SateliltePoint);
+            lg.LogStart(TagNo.StnKwnp2);
             // 既知座標をログ出力
             Coordx = Data.ResectionArray[1];
-            if (this.Data.StationSetupWay == StationSetupWay.P0P1P2)
+            if (this.Data.StationSetupWay == StationSetupWay.Coordinate)
             {
                 lg.LogOutObsCoordK(Coordx.Coord, Coordx.TSRawData);
             }
@@ -896,7 +896,7 @@ namespace ObveDex.Mobile.App
                     {
                         // A character entity ends the scan, so entities listed after it are not
                         // checked.
-                        if (ce.Type == CadEntity.EntityType.Character) break;
+                        if (ce.Type == CadEntity.EntityType.Text) break;
 
                         if (ce.Type == CadEntity.EntityType.Point)
                         {
@@ -1125,7 +1125,7 @@ namespace ObveDex.Mobile.App
                     break;
 
                 case StationSetupType.X:
-                    if (Data.StationSetupWay == StationSetupWay.P0P1P2)
+                    if (Data.StationSetupWay == StationSetupWay.Coordinate)
                     {
                         SetComboBox_Resection();
                     }

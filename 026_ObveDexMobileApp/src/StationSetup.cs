@@ -230,7 +230,7 @@ namespace ObveDex.Mobile.App
                 {
                     //穴埋め
                     TSRawData tmpRawData = new TSRawData();
-                    tmpRawData.SetData(form.BSAngle, Angle.PIDIV2, 10, 0, DateTime.UtcNow);
+                    tmpRawData.SetData(form.BSAngle, (Angle)(Math.PI / 2.0), 10, 0, DateTime.UtcNow);
                     tmpRawData.SetPressure(1013);
                     tmpRawData.SetPrismConst(0);
                     tmpRawData.SetTemperature(20);

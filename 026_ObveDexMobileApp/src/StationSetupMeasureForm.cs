@@ -235,7 +235,7 @@ namespace ObveDex.Mobile.App {
             this.Name = "StationSetupMeasureForm";
             this.TargetSetCorrectionReadOnly = true;
             this.TargetSetRecordWayVisible = false;
-            this.ViewMsrType = ViewMsrControl.ViewType.Measure;
+            this.ViewMsrType = ViewMsrControl.ViewType.Application;
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonMeasureClick += new System.EventHandler(this.form_ButtonMeasure_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
@@ -310,7 +310,7 @@ namespace ObveDex.Mobile.App {
                 // Debug coordinates are injected only for a backward setup whose debug parameters
                 // select DebugCode. For a known point setup, the instrument position and height
                 // are set before the backsight coordinate.
-                if (m_Data.StationSetupWay == StationSetupWay.Backward)
+                if (m_Data.StationSetupWay == StationSetupWay.Coordinate)
                 {
                     DebugPrmIO io = new DebugPrmIO();
                     io.Read();

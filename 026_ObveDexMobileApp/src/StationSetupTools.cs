@@ -541,7 +541,7 @@ namespace ObveDex.Mobile.App
 			// Angle.DataEmpty is returned regardless.
 			knownData.HaVal = BasicCalc2D.TurnHAngle(knownData.HaVal);
 
-            if (result != BasicCalc2D.Status.Successed)
+            if (result != BasicCalc2D.Status.General)
             {
                 return Angle.DataEmpty;
             }
@@ -555,7 +555,7 @@ namespace ObveDex.Mobile.App
 		public void KnownPoint_CalcBSDiff(TSRawData tsRawData)
 		{
 			// 正常測距の場合
-			if( m_Data.StationSetupWay == StationSetupWay.NormalMsr )
+			if( m_Data.StationSetupWay == StationSetupWay.Coordinate )
 			{
 				if( tsRawData.SlopeDistance != Distance.DataEmpty )
 				{
@@ -1061,9 +1061,9 @@ namespace ObveDex.Mobile.App
 			// This makes the order of the two angles irrelevant.
 			Angle result = ang2 - ang1;
 			result = result.Normalization();
-			if( Angle.Rad180 < result )
+			if( (Angle)Math.PI < result )
 			{
-				result = Angle.Rad360 - result;
+				result = (Angle)(Math.PI * 2.0) - result;
 			}
 			return result;
 		}
@@ -1138,10 +1138,10 @@ namespace ObveDex.Mobile.App
                 {
                     ptInfo[index] = new PointInfo();
                     ptInfo[index].coordinate = m_Data.ResectionArray[i].Coord.Coordinate;
-                    ptInfo[index].rawDataInfo.ha = m_Data.ResectionArray[i].TSRawData.HorizontalAngle;
-                    ptInfo[index].rawDataInfo.sd = m_Data.ResectionArray[i].TSRawData.SlopeDistance;
-                    ptInfo[index].rawDataInfo.va = m_Data.ResectionArray[i].TSRawData.VerticalAngle;
-                    ptInfo[index].rawDataInfo.th = m_Data.ResectionArray[i].TSRawData.TargetHeight;
+                    ptInfo[index].rawDataInfo.Ha = m_Data.ResectionArray[i].TSRawData.HorizontalAngle;
+                    ptInfo[index].rawDataInfo.Sd = m_Data.ResectionArray[i].TSRawData.SlopeDistance;
+                    ptInfo[index].rawDataInfo.Va = m_Data.ResectionArray[i].TSRawData.VerticalAngle;
+                    ptInfo[index].rawDataInfo.Ht = m_Data.ResectionArray[i].TSRawData.TargetHeight;
                     ptInfo[index].resectionRegidual = null;
                     index++;
                 }
@@ -1206,11 +1206,11 @@ namespace ObveDex.Mobile.App
                     m_Data.CoordP2.Empty();
 
 
-                    Distance sd01 = ptInfo[0].rawDataInfo.hd;
-                    Distance sd02 = ptInfo[1].rawDataInfo.hd;
+                    Distance sd01 = ptInfo[0].HorizontalDistance;
+                    Distance sd02 = ptInfo[1].HorizontalDistance;
 
-                    Angle ang01 = ptInfo[0].rawDataInfo.ha;
-                    Angle ang02 = ptInfo[1].rawDataInfo.ha;
+                    Angle ang01 = ptInfo[0].rawDataInfo.Ha;
+                    Angle ang02 = ptInfo[1].rawDataInfo.Ha;
                     Angle deltaAngle = ang02 - ang01;
 
                     // 第1既知点から第２既知点への距離
@@ -1218,7 +1218,7 @@ namespace ObveDex.Mobile.App
 
                     // 水平方向に計算
                     AngleDist knownData = new AngleDist( deltaHA, 
-                                                        Angle.Rad090,               // HA90度
+                                                        (Angle)(Math.PI / 2.0),             // HA90度
                                                         Distance.DataZero,          // 角度補正値は０度
                                                         sd012,                      // 1番目既知点と2番目仮想既知点の距離
                                                         Distance.DataZero );        // 角度視準点＝水平距離
@@ -1235,7 +1235,7 @@ namespace ObveDex.Mobile.App
                     // 3次元放置だと、楕円体を空けるので標高クリア。
                     coord2.Z = Distance.DataEmpty;
 
-                    if (result == BasicCalc2D.Status.Successed)
+                    if (result == BasicCalc2D.Status.General)
                     {
                         m_Data.CoordP2.Coordinate = coord2;
                         // The point name is set only when the coordinate was derived successfully.
@@ -1368,7 +1368,7 @@ namespace ObveDex.Mobile.App
 				}
 
                 //記録機種を保持する
-                m_Data.Station.EquipmentType = tsControl.InstInformation.JPGrade;
+                m_Data.Station.EquipmentType = (EquipmentType)tsControl.InstInformation.JPGrade;
 				
 				// 器械点情報格納領域へ登録
 				StationControl.AddToDBBaseLine( m_Data.DataCenter , m_Data.Station , arrayStation , arrayTSRawData , index );
@@ -1416,7 +1416,7 @@ namespace ObveDex.Mobile.App
 				}
 
                 //記録機種を保持する
-                m_Data.Station.EquipmentType = tsControl.InstInformation.JPGrade;
+                m_Data.Station.EquipmentType = (EquipmentType)tsControl.InstInformation.JPGrade;
 
 				// 器械点情報格納領域へ登録
 				StationControl.AddToDBResection( m_Data.DataCenter , m_Data.Station , arrayStation , arrayTSRawData , index );

@@ -127,7 +127,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_HT.Max = 99.99D;
             this.comboBox_HT.Min = -9.99D;
             this.comboBox_HT.Name = "comboBox_HT";
-            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Height;
+            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.TargetHeight;
             // 
             // comboBox_Coord
             // 
@@ -138,7 +138,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Coord.Name = "comboBox_Coord";
             this.comboBox_Coord.Null = true;
             this.comboBox_Coord.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_Coord.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.KnownCoord;
+            this.comboBox_Coord.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             this.comboBox_Coord.SelectedIndexChanged += new System.EventHandler(this.comboBox_Coord_SelectedIndexChanged);
             // 
             // label_Point1
@@ -148,7 +148,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_List
             // 
-            this.button_List.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Icon_Default;
+            this.button_List.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_List.Icon_Disable = null;
             this.button_List.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_List, "button_List");
@@ -157,7 +157,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Map
             // 
-            this.button_Map.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Icon_Default;
+            this.button_Map.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Map.Icon_Disable = null;
             this.button_Map.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Map, "button_Map");
@@ -300,7 +300,7 @@ namespace ObveDex.Mobile.App
             m_CoordSelect.ComboBox = comboBox_Coord;
             m_CoordSelect.Controls.Add(this.button_List);
             m_CoordSelect.Controls.Add(this.button_Map);
-            m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.Angle;
+            m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.SearchOnlyButtonOK;
             m_CoordSelect.SelectedIndexChangedSecond += new CoordSelectModule.SelectedIndexChangedSecondDelegete(this.coordSelect_RoadCoordInput_Click);
         }
 
@@ -704,7 +704,7 @@ namespace ObveDex.Mobile.App
                 addString.Add(AppResources.ComboBox_NewPoint);
 
                 // 道路座標系が存在するとき、「道路座標系で追加」を選択可能とする
-                if (m_Data.DataCenter.Horizontal.HorizontalID != HorizontalCoordSystem.None)
+                if (m_Data.DataCenter.Horizontal.HorizontalID != 0)
                 {
                     addString.Add(AppResources.ComboBox_RoadCoordPoint);
                 }

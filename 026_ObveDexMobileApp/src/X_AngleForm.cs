@@ -60,7 +60,7 @@ namespace ObveDex.Mobile.App
 			m_CoordSelect.ComboBox = comboBox_Coord;
 			m_CoordSelect.Controls.Add(button_List);
 			m_CoordSelect.Controls.Add(button_Map);
-			m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.Coordinate;
+			m_CoordSelect.SeachWay = CoordSelectModule.SearchWayDefine.SearchOnlyButtonOK;
 			m_CoordSelect.SelectedIndexChangedSecond += coordSelect_RoadCoordInput_Click;
 		}
 
@@ -670,7 +670,7 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.comboBox_Coord, "comboBox_Coord");
 			this.comboBox_Coord.Name = "comboBox_Coord";
 			this.comboBox_Coord.Null = true;
-			this.comboBox_Coord.TwoByte = ObveDex.Mobile.UIParts.StringType.Normal;
+			this.comboBox_Coord.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_Coord.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_Coord.SelectedIndexChanged += new System.EventHandler(this.comboBox_Coord_SelectedIndexChanged);
 			// 
