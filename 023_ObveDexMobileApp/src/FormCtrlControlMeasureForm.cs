@@ -40,7 +40,6 @@ namespace ObveDex.Mobile.App {
 		}
 
         private void InitializeComponent() {
-			((System.ComponentModel.ISupportInitialize)(this.pictureBox_View)).BeginInit();
 			this.panel_Back.SuspendLayout();
 			this.panel_Top.SuspendLayout();
 			this.panel_Button.SuspendLayout();
@@ -160,13 +159,12 @@ namespace ObveDex.Mobile.App {
 			this.Name = "FormCtrlControlMeasureForm";
 			this.TargetSetRecordWayVisible = false;
 			this.Text = "出来形観測";
-			this.ViewMsrType = ObveDex.Mobile.UIParts.ViewMsrControl.ViewType.ThreeD;
+			this.ViewMsrType = ObveDex.Mobile.App.ViewMsrControl.ViewType.Application;
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
 			this.ButtonViewClick += new System.EventHandler(this.form_ButtonView_Click);
-			this.MeasureDataRecv += new ObveDex.Mobile.UIParts.BaseMeasureForm.MeasureDataRecvHandler(this.form_MeasureDataRecv);
+			this.MeasureDataRecv += new ObveDex.Mobile.App.BaseMeasureForm.MeasureDataRecvHandler(this.form_MeasureDataRecv);
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
-			this.MeasureCompleted += new ObveDex.Mobile.UIParts.BaseMeasureForm.MeasureCompletedHandler(this.form_MeasureCompleted);
-			((System.ComponentModel.ISupportInitialize)(this.pictureBox_View)).EndInit();
+			this.MeasureCompleted += new ObveDex.Mobile.App.BaseMeasureForm.MeasureCompletedHandler(this.form_MeasureCompleted);
 			this.panel_Back.ResumeLayout(false);
 			this.panel_Top.ResumeLayout(false);
 			this.panel_Button.ResumeLayout(false);
@@ -240,11 +238,11 @@ namespace ObveDex.Mobile.App {
 			// The fourth row is blank and hidden on each added page, so only three values are
 			// shown.
 			user.ListTitleF1[3] = string.Empty;
-			user.ListViewType[0] = MeasureDataTool.MeasureViewType.ViewValue1Result;
-			user.ListViewType[1] = MeasureDataTool.MeasureViewType.ViewValue1Result;
-			user.ListViewType[2] = MeasureDataTool.MeasureViewType.ViewValue1Result;
-			user.ListViewType[3] = MeasureDataTool.MeasureViewType.ViewHideResult;
-			user.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.DiffPlan;
+			user.ListViewType[0] = MeasureDataTool.MeasureViewType.Distance;
+			user.ListViewType[1] = MeasureDataTool.MeasureViewType.Distance;
+			user.ListViewType[2] = MeasureDataTool.MeasureViewType.Distance;
+			user.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
+			user.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
 			ListData.Add(user);
 
 			// 計画値 (変位)
@@ -253,33 +251,33 @@ namespace ObveDex.Mobile.App {
 			user2.ListTitleF1[0] = Properties.Resources.View_Plan;              // "計画値";
 			// Cross-section mode labels the second column as a measured value, and other modes
 			// label it as a check value.
-			user2.ListTitleF1[1] = (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.XSection) ? Properties.Resources.View_Measure : "点検値";
+			user2.ListTitleF1[1] = (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Control) ? Properties.Resources.View_Measure : "点検値";
 			user2.ListTitleF1[2] = "差(設計)";
 			user2.ListTitleF1[3] = string.Empty;
-			user2.ListViewType[0] = MeasureDataTool.MeasureViewType.ViewValue1Result;
-			user2.ListViewType[1] = MeasureDataTool.MeasureViewType.ViewValue1Result;
-			user2.ListViewType[2] = MeasureDataTool.MeasureViewType.ViewValue1Result;
-			user2.ListViewType[3] = MeasureDataTool.MeasureViewType.ViewHideResult;
-			user2.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.Plan;
+			user2.ListViewType[0] = MeasureDataTool.MeasureViewType.Distance;
+			user2.ListViewType[1] = MeasureDataTool.MeasureViewType.Distance;
+			user2.ListViewType[2] = MeasureDataTool.MeasureViewType.Distance;
+			user2.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
+			user2.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd1;
 			ListData.Add(user2);
 
 			// 記録値 (変位)
 			MeasureDataTool user3 = new MeasureDataTool();
 			user3.SetDefaultTitleString();
 			user3.ListTitleF1[0] = "記録値";
-			user3.ListTitleF1[1] = (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.XSection) ? Properties.Resources.View_Measure : "点検値";
+			user3.ListTitleF1[1] = (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Control) ? Properties.Resources.View_Measure : "点検値";
 			user3.ListTitleF1[2] = "差(記録)";
 			user3.ListTitleF1[3] = string.Empty;
-			user3.ListViewType[0] = MeasureDataTool.MeasureViewType.ViewValue1Result;
-			user3.ListViewType[1] = MeasureDataTool.MeasureViewType.ViewValue1Result;
-			user3.ListViewType[2] = MeasureDataTool.MeasureViewType.ViewValue1Result;
-			user3.ListViewType[3] = MeasureDataTool.MeasureViewType.ViewHideResult;
-			user3.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.Record;
+			user3.ListViewType[0] = MeasureDataTool.MeasureViewType.Distance;
+			user3.ListViewType[1] = MeasureDataTool.MeasureViewType.Distance;
+			user3.ListViewType[2] = MeasureDataTool.MeasureViewType.Distance;
+			user3.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
+			user3.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd2;
 			ListData.Add(user3);
 
 			// Adding pages can change the current page, so the view is returned to the
 			// design-difference page.
-			MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.DiffPlan;		// 設計値との差画面に戻す
+			MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;		// 設計値との差画面に戻す
 		}
 		#endregion
 
@@ -401,7 +399,7 @@ namespace ObveDex.Mobile.App {
 
 			// Cross-section mode shows differences from the design on page 0; check mode reuses
 			// page 0 for differences from the recorded values instead.
-			if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.XSection) {
+			if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Control) {
 				// 出来形・横断計測　計画値とデータが取得している場合
 				SetDiffPlan(e);
 				SetPlan(e);
@@ -471,7 +469,7 @@ namespace ObveDex.Mobile.App {
 					diff = m_Data.ViewData.WidthDiffPlan;
 					diffStr = m_Data.ViewData.WidthDiffPlanStr;
 					break;
-				case RecordModuleData.FormCtrlType.Deep:
+				case RecordModuleData.FormCtrlType.Depth:
 					plan = m_Data.ViewData.DepthPlan;
 					measure = m_Data.ViewData.DepthMeasure;
 					diff = m_Data.ViewData.DepthDiffPlan;
@@ -527,7 +525,7 @@ namespace ObveDex.Mobile.App {
 						diff = m_Data.ViewData.WidthDiffRecord;
 						diffStr = m_Data.ViewData.WidthDiffRecordStr;
 						break;
-					case RecordModuleData.FormCtrlType.Deep:
+					case RecordModuleData.FormCtrlType.Depth:
 						record = FormControlView.Abs(m_Data.ViewData.DepthRecord);
 						measure = FormControlView.Abs(m_Data.ViewData.DepthMeasure);
 						diff = m_Data.ViewData.DepthDiffRecord;
@@ -580,7 +578,7 @@ namespace ObveDex.Mobile.App {
 					// Without record data the Record page is marked as a pass page; if it is the
 					// page currently shown, the view steps back one page so an empty page is never
 					// left on screen.
-					PassPageNum = (int)MeasureDataTool.MeasurePageIndexType.Record;
+					PassPageNum = (int)MeasureDataTool.MeasurePageIndexType.PageAdd2;
 					// スキップページを含むかどうか・ページめくりしているか
 					if (PassPageNum == MsrPage) {
 						MeasurePagePrevNext(false);
@@ -600,13 +598,13 @@ namespace ObveDex.Mobile.App {
 			string help = "";
 			// Displacement uses the same help as cross-section; any other type leaves help empty.
 			switch (m_Data.TypeXSection) {
-				case RecordModuleData.FormCtrlXSectionType.XSection:
+				case RecordModuleData.FormCtrlXSectionType.Control:
 					help = "surv_formctrl_msr";
 					break;
-				case RecordModuleData.FormCtrlXSectionType.CheckXSection:
+				case RecordModuleData.FormCtrlXSectionType.Inspect:
 					help = "surv_formctrl_msr_chk";
 					break;
-				case RecordModuleData.FormCtrlXSectionType.Displacement:
+				case RecordModuleData.FormCtrlXSectionType.User:
 					help = "surv_formctrl_msr";
 					break;
 			}
@@ -618,11 +616,11 @@ namespace ObveDex.Mobile.App {
 			string title = string.Empty;
 			// The three pages added by this screen get specific titles; base pages get the point
 			// code plus the standard measuring title.
-			if (MsrPage == (int)MeasureDataTool.MeasurePageIndexType.DiffPlan || MsrPage == (int)MeasureDataTool.MeasurePageIndexType.Plan ||
-					MsrPage == (int)MeasureDataTool.MeasurePageIndexType.Record) {
-				if (MsrPage == (int)MeasureDataTool.MeasurePageIndexType.DiffPlan) {
+			if (MsrPage == (int)MeasureDataTool.MeasurePageIndexType.PageAdd0 || MsrPage == (int)MeasureDataTool.MeasurePageIndexType.PageAdd1 ||
+					MsrPage == (int)MeasureDataTool.MeasurePageIndexType.PageAdd2) {
+				if (MsrPage == (int)MeasureDataTool.MeasurePageIndexType.PageAdd0) {
 					title = m_Data.ComposedPoint.Code;
-					if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.XSection) {
+					if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Control) {
 						title += "(設計値との差)";
 					}
 					else {
@@ -645,12 +643,12 @@ namespace ObveDex.Mobile.App {
 						case RecordModuleData.FormCtrlType.Thickness:
 							title = Properties.Resources.List_Thickness;
 							break;
-						case RecordModuleData.FormCtrlType.Deep:
+						case RecordModuleData.FormCtrlType.Depth:
 							title = Properties.Resources.List_Depth;
 							break;
 					}
 
-					if (MsrPage == (int)MeasureDataTool.MeasurePageIndexType.Plan) {
+					if (MsrPage == (int)MeasureDataTool.MeasurePageIndexType.PageAdd1) {
 						title += "結果(設計値との差)";
 					}
 					else {
@@ -732,14 +730,14 @@ namespace ObveDex.Mobile.App {
             MeasureDataTool.MeasurePageIndexType page = (MeasureDataTool.MeasurePageIndexType)MsrPage;
             int num = 0;
             switch (page) {
-                case MeasureDataTool.MeasurePageIndexType.DiffPlan:
-                case MeasureDataTool.MeasurePageIndexType.Plan:
+                case MeasureDataTool.MeasurePageIndexType.PageAdd0:
+                case MeasureDataTool.MeasurePageIndexType.PageAdd1:
                     // Page numbers shown to the user are offset from the enum values: DiffPlan and
                     // Plan are shifted down by 3, other pages up by 3, and the total shown is one
                     // less than TotalPageNum because the Record page is skipped.
                     num = (int)page - 3;
                     break;
-                case MeasureDataTool.MeasurePageIndexType.Record:
+                case MeasureDataTool.MeasurePageIndexType.PageAdd2:
                     // When no record data exists the Record page is skipped in the page sequence,
                     // so it gets no page number here.
                     return;
@@ -775,7 +773,7 @@ namespace ObveDex.Mobile.App {
 			get {
                 // In cross-section mode the first point of a section has no earlier point to
                 // compare with, so it never has record data.
-                if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.XSection) {
+                if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Control) {
                     // 途中の点
                     if (m_Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.FirstPoint) {
                         return false;

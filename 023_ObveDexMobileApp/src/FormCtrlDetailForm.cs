@@ -199,13 +199,13 @@ namespace ObveDex.Mobile.App
             // empty.
             switch (this.m_Data.TypeXSection)
             {
-                case RecordModuleData.FormCtrlXSectionType.Form:
+                case RecordModuleData.FormCtrlXSectionType.Control:
                     strHelpContents = "surv_formctrl_rec";
                     break;
-                case RecordModuleData.FormCtrlXSectionType.Check:
+                case RecordModuleData.FormCtrlXSectionType.Inspect:
                     strHelpContents = "surv_formctrl_rec_chk";
                     break;
-                case RecordModuleData.FormCtrlXSectionType.XSection:
+                case RecordModuleData.FormCtrlXSectionType.User:
                     strHelpContents = "surv_formctrl_rec";
                     break;
             }

@@ -328,7 +328,7 @@ namespace ObveDex.Mobile.App
                 // erased. The two-point type uses the plural form for its two lines.
                 if (!RecordModuleData.ChkFormCtrlItemType(m_Data.TypeSurvey))
                 {
-                    if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Way2Arb)
+                    if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.TwoPoint)
                     {
                         m_Data.EraseSelectLines(m_CadDraw);
                     }
@@ -360,7 +360,7 @@ namespace ObveDex.Mobile.App
                     SetComboBox_SvyPointVisible();
                     SetListviewItems();
                 }
-                else if (m_ItemType == FormCtrlItemType.Way2Arb)
+                else if (m_ItemType == FormCtrlItemType.TwoPoint)
                 {
                     SetComboBox_SvyRefVisible();
                     VisibleCtlItems = false;
@@ -544,11 +544,10 @@ namespace ObveDex.Mobile.App
             Int32 index = 0;
             switch (m_Data.TypeSurvey)
             {
-                case RecordModuleData.FormCtrlType.WidthLeft:
-                case RecordModuleData.FormCtrlType.WidthRight:
+                case RecordModuleData.FormCtrlType.Width:
                 case RecordModuleData.FormCtrlType.Thickness:
-                case RecordModuleData.FormCtrlType.Sectional:
-                case RecordModuleData.FormCtrlType.Way2Arb:
+                case RecordModuleData.FormCtrlType.XSectArea:
+                case RecordModuleData.FormCtrlType.TwoPoint:
                 case RecordModuleData.FormCtrlType.Slope:
                     index = m_Data.GetNoMeasuredPnt(FormCtrlMapSelectData.PntList);
                     break;
@@ -571,7 +570,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                if (m_ItemType == FormCtrlItemType.Way2Arb)
+                if (m_ItemType == FormCtrlItemType.TwoPoint)
                 {
                     // The index is bounded by the mapping list, which translates combo positions
                     // to indices in XSection.ComposedPoints.
@@ -822,10 +821,10 @@ namespace ObveDex.Mobile.App
             // Section types other than the two listed leave the help contents empty.
             switch (m_Data.TypeXSection)
             {
-                case RecordModuleData.FormCtrlXSectionType.Normal:
+                case RecordModuleData.FormCtrlXSectionType.Control:
                     contens = "surv_formctrl_mng";
                     break;
-                case RecordModuleData.FormCtrlXSectionType.Comparison:
+                case RecordModuleData.FormCtrlXSectionType.Inspect:
                     contens = "surv_formctrl_mng_chk";
                     break;
             }
@@ -1111,7 +1110,7 @@ namespace ObveDex.Mobile.App
             {
                 Int32 iconIndex = icon == IconType.NomsrBlue ? 2 : m_Data.GetNomsrIconIndex();
                 FormCtrlTool.SetComboBoxIcon(ref comboBox_CtlTarget, "2点間" + "<任意点>", iconIndex);
-                m_ItemTypeList.Add(FormCtrlItemType.Way2Arb);
+                m_ItemTypeList.Add(FormCtrlItemType.TwoPoint);
             }
 
             // The previously chosen item type is selected again when it is still offered, so
@@ -1262,7 +1261,7 @@ namespace ObveDex.Mobile.App
                     // && binds tighter than ||, so both checks apply only when measuring, and only
                     // for the thickness and sectional types.
                     if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Thickness && measure ||
-                        m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Sectional && measure)
+                        m_Data.TypeSurvey == RecordModuleData.FormCtrlType.XSectArea && measure)
                     {
                         ComposedPoint composedPnt = m_Data.ChkXSectionComposedPnt
                                       (FormCtrlMapSelectData.PntList[m_PntIndex].ComposedPntID);
@@ -1273,7 +1272,7 @@ namespace ObveDex.Mobile.App
                         }
                         // On a comparison section the point must also have comparison data, or
                         // measuring is refused.
-                        if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Comparison)
+                        if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Inspect)
                         {
                             if (!m_Data.ChkXSectionComposedSelectPnt(composedPnt))
                             {
@@ -1289,7 +1288,7 @@ namespace ObveDex.Mobile.App
 
                 //基準点はスタート点を入れておく.
                 if (RecordModuleData.ChkFormCtrlItemType(m_Data.TypeSurvey)
-                    && (m_Data.TypeSurvey != RecordModuleData.FormCtrlType.Way2Arb))
+                    && (m_Data.TypeSurvey != RecordModuleData.FormCtrlType.TwoPoint))
                 {
                     // Reference-based types need at least two points. Otherwise no reference point
                     // can be taken.
@@ -1417,7 +1416,7 @@ namespace ObveDex.Mobile.App
 
             }
 
-            if (IsVisibleSvComboBox(m_ItemType) || m_ItemType == FormCtrlItemType.Way2Arb)
+            if (IsVisibleSvComboBox(m_ItemType) || m_ItemType == FormCtrlItemType.TwoPoint)
             {
                 //該当項目のチェックを入れる.
                 FormCtrlTool.SetSelectedIndexIcon(ref comboBox_SvyPoint);
@@ -1543,7 +1542,7 @@ namespace ObveDex.Mobile.App
 
             // On a comparison section only index 2 (all measured) or 1 is used, and points counted
             // as blue play no part.
-            if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Comparison)
+            if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Inspect)
             {
                 //---- 対比図の場合は、青が出ない.
                 comboBox_CtlItems.IconViewItem[index].ImageIndex = ((numberMeasure == targetData.pntList.Count) ? 2 : 1);
@@ -1600,7 +1599,7 @@ namespace ObveDex.Mobile.App
                     bool chk = false;
                     // The "all points" and two-arbitrary-points entries share one completeness
                     // check over all points.
-                    if (itemType == (FormCtrlItemType)(-1) || itemType == FormCtrlItemType.Way2Arb)
+                    if (itemType == (FormCtrlItemType)(-1) || itemType == FormCtrlItemType.TwoPoint)
                     {
                         IconType icon = IconType.NomsrBlue;
                         FindAllCtrlPnt(ref icon);
@@ -1633,7 +1632,7 @@ namespace ObveDex.Mobile.App
                         }
 
                         //管理図形（管理点を結んだ3点以上のポリライン（描画）に対応）
-                        if (itemType == (FormCtrlItemType)(-1) || itemType == FormCtrlItemType.Way2Arb)
+                        if (itemType == (FormCtrlItemType)(-1) || itemType == FormCtrlItemType.TwoPoint)
                         {
                             pictureBox_XSection.Icon = AppResources.LoadIcon(IconType.NomsrBlue);
                         }

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.RoadPlan;
-using ObveDex.Mobile.RoadManager;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App
@@ -203,7 +201,7 @@ namespace ObveDex.Mobile.App
                     return;
                 }
                 // ワイドセクションライン追加のときは、データを保持しておく
-                if (base.Data.TypeXSection != RecordModuleData.FormCtrlXSectionType.Edit)
+                if (base.Data.TypeXSection != RecordModuleData.FormCtrlXSectionType.User)
                 {
                     WXecDataBackup();
                 }
@@ -223,7 +221,7 @@ namespace ObveDex.Mobile.App
                 base.Data.Recorded = true;
 
                 // 縦横断入力時
-                if (base.Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Edit)
+                if (base.Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.User)
                 {
                     // Cross-section edit closes back to the user input page. It skips both the
                     // adjoining-section check and the repeat records.
@@ -522,7 +520,7 @@ namespace ObveDex.Mobile.App
                 if (RoundCalc.Equals(pnt.Coordinate, m_ComPnt.Coordinate))
                 {
                     //現場計画書に存在するかのチェック
-                    if (base.Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Survey && pnt.MeasuredFormCtrl == false)
+                    if (base.Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Control && pnt.MeasuredFormCtrl == false)
                     {
                         return false;
                     }
@@ -652,7 +650,7 @@ namespace ObveDex.Mobile.App
                 SetEnabledSetupButton();
 
                 // 横断断面マルチで、既測定ポイント一覧を表示させるため、数量計算のみ行う
-                if (this.m_Data.TypeSurvey == RecordModuleData.FormCtrlType.CrossSectionMulti)
+                if (this.m_Data.TypeSurvey == RecordModuleData.FormCtrlType.XSectArea)
                 {
                     m_Data.CalcXSectArea();
                 }
@@ -683,11 +681,11 @@ namespace ObveDex.Mobile.App
             }
 
             // コード
-            if (base.Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Edit)
+            if (base.Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.User)
             {
                 // In a simple survey without height, the code box lists survey points. Otherwise
                 // it lists the stacked codes and is filled with the current point's code.
-                if ((this.m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Simple)
+                if ((this.m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height)
                     && (this.m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.None))
                 {
                     base.Data.SetComboBox_SvPoint(this.comboBox_Code, base.Data.ListIndexSvy);
@@ -861,7 +859,7 @@ namespace ObveDex.Mobile.App
         private void SetEnabledSetupButton()
         {
             // 縦横断入力時は設定ボタン無効
-            if (base.Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Edit)
+            if (base.Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.User)
             {
                 // The settings page is hidden while editing cross-sections, so configuration
                 // cannot change during that input.

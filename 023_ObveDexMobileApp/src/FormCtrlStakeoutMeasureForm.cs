@@ -3,22 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using ObveDex.Mobile.Base;
-using ObveDex.Mobile.UnitBase;
-using ObveDex.Mobile.UnitBase.SharedData;
-using ObveDex.Mobile.CalcLib;
-using ObveDex.Mobile.PointFiles;
-using ObveDex.Mobile.Repository;
-using ObveDex.Mobile.Measure;
-using ObveDex.Mobile.Drawing;
-using ObveDex.Mobile.Settings;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataEdit;
 using ObveDex.Mobile.StationSetup;
-using ObveDex.Mobile.RoadPlan;
-using ObveDex.Mobile.RoadManager;
-using ObveDex.Mobile.RoadData;
-using ObveDex.Mobile.RangeData;
 
 namespace ObveDex.Mobile.App
 {
@@ -310,10 +296,10 @@ namespace ObveDex.Mobile.App
             string helpText = "";
             switch (m_Data.TypeXSection)
             {
-                case RecordModuleData.FormCtrlXSectionType.Normal: helpText = "surv_formctrl_stk"; break;
-                case RecordModuleData.FormCtrlXSectionType.Check: helpText = "surv_formctrl_stk_chk"; break;
+                case RecordModuleData.FormCtrlXSectionType.Control: helpText = "surv_formctrl_stk"; break;
+                case RecordModuleData.FormCtrlXSectionType.Inspect: helpText = "surv_formctrl_stk_chk"; break;
                 // None uses the same help as Normal; only Check has its own help page.
-                case RecordModuleData.FormCtrlXSectionType.None: helpText = "surv_formctrl_stk"; break;
+                case RecordModuleData.FormCtrlXSectionType.User: helpText = "surv_formctrl_stk"; break;
             }
             HelpContents = helpText;
         }

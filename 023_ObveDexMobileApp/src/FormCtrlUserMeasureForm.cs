@@ -1,5 +1,4 @@
 using System;
-using ObveDex.Mobile.IF;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App
@@ -214,14 +213,14 @@ namespace ObveDex.Mobile.App
 			dataTool.ListTitleF1[2] = Resources.View_Height;
 			dataTool.ListTitleF1[3] = Resources.View_CLLength;
 
-			dataTool.ListViewType[0] = MeasureDataTool.MeasureViewType.XSectionName;
-			dataTool.ListViewType[1] = MeasureDataTool.MeasureViewType.DoubleDigit;
-			dataTool.ListViewType[2] = MeasureDataTool.MeasureViewType.RoundToOnes;
-			dataTool.ListViewType[3] = MeasureDataTool.MeasureViewType.RoundToOnes;
+			dataTool.ListViewType[0] = MeasureDataTool.MeasureViewType.Other;
+			dataTool.ListViewType[1] = MeasureDataTool.MeasureViewType.CumulativDist;
+			dataTool.ListViewType[2] = MeasureDataTool.MeasureViewType.Distance;
+			dataTool.ListViewType[3] = MeasureDataTool.MeasureViewType.Distance;
 
-			dataTool.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.UserInput;
+			dataTool.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
 			ListData.Add(dataTool);
-			MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.UserInput;
+			MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
 		}
 
 		//[ok]ボタンクリック
@@ -245,7 +244,7 @@ namespace ObveDex.Mobile.App
 				m_Data.SetFormControlMeasurePoint();
 
 				//距離高さクールの計算局所座標系表示の時のみ
-				if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.CalcCL)
+				if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.User)
 				{
 					//計算局所線形を計算し、データセットに格納する
 					CalcCLDiffHeightPlan();
@@ -269,7 +268,7 @@ namespace ObveDex.Mobile.App
 		private void CalcCLDiffHeightPlan()
 		{
 			//制御方式が通常で高さが法線の場合
-			if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Normal)
+			if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height)
 			{
 				// With the normal control type and normal height, the plan is cleared rather than
 				// computed.
@@ -488,7 +487,7 @@ namespace ObveDex.Mobile.App
 
 				if (m_XSectionCalc)
 				{
-					if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Normal)
+					if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height)
 					{
 						Message = Resources.MsrUserFormTitle;
 					}
@@ -541,7 +540,7 @@ namespace ObveDex.Mobile.App
 		private void VisibleRoadInfo(bool mode)
 		{
 			//重複、横断一次の場合
-			if (Duplicate && MsrPage == (int)MeasureDataTool.MeasurePageIndexType.UserInput)
+			if (Duplicate && MsrPage == (int)MeasureDataTool.MeasurePageIndexType.PageAdd0)
 			{
 				RoadInfoRefleshLabel(
                     Mobile.Common.DPITool.ChangeSizeY(-5), mode);

@@ -245,7 +245,7 @@ namespace ObveDex.Mobile.App
                         // modes the next measurement is the design position relative to the
                         // already chosen reference point. The old selection line is erased, and
                         // the section is not recalculated.
-                        if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free)
+                        if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height)
                         {   // 基準点/出来形設計位置の計測方法がともにフリーモードの測量の場合
                             m_Data.FormCtrlUserPhase = FormCtrlUserPhase.XSection_Measure;
                             frmNextForm.XSectionCalc = true;
@@ -301,7 +301,7 @@ namespace ObveDex.Mobile.App
                         // state is consistent before the phase is reset.
                         InitSvyMeasureData();
 
-                        if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free)
+                        if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height)
                         {   // 基準点/出来形設計位置の計測方法がともにフリーモードの測量の場合
                             m_Data.UserXsectionMeasured = false;
                         }
@@ -371,7 +371,7 @@ namespace ObveDex.Mobile.App
                 // reference point first, then the design position. m_RefRecord tells the two
                 // passes apart. It becomes true only after the reference record has been confirmed
                 // in OnActivated.
-                if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.HeightDif ||
+                if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Width ||
                     m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Slope ||
                     m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Depth)
                 {   // 高低差または勾配またはオフセットの場合
@@ -505,16 +505,16 @@ namespace ObveDex.Mobile.App
             if (index == 0 || index == 1)
             {
                 // 選択した計測対象が天端高の計測対象かどうか
-                if (typeSurvey != RecordModuleData.FormCtrlType.Free)
+                if (typeSurvey != RecordModuleData.FormCtrlType.Height)
                 {
-                    selectedIndex = typeSurvey == RecordModuleData.FormCtrlType.HeightDif ? 2 :
+                    selectedIndex = typeSurvey == RecordModuleData.FormCtrlType.Width ? 2 :
                                     typeSurvey == RecordModuleData.FormCtrlType.Slope ? 3 : 4;
                     return false;
                 }
             }
             else
             {
-                if (typeSurvey == RecordModuleData.FormCtrlType.Free)
+                if (typeSurvey == RecordModuleData.FormCtrlType.Height)
                 {
                     // In free mode the index to restore depends on the height method: 0 for
                     // Center, 1 otherwise.
@@ -531,7 +531,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void SetTypeSurveyAndHeight()
         {
-            RecordModuleData.FormCtrlType typeSurvey = RecordModuleData.FormCtrlType.Free;
+            RecordModuleData.FormCtrlType typeSurvey = RecordModuleData.FormCtrlType.Height;
             RecordModuleData.FormCtrlHeight typeHeight = RecordModuleData.FormCtrlHeight.ConfPnt;
             
             SetTypeSurveyAndHeight(comboBox_MsrTarget.SelectedIndex, ref typeSurvey, ref typeHeight);
@@ -555,17 +555,17 @@ namespace ObveDex.Mobile.App
             switch (index)
             {
                 case 0:
-                    typeSurvey = RecordModuleData.FormCtrlType.Free;
+                    typeSurvey = RecordModuleData.FormCtrlType.Height;
                     typeHeight = RecordModuleData.FormCtrlHeight.UserPnt;
                     break;
 
                 case 1:
-                    typeSurvey = RecordModuleData.FormCtrlType.Free;
+                    typeSurvey = RecordModuleData.FormCtrlType.Height;
                     typeHeight = RecordModuleData.FormCtrlHeight.ConfPnt;
                     break;
 
                 case 2:
-                    typeSurvey = RecordModuleData.FormCtrlType.HeightDif;
+                    typeSurvey = RecordModuleData.FormCtrlType.Width;
                     break;
 
                 case 3:
@@ -590,7 +590,7 @@ namespace ObveDex.Mobile.App
         private void InitializeControl()
         {
             // 測量手法がフリーモードの場合
-            if( m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free )
+            if( m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height )
             {
                 // In free mode the reference point is set up again from the current measurement.
                 // Old drawings are deleted only when that succeeds, so a failed calculation leaves
@@ -660,7 +660,7 @@ namespace ObveDex.Mobile.App
         {
             // Only free mode with the center height method hides the design-point combo, so only
             // that mode moves the list up over it.
-            bool mode = m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt;
+            bool mode = m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt;
             SetListViewSize(m_ListView_LocationY, m_ListView_Height, comboBox_ConfPnt, mode, ref ListView_Detail);
         }
 
@@ -721,7 +721,7 @@ namespace ObveDex.Mobile.App
                     // coordinate for the worker reference. In every other case the pick sets the
                     // design position, and its road position is recalculated.
                     if( m_Data.FormCtrlUserPhase == FormCtrlUserPhase.XSection_Measure &&
-                        m_Data.TypeSurvey != RecordModuleData.FormCtrlType.Free )
+                        m_Data.TypeSurvey != RecordModuleData.FormCtrlType.Height )
                     {
                         m_RefIndex = comboBox_ConfPnt.SelectedIndex;
                         m_Data.ComposedPointRef = cp;
@@ -756,7 +756,7 @@ namespace ObveDex.Mobile.App
                     // section points. Cancel, rollback and SetSvyPoint later rely on these
                     // snapshots.
                     if( m_Data.FormCtrlUserPhase == FormCtrlUserPhase.XSection_Measure &&
-                        m_Data.TypeSurvey != RecordModuleData.FormCtrlType.Free )
+                        m_Data.TypeSurvey != RecordModuleData.FormCtrlType.Height )
                     {
                         CopyMsrData();
                     }
@@ -799,7 +799,7 @@ namespace ObveDex.Mobile.App
             {
                 // In free mode with the center method there is no design point to pick, so taps on
                 // the section view are ignored.
-                if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
+                if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
                 {
                     return;
                 }
@@ -944,10 +944,10 @@ namespace ObveDex.Mobile.App
                 case RecordModuleData.FormCtrlType.Depth :
                     return 4;
 
-                case RecordModuleData.FormCtrlType.HeightDif :
+                case RecordModuleData.FormCtrlType.Width :
                     return 2;
 
-                case RecordModuleData.FormCtrlType.Free :
+                case RecordModuleData.FormCtrlType.Height :
                     return typeHeight == RecordModuleData.FormCtrlHeight.UserPnt ? 0 : 1;
 
                 default :
@@ -974,7 +974,7 @@ namespace ObveDex.Mobile.App
                     m_Data.DrawXSection( xSectionCadControl );
                     xSectionCadControl.ZoomExtent();
 
-                    if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
+                    if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
                     {
                         DrawVerticalLine(); // 縦線を表示する
                     }
@@ -1047,7 +1047,7 @@ namespace ObveDex.Mobile.App
                         // was pressed.
                         if (m_Data.Recorded)
                         {
-                            if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.HeightDif ||
+                            if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Width ||
                                  m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Slope ||
                                  m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Depth)
                             {   // 高低差算出モードの場合
@@ -1188,7 +1188,7 @@ namespace ObveDex.Mobile.App
                     // In free mode the record button is enabled as soon as the section has been
                     // measured. In the other modes recording waits until the design position has
                     // been measured, and re-measuring is offered instead.
-                    if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free)
+                    if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height)
                     {//「フリーモード」
                         this.button_Remsr.Visible = false;
                         this.button_Record.Enabled = true;
@@ -1218,7 +1218,7 @@ namespace ObveDex.Mobile.App
         {
             string value = string.Empty;
 
-            if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free)
+            if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height)
             {
                 // In free mode the confirmation label is always shown. Otherwise the label reads
                 // as the reference point during the cross-section phase and as the design position
@@ -1272,7 +1272,7 @@ namespace ObveDex.Mobile.App
             // In center mode there is no design point to pick. The point to record is built at the
             // measured plan position (N, E), with the planned height from the view data as its
             // height.
-            if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
+            if (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height && m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
             {
                 if (!m_Data.ViewData.CalcFormUserHeight(m_Data))
                 {
@@ -1363,7 +1363,7 @@ namespace ObveDex.Mobile.App
             ListView_Detail.Items.Clear();
 
             // 断面測定時または「フリーモード」の時
-            if ((m_Data.FormCtrlUserPhase == FormCtrlUserPhase.XSection_Measure) || (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Free))
+            if ((m_Data.FormCtrlUserPhase == FormCtrlUserPhase.XSection_Measure) || (m_Data.TypeSurvey == RecordModuleData.FormCtrlType.Height))
             {//「節の設計天端高」「芯の計画天端高」表示
                 m_Data.ViewData.AddListUserHeight(m_Data, ListView_Detail);
                 return;
@@ -1372,7 +1372,7 @@ namespace ObveDex.Mobile.App
             // 出来形設計位置計測時のみ
             switch (m_Data.TypeSurvey)//Formコントロールタイプ
             {
-                case RecordModuleData.FormCtrlType.HeightDif://「高低差算出タイプ」
+                case RecordModuleData.FormCtrlType.Width://「高低差算出タイプ」
                     m_Data.ViewData.AddListUserWidth(m_Data, ListView_Detail);//リストビューにリストを追加
                     break;
                 case RecordModuleData.FormCtrlType.Slope://「勾配算出タイプ」

@@ -159,7 +159,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // 断面計算をする
-                this.m_Data.TypeXSection = RecordModuleData.FormCtrlXSectionType.XSection;
+                this.m_Data.TypeXSection = RecordModuleData.FormCtrlXSectionType.Control;
                 // Section type and worker type are set before the station check, so they stay set
                 // even when the move to the measure page does not happen.
                 this.m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.Check;
@@ -326,7 +326,7 @@ namespace ObveDex.Mobile.App
                 this.m_Data.ComposedPoint.Empty();
 
                 // ComboBoxの選択インデックスから、計測対象・高さを求める
-                RecordModuleData.FormCtrlType type = RecordModuleData.FormCtrlType.Registered;
+                RecordModuleData.FormCtrlType type = RecordModuleData.FormCtrlType.Height;
                 // These defaults stay in place when the index is out of range, since the mapper
                 // then writes nothing.
                 RecordModuleData.FormCtrlHeight height = RecordModuleData.FormCtrlHeight.ConfPnt;
@@ -362,12 +362,12 @@ namespace ObveDex.Mobile.App
             switch (index)
             {
                 case 0:
-                    typeSurvey = RecordModuleData.FormCtrlType.Registered;
+                    typeSurvey = RecordModuleData.FormCtrlType.Height;
                     typeHeight = RecordModuleData.FormCtrlHeight.UserPnt;
                     break;
 
                 case 1:
-                    typeSurvey = RecordModuleData.FormCtrlType.Registered;
+                    typeSurvey = RecordModuleData.FormCtrlType.Height;
                     typeHeight = RecordModuleData.FormCtrlHeight.ConfPnt;
                     break;
 
@@ -535,7 +535,7 @@ namespace ObveDex.Mobile.App
             int index = 0;
             switch (typeSurvey)
             {
-                case RecordModuleData.FormCtrlType.Registered:
+                case RecordModuleData.FormCtrlType.Height:
                     // Registered with Control height maps to item 0; any other height maps to item
                     // 1.
                     index = typeHeight == RecordModuleData.FormCtrlHeight.UserPnt ? 0 : 1;

@@ -254,7 +254,7 @@ namespace ObveDex.Mobile.App
 				// on.
 				switch (m_Data.TypeXSection)
 				{
-					case RecordModuleData.FormCtrlXSectionType.Record:
+					case RecordModuleData.FormCtrlXSectionType.Control:
 						// 工基点断面測量は、入力チェックを行う
 						if (!CheckInput_Control())
 							return;
@@ -265,7 +265,7 @@ namespace ObveDex.Mobile.App
 						}
 						break;
 
-					case RecordModuleData.FormCtrlXSectionType.InspecterRecord:
+					case RecordModuleData.FormCtrlXSectionType.Inspect:
 						// 立会断面測量(自由断面測量)は入力チェックを行う
 						if (!CheckInput_Control())
 							return;
@@ -348,10 +348,10 @@ namespace ObveDex.Mobile.App
 			{
 				switch (m_Data.TypeXSection)
 				{
-					case RecordModuleData.FormCtrlXSectionType.Record:
+					case RecordModuleData.FormCtrlXSectionType.Control:
 						Bellerio.UIParts.MesBox.Show(Properties.Resources.WarMes_SelectSurveyXSection, MessageBoxIcon.Warning);
 						return false;
-					case RecordModuleData.FormCtrlXSectionType.InspecterRecord:
+					case RecordModuleData.FormCtrlXSectionType.Inspect:
 						Bellerio.UIParts.MesBox.Show(Properties.Resources.WarMes_SelectCheckXSection, MessageBoxIcon.Warning);
 						return false;
 				}
@@ -654,11 +654,11 @@ namespace ObveDex.Mobile.App
 			// For any other type, the help id stays empty.
 			switch (m_Data.TypeXSection)
 			{
-				case RecordModuleData.FormCtrlXSectionType.Record:
+				case RecordModuleData.FormCtrlXSectionType.Control:
 				case RecordModuleData.FormCtrlXSectionType.User:
 					id = "surv_formctrl_xsect";
 					break;
-				case RecordModuleData.FormCtrlXSectionType.InspecterRecord:
+				case RecordModuleData.FormCtrlXSectionType.Inspect:
 					id = "surv_formctrl_chk";
 					break;
 			}
@@ -674,8 +674,8 @@ namespace ObveDex.Mobile.App
 			base.OnActivated();
 
 			// 座標系が変わっていたら、クリアする
-			if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Record ||
-				m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.InspecterRecord)
+			if (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Control ||
+				m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Inspect)
 			{
 				// m_XSectType is saved in OnDeactivate. If the data center's value has changed
 				// while this form was inactive, the shown section name is cleared.
@@ -865,7 +865,7 @@ namespace ObveDex.Mobile.App
 
 			switch(m_Data.TypeXSection)
 			{
-				case RecordModuleData.FormCtrlXSectionType.Record:
+				case RecordModuleData.FormCtrlXSectionType.Control:
 					label_XSection.Visible = true;
 					textBox_XSection.Visible = true;
 					button_List.Visible = true;
@@ -893,7 +893,7 @@ namespace ObveDex.Mobile.App
 					Text = Properties.Resources.TitleSurveyFormCtrl;
 					break;
 
-				case RecordModuleData.FormCtrlXSectionType.InspecterRecord:
+				case RecordModuleData.FormCtrlXSectionType.Inspect:
 					label_XSection.Visible = true;
 					textBox_XSection.Visible = true;
 					button_List.Visible = true;
@@ -954,7 +954,7 @@ namespace ObveDex.Mobile.App
 			comboBox_Type.Items.Clear();
 			switch (m_Data.TypeXSection)
 			{
-				case RecordModuleData.FormCtrlXSectionType.Record:
+				case RecordModuleData.FormCtrlXSectionType.Control:
 					comboBox_Type.Items.Add(Properties.Resources.Type_FormControl);
 					comboBox_Type.Items.Add(Properties.Resources.Type_QualityInspection);
 					break;
@@ -963,7 +963,7 @@ namespace ObveDex.Mobile.App
 					comboBox_Type.Items.Add(string.Empty);
 					break;
 
-				case RecordModuleData.FormCtrlXSectionType.InspecterRecord:
+				case RecordModuleData.FormCtrlXSectionType.Inspect:
 					comboBox_Type.Items.Add(Properties.Resources.Type_BySuperviser);
 					comboBox_Type.Items.Add(Properties.Resources.Type_ByInspector);
 					break;
@@ -989,7 +989,7 @@ namespace ObveDex.Mobile.App
 			// InspecterRecord. User always maps to None.
 			switch (m_Data.TypeXSection)
 			{
-				case RecordModuleData.FormCtrlXSectionType.Record:
+				case RecordModuleData.FormCtrlXSectionType.Control:
 					switch (index)
 					{
 						case 0:
@@ -1005,7 +1005,7 @@ namespace ObveDex.Mobile.App
 					m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.Any;
 					break;
 
-				case RecordModuleData.FormCtrlXSectionType.InspecterRecord:
+				case RecordModuleData.FormCtrlXSectionType.Inspect:
 					switch (index)
 					{
 						case 0:
@@ -1034,13 +1034,13 @@ namespace ObveDex.Mobile.App
 
 			switch (m_Data.TypeXSection)
 			{
-				case RecordModuleData.FormCtrlXSectionType.Record:
+				case RecordModuleData.FormCtrlXSectionType.Control:
 					key = SurveyFormCtrl.RegTypeControl;
 					break;
 				case RecordModuleData.FormCtrlXSectionType.User:
 					return -1;
 
-				case RecordModuleData.FormCtrlXSectionType.InspecterRecord:
+				case RecordModuleData.FormCtrlXSectionType.Inspect:
 					key = SurveyFormCtrl.RegTypeCheck;
 					break;
 			}
@@ -1063,13 +1063,13 @@ namespace ObveDex.Mobile.App
 			// indexes.
 			switch (m_Data.TypeXSection)
 			{
-				case RecordModuleData.FormCtrlXSectionType.Record:
+				case RecordModuleData.FormCtrlXSectionType.Control:
 					key = SurveyFormCtrl.RegTypeControl;
 					break;
 				case RecordModuleData.FormCtrlXSectionType.User:
 					return;
 
-				case RecordModuleData.FormCtrlXSectionType.InspecterRecord:
+				case RecordModuleData.FormCtrlXSectionType.Inspect:
 					key = SurveyFormCtrl.RegTypeCheck;
 					break;
 			}

@@ -67,7 +67,7 @@ namespace ObveDex.Mobile.App
                 AppInstanceData instance = (AppInstanceData)sender;
                 FormCtrlData data = new FormCtrlData(instance.DataCenter);
                 data.StationSetup = instance.StationSetup;
-                result = SurveyFormMain(data, RecordModuleData.FormCtrlXSectionType.XSection);
+                result = SurveyFormMain(data, RecordModuleData.FormCtrlXSectionType.Control);
             }
             catch (Exception ex)
             {
@@ -142,7 +142,7 @@ namespace ObveDex.Mobile.App
             // the menu do not carry over into the new one.
             data.Empty();
             data.DrawFlag = false;
-            data.TypeSurvey = RecordModuleData.FormCtrlType.XSection;
+            data.TypeSurvey = RecordModuleData.FormCtrlType.None;
             data.TypeXSection = type;
             data.XSection.Clear();
 
