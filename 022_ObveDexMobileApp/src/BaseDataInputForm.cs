@@ -3,10 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.AppCmn.Survey;
-using ObveDex.Mobile.AppCmn.Settings;
-using ObveDex.Mobile.AppCmn.JobManager;
-using ObveDex.Mobile.AppCmn.RoadManager;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

@@ -1,10 +1,8 @@
 using System.Drawing;
 using System.Windows.Forms;
-using ObveDex.Mobile.TSMeasure;
 using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.AppUnit.DataOperation;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App

@@ -3,11 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Settings;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.JobManager;
-using ObveDex.Mobile.Log;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App

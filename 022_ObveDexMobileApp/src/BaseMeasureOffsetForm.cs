@@ -4,9 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ViewMsrControl;
-using ObveDex.Mobile.AppCmn.JobManager;
-using ObveDex.Mobile.AppCmn.Settings;
 
 namespace ObveDex.Mobile.App
 {

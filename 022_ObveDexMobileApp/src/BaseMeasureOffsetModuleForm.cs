@@ -3,10 +3,7 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataExchange;
-using ObveDex.Mobile.Settings;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.MeasureBase;
 
 namespace ObveDex.Mobile.App
 {

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.TSMeasure;
-using ObveDex.Mobile.AppUnit.DataOperation;
 using ObveDex.Mobile.App.Properties;
 namespace ObveDex.Mobile.App
 {

@@ -2,11 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.MeasureBase;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.Settings;
 
 namespace ObveDex.Mobile.App
 {

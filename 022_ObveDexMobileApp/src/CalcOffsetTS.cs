@@ -1,6 +1,7 @@
 using System;
 
 using ObveDex.Mobile.Common;
+using ObveDex.Mobile.Calculation;
 using ObveDex.Mobile.Common.Calculation;
 using ObveDex.Mobile.UIParts;
 
@@ -17,7 +18,7 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// TPS座標
 		/// </summary>
-		private Coordinate m_Coord = null;
+		private Coordinate m_Coord = new Coordinate(Distance.DataEmpty, Distance.DataEmpty, Distance.DataEmpty);
 
 		/// <summary>
 		/// ポールの半径

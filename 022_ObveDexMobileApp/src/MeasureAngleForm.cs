@@ -205,20 +205,20 @@ namespace ObveDex.Mobile.App
 
 			data.ListTitleF1[3] = string.Empty;
 
-			data.ListTitleF2[0] = MeasureDataTool.Title.SlopeDist;
-			data.ListTitleF2[1] = MeasureDataTool.Title.TarHgt;
-			data.ListTitleF2[2] = MeasureDataTool.Title.HrzntlDist;
-			data.ListTitleF2[3] = MeasureDataTool.Title.Empty;
+			data.ListTitleF2[0] = MeasureDataTool.Title.SD;
+			data.ListTitleF2[1] = MeasureDataTool.Title.TargetHeight;
+			data.ListTitleF2[2] = MeasureDataTool.Title.HD;
+			data.ListTitleF2[3] = MeasureDataTool.Title.None;
 
-			data.ListViewType[0] = MeasureDataTool.MeasureViewType.saHA;
-			data.ListViewType[1] = MeasureDataTool.MeasureViewType.saHA;
-			data.ListViewType[2] = MeasureDataTool.MeasureViewType.sHD;
-			data.ListViewType[3] = MeasureDataTool.MeasureViewType.Empty;
+			data.ListViewType[0] = MeasureDataTool.MeasureViewType.Angle;
+			data.ListViewType[1] = MeasureDataTool.MeasureViewType.Angle;
+			data.ListViewType[2] = MeasureDataTool.MeasureViewType.Distance;
+			data.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
 
-			data.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.Multi;
+			data.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
 
 			base.ListData.Add(data);
-			base.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.Multi;
+			base.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
 		}
 
 		#endregion

@@ -5,7 +5,6 @@ using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.App.Properties;
 using System.ComponentModel;
-using ObveDex.Mobile.DataCenter;
 
 namespace ObveDex.Mobile.App
 {
@@ -247,20 +246,20 @@ namespace ObveDex.Mobile.App
 			data.ListTitleF1[2] = string.Empty;
 			data.ListTitleF1[3] = string.Empty;
 
-			data.ListTitleF2[0] = MeasureDataTool.Title.SlopeDist;
-			data.ListTitleF2[1] = MeasureDataTool.Title.TarHgt;
-			data.ListTitleF2[2] = MeasureDataTool.Title.Empty;
-			data.ListTitleF2[3] = MeasureDataTool.Title.Empty;
+			data.ListTitleF2[0] = MeasureDataTool.Title.SD;
+			data.ListTitleF2[1] = MeasureDataTool.Title.TargetHeight;
+			data.ListTitleF2[2] = MeasureDataTool.Title.None;
+			data.ListTitleF2[3] = MeasureDataTool.Title.None;
 
-			data.ListViewType[0] = MeasureDataTool.MeasureViewType.saHA;
-			data.ListViewType[1] = MeasureDataTool.MeasureViewType.saHA;
-			data.ListViewType[2] = MeasureDataTool.MeasureViewType.Empty;
-			data.ListViewType[3] = MeasureDataTool.MeasureViewType.Empty;
+			data.ListViewType[0] = MeasureDataTool.MeasureViewType.Angle;
+			data.ListViewType[1] = MeasureDataTool.MeasureViewType.Angle;
+			data.ListViewType[2] = MeasureDataTool.MeasureViewType.None;
+			data.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
 
-			data.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.Multi;
+			data.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
 
 			base.ListData.Add(data);
-			base.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.Multi;
+			base.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
 		}
 
 		#endregion

@@ -5,7 +5,6 @@ using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.App.Properties;
 using System.ComponentModel;
-using ObveDex.Mobile.DataCenter;
 
 namespace ObveDex.Mobile.App
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
-using ViewMsrControl;
 using ObveDex.Mobile.UIParts;
 
 

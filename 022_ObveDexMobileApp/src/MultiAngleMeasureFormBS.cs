@@ -47,19 +47,19 @@ namespace ObveDex.Mobile.App
             item.ListTitleF1[1] = ObveDex.Mobile.App.Properties.Resources.TitleF1_Ave;
             item.ListTitleF1[2] = string.Empty;
             item.ListTitleF1[3] = string.Empty;
-            item.ListTitleF2[0] = MeasureDataTool.Title.AngleMulti;
-            item.ListTitleF2[1] = MeasureDataTool.Title.AngleAve;
+            item.ListTitleF2[0] = MeasureDataTool.Title.HR;
+            item.ListTitleF2[1] = MeasureDataTool.Title.HAAve;
             item.ListTitleF2[2] = MeasureDataTool.Title.None;
             item.ListTitleF2[3] = MeasureDataTool.Title.None;
-            item.ListViewType[0] = MeasureDataTool.MeasureViewType.NumNumNum;
-            item.ListViewType[1] = MeasureDataTool.MeasureViewType.NumOnly;
+            item.ListViewType[0] = MeasureDataTool.MeasureViewType.Wide;
+            item.ListViewType[1] = MeasureDataTool.MeasureViewType.Wide;
             item.ListViewType[2] = MeasureDataTool.MeasureViewType.None;
             item.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
             // The item's page index and the form's current page are both set to Face1Page2, so the
             // added page is the one shown first.
-            item.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.Face1Page2;
+            item.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
             base.ListData.Add(item);
-            base.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.Face1Page2;
+            base.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
         }
 
         /// <summary>

@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.Settings;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.JobManager;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App
@@ -210,16 +207,16 @@ namespace ObveDex.Mobile.App
             page4.ListTitleF1[2] = Resources.TitleF1_HD;
             page4.ListTitleF1[3] = string.Empty;
             page4.ListTitleF2[0] = MeasureDataTool.Title.TargetHeight;
-            page4.ListTitleF2[1] = MeasureDataTool.Title.SlopeDist;
+            page4.ListTitleF2[1] = MeasureDataTool.Title.SD;
             page4.ListTitleF2[2] = MeasureDataTool.Title.PointNameBS;
             page4.ListTitleF2[3] = MeasureDataTool.Title.MenuOK;
             // Each view type lines up by index with the titles above. Slot 0 is horizontal angle,
             // 1 is vertical angle and 2 is distance.
-            page4.ListViewType[0] = MeasureDataTool.MeasureViewType.DMS;
-            page4.ListViewType[1] = MeasureDataTool.MeasureViewType.Metre;
-            page4.ListViewType[2] = MeasureDataTool.MeasureViewType.Value;
+            page4.ListViewType[0] = MeasureDataTool.MeasureViewType.Angle;
+            page4.ListViewType[1] = MeasureDataTool.MeasureViewType.Distance;
+            page4.ListViewType[2] = MeasureDataTool.MeasureViewType.Other;
             page4.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
-            page4.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.User1;
+            page4.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
             this.ListData.Add(page4);
 
             //--- ユーザ定義2
@@ -235,15 +232,15 @@ namespace ObveDex.Mobile.App
             page5.ListTitleF2[3] = MeasureDataTool.Title.MenuOK;
             // This page is shown only in multi-angle mode (m_Flag true). In that mode slot 0 shows
             // the average difference and slot 1 the absolute average angle.
-            page5.ListViewType[0] = MeasureDataTool.MeasureViewType.Metre;
-            page5.ListViewType[1] = MeasureDataTool.MeasureViewType.Metre;
-            page5.ListViewType[2] = MeasureDataTool.MeasureViewType.Value;
+            page5.ListViewType[0] = MeasureDataTool.MeasureViewType.Distance;
+            page5.ListViewType[1] = MeasureDataTool.MeasureViewType.Distance;
+            page5.ListViewType[2] = MeasureDataTool.MeasureViewType.Other;
             page5.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
-            page5.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.User2;
+            page5.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd1;
             this.ListData.Add(page5);
 
             // 初期表示ページ設定
-            this.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.User1;
+            this.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
         }
 
         /// <summary>
@@ -268,7 +265,7 @@ namespace ObveDex.Mobile.App
 
                 // 多回non計測モードへの移行
                 m_Flag = true;
-                MoveMeasurePage((int)MeasureDataTool.MeasurePageIndexType.User2);
+                MoveMeasurePage((int)MeasureDataTool.MeasurePageIndexType.PageAdd1);
             }
             catch (Exception exp)
             {
@@ -285,7 +282,7 @@ namespace ObveDex.Mobile.App
             {
                 // 通常のページへ切替
                 m_Flag = false;
-                MoveMeasurePage((int)MeasureDataTool.MeasurePageIndexType.User1);
+                MoveMeasurePage((int)MeasureDataTool.MeasurePageIndexType.PageAdd0);
                 // 鉛直角が一致するとき、計測値なしになるので、強制更新
                 OnAngleChanged();
             }
@@ -739,7 +736,7 @@ namespace ObveDex.Mobile.App
             // Setting this back to false means the next OK press adds another reading unless the
             // base sets it again.
             base.MeasureOK = false;
-            MoveMeasurePage((int)MeasureDataTool.MeasurePageIndexType.User1);
+            MoveMeasurePage((int)MeasureDataTool.MeasurePageIndexType.PageAdd0);
         }
     }
 }

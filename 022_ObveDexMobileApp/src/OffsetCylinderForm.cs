@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ViewMsrControl;
 
 namespace ObveDex.Mobile.App
 {

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ViewMsrControl;
-using ObveDex.Mobile.AppCmn.Survey;
 
 namespace ObveDex.Mobile.App
 {

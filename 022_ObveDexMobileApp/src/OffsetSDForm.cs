@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.TSMeasure;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.AppUnit.DataOperation;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App

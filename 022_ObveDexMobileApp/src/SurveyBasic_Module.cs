@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Communications;

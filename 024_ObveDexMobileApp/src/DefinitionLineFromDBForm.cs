@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ObveDex.Mobile.Base.Cad;
-using ObveDex.Mobile.Base.DBManager;
-using ObveDex.Mobile.Base.SharedData;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
 
 namespace ObveDex.Mobile.App
 {

@@ -1,6 +1,4 @@
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.SharedData;
-using ObveDex.Mobile.StationSetup.SCData;
 
 namespace ObveDex.Mobile.App
 {
@@ -20,22 +18,6 @@ namespace ObveDex.Mobile.App
         Curve = 1
     }
 
-
-    /// <summary>
-    /// 数値の取得方法
-    /// </summary>
-    public enum CoordSelectWay
-    {
-        /// <summary>
-        /// データベースから選択
-        /// </summary>
-        SelectFromDB = 0, 
-        
-        /// <summary>
-        /// 測定。
-        /// </summary>
-        Survey = 1
-    }
 
     /// <summary>
     /// 曲線パラメータの入力方法

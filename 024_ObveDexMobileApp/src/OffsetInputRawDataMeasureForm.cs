@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
 

@@ -53,13 +53,13 @@ namespace ObveDex.Mobile.App
 			data.ListTitleF1[ 0] = Msg.ListView_OffsetLength;
 			data.ListTitleF1[ 1] = Msg.ListView_OffsetWidth;
 			data.ListTitleF1[ 2] = Msg.ListView_OffsetHeight;
-			data.ListViewType[0] = MeasureDataTool.MeasureViewType.F1;
-			data.ListViewType[1] = MeasureDataTool.MeasureViewType.F1;
-			data.ListViewType[2] = MeasureDataTool.MeasureViewType.F1;
+			data.ListViewType[0] = MeasureDataTool.MeasureViewType.Distance;
+			data.ListViewType[1] = MeasureDataTool.MeasureViewType.Distance;
+			data.ListViewType[2] = MeasureDataTool.MeasureViewType.Distance;
 			
 			ListData.Add(data);
 
-			MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.User_1;
+			MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
 		}
 
 		#region 属性

@@ -2,9 +2,7 @@ namespace ObveDex.Mobile.App
 {
     using System;
     using Common;
-    using Common.App.Survey;
     using Common.Calculation;
-    using DataCenter;
     using System.Drawing;
     using System.Windows.Forms;
     using UIParts;

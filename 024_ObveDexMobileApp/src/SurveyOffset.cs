@@ -4,9 +4,6 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.Base.Cad;
-using ObveDex.Mobile.Base.SharedData;
-using ObveDex.Mobile.Base.OperationData;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App

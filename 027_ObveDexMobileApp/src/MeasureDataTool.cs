@@ -188,7 +188,11 @@ namespace ObveDex.Mobile.App
             /// <summary>Stakeout-座標dZ値</summary>
             dZ,
             /// <summary>表示しない場合</summary>
-            None
+            None,
+            TargetHeight,
+            PointNameBS,
+            MenuOK,
+            MultiAngleCount
         };
 
         /// <summary>
