@@ -49,7 +49,7 @@ namespace ObveDex.Mobile.App
             ViewControl.ControlPointName.ReadOnly = true;
 
             MeasureDataTool m = new MeasureDataTool();
-            OnReadViewItems(0, m, MeasureItemPrmIO.ModeType.Measure);
+            OnReadViewItems(0, m, MeasureItemPrmIO.ModeType.Normal);
             // Default titles are set after the stored items are read, so the lists hold titles
             // even when no items were stored.
             m.SetDefaultTitleString();

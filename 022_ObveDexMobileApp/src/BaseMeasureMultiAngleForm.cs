@@ -337,7 +337,7 @@ namespace ObveDex.Mobile.App
         /// ボタン [EDM] あるいは メニュー [TS操作] をクリックした時の処理を
         /// 実装する。
         /// </summary>
-        protected override void OnButtonTSClicked()
+        protected internal override void OnButtonTSClicked()
         {
             try
             {

@@ -171,11 +171,11 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.ICON;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
 			this.MenuItemEndVisible = true;
 			this.Name = "BaseMeasureOffsetForm";
 			this.TargetSetRecordWayVisible = false;
-			this.ViewMsrType = ViewMsrControl.ViewType.TYPE_3;
+			this.ViewMsrType = ViewMsrControl.ViewType.Application;
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
 			this.panel_Back.ResumeLayout(false);
 			this.panel_Top.ResumeLayout(false);

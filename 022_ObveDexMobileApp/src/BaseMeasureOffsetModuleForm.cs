@@ -271,7 +271,6 @@ namespace ObveDex.Mobile.App
             panel_Top.ResumeLayout(false);
             panel_Button.ResumeLayout(false);
             this.ResumeLayout(false);
-            allResumeLayout(false);
 
         }
 
@@ -462,7 +461,6 @@ namespace ObveDex.Mobile.App
             panel_Top.ResumeLayout(false);
             panel_Button.ResumeLayout(false);
             this.ResumeLayout(false);
-            allResumeLayout(false);
 
         }
 

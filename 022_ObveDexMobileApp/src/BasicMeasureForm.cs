@@ -778,15 +778,15 @@ namespace ObveDex.Mobile.App
                 if ((e.wParam & 32u) != 0)
                 {
                     BaseForm.NTStatusType NTstatus = (BaseForm.NTStatusType)e.lParam;
-                    if ((NTstatus == BaseForm.NTStatusType.ConnectOK) ||
-                        (NTstatus == BaseForm.NTStatusType.ConnectNO))
+                    if ((NTstatus == BaseForm.NTStatusType.StatusMap) ||
+                        (NTstatus == BaseForm.NTStatusType.StatusSSetup))
                     {
                         this.ComboBoxHT_StackTargetSet();
                         JobManagerTool jtool = new JobManagerTool(this.m_Data.DataCenter);
                         if (jtool.CheckSelected_JobInfo())
                         {
                             this.SetDefaultPointName();     // 局名を設定
-                            if (NTstatus == BaseForm.NTStatusType.ConnectOK)
+                            if (NTstatus == BaseForm.NTStatusType.StatusMap)
                             {
                                 using (BasicMeasureMapForm form = new BasicMeasureMapForm(this.m_Data.DataCenter))
                                 {
@@ -805,7 +805,7 @@ namespace ObveDex.Mobile.App
                 // wParam is also tested as NTStatusType flags. This test is independent of the
                 // check above, so one message can trigger both.
                 BaseForm.NTStatusType status = (BaseForm.NTStatusType)((int)e.wParam);
-                if ((status & BaseForm.NTStatusType.HardUpDowunChanged) == BaseForm.NTStatusType.HardUpDowunChanged)
+                if ((status & BaseForm.NTStatusType.TSMode) == BaseForm.NTStatusType.TSMode)
                 {
                     ShowTSModeForm();
                 }

@@ -145,7 +145,7 @@ namespace ObveDex.Mobile.App
             using (SubMenuForm subMenu = new SubMenuForm(menuItem, null))
             {
                 subMenu.HelpContents = "msr_stn_choice";
-                subMenu.MapTsIcon = MapTsType.M2_3_Rx;
+                subMenu.MapTsIcon = MapTsType.MapTs;
 
                 // Closing the menu without choosing returns Cancel regardless of any m_Ret left
                 // from an earlier prompt.
@@ -203,7 +203,7 @@ namespace ObveDex.Mobile.App
         {
             if(tsRawData.SlopeDistance != Common.Distance.DataEmpty)
             {
-                if (station.SetupWay != Common.SetupWay.BackSightDistanceHeight)
+                if (station.SetupWay != Common.SetupWay.BaseXYZ)
                 {
                     return RecordDataType.Coordinate;
                 }
@@ -316,7 +316,7 @@ namespace ObveDex.Mobile.App
                                 // A last station set up by back-sight distance and height cannot
                                 // give coordinates, so the user is warned that only raw data will
                                 // be recorded.
-                                if (station.SetupWay == Common.SetupWay.BackSightDistanceHeight)
+                                if (station.SetupWay == Common.SetupWay.BaseXYZ)
                                 {
                                     MesBox.Show(Resources.WarMes_NoRecordCoord, MessageBoxIcon.Warning);
                                 }
@@ -401,7 +401,7 @@ namespace ObveDex.Mobile.App
                         else
                         {
                             Station st = StationControl.SearchDB(m_Data.DataCenter, station.StationID);
-                            if (null != st && st.SetupWay == Common.SetupWay.QuickStation)
+                            if (null != st && st.SetupWay == Common.SetupWay.Quick)
                             {
                                 return st;
                             }
@@ -426,7 +426,7 @@ namespace ObveDex.Mobile.App
                     return dbPnCtrl.PointName;
                 }
             }
-            else if (station.StationID != 0 && null != station.SetupWay && station.SetupWay == Common.SetupWay.QuickStation)
+            else if (station.StationID != 0 && null != station.SetupWay && station.SetupWay == Common.SetupWay.Quick)
             {
                 return "1";
             }
@@ -593,7 +593,7 @@ namespace ObveDex.Mobile.App
             using (SubMenuForm subMenu = new SubMenuForm(menuItem, null))
             {
                 subMenu.HelpContents = "msr_stn_ang";
-                subMenu.MapTsIcon = MapTsType.M2_3_Rx;
+                subMenu.MapTsIcon = MapTsType.MapTs;
 
                 if (DialogResult.Cancel == subMenu.ShowDialog())
                 {
@@ -671,13 +671,13 @@ namespace ObveDex.Mobile.App
                 SetPointNameStatus(ret);
                 switch (ret)
                 {
-                    case BaseInputCoordinateForm.PointNameStatus.New:
+                    case BaseInputCoordinateForm.PointNameStatus.UniquePointName:
                         parent.MoveToThePage(m_SaveCoordData);
                         break;
                     case BaseInputCoordinateForm.PointNameStatus.OverWrite:
                         m_SaveCoordData.RecordToDB_UnVisible(data, ID, true);
                         break;
-                    case BaseInputCoordinateForm.PointNameStatus.Equal:
+                    case BaseInputCoordinateForm.PointNameStatus.ExsitSamePointName:
                         m_SaveCoordData.RecordToDB_UnVisible(data, 0, false);
                         break;
                 }

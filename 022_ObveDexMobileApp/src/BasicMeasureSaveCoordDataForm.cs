@@ -195,13 +195,13 @@ namespace ObveDex.Mobile.App
             // stacks are still written and true is returned.
             switch (status)
             {
-                case PointNameStatus.Cancel:
+                case PointNameStatus.ExsitSamePointName:
                     return false;
                 case PointNameStatus.OverWrite:
                     // 上書き
                     AddToDB(coordinate, m_Data.PointNameData, true);
                     break;
-                case PointNameStatus.Clear:
+                case PointNameStatus.UniquePointName:
                     // 新規
                     AddToDB(coordinate, m_Data.PointNameData, false);
                     break;
@@ -219,7 +219,7 @@ namespace ObveDex.Mobile.App
             // The station check runs only when no stored point has this name. A point that matches
             // both is handled as an overwrite.
             PointNameStatus status = CheckSameNameOverWrite(ref coordinate);
-            if (status == PointNameStatus.Clear)
+            if (status == PointNameStatus.UniquePointName)
             {
                 // 現Stationとのチェック
                 status = CheckSameNameOverWriteStation(m_Data.DataCenter, coordinate);
@@ -318,20 +318,20 @@ namespace ObveDex.Mobile.App
             SurveyCoordinate coordinate = new SurveyCoordinate();
 
             //座標種類の設定
-            coordinate.DataSource = SurveyCoordinate.DataSourceT.Survey;
+            coordinate.DataSource = SurveyCoordinate.DataSourceT.Measure;
             int PointType = data.PointType;
             // Only control points are stored as fixed coordinates, and every other point type is
             // stored as a measured one.
             switch (PointType)
             {
-                case (int)TSPoint.PointType.ControlPoint:
-                    coordinate.Type = (int)SurveyCoordinate.CoordinateType.Fix;
+                case SurveyCoordinate.PointType.ControlPoint:
+                    coordinate.Type = SurveyCoordinate.PointType.ControlPoint;
                     break;
                 default:
-                    coordinate.Type = (int)SurveyCoordinate.CoordinateType.Miss;
+                    coordinate.Type = SurveyCoordinate.PointType.MeasurePoint;
                     break;
             }
-            coordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.BasicSurvey;
+            coordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.BasicMeasure;
 
             //X,Y,Zのセット
             coordinate.Coordinate = coord;
@@ -472,9 +472,9 @@ namespace ObveDex.Mobile.App
             if (instance.CurrentStation.InstrumentName == coordinate.PointName)
             {
                 MesBox.Show(Resources.WarMes_RecordSameName, MessageBoxIcon.Warning);
-                return PointNameStatus.Cancel;
+                return PointNameStatus.ExsitSamePointName;
             }
-            return PointNameStatus.Clear;
+            return PointNameStatus.UniquePointName;
         }
 
         /// <summary>

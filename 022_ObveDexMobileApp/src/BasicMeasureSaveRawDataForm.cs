@@ -102,7 +102,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "surv_collect_raw";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Normal;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
             this.Name = "BasicMeasureSaveRawDataForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
@@ -204,9 +204,9 @@ namespace ObveDex.Mobile.App
             // Only Exist rejects the name.
             switch (BasicMeasureSaveCoordDataForm.CheckSameNameOverWriteStation(instance, csPoint))
             {
-                case BaseInputCoordinateForm.PointNameStatus.NotExists:
+                case BaseInputCoordinateForm.PointNameStatus.UniquePointName:
                     break;
-                case BaseInputCoordinateForm.PointNameStatus.Exist:
+                case BaseInputCoordinateForm.PointNameStatus.ExsitSamePointName:
                     #region 同名の局があればエラー
                     return false;
                     #endregion

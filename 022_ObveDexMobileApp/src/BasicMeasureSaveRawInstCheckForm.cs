@@ -155,7 +155,7 @@ namespace ObveDex.Mobile.App
                 // effect without reopening the form.
                 AnglePrmIO anglePrm = new AnglePrmIO();
                 anglePrm.Read();
-                if (anglePrm.H0Direction == AngleH0Direction.Clockwise)
+                if (anglePrm.H0Direction == AngleH0Direction.BackSight)
                 {
                     return true;
                 }
@@ -348,7 +348,6 @@ namespace ObveDex.Mobile.App
             panel_Bottom.ResumeLayout(false);
             panel_Button.ResumeLayout(false);
             this.ResumeLayout(false);
-            allResumeLayout(false);
 
         }
 

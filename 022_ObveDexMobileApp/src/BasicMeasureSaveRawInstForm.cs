@@ -273,7 +273,7 @@ namespace ObveDex.Mobile.App
             m_station.SetInstrumentHeight(m_Data.InstHeight);
             m_station.SetBackSightName(comboBox_NameBS.Text);
 
-            m_station.EquipmentType = tsControl.InstInformation.JPGrade;
+            m_station.EquipmentType = (EquipmentType)tsControl.InstInformation.JPGrade;
 
             return m_station;
         }
@@ -282,7 +282,7 @@ namespace ObveDex.Mobile.App
         {
             get
             {
-                if (m_AnglePrmIO.H0Direction == AngleH0Direction.Latest)
+                if (m_AnglePrmIO.H0Direction == AngleH0Direction.BackSight)
                 {
                     return true;
                 }

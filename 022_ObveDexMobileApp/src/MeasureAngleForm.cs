@@ -276,7 +276,7 @@ namespace ObveDex.Mobile.App
 
 			// The view items are read before the titles are reset and the display rebuilt; the
 			// later calls depend on the tool read here.
-			OnReadViewItems(0, tool, MeasureItemPrmIO.ModeType.Measure);
+			OnReadViewItems(0, tool, MeasureItemPrmIO.ModeType.Normal);
 
 			tool.SetDefaultTitleString();
 			this.InitDspData();
@@ -307,7 +307,7 @@ namespace ObveDex.Mobile.App
 				}
 				if (indexAngleHBorH != -1)
 				{
-					this.DspData.SetMsrData(indexAngleHBorH, this.TSRawData.HorizontalAngle, AngleH0Direction.Current, this.Station.BackSightAngle);
+					this.DspData.SetMsrData(indexAngleHBorH, this.TSRawData.HorizontalAngle, this.AngleH0Direction, this.Station.BackSightAngle);
 				}
 				bool addSD = false;
 				// The added-distance flag is set only when the first sighting actually holds a
@@ -381,7 +381,7 @@ namespace ObveDex.Mobile.App
 		private BaseFormPageManage m_PageParent;				// 前に起動した画面
 		private BaseFormPageManage m_PageRecNext;				// 記録後に表示する画面
 
-		private BaseInputCoordinateForm.PointNameStatus m_PointNameStatus = BaseInputCoordinateForm.PointNameStatus.Normal;
+		private BaseInputCoordinateForm.PointNameStatus m_PointNameStatus = BaseInputCoordinateForm.PointNameStatus.UniquePointName;
 
 		private TSRawData m_TSRawData = new TSRawData();     // 変換計算用に使用する観測値
 		private string m_InstName = string.Empty;
@@ -471,7 +471,7 @@ namespace ObveDex.Mobile.App
 		public void Clear()
 		{
 			// 観測データ
-			this.PointNameStatus = BaseInputCoordinateForm.PointNameStatus.Normal;
+			this.PointNameStatus = BaseInputCoordinateForm.PointNameStatus.UniquePointName;
 			this.TSRawData.Empty();
 		}
 

@@ -379,7 +379,7 @@ namespace ObveDex.Mobile.App
 				}
 				if (indexAngleHBorH != -1)
 				{
-					this.DspData.SetMsrData(indexAngleHBorH, this.TSRawData.HorizontalAngle, AngleH0Direction.Current, this.Station.BackSightAngle);
+					this.DspData.SetMsrData(indexAngleHBorH, this.TSRawData.HorizontalAngle, this.AngleH0Direction, this.Station.BackSightAngle);
 				}
 				this.SetDataString();
 			}

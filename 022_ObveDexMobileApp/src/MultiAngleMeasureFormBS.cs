@@ -136,7 +136,7 @@ namespace ObveDex.Mobile.App
             // use one cell after the row is cleared. Other units leave the F2 rows as they were.
             switch (ConstantData.AngleUnit)
             {
-                case AngleUnit.Degree60:
+                case AngleUnit.DMS:
                     {
                         string sAngleD;
                         string sAngleM;

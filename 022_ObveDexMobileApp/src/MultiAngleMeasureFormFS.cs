@@ -658,7 +658,7 @@ namespace ObveDex.Mobile.App
                 va = GetAverageHA(tsRawData, true);
 
                 // 観測条件が座標系である場合は、表示単位が座標系で表示
-                if (AngleH0Direction == AngleH0Direction.Coordinate)
+                if (AngleH0Direction == AngleH0Direction.North)
                 {
                     // For coordinate-based observation the backsight angle is subtracted, so the
                     // direction is shown relative to the coordinate system.
@@ -697,7 +697,7 @@ namespace ObveDex.Mobile.App
             // 角度の表示単位
             switch (ConstantData.AngleUnit)
             {
-                case AngleUnit.DMS360:
+                case AngleUnit.DMS:
                     // ds3 is not shown. Only degrees, minutes and seconds fill the three F2 slots.
                     string d1, m4, s4, ds3;
                     AppResources.ToStringDMSViewNoUnit(ha, out d1, out m4, out s4, out ds3);
@@ -710,8 +710,8 @@ namespace ObveDex.Mobile.App
                     dspData.ListMsrF2Data[1].ListF2Data[1] = m4;
                     dspData.ListMsrF2Data[1].ListF2Data[2] = s4;
                     break;
-                case AngleUnit.DMS400:
-                case AngleUnit.DMS6400:
+                case AngleUnit.Gon:
+                case AngleUnit.Mil:
                     // Grad and mil units are shown as a single string, so the slots are cleared
                     // first to remove leftover DMS parts.
                     dspData.ListMsrF2Data[0].Clear();

@@ -115,7 +115,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "msr_ofs_column";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.ICON;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
 			this.Name = "OffsetCylinderForm";
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

@@ -311,7 +311,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "msr_ofs_addsd";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Collimation;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
             this.Name = "OffsetSDForm";
             this.SIPEnabled = true;
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

@@ -371,7 +371,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "msr_ofs_2tgt";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.OffsetTape;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
             this.Name = "OffsetTargetForm";
             this.SIPEnabled = true;
             this.ButtonCancelClick += new EventHandler(this.form_ButtonCancel_Click);
