@@ -135,7 +135,7 @@ namespace ObveDex.Mobile.App
             // The arc, P1 and its label are shared by every layout; the switch below adds only
             // what each way of defining the curve needs.
             draw.DrawArc(CENTER, 50, 37, 147);
-            draw.DrawString(TH1, AppResources.Draw_P1, DrawDraw.TextPosition.TopLeft);
+            draw.DrawString(TH1, AppResources.Draw_P1, DrawDraw.TextPosition.LeftUp);
             draw.DrawPoint(TH1);
 
             switch (curvePrmWay)
@@ -144,11 +144,11 @@ namespace ObveDex.Mobile.App
                     draw.DrawString(TH2, AppResources.Draw_P2, DrawDraw.TextPosition.Up);
                     draw.DrawPoint(TH2);
                     draw.DrawLineArrow(CENTER, Rd);
-                    draw.DrawString(50, 5, AppResources.Draw_Radius, DrawDraw.TextPosition.TopLeft);
+                    draw.DrawString(50, 5, AppResources.Draw_Radius, DrawDraw.TextPosition.LeftUp);
                     draw.DrawPoint(CENTER);
                     break;
                 case CurvePrmWay.Finish_HA:
-                    draw.DrawString(15, 50, Properties.Resources.Draw_HA1, DrawDraw.TextPosition.TopLeft);
+                    draw.DrawString(15, 50, Properties.Resources.Draw_HA1, DrawDraw.TextPosition.LeftUp);
                     draw.DrawLine(BASE1, BASE1_1);
                     draw.DrawNorth(TH1, degree);
                     draw.DrawArcArrow(TH1, 20, 56, 90);
@@ -156,7 +156,7 @@ namespace ObveDex.Mobile.App
                     draw.DrawString(TH2, AppResources.Draw_P2, DrawDraw.TextPosition.Up);
                     draw.DrawPoint(TH2);
 
-                    draw.DrawString(91, 40, Properties.Resources.Draw_HA2, DrawDraw.TextPosition.TopLeft);
+                    draw.DrawString(91, 40, Properties.Resources.Draw_HA2, DrawDraw.TextPosition.LeftUp);
                     draw.DrawLine(BASE2, BASE2_1);
                     draw.DrawNorth(TH2, degree);
                     // The negative start angle makes the arc at P2 sweep the other way from the
@@ -164,28 +164,28 @@ namespace ObveDex.Mobile.App
                     draw.DrawArcArrow(TH2, 10, -57, 90);
                     break;
                 case CurvePrmWay.Radius_HA:
-                    draw.DrawString(15, 50, Properties.Resources.Draw_HA1, DrawDraw.TextPosition.TopLeft);
+                    draw.DrawString(15, 50, Properties.Resources.Draw_HA1, DrawDraw.TextPosition.LeftUp);
                     draw.DrawLine(BASE1, BASE1_1);
                     draw.DrawNorth(TH1, degree);
                     draw.DrawArcArrow(TH1, 20, 56, 90);
 
-                    draw.DrawString(91, 40, Properties.Resources.Draw_HA2, DrawDraw.TextPosition.TopLeft);
+                    draw.DrawString(91, 40, Properties.Resources.Draw_HA2, DrawDraw.TextPosition.LeftUp);
                     draw.DrawLine(BASE2, BASE2_1);
                     draw.DrawNorth(TH2, degree);
                     draw.DrawArcArrow(TH2, 10, -57, 90);
 
                     draw.DrawLineArrow(CENTER, Rd);
-                    draw.DrawString(50, 5, AppResources.Draw_Radius, DrawDraw.TextPosition.TopLeft);
+                    draw.DrawString(50, 5, AppResources.Draw_Radius, DrawDraw.TextPosition.LeftUp);
                     draw.DrawPoint(CENTER);
                     break;
                 case CurvePrmWay.Radius_Length:
-                    draw.DrawString(15, 50, Properties.Resources.Draw_HA1, DrawDraw.TextPosition.TopLeft);
+                    draw.DrawString(15, 50, Properties.Resources.Draw_HA1, DrawDraw.TextPosition.LeftUp);
                     draw.DrawLine(BASE1, BASE1_1);
                     draw.DrawNorth(TH1, degree);
                     draw.DrawArcArrow(TH1, 20, 56, 90);
 
                     draw.DrawLineArrow(CENTER, Rd);
-                    draw.DrawString(50, 5, AppResources.Draw_Radius, DrawDraw.TextPosition.TopLeft);
+                    draw.DrawString(50, 5, AppResources.Draw_Radius, DrawDraw.TextPosition.LeftUp);
                     draw.DrawPoint(CENTER);
                     break;
                     
@@ -194,7 +194,7 @@ namespace ObveDex.Mobile.App
 
             if (curvePrmWay == CurvePrmWay.Radius_Length)
             {
-                draw.DrawString(56, 50, AppResources.Draw_Length, DrawDraw.TextPosition.TopLeft);
+                draw.DrawString(56, 50, AppResources.Draw_Length, DrawDraw.TextPosition.LeftUp);
                 
             }
 
@@ -220,8 +220,8 @@ namespace ObveDex.Mobile.App
 
             draw.DrawString(TH1, AppResources.Draw_P1, DrawDraw.TextPosition.Left);
             draw.DrawString(TH2, AppResources.Draw_P2, DrawDraw.TextPosition.Right);
-            draw.DrawString(20, 55, AppResources.Draw_Length, DrawDraw.TextPosition.TopLeft);
-            draw.DrawString(75, 40, AppResources.Draw_Width, DrawDraw.TextPosition.TopLeft);
+            draw.DrawString(20, 55, AppResources.Draw_Length, DrawDraw.TextPosition.LeftUp);
+            draw.DrawString(75, 40, AppResources.Draw_Width, DrawDraw.TextPosition.LeftUp);
 
             draw.DrawArc(CENTER, Radius, 53, 160);
 
