@@ -3,10 +3,7 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataExchange;
-using ObveDex.Mobile.Settings;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.MeasureBase;
 
 namespace ObveDex.Mobile.App
 {
@@ -274,7 +271,6 @@ namespace ObveDex.Mobile.App
             panel_Top.ResumeLayout(false);
             panel_Button.ResumeLayout(false);
             this.ResumeLayout(false);
-            allResumeLayout(false);
 
         }
 
@@ -465,7 +461,6 @@ namespace ObveDex.Mobile.App
             panel_Top.ResumeLayout(false);
             panel_Button.ResumeLayout(false);
             this.ResumeLayout(false);
-            allResumeLayout(false);
 
         }
 

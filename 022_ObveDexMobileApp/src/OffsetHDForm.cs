@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ViewMsrControl;
-using ObveDex.Mobile.AppCmn.Survey;
 
 namespace ObveDex.Mobile.App
 {
@@ -146,7 +144,7 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");
 			this.HelpContents = "msr_ofs_addhd";
-			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.ICON;
+			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
 			this.Name = "OffsetHDForm";
 			this.SIPEnabled = true;
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
