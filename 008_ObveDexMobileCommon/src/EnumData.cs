@@ -230,7 +230,8 @@ namespace ObveDex.Mobile.Common
         Prism = 0,
         DirectReflection = 1,
         RefSheet = 2,
-        Unknown = 3
+        Unknown = 3,
+        Tracking = 4      // 追尾（動く目標）
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ namespace ObveDex.Mobile.App
         private TargetSetData m_TargetSetDataInit;
 
         /// <summary> 観測時における倍角差の表示判断用フラグ </summary>
-        private FaceDirectionType m_FaceMode = FaceDirectionType.F1;
+        private FaceDirectionType m_FaceMode = FaceDirectionType.Face1;
 
         /// <summary> 手簿 新規点名設定 </summary>
         private string m_NextPointName = "";
@@ -62,7 +62,7 @@ namespace ObveDex.Mobile.App
         private string m_TempAtrbCode = String.Empty;
 
         /// <summary> 追開プレフォーム生観測データ用記録種別 </summary>
-        private RecordKind m_TempRecordKind = RecordKind.Normal;
+        private RecordKind m_TempRecordKind = RecordKind.HaVaSd;
 
         /// <summary> 局情報リスト </summary>
         private List<DbTkStation> m_ListStation = null;
@@ -146,17 +146,17 @@ namespace ObveDex.Mobile.App
 
             // A zenith-based vertical angle is not accepted. The user is sent to the collimation
             // settings, and the setting is read again to see whether it was changed.
-            if (aPrm.V0Direction == AngleV0Direction.ZenithEntering)
+            if (aPrm.V0Direction == AngleV0Direction.Compass)
             {
                 MesBox.Show(Properties.Resources.MsgWarning_IrregalVADir, MessageBoxIcon.Warning);
                 using (InitialPrmForm form = new InitialPrmForm(DataCenter.CurrentStation))
                 {
-                    form.ActivePages = InitialPrmForm.Pages.Collimation;
+                    form.ActivePages = InitialPrmForm.Pages.V0Direction;
                     form.ShowDialog();
                 }
                 aPrm.Read();
             }
-            if (aPrm.V0Direction == AngleV0Direction.ZenithEntering) return false;
+            if (aPrm.V0Direction == AngleV0Direction.Compass) return false;
             return true;
         }
 
@@ -290,7 +290,7 @@ namespace ObveDex.Mobile.App
                     for (int j = 0; j < HNum; j++)
                     {
                         // 後視読取りで、1点目以外のデータの場合は無視。
-                        if ((SvyData.PointData[i].PointType == TkPointType.Back) && (j > 0)) break;
+                        if ((SvyData.PointData[i].PointType == TkPointType.Backsight) && (j > 0)) break;
 
                         // Both faces must have a horizontal angle in each of the first HNum sets.
                         // A point with fewer than HNum sets would fail on the index rather than
@@ -376,7 +376,7 @@ namespace ObveDex.Mobile.App
                 change = true;
             }
             // The backsight label is shown only for the first point, in set 1, on face 1.
-            if ((SvyData.PointIndex == 0) && (this.CurrentTsuikaiNum == 1) && (face == FaceDirectionType.F1))
+            if ((SvyData.PointIndex == 0) && (this.CurrentTsuikaiNum == 1) && (face == FaceDirectionType.Face1))
             {
                 if (!face2Title.BackSight)
                 {
@@ -414,10 +414,10 @@ namespace ObveDex.Mobile.App
                 && (face2Title.MeasureWay == Face2Title.Way.Normal))
             {
                 change = true;
-                face2Title.MeasureWay = Face2Title.Way.Target;
+                face2Title.MeasureWay = Face2Title.Way.ReMeasure;
             }
             if ((this.MsrMode == MeasureMode.Normal) 
-                && (face2Title.MeasureWay == Face2Title.Way.Target))
+                && (face2Title.MeasureWay == Face2Title.Way.ReMeasure))
             {
                 change = true;
                 face2Title.MeasureWay = Face2Title.Way.Normal;
@@ -702,7 +702,7 @@ namespace ObveDex.Mobile.App
             // and target height carry over to the next reading.
             m_TempPointType = TkPointType.Normal;
             m_TempAtrbCode = String.Empty;
-            m_TempRecordKind = RecordKind.Normal;
+            m_TempRecordKind = RecordKind.HaVaSd;
             return true;
         }
         #region 対回リスト
@@ -716,7 +716,7 @@ namespace ObveDex.Mobile.App
             if (SvyData.PointData.Count == 0)
             {
                 MesBox.Show(Properties.Resources.MsgWarning_NoObservationData, MessageBoxIcon.Warning);
-                return PntListStatus.Non;
+                return PntListStatus.Normal;
             }
 
             TsuikaiStationList = new List<TsuikaiStation>();
@@ -734,7 +734,7 @@ namespace ObveDex.Mobile.App
                 TsuikaiDataControl.DeleteTsuikaiStaion(this.DataCenter, m_TsuikaiStation);
                 SvyData.PointData.Clear();
                 SvyData.PointIndex = 0;
-                return PntListStatus.All;
+                return PntListStatus.AllDelete;
             }
 
             return CheckDelPoint();
@@ -745,7 +745,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private PntListStatus CheckDelPoint()
         {
-            PntListStatus status = PntListStatus.Non;
+            PntListStatus status = PntListStatus.Normal;
             if (SvyData.PointData == null) return status;
             CheckDelDirPoint(ref status);
             CheckDelPoint(ref status);
@@ -779,7 +779,7 @@ namespace ObveDex.Mobile.App
                         // scan, so each deleted ID removes at most one point.
                         SvyData.PointData.RemoveAt(j);
 
-                        status = PntListStatus.PointData;
+                        status = PntListStatus.DirDelete;
                         break;
                     }
                 }
@@ -890,7 +890,7 @@ namespace ObveDex.Mobile.App
                         }
                     }
                 }
-                status |= PntListStatus.RowData;
+                status |= PntListStatus.PntDelete;
             }
         }
 
@@ -942,7 +942,7 @@ namespace ObveDex.Mobile.App
                         }
                     }
                 }
-                status |= PntListStatus.RowData;
+                status |= PntListStatus.PntDelete;
             }
         }
 
@@ -1007,12 +1007,12 @@ namespace ObveDex.Mobile.App
                 if (CompareDelMsrPntID(i, iData.RawDataIdR))
                 {
                     this.SvyData.PointBack[j].ClrObservesF1(tIndex, true, this.MsrMode);
-                    status |= PntListStatus.RowData;
+                    status |= PntListStatus.PntDelete;
                 }
                 if (CompareDelMsrPntID(i, iData.RawDataIdL))
                 {
                     this.SvyData.PointBack[j].ClrObservesF2(tIndex, true, this.MsrMode);
-                    status |= PntListStatus.RowData;
+                    status |= PntListStatus.PntDelete;
                 }
             }
         }
@@ -1175,8 +1175,8 @@ namespace ObveDex.Mobile.App
             // 測定状態を初期化する
             SetHAngle = true;
             SvyData.InitHAngle = (Angle)0.0;
-            FaceMode = FaceDirectionType.F1;
-            SvyData.StartFace = FaceDirectionType.NonMeas;
+            FaceMode = FaceDirectionType.Face1;
+            SvyData.StartFace = FaceDirectionType.None;
 
 
             TsuikaiMeasureForm form = (TsuikaiMeasureForm)this.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure);
@@ -1310,7 +1310,7 @@ namespace ObveDex.Mobile.App
         private void SetRawDataNormalRecord(RecordKind recKind)
         {
             // A backsight reading never stores distances, whatever the record kind.
-            if (m_TsuikaiTSRawData.PointType == TkPointType.Back)
+            if (m_TsuikaiTSRawData.PointType == TkPointType.Backsight)
             {   //後視の場合
                 m_TsuikaiTSRawData.SetSlopeDistance(Distance.DataEmpty);
                 m_TsuikaiTSRawData.SetSlopeDistance2(Distance.DataEmpty);
@@ -1318,11 +1318,11 @@ namespace ObveDex.Mobile.App
             }
             switch (recKind)
             {
-                case RecordKind.Hight://高低角記録
+                case RecordKind.HaVa://高低角記録
                     m_TsuikaiTSRawData.SetSlopeDistance(Distance.DataEmpty);
                     m_TsuikaiTSRawData.SetSlopeDistance2(Distance.DataEmpty);
                     break;
-                case RecordKind.Distance://距離記録
+                case RecordKind.Ha://距離記録
                     // A distance record keeps the horizontal angle only. The vertical angle and
                     // both distances are cleared.
                     m_TsuikaiTSRawData.SetAngle(
@@ -1332,7 +1332,7 @@ namespace ObveDex.Mobile.App
                     m_TsuikaiTSRawData.SetSlopeDistance(Distance.DataEmpty);
                     m_TsuikaiTSRawData.SetSlopeDistance2(Distance.DataEmpty);
                     break;
-                case RecordKind.Normal://通常記録
+                case RecordKind.HaVaSd://通常記録
                     break;
             }
         }

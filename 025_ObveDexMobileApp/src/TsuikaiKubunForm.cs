@@ -736,7 +736,7 @@ namespace ObveDex.Mobile.App
                 // OK= はい
                 this.ButtonOKType = ButtonOKType.OK;
                 // キャンセル=いいえ
-                this.ButtonCancelType = ButtonCancelType.NO;
+                this.ButtonCancelType = ButtonCancelType.Cancel;
 
                 this.textBox_Mes.Text = Properties.Resources.MsgChangeKubun;
 

@@ -107,11 +107,11 @@ namespace ObveDex.Mobile.App
 
             // Center points show no distance fields; for other points only the normal record kind
             // shows them, one field for one reading and two for any other count.
-            if (m_Data.TempPointType != TkPointType.Ct) //中心以外
+            if (m_Data.TempPointType != TkPointType.CtrlType) //中心以外
             {
                 switch (m_Data.TempRecordKind) // 通常観測
                 {
-                    case RecordKind.Normal:
+                    case RecordKind.HaVaSd:
 
                         if (m_Data.TsuikaiPrm.SdDokuteiNum == 1)    //斜距離１回
                         {
@@ -153,7 +153,7 @@ namespace ObveDex.Mobile.App
 
             // For center points nothing is checked or filled, and the typed values, possibly
             // empty, go straight to storage.
-            if (m_Data.TempPointType != TkPointType.Ct)     //中心必要無し
+            if (m_Data.TempPointType != TkPointType.CtrlType)     //中心必要無し
             {
 
                 // A second distance without a first is refused whatever SdDokuteiNum is, so the
@@ -179,7 +179,7 @@ namespace ObveDex.Mobile.App
 
                 // Only normal observations take distances from the instrument; other record kinds
                 // pass the typed values through, possibly empty.
-                if (m_Data.TempRecordKind == RecordKind.Normal)
+                if (m_Data.TempRecordKind == RecordKind.HaVaSd)
                 {
                     if (!tempDist1.HasValue )
                         tempDist1 = m_Data.TsuikaiTSRawData.SlopeDistance;

@@ -83,16 +83,16 @@ namespace ObveDex.Mobile.App {
                 // right. The switch to face left is ignored while no point has been stored yet, so
                 // the first sighting of a round always starts on face right.
                 if ((double)angleData.VA > 3.141592653589793) {
-                    if (m_Data.FaceMode == FaceDirectionType.Right) {
+                    if (m_Data.FaceMode == FaceDirectionType.Face1) {
                         if (m_Data.SvyData.PointData.Count == 0) {
                             return;
                         }
-                        m_Data.FaceMode = FaceDirectionType.Left;
+                        m_Data.FaceMode = FaceDirectionType.Face2;
                         SetCtrlView();
                         SetPointName();
                     }
-                } else if (m_Data.FaceMode == FaceDirectionType.Left) {
-                    m_Data.FaceMode = FaceDirectionType.Right;
+                } else if (m_Data.FaceMode == FaceDirectionType.Face2) {
+                    m_Data.FaceMode = FaceDirectionType.Face1;
                     SetCtrlView();
                     SetPointName();
                 }
@@ -113,10 +113,10 @@ namespace ObveDex.Mobile.App {
         /// user selection, while a measurement is pending, and in remeasure mode.
         /// </summary>
         private bool CheckFindOK() {
-            if (m_Data.CurrentTsuikaiNum == 1 && m_Data.FaceMode == FaceDirectionType.Right && m_Data.MsrMode == MeasureMode.Normal)
+            if (m_Data.CurrentTsuikaiNum == 1 && m_Data.FaceMode == FaceDirectionType.Face1 && m_Data.MsrMode == MeasureMode.Normal)
                 return false;
 
-            if (m_PointFnd == false || m_Measure == true || m_Data.MsrMode == MeasureMode.Remeasure)
+            if (m_PointFnd == false || m_Measure == true || m_Data.MsrMode == MeasureMode.ReMsrPoint)
                 return false;
 
             return true;
@@ -294,7 +294,7 @@ namespace ObveDex.Mobile.App {
                 // When a result can be shown, Cancel opens it instead of leaving the page. With
                 // nothing observed in the round, Cancel goes back to the angle setting page.
                 if (CanShowResult) {
-                    FaceDirection = FaceDirectionType.All;
+                    FaceDirection = FaceDirectionType.None;
                     CanShowResult = false;
                     if (IsPrevHangle()) {
                         Close(m_Data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.HaSetting));
@@ -314,12 +314,12 @@ namespace ObveDex.Mobile.App {
                     bool returnFlag = true;
                     // Cancelling a remeasure restores the saved data, recomputes the differences
                     // and returns to the result page it came from.
-                    if (m_Data.MsrMode == MeasureMode.Remeasure) {
+                    if (m_Data.MsrMode == MeasureMode.ReMsrPoint) {
                         TsuikaiResultForm form = (TsuikaiResultForm)m_Data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
                         form.RmsrType = true;
                         m_Data.RestoreData(form.ViewType);
                         m_Data.SvyData.CalSetKakusa(m_Data.TsuikaiPrm, m_Data.MsrMode, m_Data.MeterUnit);
-                        m_NextFormType = (form.ViewType == ResultView.Face1) ? NextFormType.PointResultFormR : NextFormType.PointResultFormL;
+                        m_NextFormType = (form.ViewType == ResultView.SetKakusaR) ? NextFormType.PointResultFormR : NextFormType.PointResultFormL;
                         MoveToThePage(form);
                     } else if (IsAllHanTsuikai()) {
                         TsuikaiResultForm tsuikairesultform = (TsuikaiResultForm)m_Data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
@@ -355,7 +355,7 @@ namespace ObveDex.Mobile.App {
             try {
                 // The class can be changed only on face right of the first round in normal mode,
                 // and only while no measurement is running.
-                if (m_Data.CurrentTsuikaiNum == 1 && m_Data.FaceMode == FaceDirectionType.Right && m_Data.MsrMode == MeasureMode.Normal && !IsMeasuring()) {
+                if (m_Data.CurrentTsuikaiNum == 1 && m_Data.FaceMode == FaceDirectionType.Face1 && m_Data.MsrMode == MeasureMode.Normal && !IsMeasuring()) {
                     menuItem_Kubun.Enabled = true;
                 } else {
                     menuItem_Kubun.Enabled = false;
@@ -393,7 +393,7 @@ namespace ObveDex.Mobile.App {
                         this.tsControl.SetHAngle(m_Data.SvyData.InitHAngle);
                     }
                     if (m_Data.CurrentTsuikaiNum == 1) {
-                        FaceDirection = FaceDirectionType.Right;
+                        FaceDirection = FaceDirectionType.Face1;
                     }
 
                     SetCancelText();
@@ -401,7 +401,7 @@ namespace ObveDex.Mobile.App {
                     m_PointAdd = false;
 
                     // The starting face is recorded once, on the first entry into observation.
-                    m_Data.SvyData.StartFace = Face1 ? FaceDirectionType.Right : FaceDirectionType.Left;
+                    m_Data.SvyData.StartFace = Face1 ? FaceDirectionType.Face1 : FaceDirectionType.Face2;
                 }
 	            ViewControl.ControlPointName.Control.Visible = true;
             } catch (TimeoutException) {
@@ -443,16 +443,16 @@ namespace ObveDex.Mobile.App {
                         returnFlag = false;
                         break;
                     case NextFormType.PointResultFormR:
-                        if (m_Data.MsrMode == MeasureMode.Remeasure) {
-                            FaceDirection = FaceDirectionType.Right;
+                        if (m_Data.MsrMode == MeasureMode.ReMsrPoint) {
+                            FaceDirection = FaceDirectionType.Face1;
                             InitMsrForm(true);
                         } else {
                             FirstTsuikaiEnd();
                         }
                         break;
                     case NextFormType.PointResultFormL:
-                        if (m_Data.MsrMode == MeasureMode.Remeasure) {
-                            FaceDirection = FaceDirectionType.Left;
+                        if (m_Data.MsrMode == MeasureMode.ReMsrPoint) {
+                            FaceDirection = FaceDirectionType.Face2;
                             InitMsrForm(true);
                         } else {
                             InitMsrForm(false);
@@ -461,9 +461,9 @@ namespace ObveDex.Mobile.App {
                                     return;
                                 }
                                 SetPointName();
-                            } else if (m_Data.ChkFaceFinish(FaceDirectionType.Right) && m_Data.ChkFaceFinish(FaceDirectionType.Left)) {
+                            } else if (m_Data.ChkFaceFinish(FaceDirectionType.Face1) && m_Data.ChkFaceFinish(FaceDirectionType.Face2)) {
                                 CanShowResult = true;
-                                FaceDirection = FaceDirectionType.Right;
+                                FaceDirection = FaceDirectionType.Face1;
                             }
                         }
                         break;
@@ -473,7 +473,7 @@ namespace ObveDex.Mobile.App {
                             // This blocks the UI thread for 300 ms before the face is set to
                             // right.
                             Thread.Sleep(300);
-                            FaceDirection = FaceDirectionType.Right;
+                            FaceDirection = FaceDirectionType.Face1;
                         }
                         break;
                 }
@@ -485,15 +485,15 @@ namespace ObveDex.Mobile.App {
             } else {
 
                 //動作状態を変更
-                FaceDirection = FaceDirectionType.All;
+                FaceDirection = FaceDirectionType.None;
                 // In later rounds, a face is forced only when the other face is already finished.
                 Dokuteisuu = m_Data.GetMsrCount();
                 if (m_Data.ChkF1F2Finish()) {
-                    FaceDirection = FaceDirectionType.All;
-                } else if (m_Data.ChkFaceFinish(FaceDirectionType.Right)) {
-                    m_Data.FaceMode = FaceDirection = FaceDirectionType.Left;
-                } else if (m_Data.ChkFaceFinish(FaceDirectionType.Left)) {
-                    m_Data.FaceMode = FaceDirection = FaceDirectionType.Right;
+                    FaceDirection = FaceDirectionType.None;
+                } else if (m_Data.ChkFaceFinish(FaceDirectionType.Face1)) {
+                    m_Data.FaceMode = FaceDirection = FaceDirectionType.Face2;
+                } else if (m_Data.ChkFaceFinish(FaceDirectionType.Face2)) {
+                    m_Data.FaceMode = FaceDirection = FaceDirectionType.Face1;
                 }
                 m_Data.SetTitileMessage(Face2Title, m_Data.FaceMode, true);
             }
@@ -520,10 +520,10 @@ namespace ObveDex.Mobile.App {
                             if (CheckResultForm() == true && DspResultForm() == true)
                                 return;
 
-                            FaceDirection = FaceDirectionType.All;
+                            FaceDirection = FaceDirectionType.None;
                         }
                     } else {
-                        FaceDirection = FaceDirectionType.All;
+                        FaceDirection = FaceDirectionType.None;
                     }
                 }
                 if (m_Measure) {
@@ -543,7 +543,7 @@ namespace ObveDex.Mobile.App {
                 ExceptionMessage.Show(ex);
             }
         }
-        protected override void OnButtonMapClicked() {
+        protected internal override void OnButtonMapClicked() {
             try {
                 m_Data.SetCurrentStationNo();
                 m_Data.PutValidFlag();
@@ -606,11 +606,11 @@ namespace ObveDex.Mobile.App {
                 if (m_Data.ChkFaceFinish(m_Data.FaceMode)) {
                     if (m_Data.ChkF1F2Finish()) {
                         if (m_Data.CurrentTsuikaiNum == 1)
-                            FaceDirection = FaceDirectionType.Right;
+                            FaceDirection = FaceDirectionType.Face1;
                         else
-                            FaceDirection = FaceDirectionType.All;
+                            FaceDirection = FaceDirectionType.None;
                     } else if (m_Data.TsuikaiPrm.HTsuikaiNum != 0) {
-                        FaceDirection = m_Data.FaceMode == FaceDirectionType.Right ? FaceDirectionType.Left : FaceDirectionType.Right;
+                        FaceDirection = m_Data.FaceMode == FaceDirectionType.Face1 ? FaceDirectionType.Face2 : FaceDirectionType.Face1;
                     }
                     return;
                 }
@@ -619,7 +619,7 @@ namespace ObveDex.Mobile.App {
 
                 // tIndex is the zero-based round index, so round 1 uses item 0.
                 int tIndex = m_Data.CurrentTsuikaiNum - 1;
-                if (m_Data.MsrMode == MeasureMode.Remeasure) {
+                if (m_Data.MsrMode == MeasureMode.ReMsrPoint) {
                     // In remeasure mode, only the point being remeasured is offered.
                     ViewControl.ControlPointName.Control.Items.Add(m_Data.SvyData.PointData[m_Data.SvyData.PointIndex].PointName);
                 } else {
@@ -650,7 +650,7 @@ namespace ObveDex.Mobile.App {
 
             //機械高ボタンの表示设定
             bool falg = m_Data.MsrMode == MeasureMode.Normal && IsPrevHangle();
-            bool flag2 = m_Data.FaceMode == FaceDirectionType.Right && m_Data.MsrMode == MeasureMode.Exchange && IsPrevHangle();
+            bool flag2 = m_Data.FaceMode == FaceDirectionType.Face1 && m_Data.MsrMode == MeasureMode.Exchange && IsPrevHangle();
             bool btnflag = (falg || flag2) ? true : false;
             ViewControl.ControlPreMeasure.Visible = btnflag;
         }
@@ -670,12 +670,12 @@ namespace ObveDex.Mobile.App {
             // as unobserved.
             int bkIndex = m_Data.SvyData.GetBkKubunIndex(m_Data.TsuikaiPrm.KanKubun);
             if (bkIndex < m_Data.SvyData.PointBack.Count) {
-                if (Face == FaceDirectionType.Right || Face == FaceDirectionType.All) {
+                if (Face == FaceDirectionType.Face1 || Face == FaceDirectionType.None) {
                     // A raw data id above 0 means that face has been recorded.
                     if (m_Data.SvyData.PointBack[bkIndex].SvyItemData[tIndex].RawDataIdR > 0) return true;
                 }
 
-                if (Face == FaceDirectionType.Left || Face == FaceDirectionType.All) {
+                if (Face == FaceDirectionType.Face2 || Face == FaceDirectionType.None) {
                     if (m_Data.SvyData.PointBack[bkIndex].SvyItemData[tIndex].RawDataIdL > 0) return true;
                 }
             }
@@ -684,7 +684,7 @@ namespace ObveDex.Mobile.App {
         }
 
         private bool CheckMsrMode(int index) {
-            if (m_Data.MsrMode == MeasureMode.Exchange && m_Data.CurrentTsuikaiNum == 1 && m_Data.FaceMode == FaceDirectionType.Right && index == 0) {
+            if (m_Data.MsrMode == MeasureMode.Exchange && m_Data.CurrentTsuikaiNum == 1 && m_Data.FaceMode == FaceDirectionType.Face1 && index == 0) {
                 return true;
             }
             return false;
@@ -710,7 +710,7 @@ namespace ObveDex.Mobile.App {
             // When no point matches and the face is left, face right is forced if every point
             // belongs to a class with no horizontal rounds.
             if (pointName == null) {
-                if (m_Data.FaceMode == FaceDirectionType.Left) {
+                if (m_Data.FaceMode == FaceDirectionType.Face2) {
                     int count = 0;
                     for (int i = 0; i < m_Data.SvyData.PointData.Count; i++) {
                         for (int j = 0; j < m_Data.SvyData.TsuikaiPrmList.Count; j++) {
@@ -720,7 +720,7 @@ namespace ObveDex.Mobile.App {
                         }
                     }
                     if (count == m_Data.SvyData.PointData.Count) {
-                        FaceDirection = FaceDirectionType.Right;
+                        FaceDirection = FaceDirectionType.Face1;
                     }
 
                 }
@@ -779,10 +779,10 @@ namespace ObveDex.Mobile.App {
                 // rounds.
                 if (m_Data.SvyData.PointData[i].SvyItemData.Count > tIndex) {
                     // ０セット点のみの点名なら除外する
-                    if (m_Data.FaceMode == FaceDirectionType.Left && CheckHTsuikaiNum(m_Data.SvyData.PointData[i].KanKubun)) continue;
+                    if (m_Data.FaceMode == FaceDirectionType.Face2 && CheckHTsuikaiNum(m_Data.SvyData.PointData[i].KanKubun)) continue;
 
                     // 基準点を対回観測（所定観測）するとき
-                    if (m_Data.SvyData.PointData[i].PointType == TkPointType.Kijitsu && m_Data.CurrentTsuikaiNum >= 2) continue;
+                    if (m_Data.SvyData.PointData[i].PointType == TkPointType.CtrlType && m_Data.CurrentTsuikaiNum >= 2) continue;
 
                     // In exchange mode, the first point is checked against the backsight record of
                     // the current class and not against its own items.
@@ -815,7 +815,7 @@ namespace ObveDex.Mobile.App {
                 // record, and points of other classes are ignored.
                 if (m_Data.MsrMode == MeasureMode.Exchange) {
                     if (i == 0) {
-                        if (CheckBackMeasure(tIndex, FaceDirectionType.All) == false) {
+                        if (CheckBackMeasure(tIndex, FaceDirectionType.None) == false) {
                             continue;
                         }
                         return false; // F2後の後視測定
@@ -866,7 +866,7 @@ namespace ObveDex.Mobile.App {
             bool htReadOnly = false;
             switch (m_Data.CurrentTsuikaiNum) {
                 case 1:
-                    if (m_Data.FaceMode == FaceDirectionType.Right) {
+                    if (m_Data.FaceMode == FaceDirectionType.Face1) {
                         btnSetup = m_Data.MsrMode == MeasureMode.Normal;
                         btnOK = true;
                         btnMeasure = true;
@@ -920,7 +920,7 @@ namespace ObveDex.Mobile.App {
         }
         private void GetSvyData(TsuikaiTSRawData tsuikaiTSRawData) {
 
-            if (m_Data.FaceMode == FaceDirectionType.Right) {
+            if (m_Data.FaceMode == FaceDirectionType.Face1) {
                 tsuikaiTSRawData.Face1 = true;
                 tsuikaiTSRawData.InputSD = false;
                 tsuikaiTSRawData.InputVA = false;
@@ -952,7 +952,7 @@ namespace ObveDex.Mobile.App {
 
         private void PutSyvData(TargetSetData.TargetRecordType RecType) {
 
-            if (m_Data.FaceMode == FaceDirectionType.Right) {
+            if (m_Data.FaceMode == FaceDirectionType.Face1) {
                 if (m_Data.TsuikaiPrm.HTsuikaiNum > 0) {
                     CanShowResult = false;
                 }
@@ -994,7 +994,7 @@ namespace ObveDex.Mobile.App {
                     // A first-round remeasure either goes to the face-right result page or, if
                     // CalSetKakusa returns false, falls back to normal mode with a fresh point
                     // entry.
-                    if ((m_Data.CurrentTsuikaiNum == 1) && (m_Data.MsrMode == MeasureMode.Remeasure)) {
+                    if ((m_Data.CurrentTsuikaiNum == 1) && (m_Data.MsrMode == MeasureMode.ReMsrPoint)) {
                         if (m_Data.SvyData.CalSetKakusa(m_Data.TsuikaiPrm, m_Data.MsrMode, m_Data.MeterUnit)) {
                             GotoResultPage(NextFormType.PointResultFormR);
                             return;
@@ -1010,8 +1010,8 @@ namespace ObveDex.Mobile.App {
 
                     // When face right is finished, the screen moves to face left. Otherwise it
                     // stays on face right for the next point.
-                    if (m_Data.ChkFaceFinish(FaceDirectionType.Right)) {
-                        FaceDirection = FaceDirectionType.Left;
+                    if (m_Data.ChkFaceFinish(FaceDirectionType.Face1)) {
+                        FaceDirection = FaceDirectionType.Face2;
                     } else {
                         InitMsrForm(true);
                     }
@@ -1036,22 +1036,22 @@ namespace ObveDex.Mobile.App {
 
                 m_PointFnd = true;
                 if (m_Data.CurrentTsuikaiNum == 1) {
-                    if (m_Data.MsrMode == MeasureMode.Remeasure) ClearReMsrMode();
+                    if (m_Data.MsrMode == MeasureMode.ReMsrPoint) ClearReMsrMode();
                     if (m_Data.ChkF1F2Finish() == true && m_Data.SvyData.CalSetKakusa(m_Data.TsuikaiPrm, m_Data.MsrMode, m_Data.MeterUnit)) {
                         GotoResultPage(NextFormType.PointResultFormL);
                         return;
                     } else if (CheckResultForm() == true) {
                         if (DspResultForm() == true)
                             return;
-                    } else if (m_Data.ChkFaceFinish(FaceDirectionType.Right) && m_Data.ChkFaceFinish(FaceDirectionType.Left)) {
+                    } else if (m_Data.ChkFaceFinish(FaceDirectionType.Face1) && m_Data.ChkFaceFinish(FaceDirectionType.Face2)) {
                         CanShowResult = true;
                     }
                 } else {
                     if (DspResultForm() == true)
                         return;
                 }
-                if (m_Data.ChkFaceFinish(FaceDirectionType.Left)) {
-                    FaceDirection = FaceDirectionType.Right;
+                if (m_Data.ChkFaceFinish(FaceDirectionType.Face2)) {
+                    FaceDirection = FaceDirectionType.Face1;
                 } else {
                     InitMsrForm(true);
                 }
@@ -1065,8 +1065,8 @@ namespace ObveDex.Mobile.App {
         private void GotoResultPage(NextFormType pointType) {
             m_NextFormType = pointType;
             TsuikaiResultForm form = (TsuikaiResultForm)m_Data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
-            form.ViewType = pointType == NextFormType.PointResultFormR ? ResultView.Face1 : ResultView.Face2;
-            form.RmsrType = m_Data.MsrMode == MeasureMode.Remeasure;
+            form.ViewType = pointType == NextFormType.PointResultFormR ? ResultView.SetKakusaR : ResultView.SetKakusaL;
+            form.RmsrType = m_Data.MsrMode == MeasureMode.ReMsrPoint;
             MoveToThePage(form);
         }
 
@@ -1151,7 +1151,7 @@ namespace ObveDex.Mobile.App {
                 return false;
 
             if (m_Data.CurrentTsuikaiNum == 1)
-                FaceDirection = FaceDirectionType.All;
+                FaceDirection = FaceDirectionType.None;
 
             return true;
         }
@@ -1177,7 +1177,7 @@ namespace ObveDex.Mobile.App {
         private void FirstTsuikaiRecordNext() {
 
             bool brm = false;
-            if (m_Data.MsrMode == MeasureMode.Remeasure) {
+            if (m_Data.MsrMode == MeasureMode.ReMsrPoint) {
                 brm = true;
                 ClearReMsrMode();
             }
@@ -1191,7 +1191,7 @@ namespace ObveDex.Mobile.App {
 
                 m_NextFormType = NextFormType.PointResultFormR;
                 TsuikaiResultForm tsuikairesultform = (TsuikaiResultForm)m_Data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
-                tsuikairesultform.ViewType = ResultView.Face1;
+                tsuikairesultform.ViewType = ResultView.SetKakusaR;
                 tsuikairesultform.RmsrType = brm;
                 MoveToThePage(tsuikairesultform);
             } else {
@@ -1204,7 +1204,7 @@ namespace ObveDex.Mobile.App {
             // After returning from the record page, the result flag is reset from the both-faces
             // check unless a point was just added.
             if (CanShowResult == true && m_PointAdd == false) {
-                FaceDirection = FaceDirectionType.All;
+                FaceDirection = FaceDirectionType.None;
                 if (m_Data.ChkF1F2Finish()) {
                     CanShowResult = true;
                 } else {
@@ -1217,8 +1217,8 @@ namespace ObveDex.Mobile.App {
                 if (m_Data.ChkF1F2Finish() && DspResultForm())
                     return;
 
-                if (m_Data.ChkFaceFinish(FaceDirectionType.Right)) {
-                    FaceDirection = FaceDirectionType.Left;
+                if (m_Data.ChkFaceFinish(FaceDirectionType.Face1)) {
+                    FaceDirection = FaceDirectionType.Face2;
                     InitMsrForm(false);
                     return;
                 }
@@ -1229,7 +1229,7 @@ namespace ObveDex.Mobile.App {
             // When the class has horizontal rounds and at least one point exists, the face
             // direction is freed.
             if (m_Data.TsuikaiPrm.HTsuikaiNum > 0 && m_Data.SvyData.PointData.Count >= 1) {
-                FaceDirection = FaceDirectionType.All;
+                FaceDirection = FaceDirectionType.None;
             }
         }
 
@@ -1266,7 +1266,7 @@ namespace ObveDex.Mobile.App {
             bool returnflag = m_Data.DispResultForm(this);
             if (returnflag) {
                 m_NextFormType = NextFormType.TsuikaiRsultForm;
-                FaceDirection = FaceDirectionType.All;
+                FaceDirection = FaceDirectionType.None;
             }
             return returnflag;
         }
@@ -1276,11 +1276,11 @@ namespace ObveDex.Mobile.App {
         private void ClearReMsrMode() {
             m_Data.OrgPntID = 0;
             m_Data.MsrMode = MeasureMode.Normal;
-            FaceDirection = FaceDirectionType.All;
+            FaceDirection = FaceDirectionType.None;
         }
         private FaceDirectionType CheckFaceMode(Angle Va) {
             // A vertical angle of exactly π counts as face right.
-            FaceDirectionType faceMode = (double)Va > 3.141592653589793 ? FaceDirectionType.Left : FaceDirectionType.Right;
+            FaceDirectionType faceMode = (double)Va > 3.141592653589793 ? FaceDirectionType.Face2 : FaceDirectionType.Face1;
             return faceMode;
         }
         /// <summary>
@@ -1289,17 +1289,17 @@ namespace ObveDex.Mobile.App {
         /// observed.
         /// </summary>
         private bool CheckTsuikaiFace() {
-            if (m_Data.CurrentTsuikaiNum == 1 && m_Data.FaceMode == FaceDirectionType.Right && m_Data.MsrMode == MeasureMode.Normal)
+            if (m_Data.CurrentTsuikaiNum == 1 && m_Data.FaceMode == FaceDirectionType.Face1 && m_Data.MsrMode == MeasureMode.Normal)
                 return true;
             return false;
         }
         public void SettingMeasure() {
             if (m_Data.SvyData.PointData.Count == 0) {
                 m_Data.CurrentTsuikaiNum = 1;
-                m_Data.FaceMode = FaceDirectionType.Right;
+                m_Data.FaceMode = FaceDirectionType.Face1;
                 m_Data.MsrMode = MeasureMode.Normal;
-                if (m_Data.FaceMode != FaceDirectionType.Right) {
-                    m_Data.FaceMode = FaceDirectionType.Right;
+                if (m_Data.FaceMode != FaceDirectionType.Face1) {
+                    m_Data.FaceMode = FaceDirectionType.Face1;
                     FaceDirection = m_Data.FaceMode;
                 }
             } else {
@@ -1309,7 +1309,7 @@ namespace ObveDex.Mobile.App {
                 // current class.
                 if (FindNomsrPoint(tIndex) == false) {
                     FaceDirectionType tFaceMode = m_Data.FaceMode;
-                    m_Data.FaceMode = m_Data.FaceMode == FaceDirectionType.Right ? FaceDirectionType.Left : FaceDirectionType.Right;
+                    m_Data.FaceMode = m_Data.FaceMode == FaceDirectionType.Face1 ? FaceDirectionType.Face2 : FaceDirectionType.Face1;
                     if (FindNomsrPoint(tIndex) == false) {
                         int bkIndex = m_Data.SvyData.GetBkKubunIndex(m_Data.TsuikaiPrm.KanKubun);
                         // When the backsight has neither face recorded, the original face is kept.
@@ -1317,8 +1317,8 @@ namespace ObveDex.Mobile.App {
                         if (m_Data.SvyData.PointBack[bkIndex].SvyItemData[tIndex].RawDataIdR == 0 && m_Data.SvyData.PointBack[bkIndex].SvyItemData[tIndex].RawDataIdL == 0) {
                             m_Data.FaceMode = tFaceMode;
                         } else {
-                            if (m_Data.SvyData.PointBack[bkIndex].SvyItemData[tIndex].RawDataIdR == 0) m_Data.FaceMode = FaceDirectionType.Right;
-                            if (m_Data.SvyData.PointBack[bkIndex].SvyItemData[tIndex].RawDataIdL == 0) m_Data.FaceMode = FaceDirectionType.Left;
+                            if (m_Data.SvyData.PointBack[bkIndex].SvyItemData[tIndex].RawDataIdR == 0) m_Data.FaceMode = FaceDirectionType.Face1;
+                            if (m_Data.SvyData.PointBack[bkIndex].SvyItemData[tIndex].RawDataIdL == 0) m_Data.FaceMode = FaceDirectionType.Face2;
                         }
                     }
                     FaceDirection = m_Data.FaceMode;
@@ -1508,7 +1508,7 @@ namespace ObveDex.Mobile.App {
             this.ClientSize = new System.Drawing.Size(320, 214);
             this.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.HelpContents = "surv_tsuikai_msr";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Tsk;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
             this.MenuItemEndVisible = true;
             this.Name = "TsuikaiMeasureForm";
             this.TargetSetCorrectionReadOnly = true;
@@ -1621,7 +1621,7 @@ namespace ObveDex.Mobile.App {
                             // while the dialog was open. New point entry takes the text, and the
                             // other states take the list index.
                             if (tFace1 == Face1) {
-                                if (m_Data.CurrentTsuikaiNum == 1 && m_Data.FaceMode == FaceDirectionType.Right && m_Data.MsrMode == MeasureMode.Normal) {
+                                if (m_Data.CurrentTsuikaiNum == 1 && m_Data.FaceMode == FaceDirectionType.Face1 && m_Data.MsrMode == MeasureMode.Normal) {
                                     ViewControl.ControlPointName.Control.Text = frm.SelectedText;
                                 } else {
                                     ViewControl.ControlPointName.Control.SelectedIndex = frm.SelectedIndex;

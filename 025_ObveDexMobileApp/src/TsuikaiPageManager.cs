@@ -86,7 +86,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ButtonCancelType.DEL;
+            this.ButtonCancelType = ButtonCancelType.Prev;
             this.ClientSize = new System.Drawing.Size(318, 215);
             this.MenuItemEndString = "対回観測を終了";
             this.MenuItemEndVisible = true;

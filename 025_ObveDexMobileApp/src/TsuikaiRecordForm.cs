@@ -125,8 +125,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_Code.TabIndex = 4;
             this.comboBox_Code.TwoByte = StringType.ASCII;
             this.comboBox_Code.Type = ComboBoxStringType.Default;
-            this.button_CodeList.ButtonType = ButtonType.Pict27;
-            this.button_CodeList.ImagePosition = ImagePosition.M;
+            this.button_CodeList.ButtonType = ButtonType.Normal;
+            this.button_CodeList.ImagePosition = ImagePosition.Center;
             this.button_CodeList.Location = new Point(160, 130);
             this.button_CodeList.Name = "button_CodeList";
             this.button_CodeList.Size = new Size(0x18, 0x18);
@@ -297,7 +297,7 @@ namespace ObveDex.Mobile.App
                 // Choosing the check-point type clears the record kind, locks it and hides the
                 // tape button, so a check point can only be saved with the kind the record-kind
                 // handler uses for an index of -1.
-                if (this.m_Data.TempPointType == TkPointType.CheckPoint)
+                if (this.m_Data.TempPointType == TkPointType.Check)
                 {
                     this.comboBox_RecordKind.SelectedIndex = -1;
                     this.comboBox_RecordKind.ReadOnly = true;
@@ -305,7 +305,7 @@ namespace ObveDex.Mobile.App
                 }
                 else
                 {
-                    this.comboBox_RecordKind.SelectedIndex = this.RectypeToIndex(RecordKind.SHV);
+                    this.comboBox_RecordKind.SelectedIndex = this.RectypeToIndex(RecordKind.HaVaSd);
                     this.comboBox_RecordKind.ReadOnly = false;
                     this.button_Manual.Visible = true;
                 }
@@ -324,14 +324,14 @@ namespace ObveDex.Mobile.App
                 // then falls back to HV, so TempRecordKind is never left with a stale value.
                 if (this.comboBox_RecordKind.SelectedIndex == -1)
                 {
-                    this.m_Data.TempRecordKind = RecordKind.HV;
+                    this.m_Data.TempRecordKind = RecordKind.HaVa;
                 }
                 else
                 {
                     this.m_Data.TempRecordKind = this.IndexToRectype(this.comboBox_RecordKind.SelectedIndex);
                 }
                 // Tape entry is disabled when only the horizontal angle is recorded.
-                if (this.m_Data.TempRecordKind == RecordKind.H)
+                if (this.m_Data.TempRecordKind == RecordKind.Ha)
                 {
                     this.button_Manual.Enabled = false;
                 }
@@ -391,7 +391,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_RecordKind.Visible = true;
             // The attribute row is shown only when the InputCode register is 1. The code text is
             // always cleared, so a code is never carried over from the previous round.
-            if (this.m_Data.ReadReg(TsuikaiIntReg.InputCode) == 1)
+            if (this.m_Data.ReadReg(TsuikaiIntReg.DspCode) == 1)
             {
                 this.m_Data.CanShowProperty = true;
                 this.comboBox_Code.ReadStack("InputCode", string.Empty);

@@ -230,7 +230,7 @@ namespace ObveDex.Mobile.App
 			this.tsControl.SynchronizationObject = this;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Add;
+			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
 			this.ClientSize = new System.Drawing.Size(318, 215);
 			this.Name = "TsuikaiResultForm";
 			this.Face2ButtonF1Click += new System.EventHandler(this.button_Face2F1_Click);
@@ -273,7 +273,7 @@ namespace ObveDex.Mobile.App
 							break;
 						}
 					// 追加
-					case ResultView.Tsuikai:
+					case ResultView.TuiKakusa:
 						m_Data.PutValidFlag();
 
 						int tsuikainum = m_Data.CurrentTsuikaiNum;
@@ -380,7 +380,7 @@ namespace ObveDex.Mobile.App
 				m_Data.SvyData.PointIndex = m_Data.SvyData.PointData.Count;
 
 				// 後視設定と同様の測定条件で固定とする。
-				if(this.ViewType == ResultView.Tsuikai)
+				if(this.ViewType == ResultView.TuiKakusa)
 				{
 					// The page index m_DispPage also indexes TsuikaiPrmList, so it must stay below
 					// that list's count.
@@ -461,9 +461,9 @@ namespace ObveDex.Mobile.App
 
 					PntListStatus pntListStatus = m_Data.PointList();
 
-					if(pntListStatus != PntListStatus.None)
+					if(pntListStatus != PntListStatus.Normal)
 					{
-						if(ViewType == ResultView.Tsuikai)
+						if(ViewType == ResultView.TuiKakusa)
 						{
 
 							// 正反データ取得完了後
@@ -617,7 +617,7 @@ namespace ObveDex.Mobile.App
 							break;
 						}
 					// 追加
-					case ResultView.Tsuikai:
+					case ResultView.TuiKakusa:
 						m_Data.TsuikaiPrm.Copy(m_Data.SvyData.TsuikaiPrmList[m_DispPage]);
 						// When only one round has been measured, that round is cleared and
 						// measured again directly in all-remeasure mode. Otherwise the range to
@@ -703,7 +703,7 @@ namespace ObveDex.Mobile.App
 		#region 連携機能ボタンのイベント(protected)
 
 		/// <summary>連携機能 画面表示ボタン イベント</summary>
-		protected override void OnButtonMapClicked()
+		protected internal override void OnButtonMapClicked()
 		{
 			try
 			{
@@ -809,7 +809,7 @@ namespace ObveDex.Mobile.App
 			if (m_Data.MsrMode == MeasureMode.AllRemeas)
 				m_ReMsrFlag = true;
 
-			m_Data.MsrMode = MeasureMode.Remeasure;
+			m_Data.MsrMode = MeasureMode.ReMsrPoint;
 		}
 
 		/// <summary>
@@ -826,7 +826,7 @@ namespace ObveDex.Mobile.App
 				m_Data.MsrMode = MeasureMode.AllRemeas;
 				m_ReMsrFlag = false;
 			}
-			else if (m_Data.MsrMode == MeasureMode.Remeasure)
+			else if (m_Data.MsrMode == MeasureMode.ReMsrPoint)
 			{
 				m_Data.MsrMode = MeasureMode.Normal;
 				m_ReMsrFlag = false;

@@ -62,7 +62,7 @@ namespace ObveDex.Mobile.App
 			if (comboBox_ReMeasureNum.SelectedIndex != -1)
 			{
 				// 対回観測データリストクラスに再測情報を保存
-				m_Data.MsrMode = MeasureMode.ReMeasure;
+				m_Data.MsrMode = MeasureMode.ReMsrTsuikai;
 				// Set numbers are 1-based, so list index 0 is set 1; this value must be set before
 				// the delete call below, which uses it.
 				m_Data.CurrentTsuikaiNum = comboBox_ReMeasureNum.SelectedIndex + 1;

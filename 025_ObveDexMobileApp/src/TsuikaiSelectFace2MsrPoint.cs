@@ -132,7 +132,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_PointName.Name = "comboBox_PointName";
 			this.comboBox_PointName.Size = new System.Drawing.Size(154, 24);
 			this.comboBox_PointName.TabIndex = 88;
-			this.comboBox_PointName.TwoByte = ObveDex.Mobile.UIParts.StringType.EnableLimited;
+			this.comboBox_PointName.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
 			this.comboBox_PointName.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
 			this.comboBox_PointName.SelectedIndexChanged += new System.EventHandler(this.comboBox_PointName_SelectedIndexChanged);
 			// 

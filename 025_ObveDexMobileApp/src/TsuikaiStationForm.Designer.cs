@@ -128,7 +128,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_EccentricPnt.Null = true;
             this.comboBox_EccentricPnt.Size = new System.Drawing.Size(100, 24);
             this.comboBox_EccentricPnt.TabIndex = 23;
-            this.comboBox_EccentricPnt.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
+            this.comboBox_EccentricPnt.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_EccentricPnt.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_Worker
@@ -140,7 +140,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Worker.Null = true;
             this.comboBox_Worker.Size = new System.Drawing.Size(100, 24);
             this.comboBox_Worker.TabIndex = 22;
-            this.comboBox_Worker.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
+            this.comboBox_Worker.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_Worker.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // textBox_SerialNo
@@ -152,7 +152,7 @@ namespace ObveDex.Mobile.App
             this.textBox_SerialNo.StrPattern = "[0-9a-zA-Z]+$";
             this.textBox_SerialNo.TabIndex = 21;
             this.textBox_SerialNo.Text = "";
-            this.textBox_SerialNo.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
+            this.textBox_SerialNo.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             // 
             // textBox_ModelName
             // 
@@ -162,7 +162,7 @@ namespace ObveDex.Mobile.App
             this.textBox_ModelName.Size = new System.Drawing.Size(100, 24);
             this.textBox_ModelName.TabIndex = 20;
             this.textBox_ModelName.Text = "";
-            this.textBox_ModelName.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
+            this.textBox_ModelName.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             // 
             // label_EccentricPnt
             // 
@@ -272,7 +272,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Wind.Name = "comboBox_Wind";
             this.comboBox_Wind.Size = new System.Drawing.Size(100, 24);
             this.comboBox_Wind.TabIndex = 11;
-            this.comboBox_Wind.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
+            this.comboBox_Wind.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_Wind.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_Wether
@@ -287,7 +287,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Wether.Name = "comboBox_Wether";
             this.comboBox_Wether.Size = new System.Drawing.Size(100, 24);
             this.comboBox_Wether.TabIndex = 10;
-            this.comboBox_Wether.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
+            this.comboBox_Wether.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_Wether.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // label_Pressure
@@ -344,7 +344,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_BSName.Null = true;
             this.comboBox_BSName.Size = new System.Drawing.Size(110, 24);
             this.comboBox_BSName.TabIndex = 2;
-            this.comboBox_BSName.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
+            this.comboBox_BSName.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
             this.comboBox_BSName.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_BSName.UseSIP_NTKeyPad = true;
             // 
@@ -358,7 +358,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_IH.Name = "comboBox_IH";
             this.comboBox_IH.Size = new System.Drawing.Size(110, 24);
             this.comboBox_IH.TabIndex = 1;
-            this.comboBox_IH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.AntennaHeight;
+            this.comboBox_IH.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.InstrumentHeight;
             // 
             // comboBox_PointName
             // 
@@ -369,8 +369,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_PointName.Null = true;
             this.comboBox_PointName.Size = new System.Drawing.Size(110, 24);
             this.comboBox_PointName.TabIndex = 0;
-            this.comboBox_PointName.TwoByte = ObveDex.Mobile.UIParts.StringType.Loose;
-            this.comboBox_PointName.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.InstrumentPointName;
+            this.comboBox_PointName.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
+            this.comboBox_PointName.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             this.comboBox_PointName.UseSIP_NTKeyPad = true;
             // 
             // label_BSName

@@ -396,14 +396,14 @@ namespace ObveDex.Mobile.App
             this.comboBox_BSName.Text = this.m_Data.TsuikaiStation.BackSightName;			// 後視点
             this.m_CorrectionPrmIO.Read();													// 補正を行うかどうか
             //---- レジストリに記憶されている天候・風力を取得し、セットする処理をおこなう。
-            this.comboBox_Wether.SelectedIndex = this.m_Data.ReadReg(TsuikaiIntReg.Weather);
+            this.comboBox_Wether.SelectedIndex = this.m_Data.ReadReg(TsuikaiIntReg.WeatherCode);
             // A stored value of -1 leaves nothing selected, so the first item is forced. The same
             // fallback is used for wind and eccentric point below.
             if (this.comboBox_Wether.SelectedIndex == -1)
             {
                 this.comboBox_Wether.SelectedIndex = 0;
             }
-            this.comboBox_Wind.SelectedIndex = this.m_Data.ReadReg(TsuikaiIntReg.Wind);
+            this.comboBox_Wind.SelectedIndex = this.m_Data.ReadReg(TsuikaiIntReg.WindCode);
             if (this.comboBox_Wind.SelectedIndex == -1)
             {
                 this.comboBox_Wind.SelectedIndex = 0;
@@ -417,7 +417,7 @@ namespace ObveDex.Mobile.App
             this.textBox_SerialNo.Text = this.tsControl.InstInformation.Serial;
             this.comboBox_Worker.SelectFirstStackItem();
 
-            this.comboBox_EccentricPnt.SelectedIndex = this.m_Data.ReadReg(TsuikaiIntReg.EccentricPoint);
+            this.comboBox_EccentricPnt.SelectedIndex = this.m_Data.ReadReg(TsuikaiIntReg.EccentricPnt);
             if (this.comboBox_EccentricPnt.SelectedIndex == -1)
             {
                 this.comboBox_EccentricPnt.SelectedIndex = 0;
@@ -430,8 +430,8 @@ namespace ObveDex.Mobile.App
             WriteStackData(); // IH, Worker
 
             // 天候, 風力
-            this.m_Data.WriteReg(TsuikaiIntReg.Weather, (int)this.m_Data.TsuikaiStation.WeatherCode);
-            this.m_Data.WriteReg(TsuikaiIntReg.Wind, (int)this.m_Data.TsuikaiStation.WindCode);
+            this.m_Data.WriteReg(TsuikaiIntReg.WeatherCode, (int)this.m_Data.TsuikaiStation.WeatherCode);
+            this.m_Data.WriteReg(TsuikaiIntReg.WindCode, (int)this.m_Data.TsuikaiStation.WindCode);
             // 気温・気圧
             this.m_CorrectionPrmIO.Temperature	= this.m_Data.TsuikaiStation.Temparature;
             this.m_CorrectionPrmIO.Pressure		= this.m_Data.TsuikaiStation.Pressure;
@@ -439,7 +439,7 @@ namespace ObveDex.Mobile.App
             // 観測者
             this.m_Data.WriteReg(TsuikaiStrReg.Observer, this.m_Data.TsuikaiStation.Observer);
             // 偏心観測
-            this.m_Data.WriteReg(TsuikaiIntReg.EccentricPoint, this.comboBox_EccentricPnt.SelectedIndex);
+            this.m_Data.WriteReg(TsuikaiIntReg.EccentricPnt, this.comboBox_EccentricPnt.SelectedIndex);
         }
         /// <summary>観測データ初期化処理</summary>
         private void InitSurveyParam()

@@ -1067,7 +1067,7 @@ namespace ObveDex.Mobile.App
                     io.DspLabel = CoordinatePrmIO.Label.NEZ;
                     break;
 
-                case CoordinateDspLabel.XYH:
+                case CoordinateDspLabel.XYZ:
                     io.DspLabel = CoordinatePrmIO.Label.XYH;
                     break;
             }
@@ -1087,11 +1087,11 @@ namespace ObveDex.Mobile.App
             io.Read();
             switch (TSControl.CoordSystem)
             {
-                case CoordinateDefinition.NEZ:
+                case CoordinateDefinition.Survey:
                     io.Order = CoordinatePrmIO.CoordinateOrder.NEZ;
                     break;
 
-                case CoordinateDefinition.YXH:
+                case CoordinateDefinition.Mathematics:
                     io.Order = CoordinatePrmIO.CoordinateOrder.YXH;
                     break;
             }
@@ -1145,7 +1145,7 @@ namespace ObveDex.Mobile.App
             switch (tsControl.TargetType)
             {
                 case TSControl.MsrTarget.NonPrism:
-                    targetSetData.TargetKind = ObveDex.Mobile.Common.MeasureTarget.NonPrism;
+                    targetSetData.TargetKind = ObveDex.Mobile.Common.MeasureTarget.DirectReflection;
                     break;
 
                 case TSControl.MsrTarget.Prism:
@@ -2544,12 +2544,12 @@ namespace ObveDex.Mobile.App
             m_BlockMsrConditionChanged = true;
             switch (this.TargetSetData.TargetKind)
             {
-                case ObveDex.Mobile.Common.MeasureTarget.NonPrism:
+                case ObveDex.Mobile.Common.MeasureTarget.DirectReflection:
                     tsControl.TargetType = TSControl.MsrTarget.NonPrism;
                     break;
 
-                case ObveDex.Mobile.Common.MeasureTarget.Custom1:
-                case ObveDex.Mobile.Common.MeasureTarget.Custom2:
+                case ObveDex.Mobile.Common.MeasureTarget.RefSheet:
+                case ObveDex.Mobile.Common.MeasureTarget.Unknown:
                 case ObveDex.Mobile.Common.MeasureTarget.Prism:
                 default:
                     tsControl.TargetType = TSControl.MsrTarget.Prism;
@@ -2719,15 +2719,15 @@ namespace ObveDex.Mobile.App
             TSControl.MsrMode msrMode;
             switch (targetSetData.Accuracy)
             {
-                case ObveDex.Mobile.Common.MeasureAccuracy.Coarse:
+                case ObveDex.Mobile.Common.MeasureAccuracy.coarse:
                     msrMode = TSControl.MsrMode.MSR_FAST;
                     break;
 
-                case ObveDex.Mobile.Common.MeasureAccuracy.FineTracking:
+                case ObveDex.Mobile.Common.MeasureAccuracy.Normal:
                     msrMode = TSControl.MsrMode.MSR_NORMAL;
                     break;
 
-                case ObveDex.Mobile.Common.MeasureAccuracy.Fine:
+                case ObveDex.Mobile.Common.MeasureAccuracy.Accurate:
                     msrMode = TSControl.MsrMode.MSR_ACCURATE;
                     break;
 
@@ -2739,13 +2739,13 @@ namespace ObveDex.Mobile.App
             TSControl.MsrTarget msrTarget;
             switch (targetSetData.TargetKind)
             {
-                case ObveDex.Mobile.Common.MeasureTarget.NonPrism:
+                case ObveDex.Mobile.Common.MeasureTarget.DirectReflection:
                 case ObveDex.Mobile.Common.MeasureTarget.Tracking:
                     msrTarget = TSControl.MsrTarget.NonPrism;
                     break;
 
-                case ObveDex.Mobile.Common.MeasureTarget.Custom1:
-                case ObveDex.Mobile.Common.MeasureTarget.Custom2:
+                case ObveDex.Mobile.Common.MeasureTarget.RefSheet:
+                case ObveDex.Mobile.Common.MeasureTarget.Unknown:
                 case ObveDex.Mobile.Common.MeasureTarget.Prism:
                 default:
                     msrTarget = TSControl.MsrTarget.Prism;
@@ -5275,7 +5275,7 @@ namespace ObveDex.Mobile.App
         private Icon LoadIconRun()
         {
             Icon icon;
-            if (m_TargetSetData.TargetKind == ObveDex.Mobile.Common.MeasureTarget.NonPrism )
+            if (m_TargetSetData.TargetKind == ObveDex.Mobile.Common.MeasureTarget.DirectReflection )
             {
                 icon = m_MsrRunNonPrismIcon;
             }

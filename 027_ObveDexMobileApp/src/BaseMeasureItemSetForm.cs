@@ -1050,7 +1050,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = AutoScaleMode.Dpi;
             componentResourceManager.ApplyResources(this, "$this");
             this.HelpContents = "msr_titleset";
-            this.MapTsIcon = MapTsType.Reference;
+            this.MapTsIcon = MapTsType.Nothing;
             this.Name = "BaseMeasureItemSetForm";
             this.panel_Top.ResumeLayout(false);
             this.panel_Bottom.ResumeLayout(false);

@@ -1116,7 +1116,7 @@ namespace ObveDex.Mobile.App
 			string message = string.Empty;
 			switch (m_Title.SurveyType)
 			{
-				case TkSurveyType.Nothing:
+				case TkSurveyType.Traverse:
 					message += Properties.Resources.Face2Caption_Traverse;
 					break;
 
@@ -1136,7 +1136,7 @@ namespace ObveDex.Mobile.App
 				message += m_Title.Count.ToString();
 				message += Properties.Resources.Face2Caption_TsuikaiCount;
 				message += " ";
-				if( m_Title.FaceDirection == TkFaceDirection.Face1 )
+				if( m_Title.FaceDirection == FaceDirectionType.Face1 )
 				{
 					message += Properties.Resources.Face2Title_Face1;
 				}
@@ -1153,7 +1153,7 @@ namespace ObveDex.Mobile.App
 			Message = message;
 			// The sub-caption is empty for typed-in observation data and shows the re-measure text
 			// for any other measure way.
-			if( m_Title.MeasureWay == TkMeasureWay.InputObsData )
+			if( m_Title.MeasureWay == Face2Title.Way.Normal )
 			{
 				label_MessageSub.Text = string.Empty;
 			}

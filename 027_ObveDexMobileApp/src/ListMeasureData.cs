@@ -211,10 +211,10 @@ namespace ObveDex.Mobile.App
             // 単位に応じてRawを変換して、表示用変数に格納する
             switch (ConstantData.DistanceUnit)
             {
-                case DistanceUnit.International:
+                case DistanceUnit.IFeet:
                     absInput = (Distance)absInput.ToIFeet();
                     break;
-                case DistanceUnit.USFeet:
+                case DistanceUnit.UFeet:
                     absInput = (Distance)absInput.ToUFeet();
                     break;
                 case DistanceUnit.Meter:
@@ -290,7 +290,7 @@ namespace ObveDex.Mobile.App
                     ListMsrF2Data[item].ListF2Data[3] = values[3];
                     break;
                 // For DEG the second-screen cells keep whatever they held before.
-                case AngleUnit.DEG:
+                case AngleUnit.Degree:
                     break;
                 case AngleUnit.Gon:
                 case AngleUnit.Mil:

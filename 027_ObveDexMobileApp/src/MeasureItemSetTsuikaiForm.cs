@@ -101,7 +101,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Item0, "comboBox_Item0");
             this.comboBox_Item0.Name = "comboBox_Item0";
             this.comboBox_Item0.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
-            this.comboBox_Item0.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.OtherList;
+            this.comboBox_Item0.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_Item1
             // 
@@ -111,7 +111,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Item1, "comboBox_Item1");
             this.comboBox_Item1.Name = "comboBox_Item1";
             this.comboBox_Item1.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
-            this.comboBox_Item1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.OtherList;
+            this.comboBox_Item1.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_Item2
             // 
@@ -121,7 +121,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Item2, "comboBox_Item2");
             this.comboBox_Item2.Name = "comboBox_Item2";
             this.comboBox_Item2.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
-            this.comboBox_Item2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.OtherList;
+            this.comboBox_Item2.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // label_Item0
             // 
@@ -156,7 +156,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_Item3, "comboBox_Item3");
             this.comboBox_Item3.Name = "comboBox_Item3";
             this.comboBox_Item3.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
-            this.comboBox_Item3.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.OtherList;
+            this.comboBox_Item3.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // MeasureItemSetFormT
             // 
@@ -164,7 +164,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "msr_titleset";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.BackTypeUse_LineEdit;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "MeasureItemSetFormT";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

@@ -209,7 +209,7 @@ namespace ObveDex.Mobile.App
             Angle ha = inputHA;
             if (station != null && station.SetupDone)
             {
-                if (h0Direction == AngleH0Direction.Backsight &&
+                if (h0Direction == AngleH0Direction.BackSight &&
                     station.BackSightAngle != Angle.DataEmpty)
                 {
                     double sign = mode ? +1 : -1; //true:regist, false:disp
@@ -586,7 +586,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_SD.Max = 10000D;
             this.comboBox_SD.Min = 0D;
             this.comboBox_SD.Name = "comboBox_SD";
-            this.comboBox_SD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.High;
+            this.comboBox_SD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_HD
             // 
@@ -596,7 +596,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_HD.Max = 10000D;
             this.comboBox_HD.Min = 0D;
             this.comboBox_HD.Name = "comboBox_HD";
-            this.comboBox_HD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.High;
+            this.comboBox_HD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // tabControl
             // 
@@ -640,7 +640,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_N.Max = 9999999.99D;
             this.comboBox_N.Min = -9999999.99D;
             this.comboBox_N.Name = "comboBox_N";
-            this.comboBox_N.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.High;
+            this.comboBox_N.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_E
             // 
@@ -650,7 +650,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_E.Max = 9999999.99D;
             this.comboBox_E.Min = -9999999.99D;
             this.comboBox_E.Name = "comboBox_E";
-            this.comboBox_E.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.High;
+            this.comboBox_E.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // comboBox_Z
             // 
@@ -660,7 +660,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_Z.Max = 9999.99D;
             this.comboBox_Z.Min = -9999.99D;
             this.comboBox_Z.Name = "comboBox_Z";
-            this.comboBox_Z.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.High;
+            this.comboBox_Z.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
             // 
             // label_CoordN
             // 
@@ -689,7 +689,7 @@ namespace ObveDex.Mobile.App
             this.PanelBottom = false;
             this.PanelButton = false;
             this.SIPEnabled = true;
-            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Num;
+            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
             this.panel_Top.ResumeLayout(false);

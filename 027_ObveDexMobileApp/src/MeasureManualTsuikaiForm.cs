@@ -231,7 +231,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_HT.Max = 99.99D;
 			this.comboBox_HT.Min = -9.99D;
 			this.comboBox_HT.Name = "comboBox_HT";
-			this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Height;
+			this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.TargetHeight;
 			// 
 			// MeasureManualTsuikaiForm
 			// 
@@ -242,7 +242,7 @@ namespace ObveDex.Mobile.App
 			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
 			this.Name = "MeasureManualTsuikaiForm";
 			this.SIPEnabled = true;
-			this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Numeric;
+			this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
 			this.panel_Top.ResumeLayout(false);

@@ -91,8 +91,8 @@ namespace ObveDex.Mobile.App
             this.comboBox_Name.JobDepend = true;
             resources.ApplyResources(this.comboBox_Name, "comboBox_Name");
             this.comboBox_Name.Name = "comboBox_Name";
-            this.comboBox_Name.TwoByte = ObveDex.Mobile.UIParts.StringType.STRING_TYPE_1;
-            this.comboBox_Name.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.ComboBoxStringType_32;
+            this.comboBox_Name.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
+            this.comboBox_Name.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             // 
             // comboBox_AverageCount
             // 
@@ -121,7 +121,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_MsrTypeB
             // 
-            this.button_MsrTypeB.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_100;
+            this.button_MsrTypeB.ButtonType = ObveDex.Mobile.UIParts.ButtonType.PushType;
             this.button_MsrTypeB.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_MsrTypeB, "button_MsrTypeB");
             this.button_MsrTypeB.Name = "button_MsrTypeB";
@@ -129,7 +129,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_TargetTypeBNo2
             // 
-            this.button_TargetTypeBNo2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_400;
+            this.button_TargetTypeBNo2.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Toggle;
             resources.ApplyResources(this.button_TargetTypeBNo2, "button_TargetTypeBNo2");
             this.button_TargetTypeBNo2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_TargetTypeBNo2.Name = "button_TargetTypeBNo2";
@@ -137,7 +137,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_TargetTypeBNo1
             // 
-            this.button_TargetTypeBNo1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_400;
+            this.button_TargetTypeBNo1.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Toggle;
             resources.ApplyResources(this.button_TargetTypeBNo1, "button_TargetTypeBNo1");
             this.button_TargetTypeBNo1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_TargetTypeBNo1.Name = "button_TargetTypeBNo1";
@@ -145,7 +145,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Offset
             // 
-            this.button_Offset.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_100;
+            this.button_Offset.ButtonType = ObveDex.Mobile.UIParts.ButtonType.PushType;
             this.button_Offset.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Offset, "button_Offset");
             this.button_Offset.Name = "button_Offset";
@@ -153,7 +153,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Angle
             // 
-            this.button_Angle.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_100;
+            this.button_Angle.ButtonType = ObveDex.Mobile.UIParts.ButtonType.PushType;
             this.button_Angle.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Angle, "button_Angle");
             this.button_Angle.Name = "button_Angle";
@@ -161,7 +161,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Setup
             // 
-            this.button_Setup.ButtonType = ObveDex.Mobile.UIParts.ButtonType.ButtonType_100;
+            this.button_Setup.ButtonType = ObveDex.Mobile.UIParts.ButtonType.PushType;
             this.button_Setup.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             resources.ApplyResources(this.button_Setup, "button_Setup");
             this.button_Setup.Name = "button_Setup";

@@ -460,7 +460,7 @@ namespace ObveDex.Mobile.App
 
         private void CalcCreateView(CalcRdmResult data, CalcBasicCalc2D.Status status, int index) {
 
-            if (status == CalcBasicCalc2D.Status.NormalEnd) {
+            if (status == CalcBasicCalc2D.Status.General) {
 
                 if (0 <= index && index < ListData.Count) {
                     this.ListData[index].SetMsrData(0, data.rSd);
@@ -495,7 +495,7 @@ namespace ObveDex.Mobile.App
 
         private CalcBasicCalc2D.Status CalcRdm(MobileCommon.Coordinate coordOrg, out CalcRdmResult rdmResult) {
 
-            CalcBasicCalc2D.Status status = CalcBasicCalc2D.Status.NormalEnd;
+            CalcBasicCalc2D.Status status = CalcBasicCalc2D.Status.General;
             status = CalcBasicCalc2D.CalcRdmMain(coordOrg, m_CoordMsr, out rdmResult);
             return status;
         }
@@ -562,14 +562,14 @@ namespace ObveDex.Mobile.App
                     string strVp;
                     // Same placeholder as the index-based writer: 101 goes to the rVp formatter
                     // when the calculation did not end normally.
-                    strVp = (status == CalcBasicCalc2D.Status.NormalEnd) ? AppResources.ToString_rVp(data.rVp) : AppResources.ToString_rVp((double)(MobileCommon.Distance)101d);
+                    strVp = (status == CalcBasicCalc2D.Status.General) ? AppResources.ToString_rVp(data.rVp) : AppResources.ToString_rVp((double)(MobileCommon.Distance)101d);
                     SetMsrData(index, strVp, ref msrData);
                     break;
                 case MeasureDataTool.MeasureViewItemsType.rGD:
                     string strGd;
                     // 1001 goes to the rGd formatter when the calculation did not end normally;
                     // without the second argument, unlike the normal case.
-                    strGd = (status == CalcBasicCalc2D.Status.NormalEnd) ? AppResources.ToString_rGd(data.rGd, true) : AppResources.ToString_rGd((MobileCommon.Distance)1001d);
+                    strGd = (status == CalcBasicCalc2D.Status.General) ? AppResources.ToString_rGd(data.rGd, true) : AppResources.ToString_rGd((MobileCommon.Distance)1001d);
                     SetMsrData(index, strGd, ref msrData);
                     break;
             }
@@ -601,7 +601,7 @@ namespace ObveDex.Mobile.App
         }
 
         private static MobileCommon.Distance GetRdmResultDistance(CalcRdmResult data, CalcBasicCalc2D.Status status, MeasureDataTool.MeasureViewItemsType type) {
-            if (status == CalcBasicCalc2D.Status.NormalEnd) {
+            if (status == CalcBasicCalc2D.Status.General) {
                 switch (type) {
                     case MeasureDataTool.MeasureViewItemsType.rGD:
                         return data.rGd;
@@ -621,7 +621,7 @@ namespace ObveDex.Mobile.App
         }
 
         private static MobileCommon.Angle GetRdmResultAngle(CalcRdmResult data, CalcBasicCalc2D.Status status, MeasureDataTool.MeasureViewItemsType type) {
-            if (status == CalcBasicCalc2D.Status.NormalEnd) {
+            if (status == CalcBasicCalc2D.Status.General) {
                 switch (type) {
                     case MeasureDataTool.MeasureViewItemsType.rHA:
                         return data.rHa;

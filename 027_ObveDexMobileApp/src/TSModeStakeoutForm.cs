@@ -354,7 +354,7 @@ namespace ObveDex.Mobile.App
             AutoScaleDimensions = new SizeF(96F, 96F);
             AutoScaleMode = AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
-            MapTsIcon = MapTsType.Destination;
+            MapTsIcon = MapTsType.Nothing;
             Name = "TSModeStakeoutForm";
             RemortComandEnabled = true;
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);

@@ -74,9 +74,9 @@ namespace ObveDex.Mobile.App
             // always shown.
             switch (targetData.TargetKind)
             {
-                case MeasureTarget.Type0:
-                case MeasureTarget.Type1:
-                case MeasureTarget.Type2:
+                case MeasureTarget.Prism:
+                case MeasureTarget.RefSheet:
+                case MeasureTarget.DirectReflection:
                 default:
 
                     //--  プリズム定数  --//
@@ -150,9 +150,9 @@ namespace ObveDex.Mobile.App
         {
             switch (targetKind)
             {
-                case MeasureTarget.Type0:
-                case MeasureTarget.Type1:
-                case MeasureTarget.Type2:
+                case MeasureTarget.Prism:
+                case MeasureTarget.RefSheet:
+                case MeasureTarget.DirectReflection:
                 default:
                     label_Prism.Visible = true;
                     label_Prism.Text = AppResources.ToString_PrismConst(prismConst);

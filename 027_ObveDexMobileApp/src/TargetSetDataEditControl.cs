@@ -151,7 +151,7 @@ namespace ObveDex.Mobile.App {
             output.Accuracy = TargetSetReg.IntToAccuracy(comboBox_Accuracy.SelectedIndex);
             if (m_IsNonePrism) {
                 if (-1 == comboBox_Target.SelectedIndex) {
-                    output.TargetKind = MeasureTarget.None;
+                    output.TargetKind = MeasureTarget.Unknown;
                 }
                 else {
                     switch (comboBox_Target.SelectedIndex) {
@@ -160,7 +160,7 @@ namespace ObveDex.Mobile.App {
                             output.TargetKind = MeasureTarget.Prism;
                             break;
                         case 1:
-                            output.TargetKind = MeasureTarget.NonePrism;
+                            output.TargetKind = MeasureTarget.DirectReflection;
                             break;
                     }
                 }

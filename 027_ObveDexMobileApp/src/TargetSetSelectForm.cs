@@ -976,7 +976,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "msr_tgtset";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Icon;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.Name = "TargetSetSelectForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);

@@ -88,7 +88,7 @@ namespace ObveDex.Mobile.App {
             resources.ApplyResources(this.comboBox_Accuracy, "comboBox_Accuracy");
             this.comboBox_Accuracy.Name = "comboBox_Accuracy";
             this.comboBox_Accuracy.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_Accuracy.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Both;
+            this.comboBox_Accuracy.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_HT
             // 
@@ -106,7 +106,7 @@ namespace ObveDex.Mobile.App {
             resources.ApplyResources(this.comboBox_TargetKind, "comboBox_TargetKind");
             this.comboBox_TargetKind.Name = "comboBox_TargetKind";
             this.comboBox_TargetKind.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_TargetKind.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Both;
+            this.comboBox_TargetKind.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // comboBox_PrismConst
             // 

@@ -299,11 +299,11 @@ namespace ObveDex.Mobile.App
                 // here.
                 switch (data.TargetKind)
                 {
-                    case Common.MeasureTarget.Reflector:
+                    case Common.MeasureTarget.Prism:
                         icon = AppResources.LoadIcon(IconType.MsrPrism);
                         break;
 
-                    case Common.MeasureTarget.Reflectorless:
+                    case Common.MeasureTarget.DirectReflection:
                         icon = AppResources.LoadIcon(IconType.MsrNonPrism);
                         break;
                 }

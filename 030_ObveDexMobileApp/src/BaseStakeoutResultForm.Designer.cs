@@ -94,20 +94,20 @@ namespace ObveDex.Mobile.App
             // 
             this.roadCadControl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.roadCadControl.DataCenter = null;
-            this.roadCadControl.DistanceUnit = ObveDex.Mobile.Common.DistanceUnit.Metre;
+            this.roadCadControl.DistanceUnit = ObveDex.Mobile.Common.DistanceUnit.Meter;
             resources.ApplyResources(this.roadCadControl, "roadCadControl");
             this.roadCadControl.Name = "roadCadControl";
-            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Zoom;
+            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.ZoomWindow;
             this.roadCadControl.ShowAzimuth = true;
             this.roadCadControl.Paint += new System.Windows.Forms.PaintEventHandler(this.roadCadControl_Paint);
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.Type3;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.WideCadButtonRotation;
             this.cadButtonControl.CadControl = this.roadCadControl;
             resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Zoom;
+            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.ZoomWindow;
             // 
             // label_HD
             // 
@@ -141,18 +141,18 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this.comboBox_StakeoutPt, "comboBox_StakeoutPt");
             this.comboBox_StakeoutPt.Name = "comboBox_StakeoutPt";
             this.comboBox_StakeoutPt.TwoByte = ObveDex.Mobile.UIParts.StringType.TwoByte;
-            this.comboBox_StakeoutPt.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.NameJob;
+            this.comboBox_StakeoutPt.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             // 
             // button_Map
             // 
-            this.button_Map.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Revert;
+            this.button_Map.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_Map.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_Map, "button_Map");
             this.button_Map.Name = "button_Map";
             // 
             // button_List
             // 
-            this.button_List.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Revert;
+            this.button_List.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             this.button_List.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
             resources.ApplyResources(this.button_List, "button_List");
             this.button_List.Name = "button_List";
@@ -175,7 +175,7 @@ namespace ObveDex.Mobile.App
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Record;
             resources.ApplyResources(this, "$this");
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Cad;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
             this.MenuItemEndVisible = true;
             this.Name = "BaseStakeoutResultForm";
             this.panel_Top.ResumeLayout(false);

@@ -341,7 +341,7 @@ namespace ObveDex.Mobile.App
                 ExceptionMessage.Show(exc);
             }
         }
-        protected override void OnButtonMapClicked()
+        protected internal override void OnButtonMapClicked()
         {
             try
             {
@@ -370,7 +370,7 @@ namespace ObveDex.Mobile.App
         /// A stakeout command is sent only when a job is selected, the setup check passes and the
         /// station is actually set up.
         /// </summary>
-        protected override void OnButtonTSClicked()
+        protected internal override void OnButtonTSClicked()
         {
             try
             {
