@@ -188,6 +188,10 @@ namespace ObveDex.Mobile.App
 			/// Other
 			/// </summary>
 			Other = 10,
+			/// <summary>
+			/// 杭打ちの設計座標取込
+			/// </summary>
+			StakeoutImportDesignCoordinate = 11,
 		}
 		/// <summary>
 		/// 取得データ発生元

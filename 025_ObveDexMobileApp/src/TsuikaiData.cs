@@ -1553,7 +1553,7 @@ namespace ObveDex.Mobile.App
             TsuikaiPrmIO ptkPrmIO = new TsuikaiPrmIO();
             ptkPrmIO.ReadLevel();
             LogRecord logRecord = new LogRecord(this.DataCenter.LogWriter, this.DataCenter.CurrentStation);
-            TagNo tagNo = TagNo.ObsTsuidai;
+            TagNo tagNo = TagNo.SvyTsuikaiSetting;
             logRecord.LogStart(tagNo);
             // Logs the settings of all three survey types, reading each at its own level. Each
             // LogStart is paired with a LogEnd at the bottom of the loop.
@@ -1563,15 +1563,15 @@ namespace ObveDex.Mobile.App
                 {
                     case 0:
                         ptkPrmIO.ReadParam(TkSurveyType.Traverse, ptkPrmIO.TakakuLevel);
-                        logRecord.LogStart(TagNo.ObsTsuiTaka);
+                        logRecord.LogStart(TagNo.Traverse);
                         break;
                     case 1:
                         ptkPrmIO.ReadParam(TkSurveyType.Brder, ptkPrmIO.KyokaiLevel);
-                        logRecord.LogStart(TagNo.ObsTsuiKyo);
+                        logRecord.LogStart(TagNo.Border);
                         break;
                     case 2:
                         ptkPrmIO.ReadParam(TkSurveyType.Radial, ptkPrmIO.HousyaLevel);
-                        logRecord.LogStart(TagNo.ObsTsuiHou);
+                        logRecord.LogStart(TagNo.Radial);
                         break;
                 }
                 // 条件値
@@ -1597,7 +1597,7 @@ namespace ObveDex.Mobile.App
         internal void WriteToLog_TsuikaiResult()
         {
             LogRecord logRecord = new LogRecord(this.DataCenter.LogWriter, this.DataCenter.CurrentStation);
-            TagNo tagNo = TagNo.ObsTsuidaiResult;
+            TagNo tagNo = TagNo.SvyTsuikaiResult;
             logRecord.LogStart(tagNo);
             for (int i = 0; i < SvyData.ResultData.Count; i++)
             {
@@ -1605,15 +1605,15 @@ namespace ObveDex.Mobile.App
                 TkSurveyType tkSV = itrRsltData.KanKubun;
                 if (tkSV == TkSurveyType.Traverse)
                 {
-                    logRecord.LogStart(TagNo.ObsTsuiTakaResult);
+                    logRecord.LogStart(TagNo.TraverseRes);
                 }
                 if (tkSV == TkSurveyType.Brder)
                 {
-                    logRecord.LogStart(TagNo.ObsTsuiKyoResult);
+                    logRecord.LogStart(TagNo.BorderRes);
                 }
                 if (tkSV == TkSurveyType.Radial)
                 {
-                    logRecord.LogStart(TagNo.ObsTsuiHouResult);
+                    logRecord.LogStart(TagNo.RadialRes);
                 }
                 // 条件値
                 logRecord.LogChildObsTsuiSetting(

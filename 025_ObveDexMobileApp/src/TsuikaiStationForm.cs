@@ -216,7 +216,7 @@ namespace ObveDex.Mobile.App
         private void Event_ComboBoxTempPress_Changed(object sender, EventArgs e)
         {
             // 計測情報の気温気圧で更新
-            this.comboBox_Pressure.SetSensorValue(this.tsControl.MeasurementTempPress.press);
+            this.comboBox_Pressure.Data = this.tsControl.MeasurementTempPress.press;
         }
         #endregion Event
 

@@ -844,7 +844,7 @@ namespace ObveDex.Mobile.App
 
 					MeasureOK = true;
 
-					ComboBox_HT.ReadStack();
+					ComboBox_HT.ReadStack(ComboBox_HT.Data);
 					if (MeasureCompleted != null)
 					{
 						MeasureCompleted( m_TsuikaiTSRawData );

@@ -655,7 +655,7 @@ namespace ObveDex.Mobile.App
             {
                 // The sensor pressure is handed to the pressure combo before its Data is read
                 // below.
-                comboBox_Press.SetSensorValue(tsControl.MeasurementTempPress.press);
+                comboBox_Press.Data = tsControl.MeasurementTempPress.press;
 
                 // The instrument must hold the new values before CalcPPM, because the ppm figure
                 // is read back from the instrument rather than computed here.

@@ -740,8 +740,8 @@ namespace ObveDex.Mobile.App
 			SurveyCoordinate sc = new SurveyCoordinate(stakeoutInfo.StakeoutCoordinate);
 			// The design copy passed in is marked with no line type, while the measured coordinate
 			// is marked as a calculated result.
-			sc.Type = SurveyCoordinate.CoordLineType.Null;
-			stakeoutInfo.MeasureCoordinate.Type = SurveyCoordinate.CoordLineType.CalcResult;
+			sc.Type = 0;
+			stakeoutInfo.MeasureCoordinate.Type = SurveyCoordinate.PointType.CalculatedPoint;
 			if (type == CoordinateControl.StakeoutType.BridgeCenter			// 橋梁中心杭 設計座標
 					|| type == CoordinateControl.StakeoutType.TunnelCenter)	// トンネル中心杭 設計座標
 			{
@@ -751,7 +751,7 @@ namespace ObveDex.Mobile.App
 			else
 			{
 				// 杭打時の実測値
-				stakeoutInfo.MeasureCoordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.StakeoutInput;
+				stakeoutInfo.MeasureCoordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.Stakeout;
 			}
 			// 計算された座標を杭打座標と同じ点名で保持させる。
 			// 最初は杭打座標、入力をイベントで操作を行うと更新される
@@ -796,8 +796,8 @@ namespace ObveDex.Mobile.App
         {
 			// 杭打座標を保持させて、座標点の保存はグローバル座標点で行う
 			SurveyCoordinate sc = new SurveyCoordinate(stakeoutInfo.StakeoutCoordinate);
-			sc.Type = SurveyCoordinate.CoordLineType.Null;
-			stakeoutInfo.MeasureCoordinate.Type = SurveyCoordinate.CoordLineType.CalcResult;
+			sc.Type = 0;
+			stakeoutInfo.MeasureCoordinate.Type = SurveyCoordinate.PointType.CalculatedPoint;
 			if (type == CoordinateControl.StakeoutType.BridgeCenter			// 橋梁中心杭 設計座標
 					|| type == CoordinateControl.StakeoutType.TunnelCenter)	// トンネル中心杭 設計座標
 			{
@@ -807,7 +807,7 @@ namespace ObveDex.Mobile.App
 			else
 			{
 				// 杭打時の実測値
-				stakeoutInfo.MeasureCoordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.StakeoutInput;
+				stakeoutInfo.MeasureCoordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.Stakeout;
 			}
 			// 計算された座標を杭打座標と同じ点名で保持させる。
 			// 最初は杭打座標、入力をイベントで操作を行うと更新される
@@ -873,8 +873,8 @@ namespace ObveDex.Mobile.App
         {
             // 杭打座標を保持させて、座標点の保存はグローバル座標点で行う
             SurveyCoordinate sc = new SurveyCoordinate(stakeoutInfo.StakeoutCoordinate);
-            sc.Type = SurveyCoordinate.CoordLineType.Null;
-            stakeoutInfo.MeasureCoordinate.Type = SurveyCoordinate.CoordLineType.CalcResult;
+            sc.Type = 0;
+            stakeoutInfo.MeasureCoordinate.Type = SurveyCoordinate.PointType.CalculatedPoint;
             if (type == CoordinateControl.StakeoutType.BridgeCenter			// 橋梁中心杭 設計座標
                     || type == CoordinateControl.StakeoutType.TunnelCenter)	// トンネル中心杭 設計座標
             {
@@ -884,7 +884,7 @@ namespace ObveDex.Mobile.App
             else
             {
                 // 杭打時の実測値
-                stakeoutInfo.MeasureCoordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.StakeoutInput;
+                stakeoutInfo.MeasureCoordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.Stakeout;
             }
             // 計算された座標を杭打座標と同じ点名で保持させる。
             // 最初は杭打座標、入力をイベントで操作を行うと更新される

@@ -24,16 +24,16 @@ namespace ObveDex.Mobile.App
         public void InputStakeoutCoordinateAndAddToDB_Page(BaseFormPageManage page, BaseStakeoutData m_Data, BaseStakeoutInfo stakeoutInfo, CoordinateControl.StakeoutType type, EventHandler OnRecorded, EventHandler OnCanceled)
         {
             SurveyCoordinate sc = new SurveyCoordinate( stakeoutInfo.StakeoutCoordinate );
-            sc.Type = MeasureDataTool.RecordedDataType.Stakeout;
-            stakeoutInfo.MeasureCoordinate.Type = MeasureDataTool.RecordedDataType.Measure;
+            sc.Type = SurveyCoordinate.PointType.StakeoutPoint;
+            stakeoutInfo.MeasureCoordinate.Type = SurveyCoordinate.PointType.MeasurePoint;
             if ( type == CoordinateControl.StakeoutType.IntersectionHtLine ||
                  type == CoordinateControl.StakeoutType.Intersection )
             {
-                stakeoutInfo.MeasureCoordinate.RecordedFunction = MeasureDataTool.RecordedFunctionType.SO_Intersection;
+                stakeoutInfo.MeasureCoordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.Stakeout;
             }
             else
             {
-                stakeoutInfo.MeasureCoordinate.RecordedFunction = MeasureDataTool.RecordedFunctionType.SO_Stakeout;
+                stakeoutInfo.MeasureCoordinate.RecordedFunction = SurveyCoordinate.RecordedFunctionT.Stakeout;
             }
             stakeoutInfo.MeasureCoordinate.PointName = stakeoutInfo.StakeoutCoordinate.PointName;
             stakeoutInfo.TsRawData.StationID = m_Data.Station.StationID;
@@ -125,7 +125,7 @@ namespace ObveDex.Mobile.App
             InitializeComponent();
             m_Data = data;
             this.Station = m_Data.Station;
-            this.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.StakeoutMeasBLMeasure;
+            this.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
             this.Message = Properties.Resources.Measure_Message;
         }
         public String EndMessage
@@ -286,7 +286,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-				bool AFPowerSave = this.tsControl.AFPowerSave;
+				bool AFPowerSave = this.tsControl.AFPowerSave == ObveDex.Mobile.Communications.TSControl.AFPowerSaveMode.AFOn;
                 this.Coordinate = m_Data.TargetCoordinate;
                 base.OnPageLoad();
                 this.Message = BaseMeasure.MeasureMessage( this.Coordinate.PointName );
