@@ -134,6 +134,10 @@ namespace ObveDex.Mobile.App
 			/// 地形コンタ図出力点
 			/// </summary>
 			public const int GridMsrPoint = 0x2000;
+			/// <summary>
+			/// 一時点（ログでは計算点と同じ表示）
+			/// </summary>
+			public const int TemporaryPoint = 0x4000;
 		}
 		/// <summary>
 		/// 記録したときの計測機能種別です。
@@ -184,6 +188,10 @@ namespace ObveDex.Mobile.App
 			/// Other
 			/// </summary>
 			Other = 10,
+			/// <summary>
+			/// 杭打ちの設計座標取込
+			/// </summary>
+			StakeoutImportDesignCoordinate = 11,
 		}
 		/// <summary>
 		/// 取得データ発生元
