@@ -579,7 +579,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                return ObveDex.Mobile.App.AFCalibration.LoadCalibrationModule();
+                return ObveDex.Mobile.App.Calibration.LoadCalibrationModule();
             }
             catch (Exception ex)
             {
