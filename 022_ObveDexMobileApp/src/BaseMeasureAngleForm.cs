@@ -1,10 +1,8 @@
 using System.Drawing;
 using System.Windows.Forms;
-using ObveDex.Mobile.TSMeasure;
 using ObveDex.Mobile.Communications;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.AppUnit.DataOperation;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App
@@ -51,7 +49,7 @@ namespace ObveDex.Mobile.App
             ViewControl.ControlPointName.ReadOnly = true;
 
             MeasureDataTool m = new MeasureDataTool();
-            OnReadViewItems(0, m, MeasureItemPrmIO.ModeType.Measure);
+            OnReadViewItems(0, m, MeasureItemPrmIO.ModeType.Normal);
             // Default titles are set after the stored items are read, so the lists hold titles
             // even when no items were stored.
             m.SetDefaultTitleString();
