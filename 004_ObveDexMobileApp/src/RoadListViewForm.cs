@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.SharedData;
 
 namespace ObveDex.Mobile.App
 {
@@ -698,7 +697,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// cadButtonControl
 			// 
-			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.Map;
+			this.cadButtonControl.ButtonType = CadButtonControl.CadButtonType.TinyCadButton;
 			this.cadButtonControl.CadControl = this.roadCadControl;
 			this.cadButtonControl.DisplayRateVisible = false;
 			this.cadButtonControl.Location = new System.Drawing.Point(599, 47);

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.TSMeasure;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.AppUnit.DataOperation;
 using ObveDex.Mobile.App.Properties;
 
 namespace ObveDex.Mobile.App
@@ -313,7 +311,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "msr_ofs_addsd";
-            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Collimation;
+            this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
             this.Name = "OffsetSDForm";
             this.SIPEnabled = true;
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
