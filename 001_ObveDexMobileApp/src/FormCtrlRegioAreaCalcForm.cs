@@ -434,12 +434,12 @@ namespace ObveDex.Mobile.App
 			// LogEnd.
 			LogRecord log = new LogRecord(m_Data.DataCenter.LogWriter, m_Data.DataCenter.CurrentStation);
 
-			log.LogStart(TagNo.RegioArea);
+			log.LogStart(TagNo.SvdFormCtrlAreaEdit);
 
 			// 3結果
-			log.LogOutValue(AtrNo.R_Distance3D, AppResources.ToStringArea(m_Areas3D));
+			log.LogOutValue(AtrNo.SvFrm_SlopeAera, AppResources.ToStringArea(m_Areas3D));
 			// 2結果
-			log.LogOutValue(AtrNo.R_Distance2D, AppResources.ToStringArea(m_Areas2D));
+			log.LogOutValue(AtrNo.SvFrm_PlaneArea, AppResources.ToStringArea(m_Areas2D));
 			
 			log.LogEnd();
 		}

@@ -220,7 +220,7 @@ namespace ObveDex.Mobile.App
 
             // The three values are written between the start tag and LogEnd; a new value has to be
             // added inside this pair to belong to the same record.
-            log.LogStart(TagNo.RGSTART);
+            log.LogStart(TagNo.SvdFormCtrlLengthEdit);
 
             log.LogOutValue(AtrNo.RG_PLAN, m_PlanLength);
             log.LogOutValue(AtrNo.RG_MEASURE, m_MeasureLength);

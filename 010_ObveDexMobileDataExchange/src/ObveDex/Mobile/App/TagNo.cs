@@ -189,6 +189,10 @@ namespace ObveDex.Mobile.App
         /// changing any existing one.
         /// </summary>
         Memo, //メモ
+        CoordDelete, //座標削除
+        InitialPrm, //初期設定
+        L85, //座標記録
+        StnPoint, //器械点設置
     }
     #endregion
 
