@@ -21,5 +21,7 @@ namespace ObveDex.Mobile.DBManager
 		Mixed,							// 混合 (JobInfo.StructureType は返さない)
 		Embankment,						// 盛土 (JobInfo.StructureType は返さない)
 		Rail,							// 鉄道
+		Thickness_D,					// 鉄筋 (SurveyFormCtrl の測定距離制限で使用)
+		Thickness_E,					// 鉄筋 (SurveyFormCtrl の測定距離制限で使用)
 	}
 }

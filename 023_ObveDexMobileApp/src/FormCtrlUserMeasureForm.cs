@@ -407,7 +407,7 @@ namespace ObveDex.Mobile.App
 
 			// On any result other than OK, all four fields are blanked and m_Result is cleared, so
 			// the OK button stays disabled after completion.
-			if (res != CalcResultStatus.OK)
+			if (res != CalcResultStatus.Success)
 			{
 				e.ListData[0].ListMsrF1Data[0] = string.Empty;
 				e.ListData[0].ListMsrF1Data[1] = string.Empty;
@@ -420,7 +420,7 @@ namespace ObveDex.Mobile.App
 					//横断が算出できない旨のメッセージを表示
 					string sMsg;
 					// A bend gets its own message; every other failure shares the generic one.
-					if (res == CalcResultStatus.NG_BEND)
+					if (res == CalcResultStatus.Bend)
 					{
 						sMsg = Resources.WarMes_CannotCalcXSectionBecauseOfBend;
 					}

@@ -832,7 +832,7 @@ namespace ObveDex.Mobile.App
             {
                 switch( cadEntity.Type )
                 {
-                    case CadEntity.EntityType.CadPoint:
+                    case CadEntity.EntityType.Point:
                         CadPointEntity cadPointEntity = new CadPointEntity( new Coordinate(), string.Empty );
                         cadPointEntity = ( CadPointEntity )cadEntity;
                         for (int i = 0; i < comboBox.Items.Count; i++)

@@ -101,7 +101,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_MsrTarget.Name = "comboBox_MsrTarget";
             this.comboBox_MsrTarget.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_MsrTarget.SelectedIndexChanged += new System.EventHandler(this.comboBox_MsrTarget_SelectedIndexChanged);
-            this.comboBox_MsrTarget.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.NoInput;
+            this.comboBox_MsrTarget.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // label_MsrTarget
             // 
@@ -114,8 +114,8 @@ namespace ObveDex.Mobile.App
             this.label_Message.Name = "label_Message";
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.ButtonCancelType = ButtonCancelType.MenuItem_End_Cancel;
-            this.ButtonOKType = ButtonOKType.MenuItem_Add_OK;
+            this.ButtonCancelType = ButtonCancelType.Cancel;
+            this.ButtonOKType = ButtonOKType.OK;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "surv_formctrl_mng";
             this.MenuItemEndVisible = true;
@@ -196,7 +196,7 @@ namespace ObveDex.Mobile.App
         {
             // The saved station is reused only when a 2D/3D setup exists; otherwise this returns
             // false and no new setup is started.
-            if (this.m_Data.StationSetup.CheckStationSetup(Dimention.Dimention2_3, true))
+            if (this.m_Data.StationSetup.CheckStationSetup(Dimention.Dimention_2D, true))
             {
                 // 標定が有った場合は、計算済みの標定値を流用する
                 if (!this.m_Data.CheckStationOverRange()) { return false; }

@@ -369,7 +369,7 @@ namespace ObveDex.Mobile.App
 		/// <returns></returns>
 		private bool CheckStationSetup()
 		{
-			Dimention use = Dimention.Three;
+			Dimention use = Dimention.Dimention_3D;
 			// A station that passes setup is still refused when the instrument Z has no value.
 			// That path returns false without showing a message here.
 			if (m_Data.StationSetup.CheckStationSetup(use, true))

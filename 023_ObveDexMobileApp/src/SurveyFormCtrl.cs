@@ -114,7 +114,7 @@ namespace ObveDex.Mobile.App
                 MesBox.Show(Resources.WarMes_Va0isAvairable, MessageBoxIcon.Warning);
                 using (InitialPrmForm crtl = new InitialPrmForm(data.DataCenter.CurrentStation))
                 {
-                    crtl.ActivePages = InitialPrmForm.Pages.Angle;
+                    crtl.ActivePages = InitialPrmForm.Pages.V0Direction;
                     crtl.ShowDialog();
                 }
                 // The setting is read again after the dialog, so a change made there takes effect
@@ -890,7 +890,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF( 96F, 96F );
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ButtonCancelType.BackSpace;
+            this.ButtonCancelType = ButtonCancelType.Prev;
             resources.ApplyResources( this, "$this" );
             this.MenuItemEndVisible = true;
             this.Name = "FormCtrlPageManage";
