@@ -29,7 +29,7 @@ namespace ObveDex.Mobile.App
             //リストボタン
             button_List.Icon = AppResources.LoadIcon(IconType.SelectList);
             button_Map.Icon = AppResources.LoadIcon(IconType.SelectMap);
-            comboBox_PT.Type = ComboBoxStringType.PointNameSearch;
+            comboBox_PT.Type = ComboBoxStringType.PointName;
             InitializeComponentEx();
             // 座標選択(後付加)初期化
             InitializeSelectCoord();
@@ -247,7 +247,7 @@ namespace ObveDex.Mobile.App
             m_CoordSelect.ComboBox = comboBox_PT;
 
             m_CoordSelect.SearchPointType =
-                CoordSelectModule.Type.Output_Road;
+                CoordSelectModule.Type.ExceptionRoadPoint;
 
             m_CoordSelect.IsExistSameName =
                 new InputRoadCoordinateForm.IsExistSameNameDelegate(
@@ -583,7 +583,7 @@ namespace ObveDex.Mobile.App
             }
             catch (DCException ex)
             {
-                if (ex.ID == DCException.IDType.InputData)
+                if (ex.ID == DCException.IDType.ErrorInput)
                 {
                     MesBox.Show(Properties.Resources.MessageCheckInputData,
                         MessageBoxIcon.Exclamation);
@@ -745,7 +745,7 @@ namespace ObveDex.Mobile.App
                 // handler shows as a message.
                 if (this.comboBox_R.Data == 0.0)
                 {
-                    throw new DCException(DCException.IDType.InputData,
+                    throw new DCException(DCException.IDType.ErrorInput,
                     Properties.Resources.MessageCheckInputData);
                 }
 
@@ -758,7 +758,7 @@ namespace ObveDex.Mobile.App
             {
                 if (this.comboBox_A.Data == 0.0)
                 {
-                    throw new DCException(DCException.IDType.InputData,
+                    throw new DCException(DCException.IDType.ErrorInput,
                     Properties.Resources.MessageCheckInputData);
                 }
 
@@ -766,7 +766,7 @@ namespace ObveDex.Mobile.App
                 // stands for the straight side.
                 if (this.comboBox_R1.Data == 0.0 && this.comboBox_R2.Data == 0.0)
                 {
-                    throw new DCException(DCException.IDType.InputData,
+                    throw new DCException(DCException.IDType.ErrorInput,
                     Properties.Resources.MessageCheckInputData);
                 }
 

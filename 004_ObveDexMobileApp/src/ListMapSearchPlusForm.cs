@@ -5,8 +5,6 @@ namespace ObveDex.Mobile.App {
 	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
 
-	using ObveDex.Mobile.DataCenter;
-	using ObveDex.Mobile.DataOperation;
 	using ObveDex.Mobile.DBManager;
 	using ObveDex.Mobile.UIParts;
 
@@ -62,7 +60,7 @@ namespace ObveDex.Mobile.App {
 
 			// Every point type can be searched; element points and some intermediate points are
 			// removed afterwards in OnListAllAdded.
-			this.SearchPointType = CoordSelectModule.Type.All;
+			this.SearchPointType = CoordSelectModule.Type.AllPoint;
 
 			SetTabAlignment(tabControl);
 			ReControlsAdd(tabPage_List);

@@ -179,16 +179,16 @@ namespace ObveDex.Mobile.App
 					string inputMethod = string.Empty;
 					switch (horizontal.Method)
 					{
-						case HorizontalMethod.TypeIPCD:
+						case HorizontalMethod.IPCoord:
 							inputMethod = Properties.Resources.InputCenterLineMethodIPCD;
 							break;
-						case HorizontalMethod.TypeIPAD:
+						case HorizontalMethod.IPAngDist:
 							inputMethod = Properties.Resources.InputCenterLineMethodIPAD;
 							break;
-						case HorizontalMethod.TypeAngleDistance:
+						case HorizontalMethod.BearingDist:
 							inputMethod = Properties.Resources.InputCenterLineMethodAngleDistance;
 							break;
-						case HorizontalMethod.TypeElement:
+						case HorizontalMethod.Element:
 							inputMethod = Properties.Resources.InputCenterLineMethodElement;
 							break;
 					}
@@ -608,7 +608,7 @@ namespace ObveDex.Mobile.App
 				// survey.
 				if (dc.CoordinateControlList.ListEM.Count > 0)
 				{
-					if (dc.CoordinateControlList.ListEM[0].DataSource != DataSource.Survey)
+					if (dc.CoordinateControlList.ListEM[0].DataSource != DataSource.Measure)
 					{
 						UpdateXSection(dc);
 					}
@@ -717,7 +717,7 @@ namespace ObveDex.Mobile.App
 											recalcMid.TangentAngle);
 
 								recalcMid = PlusRecordControl.AddToDBIntermidiatePnt(dc, pos, recalcMid.PointCtrl.PointName,
-									DataSource.Calc, 2);
+									DataSource.AutomaticallyInput, 2);
 								dc.CoordinateControlList.ListMid.Add(recalcMid);
 							}
 
