@@ -7,7 +7,6 @@ using ObveDex.Mobile.Calculation;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.JobManager;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App
@@ -40,7 +39,7 @@ namespace ObveDex.Mobile.App
             InitializeComponentData();
             SetHelpContents();
             SaveMethod();
-            ButtonCancelType = ButtonCancelType.BpForm;
+            ButtonCancelType = ButtonCancelType.Cancel;
             MenuItemEndString = Properties.Resources.MenuItemFinishForEdit;
         }
 
@@ -60,7 +59,7 @@ namespace ObveDex.Mobile.App
 
             switch (this.m_data.Method)
             {
-                case HorizontalMethod.IPCD:
+                case HorizontalMethod.IPCoord:
                     this.Text = Properties.Resources.InputCenterLineMethodIPCD;
                     this.label_Angle.Visible = false;
                     this.comboBox_Angle.Visible = false;
@@ -68,11 +67,11 @@ namespace ObveDex.Mobile.App
                     this.comboBox_Length.Visible = false;
                     this.label_Type.Visible = false;
                     break;
-                case HorizontalMethod.IPAD:
+                case HorizontalMethod.IPAngDist:
                     this.Text = Properties.Resources.InputCenterLineMethodIPAD;
                     this.label_Type.Visible = false;
                     break;
-                case HorizontalMethod.AngleDistance:
+                case HorizontalMethod.BearingDist:
                     this.Text = Properties.Resources.InputCenterLineMethodAngleDistance;
                     this.label_Angle.Visible = false;
                     this.comboBox_Angle.Visible = false;
@@ -96,7 +95,7 @@ namespace ObveDex.Mobile.App
             if (m_CoordSelect == null) m_CoordSelect = new CoordSelectModule(m_data.DataCenter);
 
             m_CoordSelect.ComboBox = comboBox_PT;
-            m_CoordSelect.SearchPointType = CoordSelectModule.Type.Except_TrialPoint;
+            m_CoordSelect.SearchPointType = CoordSelectModule.Type.ExceptionRoadPoint;
             m_CoordSelect.IsExistSameName = new InputRoadCoordinateForm.IsExistSameNameDelegate(m_data.ExistSameName);
         }
 
@@ -255,20 +254,20 @@ namespace ObveDex.Mobile.App
 
             switch (m_data.Method)
             {
-                case HorizontalMethod.IPCD:
+                case HorizontalMethod.IPCoord:
                     break;
 
-                case HorizontalMethod.IPAD:
+                case HorizontalMethod.IPAngDist:
                     m_Draw.DrawNorth(pt1, 60);
                     m_Draw.DrawString(new Point(40, 55), Properties.Resources.Draw_HA);
                     m_Draw.DrawArcArrow(pt1, 20, 30, 90);
-                    m_Draw.DrawParenthesis(pt1, pt2, -10, DrawDraw.PointType.BP);
+                    m_Draw.DrawParenthesis(pt1, pt2, -10, DrawDraw.PointType.Regular);
                     m_Draw.DrawString(new Point(70, 40), Properties.Resources.Draw_L);
                     m_Draw.DrawString(new Point(pt2.X + 10, pt2.Y + 10), Properties.Resources.Draw_IP);
                     m_Draw.DrawPoint(pt2);
                     break;
 
-                case HorizontalMethod.AngleDistance:
+                case HorizontalMethod.BearingDist:
                     break;
 
                 case HorizontalMethod.Element:
@@ -433,7 +432,7 @@ namespace ObveDex.Mobile.App
             {
                 this.Close();
             }
-            else if (m_data.EditMode == CenterLineData.EditModeT.INPUTBP)
+            else if (m_data.EditMode == CenterLineData.EditModeT.CONTINUOUS_BP)
             {
                 //入力画面全体をクローズ
                 CloseAll(false);
@@ -470,7 +469,7 @@ namespace ObveDex.Mobile.App
 
                 // In IPAD mode a zero length to the IP is rejected, because the first bend needs a
                 // distance.
-                if (m_data.Method == HorizontalMethod.IPAD && comboBox_Length.Data == (Distance)0)
+                if (m_data.Method == HorizontalMethod.IPAngDist && comboBox_Length.Data == (Distance)0)
                 {
                     MesBox.Show(global::ObveDex.Mobile.App.Properties.Resources.MessageCheckInputData,
                         MessageBoxIcon.Exclamation);
@@ -498,7 +497,7 @@ namespace ObveDex.Mobile.App
                 m_data.PageNumber = 0;
 
                 this.m_data.Horizontal.CumulativeDist = comboBox_Cumulative.Data;
-                this.m_data.Horizontal.InputStat = InputStat.BP_Only;
+                this.m_data.Horizontal.InputStat = InputStat.Unfixed;
 
                 //測点は
                 NumberPoint num = XSectionControl.ToNumberPoint(comboBox_PT.Text, RoadInfoPrmIO.GetPrefix(this.m_data.DataCenter), this.m_data.Horizontal.IntervalMain, null, null);
@@ -524,8 +523,8 @@ namespace ObveDex.Mobile.App
                 m_data.Horizontal.Method = m_data.Method;
 
                 //曲線要素化しないパターン
-                if (m_data.Method == HorizontalMethod.IPAD
-                    || m_data.Method == HorizontalMethod.IPCD)
+                if (m_data.Method == HorizontalMethod.IPAngDist
+                    || m_data.Method == HorizontalMethod.IPCoord)
                 {
                     if (m_data.IPList == null)
                     {
@@ -601,7 +600,7 @@ namespace ObveDex.Mobile.App
                         gmElem.CumulativeDist = comboBox_Cumulative.Data;
                     }
 
-                    if (m_data.Method == HorizontalMethod.AngleDistance)
+                    if (m_data.Method == HorizontalMethod.BearingDist)
                     {
                         gmElem.TangentAngle = this.ComboBox_Angle_Data;
                     }
@@ -637,7 +636,7 @@ namespace ObveDex.Mobile.App
             if (CheckExistNewInputData())
                 return;
 
-            if (m_data.EditMode == CenterLineData.EditModeT.INPUTBP
+            if (m_data.EditMode == CenterLineData.EditModeT.CONTINUOUS_BP
                 || m_data.EditMode == CenterLineData.EditModeT.ONE
                 || m_data.EditMode == CenterLineData.EditModeT.INSERT)
             {
@@ -712,16 +711,16 @@ namespace ObveDex.Mobile.App
         {
             switch (m_data.Method)
             {
-                case HorizontalMethod.IPCD:
+                case HorizontalMethod.IPCoord:
                     this.HelpContents = "road_input_ip_coord1";
                     break;
-                case HorizontalMethod.AngleDistance:
+                case HorizontalMethod.BearingDist:
                     this.HelpContents = "road_input_bearing1";
                     break;
                 case HorizontalMethod.Element:
                     this.HelpContents = "road_input_element1";
                     break;
-                case HorizontalMethod.IPAD:
+                case HorizontalMethod.IPAngDist:
                     this.HelpContents = "road_input_ip_angdist1";
                     break;
             }
@@ -768,7 +767,7 @@ namespace ObveDex.Mobile.App
             {
                 isEdited = true;
             }
-            if (this.m_data.Method == HorizontalMethod.IPAD)
+            if (this.m_data.Method == HorizontalMethod.IPAngDist)
             {
                 if (RoundCalc.Compare(this.m_data.Horizontal.TangentAngle, this.ComboBox_Angle_Data) != 0)
                 {
@@ -941,7 +940,7 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			this.comboBox_PT.Name = "comboBox_PT";
 			this.comboBox_PT.Size = new System.Drawing.Size(211, 26);
 			this.comboBox_PT.TabIndex = 0;
-			this.comboBox_PT.Type = global::ObveDex.Mobile.UIParts.ComboBoxStringType.List;
+			this.comboBox_PT.Type = global::ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
 			this.comboBox_PT.SelectedIndexChanged += new System.EventHandler(this.comboBox_PT_SelectedIndexChanged);
 			// 
 			// comboBox_Cumulative
@@ -1032,13 +1031,13 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ButtonCancelType = global::ObveDex.Mobile.UIParts.ButtonCancelType.BpForm;
+			this.ButtonCancelType = global::ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
 			this.ClientSize = new System.Drawing.Size(544, 272);
-			this.MapTsIcon = global::ObveDex.Mobile.UIParts.MapTsType.Road;
+			this.MapTsIcon = global::ObveDex.Mobile.UIParts.MapTsType.TsOnly;
 			this.MenuItemEndString = "中心線入力を終了";
 			this.MenuItemEndVisible = true;
 			this.Name = "InputCenterLineBPForm";
-			this.SIPEntType = global::ObveDex.Mobile.UIParts.SIPEntType.RoadCenterLineBP;
+			this.SIPEntType = global::ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
 			this.ButtonCancelClick += new System.EventHandler(this.InputCenterLineBPForm_ButtonCancelClick);
 			this.ButtonOKClick += new System.EventHandler(this.InputCenterLineBPForm_ButtonOKClick);
 			this.panel_Top.ResumeLayout(false);
