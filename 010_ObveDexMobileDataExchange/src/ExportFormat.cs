@@ -38,6 +38,8 @@ namespace ObveDex.Mobile.DataExchange
         BellerioGSIHVZ,             //〔観測〕GSI形式（HVZ）
         BellerioGSINEZ,             //〔座標〕GSI形式（NEZ）
         BellerioGSINEZHV,           //〔座標・観測〕GSI形式（NEZHV）
+        TDSFILE,                    //〔座標〕TDSファイル形式
+        TOPSURVEY,                  //〔座標〕TopSurvey形式
 
     }
     #endregion
