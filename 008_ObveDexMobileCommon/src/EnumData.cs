@@ -206,6 +206,7 @@ namespace ObveDex.Mobile.Common
       , BaseXYZ = 6
       , Localized = 7
       , Unlocalized = 8
+      , SetupWayLastView = 9  // 最終器械点の復帰
     }
 
     /// <summary>

@@ -603,7 +603,7 @@ namespace ObveDex.Mobile.App
             resources.ApplyResources(this, "$this");
             this.HelpContents = "surv_collect_msr";
             this.Name = "BasicMeasureSaveCoordDataForm";
-            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.Name;
+            this.SIPEntType = ObveDex.Mobile.UIParts.SIPEntType.MoveNextControl;
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
             this.Face2ButtonOKClick += new System.EventHandler(this.form_Face2ButtonOK_Click);

@@ -102,7 +102,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_SD.Max = 99.99;
 			this.comboBox_SD.Min = -99.99;
 			this.comboBox_SD.Name = "comboBox_SD";
-			this.comboBox_SD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.SD_AND_PLUS;
+			this.comboBox_SD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// label2
 			// 

@@ -54,7 +54,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_No
             // 
-            this.button_No.ButtonType = ObveDex.Mobile.UIParts.ButtonType.FlatStyle;
+            this.button_No.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             resources.ApplyResources(this.button_No, "button_No");
             this.button_No.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Top;
             this.button_No.Name = "button_No";
@@ -62,7 +62,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_Yes
             // 
-            this.button_Yes.ButtonType = ObveDex.Mobile.UIParts.ButtonType.FlatStyle;
+            this.button_Yes.ButtonType = ObveDex.Mobile.UIParts.ButtonType.Normal;
             resources.ApplyResources(this.button_Yes, "button_Yes");
             this.button_Yes.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Top;
             this.button_Yes.Name = "button_Yes";

@@ -135,7 +135,7 @@ namespace ObveDex.Mobile.App
 			this.comboBox_HD.Min = 0.001;
 			this.comboBox_HD.Name = "comboBox_HD";
 			this.comboBox_HD.Null = true;
-			this.comboBox_HD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.SD_AND_PLUS;
+			this.comboBox_HD.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
 			// 
 			// OffsetHDForm
 			// 

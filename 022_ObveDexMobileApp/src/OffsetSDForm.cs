@@ -173,7 +173,7 @@ namespace ObveDex.Mobile.App
                 if (workTSRawData != null)
                 {
                     //ログファイル記録用オフセットデータ設定
-                    workTSRawData.Offset.OffsetType = (int) TSRawData.OffsetTypeT.ForwardAddSD;
+                    workTSRawData.Offset.OffsetType = (int) SurveyOffsetType.SD;
                     workTSRawData.Offset.SlopeDstn = m_OffsetSD;
                     // The original slope distance and angles are saved in the offset fields, so
                     // the log can show both the measurement and the added distance.

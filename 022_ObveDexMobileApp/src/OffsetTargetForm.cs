@@ -212,7 +212,7 @@ namespace ObveDex.Mobile.App
                 {
                     // The tape inputs and the computed P1 to P2 distance are recorded on the
                     // result before it replaces the form's raw data.
-                    tSRawData.Offset.OffsetType = OffsetType.Target;
+                    tSRawData.Offset.OffsetType = (int)SurveyOffsetType.Target;
                     tSRawData.Offset.TargetP1P2 = this.m_TargetP1P2;
                     tSRawData.Offset.TargetP2Pt = this.m_TargetP2Pt;
                     tSRawData.Offset.TargetP1P2Calc = this.CalcP1P2FromRawData();
