@@ -327,7 +327,7 @@ namespace ObveDex.Mobile.App
 			// Anything other than the CW value counts as counter-clockwise, including a stored
 			// value that matches neither; a counter-clockwise curve is kept as a negative radius,
 			// so 25 entered becomes -25 in m_Data.
-			if (m_CurveCWCCW != (int) CurveCW_CCW.CW) {
+			if (m_CurveCWCCW != (int) DBManager.DirectionType.CW) {
 				m_Data.Radius = (-1) * comboBox_Radius.Data; 			// 左回り CCW ( 反時計回り )
 				
 			} else {
@@ -362,7 +362,7 @@ namespace ObveDex.Mobile.App
 		private void Event_RadioButtonCCW_CheckedChanged(object sender, EventArgs e)
 		{
 			try {
-				m_CurveCWCCW = (int) CurveCW_CCW.CCW;
+				m_CurveCWCCW = (int) DBManager.DirectionType.CCW;
 				
 			} catch (Exception ex) {
 				ExceptionMessage.Show(ex);
@@ -372,7 +372,7 @@ namespace ObveDex.Mobile.App
 		private void Event_RadioButtonCW_CheckedChanged(object sender, EventArgs e)
 		{
 			try {
-				m_CurveCWCCW = (int) CurveCW_CCW.CW;
+				m_CurveCWCCW = (int) DBManager.DirectionType.CW;
 				
 			} catch (Exception ex) {
 				ExceptionMessage.Show(ex);
@@ -490,7 +490,7 @@ namespace ObveDex.Mobile.App
 			// With no stored value the default is 0; whether that means clockwise depends on the
 			// CurveCW_CCW values, and the radio buttons follow whatever the check says.
 			m_CurveCWCCW = (int) RegistryMgr.GetValue(SurveyOffset.RegRoot , SurveyOffset.RegCurveCWCCW , 0);
-			if (m_CurveCWCCW == (int) CurveCW_CCW.CW) {
+			if (m_CurveCWCCW == (int) DBManager.DirectionType.CW) {
 				radioButton_CW.Checked = true;
 			} else {
 				radioButton_CCW.Checked = true;

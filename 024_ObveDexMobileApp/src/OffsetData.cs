@@ -413,31 +413,31 @@ namespace ObveDex.Mobile.App
 		/// <exception cref="BasicCalc2DException">計算メソッドがエラーを返した時に発生。</exception>
 		internal void CalcOffset()
 		{
-			BasicCalc2D.Status ret = BasicCalc2D.Status.CalcOK;
+			BasicCalc2D.Status ret = BasicCalc2D.Status.General;
 			switch(OffsetType)
 			{
 				case OffsetType.Line:
 					// Results are written into the member fields through ref, so on a failing
 					// status the result object may already be partly overwritten before the throw.
-					ret = BasicCalc2D.CalcLineOffset(CoordP1.Coordinate, CoordP2.Coordinate, CoordPT.Coordinate, ref m_LineOffsetResult);
+					ret = BasicCalc2D.CalcLineOffset(CoordP1.Coordinate, CoordP2.Coordinate, CoordPT.Coordinate, out m_LineOffsetResult);
 					break;
 				case OffsetType.Curve:
 					switch(CurvePrmWay)
 					{
 						case CurvePrmWay.StartFinish_Radius:
-							ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, CoordP2.Coordinate, (Double)Radius, CoordPT.Coordinate, ref m_CurveOffsetResult);
+							ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, CoordP2.Coordinate, (Double)Radius, CoordPT.Coordinate, out m_CurveOffsetResult);
 							break;
 						case CurvePrmWay.Finish_HA:
 							// Every horizontal angle passes through TurnHAngle before the call, so
 							// HA1 and HA2 hold the user-facing value, not the one the calculator
 							// expects.
-							ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, CoordP2.Coordinate, BasicCalc2D.TurnHAngle(HA1), BasicCalc2D.TurnHAngle(HA2), CoordPT.Coordinate, ref m_CurveOffsetResult);
+							ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, CoordP2.Coordinate, BasicCalc2D.TurnHAngle(HA1), BasicCalc2D.TurnHAngle(HA2), CoordPT.Coordinate, out m_CurveOffsetResult);
 							break;
 						case CurvePrmWay.Radius_HA:
-							ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, BasicCalc2D.TurnHAngle(HA1), BasicCalc2D.TurnHAngle(HA2), (Double)Radius, CoordPT.Coordinate, ref m_CurveOffsetResult);
+							ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, BasicCalc2D.TurnHAngle(HA1), BasicCalc2D.TurnHAngle(HA2), (Double)Radius, CoordPT.Coordinate, out m_CurveOffsetResult);
 							break;
 						case CurvePrmWay.Radius_Length:
-							ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, BasicCalc2D.TurnHAngle(HA1), (Double)Radius, (Double)Length, CoordPT.Coordinate, ref m_CurveOffsetResult);
+							ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, BasicCalc2D.TurnHAngle(HA1), (Double)Radius, (Double)Length, CoordPT.Coordinate, out m_CurveOffsetResult);
 							break;
 					}
 					break;
@@ -447,18 +447,15 @@ namespace ObveDex.Mobile.App
 			// results and fall through, so callers must check them apart if they matter.
 			switch (ret)
 			{
-				case BasicCalc2D.Status.CalcNG_CalcParameterError:
-				case BasicCalc2D.Status.CalcNG_NoP1:
-				case BasicCalc2D.Status.CalcNG_NoP2:
-				case BasicCalc2D.Status.CalcNG_NoPT:
-				case BasicCalc2D.Status.CalcNG_P1P2Equal:
-				case BasicCalc2D.Status.CalcNG_P1PT_P2Linear:
+				case BasicCalc2D.Status.ErrorParameter:
+				case BasicCalc2D.Status.ErrorInvalidCoord:			// P1,P2なし
+				case BasicCalc2D.Status.ErrorInvalidObservedPt:	// PTなし
+				case BasicCalc2D.Status.ErrorSameCoord:			// P1=P2
+				case BasicCalc2D.Status.ErrorBadGeometry:			// P1,PT,P2が一直線
 					throw new BasicCalc2DException(ret);
 
 				// 【20090727_仕様変更98版】
-				case BasicCalc2D.Status.CalcOK:
-				case BasicCalc2D.Status.CalcOK_CurveOffset_OverControlPoint:
-				case BasicCalc2D.Status.CalcOK_CurveOffset_UnderControlPoint:
+				case BasicCalc2D.Status.General:
 				default:
 					break;
 			}
@@ -469,43 +466,37 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		public void CalcCurveOffset_ForDraw()
 		{
-			BasicCalc2D.Status ret = BasicCalc2D.Status.CalcOK;
+			BasicCalc2D.Status ret = BasicCalc2D.Status.General;
 			// The target is set to DataEmpty on every axis so only the curve geometry is worked
 			// out, without an offset for a target.
 			Coordinate coordPT_TMP = new Coordinate((Double)Distance.DataEmpty,(Double)Distance.DataEmpty,(Double)Distance.DataEmpty);
 			switch(this.CurvePrmWay)
 			{
 				case CurvePrmWay.StartFinish_Radius:
-					ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, CoordP2.Coordinate, (Double)Radius, coordPT_TMP, ref m_CurveOffsetResult_ForDraw);
+					ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, CoordP2.Coordinate, (Double)Radius, coordPT_TMP, out m_CurveOffsetResult_ForDraw);
 					break;
 				case CurvePrmWay.Finish_HA:
-					ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, CoordP2.Coordinate, BasicCalc2D.TurnHAngle(HA1), BasicCalc2D.TurnHAngle(HA2), coordPT_TMP, ref m_CurveOffsetResult_ForDraw);
+					ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, CoordP2.Coordinate, BasicCalc2D.TurnHAngle(HA1), BasicCalc2D.TurnHAngle(HA2), coordPT_TMP, out m_CurveOffsetResult_ForDraw);
 					break;
 				case CurvePrmWay.Radius_HA:
-					ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, BasicCalc2D.TurnHAngle(HA1), BasicCalc2D.TurnHAngle(HA2), (Double)Radius, coordPT_TMP, ref m_CurveOffsetResult_ForDraw);
+					ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, BasicCalc2D.TurnHAngle(HA1), BasicCalc2D.TurnHAngle(HA2), (Double)Radius, coordPT_TMP, out m_CurveOffsetResult_ForDraw);
 					break;
 				case CurvePrmWay.Radius_Length:
-					ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, BasicCalc2D.TurnHAngle(HA1), (Double)Radius, (Double)Length, coordPT_TMP, ref m_CurveOffsetResult_ForDraw);
+					ret = BasicCalc2D.CalcCurveOffset(CoordP1.Coordinate, BasicCalc2D.TurnHAngle(HA1), (Double)Radius, (Double)Length, coordPT_TMP, out m_CurveOffsetResult_ForDraw);
 					break;
 			}
 
 			switch (ret)
 			{
-				case BasicCalc2D.Status.CalcNG_CalcParameterError:
-				case BasicCalc2D.Status.CalcNG_NoP1:
-				case BasicCalc2D.Status.CalcNG_NoP2:
-				case BasicCalc2D.Status.CalcNG_NoPT:
-				case BasicCalc2D.Status.CalcNG_P1P2Equal:
-				case BasicCalc2D.Status.CalcNG_P1PT_P2Linear:
-				// Unlike CalcOffset, a status saying the target was not calculated is treated as
-				// an error here.
-				case BasicCalc2D.Status.CalcOK_PTNotCalc:
+				case BasicCalc2D.Status.ErrorParameter:
+				case BasicCalc2D.Status.ErrorInvalidCoord:			// P1,P2なし
+				case BasicCalc2D.Status.ErrorInvalidObservedPt:	// PTなし
+				case BasicCalc2D.Status.ErrorSameCoord:			// P1=P2
+				case BasicCalc2D.Status.ErrorBadGeometry:			// P1,PT,P2が一直線
 					throw new BasicCalc2DException(ret);
 
 				// 【20090727_仕様変更98版】
-				case BasicCalc2D.Status.CalcOK:
-				case BasicCalc2D.Status.CalcOK_CurveOffset_OverControlPoint:
-				case BasicCalc2D.Status.CalcOK_CurveOffset_UnderControlPoint:
+				case BasicCalc2D.Status.General:
 				default:
 					break;
 			}

@@ -47,8 +47,8 @@ namespace ObveDex.Mobile.App
             {
                 draw.DrawString(TH1.X + 5, TH1.Y, AppResources.Draw_P1);
                 draw.DrawString(TH2.X + 5, TH2.Y, AppResources.Draw_P2, DrawDraw.TextPosition.Right);
-                draw.DrawParenthesis(TH1, BASE_LenW, 15);
-                draw.DrawParenthesis(BASE_LenW, B, 10);
+                draw.DrawParenthesis(TH1, BASE_LenW, 15, DrawDraw.PointType.Regular);
+                draw.DrawParenthesis(BASE_LenW, B, 10, DrawDraw.PointType.Regular);
                 draw.DrawString(92, 45, AppResources.Draw_Width);
                 draw.DrawString(40, 55, AppResources.Draw_Length);
             }
@@ -56,8 +56,8 @@ namespace ObveDex.Mobile.App
             {
                 draw.DrawString(TH1, AppResources.Draw_P1, DrawDraw.TextPosition.Up);
                 draw.DrawString(35, 55, "A1");
-                draw.DrawParenthesis(TH1, BASE_LenW, 15, DrawDraw.PointType.Blank);
-                draw.DrawParenthesis(BASE_LenW, B, 10);
+                draw.DrawParenthesis(TH1, BASE_LenW, 15, DrawDraw.PointType.Regular);
+                draw.DrawParenthesis(BASE_LenW, B, 10, DrawDraw.PointType.Regular);
                 draw.DrawString(92, 45, AppResources.Draw_Width);
                 draw.DrawString(55, 30, AppResources.Draw_Length);
 
@@ -69,7 +69,7 @@ namespace ObveDex.Mobile.App
             draw.DrawLine(B, BASE_LenW);
 
             draw.DrawPoint(TH1);
-            draw.DrawPoint(B, DrawDraw.PointType.Blank);
+            draw.DrawPoint(B, DrawDraw.PointType.Regular);
             if (mode == 0)
             {
                 draw.DrawPoint(TH2);

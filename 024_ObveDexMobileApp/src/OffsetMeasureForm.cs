@@ -349,7 +349,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             resources.ApplyResources(this, "$this");
             this.Face2Draw = false;
-            this.FaceDirection = FaceDirectionType.F1;
+            this.FaceDirection = FaceDirectionType.Face1;
             this.MenuItemEndVisible = true;
             this.Name = "OffsetMeasureForm";
             this.TargetSetRecordWayVisible = false;

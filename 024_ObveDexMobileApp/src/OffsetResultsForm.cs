@@ -88,7 +88,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_HT.Max = 99.99;
             this.comboBox_HT.Min = -9.99;
             this.comboBox_HT.Name = "comboBox_HT";
-            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Height;
+            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.TargetHeight;
             // 
             // listView
             // 
@@ -101,16 +101,16 @@ namespace ObveDex.Mobile.App
             this.roadCadControl.DataCenter = null;
             resources.ApplyResources(this.roadCadControl, "roadCadControl");
             this.roadCadControl.Name = "roadCadControl";
-            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Zoom;
+            this.roadCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.ZoomWindow;
             this.roadCadControl.ShowAzimuth = true;
             // 
             // cadButtonControl
             // 
-            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.CenterZoom;
+            this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.TinyCadButton;
             this.cadButtonControl.CadControl = this.roadCadControl;
             resources.ApplyResources(this.cadButtonControl, "cadButtonControl");
             this.cadButtonControl.Name = "cadButtonControl";
-            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Zoom;
+            this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.ZoomWindow;
             // 
             // OffsetResultsForm
             // 
