@@ -102,7 +102,7 @@ namespace ObveDex.Mobile.App
                 case AtrNo.JobType:			//	ジョブの種類
                     attribute = m_attribute.GetJobType(value);
                     break;
-                case AtrNo.PointType:		// 01-05,辺長,角度,グリッド,その他,不明
+                case AtrNo.Coord_PType:		// 01-05,辺長,角度,グリッド,その他,不明
                     attribute = m_attribute.GetPointType(value);
                     break;
                 case AtrNo.ImportForm:		// 1:Brimeto L3,2:SdrPack
@@ -386,7 +386,7 @@ namespace ObveDex.Mobile.App
         public void LogOutCoord(string name, Coordinate coord)
         {
             // This is the default attribute set for a named 2D point: Name26, N, E and Z29.
-            OutCrdData(name, coord, AtrNo.Name26, AtrNo.N, AtrNo.E, AtrNo.Z29);
+            OutCrdData(name, coord, AtrNo.Coord_Point, AtrNo.Coord_N, AtrNo.Coord_E, AtrNo.Coord_Z);
         }
 
         public void LogOutCoordP1(SurveyCoordinate coord, bool mode)
@@ -451,7 +451,7 @@ namespace ObveDex.Mobile.App
         public void LogChildCalArea(string pointName, Coordinate pointCoord)
         {
             // An area vertex logs name, N and E only; Z is suppressed.
-            LogOutCoord(pointName, pointCoord, AtrNo.Name26, AtrNo.N, AtrNo.E, AtrNo.MeasureKind);
+            LogOutCoord(pointName, pointCoord, AtrNo.Coord_Point, AtrNo.Coord_N, AtrNo.Coord_E, AtrNo.MeasureKind);
         }
 
         #endregion
@@ -468,7 +468,7 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.Sd, rdmResult.rSd);
             LogOutValue(AtrNo.Vd, rdmResult.rVd);
             LogOutValue(AtrNo.Hd, rdmResult.rHd);
-            LogOutValue(AtrNo.HA, rdmResult.rHa);
+            LogOutValue(AtrNo.TSRaw_HA, rdmResult.rHa);
             LogOutValue(AtrNo.Vp, rdmResult.rVp);
             LogOutValue(AtrNo.Gd, rdmResult.rGd);
             LogEnd();
@@ -494,7 +494,7 @@ namespace ObveDex.Mobile.App
         {
             // Z is always requested here. It is still skipped when the coordinate's Z is
             // DataEmpty.
-            LogOutCoord(coord, true, AtrNo.Name26, AtrNo.N, AtrNo.E, AtrNo.Z29);
+            LogOutCoord(coord, true, AtrNo.Coord_Point, AtrNo.Coord_N, AtrNo.Coord_E, AtrNo.Coord_Z);
             OutObsData(rawData);
         }
 
@@ -509,13 +509,13 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.P1, coord.PointName);
             // The point name has already been written as P1, so the coordinate below passes
             // MeasureKind to avoid writing the name twice.
-            OutObsData(rawData, AtrNo.P1SD, AtrNo.P1HA, AtrNo.P1VA, AtrNo.P1OH, AtrNo.ObsPC, AtrNo.P1ObsTime, AtrNo.PointCode, AtrNo.PointType);
+            OutObsData(rawData, AtrNo.TSRaw_P1SD, AtrNo.TSRaw_P1HA, AtrNo.TSRaw_P1VA, AtrNo.TSRaw_P1HT, AtrNo.TSRaw_PrismConst, AtrNo.TSRaw_P1OT, AtrNo.PointCode, AtrNo.Coord_PType);
             OutCrdData(coord, AtrNo.MeasureKind, AtrNo.N2, AtrNo.E3, AtrNo.Z4);
         }
         public void LogOutObsCoordP2(TSRawData rawData, SurveyCoordinate coord)
         {
             LogOutValue(AtrNo.P2, coord.PointName);
-            OutObsData(rawData, AtrNo.P2SD, AtrNo.P2HA, AtrNo.P2VA, AtrNo.P2OH, AtrNo.ObsPC, AtrNo.P2ObsTime, AtrNo.PointCode, AtrNo.PointType);
+            OutObsData(rawData, AtrNo.TSRaw_P2SD, AtrNo.TSRaw_P2HA, AtrNo.TSRaw_P2VA, AtrNo.TSRaw_P2HT, AtrNo.TSRaw_PrismConst, AtrNo.TSRaw_P2OT, AtrNo.PointCode, AtrNo.Coord_PType);
             OutCrdData(coord, AtrNo.MeasureKind, AtrNo.N5, AtrNo.E6, AtrNo.Z7);
         }
 
@@ -528,7 +528,7 @@ namespace ObveDex.Mobile.App
                 // name, BKE as N, BKZ as E, BKH as Z.
                 OutCrdData(coord, AtrNo.BKN, AtrNo.BKE, AtrNo.BKZ, AtrNo.BKH);
             }
-            OutObsData(rawData, AtrNo.BKSD, AtrNo.BKHA, AtrNo.BKVA, AtrNo.BKOH, AtrNo.ObsPC, AtrNo.BKOT, AtrNo.PointCode, AtrNo.PointType);
+            OutObsData(rawData, AtrNo.BKSD, AtrNo.BKHA, AtrNo.BKVA, AtrNo.BKOH, AtrNo.TSRaw_PrismConst, AtrNo.BKOT, AtrNo.PointCode, AtrNo.Coord_PType);
             // F1 and F2 sub-observations are written only when they are present on rawData.
             OutObsDataF1F2(rawData);
         }
@@ -544,7 +544,7 @@ namespace ObveDex.Mobile.App
             // preformatted text.
             string value = AppResources.ToString_PrismConst(rawData.PrismConst, false);
             value = NumberDecimalSeparator.ReplaceToPeriod(value);
-            LogOutValue(AtrNo.ObsPC, value);
+            LogOutValue(AtrNo.TSRaw_PrismConst, value);
         }
         #endregion
 
@@ -555,19 +555,19 @@ namespace ObveDex.Mobile.App
         /// <param name="kind">座標種類</param>
         public void LogOutDbCoord(SurveyCoordinate coord, string kind)
         {
-            LogOutValue(AtrNo.Name26, coord.PointName);
-            LogOutValue(AtrNo.N, coord.Coordinate.N);
-            LogOutValue(AtrNo.E, coord.Coordinate.E);
-            LogOutValue(AtrNo.Z29, coord.Coordinate.Z);
+            LogOutValue(AtrNo.Coord_Point, coord.PointName);
+            LogOutValue(AtrNo.Coord_N, coord.Coordinate.N);
+            LogOutValue(AtrNo.Coord_E, coord.Coordinate.E);
+            LogOutValue(AtrNo.Coord_Z, coord.Coordinate.Z);
             // Enums are cast to int so the generic overload writes the numeric code rather than
             // the enum name.
-            LogOutValue(AtrNo.PointType, (int) coord.Type);
+            LogOutValue(AtrNo.Coord_PType, (int) coord.Type);
             LogOutValue(AtrNo.PointCode, coord.PointCode);
-            LogOutValue(AtrNo.PointNote, coord.Note);
-            LogOutValue(AtrNo.PointKind, kind);
-            LogOutValue(AtrNo.PointSource, (int)coord.DataSource);
+            LogOutValue(AtrNo.Coord_PNote, coord.Note);
+            LogOutValue(AtrNo.Coord_PKind, kind);
+            LogOutValue(AtrNo.Coord_PSource, (int)coord.DataSource);
             // The Ex variant also writes milliseconds, so DB timestamps keep sub-second precision.
-            LogOutValueEx(AtrNo.ObsTime, coord.TimeStamp);
+            LogOutValueEx(AtrNo.TSRaw_OT, coord.TimeStamp);
         }
         #endregion
 
@@ -782,7 +782,7 @@ namespace ObveDex.Mobile.App
         {
             LogStart(TagNo.CdtCreate);
             // The creation record uses Name25, not the Name26 used elsewhere.
-            OutCrdData(survCoord.PointName, survCoord.Coordinate, AtrNo.Name25, AtrNo.N, AtrNo.E, AtrNo.Z29);
+            OutCrdData(survCoord.PointName, survCoord.Coordinate, AtrNo.Name25, AtrNo.Coord_N, AtrNo.Coord_E, AtrNo.Coord_Z);
             LogEnd();
         }
         #endregion
@@ -809,7 +809,7 @@ namespace ObveDex.Mobile.App
         {
             LogStart(TagNo.SvyAsBuiltData);			// タグを開始
             OutObsData(rawData);
-            LogOutValue(AtrNo.Name26, pointName);
+            LogOutValue(AtrNo.Coord_Point, pointName);
             LogOutValue(AtrNo.Length, cumulativeDist);		    // 累加距離
             LogOutValue(AtrNo.ShopSetOffset, offsetDist);		// ｵﾌｾｯﾄ距離(測点で設定したオフセット距離)
             // When mode is false, every height and Z value is left out of this record, not just
@@ -892,7 +892,7 @@ namespace ObveDex.Mobile.App
                 LogOutValue(AtrNo.Memo, memo);					    // 備考				
             }
             LogOutValue(AtrNo.From, nameFrom);			    // 観測者
-            LogOutValue(AtrNo.Name26, nameSv);		        // 点名 
+            LogOutValue(AtrNo.Coord_Point, nameSv);		        // 点名 
 
             LogOutValue(AtrNo.Sd, rdmResult.rSd);			// ＲＤＭ結果距離
             LogOutValue(AtrNo.Vd, rdmResult.rVd);			    // ＲＤＭ結果比高
@@ -920,7 +920,7 @@ namespace ObveDex.Mobile.App
                 LogOutValue(AtrNo.Memo, memo);                  // 備考				
             }
             // VA is converted to the job's zero-direction convention before it is logged.
-            LogOutValue(AtrNo.VA, AppResources.ConvertVA(vA, m_AnglePrmIO.V0Direction));           // 鉛直角
+            LogOutValue(AtrNo.TSRaw_VA, AppResources.ConvertVA(vA, m_AnglePrmIO.V0Direction));           // 鉛直角
             LogOutValue(AtrNo.OffsetHeight, hM);    // オフセット高
             LogEnd();                                       // タグを閉じる
         }
@@ -935,13 +935,13 @@ namespace ObveDex.Mobile.App
         public void LogChildObsOfst(TSRawData rawData, SurveyCoordinate msrCoord, LineOffsetResult result)
         {
             LogStart(TagNo.SvyOfsLineData);			// タグを開始
-            LogOutValue(AtrNo.Name26, msrCoord.PointName);
+            LogOutValue(AtrNo.Coord_Point, msrCoord.PointName);
             OutObsData(rawData);					// 交会した観測値データ
             LogOutValue(AtrNo.Length, result.Sta);	// 累加距離
             LogOutValue(AtrNo.ShopSetOffset, result.Ofs);		// ｵﾌｾｯﾄ距離(測点で設定したオフセット距離)
             LogOutValue(AtrNo.Height, result.Height);	// 出来形高
             SurveyCoordinate tmpCoord = new SurveyCoordinate(msrCoord);
-            LogOutCoord(tmpCoord, true, AtrNo.MeasureKind, AtrNo.N, AtrNo.E, AtrNo.Z29);	// 計算結果
+            LogOutCoord(tmpCoord, true, AtrNo.MeasureKind, AtrNo.Coord_N, AtrNo.Coord_E, AtrNo.Coord_Z);	// 計算結果
             LogEnd();										// タグを閉じる
         }
 
@@ -952,13 +952,13 @@ namespace ObveDex.Mobile.App
         public void LogChildObsOfst(TSRawData rawData, SurveyCoordinate msrCoord, CurveOffsetResult result)
         {
             LogStart(TagNo.SvyOfsCurvData);			// タグを開始
-            LogOutValue(AtrNo.Name26, msrCoord.PointName);
+            LogOutValue(AtrNo.Coord_Point, msrCoord.PointName);
             OutObsData(rawData);					// 交会した観測値データ
             LogOutValue(AtrNo.Length, result.Sta);	// 累加距離
             LogOutValue(AtrNo.ShopSetOffset, result.Ofs);		// ｵﾌｾｯﾄ距離(測点で設定したオフセット距離)
             LogOutValue(AtrNo.Height, result.Height);	// 出来形高
             var tempCoord = new SurveyCoordinate(msrCoord);
-            LogOutCoord(tempCoord, true, AtrNo.MeasureKind, AtrNo.N, AtrNo.E, AtrNo.Z29);	// 計算結果
+            LogOutCoord(tempCoord, true, AtrNo.MeasureKind, AtrNo.Coord_N, AtrNo.Coord_E, AtrNo.Coord_Z);	// 計算結果
             LogEnd();										// タグを閉じる
         }
 
@@ -1315,7 +1315,7 @@ namespace ObveDex.Mobile.App
             // This record has no TagNo here of its own for settings; LogChildObsTsuiSetting writes
             // attributes only, so it must be called inside a tag the caller opened.
             LogStart(TagNo.SvyTsuikaiData);
-            LogOutValue(AtrNo.Name26, rawData.PointName);
+            LogOutValue(AtrNo.Coord_Point, rawData.PointName);
 
             LogOutValue(AtrNo.Tsuikai, rawData.TsuikaiNumber);
             LogOutAtrb(AtrNo.Kyosei, BoolToInt(rawData.Face1));
@@ -1338,17 +1338,17 @@ namespace ObveDex.Mobile.App
             // them.
             if(!Equals(rawData.PointType, TkPointType.SETUP))//入力座標点以外のみ格納                                                                
             {
-                LogOutValue(AtrNo.HA, rawData.HorizontalAngle);
+                LogOutValue(AtrNo.TSRaw_HA, rawData.HorizontalAngle);
             }
             if (rawData.VerticalAngle.HasValue)//省略可なので、値がある場合のみログにて出力する
             {
-                LogOutValue(AtrNo.VA, AppResources.ConvertVA(rawData.VerticalAngle, m_AnglePrmIO.V0Direction));
+                LogOutValue(AtrNo.TSRaw_VA, AppResources.ConvertVA(rawData.VerticalAngle, m_AnglePrmIO.V0Direction));
             }
             if (rawData.TargetHeight.HasValue)//省略可なので、値がある場合のみログにて出力する
             {
-                LogOutValue(AtrNo.ObsOH, rawData.TargetHeight);
+                LogOutValue(AtrNo.TSRaw_HT, rawData.TargetHeight);
             }
-            LogOutValue(AtrNo.ObsTime, rawData.TimeStamp);
+            LogOutValue(AtrNo.TSRaw_OT, rawData.TimeStamp);
             LogOutAtrb(AtrNo.InputSD, BoolToInt(rawData.InputSD));
             LogOutAtrb(AtrNo.InputHA, BoolToInt(rawData.InputHA));
             LogOutAtrb(AtrNo.InputVA, BoolToInt(rawData.InputVA));
@@ -1364,7 +1364,7 @@ namespace ObveDex.Mobile.App
         public void LogFobsBase(string pointName, TSRawData rawData)
         {
             LogStart(TagNo.FobsBase);
-            LogOutValue(AtrNo.Name26, pointName);
+            LogOutValue(AtrNo.Coord_Point, pointName);
             OutObsData(rawData);
             OutObsDataF1F2(rawData);
             LogEnd();
@@ -1388,14 +1388,14 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.Count, averageCount);				// 測定回数
             string prismConstValue = AppResources.ToString_PrismConst(prismConst, false);
             prismConstValue = NumberDecimalSeparator.ReplaceToPeriod(prismConstValue);
-            LogOutValue(AtrNo.ObsPC, prismConstValue);			// 反射鏡定数
+            LogOutValue(AtrNo.TSRaw_PrismConst, prismConstValue);			// 反射鏡定数
             LogOutValue(AtrNo.TargetSet, targetKind);				// ターゲットの種類
-            LogOutValue(AtrNo.ObsOH, heightTarget);			// 目標高
+            LogOutValue(AtrNo.TSRaw_HT, heightTarget);			// 目標高
             LogOutValue(AtrNo.Accuracy, accuracy);					// 精度
             LogOutValue(AtrNo.Temperature, ToString_Temperature(Temp));			// 気温
             LogOutValue(AtrNo.Pressure, ToString_Pressure(Press));				// 気圧
             // The time written is when this record is logged, not when the target was measured.
-            LogOutValue(AtrNo.ObsTime, DateTime.Now);					// 時間
+            LogOutValue(AtrNo.TSRaw_OT, DateTime.Now);					// 時間
             LogEnd();
         }
         #endregion
@@ -1422,7 +1422,7 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.AngleVA, AppResources.ConvertVA(rawData.Offset.AngleVA, m_AnglePrmIO.V0Direction));			// 現在Θ点までの測定鉛直角(PRM、AngleでのVAの取得データ)
             LogOutValue(AtrNo.AngleTH, rawData.Offset.AngleTH);			// 現在Θ点の通常観測値のターゲットの高さ(PRM、AngleでのVAの取得データ)
 
-            OutObsData(rawData, AtrNo.SD, AtrNo.HA, AtrNo.VA, AtrNo.ObsOH, AtrNo.ObsPC, AtrNo.ObsTime, AtrNo.PointCode, AtrNo.PointType);
+            OutObsData(rawData, AtrNo.TSRaw_SD, AtrNo.TSRaw_HA, AtrNo.TSRaw_VA, AtrNo.TSRaw_HT, AtrNo.TSRaw_PrismConst, AtrNo.TSRaw_OT, AtrNo.PointCode, AtrNo.Coord_PType);
             LogEnd();
         }
         #endregion
@@ -1442,7 +1442,7 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.AngleVA, AppResources.ConvertVA(rawData.Offset.AngleVA, m_AnglePrmIO.V0Direction));			// 現在Θ点までの測定鉛直角(PRM、AngleでのVAの取得データ)
             LogOutValue(AtrNo.AngleTH, rawData.Offset.AngleTH);			// 現在Θ点の通常観測値のターゲットの高さ(PRM、AngleでのVAの取得データ)
 
-            OutObsData(rawData, AtrNo.SD, AtrNo.HA, AtrNo.VA, AtrNo.ObsOH, AtrNo.ObsPC, AtrNo.ObsTime, AtrNo.PointCode, AtrNo.PointType);
+            OutObsData(rawData, AtrNo.TSRaw_SD, AtrNo.TSRaw_HA, AtrNo.TSRaw_VA, AtrNo.TSRaw_HT, AtrNo.TSRaw_PrismConst, AtrNo.TSRaw_OT, AtrNo.PointCode, AtrNo.Coord_PType);
             LogEnd();
         }
         #endregion
@@ -1461,7 +1461,7 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.TargetP2Pt, rawData.Offset.TargetP2Pt);			// 現在Θ2、Θ3点までの測定距離
             LogOutValue(AtrNo.TargetP1P2Calc, rawData.Offset.TargetP1P2Calc);			// 現在Θ1、Θ2点の視準面を利用して計算した距離
 
-            OutObsData(rawData, AtrNo.SD, AtrNo.HA, AtrNo.VA, AtrNo.ObsOH, AtrNo.ObsPC, AtrNo.ObsTime, AtrNo.PointCode, AtrNo.PointType);
+            OutObsData(rawData, AtrNo.TSRaw_SD, AtrNo.TSRaw_HA, AtrNo.TSRaw_VA, AtrNo.TSRaw_HT, AtrNo.TSRaw_PrismConst, AtrNo.TSRaw_OT, AtrNo.PointCode, AtrNo.Coord_PType);
             LogEnd();
         }
         #endregion
@@ -1478,7 +1478,7 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.BasePointCode, rawData.PointName);		// 基準点コード
             LogOutValue(AtrNo.HorizontalDstn, rawData.Offset.HorizontalDstn);		// 平距
             
-            OutObsData(rawData, AtrNo.SD, AtrNo.HA, AtrNo.VA, AtrNo.ObsOH, AtrNo.ObsPC, AtrNo.ObsTime, AtrNo.PointCode, AtrNo.PointType);
+            OutObsData(rawData, AtrNo.TSRaw_SD, AtrNo.TSRaw_HA, AtrNo.TSRaw_VA, AtrNo.TSRaw_HT, AtrNo.TSRaw_PrismConst, AtrNo.TSRaw_OT, AtrNo.PointCode, AtrNo.Coord_PType);
             LogEnd();
         }
         #endregion
@@ -1499,7 +1499,7 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.AngleVA, AppResources.ConvertVA(rawData.Offset.AngleVA, m_AnglePrmIO.V0Direction));			// 現在Θ点までの測定鉛直角(PRM、AngleでのVAの取得データ)
             LogOutValue(AtrNo.AngleTH, rawData.Offset.AngleTH);			// 現在Θ点の通常観測値のターゲットの高さ(PRM、AngleでのVAの取得データ)
 
-            OutObsData(rawData, AtrNo.SD, AtrNo.HA, AtrNo.VA, AtrNo.ObsOH, AtrNo.ObsPC, AtrNo.ObsTime, AtrNo.PointCode, AtrNo.PointType);
+            OutObsData(rawData, AtrNo.TSRaw_SD, AtrNo.TSRaw_HA, AtrNo.TSRaw_VA, AtrNo.TSRaw_HT, AtrNo.TSRaw_PrismConst, AtrNo.TSRaw_OT, AtrNo.PointCode, AtrNo.Coord_PType);
             LogEnd();
         }
         #endregion
@@ -1527,7 +1527,7 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.AngleVAb, AppResources.ConvertVA(rawData.Offset.CircleVA2, m_AnglePrmIO.V0Direction));		// 計測点Θbの現在の測定鉛直角(PRM、CircleCenterでのbVAの取得データ)
             LogOutValue(AtrNo.CircleRadian, rawData.Offset.CircleRadian);			// 現在Θ点からの求まるCenter点の半径
 
-            OutObsData(rawData, AtrNo.SD, AtrNo.HA, AtrNo.VA, AtrNo.ObsOH, AtrNo.ObsPC, AtrNo.ObsTime, AtrNo.PointCode, AtrNo.PointType);
+            OutObsData(rawData, AtrNo.TSRaw_SD, AtrNo.TSRaw_HA, AtrNo.TSRaw_VA, AtrNo.TSRaw_HT, AtrNo.TSRaw_PrismConst, AtrNo.TSRaw_OT, AtrNo.PointCode, AtrNo.Coord_PType);
             LogEnd();
         }
         #endregion
@@ -1594,7 +1594,7 @@ namespace ObveDex.Mobile.App
             // Design coordinates are written first, then the observation, then the measured point
             // under the Diff* attributes. After that comes the difference, worked out as measured
             // minus design.
-            OutCrdData(coord, AtrNo.Name26, AtrNo.N, AtrNo.E, AtrNo.Z29);
+            OutCrdData(coord, AtrNo.Coord_Point, AtrNo.Coord_N, AtrNo.Coord_E, AtrNo.Coord_Z);
             OutObsData(rawData);
             OutCrdData(measureCoord.PointName, measureCoord.Coordinate, AtrNo.PointName, AtrNo.DiffCoordX, AtrNo.DiffCoordY, AtrNo.DiffCoordZ);
             OutCrdDiff3D(coord.Coordinate, measureCoord.Coordinate);
@@ -1708,7 +1708,7 @@ namespace ObveDex.Mobile.App
         public void LogChildCalRefPt(SurveyCoordinate coordRef, string clName, Coordinate clCoord, Distance width, Distance height, Distance addDist, string memo)
         {
             LogStart(TagNo.RefPtData);
-            OutCrdData(coordRef, AtrNo.Name26, AtrNo.N, AtrNo.E, AtrNo.Z29);
+            OutCrdData(coordRef, AtrNo.Coord_Point, AtrNo.Coord_N, AtrNo.Coord_E, AtrNo.Coord_Z);
             LogOutValue(AtrNo.CenterColumnName, clName);
             LogOutValue(AtrNo.CenterColumnX, clCoord.N);
             LogOutValue(AtrNo.CenterColumnY, clCoord.E);
@@ -1730,12 +1730,12 @@ namespace ObveDex.Mobile.App
         public void LogChildStnKwnp(string kPoint, Coordinate coord, TSRawData rawData, Angle dHA, Distance dVD, Distance dHD)
         {
             LogStart(TagNo.StnKwnp);
-            OutCrdData(kPoint, coord, AtrNo.KnownPointName, AtrNo.N, AtrNo.E, AtrNo.Z29);
+            OutCrdData(kPoint, coord, AtrNo.StnRsct_KPoint, AtrNo.Coord_N, AtrNo.Coord_E, AtrNo.Coord_Z);
             OutObsData(rawData);
             OutObsDataF1F2(rawData);
-            LogOutValue(AtrNo.DiffHA, dHA);
-            LogOutValue(AtrNo.DiffVD, dVD);
-            LogOutValue(AtrNo.DiffHD, dHD);
+            LogOutValue(AtrNo.StnRsct_dHA, dHA);
+            LogOutValue(AtrNo.StnRsct_dVD, dVD);
+            LogOutValue(AtrNo.StnRsct_dHD, dHD);
             LogEnd();
         }
 
@@ -1877,7 +1877,7 @@ namespace ObveDex.Mobile.App
         public void LogWriteSetHA(Angle input)
         {
             LogStart(TagNo.HASet);                                                             // タグを開始
-            LogOutValue(AtrNo.HA, input);
+            LogOutValue(AtrNo.TSRaw_HA, input);
             LogEnd();                                   // タグを閉じる
         }
         #endregion
@@ -1947,15 +1947,15 @@ namespace ObveDex.Mobile.App
         /// <param name="tsRawData">観測値</param>
         public void OutObsData(TSRawData tsRawData)
         {
-            OutObsData(tsRawData, AtrNo.SD, AtrNo.HA, AtrNo.VA, AtrNo.ObsOH, AtrNo.ObsPC, AtrNo.ObsTime, AtrNo.PointCode, AtrNo.PointType);
+            OutObsData(tsRawData, AtrNo.TSRaw_SD, AtrNo.TSRaw_HA, AtrNo.TSRaw_VA, AtrNo.TSRaw_HT, AtrNo.TSRaw_PrismConst, AtrNo.TSRaw_OT, AtrNo.PointCode, AtrNo.Coord_PType);
         }
         
         private void OutObsData(TSRawData tsRawData, AtrNo atrSD, AtrNo atrHA, AtrNo atrVA, AtrNo atrHT,
                                 AtrNo atrPC, AtrNo atrOT, AtrNo atrPA, AtrNo atrPT)
         {
-            // This path always logs horizontal distance under AtrNo.HD. Only the F1/F2 path gives
+            // This path always logs horizontal distance under AtrNo.TSRaw_HD. Only the F1/F2 path gives
             // HD its own attribute.
-            OutObsData(tsRawData, atrSD, AtrNo.HD, atrHA, atrVA, atrHT, atrPC, atrOT);
+            OutObsData(tsRawData, atrSD, AtrNo.TSRaw_HD, atrHA, atrVA, atrHT, atrPC, atrOT);
             LogOutValue(atrPA, tsRawData.PointCode);
             LogOutValue(atrPT, tsRawData.PointType);
         }
@@ -2000,15 +2000,15 @@ namespace ObveDex.Mobile.App
             {
                 // F1 and F2 use their own Ogn* attributes and have no point code or type.
                 OutObsData(rawData.TSRawData1,
-                    AtrNo.OgnSD1, AtrNo.OgnHD1, AtrNo.OgnHA1, AtrNo.OgnVA1, AtrNo.MeasureKind, AtrNo.OgnPC1,
-                    AtrNo.OgnObsTime1);
+                    AtrNo.TSRaw_SD1, AtrNo.TSRaw_HD1, AtrNo.TSRaw_HA1, AtrNo.TSRaw_VA1, AtrNo.MeasureKind, AtrNo.TSRaw_PrismConst1,
+                    AtrNo.TSRaw_OT1);
             }
             // F2観測値が有れば記録
             if(rawData.TSRawData2 != null)
             {
                 OutObsData(rawData.TSRawData2,
-                    AtrNo.OgnSD2, AtrNo.OgnHD2, AtrNo.OgnHA2, AtrNo.OgnVA2, AtrNo.MeasureKind, AtrNo.OgnPC2,
-                    AtrNo.OgnObsTime2);
+                    AtrNo.TSRaw_SD2, AtrNo.TSRaw_HD2, AtrNo.TSRaw_HA2, AtrNo.TSRaw_VA2, AtrNo.MeasureKind, AtrNo.TSRaw_PrismConst2,
+                    AtrNo.TSRaw_OT2);
             }
         }
 
