@@ -891,6 +891,28 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
+        /// 対回の指定面の水平角が観測済みかを返す
+        /// </summary>
+        /// <param name="tIndex">[Input] 対回インデックス</param>
+        /// <param name="face">[Input] 望遠鏡面（Noneは正反両方）</param>
+        public bool ChkItemHangle(int tIndex, FaceDirectionType face)
+        {
+            if (tIndex < 0 || tIndex >= m_SvyItemData.Count)
+            {
+                return false;
+            }
+            switch (face)
+            {
+                case FaceDirectionType.Face1:
+                    return m_SvyItemData[tIndex].RawDataIdR != 0;
+                case FaceDirectionType.Face2:
+                    return m_SvyItemData[tIndex].RawDataIdL != 0;
+                default:
+                    return m_SvyItemData[tIndex].RawDataIdR != 0 && m_SvyItemData[tIndex].RawDataIdL != 0;
+            }
+        }
+
+        /// <summary>
         /// 角度(ラジアン)を秒に変換する(角度変換モジュール経由しているので、１測角回数分の計算です)
         /// </summary>
         /// <param name="angle">[Input] 角度(ラジアン)</param>

@@ -63,6 +63,13 @@ namespace ObveDex.Mobile.App
             get { return this.m_InitHAngle; }
             set { this.m_InitHAngle = value; }
         }
+        // 観測開始面
+        private FaceDirectionType m_StartFace = FaceDirectionType.None;
+        public FaceDirectionType StartFace
+        {
+            get { return this.m_StartFace; }
+            set { this.m_StartFace = value; }
+        }
 
 
         // -------------------------------------------
@@ -687,6 +694,162 @@ namespace ObveDex.Mobile.App
             return true;
         }
 
+
+        /// <summary>
+        /// 対回の観測データを取得する（再計測・入れ替え観測の１点目は再計測対象点のデータ）
+        /// </summary>
+        /// <returns>対回のデータがなければnull</returns>
+        private TsuikaiItemData GetRoundItem( int index, int tsuikaiNum, MeasureMode msrMode, TkSurveyType kanKubun )
+        {
+            List<TsuikaiItemData> items = this.m_PointData[index].SvyItemData;
+            if( index == 0 && ( msrMode == MeasureMode.ReMsrTsuikai || msrMode == MeasureMode.Exchange ) )
+            {
+                int k = this.GetBkKubunIndex( kanKubun );
+                if( k < this.m_PointBack.Count )
+                {
+                    items = this.m_PointBack[k].SvyItemData;
+                }
+            }
+            int n = tsuikaiNum - 1;
+            return ( 0 <= n && n < items.Count ) ? items[n] : null;
+        }
+
+        /// <summary>
+        /// 対回の指定面の観測が終了しているか
+        /// </summary>
+        private static bool IsFaceObserved( TsuikaiItemData item, FaceDirectionType face )
+        {
+            if( item == null )
+            {
+                return false;
+            }
+            switch( face )
+            {
+                case FaceDirectionType.Face1:
+                    return item.RawDataIdR != 0;
+                case FaceDirectionType.Face2:
+                    return item.RawDataIdL != 0;
+                default:
+                    return item.RawDataIdR != 0 && item.RawDataIdL != 0;
+            }
+        }
+
+        /// <summary>
+        /// 対回の全点で指定面の観測が終了しているかをチェック
+        /// </summary>
+        public bool ChkFaceFinish( int tsuikaiNum, MeasureMode msrMode, TkSurveyType kanKubun, FaceDirectionType face )
+        {
+            if( this.m_PointData.Count == 0 )
+            {
+                return false;
+            }
+            for( int i = 0; i < this.m_PointData.Count; i++ )
+            {
+                if( !IsFaceObserved( this.GetRoundItem( i, tsuikaiNum, msrMode, kanKubun ), face ) )
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 対回で指定面の観測が終了していない点があるかをチェック
+        /// </summary>
+        public bool ChkFaceNoFinish( int tsuikaiNum, MeasureMode msrMode, TkSurveyType kanKubun, FaceDirectionType face )
+        {
+            for( int i = 0; i < this.m_PointData.Count; i++ )
+            {
+                if( !IsFaceObserved( this.GetRoundItem( i, tsuikaiNum, msrMode, kanKubun ), face ) )
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 対回の全点で正・反の観測が終了しているかをチェック
+        /// </summary>
+        public bool ChkF1F2Finish( int tsuikaiNum )
+        {
+            if( this.m_PointData.Count == 0 )
+            {
+                return false;
+            }
+            for( int i = 0; i < this.m_PointData.Count; i++ )
+            {
+                List<TsuikaiItemData> items = this.m_PointData[i].SvyItemData;
+                int n = tsuikaiNum - 1;
+                if( n < 0 || n >= items.Count || !IsFaceObserved( items[n], FaceDirectionType.None ) )
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 対回の観測（再計測・入れ替え観測の再計測対象点を含む）が終了しているかをチェック
+        /// </summary>
+        public bool ChkTmsrFinish( int tsuikaiNum, MeasureMode msrMode, TkSurveyType kanKubun )
+        {
+            return this.ChkFaceFinish( tsuikaiNum, msrMode, kanKubun, FaceDirectionType.None );
+        }
+
+        /// <summary>
+        /// 水平角から対回の観測点を検索する。
+        /// 各点の１対回目の水平角に対回間のずれを加えた角度が最も近い点を返す
+        /// </summary>
+        /// <returns>点のインデックス（該当なしは-1）</returns>
+        public int SrcAnglePointName( int tsuikaiNum, Angle ha, FaceDirectionType face, MeasureMode msrMode, TkSurveyType kanKubun )
+        {
+            if( this.m_PointData.Count == 0 || !ha.HasValue )
+            {
+                return -1;
+            }
+            Angle gap = this.GetGapAngleOf1st( tsuikaiNum, msrMode, kanKubun );
+            if( !gap.HasValue )
+            {
+                return -1;
+            }
+            int found = -1;
+            Angle minAngle = Angle.DataEmpty;
+            for( int i = 0; i < this.m_PointData.Count; i++ )
+            {
+                TsuikaiItemData first = this.GetRoundItem( i, 1, msrMode, kanKubun );
+                if( first == null )
+                {
+                    continue;
+                }
+                // １対回目の正位置の水平角（反位置のみなら180°反転）
+                Angle ha1;
+                if( first.RawDataIdR != 0 )
+                {
+                    ha1 = first.HAngleR;
+                }
+                else if( first.RawDataIdL != 0 )
+                {
+                    ha1 = first.HAngleL + (Angle)Math.PI;
+                }
+                else
+                {
+                    continue;
+                }
+                Angle expect = ha1 + gap;
+                if( face == FaceDirectionType.Face2 )
+                {
+                    expect = expect + (Angle)Math.PI;
+                }
+                Angle inc = this.CalcIncAngle( ha, expect );
+                if( found < 0 || inc < minAngle )
+                {
+                    found = i;
+                    minAngle = inc;
+                }
+            }
+            return found;
+        }
 
         // 区分が再計測対象点の場合、添え字
         public int GetBkKubunIndex( TkSurveyType kanKubun )
