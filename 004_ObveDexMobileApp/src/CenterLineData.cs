@@ -522,7 +522,7 @@ namespace ObveDex.Mobile.App
                 using (ListSelectForm selectForm = new ListSelectForm(m_dc))
                 {
                     selectForm.SurveyCoordinate = coord;
-                    selectForm.SearchPointType = CoordSelectModule.Type.CenterPoint;
+                    selectForm.SearchPointType = CoordSelectModule.Type.ExceptionRoadPoint;
 
 
                     if (DialogResult.OK == selectForm.ShowDialog())
@@ -561,7 +561,7 @@ namespace ObveDex.Mobile.App
                 using (MapSelectForm mapForm = new MapSelectForm(m_dc))
                 {
                     mapForm.SurveyCoordinate = coord;
-                    mapForm.SearchPointType = CoordSelectModule.Type.CenterPoint;
+                    mapForm.SearchPointType = CoordSelectModule.Type.ExceptionRoadPoint;
                     if (DialogResult.OK == mapForm.ShowDialog())
                     {
                         if (callBackFunc != null)

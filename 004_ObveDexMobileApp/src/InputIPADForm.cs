@@ -65,9 +65,9 @@ namespace ObveDex.Mobile.App
 			this.comboBox_R.WriteStack();
 			this.comboBox_A1.WriteStack();
 			this.comboBox_A2.WriteStack();
-			// The distance history is written only when the method is AngleDistance. The other
+			// The distance history is written only when the method is IPAngDist. The other
 			// histories are always written.
-			if (this.m_data.Method == HorizontalMethod.BearingDist)
+			if (this.m_data.Method == HorizontalMethod.IPAngDist)
 				this.comboBox_IPLength.WriteStack();
 			this.comboBox_IA.WriteStack();
 			this.comboBox_PT.WriteStack();
