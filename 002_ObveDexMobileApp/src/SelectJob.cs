@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using ObveDex.Mobile.Base.Common;
-using ObveDex.Mobile.Base.DataExchange;
-using ObveDex.Mobile.Base.SharedData;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
@@ -1069,7 +1066,7 @@ namespace ObveDex.Mobile.App
 				prmCoord.Read();
 				prmCoord.Azimuth = ( m_Instance.JobInfo.AzimuthNorth ? CoordinateAzimuth.North : CoordinateAzimuth.South );
 				prmCoord.Write();
-				BasicCalc2D.AzZone = ( m_Instance.JobInfo.AzimuthNorth ? BasicCalc2D.Az_Zone.North : BasicCalc2D.Az_Zone.South );
+				BasicCalc2D.AzZone = ( m_Instance.JobInfo.AzimuthNorth ? BasicCalc2D.Az_Zone.AZ_NORTH : BasicCalc2D.Az_Zone.AZ_SOUTH );
 				
 				#endregion
 
@@ -1716,7 +1713,7 @@ namespace ObveDex.Mobile.App
 						CoordinatePrmIO prmCoordinate = new CoordinatePrmIO();
 						prmCoordinate.Read();
 						jobInfo.AzimuthNorth = ( prmCoordinate.Azimuth == CoordinateAzimuth.North );
-						BasicCalc2D.AzZone = ( prmCoordinate.Azimuth == CoordinateAzimuth.North ) ? BasicCalc2D.Az_Zone.North : BasicCalc2D.Az_Zone.South;
+						BasicCalc2D.AzZone = ( prmCoordinate.Azimuth == CoordinateAzimuth.North ) ? BasicCalc2D.Az_Zone.AZ_NORTH : BasicCalc2D.Az_Zone.AZ_SOUTH;
 						
 						// Measurement jobs and schema 200 jobs take the point display style from
 						// the registry instead of keeping the value stored in the job.
@@ -1944,21 +1941,21 @@ namespace ObveDex.Mobile.App
 			int regIndex = 12;
 			switch ( m_Instance.JobInfo.PointDspStyle )
 			{
-				case PointDspStyle.TypeA:
+				case PointDspStyle.CumulativeDist:
 					RegString.SetRegString( regIndex ++, "K" );
 					// For TypeA to TypeD the point-number prefix is blanked in memory only. The
 					// database copy is not updated here, but the blank value reaches
 					// m_Instance.Prefix and NamePrmIO below.
 					ppInfo.PrefixNO = string.Empty; 
 					break;
-				case PointDspStyle.TypeB:
-				case PointDspStyle.TypeC:
+				case PointDspStyle.SP_CumulativeDist:
+				case PointDspStyle.SK_3digit:
 					ppInfo.PrefixNO = string.Empty; 
 					break;
-				case PointDspStyle.TypeD:
+				case PointDspStyle.SK_2digit:
 					ppInfo.PrefixNO = string.Empty; 
 					break;
-				case PointDspStyle.TypeE:
+				case PointDspStyle.Absolute:
 				default:
 					RegString.SetRegString( regIndex ++, ppInfo.PrefixNO );
 					break;
@@ -2507,8 +2504,8 @@ namespace ObveDex.Mobile.App
 						instrument_Job.AzimuthNorth = (prmCoordinate.Azimuth == CoordinateAzimuth.North);
 						ObveDex.Mobile.Common.Calculation.BasicCalc2D.AzZone =
 							(prmCoordinate.Azimuth == CoordinateAzimuth.North) ? 
-						      ObveDex.Mobile.Common.Calculation.BasicCalc2D.Az_Zone.North : 
-						      ObveDex.Mobile.Common.Calculation.BasicCalc2D.Az_Zone.South;
+						      ObveDex.Mobile.Common.Calculation.BasicCalc2D.Az_Zone.AZ_NORTH : 
+						      ObveDex.Mobile.Common.Calculation.BasicCalc2D.Az_Zone.AZ_SOUTH;
 
 						if (instrument_Job.JobType == JobType.Muramasa
 							|| instrument_Job.SchemaVersion == 200)

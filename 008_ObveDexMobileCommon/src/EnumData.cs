@@ -206,6 +206,7 @@ namespace ObveDex.Mobile.Common
       , BaseXYZ = 6
       , Localized = 7
       , Unlocalized = 8
+      , SetupWayLastView = 9  // 最終器械点の復帰
     }
 
     /// <summary>
@@ -230,7 +231,8 @@ namespace ObveDex.Mobile.Common
         Prism = 0,
         DirectReflection = 1,
         RefSheet = 2,
-        Unknown = 3
+        Unknown = 3,
+        Tracking = 4      // 追尾（動く目標）
     }
 
     /// <summary>

@@ -101,7 +101,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_MsrTarget.Name = "comboBox_MsrTarget";
             this.comboBox_MsrTarget.TwoByte = ObveDex.Mobile.UIParts.StringType.ASCII;
             this.comboBox_MsrTarget.SelectedIndexChanged += new System.EventHandler(this.comboBox_MsrTarget_SelectedIndexChanged);
-            this.comboBox_MsrTarget.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.NoInput;
+            this.comboBox_MsrTarget.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             // 
             // label_MsrTarget
             // 
@@ -114,8 +114,8 @@ namespace ObveDex.Mobile.App
             this.label_Message.Name = "label_Message";
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.ButtonCancelType = ButtonCancelType.MenuItem_End_Cancel;
-            this.ButtonOKType = ButtonOKType.MenuItem_Add_OK;
+            this.ButtonCancelType = ButtonCancelType.Cancel;
+            this.ButtonOKType = ButtonOKType.OK;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "surv_formctrl_mng";
             this.MenuItemEndVisible = true;
@@ -159,7 +159,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // 断面計算をする
-                this.m_Data.TypeXSection = RecordModuleData.FormCtrlXSectionType.XSection;
+                this.m_Data.TypeXSection = RecordModuleData.FormCtrlXSectionType.Control;
                 // Section type and worker type are set before the station check, so they stay set
                 // even when the move to the measure page does not happen.
                 this.m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.Check;
@@ -196,7 +196,7 @@ namespace ObveDex.Mobile.App
         {
             // The saved station is reused only when a 2D/3D setup exists; otherwise this returns
             // false and no new setup is started.
-            if (this.m_Data.StationSetup.CheckStationSetup(Dimention.Dimention2_3, true))
+            if (this.m_Data.StationSetup.CheckStationSetup(Dimention.Dimention_2D, true))
             {
                 // 標定が有った場合は、計算済みの標定値を流用する
                 if (!this.m_Data.CheckStationOverRange()) { return false; }
@@ -326,7 +326,7 @@ namespace ObveDex.Mobile.App
                 this.m_Data.ComposedPoint.Empty();
 
                 // ComboBoxの選択インデックスから、計測対象・高さを求める
-                RecordModuleData.FormCtrlType type = RecordModuleData.FormCtrlType.Registered;
+                RecordModuleData.FormCtrlType type = RecordModuleData.FormCtrlType.Height;
                 // These defaults stay in place when the index is out of range, since the mapper
                 // then writes nothing.
                 RecordModuleData.FormCtrlHeight height = RecordModuleData.FormCtrlHeight.ConfPnt;
@@ -362,12 +362,12 @@ namespace ObveDex.Mobile.App
             switch (index)
             {
                 case 0:
-                    typeSurvey = RecordModuleData.FormCtrlType.Registered;
+                    typeSurvey = RecordModuleData.FormCtrlType.Height;
                     typeHeight = RecordModuleData.FormCtrlHeight.UserPnt;
                     break;
 
                 case 1:
-                    typeSurvey = RecordModuleData.FormCtrlType.Registered;
+                    typeSurvey = RecordModuleData.FormCtrlType.Height;
                     typeHeight = RecordModuleData.FormCtrlHeight.ConfPnt;
                     break;
 
@@ -535,7 +535,7 @@ namespace ObveDex.Mobile.App
             int index = 0;
             switch (typeSurvey)
             {
-                case RecordModuleData.FormCtrlType.Registered:
+                case RecordModuleData.FormCtrlType.Height:
                     // Registered with Control height maps to item 0; any other height maps to item
                     // 1.
                     index = typeHeight == RecordModuleData.FormCtrlHeight.UserPnt ? 0 : 1;
