@@ -973,7 +973,7 @@ namespace ObveDex.Mobile.App
 		{
 			// The instrument grade decides which grade entries the combo offers. It must be read
 			// before SetKubunComboBoxItems builds the list.
-			m_JPGrade = this.tsControl.InstInformation.JPGrade;
+			m_JPGrade = (Level)this.tsControl.InstInformation.JPGrade;
 		}
 
 		/// <summary>

@@ -239,6 +239,42 @@ namespace ObveDex.Mobile.Common
         #region ファイル情報
 
         /// <summary>
+        /// path を含むドライブの空き容量と全容量をバイトで返します。
+        /// </summary>
+        public static bool GetDiskFreeSpaceEx(string path, ref ulong freeBytesAvailable, ref ulong totalBytes, ref ulong totalFreeBytes)
+        {
+            System.IO.DriveInfo drive = FindDrive(path);
+            if (drive == null)
+                return false;
+            freeBytesAvailable = (ulong)drive.AvailableFreeSpace;
+            totalBytes = (ulong)drive.TotalSize;
+            totalFreeBytes = (ulong)drive.TotalFreeSpace;
+            return true;
+        }
+
+        /// <summary>
+        /// プログラムのあるドライブ（装置のフラッシュ）の容量をMBで返します。取得できなければ0。
+        /// </summary>
+        public static ulong GetFlashSize()
+        {
+            System.IO.DriveInfo drive = FindDrive(AppDomain.CurrentDomain.BaseDirectory);
+            return (drive == null) ? 0UL : (ulong)drive.TotalSize / 1048576UL;
+        }
+
+        private static System.IO.DriveInfo FindDrive(string path)
+        {
+            System.IO.DriveInfo found = null;
+            string full = System.IO.Path.GetFullPath(path);
+            foreach (System.IO.DriveInfo drive in System.IO.DriveInfo.GetDrives())
+            {
+                string root = drive.RootDirectory.FullName;
+                if (drive.IsReady && full.StartsWith(root) && (found == null || root.Length > found.RootDirectory.FullName.Length))
+                    found = drive;
+            }
+            return found;
+        }
+
+        /// <summary>
         /// 実行中のプログラムのファイル名を取得します。
         /// </summary>
         public static int GetModuleFileName(IntPtr hModule, StringBuilder lpFilename, int nSize)
