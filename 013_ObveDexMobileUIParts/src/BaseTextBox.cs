@@ -374,7 +374,8 @@ namespace ObveDex.Mobile.UIParts
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-			if( !InvokeRequired )
+			// not from the finalizer: the font may already be finalized, and the text box measures it
+			if( disposing && !InvokeRequired )
 			{
 				Font = null;
 			}
