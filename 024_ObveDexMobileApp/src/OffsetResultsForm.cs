@@ -791,9 +791,9 @@ namespace ObveDex.Mobile.App
         private void LogLinePrm(LogRecord lg)
         {
             // IDタグ
-            lg.LogStart(TagNo.Offset_Obs_Line);
+            lg.LogStart(TagNo.SvyOfsLineCalc);
             // 2点入力方法 AtrNo:155
-            lg.LogOutAtrb(AtrNo.LinePrmWay, (int)m_Data.CoordSelectWay);
+            lg.LogOutAtrb(AtrNo.SvOfsL_CPointCoordSetting, (int)m_Data.CoordSelectWay);
             // P1N AtrNo:1
             // P1E AtrNo:2
             // P1Z AtrNo:3
@@ -812,22 +812,22 @@ namespace ObveDex.Mobile.App
         private void LogCurvePrm(LogRecord lg)
         {
             // IDタグ
-            lg.LogStart(TagNo.Offset_Obs_Curve);
+            lg.LogStart(TagNo.SvyOfsCurvCalc);
             // 曲線パラメータ入力方法 AtrNo:162
-            lg.LogOutAtrb(AtrNo.CurvePrmWay, (int)m_Data.CurvePrmWay);
+            lg.LogOutAtrb(AtrNo.SvOfsC_DefCurve, (int)m_Data.CurvePrmWay);
             // 座標入力方法 AtrNo:155
-            lg.LogOutAtrb(AtrNo.LinePrmWay, (int)m_Data.CoordSelectWay); // 155
+            lg.LogOutAtrb(AtrNo.SvOfsC_CPointCoordSetting, (int)m_Data.CoordSelectWay); // 155
             // HA1 (曲線開始点から展開点(P1)) AtrNo:163
-            lg.LogOutValue(AtrNo.HA_Start, 
+            lg.LogOutValue(AtrNo.SvOfsC_HA1, 
                 BasicCalc2D.TurnHAngle(m_Data.CurveOffsetResult.HA1));
             // HA2 (曲線開始点から終点) AtrNo:164
-            lg.LogOutValue(AtrNo.HA_End, 
+            lg.LogOutValue(AtrNo.SvOfsC_HA2, 
                 BasicCalc2D.TurnHAngle(m_Data.CurveOffsetResult.HA2));
             // R (半径) AtrNo:166
-            lg.LogOutValue(AtrNo.Radius,
+            lg.LogOutValue(AtrNo.SvOfsC_Radius,
                 m_Data.CurveOffsetResult.Radius);
             // L (曲線長) AtrNo:165
-            lg.LogOutValue(AtrNo.CurveLength,
+            lg.LogOutValue(AtrNo.SvOfsC_ArcLeng,
                 m_Data.CurveOffsetResult.ArcLength);
 
             // SP
