@@ -111,10 +111,10 @@ namespace ObveDex.Mobile.App
                 case AtrNo.ExportForm:		// 1:エクスポートフォーマット
                     attribute = m_attribute.GetExportFormat(value);
                     break;
-                case AtrNo.WeatherType:		// 1:晴れ2:曇り3:雨
+                case AtrNo.SvXSec_Weather:		// 1:晴れ2:曇り3:雨
                     attribute = m_attribute.GetWeatherType(value);
                     break;
-                case AtrNo.Windforce:		// 1:微風2:軟風3:並風4:強風
+                case AtrNo.SvXSec_WindForce:		// 1:微風2:軟風3:並風4:強風
                     attribute = m_attribute.GetWindForceType(value);
                     break;
                 case AtrNo.IpMode:			// 1:1次/2:2次/3:3次
@@ -206,22 +206,22 @@ namespace ObveDex.Mobile.App
                     break;
 
                 // 単位入力//
-                case AtrNo.DistanceType:    // 距離入力単位
+                case AtrNo.Job_DUN:    // 距離入力単位
                     attribute = m_attribute.DistanceUnitType(value);
                     break;
-                case AtrNo.AngleType:       // 角度入力単位
+                case AtrNo.Job_AUN:       // 角度入力単位
                     attribute = m_attribute.AngleUnitType(value);
                     break;
-                case AtrNo.Azimuth0Type:    // Az方位角(Azimuth0Direction)基準方向
+                case AtrNo.Job_ZA0:    // Az方位角(Azimuth0Direction)基準方向
                     attribute = m_attribute.Azimuth0Type(value);
                     break;
-                case AtrNo.VA0Type:         // 鉛直角(VA0Direction)基準方向
+                case AtrNo.Job_VA0:         // 鉛直角(VA0Direction)基準方向
                     attribute = m_attribute.VA0Type(value);
                     break;
-                case AtrNo.CoordOrderType:  // X,Y出力方向
+                case AtrNo.Job_COD:  // X,Y出力方向
                     attribute = m_attribute.CoorOrderType(value);
                     break;
-                case AtrNo.HA0Type:
+                case AtrNo.Job_HA0:
                     attribute = m_attribute.HA0Type(value);
                     break;
 
@@ -612,17 +612,17 @@ namespace ObveDex.Mobile.App
 
             // 出力開始
             LogOutValue(AtrNo.RoadName, xMPnts.Name);			// 路線名
-            LogOutValue(AtrNo.CumulativeDist, xMPnts.CumulativeDist);	// 累加距離
-            LogOutValue(AtrNo.CreateDate, date_s2);				// 作成日付
+            LogOutValue(AtrNo.SvXSec_Cumulative, xMPnts.CumulativeDist);	// 累加距離
+            LogOutValue(AtrNo.SvXSec_DateTime, date_s2);				// 作成日付
             // WeatherCode and WindScale are nullable. Value is read directly, so both must be set
             // before logging.
-            LogOutAtrb(AtrNo.WeatherType, (int)xMPnts.WeatherCode.Value);		// 天気
-            LogOutAtrb(AtrNo.Windforce, xMPnts.WindScale.Value);			// 風力
+            LogOutAtrb(AtrNo.SvXSec_Weather, (int)xMPnts.WeatherCode.Value);		// 天気
+            LogOutAtrb(AtrNo.SvXSec_WindForce, xMPnts.WindScale.Value);			// 風力
             LogOutValue(AtrNo.Temperature, ToString_Temperature(temp));			// 気温
             LogOutValue(AtrNo.Pressure, ToString_Pressure(press));				// 気圧
-            LogOutValue(AtrNo.XMMachineName, xMPnts.MachineName);		// 機械名称
-            LogOutValue(AtrNo.XMSerialNo, xMPnts.SerialNO);			// 機器番号
-            LogOutValue(AtrNo.Watcher, xMPnts.Observer);			// 観測者
+            LogOutValue(AtrNo.SvXSec_Model, xMPnts.MachineName);		// 機械名称
+            LogOutValue(AtrNo.SvXSec_Serial, xMPnts.SerialNO);			// 機器番号
+            LogOutValue(AtrNo.SvXSec_Worker, xMPnts.Observer);			// 観測者
 
             LogEnd();
         }
@@ -752,23 +752,23 @@ namespace ObveDex.Mobile.App
         {
             LogStart(TagNo.CtrPrmHead);
 
-            LogOutValue(AtrNo.AppName, ApplicationName);
-            LogOutValue(AtrNo.AppVersion, ApplicationVersion);
-            LogOutValue(AtrNo.MachineName, InstrumentName);
-            LogOutValue(AtrNo.SerialNo, SerialNo);
+            LogOutValue(AtrNo.Job_SOFT, ApplicationName);
+            LogOutValue(AtrNo.Job_VER, ApplicationVersion);
+            LogOutValue(AtrNo.Job_INST, InstrumentName);
+            LogOutValue(AtrNo.Job_SN, SerialNo);
 
             // Temperature and pressure units come from ConstantData, not from the caller.
             this.LogInitialPrmUnitMain((DistanceUnit)distanceUnit, (AngleUnit)angleUnit, ConstantData.TemperatureUnit, ConstantData.PressureUnit);
 
-            LogOutAtrb(AtrNo.Azimuth0Type, Azimuth0Direction);
-            LogOutAtrb(AtrNo.VA0Type, Va0Direction);
-            LogOutAtrb(AtrNo.CoordOrderType, CoordOrder);
-            LogOutAtrb(AtrNo.HA0Type, Ha0Direction);
+            LogOutAtrb(AtrNo.Job_ZA0, Azimuth0Direction);
+            LogOutAtrb(AtrNo.Job_VA0, Va0Direction);
+            LogOutAtrb(AtrNo.Job_COD, CoordOrder);
+            LogOutAtrb(AtrNo.Job_HA0, Ha0Direction);
 
             // Any non-zero tilt value counts as ON, for example (1, 0) gives "VA:ON HA:OFF".
-            LogOutValue(AtrNo.Tilt, ToString_Tilt(TiltCorrectionVA, TiltCorrectionHA));
-            LogOutValue(AtrNo.JobStartTime, TimeToCreate);
-            LogOutValue(AtrNo.SelectProjectName, SelectionProjectName);
+            LogOutValue(AtrNo.Job_TILT, ToString_Tilt(TiltCorrectionVA, TiltCorrectionHA));
+            LogOutValue(AtrNo.Job_DATE, TimeToCreate);
+            LogOutValue(AtrNo.Job_SPN, SelectionProjectName);
 
             LogEnd();
         }
@@ -1760,8 +1760,8 @@ namespace ObveDex.Mobile.App
             // This uses the same tag 5 as the job header, and writes the unit fields with the VA0
             // and HA0 directions.
             LogStart(TagNo.CtrPrmHead);                                                             // タグを開始
-            LogOutAtrb(AtrNo.VA0Type, (int)AnglePrm.V0Direction);
-            LogOutAtrb(AtrNo.HA0Type, (int)AnglePrm.H0Direction);
+            LogOutAtrb(AtrNo.Job_VA0, (int)AnglePrm.V0Direction);
+            LogOutAtrb(AtrNo.Job_HA0, (int)AnglePrm.H0Direction);
             LogInitialPrmUnitMain(distanceUnit, angleUnit, tempUnit, pressUnit);
 
             LogEnd();																			// タグを閉じる
@@ -1781,8 +1781,8 @@ namespace ObveDex.Mobile.App
             // Tag 0 here carries only the angle directions, unlike the full job-create record that
             // also uses tag 0.
             LogStart(TagNo.JobCreate);                                                             // タグを開始
-            LogOutAtrb(AtrNo.VA0Type, (int)AnglePrm.V0Direction);
-            LogOutAtrb(AtrNo.HA0Type, (int)AnglePrm.H0Direction);
+            LogOutAtrb(AtrNo.Job_VA0, (int)AnglePrm.V0Direction);
+            LogOutAtrb(AtrNo.Job_HA0, (int)AnglePrm.H0Direction);
             LogEnd();																			// タグを閉じる
 
         }
@@ -1817,7 +1817,7 @@ namespace ObveDex.Mobile.App
                     value = "Feet INTL";
                     break;
             }
-            LogOutValue(AtrNo.DistanceType, value);
+            LogOutValue(AtrNo.Job_DUN, value);
 
             value = string.Empty;
             switch (angleUnit)
@@ -1835,7 +1835,7 @@ namespace ObveDex.Mobile.App
                     value = "Mils 6400";
                     break;
             }
-            LogOutValue(AtrNo.AngleType, value);
+            LogOutValue(AtrNo.Job_AUN, value);
 
             value = string.Empty;
             switch (tempUnit)
@@ -1849,7 +1849,7 @@ namespace ObveDex.Mobile.App
                     value = "F";
                     break;
             }
-            LogOutValue(AtrNo.TemperatureType, value);
+            LogOutValue(AtrNo.Job_TUN, value);
 
             value = string.Empty;
             switch (pressUnit)
@@ -1866,7 +1866,7 @@ namespace ObveDex.Mobile.App
                     value = "inHg";
                     break;
             }
-            LogOutValue(AtrNo.PressureType, value);
+            LogOutValue(AtrNo.Job_PUN, value);
         }
         #endregion
         #region HA入力
