@@ -816,7 +816,7 @@ namespace ObveDex.Mobile.App
             // 曲線パラメータ入力方法 AtrNo:162
             lg.LogOutAtrb(AtrNo.SvOfsC_DefCurve, (int)m_Data.CurvePrmWay);
             // 座標入力方法 AtrNo:155
-            lg.LogOutAtrb(AtrNo.SvOfsC_CPointCoordSetting, (int)m_Data.CoordSelectWay); // 155
+            lg.LogOutAtrb(AtrNo.SvOfsL_CPointCoordSetting, (int)m_Data.CoordSelectWay); // 155
             // HA1 (曲線開始点から展開点(P1)) AtrNo:163
             lg.LogOutValue(AtrNo.SvOfsC_HA1, 
                 BasicCalc2D.TurnHAngle(m_Data.CurveOffsetResult.HA1));
