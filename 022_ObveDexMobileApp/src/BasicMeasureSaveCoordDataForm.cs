@@ -292,7 +292,7 @@ namespace ObveDex.Mobile.App
             LogRecord log = new LogRecord(instance.LogWriter, instance.CurrentStation);
             // The mark stays empty, so coordinate log lines from this form never carry a mark.
             string mark = string.Empty;
-            log.LogStart(TagNo.CdtCreate);
+            log.LogStart(TagNo.L85);
             log.LogOutDbCoord(coord, mark);
             log.LogEnd();
         }
