@@ -385,10 +385,10 @@ namespace ObveDex.Mobile.DBManager.Tables
 				                     null : (int?)reader["CoordID"]);
 
 				//[SetupWay] 欄位( Null allowed)
-				this.setupWayField = (reader["SetupWay"] == DBNull.Value ? null : (SetupWay?)reader["SetupWay"]);
+				this.setupWayField = (reader["SetupWay"] == DBNull.Value ? null : (SetupWay?)(int)reader["SetupWay"]);
 
 				//[EquipmentType] 欄位( Null allowed)
-				this.equipmentTypeField = (reader["EquipmentType"] == DBNull.Value ? null : (EquipmentType?)reader["EquipmentType"]);
+				this.equipmentTypeField = (reader["EquipmentType"] == DBNull.Value ? null : (EquipmentType?)(int)reader["EquipmentType"]);
 
 				//[SetupDate] 欄位( Null allowed)
 				this.setupDateField = (reader["SetupDate"] == DBNull.Value ? null : (DateTime?)reader["SetupDate"]);

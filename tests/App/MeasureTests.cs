@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using ObveDex.Mobile.App;
+using ObveDex.Mobile.Common;
+using ObveDex.Mobile.DBManager;
+using ObveDex.Mobile.Tests.Communications;
+using Xunit;
+using TS = ObveDex.Mobile.Communications.TSControl;
+
+namespace ObveDex.Mobile.Tests.App
+{
+    /// <summary>
+    /// Measuring jobs of the App through the classes its screens call, on a job opened as the job
+    /// manager opens it and readings from the simulated instrument.
+    /// </summary>
+    [Collection("Instrument")]
+    public class MeasureTests
+    {
+        private const double Deg = Math.PI / 180d;
+
+        /// <summary>A station set up at (n, e, z) with instrument height hi, oriented so that HA is the azimuth.</summary>
+        internal static Station SetStation(DataCenter dc, double n, double e, double z, double hi)
+        {
+            Station station = dc.CurrentStation;
+            station.SetInstrumentCoordinate(new Coordinate(n, e, z));
+            station.SetInstrumentHeight((Distance)hi);
+            station.SetBackSightAngle((Angle)0d);
+            station.SetSetupDone(true);
+            StationControl.AddToDBLocalStation(dc, station);
+            return station;
+        }
+
+        [Fact]
+        public void BasicMeasure_RecordsTheMeasuredCoordinateInTheJob()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                Station station = SetStation(dc, 100, 200, 10, 1.5);
+                // Due east, 50 m level, target height 1.6.
+                TSRawData raw = AppJob.Measure(90, 90, 50, 1.6);
+                raw.PointName = "P7";
+
+                UiThread.Invoke(() =>
+                {
+                    // BasicMeasureRecordFlow.SaveCoordData: the coordinate page is filled and a
+                    // point name not yet in the job is recorded.
+                    SurveyBasicData data = new SurveyBasicData(dc, null);
+                    using (BasicMeasureSaveCoordDataForm page = new BasicMeasureSaveCoordDataForm(data))
+                    {
+                        page.TSRawData = raw;
+                        page.SetCoordinate(raw.PointName, station.GetTargetCoordinate(raw));
+                        data.PointNameData.PointName = raw.PointName;
+                        int id = 0;
+                        Assert.Equal(BaseInputCoordinateForm.PointNameStatus.UniquePointName, page.CheckSameNameOverWrite(data.PointNameData, ref id));
+                        page.RecordToDB_UnVisible(data.PointNameData, 0, false);
+                    }
+                });
+
+                List<DbTSRawData> raws = DbTSRawData.SearchDbByStationID(dc.DBConnection, station.StationID);
+                Assert.Single(raws);
+                Assert.Equal("P7", DbPointNameControl.SearchDB(dc.DBConnection, raws[0].PointID).PointName);
+                Coordinate coord = DbCoordinate.SearchDB(dc.DBConnection, raws[0].CoordID.Value).CoordValue;
+                Assert.Equal(100, coord.N.Data, 6);
+                Assert.Equal(250, coord.E.Data, 6);
+                Assert.Equal(9.9, coord.Z.Data, 6);
+            }
+        }
+
+        [Fact]
+        public void KnownPointStation_BacksightOrientsTheInstrumentAndIsStored()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                SurveyCoordinate a = new SurveyCoordinate(1000, 2000, 50, "A");
+                SurveyCoordinate b = new SurveyCoordinate(1000, 2100, 52, "B");
+                CoordinateControl.AddToDB_ControlPoint(dc, a, string.Empty);
+                CoordinateControl.AddToDB_ControlPoint(dc, b, string.Empty);
+
+                // KnownPoint_InstrumentForm / KnownPoint_BSCoordForm fill the setup data.
+                StationSetupData data = new StationSetupData();
+                data.DataCenter = dc;
+                data.StationSetupType = StationSetupType.KnownPoint;
+                data.Dimention = Dimention.Dimention_3D;
+                data.CoordInst = a;
+                data.HeightInstrument = (Distance)1.5;
+                data.CoordBS = b;
+                data.HeightTarget = (Distance)1.6;
+                data.StationSetupWay = StationSetupWay.Coordinate;
+                StationSetupTools tools = new StationSetupTools(data);
+                data.AngleBS = tools.KnownPoint_CalcBSAngle();
+                Assert.Equal(90 * Deg, (double)data.AngleBS, 9);
+
+                // The backsight B is 100 m away and 2.1 m above the instrument's axis.
+                double va = Math.Atan2(100, 2.1) / Deg;
+                TSRawData raw = AppJob.Measure(30, va, Math.Sqrt(100 * 100 + 2.1 * 2.1), 1.6);
+                tools.KnownPoint_CalcBSDiff(raw);
+                Assert.Equal(0, data.DiffHD.Data, 3);
+                // Only the earth curvature and refraction correction (0.7 mm at 100 m) is left.
+                Assert.InRange(data.DiffVD.Data, 0, 0.001);
+
+                // KnownPoint_ResultsForm.KnownPoint_SetStation.
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                double ha = double.NaN;
+                UiThread.Invoke(() =>
+                {
+                    TS ts = new TS(container);
+                    Assert.True(tools.SetStationData(ts, raw, data.AngleBS, data.CoordInst, data.HeightInstrument, b.PointName));
+                    StationControl.AddToDBKnownStation(dc, data.Station, data.CoordInst, raw, data.AngleBS, data.CoordBS);
+                    ha = (double)ts.MeasureAngleData.HA;
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.Equal(90 * Deg, ha, 6);
+
+                Station stored = StationControl.SearchDB(dc, dc.CurrentStation.StationID);
+                Assert.True(dc.CurrentStation.SetupDone);
+                Assert.Equal(SetupWay.Known, stored.SetupWay);
+                Assert.Equal(2000, stored.InstrumentCoordinate.E.Data, 6);
+                Assert.Equal(1.5, stored.InstrumentHeight.Data, 6);
+                Assert.Equal(90 * Deg, (double)stored.BackSightAngle, 9);
+                Assert.Equal("B", stored.BackSightName);
+            }
+        }
+    
+        [Fact]
+        public void LineOffset_GivesStationAndOffsetOfTheMeasuredPoint()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                SetStation(dc, 0, 0, 0, 1.5);
+                // OffsetMeasureForm.CalcAll on a line from P1 (0, 10) northwards to P2 (100, 10).
+                OffsetData data = new OffsetData();
+                data.DataCenter = dc;
+                data.OffsetType = OffsetType.Line;
+                data.CoordP1 = new SurveyCoordinate(0, 10, 0);
+                data.CoordP2 = new SurveyCoordinate(100, 10, 0);
+                TSRawData raw = AppJob.Measure(45, 90, Math.Sqrt(2) * 20, 1.5);
+                data.CoordPT.Coordinate = data.Station.GetTargetCoordinate(raw);
+                data.CalcOffset();
+                Assert.Equal(20, data.LineOffsetResult.Sta.Data, 6);
+                Assert.Equal(10, data.LineOffsetResult.Ofs.Data, 6);
+            }
+        }
+
+        [Fact]
+        public void CoordinateStakeout_ShowsTheDifferencesToGo()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                Station station = SetStation(dc, 0, 0, 0, 1.5);
+                // BaseStakeoutMeasureForm: point (30, 40, 2) is 50 m away. Seen along the line of
+                // sight to the prism, it lies 5 m further and 1 m to the side, and 2 m higher.
+                CalcStakeout calc = new CalcStakeout(station, new Coordinate(30, 40, 2));
+                double azimuth = Math.Atan2(40, 30) / Deg;
+                double left = Math.Asin(1 / 50d) / Deg;
+                TSRawData raw = AppJob.Measure(azimuth - left, 90, 50 * Math.Cos(left * Deg) - 5, 1.5);
+                Assert.Equal(-left * Deg, (double)calc.CalcDiffHA(raw), 6);
+                calc.CalcDiff(raw);
+                Assert.Equal(5, Math.Abs(calc.Length.Data), 4);
+                Assert.Equal(1, Math.Abs(calc.Width.Data), 4);
+                Assert.Equal(2, calc.DiffUpDown.Data, 3);
+            }
+        }
+}
+}
