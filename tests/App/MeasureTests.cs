@@ -106,9 +106,18 @@ namespace ObveDex.Mobile.Tests.App
                 UiThread.Invoke(() =>
                 {
                     TS ts = new TS(container);
-                    Assert.True(tools.SetStationData(ts, raw, data.AngleBS, data.CoordInst, data.HeightInstrument, b.PointName));
-                    StationControl.AddToDBKnownStation(dc, data.Station, data.CoordInst, raw, data.AngleBS, data.CoordBS);
-                    ha = (double)ts.MeasureAngleData.HA;
+                    Angle before = ts.GetHAngleOffset();
+                    try
+                    {
+                        Assert.True(tools.SetStationData(ts, raw, data.AngleBS, data.CoordInst, data.HeightInstrument, b.PointName));
+                        StationControl.AddToDBKnownStation(dc, data.Station, data.CoordInst, raw, data.AngleBS, data.CoordBS);
+                        ha = (double)ts.MeasureAngleData.HA;
+                    }
+                    finally
+                    {
+                        // The simulated instrument keeps its orientation for the other tests.
+                        ts.SetHAngleOffset(before);
+                    }
                 });
                 UiThread.Invoke(() => container.Dispose());
                 Assert.Equal(90 * Deg, ha, 6);
