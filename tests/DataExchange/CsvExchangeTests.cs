@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ObveDex.Mobile.App;
+using ObveDex.Mobile.Common;
+using ObveDex.Mobile.DataExchange;
+using ObveDex.Mobile.DBManager;
+using Xunit;
+
+namespace ObveDex.Mobile.Tests.DataExchange
+{
+    /// <summary>
+    /// Coordinate exchange in CSV through DataExchange.Export/Import, with the parameters the
+    /// export and import screens (ExportForm, ImportForm, part 018) give it from the default settings.
+    /// </summary>
+    public class CsvExchangeTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "obvedex-csv-" + Guid.NewGuid().ToString("N"));
+
+        public CsvExchangeTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        private DBConnection NewJob(string name)
+        {
+            string path = Path.Combine(folder, name + ".moj");
+            DBEngine.CreateJobDB(path);
+            DBConnection db = new DBConnection(path);
+            db.Open();
+            return db;
+        }
+
+        /// <summary>ImportForm.ImportData: the file read into the job; returns the reported errors.</summary>
+        private static List<Context.ErrorInfo> Import(DBConnection db, string file)
+        {
+            DataExchangeParam param = new DataExchangeParam();
+            param.FilePath = file;
+            param.Connection = db;
+            ImportForm.GetRegistryInfo(ref param);
+            List<Context.ErrorInfo> errors = null;
+            ObveDex.Mobile.DataExchange.DataExchange exchange = new ObveDex.Mobile.DataExchange.DataExchange();
+            exchange.DataExchangeFinalizeEvent += list => errors = list;
+            exchange.Import(param, StreamType.File, ImportFormat.CSV_Coord, (done, next) => { }, enable => { });
+            return errors;
+        }
+
+        private static string Points(DBConnection db)
+        {
+            return string.Join(" ", DbCoordinate.SearchDbByType(db, PointTypeT.Undefined)
+                .Select(c => c.PointCtrl.PointName + "(" + (double)c.CoordValue.N + "," + (double)c.CoordValue.E + ","
+                    + (c.CoordValue.Z.HasValue ? ((double)c.CoordValue.Z).ToString() : "-") + "," + c.PointCtrl.FCode + ")"));
+        }
+
+        [Fact]
+        public void CoordinatesExportedToCsv_ImportIntoANewJobAsTheSamePoints()
+        {
+            string file = Path.Combine(folder, "points.csv");
+            string before;
+            using (DBConnection db = NewJob("From"))
+            {
+                foreach (string[] p in new[] { new[] { "P1", "1000.123", "2000.456", "10.5", "BM" },
+                                               new[] { "P2", "-15.25", "300", "", "" } })
+                {
+                    DbCoordinate c = new DbCoordinate();
+                    c.PointCtrl.PointName = p[0];
+                    c.PointCtrl.FCode = p[4];
+                    c.CoordValue = new Coordinate((Distance)double.Parse(p[1]), (Distance)double.Parse(p[2]),
+                        p[3] == "" ? Distance.DataEmpty : (Distance)double.Parse(p[3]));
+                    c.DataSource = DataSource.Upload;
+                    c.AddToDB(db);
+                }
+                before = Points(db);
+
+                // ExportForm.ExportData with GetRegistryInfo's values for CSV.
+                DataExchangeParam param = new DataExchangeParam();
+                param.FilePath = file;
+                param.Connection = db;
+                param.ExportFormat = ExportFormat.CSV_Coord;
+                param.CoordinateRoundMeter = "0.00001";
+                param.IoOrder = EditOrderForm.GetIOOrder();
+                new ObveDex.Mobile.DataExchange.DataExchange().Export(param, StreamType.File, ExportFormat.CSV_Coord, (done, next) => { }, enable => { });
+            }
+            Assert.Equal(new[] { "P1,1000.12300,2000.45600,10.50000,BM,", "P2,-15.25000,300.00000,,,", "" },
+                File.ReadAllText(file).Split(new[] { "\r\n" }, StringSplitOptions.None));
+
+            using (DBConnection db = NewJob("To"))
+            {
+                Assert.Empty(Import(db, file));
+                Assert.Equal(before, Points(db));
+            }
+        }
+
+        [Fact]
+        public void CsvImport_SkipsALineMissingAField_AndListsAnOverlongName()
+        {
+            string file = Path.Combine(folder, "bad.csv");
+            File.WriteAllText(file, "A1,10,20,30,\r\nA2,10\r\n" + new string('N', 33) + ",1,2,3,\r\nA4,40,50,60,\r\n");
+            using (DBConnection db = NewJob("Bad"))
+            {
+                List<Context.ErrorInfo> errors = Import(db, file);
+                // A2 (N without E) is a format error: skipped without a report, as the code does.
+                Assert.Equal("A1(10,20,30,) A4(40,50,60,)", Points(db));
+                Context.ErrorInfo error = Assert.Single(errors);
+                Assert.Equal(3, error.LineNumber);
+                Assert.Equal(DataExchangeException.DeExceptionID.ERR_PTNAMELENGTH_OVER, error.id);
+            }
+        }
+    }
+}
