@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ObveDex.Mobile.App;
+using ObveDex.Mobile.BgiManager;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.DBManager;
@@ -11,14 +12,14 @@ using Xunit;
 namespace ObveDex.Mobile.Tests.DataExchange
 {
     /// <summary>
-    /// Coordinate exchange in CSV through DataExchange.Export/Import, with the parameters the
-    /// export and import screens (ExportForm, ImportForm, part 018) give it from the default settings.
+    /// Data exchange through DataExchange.Export/Import, with the parameters the screens of part
+    /// 018 (ExportForm, ImportForm, BackGroundImageImportForm) give it from the default settings.
     /// </summary>
-    public class CsvExchangeTests : IDisposable
+    public class DataExchangeTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "obvedex-csv-" + Guid.NewGuid().ToString("N"));
 
-        public CsvExchangeTests()
+        public DataExchangeTests()
         {
             Directory.CreateDirectory(folder);
         }
@@ -38,7 +39,7 @@ namespace ObveDex.Mobile.Tests.DataExchange
         }
 
         /// <summary>ImportForm.ImportData: the file read into the job; returns the reported errors.</summary>
-        private static List<Context.ErrorInfo> Import(DBConnection db, string file)
+        private static List<Context.ErrorInfo> Import(DBConnection db, string file, ImportFormat format = ImportFormat.CSV_Coord)
         {
             DataExchangeParam param = new DataExchangeParam();
             param.FilePath = file;
@@ -47,7 +48,7 @@ namespace ObveDex.Mobile.Tests.DataExchange
             List<Context.ErrorInfo> errors = null;
             ObveDex.Mobile.DataExchange.DataExchange exchange = new ObveDex.Mobile.DataExchange.DataExchange();
             exchange.DataExchangeFinalizeEvent += list => errors = list;
-            exchange.Import(param, StreamType.File, ImportFormat.CSV_Coord, (done, next) => { }, enable => { });
+            exchange.Import(param, StreamType.File, format, (done, next) => { }, enable => { });
             return errors;
         }
 
@@ -110,6 +111,25 @@ namespace ObveDex.Mobile.Tests.DataExchange
                 Context.ErrorInfo error = Assert.Single(errors);
                 Assert.Equal(3, error.LineNumber);
                 Assert.Equal(DataExchangeException.DeExceptionID.ERR_PTNAMELENGTH_OVER, error.id);
+            }
+        }
+
+        [Fact]
+        public void DxfImport_PointsAndLinesReadBackAsBackgroundImage()
+        {
+            // DXF is imported only (DXFContext.Export writes nothing): X is E, Y is N.
+            string file = Path.Combine(folder, "plan.dxf");
+            File.WriteAllText(file, string.Join("\r\n", "0", "SECTION", "2", "ENTITIES",
+                "0", "POINT", "8", "PTS", "10", "100.5", "20", "200.25", "30", "5",
+                "0", "LINE", "8", "EDGE", "10", "1", "20", "2", "30", "0", "11", "11", "21", "22", "31", "0",
+                "0", "ENDSEC", "0", "EOF", ""));
+            using (DBConnection db = NewJob("Dxf"))
+            {
+                Assert.Empty(Import(db, file, ImportFormat.DXF));
+                BgiData data = new ObveDex.Mobile.BgiManager.BgiManager(db).ReadBackGroundImage();
+                Assert.Equal(new[] { "Point 200.25,100.5,5", "Line 2,1,0 22,11,0" }, data.Entities.Select(en => en.Type + " "
+                    + string.Join(" ", en.Points.Select(c => (double)c.N + "," + (double)c.E + "," + (double)c.Z)))
+                    .ToArray());
             }
         }
     }
