@@ -860,6 +860,11 @@ namespace ObveDex.Mobile.App
                 // some of them counts as no write access.
                 return rule != null && ((rule.FileSystemRights & System.Security.AccessControl.FileSystemRights.Write) == System.Security.AccessControl.FileSystemRights.Write);
             }
+            catch (PlatformNotSupportedException)
+            {
+                // No Windows access lists here (Mono on Unix): the read-only attribute says whether the user may write.
+                return (System.IO.File.GetAttributes(path) & System.IO.FileAttributes.ReadOnly) == 0;
+            }
             catch
             {
                 // Any failure, such as a missing path or an access error while reading the list,
