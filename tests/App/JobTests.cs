@@ -1,8 +1,14 @@
 using System;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common;
+using ObveDex.Mobile.DBManager;
+using ObveDex.Mobile.Tests.UIParts;
+using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Tests.Communications;
 using Xunit;
 
@@ -12,6 +18,67 @@ namespace ObveDex.Mobile.Tests.App
     [Collection("UI")]
     public class JobTests
     {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private static object Call(object o, string method)
+        {
+            return o.GetType().GetMethod(method, Any).Invoke(o, method.StartsWith("Event_") ? new object[] { o, EventArgs.Empty } : null);
+        }
+
+        private static T Get<T>(object o, string field)
+        {
+            return (T)o.GetType().GetField(field, Any).GetValue(o);
+        }
+
+        [Fact]
+        public void Job_IsCreatedOpenedCopiedAndDeleted()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "obvedex-jobs-" + Guid.NewGuid().ToString("N"));
+            string oldPath = JobInfoPrmIO.JobPath, oldUsb = JobInfoPrmIO.JobPathUSB, oldJob = JobInfoPrmIO.JobFullPath;
+            Directory.CreateDirectory(folder);
+            UiScript ui = new UiScript { Answer = "Yes" };
+            try
+            {
+                ui.Run(() => new Form(), f =>
+                {
+                    JobInfoPrmIO.SetJobPath(folder);
+                    DataCenter dc = new DataCenter();
+                    // CreateJob OK: the path as it makes it, CreateNewJobFile, then the job manager opens the new job.
+                    string a = PathUtility.GetCombinePath(JobInfoPrmIO.JobPath, "JobA") + JobInfoPrmIO.JobFileExt;
+                    DBEngine.CreateJobDB(a);
+                    Assert.True(JobReturn.JobInfo(dc, a));
+                    Assert.Equal(a, JobInfoPrmIO.JobFullPath);
+                    Assert.NotNull(new JobInfo(dc.DBConnection));
+
+                    // SelectJob copy menu: CopyJobForm OK (new-job mode, to the job folder).
+                    using (CopyJobForm copy = new CopyJobForm(dc, a))
+                    {
+                        Get<CheckBox>(copy, "checkBoxCopy").Checked = true;
+                        Get<Control>(copy, "textBox_NewJobName").Text = "JobB";
+                        Assert.True((bool)Call(copy, "CopyJobFile"));
+                    }
+                    using (SelectJob select = new SelectJob(dc))
+                    {
+                        // SelectJob delete button on the open job JobA, confirmed.
+                        Call(select, "SelectJob_Load");
+                        BaseListView list = Get<BaseListView>(select, "listView_CurrentJob");
+                        list.ScrollToSelectedItems(list.Items.Cast<ListViewItem>().ToList().FindIndex(i => i.Text == "JobA"));
+                        Call(select, "Event_ButtonDelete_Click");
+                    }
+                    Assert.Null(dc.DBConnection);
+                    Assert.Equal(new[] { "JobB.moj" }, Directory.GetFiles(folder, "*.moj").Select(Path.GetFileName));
+                });
+            }
+            finally
+            {
+                JobInfoPrmIO.JobPath = oldPath;
+                JobInfoPrmIO.JobPathUSB = oldUsb;
+                JobInfoPrmIO.JobFullPath = oldJob;
+                Directory.Delete(folder, true);
+            }
+            Assert.Single(ui.Dialogs, d => d.Contains("JobA"));
+        }
+
         [Fact]
         public void CommSettings_AreSavedAndReadBack()
         {
