@@ -173,5 +173,42 @@ namespace ObveDex.Mobile.Tests.App
                 Assert.Equal(2, calc.DiffUpDown.Data, 3);
             }
         }
+        [Fact]
+        public void DivisionStakeout_ListsThePointsBetweenP1AndP2()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // DivisionFromDBForm.GetCoordinate / CalcStakeOutDivision: P1 to P2 in 4 parts;
+                // P2 has no height, so it takes that of P1.
+                DivisionData data = new DivisionData();
+                data.DataCenter = job.DataCenter;
+                data.CoordP1 = new SurveyCoordinate(100, 200, 10);
+                data.CoordP2 = new SurveyCoordinate(new Coordinate(140, 230, Distance.DataEmpty));
+                data.DivNum = 4;
+                data.OutsidePoint = false;
+                Assert.Equal(ObveDex.Mobile.Common.Calculation.BasicCalc2D.Status.General, data.CalcStakeOutDivision());
+                Assert.Equal(5, data.StakeoutInfoList.Count);
+                for (int i = 0; i <= 4; i++)
+                {
+                    SurveyCoordinate pt = data.StakeoutInfoList[i].StakeoutCoordinate;
+                    Assert.Equal(i + "/4", pt.PointName);
+                    Assert.Equal(100 + 10 * i, pt.Coordinate.N.Data, 9);
+                    Assert.Equal(200 + 7.5 * i, pt.Coordinate.E.Data, 9);
+                    Assert.Equal(10, pt.Coordinate.Z.Data, 9);
+                }
+
+                // Points outside the section: one more section before P1 and after P2.
+                data.OutsidePoint = true;
+                data.CalcStakeOutDivision();
+                Assert.Equal(13, data.StakeoutInfoList.Count);
+                Assert.Equal("-4/4", data.StakeoutInfoList[0].StakeoutCoordinate.PointName);
+                Assert.Equal(180, data.StakeoutInfoList[12].StakeoutCoordinate.Coordinate.N.Data, 9);
+
+                // P1 and P2 at the same place: refused, the list stays.
+                data.CoordP2 = new SurveyCoordinate(100, 200, 12);
+                Assert.Equal(ObveDex.Mobile.Common.Calculation.BasicCalc2D.Status.ErrorSameCoord, data.CalcStakeOutDivision());
+                Assert.Equal(13, data.StakeoutInfoList.Count);
+            }
+        }
 }
 }
