@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -124,6 +125,40 @@ namespace ObveDex.Mobile.Tests.App
                 string html = Path.Combine(Path.GetDirectoryName(data.LogFile), "log.htm");
                 Assert.True(LogToHTML.Transform(data.LogFile, html, data.LogSetting));
                 Assert.Contains("memo-t8 測点", File.ReadAllText(html));
+            }
+        }
+
+        [Fact]
+        public void Road_CenterLineByIPIsCalculatedIntoElements()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() =>
+                {
+                    // CreateRoad OK (new road, IP coordinate method).
+                    using (CreateRoad create = new CreateRoad(dc, null))
+                    {
+                        Get<Control>(create, "comboBox_RoadName").Text = "R1";
+                        Get<ComboBoxDistance>(create, "comboBoxPitch").Data = (Distance)20d;
+                        Call(create, "CreateRoadNew");
+                    }
+                    DbHorizontal horizontal = dc.Horizontal;
+                    CenterLineData data = new CenterLineData(dc, horizontal, new BaseListView());
+                    // InputCenterLineBPForm OK: the start point.
+                    data.TempCoord = new SurveyCoordinate(0, 0, 0, "BP");
+                    data.AddElementList(data.TempCoord, 0);
+                    horizontal.UpdateToDB(dc.DBConnection);
+                    // InputCenterIPCDForm OK: IP1 with R 50 (turning right), then the end point.
+                    data.AddIPList(new SurveyCoordinate(100, 0, 0, "IP1"), 0, (Distance)50d, 0, false, false, 0);
+                    data.AddIPList(new SurveyCoordinate(100, 100, 0, "EP"), 0, (Distance)0d, 0, false, false, 1);
+                    // InputCenterPageForm finish.
+                    Assert.Equal(DialogResult.OK, CenterLineData.CalcCenterLine(data, true));
+                });
+                List<DbGmElement> elements = DbGmElement.GetGmElementListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID);
+                elements.Sort(CenterLineData.CompareByCumulativeDist);
+                Assert.Equal(new[] { 0, 50, 128.54 }, elements.Select(e => Math.Round((double)e.CumulativeDist, 2)));
+                Assert.Equal(178.54, Math.Round((double)DbHorizontal.SearchDB(dc.DBConnection, dc.Horizontal.HorizontalID).Length, 2));
             }
         }
     }
