@@ -128,33 +128,67 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
+        /// <summary>A road BP (0,0), IP1 (100,0) R 50, EP (100,100) input as the centre-line forms do.</summary>
+        private static DialogResult CreateRoad(DataCenter dc)
+        {
+            // CreateRoad OK (new road, IP coordinate method).
+            using (CreateRoad create = new CreateRoad(dc, null))
+            {
+                Get<Control>(create, "comboBox_RoadName").Text = "R1";
+                Get<ComboBoxDistance>(create, "comboBoxPitch").Data = (Distance)20d;
+                Call(create, "CreateRoadNew");
+            }
+            DbHorizontal horizontal = dc.Horizontal;
+            CenterLineData data = new CenterLineData(dc, horizontal, new BaseListView());
+            // InputCenterLineBPForm OK: the start point.
+            data.TempCoord = new SurveyCoordinate(0, 0, 0, "BP");
+            data.AddElementList(data.TempCoord, 0);
+            horizontal.UpdateToDB(dc.DBConnection);
+            // InputCenterIPCDForm OK: IP1 with R 50 (turning right), then the end point.
+            data.AddIPList(new SurveyCoordinate(100, 0, 0, "IP1"), 0, (Distance)50d, 0, false, false, 0);
+            data.AddIPList(new SurveyCoordinate(100, 100, 0, "EP"), 0, (Distance)0d, 0, false, false, 1);
+            // InputCenterPageForm finish.
+            return CenterLineData.CalcCenterLine(data, true);
+        }
+
+        private static object CallStatic(Type type, string method, params object[] args)
+        {
+            return type.GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(null, args);
+        }
+
         [Fact]
-        public void Road_CenterLineByIPIsCalculatedIntoElements()
+        public void XSection_IsInputOnTheRoadAndReadBack()
         {
             using (AppJob job = new AppJob())
             {
                 DataCenter dc = job.DataCenter;
                 UiThread.Invoke(() =>
                 {
-                    // CreateRoad OK (new road, IP coordinate method).
-                    using (CreateRoad create = new CreateRoad(dc, null))
-                    {
-                        Get<Control>(create, "comboBox_RoadName").Text = "R1";
-                        Get<ComboBoxDistance>(create, "comboBoxPitch").Data = (Distance)20d;
-                        Call(create, "CreateRoadNew");
-                    }
-                    DbHorizontal horizontal = dc.Horizontal;
-                    CenterLineData data = new CenterLineData(dc, horizontal, new BaseListView());
-                    // InputCenterLineBPForm OK: the start point.
-                    data.TempCoord = new SurveyCoordinate(0, 0, 0, "BP");
-                    data.AddElementList(data.TempCoord, 0);
-                    horizontal.UpdateToDB(dc.DBConnection);
-                    // InputCenterIPCDForm OK: IP1 with R 50 (turning right), then the end point.
-                    data.AddIPList(new SurveyCoordinate(100, 0, 0, "IP1"), 0, (Distance)50d, 0, false, false, 0);
-                    data.AddIPList(new SurveyCoordinate(100, 100, 0, "EP"), 0, (Distance)0d, 0, false, false, 1);
-                    // InputCenterPageForm finish.
-                    Assert.Equal(DialogResult.OK, CenterLineData.CalcCenterLine(data, true));
+                    Assert.Equal(DialogResult.OK, CreateRoad(dc));
+                    // EditXSectionNameForm OK (centre point picked on the road), then EditXSectionMapForm
+                    // with a 3.5 m 2 % lane each side, OK.
+                    object[] args = { dc, "EP", new SurveyCoordinate(100, 100, 0, "EP"), null };
+                    Assert.True((bool)CallStatic(typeof(EditXSectionNameForm), "CheckInputData", args));
+                    XSection xs = (XSection)args[3];
+                    XSectionEditTool.InitComposedPoints(ref xs, 1);
+                    Assert.True(XSectionEditTool.AddComposedPoint(ref xs, (Distance)3.5, (Distance)(-0.07), SlopeType.WidthHeight, true, 1));
+                    Assert.True(XSectionEditTool.AddComposedPoint(ref xs, (Distance)3.5, (Distance)(-0.07), SlopeType.WidthHeight, false, 1));
+                    args = new object[] { xs, true };
+                    Assert.True((bool)CallStatic(typeof(EditXSectionNameForm), "SetXSectionBuildForm", args));
+                    Assert.True(InputXSection.AddXSection(dc, (XSection)args[0], true));
                 });
+                List<DbXSection> list = DbXSection.GetXSectionListFromDB(dc.DBConnection, dc.XSections.XSectionsID);
+                Assert.Equal(178.54, Math.Round((double)Assert.Single(list).CumulativeDist, 2));
+            }
+        }
+
+        [Fact]
+        public void Road_CenterLineByIPIsCalculatedIntoElements()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() => Assert.Equal(DialogResult.OK, CreateRoad(dc)));
                 List<DbGmElement> elements = DbGmElement.GetGmElementListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID);
                 elements.Sort(CenterLineData.CompareByCumulativeDist);
                 Assert.Equal(new[] { 0, 50, 128.54 }, elements.Select(e => Math.Round((double)e.CumulativeDist, 2)));
