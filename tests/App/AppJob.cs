@@ -19,11 +19,26 @@ namespace ObveDex.Mobile.Tests.App
         private readonly string folder = Path.Combine(Path.GetTempPath(), "obvedex-app-" + Guid.NewGuid().ToString("N"));
         public readonly DataCenter DataCenter = new DataCenter();
 
-        public AppJob()
+        /// <param name="designXml">A design data file the new job is made from, as the job manager imports it.</param>
+        public AppJob(string designXml = null)
         {
             Directory.CreateDirectory(folder);
             string path = Path.Combine(folder, "Job.moj");
-            DBEngine.CreateJobDB(path);
+            if (designXml == null)
+            {
+                DBEngine.CreateJobDB(path);
+            }
+            else
+            {
+                string xml = Path.Combine(folder, "design.xml");
+                File.WriteAllText(xml, designXml);
+                XmlImportParam param = new XmlImportParam();
+                param.IsVer4 = true;
+                if (!DBEngine.CreateJobDB(path, xml, param, delegate { return false; }, null))
+                {
+                    throw new InvalidOperationException("design data not imported");
+                }
+            }
             UiThread.Invoke(() =>
             {
                 if (!JobReturn.JobInfo(DataCenter, path))

@@ -210,5 +210,46 @@ namespace ObveDex.Mobile.Tests.App
                 Assert.Equal(13, data.StakeoutInfoList.Count);
             }
         }
+
+        [Fact]
+        public void AsBuiltCheck_GivesStationAndOffsetAgainstTheRoad()
+        {
+            // The design file's road "Main" runs straight from BP (0, 0) due east to EP (0, 100).
+            using (AppJob job = new AppJob(ObveDex.Mobile.Tests.DBManager.JobDatabaseTests.DesignXml20))
+            {
+                DataCenter dc = job.DataCenter;
+                // The road select screen makes the road current.
+                DbAlignment road = DbAlignment.SearchDbByName(dc.DBConnection, "Main")[0];
+                UiThread.Invoke(() => SelectRoad.SetSelectRoad(dc, road, DbHorizontal.SearchDB(dc.DBConnection, road.AlignmentID)));
+                SetStation(dc, 0, 0, 0, 1.5);
+
+                // SurveyAsBuilt.SurveyAsBuildMain: the section BP-EP of the road.
+                AsBuiltData data = new AsBuiltData();
+                data.DataCenter = dc;
+                data.Clear();
+                BaseCalcAsBuildModule module = new BaseCalcAsBuildModule(dc);
+                Assert.True(module.FindDefaultBPEP());
+                data.CumulativeBP = module.CumulativeBP;
+                data.CumulativeEP = module.CumulativeEP;
+                Assert.Equal(100, data.CumulativeEP.Data, 6);
+
+                // AsBuiltWayForm.CalcRoadOffset: the design point at station 40, 3 m from the centre line.
+                data.Width = (Distance)3;
+                data.RoadPlan = new CalcAsBuildView(dc).CalcOffset((Distance)40, data.Width, data.Slant, data.Height);
+                data.CumulativeDistPlan = (Distance)40;
+
+                // AsBuiltResultsForm: a point measured at station 42.5, 3.5 m right of (south of) the centre line.
+                data.AsBuildView = new CalcAsBuildView(dc);
+                TSRawData raw = AppJob.Measure(Math.Atan2(42.5, -3.5) / Deg, 90, Math.Sqrt(42.5 * 42.5 + 3.5 * 3.5), 1.5);
+                bool duplicate = false;
+                Assert.True(data.CalcAsBuilt_Sv(raw, false, false, ref duplicate));
+                Assert.Equal(42.5, data.RoadMeasure.CumulativeDist.Data, 4);
+                Assert.Equal(3.5, data.RoadMeasure.OffsetDist.Data, 4);
+                Assert.Equal(2.5, data.AsBuildView.CumulativeDistDiff.Data, 4);
+                Assert.Equal(0.5, data.AsBuildView.CLLengthDiff.Data, 4);
+                Assert.Equal(-0.5, data.AsBuildView.CoordDiff.Coordinate.N.Data, 4);
+                Assert.Equal(2.5, data.AsBuildView.CoordDiff.Coordinate.E.Data, 4);
+            }
+        }
 }
 }

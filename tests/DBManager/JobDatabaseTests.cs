@@ -248,7 +248,7 @@ namespace ObveDex.Mobile.Tests.DBManager
 
         /// <summary>A version 2.0 design file: one coordinate system, a control point and a bench
         /// mark, and a road with one straight 100 m alignment element.</summary>
-        private const string DesignXml20 =
+        internal const string DesignXml20 =
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
             "<tsf:TSFormControlData xmlns:tsf=\"http://www.gis.nilim.go.jp/jouho/TSFormControl\" xmlns:rgm=\"http://www.gis.nilim.go.jp/RoadGM\">\n" +
             " <rgm:CRSs><rgm:CRS CRSName=\"JGD2000-9\">" +
