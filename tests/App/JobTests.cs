@@ -32,7 +32,7 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
-        public void Job_IsCreatedOpenedCopiedAndDeleted()
+        public void Job_IsCreatedOpenedCopiedRenamedAndDeleted()
         {
             string folder = Path.Combine(Path.GetTempPath(), "obvedex-jobs-" + Guid.NewGuid().ToString("N"));
             string oldPath = JobInfoPrmIO.JobPath, oldUsb = JobInfoPrmIO.JobPathUSB, oldJob = JobInfoPrmIO.JobFullPath;
@@ -60,6 +60,13 @@ namespace ObveDex.Mobile.Tests.App
                     }
                     using (SelectJob select = new SelectJob(dc))
                     {
+                        // SelectJob rename menu on JobB: ChangeJobName OK.
+                        select.GetType().GetField("m_JobFullPath", Any).SetValue(select, PathUtility.GetCombinePath(folder, "JobB") + JobInfoPrmIO.JobFileExt);
+                        using (ChangeJobName rename = new ChangeJobName(dc, select))
+                        {
+                            Get<Control>(rename, "textBox_JobName").Text = "JobC";
+                            Assert.True((bool)Call(rename, "Change_JobName"));
+                        }
                         // SelectJob delete button on the open job JobA, confirmed.
                         Call(select, "SelectJob_Load");
                         BaseListView list = Get<BaseListView>(select, "listView_CurrentJob");
@@ -67,7 +74,7 @@ namespace ObveDex.Mobile.Tests.App
                         Call(select, "Event_ButtonDelete_Click");
                     }
                     Assert.Null(dc.DBConnection);
-                    Assert.Equal(new[] { "JobB.moj" }, Directory.GetFiles(folder, "*.moj").Select(Path.GetFileName));
+                    Assert.Equal(new[] { "JobC.moj" }, Directory.GetFiles(folder, "*.moj").Select(Path.GetFileName));
                 });
             }
             finally
