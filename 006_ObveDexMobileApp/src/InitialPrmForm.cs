@@ -373,7 +373,7 @@ namespace ObveDex.Mobile.App
 
             tabControl.TabPages.RemoveAt(tabControl.TabPages.Count - 1);
 
-            if (tsControl.InstInformation.EDM == TSControl.EDMType.INTERNAL)  // 内蔵測距
+            if (tsControl.InstInformation.EDM == TSControl.EDMType.INTERNAL && tabControl.TabPages.Count > 6)  // 内蔵測距
             {
                 tabControl.TabPages.RemoveAt(6);
             }

@@ -1577,7 +1577,7 @@ namespace ObveDex.Mobile.App
                 case ExportFormat.XSections:
                 case ExportFormat.IntermediatePoint:
                     this.text_Order.Hide();
-                    text_Order.ReadOnly = false;
+                    text_Order.ReadOnly = true;
                     this.button_Edit.Hide();
                     this.label_Order.Hide();
 
@@ -1585,7 +1585,7 @@ namespace ObveDex.Mobile.App
 
                 default:
                     this.text_Order.Hide();
-                    text_Order.ReadOnly = false;
+                    text_Order.ReadOnly = true;
                     this.button_Edit.Hide();
                     this.label_Order.Hide();
 
