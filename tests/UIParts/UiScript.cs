@@ -107,7 +107,7 @@ namespace ObveDex.Mobile.Tests.UIParts
             }
         }
 
-        private void AnswerMessageBox(Form main)
+        internal void AnswerMessageBox(Form main)
         {
             foreach (Form open in Application.OpenForms)
             {
