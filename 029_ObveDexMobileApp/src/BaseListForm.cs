@@ -946,7 +946,10 @@ namespace ObveDex.Mobile.App
 
         private void AddSubItems(ListViewItem item, int count)
         {
-          
+            for (int i = 0; i < count; i++)
+            {
+                item.SubItems.Add(string.Empty);
+            }
         }
 
         private void Event_VirtualListView_ItemCheck(object sender, ItemCheckEventArgs e)
