@@ -1747,7 +1747,7 @@ namespace ObveDex.Mobile.UIParts
         protected override void Dispose(bool disposing)
         {
             // Font is reset only on the UI thread.
-            if (!this.InvokeRequired)
+            if (disposing && !this.InvokeRequired)
             {
                 this.Font = null;
             }

@@ -185,7 +185,7 @@ namespace ObveDex.Mobile.UIParts
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-			if( !InvokeRequired )
+			if( disposing && !InvokeRequired )
 			{
 				Font = null;
 			}

@@ -40,7 +40,7 @@ namespace ObveDex.Mobile.UIParts {
 		{
 			// Font is only cleared when called on the UI thread; from another thread this step is
 			// skipped and disposal continues.
-			if ( !this.InvokeRequired ) {
+			if ( disposing && !this.InvokeRequired ) {
 				//描画用フォントを解放する。(今回の高速化のキモ)
 				this.Font = null;
 			}

@@ -1323,7 +1323,7 @@ namespace ObveDex.Mobile.UIParts
 		{
 			// Setting Font to null is done only on the UI thread, because touching control
 			// properties from another thread would throw.
-			if (!InvokeRequired)
+			if (disposing && !InvokeRequired)
             {
                 this.Font = null;
             }
