@@ -701,7 +701,11 @@ namespace ObveDex.Mobile.UIParts
 
 		public void CloseOK()
 		{
+			// Mono closes a modal dialog as soon as its DialogResult is set: that close skips the cancel handler too.
+			bool formClosingBlock = this.m_FormClosingBlock;
+			this.m_FormClosingBlock = true;
 			base.DialogResult = DialogResult.OK;
+			this.m_FormClosingBlock = formClosingBlock;
 			this.Close();
 		}
 

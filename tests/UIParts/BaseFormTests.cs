@@ -56,6 +56,23 @@ namespace ObveDex.Mobile.Tests.UIParts
         }
 
         [Fact]
+        public void HorizontalAngleInput_OkKeepsTheTypedAngle()
+        {
+            // 006 HorizontalAngleInputForm empties its angle on Cancel: OK must not run that path.
+            ObveDex.Mobile.App.HorizontalAngleInputForm input = null;
+            DialogResult result = DialogResult.None;
+            new UiScript()
+                .Step(() =>
+                {
+                    ((ComboBoxAngle)input.Controls.Find("comboBox_HA", true)[0]).Data = (ObveDex.Mobile.Common.Angle)(Math.PI / 4);
+                    ((Button)input.Controls.Find("button_OK", true)[0]).PerformClick();
+                })
+                .Run(() => input = new ObveDex.Mobile.App.HorizontalAngleInputForm(), f => result = input.ShowDialog());
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(45d, input.Angle.ToDegree(), 9);
+        }
+
+        [Fact]
         public void Form_CancelButtonClosesWithCancel_CaptionFollowsType()
         {
             SampleForm sample = null;
