@@ -509,6 +509,16 @@ namespace ObveDex.Mobile.UIParts
 		{
 			this.SuspendLayout();
 			this.m_FormLocation.OffsetFlag = true;
+			// The title bar with the Menu button lies above the pages: they move down by its height.
+			foreach (Control control in base.Controls)
+			{
+				if (control != this.panelTitleBar)
+				{
+					control.Top += m_TitleBarHeight;
+				}
+			}
+			base.ClientSize = new Size(base.ClientSize.Width, base.ClientSize.Height + m_TitleBarHeight);
+			this.panelTitleBar.Visible = !this.FullScreen;
 			this.ResumeLayout();
 		}
 
@@ -748,6 +758,12 @@ namespace ObveDex.Mobile.UIParts
 			set
 			{
 				this.m_ClientSize = value;
+				// Mono recomputes anchor distances at ResumeLayout(false): the OK panel of the bottom right is moved
+				// along when a form is sized otherwise than the base layout.
+				if (value != base.ClientSize)
+				{
+					this.panel_ButtonOK.Location = new Point(value.Width - this.panel_ButtonOK.Width - 2, value.Height - this.panel_ButtonOK.Height);
+				}
 				base.ClientSize = value;
 			}
 		}

@@ -251,21 +251,26 @@ namespace ObveDex.Mobile.UIParts
             // Panels are shifted right by the hardware-button strip width, so they sit clear of it
             // inside the parent form.
             ShiftControlHorizontal(instance.panel_Top, HardButtonPanelWidth);
+            // Below the parent's title bar when it already shows one.
+            instance.ShiftPanelLocation(ref instance.panel_Top);
             parent.Controls.Add(instance.panel_Top);
 
             instance.panel_Button.Visible = false;
             parent.AddjustControlLocation(instance.panel_Button);
             ShiftControlHorizontal(instance.panel_Button, HardButtonPanelWidth);
+            instance.ShiftPanelLocation(ref instance.panel_Button);
             parent.Controls.Add(instance.panel_Button);
 
             instance.panel_ButtonOK.Visible = false;
             parent.AddjustControlLocation(instance.panel_ButtonOK);
             ShiftControlHorizontal(instance.panel_ButtonOK, HardButtonPanelWidth);
+            instance.ShiftPanelLocation(ref instance.panel_ButtonOK);
             parent.Controls.Add(instance.panel_ButtonOK);
 
             instance.panel_Bottom.Visible = false;
             parent.AddjustControlLocation(instance.panel_Bottom);
             ShiftControlHorizontal(instance.panel_Bottom, HardButtonPanelWidth);
+            instance.ShiftPanelLocation(ref instance.panel_Bottom);
             parent.Controls.Add(instance.panel_Bottom);
 
             // Returns the index of the newly added page, which equals Count - 1 after the Add.

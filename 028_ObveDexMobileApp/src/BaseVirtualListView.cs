@@ -740,6 +740,12 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void SetInitData()
         {
+            // A list in the ListView's own virtual mode (its owner answers RetrieveVirtualItem) holds no rows of its own.
+            if (base.VirtualMode)
+            {
+                base.VirtualListSize = m_iItemsCount;
+                return;
+            }
             base.Items.Clear();
 
             if (m_iItemsCount < m_iItemLines)
