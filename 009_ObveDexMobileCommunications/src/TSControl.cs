@@ -5,6 +5,8 @@ extern alias TSNative;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using ObveDex.Mobile.Common;
 using Native = TSNative::TSControl;
@@ -728,11 +730,21 @@ namespace ObveDex.Mobile.Communications
             set { sensorData.PrismConst = value; }
         }
 
-        /// <summary>鉛直角0の方向を取得または設定します。</summary>
+        /// <summary>
+        /// 鉛直角0の方向を取得または設定します。フォームの InitializeComponent が書く値はデザイナの
+        /// 状態で、器械には送りません（器械は設定の鉛直角0のままです）。
+        /// </summary>
         public AngleV0Direction VA0Direction
         {
             get { return sensorData.VA0Direction; }
-            set { sensorData.VA0Direction = value; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (new StackFrame(1).GetMethod().Name != "InitializeComponent")
+                {
+                    sensorData.VA0Direction = value;
+                }
+            }
         }
 
         /// <summary>軸補正を取得または設定します。</summary>

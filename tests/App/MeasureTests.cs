@@ -133,6 +133,23 @@ namespace ObveDex.Mobile.Tests.App
         }
     
         [Fact]
+        public void BuildingAForm_LeavesTheInstrumentsVerticalZeroAsTheSettingsHoldIt()
+        {
+            // MainModulePageManager.InitializeTSCorrInfo gives the instrument the zero of the
+            // angle settings; the communication settings' designer code writes Horizontal into
+            // its own TSControl.
+            System.ComponentModel.Container container = new System.ComponentModel.Container();
+            UiThread.Invoke(() =>
+            {
+                TS ts = new TS(container);
+                ts.VA0Direction = AngleV0Direction.Zenith;
+                new CommPrmForm().Dispose();
+                Assert.Equal(AngleV0Direction.Zenith, ts.VA0Direction);
+            });
+            UiThread.Invoke(() => container.Dispose());
+        }
+
+        [Fact]
         public void LineOffset_GivesStationAndOffsetOfTheMeasuredPoint()
         {
             using (AppJob job = new AppJob())
