@@ -49,7 +49,7 @@ namespace TSControl
             lock (SimulatedInstrument.Sync)
             {
                 Dictionary<string, string> settings = SimulatedInstrument.ReadSettings();
-                distData.SD = SimulatedInstrument.SlopeDistance(settings);
+                distData.SD = SimulatedInstrument.SlopeDistance(settings) + SimulatedInstrument.PrismConstant();
                 distData.HA = SimulatedInstrument.HAngle(settings);
                 distData.VA = SimulatedInstrument.VAngle(settings);
                 return true;

@@ -19,7 +19,7 @@
 //                        a run by rewriting it.
 // Numbers are written with a decimal point (invariant culture). The values are returned as set,
 // without noise; HA has the horizontal angle offset (SetHAngle, RotateHAngle, SetHAngleOffset)
-// added. A distance measurement (NMsrAPI.StartDist) posts EdmMsrStarted, then EdmDataReceived
+// added, and a measured distance the prism constant the program set, as the instrument adds it. A distance measurement (NMsrAPI.StartDist) posts EdmMsrStarted, then EdmDataReceived
 // every DataInterval ms until NMsrAPI.StopDist, which posts EdmMsrStopped.
 // The message is posted with Mono's System.Windows.Forms.XplatUI.PostMessage (runs under Mono).
 
@@ -219,6 +219,23 @@ namespace TSControl
         internal static double VAngle(Dictionary<string, string> settings)
         {
             return Value(settings, "VA", 90d) * DegToRad;
+        }
+
+        /// <summary>
+        /// The prism constant the program set (m): the PrismConst, or while it measures with its
+        /// second settings the PrismConst2, of the window given to Startup (its SensorDataForm).
+        /// </summary>
+        internal static double PrismConstant()
+        {
+            Control form = Control.FromHandle(window);
+            if (form == null)
+            {
+                return 0d;
+            }
+            Type type = form.GetType();
+            bool second = Equals(type.GetProperty("CurrentSettingsNumber")?.GetValue(form), 2);
+            object value = type.GetProperty(second ? "PrismConst2" : "PrismConst")?.GetValue(form);
+            return (value == null) ? 0d : Convert.ToDouble(value, CultureInfo.InvariantCulture);
         }
 
         /// <summary>Slope distance (m).</summary>

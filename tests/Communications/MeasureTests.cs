@@ -19,7 +19,7 @@ namespace ObveDex.Mobile.Tests.Communications
         private const double Deg = Math.PI / 180d;
 
         [Fact]
-        public void MeasureStartDist_DeliversAveragedSlopeDistanceLessPrismConstant()
+        public void MeasureStartDist_DeliversTheAveragedTrueSlopeDistanceWithAPrismConstant()
         {
             Environment.SetEnvironmentVariable("OBVEDEX_SIM_HA", "30");
             Environment.SetEnvironmentVariable("OBVEDEX_SIM_VA", "80");
@@ -42,7 +42,7 @@ namespace ObveDex.Mobile.Tests.Communications
                 ts = new TS(container);
                 ts.SynchronizationObject = UiThread.Form;
                 ts.AngleUpdateEnabled = false;
-                ts.PrismConst = (Distance)0.030;
+                ts.PrismConst = (Distance)(-0.030);
                 ts.AverageCount = 3;
                 ts.TargetType = TS.MsrTarget.Prism;
                 ts.MsrDistChanged += (sender, e) =>
@@ -78,10 +78,9 @@ namespace ObveDex.Mobile.Tests.Communications
                     MsrDistEventType.GetDistData, MsrDistEventType.GetAveDist, MsrDistEventType.StopMsr
                 }, events.ToArray());
                 Assert.Equal(uiThread, eventThread);
-                // Each reading has the prism constant subtracted.
-                Assert.Equal(new[] { 99.970, 99.976, 99.973 }, readings.ToArray(), new Tolerance(1e-9));
-                // (100.000 + 100.006 + 100.003) / 3 - 0.030
-                Assert.Equal(99.973, (double)average.SD, 9);
+                // The instrument adds the -30 mm constant to each reading, the program subtracts it.
+                Assert.Equal(new[] { 100.000, 100.006, 100.003 }, readings.ToArray(), new Tolerance(1e-9));
+                Assert.Equal(100.003, (double)average.SD, 9);
                 Assert.Equal(30 * Deg, (double)average.HA, 9);
                 Assert.Equal(80 * Deg, (double)average.VA, 9);
                 UiThread.Invoke(() => Assert.Equal(TS.MeasuringType.Stop, ts.MeasureDistStatus.Measuring));
