@@ -112,7 +112,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_HT.Max = 99.99D;
             this.comboBox_HT.Min = -9.99D;
             this.comboBox_HT.Name = "comboBox_HT";
-            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.Default;
+            this.comboBox_HT.Type = ObveDex.Mobile.UIParts.ComboBoxDistanceType.TargetHeight;
             // 
             // pictureBox_PrismType
             // 

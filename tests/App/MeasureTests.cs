@@ -150,6 +150,26 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void MeasuringScreensTargetHeight_IsTheOneSentToAnExternalDevice()
+        {
+            using (AppJob job = new AppJob())
+            {
+                UiThread.Invoke(() =>
+                {
+                    using (BasicMeasureForm form = new BasicMeasureForm(job.DataCenter, new ObveDex.Mobile.App.StationSetup(job.DataCenter), null))
+                    {
+                        form.Show();
+                        // The measure button (PartsMeasureControl) keeps the screen's HT; the
+                        // record export to the serial port (RemoteComm) sends ConstantData's.
+                        form.ViewControl.ControlTargetHeight.Data = (Distance)1.5;
+                        form.ViewControl.ControlTargetHeight.WriteStack();
+                        Assert.Equal(1.5, ObveDex.Mobile.UIParts.ConstantData.TargetHeight.Data, 6);
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void LineOffset_GivesStationAndOffsetOfTheMeasuredPoint()
         {
             using (AppJob job = new AppJob())
