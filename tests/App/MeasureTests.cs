@@ -133,6 +133,43 @@ namespace ObveDex.Mobile.Tests.App
         }
     
         [Fact]
+        public void BuildingAForm_LeavesTheInstrumentsVerticalZeroAsTheSettingsHoldIt()
+        {
+            // MainModulePageManager.InitializeTSCorrInfo gives the instrument the zero of the
+            // angle settings; the communication settings' designer code writes Horizontal into
+            // its own TSControl.
+            System.ComponentModel.Container container = new System.ComponentModel.Container();
+            UiThread.Invoke(() =>
+            {
+                TS ts = new TS(container);
+                ts.VA0Direction = AngleV0Direction.Zenith;
+                new CommPrmForm().Dispose();
+                Assert.Equal(AngleV0Direction.Zenith, ts.VA0Direction);
+            });
+            UiThread.Invoke(() => container.Dispose());
+        }
+
+        [Fact]
+        public void MeasuringScreensTargetHeight_IsTheOneSentToAnExternalDevice()
+        {
+            using (AppJob job = new AppJob())
+            {
+                UiThread.Invoke(() =>
+                {
+                    using (BasicMeasureForm form = new BasicMeasureForm(job.DataCenter, new ObveDex.Mobile.App.StationSetup(job.DataCenter), null))
+                    {
+                        form.Show();
+                        // The measure button (PartsMeasureControl) keeps the screen's HT; the
+                        // record export to the serial port (RemoteComm) sends ConstantData's.
+                        form.ViewControl.ControlTargetHeight.Data = (Distance)1.5;
+                        form.ViewControl.ControlTargetHeight.WriteStack();
+                        Assert.Equal(1.5, ObveDex.Mobile.UIParts.ConstantData.TargetHeight.Data, 6);
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void LineOffset_GivesStationAndOffsetOfTheMeasuredPoint()
         {
             using (AppJob job = new AppJob())
