@@ -67,54 +67,63 @@ namespace ObveDex.Mobile.App
             this.pictureBox_StationSetup.BackColor = System.Drawing.Color.SkyBlue;
 			resources.ApplyResources(this.pictureBox_StationSetup, "pictureBox_StationSetup");
 			this.pictureBox_StationSetup.Name = "pictureBox_StationSetup";
+			this.pictureBox_StationSetup.Click += new System.EventHandler(this.pictureBox_Click);
 			// 
 			// pictureBox_Map
 			// 
             this.pictureBox_Map.BackColor = System.Drawing.Color.SkyBlue;
 			resources.ApplyResources(this.pictureBox_Map, "pictureBox_Map");
 			this.pictureBox_Map.Name = "pictureBox_Map";
+			this.pictureBox_Map.Click += new System.EventHandler(this.pictureBox_Click);
 			// 
 			// pictureBox_BattRight
 			// 
 			this.pictureBox_BattRight.BackColor = System.Drawing.Color.SkyBlue;
 			resources.ApplyResources(this.pictureBox_BattRight, "pictureBox_BattRight");
 			this.pictureBox_BattRight.Name = "pictureBox_BattRight";
+			this.pictureBox_BattRight.Click += new System.EventHandler(this.pictureBox_Click);
 			// 
 			// pictureBox_BattLeft
 			// 
 			this.pictureBox_BattLeft.BackColor = System.Drawing.Color.SkyBlue;
 			resources.ApplyResources(this.pictureBox_BattLeft, "pictureBox_BattLeft");
 			this.pictureBox_BattLeft.Name = "pictureBox_BattLeft";
+			this.pictureBox_BattLeft.Click += new System.EventHandler(this.pictureBox_Click);
 			// 
 			// pictureBox_BattEx
 			// 
 			this.pictureBox_BattEx.BackColor = System.Drawing.Color.SkyBlue;
 			resources.ApplyResources(this.pictureBox_BattEx, "pictureBox_BattEx");
 			this.pictureBox_BattEx.Name = "pictureBox_BattEx";
+			this.pictureBox_BattEx.Click += new System.EventHandler(this.pictureBox_Click);
 			// 
 			// pictureBox_Tilt
 			// 
 			this.pictureBox_Tilt.BackColor = System.Drawing.Color.SkyBlue;
 			resources.ApplyResources(this.pictureBox_Tilt, "pictureBox_Tilt");
 			this.pictureBox_Tilt.Name = "pictureBox_Tilt";
+			this.pictureBox_Tilt.Click += new System.EventHandler(this.pictureBox_Click);
 			// 
 			// pictureBox_Reticle
 			// 
 			this.pictureBox_Reticle.BackColor = System.Drawing.Color.SkyBlue;
 			resources.ApplyResources(this.pictureBox_Reticle, "pictureBox_Reticle");
 			this.pictureBox_Reticle.Name = "pictureBox_Reticle";
+			this.pictureBox_Reticle.Click += new System.EventHandler(this.pictureBox_Click);
 			// 
 			// pictureBox_Lumiguide
 			// 
 			this.pictureBox_Lumiguide.BackColor = System.Drawing.Color.SkyBlue;
 			resources.ApplyResources(this.pictureBox_Lumiguide, "pictureBox_Lumiguide");
 			this.pictureBox_Lumiguide.Name = "pictureBox_Lumiguide";
+			this.pictureBox_Lumiguide.Click += new System.EventHandler(this.pictureBox_Click);
 			// 
 			// pictureBox_LaserPointer
 			// 
 			this.pictureBox_LaserPointer.BackColor = System.Drawing.Color.SkyBlue;
 			resources.ApplyResources(this.pictureBox_LaserPointer, "pictureBox_LaserPointer");
 			this.pictureBox_LaserPointer.Name = "pictureBox_LaserPointer";
+			this.pictureBox_LaserPointer.Click += new System.EventHandler(this.pictureBox_Click);
 			// 
 			// tsControl
 			// 
@@ -138,6 +147,7 @@ namespace ObveDex.Mobile.App
 			this.MinimizeBox = false;
 			this.Name = "BaseHardStatusBarForm";
 			this.Closed += new System.EventHandler(this.form_Closed);
+			this.EnabledChanged += new System.EventHandler(this.form_EnabledChanged);
 			this.panel_Info.ResumeLayout(false);
 			this.ResumeLayout(false);
 

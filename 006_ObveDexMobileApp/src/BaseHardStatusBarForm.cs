@@ -331,6 +331,39 @@ namespace ObveDex.Mobile.App
             }
         }
 
+        // Under Mono a modal dialog (ShowDialog) disables every other top-level window, this one
+        // too, while the device's status bar stays usable over dialogs: it is enabled again once
+        // the dialog's loop runs (posted, as the loop disables the windows again when it starts).
+        private void form_EnabledChanged(object sender, EventArgs e)
+        {
+            if (!Enabled)
+                BeginInvoke(new MethodInvoker(delegate { Enabled = true; }));
+        }
+
+        // A tap on an icon sends what the device's status bar sends for it: the overall map and
+        // the station setup to the screen of the map, the bubble level and the sub-menus of the
+        // laser, guide light, reticle and battery to this form.
+        private void pictureBox_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (sender == pictureBox_Map || sender == pictureBox_StationSetup)
+                    Win32API.PostMessage(BaseForm.HandleMapStation, 1280u, (uint)NTEventBit.MapTsSubMenu,
+                        (uint)(sender == pictureBox_Map ? BaseForm.NTStatusType.StatusMap : BaseForm.NTStatusType.StatusSSetup));
+                else if (sender == pictureBox_Tilt)
+                    Win32API.PostMessage(Handle, 1280u, (uint)NTEventBit.HardBubbleLevel, 0u);
+                else
+                    Win32API.PostMessage(Handle, 1280u, (uint)NTEventBit.HardSubMenu, (uint)(
+                        sender == pictureBox_LaserPointer ? NTStatusBarEventType.LaserPointer :
+                        sender == pictureBox_Lumiguide ? NTStatusBarEventType.LumiGuide :
+                        sender == pictureBox_Reticle ? NTStatusBarEventType.Reticle : NTStatusBarEventType.Battery));
+            }
+            catch (Exception ex)
+            {
+                ObveDex.Mobile.UIParts.ExceptionMessage.Show(ex);
+            }
+        }
+
         // NTEvent
         private void OnAppEventNotify(object sender, WndProcEventArgs e)
         {

@@ -410,18 +410,16 @@ namespace ObveDex.Mobile.App
             base.AppMenu[index].HelpContents = "msrdata";
             base.AppMenu[index].Title = App.Properties.Resources.TitleObservationData;
             base.AppMenu[index].MenuItemString = MyMenuDefine.Job_ObservationData.ToString();
-            // Child count must match the entries added below. Collection is always added but not
-            // counted here, and cross-section counts 2 though it adds one entry; with all three
-            // packages: 1+2+1 = 4 slots for 4 entries. With none, the array has 0 slots and
-            // writing collection at index 0 throws.
-            int num2 = 0;
+            // Child count must match the entries added below: collection always, then one entry
+            // for each of the multi-set, basic (cross-section) and form control packages.
+            int num2 = 1;
             if (AppPackageTool.CheckPackageTsuikai())
             {
                 num2++;
             }
             if (AppPackageTool.CheckPackage(AppPackage.Basic))
             {
-                num2 += 2;
+                num2++;
             }
             if (AppPackageTool.CheckPackage(AppPackage.FormControl))
             {
