@@ -19,6 +19,8 @@ namespace ObveDex.Mobile.Tests.App
                 ObveDex.Mobile.Common.RegistryMgr.RegistryRoot = @"Software\ObveDex\Mobile\LANDRiV-NivoZ\"; // as AppMain sets them
                 ObveDex.Mobile.Common.RegistryMgr.ApplicationName = @"LANDRiV";
                 typeof(AppPackageTool).GetField("m_Package", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 1u);
+                HardStatusBarForm bar = MenuWalkTests.NewStatusBar();
+                MainModulePageManager manager = new MainModulePageManager();
                 DateTime until = DateTime.Now.AddSeconds(10);
                 Timer timer = new Timer();
                 timer.Interval = 100;
@@ -32,23 +34,23 @@ namespace ObveDex.Mobile.Tests.App
                     if (shown || DateTime.Now > until)
                     {
                         timer.Stop();
-                        foreach (Form form in Application.OpenForms)
+                        foreach (Form form in new System.Collections.Generic.List<Form>(System.Linq.Enumerable.OfType<Form>(Application.OpenForms)))
                         {
-                            if (form.Modal) form.DialogResult = DialogResult.Cancel;
+                            if (form is HardBubbleLevelForm) ((Button)form.Controls.Find("button_OK", true)[0]).PerformClick();
                         }
+                        manager.Close();
                     }
                 };
                 try
                 {
-                    using (MainModulePageManager manager = new MainModulePageManager())
-                    {
-                        timer.Start();
-                        manager.ShowDialog();
-                    }
+                    timer.Start();
+                    manager.ShowDialog();
                 }
                 finally
                 {
                     timer.Dispose();
+                    manager.Dispose();
+                    bar.Dispose();
                     AppPackageTool.Reset();
                 }
             }, 60);
