@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
@@ -164,6 +165,28 @@ namespace ObveDex.Mobile.Tests.App
                         form.ViewControl.ControlTargetHeight.Data = (Distance)1.5;
                         form.ViewControl.ControlTargetHeight.WriteStack();
                         Assert.Equal(1.5, ObveDex.Mobile.UIParts.ConstantData.TargetHeight.Data, 6);
+                    }
+                });
+            }
+        }
+
+        [Fact]
+        public void MeasuringScreen_ShowsMeasureHtAndTargetsWithinItsBottomStrip()
+        {
+            // PartsMeasureControl moves its TypeB panel into the screen's bottom strip (issue #14).
+            using (AppJob job = new AppJob())
+            {
+                UiThread.Invoke(() =>
+                {
+                    using (BasicMeasureForm form = new BasicMeasureForm(job.DataCenter, new ObveDex.Mobile.App.StationSetup(job.DataCenter), null))
+                    {
+                        form.Show();
+                        ViewMsrControl view = form.ViewControl;
+                        foreach (Control c in new Control[] { view.ControlMeasure.ControlBtn, view.ControlTargetHeight.Control, view.ControlTargetNo1.ControlBtn, view.ControlTargetNo2.ControlBtn })
+                        {
+                            Assert.True(c.Parent.ClientRectangle.Contains(c.Bounds), c.Name);
+                            Assert.True(c.Parent.Parent.ClientRectangle.Contains(c.Parent.Bounds), c.Parent.Name);
+                        }
                     }
                 });
             }
