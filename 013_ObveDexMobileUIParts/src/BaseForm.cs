@@ -709,6 +709,15 @@ namespace ObveDex.Mobile.UIParts
 			this.m_FormClosingBlock = formClosingBlock;
 		}
 
+		/// <summary>
+		/// Mono validates every child control, hidden ones too, when a form closes, and keeps it open when one fails;
+		/// the program checks its inputs itself, so a close validates nothing, as on the device.
+		/// </summary>
+		public override bool ValidateChildren()
+		{
+			return true;
+		}
+
 		public void CloseOK()
 		{
 			// Mono closes a modal dialog as soon as its DialogResult is set: that close skips the cancel handler too.

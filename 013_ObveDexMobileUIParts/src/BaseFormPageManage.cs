@@ -337,8 +337,12 @@ namespace ObveDex.Mobile.UIParts
             }
             //	子フォームが使用するインデックス番号を更新する
             parent.m_Page = index;
-            //	親フォームサイズを子フォームサイズに設定する
+            //	親フォームサイズを子フォームサイズに設定する（タイトルバーを出している親はその高さを足す）
             parent.Size = nextPage.Size;
+            if (parent.FormLocation.OffsetFlag)
+            {
+                parent.Height += TitleBarHeight;
+            }
         }
 
         /// <summary>親フォームのボタンイベントに子フォームのボタンイベントを接続</summary>

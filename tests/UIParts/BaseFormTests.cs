@@ -73,6 +73,20 @@ namespace ObveDex.Mobile.Tests.UIParts
         }
 
         [Fact]
+        public void TargetSetEdit_OkClosesWithoutAskingForTheUnusedBoxes()
+        {
+            // Mono validates every box of a closing form, hidden and untouched ones too (027 TargetSetEditForm's PPM box).
+            ObveDex.Mobile.App.TargetSetEditForm edit = null;
+            DialogResult result = DialogResult.None;
+            UiScript script = new UiScript();
+            script.Step(() => ((Button)edit.Controls.Find("button_OK", true)[0]).PerformClick())
+                .Run(() => edit = new ObveDex.Mobile.App.TargetSetEditForm(new ObveDex.Mobile.App.TargetSetData(), new ObveDex.Mobile.App.TargetSetData(), true, true, false),
+                     f => result = edit.ShowDialog());
+            Assert.Empty(script.Dialogs);
+            Assert.Equal(DialogResult.OK, result);
+        }
+
+        [Fact]
         public void Form_CancelButtonClosesWithCancel_CaptionFollowsType()
         {
             SampleForm sample = null;
