@@ -522,7 +522,7 @@ namespace ObveDex.Mobile.App
 			this.tabControl.Location = new System.Drawing.Point(0, 0);
 			this.tabControl.Name = "tabControl";
 			this.tabControl.SelectedIndex = 0;
-			this.tabControl.Size = new System.Drawing.Size(395, 267);
+			this.tabControl.Size = new System.Drawing.Size(391, 232);
 			this.tabControl.TabIndex = 20;
 			// 
 			// tabPage_Diff
@@ -1125,6 +1125,7 @@ namespace ObveDex.Mobile.App
 			this.MenuItemEndVisible = true;
 			this.Name = "FormCtrlSettingForm";
 			this.PanelBottom = false;
+			this.PanelButton = false;
 			this.Text = "出来形観測設定";
 			this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
 			this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
