@@ -319,7 +319,7 @@ namespace ObveDex.Mobile.App
             // panel_Bottom
             // 
             this.panel_Bottom.Controls.Add(this.textBox_Mes);
-            this.panel_Bottom.Controls.SetChildIndex(this.textBox_Mes, 0);
+            this.panel_Bottom.Controls.SetChildIndex(this.textBox_Mes, 1);
             // 
             // tsControl
             // 

@@ -182,16 +182,17 @@ namespace ObveDex.Mobile.App
             // groupBox
             // 
             this.groupBox.Location = new System.Drawing.Point(4, 4);
-            this.groupBox.Size = new System.Drawing.Size(624, 305);
+            this.groupBox.Size = new System.Drawing.Size(624, 148);
             this.groupBox.Name = "groupBox";
+            this.groupBox.Title = Resources.TitleOffsetTape;
             // 
             // label_FowardBack / label_RightLeft / label_UpDown
             // 
-            InitializeRow(this.label_FowardBack, this.comboBox_FowardBack, 313,
+            InitializeRow(this.label_FowardBack, this.comboBox_FowardBack, 36,
                 Resources.Draw_OffsetTape_In + "/" + Resources.Draw_OffsetTape_Out, "FowardBack");
-            InitializeRow(this.label_RightLeft, this.comboBox_RightLeft, 347,
+            InitializeRow(this.label_RightLeft, this.comboBox_RightLeft, 72,
                 Resources.Draw_OffsetTape_Left + "/" + Resources.Draw_OffsetTape_Right, "RightLeft");
-            InitializeRow(this.label_UpDown, this.comboBox_UpDown, 381,
+            InitializeRow(this.label_UpDown, this.comboBox_UpDown, 108,
                 Resources.Draw_OffsetTape_Down + "/" + Resources.Draw_OffsetTape_Up, "UpDown");
             // 
             // OffsetTapeForm
@@ -218,12 +219,12 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private static void InitializeRow(Label label, ComboBoxDistance comboBox, int y, string text, string name)
         {
-            label.Location = new System.Drawing.Point(4, y);
-            label.Size = new System.Drawing.Size(140, 24);
+            label.Location = new System.Drawing.Point(16, y + 2);
+            label.Size = new System.Drawing.Size(200, 24);
             label.Name = "label_" + name;
             label.Text = text;
-            comboBox.Location = new System.Drawing.Point(148, y);
-            comboBox.Size = new System.Drawing.Size(160, 28);
+            comboBox.Location = new System.Drawing.Point(224, y);
+            comboBox.Size = new System.Drawing.Size(200, 28);
             comboBox.Name = "comboBox_" + name;
             comboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
             comboBox.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDown;
