@@ -4,6 +4,8 @@ using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Tests.Communications;
+using ObveDex.Mobile.Tests.UIParts;
+using ObveDex.Mobile.UIParts;
 using Xunit;
 using TS = ObveDex.Mobile.Communications.TSControl;
 
@@ -150,6 +152,62 @@ namespace ObveDex.Mobile.Tests.App
                 data.CalcOffset();
                 Assert.Equal(20, data.LineOffsetResult.Sta.Data, 6);
                 Assert.Equal(10, data.LineOffsetResult.Ofs.Data, 6);
+            }
+        }
+
+        [Fact]
+        public void BasicMeasureMenu_NamesEachItem()
+        {
+            using (AppJob job = new AppJob())
+            {
+                List<string> blank = new List<string>();
+                UiThread.Invoke(() =>
+                {
+                    using (BasicMeasureForm form = new BasicMeasureForm(job.DataCenter, null, null))
+                    {
+                        System.Windows.Forms.ContextMenu menu = (System.Windows.Forms.ContextMenu)typeof(BaseForm)
+                            .GetField("BaseFormMenu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                        foreach (System.Windows.Forms.MenuItem item in menu.MenuItems)
+                        {
+                            if (string.IsNullOrEmpty(item.Text))
+                            {
+                                blank.Add(item.Index.ToString());
+                            }
+                        }
+                    }
+                });
+                Assert.Empty(blank);
+            }
+        }
+
+        [Fact]
+        public void AngleOffset_OpensItsReferencePage()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // The angle item of the basic measurement's offset menu (SurveyTSOffset.OffsetAngle):
+                // its page manager adds the reference page and the angle page to the measuring form.
+                UiScript script = new UiScript();
+                BaseFormPageManage parent = null;
+                script.Step(() =>
+                {
+                    parent = new BaseFormPageManage();
+                    SurveyOffsetData data = new SurveyOffsetData(job.DataCenter);
+                    data.Station = job.DataCenter.CurrentStation;
+                    data.SurveyOffsetType = SurveyOffsetType.Angle;
+                    new OffsetPageManageForm(data, parent, delegate { }).InitPages();
+                });
+                bool added = false;
+                script.Step(() =>
+                {
+                    // The pages are disposed on their own thread, as the instrument's events go to it.
+                    added = parent.ListInstance.Exists(page => page is MeasureAngleRefForm);
+                    parent.ListInstance.ForEach(page => page.Dispose());
+                    parent.Dispose();
+                });
+                script.Run(() => new System.Windows.Forms.Form(), form => form.ShowDialog());
+                Assert.Empty(script.Dialogs);
+                Assert.True(added);
             }
         }
 
