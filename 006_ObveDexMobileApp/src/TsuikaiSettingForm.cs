@@ -1662,7 +1662,6 @@ namespace ObveDex.Mobile.App
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ClientSize = new System.Drawing.Size(318, 251);
-			this.panel_ButtonOK.Location = new System.Drawing.Point(166, 219);
 			this.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
 			this.HelpContents = "sett_apli_tsuikai";
 			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
