@@ -193,7 +193,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
+            this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.None;
             resources.ApplyResources(this, "$this");
             this.HelpContents = "sett_hard_buble";
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
