@@ -66,6 +66,10 @@ namespace ObveDex.Mobile.App
 			this.panel_Bottom.Controls.Add(this.roadCadControl);
 			resources.ApplyResources(this.panel_Bottom, "panel_Bottom");
 			//
+			// panel_Button
+			//
+			resources.ApplyResources(this.panel_Button, "panel_Button");
+			//
 			// listView
 			//
 			resources.ApplyResources(this.listView, "listView");
