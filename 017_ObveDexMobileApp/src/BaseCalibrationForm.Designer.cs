@@ -61,6 +61,7 @@ namespace ObveDex.Mobile.App
             // textBox_Mes
             // 
             this.textBox_Mes.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
+            this.textBox_Mes.Size = new System.Drawing.Size(286, 26);
             // 
             // button_First
             // 
@@ -77,6 +78,16 @@ namespace ObveDex.Mobile.App
             // button_Fourth
             // 
             this.button_Fourth.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            // 
+            // panel_Bottom
+            // 
+            this.panel_Bottom.Location = new System.Drawing.Point(0, 138);
+            this.panel_Bottom.Size = new System.Drawing.Size(318, 30);
+            // 
+            // panel_Button
+            // 
+            this.panel_Button.Location = new System.Drawing.Point(0, 183);
+            this.panel_Button.Size = new System.Drawing.Size(164, 32);
             // 
             // panel_Top
             // 
@@ -97,22 +108,22 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add(this.label_TitleV);
             this.panel_Top.Controls.Add(this.label_TitleX);
             this.panel_Top.Controls.Add(this.label_Message);
-            this.panel_Top.Size = new System.Drawing.Size(296, 134);
+            this.panel_Top.Size = new System.Drawing.Size(318, 136);
             // 
             // label_Message
             // 
             this.label_Message.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.label_Message.Location = new System.Drawing.Point(0, 0);
             this.label_Message.Name = "label_Message";
-            this.label_Message.Size = new System.Drawing.Size(237, 20);
-            this.label_Message.Text = "label_Message";
+            this.label_Message.Size = new System.Drawing.Size(290, 20);
+            this.label_Message.Text = "0点調整";
             // 
             // label_TitleX
             // 
             this.label_TitleX.Font = new System.Drawing.Font("Tahoma", 15F, System.Drawing.FontStyle.Bold);
             this.label_TitleX.Location = new System.Drawing.Point(5, 24);
             this.label_TitleX.Name = "label_TitleX";
-            this.label_TitleX.Size = new System.Drawing.Size(70, 20);
+            this.label_TitleX.Size = new System.Drawing.Size(28, 26);
             this.label_TitleX.Text = "1";
             // 
             // label_TitleV
@@ -120,7 +131,7 @@ namespace ObveDex.Mobile.App
             this.label_TitleV.Font = new System.Drawing.Font("Tahoma", 15F, System.Drawing.FontStyle.Bold);
             this.label_TitleV.Location = new System.Drawing.Point(5, 60);
             this.label_TitleV.Name = "label_TitleV";
-            this.label_TitleV.Size = new System.Drawing.Size(70, 25);
+            this.label_TitleV.Size = new System.Drawing.Size(42, 26);
             this.label_TitleV.Text = "1";
             // 
             // label_TitleH
@@ -128,7 +139,7 @@ namespace ObveDex.Mobile.App
             this.label_TitleH.Font = new System.Drawing.Font("Tahoma", 15F, System.Drawing.FontStyle.Bold);
             this.label_TitleH.Location = new System.Drawing.Point(5, 96);
             this.label_TitleH.Name = "label_TitleH";
-            this.label_TitleH.Size = new System.Drawing.Size(80, 25);
+            this.label_TitleH.Size = new System.Drawing.Size(44, 26);
             this.label_TitleH.Text = "1";
             // 
             // label_TitleY
@@ -136,7 +147,7 @@ namespace ObveDex.Mobile.App
             this.label_TitleY.Font = new System.Drawing.Font("Tahoma", 15F, System.Drawing.FontStyle.Bold);
             this.label_TitleY.Location = new System.Drawing.Point(145, 24);
             this.label_TitleY.Name = "label_TitleY";
-            this.label_TitleY.Size = new System.Drawing.Size(70, 20);
+            this.label_TitleY.Size = new System.Drawing.Size(28, 26);
             this.label_TitleY.Text = "1";
             // 
             // label_DataX
@@ -160,7 +171,7 @@ namespace ObveDex.Mobile.App
             this.label_DataV.Font = new System.Drawing.Font("Tahoma", 17F, System.Drawing.FontStyle.Bold);
             this.label_DataV.Location = new System.Drawing.Point(75, 56);
             this.label_DataV.Name = "label_DataV";
-            this.label_DataV.Size = new System.Drawing.Size(150, 30);
+            this.label_DataV.Size = new System.Drawing.Size(200, 30);
             this.label_DataV.Text = "1";
             // 
             // label_DataH
@@ -168,7 +179,7 @@ namespace ObveDex.Mobile.App
             this.label_DataH.Font = new System.Drawing.Font("Tahoma", 17F, System.Drawing.FontStyle.Bold);
             this.label_DataH.Location = new System.Drawing.Point(75, 92);
             this.label_DataH.Name = "label_DataH";
-            this.label_DataH.Size = new System.Drawing.Size(150, 30);
+            this.label_DataH.Size = new System.Drawing.Size(200, 30);
             this.label_DataH.Text = "1";
             // 
             // tsControl
@@ -178,35 +189,35 @@ namespace ObveDex.Mobile.App
             // 
             // pictureBox_TitleX
             // 
-            this.pictureBox_TitleX.Location = new System.Drawing.Point(50, 24);
+            this.pictureBox_TitleX.Location = new System.Drawing.Point(31, 24);
             this.pictureBox_TitleX.Name = "pictureBox_TitleX";
             this.pictureBox_TitleX.Size = new System.Drawing.Size(25, 25);
             this.pictureBox_TitleX.TabIndex = 9;
             // 
             // pictureBox_TitleY
             // 
-            this.pictureBox_TitleY.Location = new System.Drawing.Point(190, 24);
+            this.pictureBox_TitleY.Location = new System.Drawing.Point(171, 24);
             this.pictureBox_TitleY.Name = "pictureBox_TitleY";
             this.pictureBox_TitleY.Size = new System.Drawing.Size(25, 25);
             this.pictureBox_TitleY.TabIndex = 10;
             // 
             // pictureBox_TitleV
             // 
-            this.pictureBox_TitleV.Location = new System.Drawing.Point(50, 60);
+            this.pictureBox_TitleV.Location = new System.Drawing.Point(45, 60);
             this.pictureBox_TitleV.Name = "pictureBox_TitleV";
             this.pictureBox_TitleV.Size = new System.Drawing.Size(25, 25);
             this.pictureBox_TitleV.TabIndex = 11;
             // 
             // pictureBox_TitleH
             // 
-            this.pictureBox_TitleH.Location = new System.Drawing.Point(50, 96);
+            this.pictureBox_TitleH.Location = new System.Drawing.Point(47, 96);
             this.pictureBox_TitleH.Name = "pictureBox_TitleH";
             this.pictureBox_TitleH.Size = new System.Drawing.Size(25, 25);
             this.pictureBox_TitleH.TabIndex = 12;
             // 
             // pictureBox_LaserPointer
             // 
-            this.pictureBox_LaserPointer.Location = new System.Drawing.Point(296, 1);
+            this.pictureBox_LaserPointer.Location = new System.Drawing.Point(294, 0);
             this.pictureBox_LaserPointer.Name = "pictureBox_LaserPointer";
             this.pictureBox_LaserPointer.Size = new System.Drawing.Size(24, 24);
             this.pictureBox_LaserPointer.TabIndex = 8;
@@ -214,21 +225,21 @@ namespace ObveDex.Mobile.App
             // 
             // pictureBox_BattRight
             // 
-            this.pictureBox_BattRight.Location = new System.Drawing.Point(308, 101);
+            this.pictureBox_BattRight.Location = new System.Drawing.Point(294, 84);
             this.pictureBox_BattRight.Name = "pictureBox_BattRight";
             this.pictureBox_BattRight.Size = new System.Drawing.Size(24, 24);
             this.pictureBox_BattRight.TabIndex = 16;
             // 
             // pictureBox_BattLeft
             // 
-            this.pictureBox_BattLeft.Location = new System.Drawing.Point(296, 101);
+            this.pictureBox_BattLeft.Location = new System.Drawing.Point(294, 60);
             this.pictureBox_BattLeft.Name = "pictureBox_BattLeft";
             this.pictureBox_BattLeft.Size = new System.Drawing.Size(24, 24);
             this.pictureBox_BattLeft.TabIndex = 17;
             // 
             // pictureBox_BattEx
             // 
-            this.pictureBox_BattEx.Location = new System.Drawing.Point(296, 101);
+            this.pictureBox_BattEx.Location = new System.Drawing.Point(294, 108);
             this.pictureBox_BattEx.Name = "pictureBox_BattEx";
             this.pictureBox_BattEx.Size = new System.Drawing.Size(24, 24);
             this.pictureBox_BattEx.TabIndex = 18;

@@ -78,7 +78,7 @@ namespace ObveDex.Mobile.App
             this.label_TitleY.BackColor = System.Drawing.Color.White;
             this.label_TitleY.Font = new System.Drawing.Font("Tahoma", 15F, System.Drawing.FontStyle.Bold);
 
-            this.label_TitleY.Size = new System.Drawing.Size(40, 20);
+            this.label_TitleY.Size = new System.Drawing.Size(28, 26);
             this.label_TitleY.Text = "Yr";
             // 
             // label_TitleH
@@ -98,7 +98,7 @@ namespace ObveDex.Mobile.App
             this.label_TitleX.BackColor = System.Drawing.Color.White;
             this.label_TitleX.Font = new System.Drawing.Font("Tahoma", 15F, System.Drawing.FontStyle.Bold);
 
-            this.label_TitleX.Size = new System.Drawing.Size(40, 20);
+            this.label_TitleX.Size = new System.Drawing.Size(28, 26);
             this.label_TitleX.Text = "Xr";
             // 
             // pictureBox_TitleH
@@ -126,18 +126,22 @@ namespace ObveDex.Mobile.App
             // textBox_Mes
             // 
             this.textBox_Mes.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
-            this.textBox_Mes.Location = new System.Drawing.Point(0, 0);
-            this.textBox_Mes.Size = new System.Drawing.Size(240, 80);
+            this.textBox_Mes.Location = new System.Drawing.Point(2, 2);
+            this.textBox_Mes.Size = new System.Drawing.Size(314, 26);
             // 
             // button_First
             // 
             this.button_First.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.button_First.Location = new System.Drawing.Point(2, 1);
+            this.button_First.Size = new System.Drawing.Size(79, 30);
             this.button_First.Text = "再測";
             this.button_First.Visible = true;
             // 
             // button_Second
             // 
             this.button_Second.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.button_Second.Location = new System.Drawing.Point(83, 1);
+            this.button_Second.Size = new System.Drawing.Size(79, 30);
             this.button_Second.Visible = true;
             // 
             // button_Third
@@ -150,8 +154,8 @@ namespace ObveDex.Mobile.App
             // 
             // panel_Button
             // 
-            this.panel_Button.Location = new System.Drawing.Point(240, 65);
-            this.panel_Button.Size = new System.Drawing.Size(56, 65);
+            this.panel_Button.Location = new System.Drawing.Point(0, 183);
+            this.panel_Button.Size = new System.Drawing.Size(164, 32);
             // 
             // BaseCalibrationResult
             // 

@@ -94,7 +94,7 @@ namespace ObveDex.Mobile.App
             // pictureBox_TitleX
             // 
             this.pictureBox_TitleX.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-			this.pictureBox_TitleX.Location = new System.Drawing.Point(31, 24);
+			this.pictureBox_TitleX.Location = new System.Drawing.Point(125, 24);
             // 
             // pictureBox_Mes
             // 

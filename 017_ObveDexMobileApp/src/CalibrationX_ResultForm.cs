@@ -99,10 +99,12 @@ namespace ObveDex.Mobile.App
             // pictureBox_TitleY
             // 
             this.pictureBox_TitleY.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.pictureBox_TitleY.Visible = false;
             // 
             // pictureBox_TitleX
             // 
             this.pictureBox_TitleX.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
+            this.pictureBox_TitleX.Visible = false;
             // 
             // pictureBox_Mes
             // 
