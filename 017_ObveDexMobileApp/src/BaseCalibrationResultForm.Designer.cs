@@ -163,7 +163,6 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(318, 215);
             this.Name = "BaseCalibrationResultForm";
-            this.Text = "ResultBaseClass";
             this.panel_Top.ResumeLayout(false);
             this.panel_Bottom.ResumeLayout(false);
             this.panel_Button.ResumeLayout(false);
