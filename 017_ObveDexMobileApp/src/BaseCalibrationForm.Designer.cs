@@ -250,7 +250,6 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
             this.ClientSize = new System.Drawing.Size(318, 215);
-            this.panel_ButtonOK.Location = new System.Drawing.Point(166, 183);
             this.HelpContents = "init_tilt";
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
             this.MenuItemEndVisible = true;

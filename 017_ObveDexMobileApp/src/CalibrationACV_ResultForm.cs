@@ -432,17 +432,17 @@ namespace ObveDex.Mobile.App
                 // label_DataV
                 // 
                 this.label_DataV.Font = new Font("Tahoma", 17F, System.Drawing.FontStyle.Bold);
-                this.label_DataV.Text = "";
+                this.label_DataV.Text = "0\"";
                 // 
                 // label_DataY
                 // 
                 this.label_DataY.Font = new Font("Tahoma", 17F, System.Drawing.FontStyle.Bold);
-                this.label_DataY.Text = "";
+                this.label_DataY.Text = "0\"";
                 // 
                 // label_DataX
                 // 
                 this.label_DataX.Font = new Font("Tahoma", 17F, System.Drawing.FontStyle.Bold);
-                this.label_DataX.Text = "";
+                this.label_DataX.Text = "0\"";
                 // 
                 // label_TitleY
                 // 

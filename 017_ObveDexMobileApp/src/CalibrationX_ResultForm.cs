@@ -44,13 +44,13 @@ namespace ObveDex.Mobile.App
             // 
             this.label_DataH.Font = new System.Drawing.Font("Tahoma", 17F, System.Drawing.FontStyle.Bold);
             this.label_DataH.Location = new System.Drawing.Point(100, 60);
-            this.label_DataH.Text = "";
+            this.label_DataH.Text = "0\"";
             // 
             // label_DataV
             // 
             this.label_DataV.Font = new System.Drawing.Font("Tahoma", 17F, System.Drawing.FontStyle.Bold);
             this.label_DataV.Location = new System.Drawing.Point(100, 24);
-            this.label_DataV.Text = "";
+            this.label_DataV.Text = "0\"";
             // 
             // label_DataY
             // 
