@@ -142,8 +142,6 @@ namespace ObveDex.Mobile.App
 			m_Prm = input;
 
 			button_Back.Icon = AppResources.LoadIcon(IconType.Back);
-			button_Back.Location = new System.Drawing.Point(button_Back.Location.X, 
-				button_Back.Location.Y + 15);
 
 			textBox_Name.ReadOnly = true;
 			textBox_Path.ReadOnly = true;
