@@ -62,17 +62,17 @@ namespace ObveDex.Mobile.App
 		public static string RoadPoint_Right { get { return "R"; } }
 
 		/// <summary>並べ替え順 A→Z</summary>
-		public static string SortOrderTitle_FromA { get { return "A to Z"; } }
+		public static string SortOrderTitle_FromA { get { return "A→Z"; } }
 		/// <summary>並べ替え順 Z→A</summary>
-		public static string SortOrderTitle_FromZ { get { return "Z to A"; } }
+		public static string SortOrderTitle_FromZ { get { return "Z→A"; } }
 		/// <summary>並べ替え順 始点から</summary>
-		public static string SortOrderTitle_FromStart { get { return "From start"; } }
+		public static string SortOrderTitle_FromStart { get { return "始点から"; } }
 		/// <summary>並べ替え順 終点から</summary>
-		public static string SortOrderTitle_FromEnd { get { return "From end"; } }
+		public static string SortOrderTitle_FromEnd { get { return "終点から"; } }
 		/// <summary>並べ替え順 新しい順</summary>
-		public static string SortOrderTitle_New { get { return "Newest first"; } }
+		public static string SortOrderTitle_New { get { return "新しい順"; } }
 		/// <summary>並べ替え順 古い順</summary>
-		public static string SortOrderTitle_Old { get { return "Oldest first"; } }
+		public static string SortOrderTitle_Old { get { return "古い順"; } }
 
 		/// <summary>座標軸の図の中に書く文字</summary>
 		public static string CoordinateSystem { get { return "Coord"; } }
@@ -86,19 +86,19 @@ namespace ObveDex.Mobile.App
 		/// <summary>確認メッセージのキャプション</summary>
 		public static string GetCaptionConfirm()
 		{
-			return "Confirm";
+			return "確認";
 		}
 
 		/// <summary>本体内バックアップ先の表示名</summary>
 		public static string GetLabelEQUBackupName()
 		{
-			return "Backup (Internal)";
+			return "バックアップ(本体)";
 		}
 
 		/// <summary>USBメモリバックアップ先の表示名</summary>
 		public static string GetLabelUSBBackupName()
 		{
-			return "Backup (" + PathUtility.USBMemoryName + ")";
+			return "バックアップ(" + PathUtility.USBMemoryName + ")";
 		}
 
 		/// <summary>名称の末尾に "+" を付ける(取り出す側は末尾の "+" を1つ除く)</summary>
