@@ -285,7 +285,7 @@ namespace ObveDex.Mobile.App
 			this.label_RoadName.Name = "label_RoadName";
 			this.label_RoadName.Size = new System.Drawing.Size(552, 20);
 			this.label_RoadName.TabIndex = 4;
-			this.label_RoadName.Text = "labelRoadName";
+			this.label_RoadName.Text = "-";
 			// 
 			// roadCadControl
 			// 

@@ -54,7 +54,7 @@ namespace ObveDex.Mobile.App
             // 
             this.comboBox_RoadName.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDown;
             this.comboBox_RoadName.JobDepend = true;
-            this.comboBox_RoadName.Location = new System.Drawing.Point(80, 12);
+            this.comboBox_RoadName.Location = new System.Drawing.Point(100, 12);
             this.comboBox_RoadName.Name = "comboBox_RoadName";
             this.comboBox_RoadName.Size = new System.Drawing.Size(305, 26);
             this.comboBox_RoadName.TabIndex = 0;
@@ -80,7 +80,7 @@ namespace ObveDex.Mobile.App
             // comboBoxPitch
             // 
             this.comboBoxPitch.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDown;
-            this.comboBoxPitch.Location = new System.Drawing.Point(80, 41);
+            this.comboBoxPitch.Location = new System.Drawing.Point(100, 41);
             this.comboBoxPitch.Max = 999.99;
             this.comboBoxPitch.Min = 0.001;
             this.comboBoxPitch.Name = "comboBoxPitch";
@@ -93,7 +93,7 @@ namespace ObveDex.Mobile.App
             this.textBox_explain.Multiline = true;
             this.textBox_explain.Name = "textBox_explain";
             this.textBox_explain.ReadOnly = true;
-            this.textBox_explain.Size = new System.Drawing.Size(640, 100);
+            this.textBox_explain.Size = new System.Drawing.Size(632, 30);
             this.textBox_explain.TabIndex = 0;
             this.textBox_explain.TabStop = false;
             // 

@@ -179,13 +179,13 @@ namespace ObveDex.Mobile.App
 			// listView
 			// 
 			this.listView.Location = new System.Drawing.Point(0, 40);
-			this.listView.Size = new System.Drawing.Size(633, 374);
+			this.listView.Size = new System.Drawing.Size(632, 374);
 			// 
 			// panel_Top
 			// 
 			this.panel_Top.Controls.Add(this.checkBox_Measured);
 			this.panel_Top.Controls.Add(this.checkBox_UnMeasured);
-			this.panel_Top.Size = new System.Drawing.Size(945, 414);
+			this.panel_Top.Size = new System.Drawing.Size(632, 414);
 			this.panel_Top.Controls.SetChildIndex(this.label_LoadName, 0);
 			this.panel_Top.Controls.SetChildIndex(this.checkBox_UnMeasured, 0);
 			this.panel_Top.Controls.SetChildIndex(this.listView, 0);
@@ -666,7 +666,7 @@ namespace ObveDex.Mobile.App
 			this.panel_Top.Controls.Add(this.roadCadControl);
 			this.panel_Top.Controls.Add(this.checkBox_Measured);
 			this.panel_Top.Controls.Add(this.checkBox_UnMeasured);
-			this.panel_Top.Size = new System.Drawing.Size(637, 410);
+			this.panel_Top.Size = new System.Drawing.Size(632, 385);
 			this.panel_Top.Controls.SetChildIndex(this.label_LoadName, 0);
 			this.panel_Top.Controls.SetChildIndex(this.listView, 0);
 			this.panel_Top.Controls.SetChildIndex(this.checkBox_UnMeasured, 0);
@@ -676,12 +676,12 @@ namespace ObveDex.Mobile.App
 			// 
 			// panel_Bottom
 			// 
-			this.panel_Bottom.Location = new System.Drawing.Point(617, 12);
-			this.panel_Bottom.Size = new System.Drawing.Size(10, 29);
+			this.panel_Bottom.Location = new System.Drawing.Point(0, 385);
+			this.panel_Bottom.Size = new System.Drawing.Size(632, 30);
 			// 
 			// panel_Button
 			// 
-			this.panel_Button.Size = new System.Drawing.Size(0, 0);
+			this.panel_Button.Size = new System.Drawing.Size(472, 32);
 			// 
 			// roadCadControl
 			// 

@@ -106,7 +106,7 @@ namespace ObveDex.Mobile.App
 			// label_Message
 			// 
 			this.label_Message.Font = new System.Drawing.Font("Tahoma", 11F);
-			this.label_Message.Location = new System.Drawing.Point(4, -1);
+			this.label_Message.Location = new System.Drawing.Point(4, 0);
 			this.label_Message.Name = "label_Message";
 			this.label_Message.Size = new System.Drawing.Size(233, 16);
 			this.label_Message.TabIndex = 0;
