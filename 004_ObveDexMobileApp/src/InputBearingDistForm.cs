@@ -133,7 +133,7 @@ namespace ObveDex.Mobile.App
             // label1
             // 
             this.label1.Font = new System.Drawing.Font("Tahoma", 11F);
-            this.label1.Location = new System.Drawing.Point(96, 15);
+            this.label1.Location = new System.Drawing.Point(108, 15);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(155, 20);
             this.label1.TabIndex = 13;

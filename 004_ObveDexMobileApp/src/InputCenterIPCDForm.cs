@@ -809,6 +809,7 @@ namespace ObveDex.Mobile.App
 			// panel_Button
 			// 
 			this.panel_Button.Location = new Point(1, 238);
+			this.panel_Button.Size = new Size(386, 32);
 			// 
 			// panel_ButtonOK
 			// 
@@ -840,9 +841,10 @@ namespace ObveDex.Mobile.App
 			// 
 			this.button_Map.Font = new Font("Tahoma", 11F);
 			this.button_Map.ImagePosition = ImagePosition.Center;
-			this.button_Map.Location = new Point(340, 13);
+			this.button_Map.Location = new Point(358, 13);
 			this.button_Map.Name = "button_Map";
-			this.button_Map.Size = new Size(26, 26);
+			this.button_Map.Size = new Size(50, 26);
+			this.button_Map.Text = "マップ";
 			this.button_Map.TabIndex = 0;
 			this.button_Map.TabStop = false;
 			this.button_Map.Click += new EventHandler(this.button_Map_Click);
@@ -860,9 +862,10 @@ namespace ObveDex.Mobile.App
 			// 
 			this.button_List.Font = new Font("Tahoma", 11F);
 			this.button_List.ImagePosition = ImagePosition.Center;
-			this.button_List.Location = new Point(310, 13);
+			this.button_List.Location = new Point(304, 13);
 			this.button_List.Name = "button_List";
-			this.button_List.Size = new Size(26, 26);
+			this.button_List.Size = new Size(50, 26);
+			this.button_List.Text = "一覧";
 			this.button_List.TabIndex = 0;
 			this.button_List.TabStop = false;
 			this.button_List.Click += new EventHandler(this.button_List_Click);

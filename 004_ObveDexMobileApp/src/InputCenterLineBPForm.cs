@@ -895,11 +895,11 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			this.panel_Top.Controls.Add(this.label_PT);
 			this.panel_Top.Controls.Add(this.label_Cumulative);
 			this.panel_Top.Controls.Add(this.label_TopExp);
-			this.panel_Top.Size = new System.Drawing.Size(372, 222);
+			this.panel_Top.Size = new System.Drawing.Size(352, 222);
 			// 
 			// panel_Bottom
 			// 
-			this.panel_Bottom.Location = new System.Drawing.Point(356, 26);
+			this.panel_Bottom.Location = new System.Drawing.Point(352, 26);
 			this.panel_Bottom.Size = new System.Drawing.Size(192, 89);
 			// 
 			// panel_Button
@@ -914,9 +914,10 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			// 
 			this.button_Map.Font = new System.Drawing.Font("Tahoma", 11F);
 			this.button_Map.ImagePosition = global::ObveDex.Mobile.UIParts.ImagePosition.Right;
-			this.button_Map.Location = new System.Drawing.Point(330, 41);
+			this.button_Map.Location = new System.Drawing.Point(298, 41);
 			this.button_Map.Name = "button_Map";
-			this.button_Map.Size = new System.Drawing.Size(26, 26);
+			this.button_Map.Size = new System.Drawing.Size(50, 26);
+			this.button_Map.Text = "マップ";
 			this.button_Map.TabIndex = 0;
 			this.button_Map.TabStop = false;
 			this.button_Map.Click += new System.EventHandler(this.button_Map_Click);
@@ -925,9 +926,10 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			// 
 			this.button_List.Font = new System.Drawing.Font("Tahoma", 11F);
 			this.button_List.ImagePosition = global::ObveDex.Mobile.UIParts.ImagePosition.Right;
-			this.button_List.Location = new System.Drawing.Point(304, 41);
+			this.button_List.Location = new System.Drawing.Point(244, 41);
 			this.button_List.Name = "button_List";
-			this.button_List.Size = new System.Drawing.Size(26, 26);
+			this.button_List.Size = new System.Drawing.Size(50, 26);
+			this.button_List.Text = "一覧";
 			this.button_List.TabIndex = 0;
 			this.button_List.TabStop = false;
 			this.button_List.Click += new System.EventHandler(this.button_List_Click);
@@ -938,7 +940,7 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			this.comboBox_PT.JobDepend = true;
 			this.comboBox_PT.Location = new System.Drawing.Point(89, 41);
 			this.comboBox_PT.Name = "comboBox_PT";
-			this.comboBox_PT.Size = new System.Drawing.Size(211, 26);
+			this.comboBox_PT.Size = new System.Drawing.Size(151, 26);
 			this.comboBox_PT.TabIndex = 0;
 			this.comboBox_PT.Type = global::ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
 			this.comboBox_PT.SelectedIndexChanged += new System.EventHandler(this.comboBox_PT_SelectedIndexChanged);
@@ -976,7 +978,7 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			this.label_TopExp.Font = new System.Drawing.Font("Tahoma", 11F);
 			this.label_TopExp.Location = new System.Drawing.Point(15, 15);
 			this.label_TopExp.Name = "label_TopExp";
-			this.label_TopExp.Size = new System.Drawing.Size(240, 20);
+			this.label_TopExp.Size = new System.Drawing.Size(335, 20);
 			this.label_TopExp.TabIndex = 11;
 			this.label_TopExp.Text = "開始点(BP)情報を入力してください。";
 			// 
@@ -1014,7 +1016,7 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			this.label_Angle.Font = new System.Drawing.Font("Tahoma", 11F);
 			this.label_Angle.Location = new System.Drawing.Point(15, 99);
 			this.label_Angle.Name = "label_Angle";
-			this.label_Angle.Size = new System.Drawing.Size(130, 20);
+			this.label_Angle.Size = new System.Drawing.Size(123, 20);
 			this.label_Angle.TabIndex = 7;
 			this.label_Angle.Text = "BP-IPの角度(HA):";
 			// 

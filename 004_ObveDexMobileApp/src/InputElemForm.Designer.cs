@@ -91,6 +91,8 @@ namespace ObveDex.Mobile.App
             // panel_ButtonOK
             // 
             this.panel_ButtonOK.Location = new System.Drawing.Point(390, 237);
+            this.panel_Button.Location = new System.Drawing.Point(1, 238);
+            this.panel_Button.Size = new System.Drawing.Size(386, 32);
             // 
             // label_R
             // 
@@ -120,7 +122,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_PT.Location = new System.Drawing.Point(140, 13);
             this.comboBox_PT.Name = "comboBox_PT";
             this.comboBox_PT.Null = true;
-            this.comboBox_PT.Size = new System.Drawing.Size(160, 26);
+            this.comboBox_PT.Size = new System.Drawing.Size(116, 26);
             this.comboBox_PT.TabIndex = 0;
             this.comboBox_PT.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.Default;
             this.comboBox_PT.SelectedIndexChanged += new System.EventHandler(this.comboBox_PT_SelectedIndexChanged);
@@ -129,9 +131,10 @@ namespace ObveDex.Mobile.App
             // 
             this.button_Map.Font = new System.Drawing.Font("Tahoma", 11F);
             this.button_Map.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
-            this.button_Map.Location = new System.Drawing.Point(340, 13);
+            this.button_Map.Location = new System.Drawing.Point(314, 13);
             this.button_Map.Name = "button_Map";
-            this.button_Map.Size = new System.Drawing.Size(26, 26);
+            this.button_Map.Size = new System.Drawing.Size(50, 26);
+            this.button_Map.Text = "マップ";
             this.button_Map.TabIndex = 0;
             this.button_Map.TabStop = false;
             this.button_Map.Click += new System.EventHandler(this.button_Map_Click);
@@ -149,9 +152,10 @@ namespace ObveDex.Mobile.App
             // 
             this.button_List.Font = new System.Drawing.Font("Tahoma", 11F);
             this.button_List.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
-            this.button_List.Location = new System.Drawing.Point(310, 13);
+            this.button_List.Location = new System.Drawing.Point(260, 13);
             this.button_List.Name = "button_List";
-            this.button_List.Size = new System.Drawing.Size(26, 26);
+            this.button_List.Size = new System.Drawing.Size(50, 26);
+            this.button_List.Text = "一覧";
             this.button_List.TabIndex = 0;
             this.button_List.TabStop = false;
             this.button_List.Click += new System.EventHandler(this.button_List_Click);

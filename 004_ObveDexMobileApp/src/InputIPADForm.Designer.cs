@@ -72,7 +72,8 @@ namespace ObveDex.Mobile.App
 			// 
 			// button_First
 			// 
-			this.button_First.Location = new System.Drawing.Point(12, 97);
+			this.button_First.Text = "終了";
+			this.button_First.Visible = true;
 			this.button_First.TabIndex = 10;
 			this.button_First.Click += new System.EventHandler(this.button_Finish_Click);
 			// 
@@ -83,6 +84,8 @@ namespace ObveDex.Mobile.App
 			// panel_ButtonOK
 			// 
 			this.panel_ButtonOK.Location = new System.Drawing.Point(390, 237);
+			this.panel_Button.Location = new System.Drawing.Point(1, 238);
+			this.panel_Button.Size = new System.Drawing.Size(386, 32);
 			// 
 			// label_IPLength
 			// 
