@@ -428,6 +428,7 @@ namespace ObveDex.Mobile.App
 			this.label_LoadName.Name = "label_LoadName";
 			this.label_LoadName.Size = new System.Drawing.Size(552, 20);
 			this.label_LoadName.TabIndex = 22;
+			this.label_LoadName.Text = "-";
 			// 
 			// label_LoadNameTitle
 			// 

@@ -843,7 +843,7 @@ namespace ObveDex.Mobile.App
 			this.button_Map.ImagePosition = ImagePosition.Center;
 			this.button_Map.Location = new Point(358, 13);
 			this.button_Map.Name = "button_Map";
-			this.button_Map.Size = new Size(50, 26);
+			this.button_Map.Size = new Size(70, 26);
 			this.button_Map.Text = "マップ";
 			this.button_Map.TabIndex = 0;
 			this.button_Map.TabStop = false;

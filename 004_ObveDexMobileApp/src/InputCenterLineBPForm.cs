@@ -914,9 +914,9 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			// 
 			this.button_Map.Font = new System.Drawing.Font("Tahoma", 11F);
 			this.button_Map.ImagePosition = global::ObveDex.Mobile.UIParts.ImagePosition.Right;
-			this.button_Map.Location = new System.Drawing.Point(298, 41);
+			this.button_Map.Location = new System.Drawing.Point(278, 41);
 			this.button_Map.Name = "button_Map";
-			this.button_Map.Size = new System.Drawing.Size(50, 26);
+			this.button_Map.Size = new System.Drawing.Size(70, 26);
 			this.button_Map.Text = "マップ";
 			this.button_Map.TabIndex = 0;
 			this.button_Map.TabStop = false;
@@ -926,7 +926,7 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			// 
 			this.button_List.Font = new System.Drawing.Font("Tahoma", 11F);
 			this.button_List.ImagePosition = global::ObveDex.Mobile.UIParts.ImagePosition.Right;
-			this.button_List.Location = new System.Drawing.Point(244, 41);
+			this.button_List.Location = new System.Drawing.Point(224, 41);
 			this.button_List.Name = "button_List";
 			this.button_List.Size = new System.Drawing.Size(50, 26);
 			this.button_List.Text = "一覧";
@@ -940,7 +940,7 @@ private void comboBox_PT_SelectedIndexChanged(object sender, System.EventArgs e)
 			this.comboBox_PT.JobDepend = true;
 			this.comboBox_PT.Location = new System.Drawing.Point(89, 41);
 			this.comboBox_PT.Name = "comboBox_PT";
-			this.comboBox_PT.Size = new System.Drawing.Size(151, 26);
+			this.comboBox_PT.Size = new System.Drawing.Size(131, 26);
 			this.comboBox_PT.TabIndex = 0;
 			this.comboBox_PT.Type = global::ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
 			this.comboBox_PT.SelectedIndexChanged += new System.EventHandler(this.comboBox_PT_SelectedIndexChanged);

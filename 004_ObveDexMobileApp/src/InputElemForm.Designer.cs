@@ -131,9 +131,9 @@ namespace ObveDex.Mobile.App
             // 
             this.button_Map.Font = new System.Drawing.Font("Tahoma", 11F);
             this.button_Map.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
-            this.button_Map.Location = new System.Drawing.Point(314, 13);
+            this.button_Map.Location = new System.Drawing.Point(310, 13);
             this.button_Map.Name = "button_Map";
-            this.button_Map.Size = new System.Drawing.Size(50, 26);
+            this.button_Map.Size = new System.Drawing.Size(62, 26);
             this.button_Map.Text = "マップ";
             this.button_Map.TabIndex = 0;
             this.button_Map.TabStop = false;
@@ -152,7 +152,7 @@ namespace ObveDex.Mobile.App
             // 
             this.button_List.Font = new System.Drawing.Font("Tahoma", 11F);
             this.button_List.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Left;
-            this.button_List.Location = new System.Drawing.Point(260, 13);
+            this.button_List.Location = new System.Drawing.Point(258, 13);
             this.button_List.Name = "button_List";
             this.button_List.Size = new System.Drawing.Size(50, 26);
             this.button_List.Text = "一覧";

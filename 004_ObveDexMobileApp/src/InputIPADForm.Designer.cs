@@ -212,7 +212,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.checkBox_hairpin.Location = new System.Drawing.Point(34, 182);
 			this.checkBox_hairpin.Name = "checkBox_hairpin";
-			this.checkBox_hairpin.Size = new System.Drawing.Size(82, 20);
+			this.checkBox_hairpin.Size = new System.Drawing.Size(100, 20);
 			this.checkBox_hairpin.TabIndex = 0;
 			this.checkBox_hairpin.TabStop = false;
 			this.checkBox_hairpin.Text = "ヘアピン";
@@ -220,7 +220,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// checkBox_EndPt
 			// 
-			this.checkBox_EndPt.Location = new System.Drawing.Point(122, 182);
+			this.checkBox_EndPt.Location = new System.Drawing.Point(140, 182);
 			this.checkBox_EndPt.Name = "checkBox_EndPt";
 			this.checkBox_EndPt.Size = new System.Drawing.Size(82, 20);
 			this.checkBox_EndPt.TabIndex = 0;

@@ -260,6 +260,7 @@ namespace ObveDex.Mobile.App
             this.label_RoadName.Name = "label_RoadName";
             this.label_RoadName.Size = new System.Drawing.Size(190, 20);
             this.label_RoadName.TabIndex = 23;
+            this.label_RoadName.Text = "-";
             // 
             // listView
             // 
