@@ -385,10 +385,13 @@ namespace ObveDex.Mobile.App
 
             if (regkeyPort == null)
             {
-                // Without this registry key (not Windows) the ports are the ones the system lists.
-                foreach (string name in SerialPort.GetPortNames())
+                // Without this registry key (not Windows) the ports are the COMn that have a device here (BaseSerialPort).
+                for (int n = 1; n <= 32; n++)
                 {
-                    this.comboBox_PortName.Items.Add(name);
+                    if (System.IO.File.Exists(BaseSerialPort.GetDeviceName("COM" + n)))
+                    {
+                        this.comboBox_PortName.Items.Add("COM" + n);
+                    }
                 }
                 if (this.comboBox_PortName.Items.Count == 0)
                 {

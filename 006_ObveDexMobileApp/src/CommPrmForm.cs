@@ -107,10 +107,13 @@ namespace ObveDex.Mobile.App
 			//ポートの存在がなし
 			if (rk == null)
 			{
-				// Without this registry key (not Windows) the ports are the ones the system lists.
-				foreach (string name in SerialPort.GetPortNames())
+				// Without this registry key (not Windows) the ports are the COMn that have a device here (BaseSerialPort).
+				for (int n = 1; n <= 32; n++)
 				{
-					comboBox_PortName.Items.Add(name);
+					if (System.IO.File.Exists(BaseSerialPort.GetDeviceName("COM" + n)))
+					{
+						comboBox_PortName.Items.Add("COM" + n);
+					}
 				}
                 // A disabled port box means no port is available; OK then saves and opens nothing.
                 comboBox_PortName.Enabled = comboBox_PortName.Items.Count != 0;
@@ -476,8 +479,8 @@ namespace ObveDex.Mobile.App
         #endregion
 
         /// <summary>
-        /// Returns false when there is no comm object. An open "COMBT" link is not reopened while
-        /// the saved name is still "COMBT", and false is returned, so OK shows the open warning.
+        /// An open "COMBT" link is not reopened while the saved name is still "COMBT", and false is
+        /// returned, so OK shows the open warning.
         /// </summary>
         public Boolean CommOpen()
         {
@@ -493,6 +496,13 @@ namespace ObveDex.Mobile.App
                 else
                     return OpenComm(comm);
 
+            }
+            else
+            {
+                // No port is open (the start could not open one): OK opens the one just saved.
+                comm = CommOpenMain();
+                dataCenterComponent.DataCenter.CommObject = comm;
+                return comm != null;
             }
             return false;
         }

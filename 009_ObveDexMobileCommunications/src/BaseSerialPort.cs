@@ -372,7 +372,7 @@ namespace ObveDex.Mobile.Communications
         /// <summary>
         /// COMn をこの機械のデバイス名にします。
         /// </summary>
-        private static string GetDeviceName(string portName)
+        internal static string GetDeviceName(string portName)
         {
             if (string.IsNullOrEmpty(portName) || portName.StartsWith("/"))
             {

@@ -116,6 +116,44 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void CommSettings_OkOpensTheChosenPort()
+        {
+            // 006 CommPrmForm offers the COMn that have a device here and OK opens the one chosen, also when
+            // the start opened none (the remote-command link then joins it on a measuring screen's activation).
+            CommPrmIO old = new CommPrmIO();
+            old.Read();
+            DataCenter dc = new DataCenterComponent().DataCenter;
+            using (PtyPair pty = new PtyPair())
+            {
+                Environment.SetEnvironmentVariable("OBVEDEX_COM1", pty.ProgramEnd);
+                CommPrmForm form = null;
+                try
+                {
+                    dc.CommObject = null;
+                    new UiScript()
+                        .Step(() =>
+                        {
+                            ComboBox port = (ComboBox)form.Controls.Find("comboBox_PortName", true)[0];
+                            port.SelectedItem = "COM1";
+                            ((Button)form.Controls.Find("button_OK", true)[0]).PerformClick();
+                        })
+                        .Run(() => form = new CommPrmForm(), f => form.ShowDialog());
+                    Assert.True(dc.CommObject != null && dc.CommObject.IsOpen, "COM1 not opened");
+                }
+                finally
+                {
+                    if (dc.CommObject != null)
+                    {
+                        dc.CommObject.Close();
+                    }
+                    dc.CommObject = null;
+                    Environment.SetEnvironmentVariable("OBVEDEX_COM1", null);
+                    old.Write();
+                }
+            }
+        }
+
+        [Fact]
         public void Memo_IsWrittenToTheLogAndShownInItsHtml()
         {
             using (AppJob job = new AppJob())
