@@ -47,6 +47,8 @@ namespace ObveDex.Mobile.App
             // button_First
             // 
             this.button_First.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.button_First.Location = new System.Drawing.Point(1, 1);
+            this.button_First.Size = new System.Drawing.Size(76, 30);
             this.button_First.Text = "誘導";
             this.button_First.Visible = true;
             this.button_First.Click += new System.EventHandler(this.button_Stakeout_Click);
@@ -54,18 +56,26 @@ namespace ObveDex.Mobile.App
             // button_Second
             // 
             this.button_Second.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.button_Second.Location = new System.Drawing.Point(1, 33);
+            this.button_Second.Size = new System.Drawing.Size(76, 30);
             this.button_Second.Text = "次断面";
+            this.button_Second.Visible = true;
             this.button_Second.Click += new System.EventHandler(this.button_NextXSec_Click);
             // 
             // button_Third
             // 
             this.button_Third.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.button_Third.Location = new System.Drawing.Point(1, 65);
+            this.button_Third.Size = new System.Drawing.Size(76, 30);
             this.button_Third.Text = "前断面";
+            this.button_Third.Visible = true;
             this.button_Third.Click += new System.EventHandler(this.button_PrevXSec_Click);
             // 
             // button_Fourth
             // 
             this.button_Fourth.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.button_Fourth.Location = new System.Drawing.Point(1, 97);
+            this.button_Fourth.Size = new System.Drawing.Size(76, 30);
             this.button_Fourth.Text = "詳細";
             this.button_Fourth.Visible = true;
             this.button_Fourth.Click += new System.EventHandler(this.button_Detail_Click);
@@ -82,12 +92,17 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add(this.label_CtlTarget);
             this.panel_Top.Size = new System.Drawing.Size(240, 77);
             // 
+            // panel_Button
+            // 
+            this.panel_Button.Location = new System.Drawing.Point(240, 0);
+            this.panel_Button.Size = new System.Drawing.Size(78, 181);
+            // 
             // panel_Bottom
             // 
             this.panel_Bottom.Controls.Add(this.cadButtonControl);
             this.panel_Bottom.Controls.Add(this.xSectionCadControl);
             this.panel_Bottom.Location = new System.Drawing.Point(0, 77);
-            this.panel_Bottom.Size = new System.Drawing.Size(240, 137);
+            this.panel_Bottom.Size = new System.Drawing.Size(240, 104);
             this.panel_Bottom.Visible = false;
             // 
             // BaseFormMenu
@@ -120,11 +135,11 @@ namespace ObveDex.Mobile.App
             this.xSectionCadControl.Controls.Add(this.pictureBox_XSection);
             this.xSectionCadControl.DataCenter = null;
             this.xSectionCadControl.DistanceUnit = ObveDex.Mobile.Common.DistanceUnit.Meter;
-            this.xSectionCadControl.LabelXSectionLocation = new System.Drawing.Point(62, 117);
+            this.xSectionCadControl.LabelXSectionLocation = new System.Drawing.Point(62, 84);
             this.xSectionCadControl.Location = new System.Drawing.Point(0, 0);
             this.xSectionCadControl.Name = "xSectionCadControl";
             this.xSectionCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Select;
-            this.xSectionCadControl.Size = new System.Drawing.Size(209, 137);
+            this.xSectionCadControl.Size = new System.Drawing.Size(209, 104);
             this.xSectionCadControl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.cadControl_MouseDown);
             this.xSectionCadControl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.cadControl_MouseUp);
             this.xSectionCadControl.Paint += new System.Windows.Forms.PaintEventHandler(this.cadControl_Paint);
@@ -132,7 +147,7 @@ namespace ObveDex.Mobile.App
             // 
             // pictureBox_XSection
             // 
-            this.pictureBox_XSection.Location = new System.Drawing.Point(44, 115);
+            this.pictureBox_XSection.Location = new System.Drawing.Point(44, 82);
             this.pictureBox_XSection.Name = "pictureBox_XSection";
             this.pictureBox_XSection.Size = new System.Drawing.Size(18, 18);
             this.pictureBox_XSection.TabIndex = 3;
@@ -154,7 +169,7 @@ namespace ObveDex.Mobile.App
             this.label_CtlTarget.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.label_CtlTarget.Location = new System.Drawing.Point(5, 5);
             this.label_CtlTarget.Name = "label_CtlTarget";
-            this.label_CtlTarget.Size = new System.Drawing.Size(100, 20);
+            this.label_CtlTarget.Size = new System.Drawing.Size(78, 20);
             this.label_CtlTarget.Text = "管理対象:";
             // 
             // comboBox_CtlItems
@@ -174,7 +189,7 @@ namespace ObveDex.Mobile.App
             this.label_CtlItems.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.label_CtlItems.Location = new System.Drawing.Point(5, 29);
             this.label_CtlItems.Name = "label_CtlItems";
-            this.label_CtlItems.Size = new System.Drawing.Size(100, 20);
+            this.label_CtlItems.Size = new System.Drawing.Size(78, 20);
             this.label_CtlItems.Text = "管理項目:";
             // 
             // comboBox_RefPoint
@@ -194,7 +209,7 @@ namespace ObveDex.Mobile.App
             this.label_RefPoint.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.label_RefPoint.Location = new System.Drawing.Point(22, 29);
             this.label_RefPoint.Name = "label_RefPoint";
-            this.label_RefPoint.Size = new System.Drawing.Size(70, 20);
+            this.label_RefPoint.Size = new System.Drawing.Size(61, 20);
             this.label_RefPoint.Text = "基準点:";
             // 
             // comboBox_SvyPoint
@@ -214,7 +229,7 @@ namespace ObveDex.Mobile.App
             this.label_SvyPoint.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.label_SvyPoint.Location = new System.Drawing.Point(22, 54);
             this.label_SvyPoint.Name = "label_SvyPoint";
-            this.label_SvyPoint.Size = new System.Drawing.Size(70, 20);
+            this.label_SvyPoint.Size = new System.Drawing.Size(61, 20);
             this.label_SvyPoint.Text = "観測点:";
             // 
             // FormCtrlInputForm

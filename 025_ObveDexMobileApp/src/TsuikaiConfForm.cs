@@ -239,33 +239,33 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add(this.textBox_Baikakusa);
             this.panel_Top.Controls.Add(this.label_Baikaku);
             this.panel_Top.Controls.Add(this.label_Message);
-            this.panel_Top.Size = new System.Drawing.Size(240, 214);
+            this.panel_Top.Size = new System.Drawing.Size(320, 180);
             // 
             // label_Message
             // 
             this.label_Message.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_Message.Location = new System.Drawing.Point(5, 10);
+            this.label_Message.Location = new System.Drawing.Point(5, 6);
             this.label_Message.Name = "label_Message";
-            this.label_Message.Size = new System.Drawing.Size(220, 20);
+            this.label_Message.Size = new System.Drawing.Size(310, 20);
             this.label_Message.Text = "確認後「閉じる」を押して下さい。";
             // 
             // label_Baikaku
             // 
             this.label_Baikaku.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_Baikaku.Location = new System.Drawing.Point(10, 42);
+            this.label_Baikaku.Location = new System.Drawing.Point(4, 34);
             this.label_Baikaku.Name = "label_Baikaku";
-            this.label_Baikaku.Size = new System.Drawing.Size(100, 20);
+            this.label_Baikaku.Size = new System.Drawing.Size(96, 20);
             this.label_Baikaku.Text = "倍角差：";
             // 
             // textBox_Baikakusa
             // 
             this.textBox_Baikakusa.Data = 0;
-            this.textBox_Baikakusa.Location = new System.Drawing.Point(145, 40);
+            this.textBox_Baikakusa.Location = new System.Drawing.Point(102, 32);
             this.textBox_Baikakusa.Max = 999;
             this.textBox_Baikakusa.Min = 0;
             this.textBox_Baikakusa.Name = "textBox_Baikakusa";
             this.textBox_Baikakusa.Null = true;
-            this.textBox_Baikakusa.Size = new System.Drawing.Size(80, 24);
+            this.textBox_Baikakusa.Size = new System.Drawing.Size(50, 24);
             this.textBox_Baikakusa.TabIndex = 0;
             this.textBox_Baikakusa.Text = "";
             this.textBox_Baikakusa.UnitString = "\"";
@@ -273,99 +273,99 @@ namespace ObveDex.Mobile.App
             // label_Kansokusa
             // 
             this.label_Kansokusa.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_Kansokusa.Location = new System.Drawing.Point(10, 67);
+            this.label_Kansokusa.Location = new System.Drawing.Point(4, 62);
             this.label_Kansokusa.Name = "label_Kansokusa";
-            this.label_Kansokusa.Size = new System.Drawing.Size(100, 20);
+            this.label_Kansokusa.Size = new System.Drawing.Size(96, 20);
             this.label_Kansokusa.Text = "観測差：";
             // 
             // textBox_Kansokusa
             // 
             this.textBox_Kansokusa.Data = 0;
-            this.textBox_Kansokusa.Location = new System.Drawing.Point(145, 65);
+            this.textBox_Kansokusa.Location = new System.Drawing.Point(102, 60);
             this.textBox_Kansokusa.Max = 999;
             this.textBox_Kansokusa.Min = 0;
             this.textBox_Kansokusa.Name = "textBox_Kansokusa";
             this.textBox_Kansokusa.Null = true;
-            this.textBox_Kansokusa.Size = new System.Drawing.Size(80, 24);
+            this.textBox_Kansokusa.Size = new System.Drawing.Size(50, 24);
             this.textBox_Kansokusa.TabIndex = 1;
             this.textBox_Kansokusa.UnitString = "\"";
             // 
             // label_Josuusa
             // 
             this.label_Josuusa.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_Josuusa.Location = new System.Drawing.Point(10, 92);
+            this.label_Josuusa.Location = new System.Drawing.Point(4, 90);
             this.label_Josuusa.Name = "label_Josuusa";
-            this.label_Josuusa.Size = new System.Drawing.Size(100, 20);
+            this.label_Josuusa.Size = new System.Drawing.Size(96, 20);
             this.label_Josuusa.Text = "高度定数差：";
             // 
             // textBox_Josuusa
             // 
             this.textBox_Josuusa.Data = 0;
-            this.textBox_Josuusa.Location = new System.Drawing.Point(145, 90);
+            this.textBox_Josuusa.Location = new System.Drawing.Point(102, 88);
             this.textBox_Josuusa.Max = 999;
             this.textBox_Josuusa.Min = 0;
             this.textBox_Josuusa.Name = "textBox_Josuusa";
-            this.textBox_Josuusa.Size = new System.Drawing.Size(80, 24);
+            this.textBox_Josuusa.Size = new System.Drawing.Size(50, 24);
             this.textBox_Josuusa.TabIndex = 2;
             this.textBox_Josuusa.UnitString = "\"";
             // 
             // label_HKakusa
             // 
             this.label_HKakusa.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_HKakusa.Location = new System.Drawing.Point(10, 117);
+            this.label_HKakusa.Location = new System.Drawing.Point(156, 34);
             this.label_HKakusa.Name = "label_HKakusa";
-            this.label_HKakusa.Size = new System.Drawing.Size(100, 20);
+            this.label_HKakusa.Size = new System.Drawing.Size(112, 20);
             this.label_HKakusa.Text = "水平角較差：";
             // 
             // textBox_HKakusa
             // 
             this.textBox_HKakusa.Data = 0;
-            this.textBox_HKakusa.Location = new System.Drawing.Point(145, 115);
+            this.textBox_HKakusa.Location = new System.Drawing.Point(268, 32);
             this.textBox_HKakusa.Max = 999;
             this.textBox_HKakusa.Min = 0;
             this.textBox_HKakusa.Name = "textBox_HKakusa";
             this.textBox_HKakusa.Null = true;
-            this.textBox_HKakusa.Size = new System.Drawing.Size(80, 24);
+            this.textBox_HKakusa.Size = new System.Drawing.Size(50, 24);
             this.textBox_HKakusa.TabIndex = 3;
             this.textBox_HKakusa.UnitString = "\"";
             // 
             // label_SetNaiKakusa
             // 
             this.label_SetNaiKakusa.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_SetNaiKakusa.Location = new System.Drawing.Point(10, 142);
+            this.label_SetNaiKakusa.Location = new System.Drawing.Point(156, 62);
             this.label_SetNaiKakusa.Name = "label_SetNaiKakusa";
-            this.label_SetNaiKakusa.Size = new System.Drawing.Size(100, 20);
+            this.label_SetNaiKakusa.Size = new System.Drawing.Size(112, 20);
             this.label_SetNaiKakusa.Text = "セット内較差：";
             // 
             // textBox_SetNaiKakusa
             // 
             this.textBox_SetNaiKakusa.Data = 0;
-            this.textBox_SetNaiKakusa.Location = new System.Drawing.Point(145, 140);
+            this.textBox_SetNaiKakusa.Location = new System.Drawing.Point(268, 60);
             this.textBox_SetNaiKakusa.Max = 999;
             this.textBox_SetNaiKakusa.Min = 0;
             this.textBox_SetNaiKakusa.Name = "textBox_SetNaiKakusa";
             this.textBox_SetNaiKakusa.Null = true;
-            this.textBox_SetNaiKakusa.Size = new System.Drawing.Size(80, 24);
+            this.textBox_SetNaiKakusa.Size = new System.Drawing.Size(50, 24);
             this.textBox_SetNaiKakusa.TabIndex = 4;
             this.textBox_SetNaiKakusa.UnitString = "mm";
             // 
             // label_SetKanKakusa
             // 
             this.label_SetKanKakusa.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_SetKanKakusa.Location = new System.Drawing.Point(10, 167);
+            this.label_SetKanKakusa.Location = new System.Drawing.Point(156, 90);
             this.label_SetKanKakusa.Name = "label_SetKanKakusa";
-            this.label_SetKanKakusa.Size = new System.Drawing.Size(100, 20);
+            this.label_SetKanKakusa.Size = new System.Drawing.Size(112, 20);
             this.label_SetKanKakusa.Text = "セット間較差：";
             // 
             // textBox_SetKanKakusa
             // 
             this.textBox_SetKanKakusa.Data = 0;
-            this.textBox_SetKanKakusa.Location = new System.Drawing.Point(145, 165);
+            this.textBox_SetKanKakusa.Location = new System.Drawing.Point(268, 88);
             this.textBox_SetKanKakusa.Max = 999;
             this.textBox_SetKanKakusa.Min = 0;
             this.textBox_SetKanKakusa.Name = "textBox_SetKanKakusa";
             this.textBox_SetKanKakusa.Null = true;
-            this.textBox_SetKanKakusa.Size = new System.Drawing.Size(80, 24);
+            this.textBox_SetKanKakusa.Size = new System.Drawing.Size(50, 24);
             this.textBox_SetKanKakusa.TabIndex = 5;
             this.textBox_SetKanKakusa.UnitString = "mm";
             // 
@@ -373,9 +373,9 @@ namespace ObveDex.Mobile.App
             // 
             this.checkBox_JosuusaOver60.AutoCheck = false;
             this.checkBox_JosuusaOver60.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.checkBox_JosuusaOver60.Location = new System.Drawing.Point(13, 196);
+            this.checkBox_JosuusaOver60.Location = new System.Drawing.Point(4, 120);
             this.checkBox_JosuusaOver60.Name = "checkBox_JosuusaOver60";
-            this.checkBox_JosuusaOver60.Size = new System.Drawing.Size(221, 20);
+            this.checkBox_JosuusaOver60.Size = new System.Drawing.Size(300, 24);
             this.checkBox_JosuusaOver60.TabIndex = 74;
             this.checkBox_JosuusaOver60.TabStop = false;
             this.checkBox_JosuusaOver60.Text = "高度定数が60\"で警告を出す";

@@ -350,7 +350,7 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add(this.label_HolizontalAngle);
             this.panel_Top.Controls.Add(this.label_Second);
             this.panel_Top.Controls.Add(this.label_First);
-            this.panel_Top.Size = new System.Drawing.Size(273, 134);
+            this.panel_Top.Size = new System.Drawing.Size(318, 134);
             // 
             // label_First
             // 
@@ -373,15 +373,15 @@ namespace ObveDex.Mobile.App
             this.label_Third.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.label_Third.Location = new System.Drawing.Point(10, 51);
             this.label_Third.Name = "label_Third";
-            this.label_Third.Size = new System.Drawing.Size(260, 31);
+            this.label_Third.Size = new System.Drawing.Size(300, 31);
             this.label_Third.Text = "後視点視準後「次へ」を押して下さい。";
             // 
             // label_HolizontalAngle
             // 
             this.label_HolizontalAngle.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_HolizontalAngle.Location = new System.Drawing.Point(40, 87);
+            this.label_HolizontalAngle.Location = new System.Drawing.Point(30, 87);
             this.label_HolizontalAngle.Name = "label_HolizontalAngle";
-            this.label_HolizontalAngle.Size = new System.Drawing.Size(70, 20);
+            this.label_HolizontalAngle.Size = new System.Drawing.Size(66, 20);
             this.label_HolizontalAngle.Text = "水平角：";
             // 
             // tsControl

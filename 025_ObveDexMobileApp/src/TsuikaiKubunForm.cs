@@ -216,6 +216,7 @@ namespace ObveDex.Mobile.App
             // textBox_Mes
             // 
             this.textBox_Mes.Font = new Font("Tahoma", 9F, FontStyle.Regular);
+            this.textBox_Mes.Size = new Size(286, 26);
             // 
             // button_First
             // 
@@ -228,6 +229,8 @@ namespace ObveDex.Mobile.App
             // button_Third
             // 
             this.button_Third.Font = new Font("Tahoma", 11F, FontStyle.Bold);
+            this.button_Third.Location = new Point(2, 1);
+            this.button_Third.Size = new Size(79, 30);
             this.button_Third.Text = "データ";
             this.button_Third.Visible = true;
             this.button_Third.Click += new EventHandler(this.button_Edit_Click);
@@ -235,6 +238,8 @@ namespace ObveDex.Mobile.App
             // button_Fourth
             // 
             this.button_Fourth.Font = new Font("Tahoma", 11F, FontStyle.Bold);
+            this.button_Fourth.Location = new Point(83, 1);
+            this.button_Fourth.Size = new Size(79, 30);
             this.button_Fourth.Text = "設定";
             this.button_Fourth.Visible = true;
             this.button_Fourth.Click += new EventHandler(this.button_Settings_Click);
@@ -252,6 +257,17 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add(this.radioButton_Kyokai);
             this.panel_Top.Controls.Add(this.radioButton_Takaku);
             this.panel_Top.Controls.Add(this.groupBox);
+            this.panel_Top.Size = new Size(318, 149);
+            // 
+            // panel_Bottom
+            // 
+            this.panel_Bottom.Location = new Point(0, 151);
+            this.panel_Bottom.Size = new Size(318, 30);
+            // 
+            // panel_Button
+            // 
+            this.panel_Button.Location = new Point(0, 183);
+            this.panel_Button.Size = new Size(164, 32);
             // 
             // groupBox
             // 
@@ -313,7 +329,7 @@ namespace ObveDex.Mobile.App
             // 
             // textBox_SetNum
             // 
-            this.textBox_SetNum.Location = new Point(1, 114);
+            this.textBox_SetNum.Location = new Point(1, 118);
             this.textBox_SetNum.Name = "textBox_SetNum";
             this.textBox_SetNum.Size = new Size(119, 24);
             this.textBox_SetNum.TabIndex = 10;
@@ -322,7 +338,7 @@ namespace ObveDex.Mobile.App
             // 
             // textBox_DokuteiNum
             // 
-            this.textBox_DokuteiNum.Location = new Point(119, 114);
+            this.textBox_DokuteiNum.Location = new Point(119, 118);
             this.textBox_DokuteiNum.Name = "textBox_DokuteiNum";
             this.textBox_DokuteiNum.Size = new Size(120, 24);
             this.textBox_DokuteiNum.TabIndex = 11;

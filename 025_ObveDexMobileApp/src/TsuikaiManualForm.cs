@@ -270,6 +270,17 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add(this.textBox_VerticalAngle);
             this.panel_Top.Controls.Add(this.label_VerticalAngle);
             this.panel_Top.Controls.Add(this.labelTitle);
+            this.panel_Top.Size = new System.Drawing.Size(318, 149);
+            // 
+            // panel_Bottom
+            // 
+            this.panel_Bottom.Location = new System.Drawing.Point(0, 151);
+            this.panel_Bottom.Size = new System.Drawing.Size(318, 30);
+            // 
+            // panel_Button
+            // 
+            this.panel_Button.Location = new System.Drawing.Point(0, 183);
+            this.panel_Button.Size = new System.Drawing.Size(164, 32);
             // 
             // labelTitle
             // 

@@ -56,6 +56,8 @@ namespace ObveDex.Mobile.App
             base.panel_Button.SuspendLayout();
             base.SuspendLayout();
             this.button_First.Font = new Font("Tahoma", 11f, FontStyle.Bold);
+            this.button_First.Location = new Point(2, 1);
+            this.button_First.Size = new Size(79, 30);
             this.button_First.Text = "テープ";
             this.button_First.Visible = true;
             this.button_First.Click += new EventHandler(this.button_Manual_Click);
@@ -74,7 +76,9 @@ namespace ObveDex.Mobile.App
             base.panel_Top.Controls.Add(this.comboBox_HT);
             base.panel_Top.Controls.Add(this.label_TargetHeight);
             base.panel_Top.Controls.Add(this.label_PointName);
-            base.panel_Top.Size = new Size(240, 158);
+            base.panel_Top.Size = new Size(318, 181);
+            base.panel_Button.Location = new Point(0, 183);
+            base.panel_Button.Size = new Size(164, 32);
             this.textBox_PointName.Location = new Point(58, 30);
             this.textBox_PointName.Name = "textBox_PointName";
             this.textBox_PointName.Size = new Size(160, 0x18);
@@ -141,11 +145,11 @@ namespace ObveDex.Mobile.App
             this.labelTitle.Font = new Font("Tahoma", 11f, FontStyle.Regular);
             this.labelTitle.Location = new Point(2, 4);
             this.labelTitle.Name = "labelTitle";
-            this.labelTitle.Size = new Size(240, 20);
+            this.labelTitle.Size = new Size(310, 20);
             this.labelTitle.Text = "データを確認し、OKを押してください。";
             this.comboBox_HT.DropDownStyle = ComboBoxStyle.DropDown;
             this.comboBox_HT.DropDownStyleEx = ComboBoxStyle.DropDown;
-            this.comboBox_HT.Location = new Point(0x3a, 0x38);
+            this.comboBox_HT.Location = new Point(0x44, 0x38);
             this.comboBox_HT.Max = 99.99;
             this.comboBox_HT.Min = -9.99;
             this.comboBox_HT.Name = "comboBox_HT";

@@ -198,6 +198,17 @@ namespace ObveDex.Mobile.App
 			this.panel_Top.Controls.Add(this.label_Second);
 			this.panel_Top.Controls.Add(this.label_First);
 			this.panel_Top.Controls.Add(this.label_ReMeasureNum);
+			this.panel_Top.Size = new Size(318, 149);
+			// 
+			// panel_Bottom
+			// 
+			this.panel_Bottom.Location = new Point(0, 151);
+			this.panel_Bottom.Size = new Size(318, 30);
+			// 
+			// panel_Button
+			// 
+			this.panel_Button.Location = new Point(0, 183);
+			this.panel_Button.Size = new Size(164, 32);
 			// 
 			// comboBox_ReMeasureNum
 			// 
@@ -215,7 +226,7 @@ namespace ObveDex.Mobile.App
 			this.label_Second.Font = new Font("Tahoma", 11F, FontStyle.Regular);
 			this.label_Second.Location = new Point(5, 28);
 			this.label_Second.Name = "label_Second";
-			this.label_Second.Size = new Size(234, 19);
+			this.label_Second.Size = new Size(310, 19);
 			this.label_Second.Text = "再測する対回数を設定してください。";
 			// 
 			// label_First
@@ -231,7 +242,7 @@ namespace ObveDex.Mobile.App
 			this.label_ReMeasureNum.Font = new Font("Tahoma", 11F, FontStyle.Regular);
 			this.label_ReMeasureNum.Location = new Point(8, 87);
 			this.label_ReMeasureNum.Name = "label_ReMeasureNum";
-			this.label_ReMeasureNum.Size = new Size(98, 20);
+			this.label_ReMeasureNum.Size = new Size(90, 20);
 			this.label_ReMeasureNum.Text = "再測対回数：";
 			// 
 			// TsuikaiRmSettingForm

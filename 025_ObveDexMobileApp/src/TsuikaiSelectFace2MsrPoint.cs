@@ -92,12 +92,18 @@ namespace ObveDex.Mobile.App
 			this.panel_Top.Controls.Add(this.label_PointName);
 			this.panel_Top.Controls.Add(this.label_Message1);
 			this.panel_Top.Controls.Add(this.label_First);
-			this.panel_Top.Size = new System.Drawing.Size(240, 214);
+			this.panel_Top.Size = new System.Drawing.Size(318, 181);
+			// 
+			// panel_Button
+			// 
+			this.panel_Button.Location = new System.Drawing.Point(0, 183);
+			this.panel_Button.Size = new System.Drawing.Size(164, 32);
 			// 
 			// label_First
 			// 
 			this.label_First.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
 			this.label_First.Location = new System.Drawing.Point(6, 12);
+			this.label_First.Visible = false;
 			this.label_First.Name = "label_First";
 			this.label_First.Size = new System.Drawing.Size(218, 19);
 			// 
@@ -113,6 +119,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.label_PointName.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
 			this.label_PointName.Location = new System.Drawing.Point(71, 92);
+			this.label_PointName.Visible = false;
 			this.label_PointName.Name = "label_PointName";
 			this.label_PointName.Size = new System.Drawing.Size(132, 21);
 			// 

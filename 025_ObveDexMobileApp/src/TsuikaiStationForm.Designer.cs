@@ -90,6 +90,8 @@ namespace ObveDex.Mobile.App
             // button_Fourth
             // 
             this.button_Fourth.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.button_Fourth.Location = new System.Drawing.Point(2, 1);
+            this.button_Fourth.Size = new System.Drawing.Size(160, 30);
             this.button_Fourth.Text = "許容範囲";
             this.button_Fourth.Visible = true;
             this.button_Fourth.Click += new System.EventHandler(this.button_Conf_Click);
@@ -97,7 +99,12 @@ namespace ObveDex.Mobile.App
             // panel_Top
             // 
             this.panel_Top.Controls.Add(this.tabControl);
-            this.panel_Top.Size = new System.Drawing.Size(240, 214);
+            this.panel_Top.Size = new System.Drawing.Size(318, 181);
+            // 
+            // panel_Button
+            // 
+            this.panel_Button.Location = new System.Drawing.Point(0, 183);
+            this.panel_Button.Size = new System.Drawing.Size(164, 32);
             // 
             // tsControl
             // 
@@ -406,7 +413,7 @@ namespace ObveDex.Mobile.App
             this.tabControl.Location = new System.Drawing.Point(0, 0);
             this.tabControl.Name = "tabControl";
             this.tabControl.SelectedIndex = 0;
-            this.tabControl.Size = new System.Drawing.Size(240, 214);
+            this.tabControl.Size = new System.Drawing.Size(318, 181);
             this.tabControl.TabIndex = 3;
             // 
             // TsuikaiStationForm
