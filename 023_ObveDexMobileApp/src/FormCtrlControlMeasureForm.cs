@@ -151,7 +151,7 @@ namespace ObveDex.Mobile.App {
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Finish;
-			this.ClientSize = new System.Drawing.Size(318, 215);
+			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.Face2Draw = false;
 			this.HelpContents = "surv_formctrl_msr";
 			this.MenuItemEndVisible = true;

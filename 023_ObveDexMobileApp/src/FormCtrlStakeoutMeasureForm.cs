@@ -148,7 +148,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new SizeF(96F, 96F);
 			this.AutoScaleMode = AutoScaleMode.Dpi;
-			this.ClientSize = new Size(318, 215);
+			this.ClientSize = new Size(632, 453);
 			this.Face2Draw = false;
 			this.HelpContents = "surv_formctrl_stk";
 			this.MenuItemEndVisible = true;

@@ -1505,7 +1505,7 @@ namespace ObveDex.Mobile.App {
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
-            this.ClientSize = new System.Drawing.Size(320, 214);
+            this.ClientSize = new System.Drawing.Size(632, 453);
             this.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.HelpContents = "surv_tsuikai_msr";
             this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.MapTs;
