@@ -265,7 +265,7 @@ namespace ObveDex.Mobile.App
             this.textBox_Baikakusa.Min = 0;
             this.textBox_Baikakusa.Name = "textBox_Baikakusa";
             this.textBox_Baikakusa.Null = true;
-            this.textBox_Baikakusa.Size = new System.Drawing.Size(50, 24);
+            this.textBox_Baikakusa.Size = new System.Drawing.Size(44, 24);
             this.textBox_Baikakusa.TabIndex = 0;
             this.textBox_Baikakusa.Text = "";
             this.textBox_Baikakusa.UnitString = "\"";
@@ -286,7 +286,7 @@ namespace ObveDex.Mobile.App
             this.textBox_Kansokusa.Min = 0;
             this.textBox_Kansokusa.Name = "textBox_Kansokusa";
             this.textBox_Kansokusa.Null = true;
-            this.textBox_Kansokusa.Size = new System.Drawing.Size(50, 24);
+            this.textBox_Kansokusa.Size = new System.Drawing.Size(44, 24);
             this.textBox_Kansokusa.TabIndex = 1;
             this.textBox_Kansokusa.UnitString = "\"";
             // 
@@ -305,14 +305,14 @@ namespace ObveDex.Mobile.App
             this.textBox_Josuusa.Max = 999;
             this.textBox_Josuusa.Min = 0;
             this.textBox_Josuusa.Name = "textBox_Josuusa";
-            this.textBox_Josuusa.Size = new System.Drawing.Size(50, 24);
+            this.textBox_Josuusa.Size = new System.Drawing.Size(44, 24);
             this.textBox_Josuusa.TabIndex = 2;
             this.textBox_Josuusa.UnitString = "\"";
             // 
             // label_HKakusa
             // 
             this.label_HKakusa.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_HKakusa.Location = new System.Drawing.Point(156, 34);
+            this.label_HKakusa.Location = new System.Drawing.Point(150, 34);
             this.label_HKakusa.Name = "label_HKakusa";
             this.label_HKakusa.Size = new System.Drawing.Size(112, 20);
             this.label_HKakusa.Text = "水平角較差：";
@@ -320,19 +320,19 @@ namespace ObveDex.Mobile.App
             // textBox_HKakusa
             // 
             this.textBox_HKakusa.Data = 0;
-            this.textBox_HKakusa.Location = new System.Drawing.Point(268, 32);
+            this.textBox_HKakusa.Location = new System.Drawing.Point(264, 32);
             this.textBox_HKakusa.Max = 999;
             this.textBox_HKakusa.Min = 0;
             this.textBox_HKakusa.Name = "textBox_HKakusa";
             this.textBox_HKakusa.Null = true;
-            this.textBox_HKakusa.Size = new System.Drawing.Size(50, 24);
+            this.textBox_HKakusa.Size = new System.Drawing.Size(54, 24);
             this.textBox_HKakusa.TabIndex = 3;
             this.textBox_HKakusa.UnitString = "\"";
             // 
             // label_SetNaiKakusa
             // 
             this.label_SetNaiKakusa.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_SetNaiKakusa.Location = new System.Drawing.Point(156, 62);
+            this.label_SetNaiKakusa.Location = new System.Drawing.Point(150, 62);
             this.label_SetNaiKakusa.Name = "label_SetNaiKakusa";
             this.label_SetNaiKakusa.Size = new System.Drawing.Size(112, 20);
             this.label_SetNaiKakusa.Text = "セット内較差：";
@@ -340,19 +340,19 @@ namespace ObveDex.Mobile.App
             // textBox_SetNaiKakusa
             // 
             this.textBox_SetNaiKakusa.Data = 0;
-            this.textBox_SetNaiKakusa.Location = new System.Drawing.Point(268, 60);
+            this.textBox_SetNaiKakusa.Location = new System.Drawing.Point(264, 60);
             this.textBox_SetNaiKakusa.Max = 999;
             this.textBox_SetNaiKakusa.Min = 0;
             this.textBox_SetNaiKakusa.Name = "textBox_SetNaiKakusa";
             this.textBox_SetNaiKakusa.Null = true;
-            this.textBox_SetNaiKakusa.Size = new System.Drawing.Size(50, 24);
+            this.textBox_SetNaiKakusa.Size = new System.Drawing.Size(54, 24);
             this.textBox_SetNaiKakusa.TabIndex = 4;
             this.textBox_SetNaiKakusa.UnitString = "mm";
             // 
             // label_SetKanKakusa
             // 
             this.label_SetKanKakusa.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
-            this.label_SetKanKakusa.Location = new System.Drawing.Point(156, 90);
+            this.label_SetKanKakusa.Location = new System.Drawing.Point(150, 90);
             this.label_SetKanKakusa.Name = "label_SetKanKakusa";
             this.label_SetKanKakusa.Size = new System.Drawing.Size(112, 20);
             this.label_SetKanKakusa.Text = "セット間較差：";
@@ -360,12 +360,12 @@ namespace ObveDex.Mobile.App
             // textBox_SetKanKakusa
             // 
             this.textBox_SetKanKakusa.Data = 0;
-            this.textBox_SetKanKakusa.Location = new System.Drawing.Point(268, 88);
+            this.textBox_SetKanKakusa.Location = new System.Drawing.Point(264, 88);
             this.textBox_SetKanKakusa.Max = 999;
             this.textBox_SetKanKakusa.Min = 0;
             this.textBox_SetKanKakusa.Name = "textBox_SetKanKakusa";
             this.textBox_SetKanKakusa.Null = true;
-            this.textBox_SetKanKakusa.Size = new System.Drawing.Size(50, 24);
+            this.textBox_SetKanKakusa.Size = new System.Drawing.Size(54, 24);
             this.textBox_SetKanKakusa.TabIndex = 5;
             this.textBox_SetKanKakusa.UnitString = "mm";
             // 
