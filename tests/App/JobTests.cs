@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ObveDex.Mobile.App;
+using ObveDex.Mobile.Calculation;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Tests.UIParts;
@@ -135,8 +136,8 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
-        /// <summary>A road BP (0,0), IP1 (100,0) R 50, EP (100,100) input as the centre-line forms do.</summary>
-        private static DialogResult CreateRoad(DataCenter dc)
+        /// <summary>A road BP (0,0), IP1 (100,0) R 50, EP (100,100) (or the points given) input as the centre-line forms do.</summary>
+        private static DialogResult CreateRoad(DataCenter dc, double bpN = 0, double bpE = 0, double ipN = 100, double ipE = 0, double epN = 100, double epE = 100, double a = 0)
         {
             // CreateRoad OK (new road, IP coordinate method).
             using (CreateRoad create = new CreateRoad(dc, null))
@@ -148,12 +149,12 @@ namespace ObveDex.Mobile.Tests.App
             DbHorizontal horizontal = dc.Horizontal;
             CenterLineData data = new CenterLineData(dc, horizontal, new BaseListView());
             // InputCenterLineBPForm OK: the start point.
-            data.TempCoord = new SurveyCoordinate(0, 0, 0, "BP");
+            data.TempCoord = new SurveyCoordinate(bpN, bpE, 0, "BP");
             data.AddElementList(data.TempCoord, 0);
             horizontal.UpdateToDB(dc.DBConnection);
             // InputCenterIPCDForm OK: IP1 with R 50 (turning right), then the end point.
-            data.AddIPList(new SurveyCoordinate(100, 0, 0, "IP1"), 0, (Distance)50d, 0, false, false, 0);
-            data.AddIPList(new SurveyCoordinate(100, 100, 0, "EP"), 0, (Distance)0d, 0, false, false, 1);
+            data.AddIPList(new SurveyCoordinate(ipN, ipE, 0, "IP1"), a, (Distance)50d, a, false, false, 0);
+            data.AddIPList(new SurveyCoordinate(epN, epE, 0, "EP"), 0, (Distance)0d, 0, false, false, 1);
             // InputCenterPageForm finish.
             return CenterLineData.CalcCenterLine(data, true);
         }
@@ -200,6 +201,44 @@ namespace ObveDex.Mobile.Tests.App
                 elements.Sort(CenterLineData.CompareByCumulativeDist);
                 Assert.Equal(new[] { 0, 50, 128.54 }, elements.Select(e => Math.Round((double)e.CumulativeDist, 2)));
                 Assert.Equal(178.54, Math.Round((double)DbHorizontal.SearchDB(dc.DBConnection, dc.Horizontal.HorizontalID).Length, 2));
+            }
+        }
+
+        [Fact]
+        public void Road_StationPointsOnACurveLieOnTheArc_RightAndLeft_AndOnAClothoid()
+        {
+            // R 50 through a right angle, BC 50 m from the start: NO.3 (60 m) lies 10 m into the
+            // arc, 0.2 rad round. By hand: right curve (0,0)-(100,0)-(100,100), BC (50,0), centre
+            // (50,50): (50 + 50 sin 0.2, 50 (1 - cos 0.2)), tangent 0.2; left curve
+            // (100,200)-(100,300)-(200,300), BC (100,250), centre (150,250):
+            // (100 + 50 (1 - cos 0.2), 250 + 50 sin 0.2), tangent π/2 - 0.2.
+            double s = 50 * Math.Sin(0.2), c = 50 * (1 - Math.Cos(0.2));
+            foreach (double[] road in new[] { new double[] { 0, 0, 100, 0, 100, 100, 50 + s, c, 0.2 },
+                                              new double[] { 100, 200, 100, 300, 200, 300, 100 + c, 250 + s, Math.PI / 2 - 0.2 } })
+            {
+                using (AppJob job = new AppJob())
+                {
+                    DataCenter dc = job.DataCenter;
+                    UiThread.Invoke(() => Assert.Equal(DialogResult.OK, CreateRoad(dc, road[0], road[1], road[2], road[3], road[4], road[5])));
+                    DbIntermediatePnt no3 = DbIntermediatePnt.GetIntermediatePntListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID)
+                        .Single(p => Math.Abs((double)p.CumulativeDist - 60) < 1e-6);
+                    Assert.Equal(road.Skip(6).Select(v => Math.Round(v, 3)),
+                        new[] { (double)no3.CoordValue.N, (double)no3.CoordValue.E, (double)no3.TangentAngle }.Select(v => Math.Round(v, 3)));
+                }
+            }
+            // The right curve with clothoids A 30 (R 50): 10 m past KA the point lies
+            // (10 - 10^5 / (40 A^4), 10^3 / (6 A^2)) from KA, the tangent turned 10^2 / (2 A^2).
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() => Assert.Equal(DialogResult.OK, CreateRoad(dc, a: 30)));
+                List<DbGmElement> elements = DbGmElement.GetGmElementListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID);
+                elements.Sort(CenterLineData.CompareByCumulativeDist);
+                List<DbElementPnt> points = DbElementPnt.GetElementPntListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID);
+                Coordinate ka = points.Single(p => p.ElementPntID == elements[1].StartPntID).CoordValue;
+                RoadPositionInfo at = RoadCalculator.CalcCoordinate(elements[1].CumulativeDist + 10, 0, points, elements, null, null, false);
+                Assert.Equal(new[] { 9.997, 0.185, 0.056 },
+                    new[] { (double)(at.CenterCoord.N - ka.N), (double)(at.CenterCoord.E - ka.E), (double)at.TangentLineAngle }.Select(v => Math.Round(v, 3)));
             }
         }
     }

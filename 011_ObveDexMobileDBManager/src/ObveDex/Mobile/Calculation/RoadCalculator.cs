@@ -125,9 +125,9 @@ namespace ObveDex.Mobile.Calculation
                         double circleAzimuth = startPnt.CoordValue.CalcDirectionAngle(endPnt.CoordValue);
                         // 弧の偏角(θ)＝ｄX／(2×r)
                         double arcDeflectionAngle = (cumulativeDist - circle.CumulativeDist) / (2d * circle.Radius);
-                        // Left-hand curves use +1 and right-hand curves use -1, so one formula
-                        // serves both turning directions.
-                        double circleReverseSign = (circle.Direction == DirectionType.CCW) ? 1 : -1;
+                        // Right-hand curves use +1 and left-hand curves use -1 (azimuths grow
+                        // clockwise), so one formula serves both turning directions.
+                        double circleReverseSign = (circle.Direction == DirectionType.CW) ? 1 : -1;
                         n = startPnt.CoordValue.N;
                         e = startPnt.CoordValue.E;
                         // φ－(β－θ) [SL]or[SR]
@@ -179,7 +179,7 @@ namespace ObveDex.Mobile.Calculation
 
                             revScale = true;
                         }
-                        double circleReverseSign1 = (oldDirection == DirectionType.CCW) ? 1 : -1;
+                        double circleReverseSign1 = (oldDirection == DirectionType.CW) ? 1 : -1;
                         double A2 = Clothoid.A * Clothoid.A;
                         // 旧円があるベクトル
                         if (oldRadius != 0)
