@@ -346,7 +346,7 @@ namespace ObveDex.Mobile.App
 						// all refers to the same list object as ListAll, so setting Checked flags
 						// here marks the rows that form_MultiDelete will then read.
 						var all = ListAll;
-						SetupListAllChecked(virtualListView.SelectedIndices, ref all);
+						SetupListAllChecked(new[] { virtualListView.GetSelectedIndex() }, ref all);
 						// The list is passed as sender, and form_MultiDelete casts it back to
 						// List<CoordinateAllList>.
 						form_MultiDelete(all, EventArgs.Empty);
@@ -363,10 +363,10 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// 引数のコレクションのフラグ(bool Checked)をセットする
 		/// </summary>
-		/// <param name="items">ListViewの選択中項目コレクション</param>
+		/// <param name="items">ListViewの選択中項目(ListAllのインデックス)</param>
 		/// <param name="listAll">座標データ全体リスト</param>
 		/// <returns>true=正常終了、false=異常</returns>
-		private static bool SetupListAllChecked(System.Windows.Forms.ListView.SelectedIndexCollection items, ref List<CoordinateAllList> listAll)
+		private static bool SetupListAllChecked(IList<int> items, ref List<CoordinateAllList> listAll)
 		{
 			// All flags are cleared first so marks left from an earlier delete cannot carry over;
 			// selected indices outside the list are skipped.

@@ -911,9 +911,9 @@ namespace ObveDex.Mobile.App
                 item.SubItems[pos++].Text = dbCoord.PointCtrl.PointName;
 
 
-                // In AllPoint mode the cumulative distance takes subitem 1, pushing the
-                // coordinates one place right.
-                if (SearchPointType == CoordSelectModule.Type.AllPoint)
+                // When the list has the cumulative distance column (InitListView(true)), it takes
+                // subitem 1, pushing the coordinates one place right.
+                if (m_InitListViewMode)
                 {
                     AddSubItems(item, 1);
                     item.SubItems[pos++].Text = AppResources.ToString(m_ListAll[index].CumulativeDist);

@@ -241,5 +241,46 @@ namespace ObveDex.Mobile.Tests.App
                     new[] { (double)(at.CenterCoord.N - ka.N), (double)(at.CenterCoord.E - ka.E), (double)at.TangentLineAngle }.Select(v => Math.Round(v, 3)));
             }
         }
+    
+
+        /// <summary>The coordinate list (001 ListViewCoordinate, Job ▸ coordinate data) with the job's point A.</summary>
+        private static void CoordinateList(Action<ListViewCoordinate, BaseVirtualListView, DataCenter> step)
+        {
+            using (AppJob job = new AppJob())
+            {
+                CoordinateControl.AddToDB_ControlPoint(job.DataCenter, new SurveyCoordinate(1000, 2000, 50, "A"), string.Empty);
+                ListViewCoordinate form = null;
+                UiScript ui = new UiScript { Answer = "Yes" };
+                ui.Step(() => step(form, (BaseVirtualListView)typeof(BaseListForm).GetField("virtualListView", Any).GetValue(form), job.DataCenter))
+                    .Run(() => form = new ListViewCoordinate(job.DataCenter), f => form.ShowDialog());
+            }
+        }
+
+        [Fact]
+        public void CoordinateList_ShowsEachValueUnderItsHeader()
+        {
+            CoordinateList((form, list, dc) =>
+            {
+                Coordinate a = new Coordinate(1000, 2000, 50);
+                Assert.Equal(new[] { "A", AppResources.ToString(AppResources.GetCoordinateFirst(a)), AppResources.ToString(AppResources.GetCoordinateSecond(a)), AppResources.ToString(AppResources.GetCoordinateThird(a)) },
+                    list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Take(list.Columns.Count).Select(i => i.Text));
+                Assert.Equal(new[] { AppResources.GetLabelFirst(), AppResources.GetLabelSecond(), AppResources.GetLabelThird() },
+                    list.Columns.Cast<ColumnHeader>().Skip(1).Select(c => c.Text));
+            });
+        }
+
+        [Fact]
+        public void CoordinateList_DeleteRemovesTheSelectedPoint()
+        {
+            CoordinateList((form, list, dc) =>
+            {
+                // A tap on the first row, then Delete, confirmed.
+                list.Items[0].Focused = true;
+                list.Items[0].Selected = true;
+                Call(form, "Event_ButtonDelete_Click");
+                Assert.Empty(form.ListAll);
+                Assert.Empty(DbControlPoint.GetControlPointListFromDB(dc.DBConnection));
+            });
+        }
     }
 }
