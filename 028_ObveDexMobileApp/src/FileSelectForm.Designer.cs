@@ -464,7 +464,7 @@ namespace ObveDex.Mobile.App
 			System.Text.RegularExpressions.Match myResult = null;
 
 			try{
-				myResult = System.Text.RegularExpressions.Regex.Match(CurrentPath, @"[\\]");
+				myResult = System.Text.RegularExpressions.Regex.Match(CurrentPath, @"[\\/]");
 			}
 			catch(ArgumentException ex){
 				ExceptionMessage.Show(ex);

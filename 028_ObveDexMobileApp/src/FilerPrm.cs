@@ -46,8 +46,8 @@ namespace ObveDex.Mobile.App
                     if(typeStr.Length != 0)
                     {
                         // Makes sure the stored folder starts with a backslash, for example "Data"
-                        // becomes "\Data" and "\Data" is kept as it is.
-                        if(@"\" != typeStr.Substring(0, 1)) //先頭の文字が「\」でない時に
+                        // becomes "\Data"; "\Data" and other rooted paths ("/home/u") are kept.
+                        if(@"\" != typeStr.Substring(0, 1) && !Path.IsPathRooted(typeStr)) //先頭の文字が「\」でない時に
                         {
                             folderStr += @"\";
                             folderStr += typeStr;
@@ -75,7 +75,7 @@ namespace ObveDex.Mobile.App
                     string folderStr = string.Empty;
                     if(typeStr.Length != 0)
                     {
-                        if(@"\" != typeStr.Substring(0, 1)) //先頭の文字が「\」でない時に
+                        if(@"\" != typeStr.Substring(0, 1) && !Path.IsPathRooted(typeStr)) //先頭の文字が「\」でない時に
                         {
                             folderStr += @"\";
                             folderStr += typeStr;

@@ -150,8 +150,8 @@ namespace ObveDex.Mobile.App
                 return;
             }
             m_PathList = new List<String>();
-            //\\で分割する正規表現
-            String RegularEx = @"[\\]";
+            //\\(及び/)で分割する正規表現
+            String RegularEx = @"[\\/]";
             //フォルダ展開ｓれる情報のテーブル作成
             Match MC = Regex.Match(initdir, RegularEx);
             int Index = 0;

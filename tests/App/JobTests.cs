@@ -88,6 +88,76 @@ namespace ObveDex.Mobile.Tests.App
             Assert.Single(ui.Dialogs, d => d.Contains("JobA"));
         }
 
+        /// <summary>
+        /// Runs open, which shows a picker of type T, and step on that picker once it is shown with
+        /// no message box over it; closes the picker if the step left it open.
+        /// </summary>
+        private static void Pick<T>(Action open, Action<T> step) where T : Form
+        {
+            Exception error = null;
+            new UiScript().Run(() => new Form(), f =>
+            {
+                T form = null;
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    if (form != null)
+                    {
+                        timer.Stop();
+                        form.Close();
+                        return;
+                    }
+                    form = Application.OpenForms.OfType<T>().SingleOrDefault(p => p.Visible);
+                    if (form != null && !Application.OpenForms.Cast<Form>().Any(b => b.GetType().Name == "MessageBoxForm"))
+                    {
+                        try { step(form); }
+                        catch (Exception ex) { error = ex; }
+                    }
+                    else
+                    {
+                        form = null;
+                    }
+                };
+                timer.Start();
+                open();
+                timer.Dispose();
+            });
+            if (error != null)
+            {
+                throw new Exception(error.Message, error);
+            }
+        }
+
+        [Fact]
+        public void Pickers_OpenAtAUnixFolder_OkAndCancelGiveItBack()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "obvedex-pick-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a.csv"), "");
+            string cancelled = null, chosen = null;
+            FilerForm file = new FilerForm { FileChoice = FilerForm.ChoceType.File, InitialDirectory = folder };
+            try
+            {
+                // The job manager's folder button (JobTool.FolderDialog): cancelled, then OK on the
+                // folder it opens expanded and selected.
+                Pick<FolderSelectForm>(() => cancelled = JobTool.FolderDialog(folder, JobInfoPrmIO.JobPathUSB), f => Call(f, "Event_ButtonCancel_Click"));
+                Pick<FolderSelectForm>(() => chosen = JobTool.FolderDialog(folder, JobInfoPrmIO.JobPathUSB), f => Call(f, "Event_ButtonOK_Click"));
+                // A file picker (import, design file, My Menu) lists the folder's file, picked with OK.
+                Pick<FileSelectForm>(() => file.ShowDialog(), f =>
+                {
+                    Get<ListView>(f, "listView_Folder").Items.Cast<ListViewItem>().Single(i => i.Text == "a.csv").Focused = true;
+                    Call(f, "Event_ButtonOK_Click");
+                });
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+            Assert.Equal(folder, cancelled);
+            Assert.Equal(folder, Path.GetFullPath(chosen));
+            Assert.Equal(Path.Combine(folder, "a.csv"), Path.Combine(file.InitialDirectory, file.FileName));
+        }
+
         [Fact]
         public void CommSettings_AreSavedAndReadBack()
         {
