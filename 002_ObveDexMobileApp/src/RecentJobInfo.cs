@@ -1,3 +1,4 @@
+using System.IO;
 using ObveDex.Mobile.Common;
 
 namespace ObveDex.Mobile.App
@@ -118,7 +119,8 @@ namespace ObveDex.Mobile.App
                 {
                     return -1;
                 }
-                else if (recentJobPrmIO.FullPath == fullPath)
+                // Compared as full paths, as JobItem keeps them (Mono turns \ into /).
+                else if (Path.GetFullPath(recentJobPrmIO.FullPath) == Path.GetFullPath(fullPath))
                 {
                     return i;
                 }

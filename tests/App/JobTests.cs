@@ -159,6 +159,54 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void RecentJobs_ReopenedJobIsListedOnce_ClearEmptiesTheList()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "obvedex-recent-" + Guid.NewGuid().ToString("N"));
+            string oldPath = JobInfoPrmIO.JobPath, oldJob = JobInfoPrmIO.JobFullPath;
+            Directory.CreateDirectory(folder);
+            FieldInfo package = typeof(AppPackageTool).GetField("m_Package", BindingFlags.Static | BindingFlags.NonPublic);
+            package.SetValue(null, 1u);
+            List<int> counts = new List<int>();
+            try
+            {
+                new UiScript { Answer = "Yes" }.Run(() => new Form(), f =>
+                {
+                    JobInfoPrmIO.SetJobPath(folder);
+                    DataCenter dc = new DataCenter();
+                    // Two new jobs opened by the job manager, then the first reopened from the recent list (OK).
+                    foreach (string name in new[] { "JobA", "JobB" })
+                    {
+                        string path = PathUtility.GetCombinePath(JobInfoPrmIO.JobPath, name) + JobInfoPrmIO.JobFileExt;
+                        DBEngine.CreateJobDB(path);
+                        Assert.True(JobReturn.JobInfo(dc, path));
+                    }
+                    using (SelectJob select = new SelectJob(dc))
+                    {
+                        Func<int> inFolder = () => Get<List<JobItem>>(select, "m_ListRecentJobItem").Count(j => j.JobFullPath.StartsWith(folder));
+                        Call(select, "SelectJob_Load");
+                        Get<TabControl>(select, "tabControl").SelectedIndex = 0;
+                        Get<BaseListView>(select, "listView_RecentJob").ScrollToSelectedItems(1);
+                        Assert.True((bool)Call(select, "SetSelectedJob"));
+                        Call(select, "SelectJob_Load");
+                        counts.Add(inFolder());
+                        // The recent list's Clear menu, confirmed.
+                        Call(select, "Event_MenuItemRecentJobClear_Click");
+                        counts.Add(inFolder());
+                    }
+                    dc.DBConnection.Close();
+                });
+            }
+            finally
+            {
+                AppPackageTool.Reset();
+                JobInfoPrmIO.JobPath = oldPath;
+                JobInfoPrmIO.JobFullPath = oldJob;
+                Directory.Delete(folder, true);
+            }
+            Assert.Equal(new[] { 2, 0 }, counts);
+        }
+
+        [Fact]
         public void CommSettings_AreSavedAndReadBack()
         {
             // CommPrmForm: m_CommPrmIO.Read(), the choices set, m_CommPrmIO.Write().
