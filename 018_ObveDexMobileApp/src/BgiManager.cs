@@ -25,9 +25,11 @@ namespace ObveDex.Mobile.BgiManager
 
         /// <summary>
         /// 背景画像がひとつでもあるか。背景画像の表がないジョブには表を作ります。
+        /// ジョブが開かれていない(接続がない)時は、背景画像はありません。
         /// </summary>
         public bool HasBackGroundImage()
         {
+            if (this.m_Connection == null) { return false; }
             DBEngine.AddBackGroundImageTables(this.m_Connection);
             using (SqlCeCommand cmd = this.m_Connection.SqlConnection.CreateCommand())
             {

@@ -207,6 +207,48 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void DeletingTheOpenJob_UnderTheMainScreen_ShowsNoError()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "obvedex-delete-" + Guid.NewGuid().ToString("N"));
+            string oldPath = JobInfoPrmIO.JobPath, oldJob = JobInfoPrmIO.JobFullPath;
+            Directory.CreateDirectory(folder);
+            UiScript answers = new UiScript();
+            try
+            {
+                MenuWalkTests.RunSta(() =>
+                {
+                    // The main module page manager hooks the map layers to the job's coordinate lists.
+                    typeof(AppPackageTool).GetField("m_Package", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 1u);
+                    using (Timer boxes = new Timer { Interval = 150 })
+                    using (MainModulePageManager manager = new MainModulePageManager())
+                    {
+                        boxes.Tick += (s, e) => answers.AnswerMessageBox(null);
+                        boxes.Start();
+                        DataCenter dc = MenuWalkTests.DataOf(manager).DataCenter;
+                        JobInfoPrmIO.SetJobPath(folder);
+                        string a = PathUtility.GetCombinePath(JobInfoPrmIO.JobPath, "JobA") + JobInfoPrmIO.JobFileExt;
+                        DBEngine.CreateJobDB(a);
+                        Assert.True(JobReturn.JobInfo(dc, a));
+                        // The job manager's Delete on the open job, confirmed.
+                        using (SelectJob select = new SelectJob(dc))
+                        {
+                            Call(select, "SelectJob_Load");
+                            Call(select, "Event_ButtonDelete_Click");
+                        }
+                    }
+                }, 60);
+            }
+            finally
+            {
+                AppPackageTool.Reset();
+                JobInfoPrmIO.JobPath = oldPath;
+                JobInfoPrmIO.JobFullPath = oldJob;
+                Directory.Delete(folder, true);
+            }
+            Assert.Equal(new[] { "確認" }, answers.Dialogs.Select(d => d.Split('|')[0]));
+        }
+
+        [Fact]
         public void CommSettings_AreSavedAndReadBack()
         {
             // CommPrmForm: m_CommPrmIO.Read(), the choices set, m_CommPrmIO.Write().
