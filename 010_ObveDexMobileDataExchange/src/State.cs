@@ -551,21 +551,28 @@ namespace ObveDex.Mobile.DataExchange
         /// <returns>あり得る場合は値を返し、なし得ない場合はDistance.DataEmpty</returns>
         private static Distance StringToDistance(DistanceUnit unit, string dist)
         {
-            // An empty string means no value. A whitespace-only string is trimmed and then parsed,
-            // which throws a FormatException.
+            // An empty string means no value. A whitespace-only string or one that is not a
+            // number is out of range: its line is listed and the import goes on.
             if (dist.Length > 0)
             {
                 dist = dist.Trim();
 
-                switch (unit)
+                try
                 {
-                    // Any unit other than these three falls through and gives DataEmpty.
-                    case DistanceUnit.Meter:
-                        return (Distance)DoubleParse(dist);
-                    case DistanceUnit.IFeet:
-                        return (Distance)Distance.IFeetToMeter(DoubleParse(dist));
-                    case DistanceUnit.UFeet:
-                        return (Distance)Distance.UFeetToMeter(DoubleParse(dist));
+                    switch (unit)
+                    {
+                        // Any unit other than these three falls through and gives DataEmpty.
+                        case DistanceUnit.Meter:
+                            return (Distance)DoubleParse(dist);
+                        case DistanceUnit.IFeet:
+                            return (Distance)Distance.IFeetToMeter(DoubleParse(dist));
+                        case DistanceUnit.UFeet:
+                            return (Distance)Distance.UFeetToMeter(DoubleParse(dist));
+                    }
+                }
+                catch (FormatException)
+                {
+                    throw new DataExchangeException(DataExchangeException.DeExceptionID.ERR_OVERRANGE);
                 }
             }
 

@@ -115,6 +115,22 @@ namespace ObveDex.Mobile.Tests.DataExchange
         }
 
         [Fact]
+        public void CsvAndSimaImport_ListALineWhoseCoordinateIsNotANumber_AndGoOn()
+        {
+            string csv = Path.Combine(folder, "word.csv"), sima = Path.Combine(folder, "word.sim");
+            File.WriteAllText(csv, "A1,10,20,30,\r\nA2,ten,20,30,\r\nA3,40,50,60,\r\n");
+            File.WriteAllText(sima, "A00,\r\nA01,1,A1,10,20,30,\r\nA01,2,A2,ten,20,30,\r\nA01,3,A3,40,50,60,\r\nA99,\r\n");
+            foreach (var file in new[] { Tuple.Create(csv, ImportFormat.CSV_Coord), Tuple.Create(sima, ImportFormat.SIMA_Coord) })
+            {
+                using (DBConnection db = NewJob(Path.GetFileName(file.Item1)))
+                {
+                    Assert.Equal(DataExchangeException.DeExceptionID.ERR_OVERRANGE, Assert.Single(Import(db, file.Item1, file.Item2)).id);
+                    Assert.Equal("A1(10,20,30,) A3(40,50,60,)", Points(db));
+                }
+            }
+        }
+
+        [Fact]
         public void DxfImport_PointsAndLinesReadBackAsBackgroundImage()
         {
             // DXF is imported only (DXFContext.Export writes nothing): X is E, Y is N.
