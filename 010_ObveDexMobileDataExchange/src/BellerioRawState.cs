@@ -108,6 +108,7 @@ namespace ObveDex.Mobile.DataExchange
 			{LogTools.CngTagName(TagNo.StnSetQuick),   new OutputProc(OutputStnSetQuick)},
 			{LogTools.CngTagName(TagNo.StnSetBase),    new OutputProc(OutputStnSetBase)},
 			{LogTools.CngTagName(TagNo.StnSetAngDist), new OutputProc(OutputStnSetAngDist)},
+			{LogTools.CngTagName(TagNo.StnPoint),      new OutputProc(OutputStnPoint)},
 
 			{LogTools.CngTagName(TagNo.HASet),         new OutputProc(OutputHASet)},
 			{LogTools.CngTagName(TagNo.Memo),          new OutputProc(OutputMemo)},
@@ -2063,6 +2064,24 @@ namespace ObveDex.Mobile.DataExchange
 			}
 
 			return cnt;
+		}
+
+		/// <summary>器械点設置-観測から記録した器械点(StnPoint)：記録文字列に変換</summary>
+		private static int OutputStnPoint(out List<string> stringList, XmlReader reader)
+		{
+			stringList = new List<string>();
+			// The record names its values otherwise than the StnData_ tags: the backsight HA is
+			// the azimuth that orients the later readings, as GetInstBSAZ keeps it.
+			Angle az = AngleParse(reader, AtrNo.BackSight);
+			XMLAngleBS0 = az;
+
+			DbStation dbStation = FindDbStationFromRecordTime(ConvertToDateTime(reader, AtrNo.StnSetupDate));
+			if (dbStation != null)
+			{
+				stringList.Add(m_Instance.CreateSTRecordString(dbStation, az, AngleParse(reader, AtrNo.BackSightAngle), GetAttribute(reader, AtrNo.BackSightName)));
+			}
+
+			return 0;
 		}
 
 		/// <summary>任意の方位で測定した結果値：記録文字列に変換</summary>
