@@ -10,8 +10,8 @@ namespace ObveDex.Mobile.App
     /// COGOのメインクラス
     /// </summary>
     /// <remarks>
-    /// このプログラムにある COGO の画面は路線からの座標計算(CalcAsBuildPageManage)だけなので、
-    /// メニュー項目はそれだけ。交点・オフセット点・面積・座標/観測値変換・幅杭の画面はない。
+    /// このプログラムには COGO の画面(交点・オフセット点・面積・座標/観測値変換・幅杭・路線から座標)がないので、
+    /// メニュー項目はない。区間選択のページ(CalcAsBuildPageManage)は他の画面のための区間を選ぶだけで、結果を表示しない。
     /// </remarks>
     public class Cogo : RootModule
     {
@@ -20,55 +20,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         public Cogo() : base()
         {
-            AppMenu = new AppMenuItem[1];
-            AppMenu[0] = new AppMenuItem();
-            AppMenu[0].LargeIcon = AppResources.LoadIcon(IconType.MainMenu_CogoRoadRefPoint);
-            AppMenu[0].Title = Resources.LogFamilyCogoRoadToPt;
-            AppMenu[0].ExecFunc = new AppMenuItem.ExecFunction(CalcAsBuild);
-            AppMenu[0].MenuItemString = MyMenuDefine.Cogo_CalcAsBuild.ToString();
-        }
-
-        /// <summary>
-        /// 路線から座標計算
-        /// </summary>
-        /// <param name="sender">常にAppInstanceData</param>
-        /// <returns>メニュー選択時の戻り値</returns>
-        private DialogResult CalcAsBuild(object sender)
-        {
-            try
-            {
-                AppInstanceData appData = (AppInstanceData)sender;
-
-                // 路線選択
-                JobManagerTool jobTool = new JobManagerTool(appData.DataCenter);
-                if (!jobTool.CheckSelected_JobRoad())
-                {
-                    return DialogResult.Cancel;
-                }
-
-                // BP/EP取得
-                BaseCalcAsBuildModule module = new BaseCalcAsBuildModule(appData.DataCenter);
-                if (!module.FindDefaultBPEP())
-                {
-                    return DialogResult.Cancel;
-                }
-                BaseCalcAsBuiltData data = new BaseCalcAsBuiltData();
-                data.DataCenter = appData.DataCenter;
-                data.CoordBP = module.CoordBP;
-                data.CoordEP = module.CoordEP;
-                data.CumulativeBP = module.CumulativeBP;
-                data.CumulativeEP = module.CumulativeEP;
-
-                using (CalcAsBuildPageManage manage = new CalcAsBuildPageManage(data))
-                {
-                    return manage.ShowDialog();
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionMessage.Show(ex);
-            }
-            return DialogResult.Cancel;
+            AppMenu = new AppMenuItem[0];
         }
 
         /// <summary>
