@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Calculation;
 using ObveDex.Mobile.Common;
+using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Tests.UIParts;
 using ObveDex.Mobile.UIParts;
@@ -220,6 +221,7 @@ namespace ObveDex.Mobile.Tests.App
                     // The main module page manager hooks the map layers to the job's coordinate lists.
                     typeof(AppPackageTool).GetField("m_Package", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 1u);
                     using (Timer boxes = new Timer { Interval = 150 })
+                    using (HardStatusBarForm bar = MenuWalkTests.NewStatusBar())
                     using (MainModulePageManager manager = new MainModulePageManager())
                     {
                         boxes.Tick += (s, e) => answers.AnswerMessageBox(null);
@@ -246,6 +248,70 @@ namespace ObveDex.Mobile.Tests.App
                 Directory.Delete(folder, true);
             }
             Assert.Equal(new[] { "確認" }, answers.Dialogs.Select(d => d.Split('|')[0]));
+        }
+
+        /// <summary>A reading (degrees, metres) as the instrument gives it, at the time given.</summary>
+        private static TSRawData Reading(double ha, double va, double sd, double ht, DateTime time)
+        {
+            TSRawData raw = new TSRawData();
+            raw.SetData((Angle)(ha * Math.PI / 180), (Angle)(va * Math.PI / 180), (Distance)sd, (Distance)ht, time);
+            return raw;
+        }
+
+        /// <summary>
+        /// Basic measurement on a new job: BasicMeasureSaveRawInstForm OK records the station TS1
+        /// (backsight BS1) from a reading, then the point P7 due east, 50 m level, is recorded.
+        /// </summary>
+        private static SurveyBasicData StationAndReading(DataCenter dc, TSRawData raw)
+        {
+            SurveyBasicData data = new SurveyBasicData(dc, null);
+            BasicMeasureSaveRawInstForm inst = null;
+            new UiScript().Step(() =>
+            {
+                Get<Control>(inst, "comboBox_NameInst").Text = "TS1";
+                Get<Control>(inst, "comboBox_NameBS").Text = "BS1";
+                Call(inst, "Event_ButtonOK_Click");
+            }).Run(() => inst = new BasicMeasureSaveRawInstForm(data, Reading(0, 90, 30, 1.6, DateTime.UtcNow.AddSeconds(-2))), f => inst.ShowDialog());
+            UiThread.Invoke(() =>
+            {
+                // BasicMeasureRecordFlow.SaveCoordData.
+                using (BasicMeasureSaveCoordDataForm page = new BasicMeasureSaveCoordDataForm(data))
+                {
+                    page.TSRawData = raw;
+                    page.SetCoordinate(raw.PointName, dc.CurrentStation.GetTargetCoordinate(raw));
+                    data.PointNameData.PointName = raw.PointName;
+                    page.RecordToDB_UnVisible(data.PointNameData, 0, false);
+                }
+            });
+            return data;
+        }
+
+        [Fact]
+        public void BasicMeasure_StationAndReading_ExportAsSurveyorRaw()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                TSRawData raw = Reading(90, 90, 50, 1.6, DateTime.UtcNow.AddSeconds(-1));
+                raw.PointName = "P7";
+                StationAndReading(dc, raw);
+
+                // ExportForm.ExportData, survey data as surveyor raw: the log is read closed.
+                string file = Path.Combine(Path.GetDirectoryName(JobInfoPrmIO.LogFileFullPath), "job.raw");
+                DataExchangeParam param = new DataExchangeParam();
+                param.FilePath = file;
+                param.Connection = dc.DBConnection;
+                param.LogFilePath = JobInfoPrmIO.LogFileFullPath;
+                param.ExportFormat = ExportFormat.Bellerio_Raw;
+                param.CoordinateRoundMeter = "0.001";
+                CoordinateControlList l = dc.CoordinateControlList;
+                param.SetGlobalList(l.ListCC, l.ListSS, l.ListUDF, l.ListCP, l.ListBM, l.ListMid, l.ListEM, l.ListIP);
+                dc.LogWriter.Close();
+                new ObveDex.Mobile.DataExchange.DataExchange().Export(param, StreamType.File, ExportFormat.Bellerio_Raw, (done, next) => { }, enable => { });
+                dc.LogWriter = LogWriter.Create(JobInfoPrmIO.LogFileFullPath);
+                Assert.Contains("ST,TS1,,BS1,", File.ReadAllText(file));
+                Assert.Contains("SS,P7,1.600,50.000,", File.ReadAllText(file));
+            }
         }
 
         [Fact]

@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
-using System.Windows.Forms;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Tests.Communications;
-using ObveDex.Mobile.Tests.UIParts;
 using Xunit;
 using TS = ObveDex.Mobile.Communications.TSControl;
 
@@ -69,55 +64,6 @@ namespace ObveDex.Mobile.Tests.App
                 Assert.Equal(100, coord.N.Data, 6);
                 Assert.Equal(250, coord.E.Data, 6);
                 Assert.Equal(9.9, coord.Z.Data, 6);
-            }
-        }
-
-        [Fact]
-        public void BasicMeasure_StationAndReading_ExportAsSurveyorRaw()
-        {
-            using (AppJob job = new AppJob())
-            {
-                DataCenter dc = job.DataCenter;
-                TSRawData bs = AppJob.Measure(0, 90, 30, 1.6);
-                TSRawData raw = AppJob.Measure(90, 90, 50, 1.6);
-                raw.PointName = "P7";
-                // BasicMeasureSaveRawInstForm OK: the station TS1 recorded from the measurement.
-                SurveyBasicData data = new SurveyBasicData(dc, null);
-                BasicMeasureSaveRawInstForm inst = null;
-                const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
-                new UiScript().Step(() =>
-                {
-                    ((Control)typeof(BaseInputRawInstForm).GetField("comboBox_NameInst", any).GetValue(inst)).Text = "TS1";
-                    ((Control)typeof(BaseInputRawInstForm).GetField("comboBox_NameBS", any).GetValue(inst)).Text = "BS1";
-                    typeof(BasicMeasureSaveRawInstForm).GetMethod("Event_ButtonOK_Click", any).Invoke(inst, new object[] { inst, EventArgs.Empty });
-                }).Run(() => inst = new BasicMeasureSaveRawInstForm(data, bs), f => inst.ShowDialog());
-                UiThread.Invoke(() =>
-                {
-                    // The reading recorded as BasicMeasureRecordFlow.SaveCoordData does.
-                    using (BasicMeasureSaveCoordDataForm page = new BasicMeasureSaveCoordDataForm(data))
-                    {
-                        page.TSRawData = raw;
-                        page.SetCoordinate(raw.PointName, dc.CurrentStation.GetTargetCoordinate(raw));
-                        data.PointNameData.PointName = raw.PointName;
-                        page.RecordToDB_UnVisible(data.PointNameData, 0, false);
-                    }
-                });
-
-                // ExportForm.ExportData, survey data as surveyor raw: the log is read closed.
-                string file = Path.Combine(Path.GetDirectoryName(JobInfoPrmIO.LogFileFullPath), "job.raw");
-                DataExchangeParam param = new DataExchangeParam();
-                param.FilePath = file;
-                param.Connection = dc.DBConnection;
-                param.LogFilePath = JobInfoPrmIO.LogFileFullPath;
-                param.ExportFormat = ExportFormat.Bellerio_Raw;
-                param.CoordinateRoundMeter = "0.001";
-                CoordinateControlList l = dc.CoordinateControlList;
-                param.SetGlobalList(l.ListCC, l.ListSS, l.ListUDF, l.ListCP, l.ListBM, l.ListMid, l.ListEM, l.ListIP);
-                dc.LogWriter.Close();
-                new ObveDex.Mobile.DataExchange.DataExchange().Export(param, StreamType.File, ExportFormat.Bellerio_Raw, (done, next) => { }, enable => { });
-                dc.LogWriter = LogWriter.Create(JobInfoPrmIO.LogFileFullPath);
-                Assert.Contains("ST,TS1,,BS1,", File.ReadAllText(file));
-                Assert.Contains("SS,P7,1.600,50.000,", File.ReadAllText(file));
             }
         }
 
