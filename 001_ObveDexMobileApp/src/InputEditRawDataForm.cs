@@ -65,6 +65,13 @@ namespace ObveDex.Mobile.App {
 
         private void Event_ButtonOK_Click(object sender, EventArgs e) {
             try {
+                // The name box warns of an empty name as the focus leaves it, yet under Mono the tap
+                // on OK still comes here: a point keeps its name.
+                if (this.comboBox_Name.Text == string.Empty) {
+                    this.comboBox_Name.Focus();
+                    return;
+                }
+
                 int coordID = 0;
 
                 // The duplicate-name check runs only when the point has a coordinate. The

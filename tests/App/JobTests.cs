@@ -315,6 +315,37 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void ObservationEdit_EmptiedNameIsWarnedOfAndNotSaved()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                TSRawData raw = Reading(90, 90, 50, 1.6, DateTime.UtcNow.AddSeconds(-1));
+                raw.PointName = "P7";
+                StationAndReading(dc, raw);
+                DbBasicMeasurePnt point = DbBasicMeasurePnt.SearchDbByStationID(dc.DBConnection, dc.CurrentStation.StationID)[0];
+
+                // ListViewBasicMeasure's edit: the name emptied, then a tap on OK.
+                InputEditRawDataForm edit = null;
+                UiScript ui = new UiScript();
+                ui.Step(() =>
+                {
+                    Control name = Get<Control>(edit, "comboBox_Name");
+                    name.Focus();
+                    name.Text = string.Empty;
+                }).Step(() =>
+                {
+                    Button ok = (Button)typeof(BaseForm).GetField("button_OK", Any).GetValue(edit);
+                    ok.Focus();
+                    ok.PerformClick();
+                }).Run(() => edit = new InputEditRawDataForm(dc, dc.CurrentStation.StationID, point.BasicMsrPntID), f => edit.ShowDialog());
+                Assert.NotEmpty(ui.Dialogs);
+                DbTSRawData stored = DbTSRawData.SearchDB(dc.DBConnection, point.TSRawID.Value);
+                Assert.Equal("P7", DbPointNameControl.SearchDB(dc.DBConnection, stored.PointID).PointName);
+            }
+        }
+
+        [Fact]
         public void CommSettings_AreSavedAndReadBack()
         {
             // CommPrmForm: m_CommPrmIO.Read(), the choices set, m_CommPrmIO.Write().
