@@ -214,6 +214,8 @@ namespace ObveDex.Mobile.Tests.App
             string oldPath = JobInfoPrmIO.JobPath, oldJob = JobInfoPrmIO.JobFullPath;
             Directory.CreateDirectory(folder);
             UiScript answers = new UiScript();
+            // The instrument's hidden form lives on the shared UI thread, not on this test's.
+            UiThread.Invoke(() => ObveDex.Mobile.Communications.SensorDataForm.GetInstance());
             try
             {
                 MenuWalkTests.RunSta(() =>
@@ -264,6 +266,8 @@ namespace ObveDex.Mobile.Tests.App
         /// </summary>
         private static SurveyBasicData StationAndReading(DataCenter dc, TSRawData raw)
         {
+            // The instrument's hidden form lives on the shared UI thread, not on this dialog's.
+            UiThread.Invoke(() => ObveDex.Mobile.Communications.SensorDataForm.GetInstance());
             SurveyBasicData data = new SurveyBasicData(dc, null);
             BasicMeasureSaveRawInstForm inst = null;
             new UiScript().Step(() =>
