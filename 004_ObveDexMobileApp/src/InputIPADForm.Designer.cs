@@ -72,7 +72,8 @@ namespace ObveDex.Mobile.App
 			// 
 			// button_First
 			// 
-			this.button_First.Location = new System.Drawing.Point(12, 97);
+			this.button_First.Text = "終了";
+			this.button_First.Visible = true;
 			this.button_First.TabIndex = 10;
 			this.button_First.Click += new System.EventHandler(this.button_Finish_Click);
 			// 
@@ -83,6 +84,8 @@ namespace ObveDex.Mobile.App
 			// panel_ButtonOK
 			// 
 			this.panel_ButtonOK.Location = new System.Drawing.Point(390, 237);
+			this.panel_Button.Location = new System.Drawing.Point(1, 238);
+			this.panel_Button.Size = new System.Drawing.Size(386, 32);
 			// 
 			// label_IPLength
 			// 
@@ -209,7 +212,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.checkBox_hairpin.Location = new System.Drawing.Point(34, 182);
 			this.checkBox_hairpin.Name = "checkBox_hairpin";
-			this.checkBox_hairpin.Size = new System.Drawing.Size(82, 20);
+			this.checkBox_hairpin.Size = new System.Drawing.Size(100, 20);
 			this.checkBox_hairpin.TabIndex = 0;
 			this.checkBox_hairpin.TabStop = false;
 			this.checkBox_hairpin.Text = "ヘアピン";
@@ -217,7 +220,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// checkBox_EndPt
 			// 
-			this.checkBox_EndPt.Location = new System.Drawing.Point(122, 182);
+			this.checkBox_EndPt.Location = new System.Drawing.Point(140, 182);
 			this.checkBox_EndPt.Name = "checkBox_EndPt";
 			this.checkBox_EndPt.Size = new System.Drawing.Size(82, 20);
 			this.checkBox_EndPt.TabIndex = 0;
