@@ -6,7 +6,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ObveDex.Mobile.App;
+using ObveDex.Mobile.Calculation;
 using ObveDex.Mobile.Common;
+using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Tests.UIParts;
 using ObveDex.Mobile.UIParts;
@@ -85,6 +87,266 @@ namespace ObveDex.Mobile.Tests.App
                 Directory.Delete(folder, true);
             }
             Assert.Single(ui.Dialogs, d => d.Contains("JobA"));
+        }
+
+        /// <summary>
+        /// Runs open, which shows a picker of type T, and step on that picker once it is shown with
+        /// no message box over it; closes the picker if the step left it open.
+        /// </summary>
+        private static void Pick<T>(Action open, Action<T> step) where T : Form
+        {
+            Exception error = null;
+            new UiScript().Run(() => new Form(), f =>
+            {
+                T form = null;
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    if (form != null)
+                    {
+                        timer.Stop();
+                        form.Close();
+                        return;
+                    }
+                    form = Application.OpenForms.OfType<T>().SingleOrDefault(p => p.Visible);
+                    if (form != null && !Application.OpenForms.Cast<Form>().Any(b => b.GetType().Name == "MessageBoxForm"))
+                    {
+                        try { step(form); }
+                        catch (Exception ex) { error = ex; }
+                    }
+                    else
+                    {
+                        form = null;
+                    }
+                };
+                timer.Start();
+                open();
+                timer.Dispose();
+            });
+            if (error != null)
+            {
+                throw new Exception(error.Message, error);
+            }
+        }
+
+        [Fact]
+        public void Pickers_OpenAtAUnixFolder_OkAndCancelGiveItBack()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "obvedex-pick-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a.csv"), "");
+            string cancelled = null, chosen = null;
+            FilerForm file = new FilerForm { FileChoice = FilerForm.ChoceType.File, InitialDirectory = folder };
+            try
+            {
+                // The job manager's folder button (JobTool.FolderDialog): cancelled, then OK on the
+                // folder it opens expanded and selected.
+                Pick<FolderSelectForm>(() => cancelled = JobTool.FolderDialog(folder, JobInfoPrmIO.JobPathUSB), f => Call(f, "Event_ButtonCancel_Click"));
+                Pick<FolderSelectForm>(() => chosen = JobTool.FolderDialog(folder, JobInfoPrmIO.JobPathUSB), f => Call(f, "Event_ButtonOK_Click"));
+                // A file picker (import, design file, My Menu) lists the folder's file, picked with OK.
+                Pick<FileSelectForm>(() => file.ShowDialog(), f =>
+                {
+                    Get<ListView>(f, "listView_Folder").Items.Cast<ListViewItem>().Single(i => i.Text == "a.csv").Focused = true;
+                    Call(f, "Event_ButtonOK_Click");
+                });
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+            Assert.Equal(folder, cancelled);
+            Assert.Equal(folder, Path.GetFullPath(chosen));
+            Assert.Equal(Path.Combine(folder, "a.csv"), Path.Combine(file.InitialDirectory, file.FileName));
+        }
+
+        [Fact]
+        public void RecentJobs_ReopenedJobIsListedOnce_ClearEmptiesTheList()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "obvedex-recent-" + Guid.NewGuid().ToString("N"));
+            string oldPath = JobInfoPrmIO.JobPath, oldJob = JobInfoPrmIO.JobFullPath;
+            Directory.CreateDirectory(folder);
+            FieldInfo package = typeof(AppPackageTool).GetField("m_Package", BindingFlags.Static | BindingFlags.NonPublic);
+            package.SetValue(null, 1u);
+            List<int> counts = new List<int>();
+            try
+            {
+                new UiScript { Answer = "Yes" }.Run(() => new Form(), f =>
+                {
+                    JobInfoPrmIO.SetJobPath(folder);
+                    DataCenter dc = new DataCenter();
+                    // Two new jobs opened by the job manager, then the first reopened from the recent list (OK).
+                    foreach (string name in new[] { "JobA", "JobB" })
+                    {
+                        string path = PathUtility.GetCombinePath(JobInfoPrmIO.JobPath, name) + JobInfoPrmIO.JobFileExt;
+                        DBEngine.CreateJobDB(path);
+                        Assert.True(JobReturn.JobInfo(dc, path));
+                    }
+                    using (SelectJob select = new SelectJob(dc))
+                    {
+                        Func<int> inFolder = () => Get<List<JobItem>>(select, "m_ListRecentJobItem").Count(j => j.JobFullPath.StartsWith(folder));
+                        Call(select, "SelectJob_Load");
+                        Get<TabControl>(select, "tabControl").SelectedIndex = 0;
+                        Get<BaseListView>(select, "listView_RecentJob").ScrollToSelectedItems(1);
+                        Assert.True((bool)Call(select, "SetSelectedJob"));
+                        Call(select, "SelectJob_Load");
+                        counts.Add(inFolder());
+                        // The recent list's Clear menu, confirmed.
+                        Call(select, "Event_MenuItemRecentJobClear_Click");
+                        counts.Add(inFolder());
+                    }
+                    dc.DBConnection.Close();
+                });
+            }
+            finally
+            {
+                AppPackageTool.Reset();
+                JobInfoPrmIO.JobPath = oldPath;
+                JobInfoPrmIO.JobFullPath = oldJob;
+                Directory.Delete(folder, true);
+            }
+            Assert.Equal(new[] { 2, 0 }, counts);
+        }
+
+        [Fact]
+        public void DeletingTheOpenJob_UnderTheMainScreen_ShowsNoError()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "obvedex-delete-" + Guid.NewGuid().ToString("N"));
+            string oldPath = JobInfoPrmIO.JobPath, oldJob = JobInfoPrmIO.JobFullPath;
+            Directory.CreateDirectory(folder);
+            UiScript answers = new UiScript();
+            // The instrument's hidden form lives on the shared UI thread, not on this test's.
+            UiThread.Invoke(() => ObveDex.Mobile.Communications.SensorDataForm.GetInstance());
+            try
+            {
+                MenuWalkTests.RunSta(() =>
+                {
+                    // The main module page manager hooks the map layers to the job's coordinate lists.
+                    typeof(AppPackageTool).GetField("m_Package", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 1u);
+                    using (Timer boxes = new Timer { Interval = 150 })
+                    using (HardStatusBarForm bar = MenuWalkTests.NewStatusBar())
+                    using (MainModulePageManager manager = new MainModulePageManager())
+                    {
+                        boxes.Tick += (s, e) => answers.AnswerMessageBox(null);
+                        boxes.Start();
+                        DataCenter dc = MenuWalkTests.DataOf(manager).DataCenter;
+                        JobInfoPrmIO.SetJobPath(folder);
+                        string a = PathUtility.GetCombinePath(JobInfoPrmIO.JobPath, "JobA") + JobInfoPrmIO.JobFileExt;
+                        DBEngine.CreateJobDB(a);
+                        Assert.True(JobReturn.JobInfo(dc, a));
+                        // The job manager's Delete on the open job, confirmed.
+                        using (SelectJob select = new SelectJob(dc))
+                        {
+                            Call(select, "SelectJob_Load");
+                            Call(select, "Event_ButtonDelete_Click");
+                        }
+                    }
+                }, 60);
+            }
+            finally
+            {
+                AppPackageTool.Reset();
+                JobInfoPrmIO.JobPath = oldPath;
+                JobInfoPrmIO.JobFullPath = oldJob;
+                Directory.Delete(folder, true);
+            }
+            Assert.Equal(new[] { "確認" }, answers.Dialogs.Select(d => d.Split('|')[0]));
+        }
+
+        /// <summary>A reading (degrees, metres) as the instrument gives it, at the time given.</summary>
+        private static TSRawData Reading(double ha, double va, double sd, double ht, DateTime time)
+        {
+            TSRawData raw = new TSRawData();
+            raw.SetData((Angle)(ha * Math.PI / 180), (Angle)(va * Math.PI / 180), (Distance)sd, (Distance)ht, time);
+            return raw;
+        }
+
+        /// <summary>
+        /// Basic measurement on a new job: BasicMeasureSaveRawInstForm OK records the station TS1
+        /// (backsight BS1) from a reading, then the point P7 due east, 50 m level, is recorded.
+        /// </summary>
+        private static SurveyBasicData StationAndReading(DataCenter dc, TSRawData raw)
+        {
+            // The instrument's hidden form lives on the shared UI thread, not on this dialog's.
+            UiThread.Invoke(() => ObveDex.Mobile.Communications.SensorDataForm.GetInstance());
+            SurveyBasicData data = new SurveyBasicData(dc, null);
+            BasicMeasureSaveRawInstForm inst = null;
+            new UiScript().Step(() =>
+            {
+                Get<Control>(inst, "comboBox_NameInst").Text = "TS1";
+                Get<Control>(inst, "comboBox_NameBS").Text = "BS1";
+                Call(inst, "Event_ButtonOK_Click");
+            }).Run(() => inst = new BasicMeasureSaveRawInstForm(data, Reading(0, 90, 30, 1.6, DateTime.UtcNow.AddSeconds(-2))), f => inst.ShowDialog());
+            UiThread.Invoke(() =>
+            {
+                // BasicMeasureRecordFlow.SaveCoordData.
+                using (BasicMeasureSaveCoordDataForm page = new BasicMeasureSaveCoordDataForm(data))
+                {
+                    page.TSRawData = raw;
+                    page.SetCoordinate(raw.PointName, dc.CurrentStation.GetTargetCoordinate(raw));
+                    data.PointNameData.PointName = raw.PointName;
+                    page.RecordToDB_UnVisible(data.PointNameData, 0, false);
+                }
+            });
+            return data;
+        }
+
+        [Fact]
+        public void BasicMeasure_StationAndReading_ExportAsSurveyorRaw()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                TSRawData raw = Reading(90, 90, 50, 1.6, DateTime.UtcNow.AddSeconds(-1));
+                raw.PointName = "P7";
+                StationAndReading(dc, raw);
+
+                // ExportForm.ExportData, survey data as surveyor raw: the log is read closed.
+                string file = Path.Combine(Path.GetDirectoryName(JobInfoPrmIO.LogFileFullPath), "job.raw");
+                DataExchangeParam param = new DataExchangeParam();
+                param.FilePath = file;
+                param.Connection = dc.DBConnection;
+                param.LogFilePath = JobInfoPrmIO.LogFileFullPath;
+                param.ExportFormat = ExportFormat.Bellerio_Raw;
+                param.CoordinateRoundMeter = "0.001";
+                CoordinateControlList l = dc.CoordinateControlList;
+                param.SetGlobalList(l.ListCC, l.ListSS, l.ListUDF, l.ListCP, l.ListBM, l.ListMid, l.ListEM, l.ListIP);
+                dc.LogWriter.Close();
+                new ObveDex.Mobile.DataExchange.DataExchange().Export(param, StreamType.File, ExportFormat.Bellerio_Raw, (done, next) => { }, enable => { });
+                dc.LogWriter = LogWriter.Create(JobInfoPrmIO.LogFileFullPath);
+                Assert.Contains("ST,TS1,,BS1,", File.ReadAllText(file));
+                Assert.Contains("SS,P7,1.600,50.000,", File.ReadAllText(file));
+            }
+        }
+
+        [Fact]
+        public void ObservationEdit_EmptiedNameIsWarnedOfAndNotSaved()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                TSRawData raw = Reading(90, 90, 50, 1.6, DateTime.UtcNow.AddSeconds(-1));
+                raw.PointName = "P7";
+                StationAndReading(dc, raw);
+                DbBasicMeasurePnt point = DbBasicMeasurePnt.SearchDbByStationID(dc.DBConnection, dc.CurrentStation.StationID)[0];
+
+                // ListViewBasicMeasure's edit: the name emptied, then a tap on OK.
+                InputEditRawDataForm edit = null;
+                UiScript ui = new UiScript();
+                ui.Step(() =>
+                {
+                    Control name = Get<Control>(edit, "comboBox_Name");
+                    name.Focus();
+                    name.Text = string.Empty;
+                }).Step(() =>
+                {
+                    Button ok = (Button)typeof(BaseForm).GetField("button_OK", Any).GetValue(edit);
+                    ok.Focus();
+                    ok.PerformClick();
+                }).Run(() => edit = new InputEditRawDataForm(dc, dc.CurrentStation.StationID, point.BasicMsrPntID), f => edit.ShowDialog());
+                Assert.NotEmpty(ui.Dialogs);
+                DbTSRawData stored = DbTSRawData.SearchDB(dc.DBConnection, point.TSRawID.Value);
+                Assert.Equal("P7", DbPointNameControl.SearchDB(dc.DBConnection, stored.PointID).PointName);
+            }
         }
 
         [Fact]
@@ -173,8 +435,8 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
-        /// <summary>A road BP (0,0), IP1 (100,0) R 50, EP (100,100) input as the centre-line forms do.</summary>
-        private static DialogResult CreateRoad(DataCenter dc)
+        /// <summary>A road BP (0,0), IP1 (100,0) R 50, EP (100,100) (or the points given) input as the centre-line forms do.</summary>
+        private static DialogResult CreateRoad(DataCenter dc, double bpN = 0, double bpE = 0, double ipN = 100, double ipE = 0, double epN = 100, double epE = 100, double a = 0)
         {
             // CreateRoad OK (new road, IP coordinate method).
             using (CreateRoad create = new CreateRoad(dc, null))
@@ -186,12 +448,12 @@ namespace ObveDex.Mobile.Tests.App
             DbHorizontal horizontal = dc.Horizontal;
             CenterLineData data = new CenterLineData(dc, horizontal, new BaseListView());
             // InputCenterLineBPForm OK: the start point.
-            data.TempCoord = new SurveyCoordinate(0, 0, 0, "BP");
+            data.TempCoord = new SurveyCoordinate(bpN, bpE, 0, "BP");
             data.AddElementList(data.TempCoord, 0);
             horizontal.UpdateToDB(dc.DBConnection);
             // InputCenterIPCDForm OK: IP1 with R 50 (turning right), then the end point.
-            data.AddIPList(new SurveyCoordinate(100, 0, 0, "IP1"), 0, (Distance)50d, 0, false, false, 0);
-            data.AddIPList(new SurveyCoordinate(100, 100, 0, "EP"), 0, (Distance)0d, 0, false, false, 1);
+            data.AddIPList(new SurveyCoordinate(ipN, ipE, 0, "IP1"), a, (Distance)50d, a, false, false, 0);
+            data.AddIPList(new SurveyCoordinate(epN, epE, 0, "EP"), 0, (Distance)0d, 0, false, false, 1);
             // InputCenterPageForm finish.
             return CenterLineData.CalcCenterLine(data, true);
         }
@@ -239,6 +501,85 @@ namespace ObveDex.Mobile.Tests.App
                 Assert.Equal(new[] { 0, 50, 128.54 }, elements.Select(e => Math.Round((double)e.CumulativeDist, 2)));
                 Assert.Equal(178.54, Math.Round((double)DbHorizontal.SearchDB(dc.DBConnection, dc.Horizontal.HorizontalID).Length, 2));
             }
+        }
+
+        [Fact]
+        public void Road_StationPointsOnACurveLieOnTheArc_RightAndLeft_AndOnAClothoid()
+        {
+            // R 50 through a right angle, BC 50 m from the start: NO.3 (60 m) lies 10 m into the
+            // arc, 0.2 rad round. By hand: right curve (0,0)-(100,0)-(100,100), BC (50,0), centre
+            // (50,50): (50 + 50 sin 0.2, 50 (1 - cos 0.2)), tangent 0.2; left curve
+            // (100,200)-(100,300)-(200,300), BC (100,250), centre (150,250):
+            // (100 + 50 (1 - cos 0.2), 250 + 50 sin 0.2), tangent π/2 - 0.2.
+            double s = 50 * Math.Sin(0.2), c = 50 * (1 - Math.Cos(0.2));
+            foreach (double[] road in new[] { new double[] { 0, 0, 100, 0, 100, 100, 50 + s, c, 0.2 },
+                                              new double[] { 100, 200, 100, 300, 200, 300, 100 + c, 250 + s, Math.PI / 2 - 0.2 } })
+            {
+                using (AppJob job = new AppJob())
+                {
+                    DataCenter dc = job.DataCenter;
+                    UiThread.Invoke(() => Assert.Equal(DialogResult.OK, CreateRoad(dc, road[0], road[1], road[2], road[3], road[4], road[5])));
+                    DbIntermediatePnt no3 = DbIntermediatePnt.GetIntermediatePntListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID)
+                        .Single(p => Math.Abs((double)p.CumulativeDist - 60) < 1e-6);
+                    Assert.Equal(road.Skip(6).Select(v => Math.Round(v, 3)),
+                        new[] { (double)no3.CoordValue.N, (double)no3.CoordValue.E, (double)no3.TangentAngle }.Select(v => Math.Round(v, 3)));
+                }
+            }
+            // The right curve with clothoids A 30 (R 50): 10 m past KA the point lies
+            // (10 - 10^5 / (40 A^4), 10^3 / (6 A^2)) from KA, the tangent turned 10^2 / (2 A^2).
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() => Assert.Equal(DialogResult.OK, CreateRoad(dc, a: 30)));
+                List<DbGmElement> elements = DbGmElement.GetGmElementListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID);
+                elements.Sort(CenterLineData.CompareByCumulativeDist);
+                List<DbElementPnt> points = DbElementPnt.GetElementPntListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID);
+                Coordinate ka = points.Single(p => p.ElementPntID == elements[1].StartPntID).CoordValue;
+                RoadPositionInfo at = RoadCalculator.CalcCoordinate(elements[1].CumulativeDist + 10, 0, points, elements, null, null, false);
+                Assert.Equal(new[] { 9.997, 0.185, 0.056 },
+                    new[] { (double)(at.CenterCoord.N - ka.N), (double)(at.CenterCoord.E - ka.E), (double)at.TangentLineAngle }.Select(v => Math.Round(v, 3)));
+            }
+        }
+    
+
+        /// <summary>The coordinate list (001 ListViewCoordinate, Job ▸ coordinate data) with the job's point A.</summary>
+        private static void CoordinateList(Action<ListViewCoordinate, BaseVirtualListView, DataCenter> step)
+        {
+            using (AppJob job = new AppJob())
+            {
+                CoordinateControl.AddToDB_ControlPoint(job.DataCenter, new SurveyCoordinate(1000, 2000, 50, "A"), string.Empty);
+                ListViewCoordinate form = null;
+                UiScript ui = new UiScript { Answer = "Yes" };
+                ui.Step(() => step(form, (BaseVirtualListView)typeof(BaseListForm).GetField("virtualListView", Any).GetValue(form), job.DataCenter))
+                    .Run(() => form = new ListViewCoordinate(job.DataCenter), f => form.ShowDialog());
+            }
+        }
+
+        [Fact]
+        public void CoordinateList_ShowsEachValueUnderItsHeader()
+        {
+            CoordinateList((form, list, dc) =>
+            {
+                Coordinate a = new Coordinate(1000, 2000, 50);
+                Assert.Equal(new[] { "A", AppResources.ToString(AppResources.GetCoordinateFirst(a)), AppResources.ToString(AppResources.GetCoordinateSecond(a)), AppResources.ToString(AppResources.GetCoordinateThird(a)) },
+                    list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Take(list.Columns.Count).Select(i => i.Text));
+                Assert.Equal(new[] { AppResources.GetLabelFirst(), AppResources.GetLabelSecond(), AppResources.GetLabelThird() },
+                    list.Columns.Cast<ColumnHeader>().Skip(1).Select(c => c.Text));
+            });
+        }
+
+        [Fact]
+        public void CoordinateList_DeleteRemovesTheSelectedPoint()
+        {
+            CoordinateList((form, list, dc) =>
+            {
+                // A tap on the first row, then Delete, confirmed.
+                list.Items[0].Focused = true;
+                list.Items[0].Selected = true;
+                Call(form, "Event_ButtonDelete_Click");
+                Assert.Empty(form.ListAll);
+                Assert.Empty(DbControlPoint.GetControlPointListFromDB(dc.DBConnection));
+            });
         }
     }
 }
