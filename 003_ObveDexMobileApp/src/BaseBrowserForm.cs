@@ -67,21 +67,33 @@ namespace ObveDex.Mobile.App
 			// 
 			// Button_Back
 			// 
+			this.Button_Back.Location = new System.Drawing.Point(2, 1);
+			this.Button_Back.Size = new System.Drawing.Size(115, 30);
+			this.Button_Back.Text = "戻る";
 			this.Button_Back.Name = "Button_Back";
 			this.Button_Back.Click += new System.EventHandler(this.Button_Back_Click);
 			// 
 			// Button_Forward
 			// 
+			this.Button_Forward.Location = new System.Drawing.Point(119, 1);
+			this.Button_Forward.Size = new System.Drawing.Size(115, 30);
+			this.Button_Forward.Text = "進む";
 			this.Button_Forward.Name = "Button_Forward";
 			this.Button_Forward.Click += new System.EventHandler(this.Button_Forward_Click);
 			// 
 			// Button_Smaller
 			// 
+			this.Button_Smaller.Location = new System.Drawing.Point(236, 1);
+			this.Button_Smaller.Size = new System.Drawing.Size(115, 30);
+			this.Button_Smaller.Text = "文字縮小";
 			this.Button_Smaller.Name = "Button_Smaller";
 			this.Button_Smaller.Click += new System.EventHandler(this.Button_Smaller_Click);
 			// 
 			// Button_Larger
 			// 
+			this.Button_Larger.Location = new System.Drawing.Point(353, 1);
+			this.Button_Larger.Size = new System.Drawing.Size(115, 30);
+			this.Button_Larger.Text = "文字拡大";
 			this.Button_Larger.Name = "Button_Larger";
 			this.Button_Larger.Click += new System.EventHandler(this.Button_Larger_Click);
 			// 
@@ -93,7 +105,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// BaseBrowserForm
 			// 
-			this.Controls.Add(this.webBrowser_Page);
+			this.panel_Top.Controls.Add(this.webBrowser_Page);
 			this.Name = "BaseBrowserForm";
 			this.panel_Button.ResumeLayout(false);
 			this.ResumeLayout(false);

@@ -189,6 +189,7 @@ namespace ObveDex.Mobile.App
 				SetupFamilyComboItemListMain(ref logSvyComboItemList, ref index, Resources.LogFamilySvyForm, LogSettings.LogFamilyCode.SvyForm);
 				SetupFamilyComboItemListMain(ref logSvyComboItemList, ref index, Resources.LogFamilySvyCheckForm, LogSettings.LogFamilyCode.SvyCheckForm);
 			}
+			SetupFamilyComboItemListMain(ref logSvyComboItemList, ref index, Resources.LogFamilySvyCollection, LogSettings.LogFamilyCode.SvyCollection);
 			SetupFamilyComboItemListMain(ref logSvyComboItemList, ref index, Resources.LogFamilySvySlope, LogSettings.LogFamilyCode.SvySlope);
 			SetupFamilyComboItemListMain(ref logSvyComboItemList, ref index, Resources.LogFamilySvyRemote, LogSettings.LogFamilyCode.SvyRemote);
 			SetupFamilyComboItemListMain(ref logSvyComboItemList, ref index, Resources.LogFamilySvyOffset, LogSettings.LogFamilyCode.SvyOffset);

@@ -135,6 +135,16 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
+        [Fact]
+        public void LogCondition_SurveyWorksAllHaveNames()
+        {
+            // BaseLogConditionForm.OnPageLoad: the work list of the survey class (its spare slot showed the item type's name).
+            object[] args = { null };
+            typeof(BaseLogConditionForm).GetMethod("SetupSvyComboItemList", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
+            foreach (object item in (Array)args[0])
+                Assert.NotNull(item.GetType().GetProperty("DisplayName").GetValue(item, null));
+        }
+
         /// <summary>A road BP (0,0), IP1 (100,0) R 50, EP (100,100) input as the centre-line forms do.</summary>
         private static DialogResult CreateRoad(DataCenter dc)
         {
