@@ -65,7 +65,7 @@ namespace ObveDex.Mobile.App {
             this.label_Type.Name = "label_Type";
             this.label_Type.Size = new System.Drawing.Size(100, 20);
             this.label_Type.TabIndex = 22;
-            this.label_Type.Text = "label_Type";
+            this.label_Type.Text = "種別";
             // 
             // pictureBox
             // 

@@ -61,7 +61,7 @@ namespace ObveDex.Mobile.App
             // panel_Top
             // 
             this.panel_Top.Controls.Add(this.virtualListView);
-            this.panel_Top.Size = new System.Drawing.Size(634, 174);
+            this.panel_Top.Size = new System.Drawing.Size(632, 174);
             // 
             // panel_Bottom
             // 

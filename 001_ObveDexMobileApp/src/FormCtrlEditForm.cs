@@ -262,7 +262,7 @@ namespace ObveDex.Mobile.App
             // panel_Bottom
             // 
             this.panel_Bottom.Location = new System.Drawing.Point(0, 122);
-            this.panel_Bottom.Size = new System.Drawing.Size(634, 293);
+            this.panel_Bottom.Size = new System.Drawing.Size(632, 293);
             // 
             // FormCtrlEditForm
             // 

@@ -251,7 +251,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// panel_Top
 			// 
-			this.panel_Top.Size = new Size(945, 415);
+			this.panel_Top.Size = new Size(631, 415);
 			// 
 			// FormCtrlPointViewCalcForm
 			// 

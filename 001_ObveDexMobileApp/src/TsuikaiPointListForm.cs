@@ -483,7 +483,7 @@ namespace ObveDex.Mobile.App
 			//
 			this.panel_Top.Controls.Add(this.listView_Data);
 			this.panel_Top.Controls.Add(this.labelMessage);
-			this.panel_Top.Size = new System.Drawing.Size(634, 415);
+			this.panel_Top.Size = new System.Drawing.Size(632, 415);
 			//
 			// panel_ButtonOK
 			//

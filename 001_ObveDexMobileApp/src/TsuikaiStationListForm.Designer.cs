@@ -84,7 +84,7 @@ namespace ObveDex.Mobile.App
             // 
             // panel_ButtonOK
             // 
-            this.panel_ButtonOK.Location = new System.Drawing.Point(480, 423);
+            this.panel_ButtonOK.Location = new System.Drawing.Point(480, 421);
             // 
             // labelMessage
             // 

@@ -36,7 +36,7 @@ namespace ObveDex.Mobile.App {
             // 
             // panel_Top
             // 
-            this.panel_Top.Size = new System.Drawing.Size(634, 415);
+            this.panel_Top.Size = new System.Drawing.Size(632, 415);
             // 
             // XSecCoordListForm
             // 

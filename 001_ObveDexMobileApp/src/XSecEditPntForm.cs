@@ -715,7 +715,7 @@ namespace ObveDex.Mobile.App
 			this.panel_Top.Controls.Add(this.comboBox_HT);
 			this.panel_Top.Controls.Add(this.comboBox_StakeH);
 			this.panel_Top.Controls.Add(this.label_Direction);
-			this.panel_Top.Size = new System.Drawing.Size(632, 139);
+			this.panel_Top.Size = new System.Drawing.Size(632, 136);
 			// 
 			// panel_Bottom
 			// 

@@ -288,7 +288,7 @@ namespace ObveDex.Mobile.App
             // 
             // panel_Top
             // 
-            this.panel_Top.Size = new System.Drawing.Size( 634, 174 );
+            this.panel_Top.Size = new System.Drawing.Size( 632, 174 );
             // 
             // panel_Bottom
             // 

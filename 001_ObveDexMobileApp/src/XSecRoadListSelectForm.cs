@@ -658,7 +658,7 @@ namespace ObveDex.Mobile.App
             // panel_Top
             // 
             this.panel_Top.Controls.Add(this.listView);
-            this.panel_Top.Size = new System.Drawing.Size(636, 175);
+            this.panel_Top.Size = new System.Drawing.Size(632, 175);
             // 
             // panel_Bottom
             // 
@@ -740,7 +740,7 @@ namespace ObveDex.Mobile.App
             this.listView.HideSelection = true;
             this.listView.Location = new System.Drawing.Point(0, 0);
             this.listView.Name = "listView";
-            this.listView.Size = new System.Drawing.Size(636, 175);
+            this.listView.Size = new System.Drawing.Size(632, 175);
             this.listView.TabIndex = 0;
             this.listView.UseCompatibleStateImageBehavior = false;
             this.listView.View = System.Windows.Forms.View.Details;

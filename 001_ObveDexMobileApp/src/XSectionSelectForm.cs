@@ -398,7 +398,7 @@ namespace ObveDex.Mobile.App
    // panel_Top
    // 
    this.panel_Top.Controls.Add(this.listView);
-   this.panel_Top.Size = new System.Drawing.Size(945, 320);
+   this.panel_Top.Size = new System.Drawing.Size(632, 320);
    // 
    // panel_Bottom
    // 
@@ -429,6 +429,7 @@ namespace ObveDex.Mobile.App
    this.listView_Detail.TabIndex = 0;
    this.listView_Detail.UseCompatibleStateImageBehavior = false;
    this.listView_Detail.View = System.Windows.Forms.View.Details;
+   this.listView_Detail.Visible = false;
    // 
    // XSectionSelectForm
    // 
