@@ -62,11 +62,11 @@ namespace ObveDex.Mobile.App
             // 
             // panel_Button
             // 
-            this.panel_Button.Location = new System.Drawing.Point(0, 235);
+            this.panel_Button.Location = new System.Drawing.Point(0, 421);
             // 
             // panel_ButtonOK
             // 
-            this.panel_ButtonOK.Location = new System.Drawing.Point(390, 237);
+            this.panel_ButtonOK.Location = new System.Drawing.Point(480, 421);
             // 
             // label_XSectionNameTitle
             // 
@@ -84,7 +84,7 @@ namespace ObveDex.Mobile.App
             this.label_XSectionName.Name = "label_XSectionName";
             this.label_XSectionName.Size = new System.Drawing.Size(190, 20);
             this.label_XSectionName.TabIndex = 2;
-            this.label_XSectionName.Text = "label_XSectionName";
+            this.label_XSectionName.Text = "横断名";
             // 
             // xSectionCadControl
             // 
@@ -116,7 +116,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ClientSize = new System.Drawing.Size(544, 272);
+            this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "design_xsect_view";
             this.MenuItemEndString = "横断データを終了";
             this.MenuItemEndVisible = true;

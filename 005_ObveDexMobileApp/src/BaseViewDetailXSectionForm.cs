@@ -483,11 +483,11 @@ namespace ObveDex.Mobile.App
             // 
             // panel_Button
             // 
-            this.panel_Button.Location = new System.Drawing.Point(0, 235);
+            this.panel_Button.Location = new System.Drawing.Point(0, 421);
             // 
             // panel_ButtonOK
             // 
-            this.panel_ButtonOK.Location = new System.Drawing.Point(390, 237);
+            this.panel_ButtonOK.Location = new System.Drawing.Point(480, 421);
             // 
             // label_XSectionName
             // 
@@ -562,7 +562,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Close;
-            this.ClientSize = new System.Drawing.Size(544, 272);
+            this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "design_xsect_detail";
             this.MenuItemEndVisible = true;
             this.Name = "BaseViewDetailXSectionForm";

@@ -72,12 +72,12 @@ namespace ObveDex.Mobile.App
 			// 
 			// panel_Button
 			// 
-			this.panel_Button.Location = new System.Drawing.Point(0, 235);
-			this.panel_Button.Size = new System.Drawing.Size(321, 28);
+			this.panel_Button.Location = new System.Drawing.Point(0, 421);
+			this.panel_Button.Size = new System.Drawing.Size(472, 32);
 			// 
 			// panel_ButtonOK
 			// 
-			this.panel_ButtonOK.Location = new System.Drawing.Point(390, 237);
+			this.panel_ButtonOK.Location = new System.Drawing.Point(480, 421);
 			// 
 			// label_XSectionTitle
 			// 
@@ -136,7 +136,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.ClientSize = new System.Drawing.Size(544, 272);
+			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "design_xsect_edit";
 			this.MapTsIcon = MapTsType.Nothing;
 			this.MenuItemEndVisible = true;

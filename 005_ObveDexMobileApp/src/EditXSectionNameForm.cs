@@ -1256,20 +1256,20 @@ namespace ObveDex.Mobile.App
          this.panel_Top.Controls.Add(this.checkBox_Copy);
          this.panel_Top.Controls.Add(this.comboBox_Center);
          this.panel_Top.Controls.Add(this.label_XSection);
-         this.panel_Top.Size = new System.Drawing.Size(547, 276);
+         this.panel_Top.Size = new System.Drawing.Size(544, 158);
          // 
          // panel_Bottom
          // 
          this.panel_Bottom.Location = new System.Drawing.Point(0, 158);
-         this.panel_Bottom.Size = new System.Drawing.Size(545, 80);
+         this.panel_Bottom.Size = new System.Drawing.Size(544, 80);
          // 
          // panel_Button
          // 
-         this.panel_Button.Location = new System.Drawing.Point(0, 235);
+         this.panel_Button.Location = new System.Drawing.Point(0, 421);
          // 
          // panel_ButtonOK
          // 
-         this.panel_ButtonOK.Location = new System.Drawing.Point(390, 237);
+         this.panel_ButtonOK.Location = new System.Drawing.Point(480, 421);
          // 
          // label_XSection
          // 
@@ -1362,7 +1362,7 @@ namespace ObveDex.Mobile.App
          // 
          this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
          this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-         this.ClientSize = new System.Drawing.Size(544, 272);
+         this.ClientSize = new System.Drawing.Size(632, 453);
          this.HelpContents = "design_xsect_edit_name";
          this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.Nothing;
          this.MenuItemEndVisible = true;

@@ -75,11 +75,11 @@ namespace ObveDex.Mobile.App
             // 
             // panel_Button
             // 
-            this.panel_Button.Location = new Point( 0, 235 );
+            this.panel_Button.Location = new Point( 0, 421 );
             // 
             // panel_ButtonOK
             // 
-            this.panel_ButtonOK.Location = new Point( 390, 237 );
+            this.panel_ButtonOK.Location = new Point( 480, 421 );
             // 
             // groupBox
             // 
@@ -129,7 +129,7 @@ namespace ObveDex.Mobile.App
             // 
             this.AutoScaleDimensions = new SizeF( 96F, 96F );
             this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.ClientSize = new Size( 544, 272 );
+            this.ClientSize = new Size( 632, 453 );
             this.HelpContents = "design_xsect_edit_offset";
             this.MapTsIcon = MapTsType.Nothing;
             this.MenuItemEndVisible = true;

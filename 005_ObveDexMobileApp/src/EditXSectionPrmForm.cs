@@ -749,15 +749,15 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add(this.radioButton_Right);
             this.panel_Top.Controls.Add(this.radioButton_Left);
             this.panel_Top.Controls.Add(this.groupBox);
-            this.panel_Top.Size = new Size(548, 229);
+            this.panel_Top.Size = new Size(544, 229);
             //
             // panel_Button
             //
-            this.panel_Button.Location = new Point(0, 235);
+            this.panel_Button.Location = new Point(0, 421);
             //
             // panel_ButtonOK
             //
-            this.panel_ButtonOK.Location = new Point(390, 237);
+            this.panel_ButtonOK.Location = new Point(480, 421);
             //
             // groupBox
             //
@@ -908,7 +908,7 @@ namespace ObveDex.Mobile.App
             //
             this.AutoScaleDimensions = new SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.ClientSize = new Size(544, 272);
+            this.ClientSize = new Size(632, 453);
             this.HelpContents = "design_xsect_edit_elem";
             this.MapTsIcon = default(MapTsType);
             this.MenuItemEndVisible = true;

@@ -156,7 +156,7 @@ namespace ObveDex.Mobile.App
             this.label_RoadName.Name = "label_RoadName";
             this.label_RoadName.Size = new System.Drawing.Size(551, 20);
             this.label_RoadName.TabIndex = 1;
-            this.label_RoadName.Text = "label2";
+            this.label_RoadName.Text = "路線名";
             // 
             // label_RoadNameTitle
             // 

@@ -80,7 +80,7 @@ namespace ObveDex.Mobile.App {
 			this.panel_Top.Controls.Add(this.label_XSection);
 			this.panel_Top.Controls.Add(this.radioButton_UserXSection);
 			this.panel_Top.Controls.Add(this.radioButton_ControlXSection);
-			this.panel_Top.Size = new System.Drawing.Size(546, 229);
+			this.panel_Top.Size = new System.Drawing.Size(544, 229);
 			this.panel_Top.Controls.SetChildIndex(this.radioButton_ControlXSection, 0);
 			this.panel_Top.Controls.SetChildIndex(this.radioButton_UserXSection, 0);
 			this.panel_Top.Controls.SetChildIndex(this.label_LoadName, 0);
@@ -92,11 +92,11 @@ namespace ObveDex.Mobile.App {
 			// 
 			// panel_Button
 			// 
-			this.panel_Button.Location = new System.Drawing.Point(0, 235);
+			this.panel_Button.Location = new System.Drawing.Point(0, 421);
 			// 
 			// panel_ButtonOK
 			// 
-			this.panel_ButtonOK.Location = new System.Drawing.Point(390, 237);
+			this.panel_ButtonOK.Location = new System.Drawing.Point(480, 421);
 			// 
 			// radioButton_ControlXSection
 			// 
@@ -168,7 +168,7 @@ namespace ObveDex.Mobile.App {
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Cancel;
 			this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.OK;
-			this.ClientSize = new System.Drawing.Size(544, 272);
+			this.ClientSize = new System.Drawing.Size(632, 453);
 			this.HelpContents = "design_xsect";
 			this.MapTsIcon = ObveDex.Mobile.UIParts.MapTsType.TsOnly;
 			this.MenuItemEndVisible = true;

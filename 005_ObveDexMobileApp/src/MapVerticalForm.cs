@@ -89,7 +89,7 @@ namespace ObveDex.Mobile.App
             this.label_RoadName.Name = "label_RoadName";
             this.label_RoadName.Size = new Size(551, 20);
             this.label_RoadName.TabIndex = 2;
-            this.label_RoadName.Text = "labelRoadName";
+            this.label_RoadName.Text = "路線名";
             // 
             // verticalCadControl
             // 

@@ -279,7 +279,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// form_ClientSize
 			// 
-			this.ClientSize = new System.Drawing.Size( 544, 272 );
+			this.ClientSize = new System.Drawing.Size( 632, 453 );
 			this.Name = "MapXSectionControlForm";
 			this.ButtonOKClick += new System.EventHandler( this.form_ButtonOK_Click );
 			this.ButtonCancelClick += new System.EventHandler( this.form_ButtonCancel_Click );
@@ -440,7 +440,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// form_ClientSize
 			// 
-			this.ClientSize = new System.Drawing.Size( 544, 272 );
+			this.ClientSize = new System.Drawing.Size( 632, 453 );
 			this.Name = "MapXSectionUserForm";
 			this.ButtonOKClick += new System.EventHandler( this.form_ButtonCancel_Click );
 			this.panel_Top.ResumeLayout( false );

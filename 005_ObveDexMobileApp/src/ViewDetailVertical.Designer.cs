@@ -118,7 +118,7 @@ namespace ObveDex.Mobile.App
             this.label_RoadName.Name = "label_RoadName";
             this.label_RoadName.Size = new System.Drawing.Size(555, 20);
             this.label_RoadName.TabIndex = 7;
-            this.label_RoadName.Text = "label_RoadName";
+            this.label_RoadName.Text = "路線名";
             #endregion ラベル(路線名)
 
             #region ラベル(路線名)

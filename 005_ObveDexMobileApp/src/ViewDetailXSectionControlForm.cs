@@ -331,7 +331,7 @@ namespace ObveDex.Mobile.App
 			this.panel_Top.Controls.Add( this.button_Next );
 			this.panel_Top.Controls.Add( this.button_Prev );
 			//[Ver1.5.0]255 -> 232
-			this.panel_Top.Size = new System.Drawing.Size( 766, 232 );
+			this.panel_Top.Size = new System.Drawing.Size( 546, 232 );
 			this.panel_Top.Controls.SetChildIndex( this.button_Prev, 0 );
 			this.panel_Top.Controls.SetChildIndex( this.button_Next, 0 );
 			this.panel_Top.Controls.SetChildIndex( this.tabControl, 0 );
@@ -367,7 +367,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// form_ClientSize
 			// 
-			this.ClientSize = new System.Drawing.Size( 544, 272 );
+			this.ClientSize = new System.Drawing.Size( 632, 453 );
 			this.Name = "ViewDetailXSectionControlForm";
 			this.ButtonOKClick += new System.EventHandler( this.button_ListView_Click );
 			this.ButtonCancelClick += new System.EventHandler( this.form_ButtonCancel_Click );
@@ -584,7 +584,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// panel_ButtonOK
 			// 
-			this.panel_ButtonOK.Size = new System.Drawing.Size( 81, 28 ); //[Ver1.5.0] 2010.09.17
+			this.panel_ButtonOK.Size = new System.Drawing.Size( 150, 32 ); //[Ver1.5.0] 2010.09.17
 			// 
 			// AutoScaleDimensions
 			// 
@@ -595,7 +595,7 @@ namespace ObveDex.Mobile.App
 			// 
 			// form_ClientSize
 			// 
-			this.ClientSize = new System.Drawing.Size( 544, 272 );
+			this.ClientSize = new System.Drawing.Size( 632, 453 );
 			this.Name = "ViewDetailXSectionUserForm";
 			this.ButtonOKClick += new System.EventHandler( this.form_ButtonCancel_Click );
 			this.panel_Top.ResumeLayout( false );
