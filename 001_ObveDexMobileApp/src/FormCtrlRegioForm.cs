@@ -974,7 +974,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Close;
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Detail;
-            this.ClientSize = new System.Drawing.Size(432, 453);
+            this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "msrdata_formctrl.ctrl_dit";
             this.MenuItemEndString = "観測値データ編集の終了";
             this.MenuItemEndVisible = true;

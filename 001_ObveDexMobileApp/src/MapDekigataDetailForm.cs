@@ -1144,7 +1144,7 @@ namespace ObveDex.Mobile.App
 			this.label_UnMeasured.Name = "label_UnMeasured";
 			this.label_UnMeasured.Size = new System.Drawing.Size(79, 20);
 			this.label_UnMeasured.TabIndex = 0;
-			this.label_UnMeasured.Text = "label2";
+			this.label_UnMeasured.Text = "なし";
 			this.label_UnMeasured.Visible = false;
 			// 
 			// label_UnMeasureTitle
@@ -1172,7 +1172,7 @@ namespace ObveDex.Mobile.App
 			this.label_XSectionNameInput.Name = "label_XSectionNameInput";
 			this.label_XSectionNameInput.Size = new System.Drawing.Size(210, 20);
 			this.label_XSectionNameInput.TabIndex = 34;
-			this.label_XSectionNameInput.Text = "labelXSectionName";
+			this.label_XSectionNameInput.Text = "横断名";
 			// 
 			// label_UnMeasuredInput
 			// 
@@ -1181,7 +1181,7 @@ namespace ObveDex.Mobile.App
 			this.label_UnMeasuredInput.Name = "label_UnMeasuredInput";
 			this.label_UnMeasuredInput.Size = new System.Drawing.Size(185, 20);
 			this.label_UnMeasuredInput.TabIndex = 31;
-			this.label_UnMeasuredInput.Text = "labelUnMeasure";
+			this.label_UnMeasuredInput.Text = "なし";
 			// 
 			// comboBox_MsrType
 			// 
