@@ -160,7 +160,7 @@ namespace ObveDex.Mobile.App {
 			// 
 			// panel_Top
 			// 
-			this.panel_Top.Size = new System.Drawing.Size(632, 410);
+			this.panel_Top.Size = new System.Drawing.Size(632, 385);
 			// 
 			// FormCtrlXSectionMapListForm
 			// 
