@@ -435,6 +435,16 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
+        [Fact]
+        public void LogCondition_SurveyWorksAllHaveNames()
+        {
+            // BaseLogConditionForm.OnPageLoad: the work list of the survey class (its spare slot showed the item type's name).
+            object[] args = { null };
+            typeof(BaseLogConditionForm).GetMethod("SetupSvyComboItemList", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
+            foreach (object item in (Array)args[0])
+                Assert.NotNull(item.GetType().GetProperty("DisplayName").GetValue(item, null));
+        }
+
         /// <summary>A road BP (0,0), IP1 (100,0) R 50, EP (100,100) (or the points given) input as the centre-line forms do.</summary>
         private static DialogResult CreateRoad(DataCenter dc, double bpN = 0, double bpE = 0, double ipN = 100, double ipE = 0, double epN = 100, double epE = 100, double a = 0)
         {
