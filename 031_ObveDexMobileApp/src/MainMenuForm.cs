@@ -682,8 +682,10 @@ namespace ObveDex.Mobile.App
 		/// <param name="e"></param>
 		private void form_ButtonBasicMeasure_Click(object sender, EventArgs e)
 		{
-			// The cancel button goes back to page 0.
+			// The cancel button goes back to page 0. A close of the window runs this too: it goes
+			// back likewise and keeps the window (as Close does), not ending the program.
 			MoveToThePage(0);
+			m_FormClosingCancelAbord = true;
 		}
 		#endregion
 

@@ -526,6 +526,7 @@ namespace ObveDex.Mobile.App
 		void form_ButtonCancel_Click( object sender, EventArgs e )
 		{
 			MoveToThePage( 0 );
+			m_FormClosingCancelAbord = true;	// a close of the window goes back likewise
 		}
 
 		void menuButton_Click( object sender, EventArgs e )
