@@ -638,7 +638,8 @@ namespace ObveDex.Mobile.Communications
                 TMeasureAngleRawData data = new TMeasureAngleRawData();
                 double ha = ((double)angle.HA - (double)GetHAngleOffset()) % (2d * Math.PI);
                 data.HA = (ha < 0d) ? ha + 2d * Math.PI : ha;
-                data.VA = angle.VA;
+                // The raw vertical angle counts from the horizon (face 1 level 0, face 2 level π), as the calibration pages read it.
+                data.VA = Angle.Normalization(Math.PI * 0.5d - angle.VA);
                 return data;
             }
         }

@@ -145,6 +145,34 @@ namespace ObveDex.Mobile.Tests.Communications
             }
         }
 
+        [Fact]
+        public void RawAngle_CountsTheVerticalFromTheHorizonAsTheCalibrationPagesExpect()
+        {
+            // The calibration's first point wants the telescope level (raw VA within 3° of 0 on face 1,
+            // of 180° on face 2) and takes the vertical index error as half of (face 1 + face 2 - 180°).
+            Container container = new Container();
+            try
+            {
+                double[] raw = new double[2];
+                UiThread.Invoke(() =>
+                {
+                    TS ts = new TS(container);
+                    Environment.SetEnvironmentVariable("OBVEDEX_SIM_VA", "90.5");
+                    raw[0] = (double)ts.MeasureAngleRawData.VA;
+                    Environment.SetEnvironmentVariable("OBVEDEX_SIM_VA", "269.49");
+                    raw[1] = (double)ts.MeasureAngleRawData.VA;
+                });
+                Assert.Equal(359.5 * Deg, raw[0], 9);
+                Assert.Equal(180.51 * Deg, raw[1], 9);
+                Assert.Equal(0.005 * Deg, (raw[0] + raw[1] - Math.PI) / 2 - Math.PI, 9);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("OBVEDEX_SIM_VA", "90");
+                UiThread.Invoke(() => container.Dispose());
+            }
+        }
+
         private static double Normalize(double ha)
         {
             ha %= 2 * Math.PI;
