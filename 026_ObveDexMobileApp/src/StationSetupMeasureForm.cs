@@ -334,8 +334,10 @@ namespace ObveDex.Mobile.App {
         override protected void OnPageLoad()
         {
             try {
+                // The point the caller names: the base's page load puts the next point name's message in its place.
+                string message = Message;
                 base.OnPageLoad();
-                Message = BaseMeasure.MeasureMessage(Message);
+                Message = BaseMeasure.MeasureMessage(message);
                 // Angle and StationSetupBS leave the OK button as the base page load left it.
                 switch(FixedMode){
                     case FixedModeType.Distance:

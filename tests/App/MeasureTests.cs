@@ -136,6 +136,28 @@ namespace ObveDex.Mobile.Tests.App
         }
     
         [Fact]
+        public void StationSetupMeasure_AsksForThePointItWasGiven()
+        {
+            using (AppJob job = new AppJob())
+            {
+                StationSetupData data = new StationSetupData();
+                data.DataCenter = job.DataCenter;
+                UiThread.Invoke(() =>
+                {
+                    // StationSetupMSRTools.MsrBS: the backsight's name is the message.
+                    using (StationSetupMeasureForm form = new StationSetupMeasureForm(data))
+                    {
+                        string shown = null;
+                        form.Message = "B";
+                        form.Shown += (sender, e) => { shown = form.Message; form.Close(); };
+                        form.ShowDialog();
+                        Assert.Equal(string.Format(ObveDex.Mobile.App.Properties.Resources.View_MeasureTitle_Mes, "B"), shown);
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void BuildingAForm_LeavesTheInstrumentsVerticalZeroAsTheSettingsHoldIt()
         {
             // MainModulePageManager.InitializeTSCorrInfo gives the instrument the zero of the
