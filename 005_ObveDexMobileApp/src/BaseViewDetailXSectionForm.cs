@@ -496,6 +496,7 @@ namespace ObveDex.Mobile.App
             this.label_XSectionName.Name = "label_XSectionName";
             this.label_XSectionName.Size = new System.Drawing.Size(190, 20);
             this.label_XSectionName.TabIndex = 25;
+            this.label_XSectionName.Text = "横断名";
             // 
             // label_XSectionNameTitle
             // 

@@ -95,6 +95,7 @@ namespace ObveDex.Mobile.App
 			this.label_XSection.Name = "label_XSection";
 			this.label_XSection.Size = new System.Drawing.Size(180, 20);
 			this.label_XSection.TabIndex = 5;
+			this.label_XSection.Text = "横断名";
 			// 
 			// cadButtonControl
 			// 

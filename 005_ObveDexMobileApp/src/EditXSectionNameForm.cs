@@ -1287,7 +1287,7 @@ namespace ObveDex.Mobile.App
          this.comboBox_Center.Location = new System.Drawing.Point(83, 18);
          this.comboBox_Center.Name = "comboBox_Center";
          this.comboBox_Center.Null = true;
-         this.comboBox_Center.Size = new System.Drawing.Size(184, 26);
+         this.comboBox_Center.Size = new System.Drawing.Size(150, 26);
          this.comboBox_Center.TabIndex = 5;
          this.comboBox_Center.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
          this.comboBox_Center.UseSIP_NTKeyPad = true;
@@ -1306,9 +1306,10 @@ namespace ObveDex.Mobile.App
          // 
          this.button_List1.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
          this.button_List1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
-         this.button_List1.Location = new System.Drawing.Point(268, 14);
+         this.button_List1.Location = new System.Drawing.Point(237, 14);
          this.button_List1.Name = "button_List1";
-         this.button_List1.Size = new System.Drawing.Size(30, 30);
+         this.button_List1.Size = new System.Drawing.Size(50, 30);
+         this.button_List1.Text = "一覧";
          this.button_List1.TabIndex = 5;
          this.button_List1.Click += new System.EventHandler(this.button_List1_Click);
          // 
@@ -1316,9 +1317,10 @@ namespace ObveDex.Mobile.App
          // 
          this.button_Map1.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
          this.button_Map1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
-         this.button_Map1.Location = new System.Drawing.Point(297, 14);
+         this.button_Map1.Location = new System.Drawing.Point(291, 14);
          this.button_Map1.Name = "button_Map1";
-         this.button_Map1.Size = new System.Drawing.Size(30, 30);
+         this.button_Map1.Size = new System.Drawing.Size(70, 30);
+         this.button_Map1.Text = "マップ";
          this.button_Map1.TabIndex = 4;
          this.button_Map1.Click += new System.EventHandler(this.button_Map1_Click);
          // 
@@ -1326,9 +1328,10 @@ namespace ObveDex.Mobile.App
          // 
          this.button_Map2.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
          this.button_Map2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
-         this.button_Map2.Location = new System.Drawing.Point(298, 74);
+         this.button_Map2.Location = new System.Drawing.Point(291, 74);
          this.button_Map2.Name = "button_Map2";
-         this.button_Map2.Size = new System.Drawing.Size(30, 30);
+         this.button_Map2.Size = new System.Drawing.Size(70, 30);
+         this.button_Map2.Text = "マップ";
          this.button_Map2.TabIndex = 1;
          this.button_Map2.Click += new System.EventHandler(this.button_Map2_Click);
          // 
@@ -1336,9 +1339,10 @@ namespace ObveDex.Mobile.App
          // 
          this.button_List2.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
          this.button_List2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
-         this.button_List2.Location = new System.Drawing.Point(268, 74);
+         this.button_List2.Location = new System.Drawing.Point(237, 74);
          this.button_List2.Name = "button_List2";
-         this.button_List2.Size = new System.Drawing.Size(30, 30);
+         this.button_List2.Size = new System.Drawing.Size(50, 30);
+         this.button_List2.Text = "一覧";
          this.button_List2.TabIndex = 2;
          this.button_List2.Click += new System.EventHandler(this.button_List2_Click);
          // 
@@ -1346,7 +1350,7 @@ namespace ObveDex.Mobile.App
          // 
          this.textBox_Copy.Location = new System.Drawing.Point(83, 77);
          this.textBox_Copy.Name = "textBox_Copy";
-         this.textBox_Copy.Size = new System.Drawing.Size(184, 25);
+         this.textBox_Copy.Size = new System.Drawing.Size(150, 25);
          this.textBox_Copy.TabIndex = 3;
          // 
          // checkBox_Link

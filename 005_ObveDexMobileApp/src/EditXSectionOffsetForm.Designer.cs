@@ -112,7 +112,7 @@ namespace ObveDex.Mobile.App
             // comboBox_CLHeight
             // 
             this.comboBox_CLHeight.DropDownStyleEx = ComboBoxStyle.DropDown;
-            this.comboBox_CLHeight.Location = new Point( 102, 86 );
+            this.comboBox_CLHeight.Location = new Point( 130, 86 );
             this.comboBox_CLHeight.Name = "comboBox_CLHeight";
             this.comboBox_CLHeight.Size = new Size( 150, 26 );
             this.comboBox_CLHeight.TabIndex = 11;
@@ -120,7 +120,7 @@ namespace ObveDex.Mobile.App
             // comboBox_CLLength
             // 
             this.comboBox_CLLength.DropDownStyleEx = ComboBoxStyle.DropDown;
-            this.comboBox_CLLength.Location = new Point( 102, 44 );
+            this.comboBox_CLLength.Location = new Point( 130, 44 );
             this.comboBox_CLLength.Name = "comboBox_CLLength";
             this.comboBox_CLLength.Size = new Size( 150, 26 );
             this.comboBox_CLLength.TabIndex = 12;

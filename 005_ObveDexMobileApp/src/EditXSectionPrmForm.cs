@@ -794,7 +794,7 @@ namespace ObveDex.Mobile.App
             this.label_Way.Font = new Font("Tahoma", 11F);
             this.label_Way.Location = new Point(40, 50);
             this.label_Way.Name = "label_Way";
-            this.label_Way.Size = new Size(88, 20);
+            this.label_Way.Size = new Size(110, 20);
             this.label_Way.TabIndex = 34;
             this.label_Way.Text = "入力方法:";
             //
@@ -803,7 +803,7 @@ namespace ObveDex.Mobile.App
             this.label_Width.Font = new Font("Tahoma", 11F);
             this.label_Width.Location = new Point(40, 87);
             this.label_Width.Name = "label_Width";
-            this.label_Width.Size = new Size(86, 20);
+            this.label_Width.Size = new Size(110, 20);
             this.label_Width.TabIndex = 33;
             this.label_Width.Text = "要素幅:";
             //
@@ -812,7 +812,7 @@ namespace ObveDex.Mobile.App
             this.label_Slope.Font = new Font("Tahoma", 11F);
             this.label_Slope.Location = new Point(40, 121);
             this.label_Slope.Name = "label_Slope";
-            this.label_Slope.Size = new Size(86, 20);
+            this.label_Slope.Size = new Size(110, 20);
             this.label_Slope.TabIndex = 32;
             this.label_Slope.Text = "勾配(%):";
             //
@@ -821,7 +821,7 @@ namespace ObveDex.Mobile.App
             this.label_dHeight.Font = new Font("Tahoma", 11F);
             this.label_dHeight.Location = new Point(40, 87);
             this.label_dHeight.Name = "label_dHeight";
-            this.label_dHeight.Size = new Size(86, 20);
+            this.label_dHeight.Size = new Size(110, 20);
             this.label_dHeight.TabIndex = 31;
             this.label_dHeight.Text = "比高:";
             //
@@ -830,16 +830,16 @@ namespace ObveDex.Mobile.App
             this.label_SlopeRatio.Font = new Font("Tahoma", 11F);
             this.label_SlopeRatio.Location = new Point(40, 121);
             this.label_SlopeRatio.Name = "label_SlopeRatio";
-            this.label_SlopeRatio.Size = new Size(111, 20);
+            this.label_SlopeRatio.Size = new Size(110, 20);
             this.label_SlopeRatio.TabIndex = 30;
             this.label_SlopeRatio.Text = "法勾配(1:X):";
             //
             // label_SlopeRatio2
             //
             this.label_SlopeRatio2.Font = new Font("Tahoma", 11F);
-            this.label_SlopeRatio2.Location = new Point(146, 121);
+            this.label_SlopeRatio2.Location = new Point(156, 121);
             this.label_SlopeRatio2.Name = "label_SlopeRatio2";
-            this.label_SlopeRatio2.Size = new Size(32, 20);
+            this.label_SlopeRatio2.Size = new Size(28, 20);
             this.label_SlopeRatio2.TabIndex = 29;
             this.label_SlopeRatio2.Text = "1:";
             this.label_SlopeRatio2.TextAlign = ContentAlignment.TopCenter;
@@ -853,7 +853,7 @@ namespace ObveDex.Mobile.App
                 "要素幅-比高",
                 "要素幅-法勾配(1:X)",
                 "要素幅のみ(二次元)"});
-            this.comboBox_Way.Location = new Point(134, 48);
+            this.comboBox_Way.Location = new Point(156, 48);
             this.comboBox_Way.Name = "comboBox_Way";
             this.comboBox_Way.Size = new Size(178, 26);
             this.comboBox_Way.TabIndex = 10;
@@ -862,7 +862,7 @@ namespace ObveDex.Mobile.App
             // comboBox_Width
             //
             this.comboBox_Width.DropDownStyleEx = ComboBoxStyle.DropDown;
-            this.comboBox_Width.Location = new Point(134, 84);
+            this.comboBox_Width.Location = new Point(156, 84);
             this.comboBox_Width.Max = 100D;
             this.comboBox_Width.Min = 0D;
             this.comboBox_Width.Name = "comboBox_Width";
@@ -872,7 +872,7 @@ namespace ObveDex.Mobile.App
             // comboBox_Slope
             //
             this.comboBox_Slope.DropDownStyleEx = ComboBoxStyle.DropDown;
-            this.comboBox_Slope.Location = new Point(134, 120);
+            this.comboBox_Slope.Location = new Point(156, 120);
             this.comboBox_Slope.Max = 100D;
             this.comboBox_Slope.Min = -100D;
             this.comboBox_Slope.Name = "comboBox_Slope";
@@ -885,7 +885,7 @@ namespace ObveDex.Mobile.App
             // comboBox_dHeight
             //
             this.comboBox_dHeight.DropDownStyleEx = ComboBoxStyle.DropDown;
-            this.comboBox_dHeight.Location = new Point(134, 84);
+            this.comboBox_dHeight.Location = new Point(156, 84);
             this.comboBox_dHeight.Max = 100D;
             this.comboBox_dHeight.Min = -100D;
             this.comboBox_dHeight.Name = "comboBox_dHeight";
@@ -895,11 +895,11 @@ namespace ObveDex.Mobile.App
             // comboBox_SlopeRatio
             //
             this.comboBox_SlopeRatio.DropDownStyleEx = ComboBoxStyle.DropDown;
-            this.comboBox_SlopeRatio.Location = new Point(184, 120);
+            this.comboBox_SlopeRatio.Location = new Point(188, 120);
             this.comboBox_SlopeRatio.Max = 10D;
             this.comboBox_SlopeRatio.Min = -10D;
             this.comboBox_SlopeRatio.Name = "comboBox_SlopeRatio";
-            this.comboBox_SlopeRatio.Size = new Size(128, 26);
+            this.comboBox_SlopeRatio.Size = new Size(146, 26);
             this.comboBox_SlopeRatio.TabIndex = 21;
             this.comboBox_SlopeRatio.Type = SlopeComboBoxType;
             this.comboBox_SlopeRatio.Unit = false;

@@ -124,9 +124,10 @@ namespace ObveDex.Mobile.App {
 			this.button_CPntMap.Icon = ((System.Drawing.Icon)(resources.GetObject("button_CPntMap.Icon")));
 			this.button_CPntMap.Image = ((System.Drawing.Image)(resources.GetObject("button_CPntMap.Image")));
 			this.button_CPntMap.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
-			this.button_CPntMap.Location = new System.Drawing.Point(358, 60);
+			this.button_CPntMap.Location = new System.Drawing.Point(348, 60);
 			this.button_CPntMap.Name = "button_CPntMap";
-			this.button_CPntMap.Size = new System.Drawing.Size(29, 29);
+			this.button_CPntMap.Size = new System.Drawing.Size(70, 30);
+			this.button_CPntMap.Text = "マップ";
 			this.button_CPntMap.TabIndex = 24;
 			this.button_CPntMap.Click += new System.EventHandler(this.button_CPntMap_Click);
 			// 
@@ -136,9 +137,10 @@ namespace ObveDex.Mobile.App {
 			this.button_CPntList.Icon = ((System.Drawing.Icon)(resources.GetObject("button_CPntList.Icon")));
 			this.button_CPntList.Image = ((System.Drawing.Image)(resources.GetObject("button_CPntList.Image")));
 			this.button_CPntList.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
-			this.button_CPntList.Location = new System.Drawing.Point(330, 60);
+			this.button_CPntList.Location = new System.Drawing.Point(294, 60);
 			this.button_CPntList.Name = "button_CPntList";
-			this.button_CPntList.Size = new System.Drawing.Size(29, 29);
+			this.button_CPntList.Size = new System.Drawing.Size(50, 30);
+			this.button_CPntList.Text = "一覧";
 			this.button_CPntList.TabIndex = 23;
 			this.button_CPntList.Click += new System.EventHandler(this.button_CPntList_Click);
 			// 
@@ -146,7 +148,7 @@ namespace ObveDex.Mobile.App {
 			// 
 			this.comboBox_Center.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDown;
 			this.comboBox_Center.JobDepend = true;
-			this.comboBox_Center.Location = new System.Drawing.Point(141, 60);
+			this.comboBox_Center.Location = new System.Drawing.Point(100, 60);
 			this.comboBox_Center.Name = "comboBox_Center";
 			this.comboBox_Center.Null = true;
 			this.comboBox_Center.Size = new System.Drawing.Size(190, 26);
@@ -156,9 +158,9 @@ namespace ObveDex.Mobile.App {
 			// label_XSection
 			// 
 			this.label_XSection.Font = new System.Drawing.Font("Tahoma", 11F);
-			this.label_XSection.Location = new System.Drawing.Point(96, 63);
+			this.label_XSection.Location = new System.Drawing.Point(40, 63);
 			this.label_XSection.Name = "label_XSection";
-			this.label_XSection.Size = new System.Drawing.Size(50, 20);
+			this.label_XSection.Size = new System.Drawing.Size(56, 20);
 			this.label_XSection.TabIndex = 25;
 			this.label_XSection.Text = "断面:";
 			// 

@@ -78,7 +78,7 @@ namespace ObveDex.Mobile.App
             this.label_RoadNameTitle.Font = new Font("Tahoma", 11F);
             this.label_RoadNameTitle.Location = new Point(0, 5);
             this.label_RoadNameTitle.Name = "label_RoadNameTitle";
-            this.label_RoadNameTitle.Size = new Size(64, 20);
+            this.label_RoadNameTitle.Size = new Size(48, 20);
             this.label_RoadNameTitle.TabIndex = 3;
             this.label_RoadNameTitle.Text = "路線:";
             // 
