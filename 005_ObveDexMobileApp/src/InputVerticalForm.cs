@@ -616,6 +616,7 @@ namespace ObveDex.Mobile.App
             // panel_Button
             // 
             this.panel_Button.Location = new System.Drawing.Point( 0, 235 );
+            this.panel_Button.Size = new System.Drawing.Size( 386, 32 );
             // 
             // panel_ButtonOK
             // 
@@ -670,7 +671,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_PT.Location = new System.Drawing.Point( 140, 13 );
             this.comboBox_PT.Name = "comboBox_PT";
             this.comboBox_PT.Null = true;
-            this.comboBox_PT.Size = new System.Drawing.Size( 160, 26 );
+            this.comboBox_PT.Size = new System.Drawing.Size( 110, 26 );
             this.comboBox_PT.TabIndex = 0;
             this.comboBox_PT.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             this.comboBox_PT.UseSIP_NTKeyPad = true;
@@ -709,9 +710,10 @@ namespace ObveDex.Mobile.App
             this.button_CPntMap.Font = new System.Drawing.Font( "Tahoma", 11F, System.Drawing.FontStyle.Regular );
             this.button_CPntMap.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_CPntMap.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.button_CPntMap.Location = new System.Drawing.Point( 330, 15 );
+            this.button_CPntMap.Location = new System.Drawing.Point( 302, 13 );
             this.button_CPntMap.Name = "button_CPntMap";
-            this.button_CPntMap.Size = new System.Drawing.Size( 26, 26 );
+            this.button_CPntMap.Size = new System.Drawing.Size( 62, 26 );
+            this.button_CPntMap.Text = "マップ";
             this.button_CPntMap.TabIndex = 11;
             this.button_CPntMap.Click += new System.EventHandler( this.button_CPntMap_Click );
             // 
@@ -720,9 +722,10 @@ namespace ObveDex.Mobile.App
             this.button_CPntList.Font = new System.Drawing.Font( "Tahoma", 11F, System.Drawing.FontStyle.Regular );
             this.button_CPntList.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_CPntList.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.button_CPntList.Location = new System.Drawing.Point( 304, 15 );
+            this.button_CPntList.Location = new System.Drawing.Point( 254, 13 );
             this.button_CPntList.Name = "button_CPntList";
-            this.button_CPntList.Size = new System.Drawing.Size( 26, 26 );
+            this.button_CPntList.Size = new System.Drawing.Size( 46, 26 );
+            this.button_CPntList.Text = "一覧";
             this.button_CPntList.TabIndex = 10;
             this.button_CPntList.Click += new System.EventHandler( this.button_CPntList_Click );
             // 
