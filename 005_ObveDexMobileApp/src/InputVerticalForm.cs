@@ -605,7 +605,7 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add( this.radioButton_Line );
             this.panel_Top.Controls.Add( this.comboBox_PT );
             this.panel_Top.Controls.Add( this.comboBox_Length );
-            this.panel_Top.Size = new System.Drawing.Size( 366, 149 );
+            this.panel_Top.Size = new System.Drawing.Size( 420, 149 );
             // 
             // panel_Bottom
             // 
@@ -671,7 +671,7 @@ namespace ObveDex.Mobile.App
             this.comboBox_PT.Location = new System.Drawing.Point( 140, 13 );
             this.comboBox_PT.Name = "comboBox_PT";
             this.comboBox_PT.Null = true;
-            this.comboBox_PT.Size = new System.Drawing.Size( 110, 26 );
+            this.comboBox_PT.Size = new System.Drawing.Size( 160, 26 );
             this.comboBox_PT.TabIndex = 0;
             this.comboBox_PT.Type = ObveDex.Mobile.UIParts.ComboBoxStringType.PointName;
             this.comboBox_PT.UseSIP_NTKeyPad = true;
@@ -710,7 +710,7 @@ namespace ObveDex.Mobile.App
             this.button_CPntMap.Font = new System.Drawing.Font( "Tahoma", 11F, System.Drawing.FontStyle.Regular );
             this.button_CPntMap.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_CPntMap.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.button_CPntMap.Location = new System.Drawing.Point( 302, 13 );
+            this.button_CPntMap.Location = new System.Drawing.Point( 354, 13 );
             this.button_CPntMap.Name = "button_CPntMap";
             this.button_CPntMap.Size = new System.Drawing.Size( 62, 26 );
             this.button_CPntMap.Text = "マップ";
@@ -722,7 +722,7 @@ namespace ObveDex.Mobile.App
             this.button_CPntList.Font = new System.Drawing.Font( "Tahoma", 11F, System.Drawing.FontStyle.Regular );
             this.button_CPntList.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_CPntList.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.button_CPntList.Location = new System.Drawing.Point( 254, 13 );
+            this.button_CPntList.Location = new System.Drawing.Point( 304, 13 );
             this.button_CPntList.Name = "button_CPntList";
             this.button_CPntList.Size = new System.Drawing.Size( 46, 26 );
             this.button_CPntList.Text = "一覧";

@@ -188,7 +188,7 @@ namespace ObveDex.Mobile.App
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ButtonCancelType = ButtonCancelType.Cancel;
-            this.ButtonOKType = ButtonOKType.OK;
+            this.ButtonOKType = ButtonOKType.Detail;
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.HelpContents = "design_vertical";
             this.MapTsIcon = MapTsType.Nothing;
