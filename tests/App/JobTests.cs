@@ -96,7 +96,9 @@ namespace ObveDex.Mobile.Tests.App
         private static void Pick<T>(Action open, Action<T> step) where T : Form
         {
             Exception error = null;
-            new UiScript().Run(() => new Form(), f =>
+            // On the shared UI thread: under Mono a second thread reading X events can take the
+            // expose event that the folder tree's scrolling waits for, and the picker then hangs.
+            IAsyncResult done = UiThread.Form.BeginInvoke((MethodInvoker)delegate
             {
                 T form = null;
                 Timer timer = new Timer { Interval = 200 };
@@ -120,9 +122,14 @@ namespace ObveDex.Mobile.Tests.App
                     }
                 };
                 timer.Start();
-                open();
+                try { open(); }
+                catch (Exception ex) { error = ex; }
                 timer.Dispose();
             });
+            if (!done.AsyncWaitHandle.WaitOne(60000))
+            {
+                throw new TimeoutException("the picker did not close");
+            }
             if (error != null)
             {
                 throw new Exception(error.Message, error);
@@ -132,7 +139,8 @@ namespace ObveDex.Mobile.Tests.App
         [Fact]
         public void Pickers_OpenAtAUnixFolder_OkAndCancelGiveItBack()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "obvedex-pick-" + Guid.NewGuid().ToString("N"));
+            // Beside the tests, not in the temp folder: the folder tree lists each folder on the way.
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "obvedex-pick-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "a.csv"), "");
             string cancelled = null, chosen = null;
