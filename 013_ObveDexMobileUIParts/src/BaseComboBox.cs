@@ -959,7 +959,8 @@ namespace ObveDex.Mobile.UIParts
                 if (true == (DropDownStyle == ComboBoxStyle.DropDown))
                 {
                     m_BaseTool.GetFocus();
-                    this.SelectAll();
+                    // After the tap that gave the focus: Mono's text box places the caret on that tap.
+                    this.BeginInvoke(new MethodInvoker(this.SelectAll));
 
                     if (Visible && Enabled && !ReadOnly)
                     {

@@ -599,5 +599,27 @@ namespace ObveDex.Mobile.Tests.App
                 Assert.Empty(DbControlPoint.GetControlPointListFromDB(dc.DBConnection));
             });
         }
+
+        [Fact]
+        public void CoordinateEdit_TapOnAFilledBoxThenTypingReplacesItsValue()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // The coordinate list's Edit on point A: a tap on the X box (its text box, as Mono's
+                // combo box has one), the new value typed, then a tap on the next box.
+                CoordinateControl.AddToDB_ControlPoint(job.DataCenter, new SurveyCoordinate(1000, 2000, 50, "A"), string.Empty);
+                SurveyCoordinate a = CoordinateControl.SearchCoordinateByType(job.DataCenter, PointTypeT.ControlPoint).First();
+                InputEditCoordinateForm edit = null;
+                new UiScript().Step(() =>
+                {
+                    Control box = (Control)typeof(ComboBox).GetField("textbox_ctrl", Any).GetValue(Get<Control>(edit, "comboBox_N"));
+                    Win32API.PostMessage(box.Handle, 0x201, 1, (uint)(box.Height / 2 << 16 | box.Width / 2));
+                    Win32API.PostMessage(box.Handle, 0x202, 0, (uint)(box.Height / 2 << 16 | box.Width / 2));
+                }).Step(() => SendKeys.SendWait("1234.5"))
+                .Step(() => Get<Control>(edit, "comboBox_E").Focus())
+                .Step(() => Assert.Equal(1234.5, (double)Get<ComboBoxDistance>(edit, "comboBox_N").Data))
+                .Run(() => edit = new InputEditCoordinateForm(job.DataCenter, a), f => edit.ShowDialog());
+            }
+        }
     }
 }
