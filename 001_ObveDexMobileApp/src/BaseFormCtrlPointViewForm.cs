@@ -175,7 +175,7 @@ namespace ObveDex.Mobile.App
 			// label_PointNameInput
 			// 
 			this.label_PointNameInput.Font = new System.Drawing.Font("Tahoma", 11F);
-			this.label_PointNameInput.Location = new System.Drawing.Point(103, 4);
+			this.label_PointNameInput.Location = new System.Drawing.Point(121, 4);
 			this.label_PointNameInput.Name = "label_PointNameInput";
 			this.label_PointNameInput.Size = new System.Drawing.Size(134, 20);
 			this.label_PointNameInput.TabIndex = 2;
@@ -193,7 +193,7 @@ namespace ObveDex.Mobile.App
 			// label_CodeInput
 			// 
 			this.label_CodeInput.Font = new System.Drawing.Font("Tahoma", 11F);
-			this.label_CodeInput.Location = new System.Drawing.Point(103, 28);
+			this.label_CodeInput.Location = new System.Drawing.Point(121, 28);
 			this.label_CodeInput.Name = "label_CodeInput";
 			this.label_CodeInput.Size = new System.Drawing.Size(134, 20);
 			this.label_CodeInput.TabIndex = 0;

@@ -997,7 +997,7 @@ namespace ObveDex.Mobile.App
             // 
             this.ListView_Items.Font = new System.Drawing.Font("Tahoma", 11F);
             this.ListView_Items.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
-            this.ListView_Items.Location = new System.Drawing.Point(3, 75);
+            this.ListView_Items.Location = new System.Drawing.Point(3, 136);
             this.ListView_Items.Name = "ListView_Items";
             this.ListView_Items.Size = new System.Drawing.Size(317, 242);
             this.ListView_Items.SmallImageList = this.imageList;

@@ -137,7 +137,7 @@ namespace ObveDex.Mobile.App
 			// comboBox_MsrType
 			// 
 			this.comboBox_MsrType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox_MsrType.Location = new System.Drawing.Point(86, 6);
+			this.comboBox_MsrType.Location = new System.Drawing.Point(106, 6);
 			this.comboBox_MsrType.Name = "comboBox_MsrType";
 			this.comboBox_MsrType.Size = new System.Drawing.Size(177, 26);
 			this.comboBox_MsrType.TabIndex = 20;
@@ -147,7 +147,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.comboBox_CtlTarget.DropDownListIcon = true;
 			this.comboBox_CtlTarget.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox_CtlTarget.Location = new System.Drawing.Point(86, 38);
+			this.comboBox_CtlTarget.Location = new System.Drawing.Point(106, 38);
 			this.comboBox_CtlTarget.Name = "comboBox_CtlTarget";
 			this.comboBox_CtlTarget.Size = new System.Drawing.Size(177, 26);
 			this.comboBox_CtlTarget.TabIndex = 21;
@@ -157,7 +157,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.comboBox_CtlItems.DropDownListIcon = true;
 			this.comboBox_CtlItems.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox_CtlItems.Location = new System.Drawing.Point(86, 70);
+			this.comboBox_CtlItems.Location = new System.Drawing.Point(106, 70);
 			this.comboBox_CtlItems.Name = "comboBox_CtlItems";
 			this.comboBox_CtlItems.Size = new System.Drawing.Size(177, 26);
 			this.comboBox_CtlItems.TabIndex = 22;
@@ -167,7 +167,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.comboBox_RefPoint.DropDownListIcon = true;
 			this.comboBox_RefPoint.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox_RefPoint.Location = new System.Drawing.Point(86, 70);
+			this.comboBox_RefPoint.Location = new System.Drawing.Point(106, 70);
 			this.comboBox_RefPoint.Name = "comboBox_RefPoint";
 			this.comboBox_RefPoint.Size = new System.Drawing.Size(177, 26);
 			this.comboBox_RefPoint.TabIndex = 23;
@@ -177,7 +177,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.comboBox_SvyPoint.DropDownListIcon = true;
 			this.comboBox_SvyPoint.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox_SvyPoint.Location = new System.Drawing.Point(86, 103);
+			this.comboBox_SvyPoint.Location = new System.Drawing.Point(106, 103);
 			this.comboBox_SvyPoint.Name = "comboBox_SvyPoint";
 			this.comboBox_SvyPoint.Size = new System.Drawing.Size(177, 26);
 			this.comboBox_SvyPoint.TabIndex = 24;

@@ -875,7 +875,7 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add(this.comboBox_MsrType);
             this.panel_Top.Controls.Add(this.label_CtlTarget);
             this.panel_Top.Controls.Add(this.label_MsrSectionType);
-            this.panel_Top.Size = new System.Drawing.Size(421, 101);
+            this.panel_Top.Size = new System.Drawing.Size(421, 100);
             // 
             // panel_Bottom
             // 
@@ -889,7 +889,7 @@ namespace ObveDex.Mobile.App
             // comboBox_MsrType
             //
             this.comboBox_MsrType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox_MsrType.Location = new System.Drawing.Point(86, 6);
+            this.comboBox_MsrType.Location = new System.Drawing.Point(106, 6);
             this.comboBox_MsrType.Name = "comboBox_MsrType";
             this.comboBox_MsrType.Size = new System.Drawing.Size(154, 26);
             this.comboBox_MsrType.TabIndex = 29;
@@ -899,7 +899,7 @@ namespace ObveDex.Mobile.App
             //
             this.comboBox_CtlTarget.DropDownListIcon = true;
             this.comboBox_CtlTarget.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox_CtlTarget.Location = new System.Drawing.Point(86, 38);
+            this.comboBox_CtlTarget.Location = new System.Drawing.Point(106, 38);
             this.comboBox_CtlTarget.Name = "comboBox_CtlTarget";
             this.comboBox_CtlTarget.Size = new System.Drawing.Size(154, 26);
             this.comboBox_CtlTarget.TabIndex = 23;
@@ -928,7 +928,7 @@ namespace ObveDex.Mobile.App
             this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = roadCadControl;
             this.cadButtonControl.DisplayRateVisible = false;
-            this.cadButtonControl.Location = new System.Drawing.Point(313, 55);
+            this.cadButtonControl.Location = new System.Drawing.Point(313, 4);
             this.cadButtonControl.Name = "cadButtonControl";
             this.cadButtonControl.OperationMode = Cad.CadControl.OpeMode.None;
             this.cadButtonControl.Size = new System.Drawing.Size(32, 169);
@@ -937,7 +937,7 @@ namespace ObveDex.Mobile.App
             // roadCadControl
             // 
             this.roadCadControl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.roadCadControl.Location = new System.Drawing.Point(0, 55);
+            this.roadCadControl.Location = new System.Drawing.Point(0, 4);
             this.roadCadControl.Name = "roadCadControl";
             this.roadCadControl.OperationMode = Cad.CadControl.OpeMode.None;
             this.roadCadControl.ShowAzimuth = true;
@@ -955,7 +955,7 @@ namespace ObveDex.Mobile.App
             // pictureBox_Icon
             // 
             this.pictureBox_Icon.BackColor = System.Drawing.SystemColors.Control;
-            this.pictureBox_Icon.Location = new System.Drawing.Point(148, 286);
+            this.pictureBox_Icon.Location = new System.Drawing.Point(148, 266);
             this.pictureBox_Icon.Name = "pictureBox_Icon";
             this.pictureBox_Icon.Size = new System.Drawing.Size(18, 18);
             this.pictureBox_Icon.TabIndex = 2;
@@ -963,9 +963,9 @@ namespace ObveDex.Mobile.App
             // 
             // label_Name
             // 
-            this.label_Name.Location = new System.Drawing.Point(173, 288);
+            this.label_Name.Location = new System.Drawing.Point(173, 266);
             this.label_Name.Name = "label_Name";
-            this.label_Name.Size = new System.Drawing.Size(125, 16);
+            this.label_Name.Size = new System.Drawing.Size(139, 20);
             this.label_Name.TabIndex = 0;
             // 
             // FormCtrlRegioForm

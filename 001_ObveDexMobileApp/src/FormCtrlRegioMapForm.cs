@@ -1359,7 +1359,7 @@ namespace ObveDex.Mobile.App
             // comboBox_Method
             // 
             this.comboBox_Method.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox_Method.Location = new System.Drawing.Point(110, 13);
+            this.comboBox_Method.Location = new System.Drawing.Point(120, 13);
             this.comboBox_Method.Name = "comboBox_Method";
             this.comboBox_Method.Size = new System.Drawing.Size(160, 26);
             this.comboBox_Method.TabIndex = 0;
@@ -1377,7 +1377,7 @@ namespace ObveDex.Mobile.App
             // comboBox_TargetScope
             // 
             this.comboBox_TargetScope.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox_TargetScope.Location = new System.Drawing.Point(110, 41);
+            this.comboBox_TargetScope.Location = new System.Drawing.Point(120, 41);
             this.comboBox_TargetScope.Name = "comboBox_TargetScope";
             this.comboBox_TargetScope.Size = new System.Drawing.Size(160, 26);
             this.comboBox_TargetScope.TabIndex = 1;

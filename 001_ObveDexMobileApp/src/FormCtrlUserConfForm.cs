@@ -623,7 +623,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.comboBox_MsrTarget.DropDownListIcon = true;
 			this.comboBox_MsrTarget.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboBox_MsrTarget.Location = new System.Drawing.Point(101, 18);
+			this.comboBox_MsrTarget.Location = new System.Drawing.Point(108, 30);
 			this.comboBox_MsrTarget.Name = "comboBox_MsrTarget";
 			this.comboBox_MsrTarget.Size = new System.Drawing.Size(154, 26);
 			this.comboBox_MsrTarget.TabIndex = 0;
@@ -632,7 +632,7 @@ namespace ObveDex.Mobile.App
 			// label_MsrTarget
 			// 
 			this.label_MsrTarget.Font = new System.Drawing.Font("Tahoma", 11F);
-			this.label_MsrTarget.Location = new System.Drawing.Point(21, 20);
+			this.label_MsrTarget.Location = new System.Drawing.Point(4, 32);
 			this.label_MsrTarget.Name = "label_MsrTarget";
 			this.label_MsrTarget.Size = new System.Drawing.Size(100, 20);
 			this.label_MsrTarget.TabIndex = 6;
@@ -642,7 +642,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.comboBox_ConfPnt.DropDownListIcon = true;
 			this.comboBox_ConfPnt.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboBox_ConfPnt.Location = new System.Drawing.Point(101, 42);
+			this.comboBox_ConfPnt.Location = new System.Drawing.Point(108, 62);
 			this.comboBox_ConfPnt.Name = "comboBox_ConfPnt";
 			this.comboBox_ConfPnt.Size = new System.Drawing.Size(154, 26);
 			this.comboBox_ConfPnt.TabIndex = 1;
@@ -651,7 +651,7 @@ namespace ObveDex.Mobile.App
 			// label_ConfPnt
 			// 
 			this.label_ConfPnt.Font = new System.Drawing.Font("Tahoma", 11F);
-			this.label_ConfPnt.Location = new System.Drawing.Point(21, 44);
+			this.label_ConfPnt.Location = new System.Drawing.Point(4, 64);
 			this.label_ConfPnt.Name = "label_ConfPnt";
 			this.label_ConfPnt.Size = new System.Drawing.Size(100, 20);
 			this.label_ConfPnt.TabIndex = 5;
@@ -661,7 +661,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.ListView_Detail.Font = new System.Drawing.Font("Tahoma", 11F);
 			this.ListView_Detail.HeaderStyle = ColumnHeaderStyle.None;
-			this.ListView_Detail.Location = new System.Drawing.Point(0, 74);
+			this.ListView_Detail.Location = new System.Drawing.Point(0, 94);
 			this.ListView_Detail.Name = "ListView_Detail";
 			this.ListView_Detail.Size = new System.Drawing.Size(320, 241);
 			this.ListView_Detail.TabIndex = 4;
@@ -671,9 +671,9 @@ namespace ObveDex.Mobile.App
 			// label_Message
 			// 
 			this.label_Message.Font = new System.Drawing.Font("Tahoma", 11F);
-			this.label_Message.Location = new System.Drawing.Point(34, 74);
+			this.label_Message.Location = new System.Drawing.Point(4, 4);
 			this.label_Message.Name = "label_Message";
-			this.label_Message.Size = new System.Drawing.Size(216, 20);
+			this.label_Message.Size = new System.Drawing.Size(312, 20);
 			this.label_Message.TabIndex = 7;
 			this.label_Message.Text = "断面上の点を計測してください。";
 			// 

@@ -79,14 +79,14 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add(this.label_SvyItems);
             this.panel_Top.Controls.Add(this.label_CtlTarget);
             this.panel_Top.Controls.Add(this.label_MsrSectionType);
-            this.panel_Top.Size = new System.Drawing.Size(554, 100);
+            this.panel_Top.Size = new System.Drawing.Size(554, 134);
             // 
             // panel_Bottom
             // 
             this.panel_Bottom.Controls.Add(this.cadButtonControl);
             this.panel_Bottom.Controls.Add(this.xSectionCadControl);
-            this.panel_Bottom.Location = new System.Drawing.Point(0, 100);
-            this.panel_Bottom.Size = new System.Drawing.Size(554, 314);
+            this.panel_Bottom.Location = new System.Drawing.Point(0, 134);
+            this.panel_Bottom.Size = new System.Drawing.Size(554, 280);
             // 
             // label_MsrSectionType
             // 
@@ -100,7 +100,7 @@ namespace ObveDex.Mobile.App
             // label_CmpPoint
             // 
             this.label_CmpPoint.Font = new System.Drawing.Font("Tahoma", 11F);
-            this.label_CmpPoint.Location = new System.Drawing.Point(3, 106);
+            this.label_CmpPoint.Location = new System.Drawing.Point(3, 104);
             this.label_CmpPoint.Name = "label_CmpPoint";
             this.label_CmpPoint.Size = new System.Drawing.Size(100, 20);
             this.label_CmpPoint.TabIndex = 25;
@@ -118,7 +118,7 @@ namespace ObveDex.Mobile.App
             // label_RefPoint
             // 
             this.label_RefPoint.Font = new System.Drawing.Font("Tahoma", 11F);
-            this.label_RefPoint.Location = new System.Drawing.Point(3, 72);
+            this.label_RefPoint.Location = new System.Drawing.Point(3, 104);
             this.label_RefPoint.Name = "label_RefPoint";
             this.label_RefPoint.Size = new System.Drawing.Size(100, 20);
             this.label_RefPoint.TabIndex = 26;
@@ -136,7 +136,7 @@ namespace ObveDex.Mobile.App
             // comboBox_MsrType
             // 
             this.comboBox_MsrType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox_MsrType.Location = new System.Drawing.Point(86, 6);
+            this.comboBox_MsrType.Location = new System.Drawing.Point(106, 6);
             this.comboBox_MsrType.Name = "comboBox_MsrType";
             this.comboBox_MsrType.Size = new System.Drawing.Size(154, 26);
             this.comboBox_MsrType.TabIndex = 20;
@@ -145,7 +145,7 @@ namespace ObveDex.Mobile.App
             // comboBox_CtlTarget
             // 
             this.comboBox_CtlTarget.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox_CtlTarget.Location = new System.Drawing.Point(86, 38);
+            this.comboBox_CtlTarget.Location = new System.Drawing.Point(106, 38);
             this.comboBox_CtlTarget.Name = "comboBox_CtlTarget";
             this.comboBox_CtlTarget.Size = new System.Drawing.Size(154, 26);
             this.comboBox_CtlTarget.TabIndex = 21;
@@ -154,7 +154,7 @@ namespace ObveDex.Mobile.App
             // comboBox_SvyItems
             // 
             this.comboBox_SvyItems.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox_SvyItems.Location = new System.Drawing.Point(86, 70);
+            this.comboBox_SvyItems.Location = new System.Drawing.Point(106, 70);
             this.comboBox_SvyItems.Name = "comboBox_SvyItems";
             this.comboBox_SvyItems.Size = new System.Drawing.Size(154, 26);
             this.comboBox_SvyItems.TabIndex = 22;
@@ -163,7 +163,7 @@ namespace ObveDex.Mobile.App
             // comboBox_RefPoint
             // 
             this.comboBox_RefPoint.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox_RefPoint.Location = new System.Drawing.Point(86, 70);
+            this.comboBox_RefPoint.Location = new System.Drawing.Point(106, 102);
             this.comboBox_RefPoint.Name = "comboBox_RefPoint";
             this.comboBox_RefPoint.Size = new System.Drawing.Size(154, 26);
             this.comboBox_RefPoint.TabIndex = 22;
@@ -172,7 +172,7 @@ namespace ObveDex.Mobile.App
             // comboBox_CmpPoint
             // 
             this.comboBox_CmpPoint.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox_CmpPoint.Location = new System.Drawing.Point(86, 102);
+            this.comboBox_CmpPoint.Location = new System.Drawing.Point(106, 102);
             this.comboBox_CmpPoint.Name = "comboBox_CmpPoint";
             this.comboBox_CmpPoint.Size = new System.Drawing.Size(154, 26);
             this.comboBox_CmpPoint.TabIndex = 24;
@@ -183,7 +183,7 @@ namespace ObveDex.Mobile.App
             this.cadButtonControl.ButtonType = ObveDex.Mobile.App.CadButtonControl.CadButtonType.WideCadButton;
             this.cadButtonControl.CadControl = this.xSectionCadControl;
             this.cadButtonControl.DisplayRateVisible = false;
-            this.cadButtonControl.Location = new System.Drawing.Point(425, 55);
+            this.cadButtonControl.Location = new System.Drawing.Point(425, 21);
             this.cadButtonControl.Name = "cadButtonControl";
             this.cadButtonControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Pan;
             this.cadButtonControl.Size = new System.Drawing.Size(32, 166);
@@ -194,7 +194,7 @@ namespace ObveDex.Mobile.App
             this.xSectionCadControl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.xSectionCadControl.InfoLineSize = new System.Drawing.Size(118, 78);
             this.xSectionCadControl.LabelXSectionLocation = new System.Drawing.Point(62, 121);
-            this.xSectionCadControl.Location = new System.Drawing.Point(12, 55);
+            this.xSectionCadControl.Location = new System.Drawing.Point(12, 21);
             this.xSectionCadControl.Name = "xSectionCadControl";
             this.xSectionCadControl.OperationMode = ObveDex.Mobile.Cad.CadControl.OpeMode.Pan;
             this.xSectionCadControl.ShowScale = true;

@@ -521,8 +521,8 @@ namespace ObveDex.Mobile.App
             {
                 #region 高さの場合
                 #region 任意点・構成点高さ
-                // The reference and survey item combos share the same position on the panel, so
-                // only one of them can be shown at a time.
+                // The reference point and component point combos share one place on the panel, so
+                // only one of them is shown at a time.
                 case RecordModuleData.FormCtrlType.Height:
                     if (m_Data.TypeHeight == RecordModuleData.FormCtrlHeight.UserPnt)
                     {
