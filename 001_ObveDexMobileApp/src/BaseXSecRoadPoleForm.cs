@@ -1497,7 +1497,7 @@ namespace ObveDex.Mobile.App
             // 
             this.comboBox_Width.DropDownStyleEx = ComboBoxStyle.DropDown;
             this.comboBox_Width.JobDepend = true;
-            this.comboBox_Width.Location = new Point(101, 9);
+            this.comboBox_Width.Location = new Point(109, 9);
             this.comboBox_Width.Max = 9999.99;
             this.comboBox_Width.Min = 0D;
             this.comboBox_Width.Name = "comboBox_Width";
@@ -1517,26 +1517,28 @@ namespace ObveDex.Mobile.App
             // button_LR
             // 
             this.button_LR.ImagePosition = ImagePosition.Left;
-            this.button_LR.Location = new Point(75, 9);
+            this.button_LR.Location = new Point(75, 7);
             this.button_LR.Name = "button_LR";
-            this.button_LR.Size = new Size(24, 24);
+            this.button_LR.Size = new Size(30, 30);
             this.button_LR.TabIndex = 3;
+            this.button_LR.Text = "左";
             this.button_LR.Click += new EventHandler(this.button_LR_Click);
             // 
             // button_UpDown
             // 
             this.button_UpDown.ImagePosition = ImagePosition.Left;
-            this.button_UpDown.Location = new Point(75, 41);
+            this.button_UpDown.Location = new Point(75, 39);
             this.button_UpDown.Name = "button_UpDown";
-            this.button_UpDown.Size = new Size(24, 24);
+            this.button_UpDown.Size = new Size(30, 30);
             this.button_UpDown.TabIndex = 7;
+            this.button_UpDown.Text = "上";
             this.button_UpDown.Click += new EventHandler(this.button_UpDown_Click);
             // 
             // comboBox_Height
             // 
             this.comboBox_Height.DropDownStyleEx = ComboBoxStyle.DropDown;
             this.comboBox_Height.JobDepend = true;
-            this.comboBox_Height.Location = new Point(101, 41);
+            this.comboBox_Height.Location = new Point(109, 41);
             this.comboBox_Height.Max = 9999.99;
             this.comboBox_Height.Min = 0D;
             this.comboBox_Height.Name = "comboBox_Height";

@@ -211,21 +211,21 @@ namespace ObveDex.Mobile.App
             // 
             // comboBox_Width
             // 
-            this.comboBox_Width.Location = new System.Drawing.Point( 96, 7 );
+            this.comboBox_Width.Location = new System.Drawing.Point( 109, 9 );
             // 
             // button_LR
             // 
             this.button_LR.Font = new System.Drawing.Font( "Tahoma", 9F );
-            this.button_LR.Location = new System.Drawing.Point( 71, 7 );
+            this.button_LR.Location = new System.Drawing.Point( 75, 7 );
             // 
             // comboBox_Height
             // 
-            this.comboBox_Height.Location = new System.Drawing.Point( 93, 39 );
+            this.comboBox_Height.Location = new System.Drawing.Point( 109, 41 );
             // 
             // button_UpDown
             // 
             this.button_UpDown.Font = new System.Drawing.Font( "Tahoma", 9F );
-            this.button_UpDown.Location = new System.Drawing.Point( 69, 39 );
+            this.button_UpDown.Location = new System.Drawing.Point( 75, 39 );
             // 
             // roadCadControl
             // 
