@@ -811,6 +811,7 @@ namespace ObveDex.Mobile.App
             this.ClientSize = new System.Drawing.Size(632, 453);
             this.MenuItemEndVisible = true;
             this.Name = "BaseXSecCoordListForm";
+            this.PanelBottom = false;
             this.panel_Top.ResumeLayout(false);
             this.panel_Button.ResumeLayout(false);
             this.ResumeLayout(false);

@@ -45,7 +45,7 @@ namespace ObveDex.Mobile.App {
             // 
             // panel_Button
             // 
-            this.panel_Button.Location = new System.Drawing.Point(0, 658);
+            this.panel_Button.Location = new System.Drawing.Point(0, 421);
             // 
             // XSecCoordEditForm
             // 

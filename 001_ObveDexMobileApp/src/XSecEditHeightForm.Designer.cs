@@ -60,7 +60,7 @@ namespace ObveDex.Mobile.App
             // 
             // panel_Button
             // 
-            this.panel_Button.Location = new System.Drawing.Point(0, 658);
+            this.panel_Button.Location = new System.Drawing.Point(0, 421);
             // 
             // groupBox
             // 
@@ -79,6 +79,7 @@ namespace ObveDex.Mobile.App
             this.label_Height.Name = "label_Height";
             this.label_Height.Size = new System.Drawing.Size(120, 20);
             this.label_Height.TabIndex = 17;
+            this.label_Height.Text = "標高:";
             // 
             // comboBox_HeightInput
             // 
@@ -95,6 +96,7 @@ namespace ObveDex.Mobile.App
             this.label_Length.Name = "label_Length";
             this.label_Length.Size = new System.Drawing.Size(120, 20);
             this.label_Length.TabIndex = 16;
+            this.label_Length.Text = "距離:";
             // 
             // comboBox_Length
             // 

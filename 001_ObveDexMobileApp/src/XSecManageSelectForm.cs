@@ -156,16 +156,11 @@ namespace ObveDex.Mobile.App
    // 
    // panel_Top
    // 
-   this.panel_Top.Controls.Add(this.listView_Detail);
-   this.panel_Top.Controls.Add(this.cadButtonControl);
-   this.panel_Top.Controls.Add(this.listView);
-   this.panel_Top.Controls.Add(this.cadControl);
-   this.panel_Top.Controls.Add(this.panel_Map);
    this.panel_Top.Size = new System.Drawing.Size(633, 402);
    // 
    // panel_Button
    // 
-   this.panel_Button.Location = new System.Drawing.Point(5, 415);
+   this.panel_Button.Location = new System.Drawing.Point(0, 421);
    // 
    // listView
    // 

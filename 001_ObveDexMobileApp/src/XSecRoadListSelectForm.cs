@@ -640,6 +640,7 @@ namespace ObveDex.Mobile.App
             // 
             // button_First
             // 
+            this.button_First.Text = "平面図";
             this.button_First.Visible = true;
             this.button_First.Click += new System.EventHandler(this.button_ViewSwitch_Click);
             // 
