@@ -909,8 +909,8 @@ namespace ObveDex.Mobile.App
             // 
             this.panel_Bottom.Controls.Add(this.cadButtonControl);
             this.panel_Bottom.Controls.Add(this.xSectionCadControl);
-            this.panel_Bottom.Location = new System.Drawing.Point(318, 2);
-            this.panel_Bottom.Size = new System.Drawing.Size(316, 315);
+            this.panel_Bottom.Location = new System.Drawing.Point(320, 2);
+            this.panel_Bottom.Size = new System.Drawing.Size(312, 318);
             this.panel_Bottom.Visible = false;
             // 
             // comboBox_SvyPoint

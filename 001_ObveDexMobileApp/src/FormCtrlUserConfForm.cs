@@ -589,7 +589,7 @@ namespace ObveDex.Mobile.App
 			this.panel_Bottom.Controls.Add(this.cadButtonControl);
 			this.panel_Bottom.Controls.Add(this.xSectionCadControl);
 			this.panel_Bottom.Location = new System.Drawing.Point(320, 0);
-			this.panel_Bottom.Size = new System.Drawing.Size(320, 315);
+			this.panel_Bottom.Size = new System.Drawing.Size(312, 315);
 			this.panel_Bottom.Visible = false;
 			// 
 			// cadButtonControl
