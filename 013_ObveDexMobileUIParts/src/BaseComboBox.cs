@@ -908,7 +908,11 @@ namespace ObveDex.Mobile.UIParts
         {
             get
             {
-                if (0 == Win32API.SendMessage(Handle, Win32API.CB_GETDROPPEDSTATE, 0, 0))
+                // A combo without a window is not dropped down. Asking through Handle would make its
+                // window before the combo is placed (a text set while a page is built), and Mono keeps
+                // such a window in its foster parent when the combo is hidden then: shown later, it
+                // never appears.
+                if (!IsHandleCreated || 0 == Win32API.SendMessage(Handle, Win32API.CB_GETDROPPEDSTATE, 0, 0))
                 {
                     return false;
                 }

@@ -216,6 +216,42 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void CurveOffset_ShowsTheBoxesOfTheDefinitionChosen()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // The curve page hides the boxes of the other definitions while it is built; a choice
+                // shows its own (radius and chord: HA1, radius, length) on the screen, inside the page.
+                UiScript script = new UiScript();
+                OffsetPageManage form = null;
+                List<string> misplaced = new List<string>();
+                script.Step(() =>
+                {
+                    ((ComboBox)form.Controls.Find("comboBox_Definition", true)[0]).SelectedIndex = 3;
+                });
+                script.Step(() =>
+                {
+                    foreach (string name in new[] { "comboBox_HA1", "comboBox_Radius", "comboBox_Length" })
+                    {
+                        Control c = form.Controls.Find(name, true)[0];
+                        if (!c.Visible || !c.Parent.RectangleToScreen(c.Bounds).Contains(c.PointToScreen(new System.Drawing.Point(1, 1))))
+                        {
+                            misplaced.Add(name);
+                        }
+                    }
+                });
+                script.Run(() =>
+                {
+                    OffsetData data = new OffsetData();
+                    data.DataCenter = job.DataCenter;
+                    data.OffsetType = OffsetType.Curve;
+                    return form = new OffsetPageManage(data);
+                }, f => f.ShowDialog());
+                Assert.Empty(misplaced);
+            }
+        }
+
+        [Fact]
         public void BasicMeasureMenu_NamesEachItem()
         {
             using (AppJob job = new AppJob())
