@@ -65,5 +65,14 @@ namespace ObveDex.Mobile.App
                 Cursor.Current = Cursors.Default;
             }
         }
+
+        /// <summary>
+        /// 杭打ち観測ページから戻った時（キャンセル・記録後）は一覧に戻る
+        /// </summary>
+        protected override void OnPageDecrement()
+        {
+            base.OnPageDecrement();
+            CloseAll(false);
+        }
     }
 }

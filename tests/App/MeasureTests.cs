@@ -328,6 +328,33 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
         [Fact]
+        public void CoordinateStakeout_CancelOnItsMeasuringPageEndsIt()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // StakeoutCoord.Coord: the set-out of a point picked from the list; Cancel goes back
+                // to the list (the page manager closes) instead of leaving an empty page.
+                StakeoutCoordData data = new StakeoutCoordData();
+                data.DataCenter = job.DataCenter;
+                data.StationSetup = new ObveDex.Mobile.App.StationSetup(job.DataCenter);
+                data.InitStation();
+                SurveyCoordinate coord = new SurveyCoordinate(30, 40, 2);
+                coord.PointName = "P1";
+                data.StakeoutInfo = new BaseStakeoutInfo(coord);
+                data.TargetCoordinate = coord;
+                UiThread.Invoke(() =>
+                {
+                    using (StakeoutCoordPageForm form = new StakeoutCoordPageForm(data))
+                    {
+                        form.Show();
+                        ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find("button_Cancel2", false)[0]).PerformClick();
+                        Assert.False(form.Visible);
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void DivisionStakeout_ListsThePointsBetweenP1AndP2()
         {
             using (AppJob job = new AppJob())
