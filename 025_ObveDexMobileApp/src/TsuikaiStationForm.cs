@@ -445,6 +445,8 @@ namespace ObveDex.Mobile.App
         private void InitSurveyParam()
         {
             this.m_Data.CurrentTsuikaiNum = 1;
+            // A new survey is measured in the normal mode (the class page leaves Preferences).
+            this.m_Data.MsrMode = MeasureMode.Normal;
             this.m_Data.SvyData.Clear();
             // The point count for one set comes from the set parameters, so it must be re-read
             // here on every start rather than carried over from the previous station.

@@ -252,6 +252,36 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_OffersTheBacksightFirst()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // Set observation (025): the class page, then the station page with station and
+                // backsight; its measuring page then names the backsight to measure first.
+                SetStation(job.DataCenter, 100, 100, 10, 1.5);
+                UiScript script = new UiScript();
+                TsuikaiPageManager form = null;
+                string name = null;
+                Action next = () => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find("button_OK", false)[0]).PerformClick();
+                script.Step(next);
+                script.Step(() =>
+                {
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    next();
+                });
+                script.Step(() => { });
+                script.Step(() =>
+                {
+                    name = ((TsuikaiMeasureForm)form.ListInstance.Find(p => p is TsuikaiMeasureForm)).ViewControl.ControlPointName.Text;
+                    form.Dispose();
+                });
+                script.Run(() => form = new TsuikaiPageManager(new TsuikaiData { DataCenter = job.DataCenter }), f => f.ShowDialog());
+                Assert.Equal("STBS", name);
+            }
+        }
+
+        [Fact]
         public void BasicMeasureMenu_NamesEachItem()
         {
             using (AppJob job = new AppJob())
