@@ -139,6 +139,9 @@ namespace ObveDex.Mobile.UIParts
             {
                 OnDeactivate();
             }
+            // The device's box gives the activation back as it closes, which ends the block; the
+            // box here opens no window, so nothing else ends it before the next page's activation.
+            BaseFormPageManage.BlockOnActivated = false;
 
             OpenSIP(m_SIPStatus);
         }

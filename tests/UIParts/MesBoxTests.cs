@@ -29,6 +29,39 @@ namespace ObveDex.Mobile.Tests.UIParts
             Assert.Equal(new[] { shown, shown }, script.Dialogs);
         }
 
+        private sealed class Page : BaseFormPageManage
+        {
+            public bool WasActivated;
+            protected override void OnActivated() { base.OnActivated(); WasActivated = true; }
+        }
+
+        private sealed class Pages : BaseFormPageManage
+        {
+            public readonly Page First = new Page(), Second = new Page();
+            public Pages() { Add(First); Add(Second); MoveToTheStartPage(0); }
+        }
+
+        [Fact]
+        public void RecordedMessage_LeavesThePageGoneBackToActivated()
+        {
+            // A page records (the timed "recorded" box) and goes back: the page it goes back to is
+            // activated, as its set observation and stake-out pages need (025, 030).
+            bool activated = false;
+            Pages pages = null;
+            UiScript script = new UiScript();
+            script
+                .Step(() => pages.MoveToThePage(pages.Second))
+                .Step(() =>
+                {
+                    pages.First.WasActivated = false;
+                    MesBoxTimerForm.ShowRecordedMessage();
+                    pages.Second.Close();
+                    activated = pages.First.WasActivated;
+                })
+                .Run(() => pages = new Pages(), f => f.ShowDialog());
+            Assert.True(activated);
+        }
+
         [Fact]
         public void Warning_ShowsWarningCaptionAndReturnsOk()
         {
