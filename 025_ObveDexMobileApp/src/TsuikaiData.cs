@@ -228,7 +228,9 @@ namespace ObveDex.Mobile.App
                 SvyData.CalTuiKakusa(CurrentTsuikaiNum, MeterUnit))
             {
                 TsuikaiResultForm resultForm = (TsuikaiResultForm)m_TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
-                resultForm.ViewType = ResultView.All;
+                // The round's differences (CalTuiKakusa): the view the result page shows them in and
+                // whose OK goes on to the next round (All is one it has no case for).
+                resultForm.ViewType = ResultView.TuiKakusa;
                 form.MoveToThePage(resultForm);
                 return true;
             }
