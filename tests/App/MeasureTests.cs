@@ -239,6 +239,7 @@ namespace ObveDex.Mobile.Tests.App
                             misplaced.Add(name);
                         }
                     }
+                    form.ListInstance.ForEach(page => page.Dispose());
                 });
                 script.Run(() =>
                 {
@@ -258,25 +259,27 @@ namespace ObveDex.Mobile.Tests.App
             {
                 // Set observation (025): the class page, then the station page with station and
                 // backsight; its measuring page then names the backsight to measure first.
-                SetStation(job.DataCenter, 100, 100, 10, 1.5);
-                UiScript script = new UiScript();
-                TsuikaiPageManager form = null;
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
                 string name = null;
+                TsuikaiPageManager form = null;
                 Action next = () => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find("button_OK", false)[0]).PerformClick();
-                script.Step(next);
-                script.Step(() =>
+                UiThread.Invoke(() =>
                 {
+                    before = new TS(container).GetHAngleOffset();
+                    form = new TsuikaiPageManager(new TsuikaiData { DataCenter = job.DataCenter });
+                    form.Show();
+                    next();
                     form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
                     form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
                     next();
-                });
-                script.Step(() => { });
-                script.Step(() =>
-                {
                     name = ((TsuikaiMeasureForm)form.ListInstance.Find(p => p is TsuikaiMeasureForm)).ViewControl.ControlPointName.Text;
+                    form.ListInstance.ForEach(page => page.Dispose());
                     form.Dispose();
+                    // The measuring page zeroes the instrument's horizontal angle; the other tests keep its orientation.
+                    new TS(container).SetHAngleOffset(before);
                 });
-                script.Run(() => form = new TsuikaiPageManager(new TsuikaiData { DataCenter = job.DataCenter }), f => f.ShowDialog());
+                UiThread.Invoke(() => container.Dispose());
                 Assert.Equal("STBS", name);
             }
         }

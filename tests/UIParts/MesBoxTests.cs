@@ -48,6 +48,9 @@ namespace ObveDex.Mobile.Tests.UIParts
             // activated, as its set observation and stake-out pages need (025, 030).
             bool activated = false;
             Pages pages = null;
+            // No status bar of an earlier test is told of these pages (it knows the program's pages only).
+            System.IntPtr bar = BaseForm.HandleStatusBar;
+            BaseForm.HandleStatusBar = System.IntPtr.Zero;
             UiScript script = new UiScript();
             script
                 .Step(() => pages.MoveToThePage(pages.Second))
@@ -59,6 +62,7 @@ namespace ObveDex.Mobile.Tests.UIParts
                     activated = pages.First.WasActivated;
                 })
                 .Run(() => pages = new Pages(), f => f.ShowDialog());
+            BaseForm.HandleStatusBar = bar;
             Assert.True(activated);
         }
 
