@@ -238,6 +238,75 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void CurveOffset_ShowsTheBoxesOfTheDefinitionChosen()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // The curve page hides the boxes of the other definitions while it is built; a choice
+                // shows its own (radius and chord: HA1, radius, length) on the screen, inside the page.
+                UiScript script = new UiScript();
+                OffsetPageManage form = null;
+                List<string> misplaced = new List<string>();
+                script.Step(() =>
+                {
+                    ((ComboBox)form.Controls.Find("comboBox_Definition", true)[0]).SelectedIndex = 3;
+                });
+                script.Step(() =>
+                {
+                    foreach (string name in new[] { "comboBox_HA1", "comboBox_Radius", "comboBox_Length" })
+                    {
+                        Control c = form.Controls.Find(name, true)[0];
+                        if (!c.Visible || !c.Parent.RectangleToScreen(c.Bounds).Contains(c.PointToScreen(new System.Drawing.Point(1, 1))))
+                        {
+                            misplaced.Add(name);
+                        }
+                    }
+                    form.ListInstance.ForEach(page => page.Dispose());
+                });
+                script.Run(() =>
+                {
+                    OffsetData data = new OffsetData();
+                    data.DataCenter = job.DataCenter;
+                    data.OffsetType = OffsetType.Curve;
+                    return form = new OffsetPageManage(data);
+                }, f => f.ShowDialog());
+                Assert.Empty(misplaced);
+            }
+        }
+
+        [Fact]
+        public void SetObservation_OffersTheBacksightFirst()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // Set observation (025): the class page, then the station page with station and
+                // backsight; its measuring page then names the backsight to measure first.
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
+                string name = null;
+                TsuikaiPageManager form = null;
+                Action next = () => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find("button_OK", false)[0]).PerformClick();
+                UiThread.Invoke(() =>
+                {
+                    before = new TS(container).GetHAngleOffset();
+                    form = new TsuikaiPageManager(new TsuikaiData { DataCenter = job.DataCenter });
+                    form.Show();
+                    next();
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    next();
+                    name = ((TsuikaiMeasureForm)form.ListInstance.Find(p => p is TsuikaiMeasureForm)).ViewControl.ControlPointName.Text;
+                    form.ListInstance.ForEach(page => page.Dispose());
+                    form.Dispose();
+                    // The measuring page zeroes the instrument's horizontal angle; the other tests keep its orientation.
+                    new TS(container).SetHAngleOffset(before);
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.Equal("STBS", name);
+            }
+        }
+
+        [Fact]
         public void BasicMeasureMenu_NamesEachItem()
         {
             using (AppJob job = new AppJob())
@@ -313,6 +382,33 @@ namespace ObveDex.Mobile.Tests.App
                 Assert.Equal(2, calc.DiffUpDown.Data, 3);
             }
         }
+        [Fact]
+        public void CoordinateStakeout_CancelOnItsMeasuringPageEndsIt()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // StakeoutCoord.Coord: the set-out of a point picked from the list; Cancel goes back
+                // to the list (the page manager closes) instead of leaving an empty page.
+                StakeoutCoordData data = new StakeoutCoordData();
+                data.DataCenter = job.DataCenter;
+                data.StationSetup = new ObveDex.Mobile.App.StationSetup(job.DataCenter);
+                data.InitStation();
+                SurveyCoordinate coord = new SurveyCoordinate(30, 40, 2);
+                coord.PointName = "P1";
+                data.StakeoutInfo = new BaseStakeoutInfo(coord);
+                data.TargetCoordinate = coord;
+                UiThread.Invoke(() =>
+                {
+                    using (StakeoutCoordPageForm form = new StakeoutCoordPageForm(data))
+                    {
+                        form.Show();
+                        ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find("button_Cancel2", false)[0]).PerformClick();
+                        Assert.False(form.Visible);
+                    }
+                });
+            }
+        }
+
         [Fact]
         public void DivisionStakeout_ListsThePointsBetweenP1AndP2()
         {
