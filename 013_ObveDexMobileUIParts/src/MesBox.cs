@@ -447,7 +447,15 @@ namespace ObveDex.Mobile.UIParts
 
             // The ints are cast back to the WinForms enums unchanged. Every public overload goes
             // through this one path, so the hook and the SIP steps apply to all of them.
+            Form active = Form.ActiveForm;
             DialogResult ret = MessageBoxEx.Show(text, caption, (MessageBoxButtons)buttons, (MessageBoxIcon)icon, (MessageBoxDefaultButton)defaultButton);
+            // As on the device, the window that was active gets the activation back when the box
+            // closes (a window manager may give it to another window), so the block raised above
+            // is spent on it and not on the next form opened.
+            if (active != null && !active.InvokeRequired)
+            {
+                active.Activate();
+            }
 
             // Open SIP.
             OpenSIP(SIPStatus);
