@@ -605,7 +605,7 @@ namespace ObveDex.Mobile.App
             this.panel_Top.Controls.Add( this.radioButton_Line );
             this.panel_Top.Controls.Add( this.comboBox_PT );
             this.panel_Top.Controls.Add( this.comboBox_Length );
-            this.panel_Top.Size = new System.Drawing.Size( 366, 149 );
+            this.panel_Top.Size = new System.Drawing.Size( 420, 149 );
             // 
             // panel_Bottom
             // 
@@ -616,6 +616,7 @@ namespace ObveDex.Mobile.App
             // panel_Button
             // 
             this.panel_Button.Location = new System.Drawing.Point( 0, 235 );
+            this.panel_Button.Size = new System.Drawing.Size( 386, 32 );
             // 
             // panel_ButtonOK
             // 
@@ -709,9 +710,10 @@ namespace ObveDex.Mobile.App
             this.button_CPntMap.Font = new System.Drawing.Font( "Tahoma", 11F, System.Drawing.FontStyle.Regular );
             this.button_CPntMap.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_CPntMap.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.button_CPntMap.Location = new System.Drawing.Point( 330, 15 );
+            this.button_CPntMap.Location = new System.Drawing.Point( 354, 13 );
             this.button_CPntMap.Name = "button_CPntMap";
-            this.button_CPntMap.Size = new System.Drawing.Size( 26, 26 );
+            this.button_CPntMap.Size = new System.Drawing.Size( 62, 26 );
+            this.button_CPntMap.Text = "マップ";
             this.button_CPntMap.TabIndex = 11;
             this.button_CPntMap.Click += new System.EventHandler( this.button_CPntMap_Click );
             // 
@@ -720,9 +722,10 @@ namespace ObveDex.Mobile.App
             this.button_CPntList.Font = new System.Drawing.Font( "Tahoma", 11F, System.Drawing.FontStyle.Regular );
             this.button_CPntList.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
             this.button_CPntList.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.button_CPntList.Location = new System.Drawing.Point( 304, 15 );
+            this.button_CPntList.Location = new System.Drawing.Point( 304, 13 );
             this.button_CPntList.Name = "button_CPntList";
-            this.button_CPntList.Size = new System.Drawing.Size( 26, 26 );
+            this.button_CPntList.Size = new System.Drawing.Size( 46, 26 );
+            this.button_CPntList.Text = "一覧";
             this.button_CPntList.TabIndex = 10;
             this.button_CPntList.Click += new System.EventHandler( this.button_CPntList_Click );
             // 

@@ -96,7 +96,9 @@ namespace ObveDex.Mobile.Tests.App
         private static void Pick<T>(Action open, Action<T> step) where T : Form
         {
             Exception error = null;
-            new UiScript().Run(() => new Form(), f =>
+            // On the shared UI thread: under Mono a second thread reading X events can take the
+            // expose event that the folder tree's scrolling waits for, and the picker then hangs.
+            IAsyncResult done = UiThread.Form.BeginInvoke((MethodInvoker)delegate
             {
                 T form = null;
                 Timer timer = new Timer { Interval = 200 };
@@ -120,9 +122,14 @@ namespace ObveDex.Mobile.Tests.App
                     }
                 };
                 timer.Start();
-                open();
+                try { open(); }
+                catch (Exception ex) { error = ex; }
                 timer.Dispose();
             });
+            if (!done.AsyncWaitHandle.WaitOne(60000))
+            {
+                throw new TimeoutException("the picker did not close");
+            }
             if (error != null)
             {
                 throw new Exception(error.Message, error);
@@ -132,7 +139,8 @@ namespace ObveDex.Mobile.Tests.App
         [Fact]
         public void Pickers_OpenAtAUnixFolder_OkAndCancelGiveItBack()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "obvedex-pick-" + Guid.NewGuid().ToString("N"));
+            // Beside the tests, not in the temp folder: the folder tree lists each folder on the way.
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "obvedex-pick-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "a.csv"), "");
             string cancelled = null, chosen = null;
@@ -590,6 +598,28 @@ namespace ObveDex.Mobile.Tests.App
                 Assert.Empty(form.ListAll);
                 Assert.Empty(DbControlPoint.GetControlPointListFromDB(dc.DBConnection));
             });
+        }
+
+        [Fact]
+        public void CoordinateEdit_TapOnAFilledBoxThenTypingReplacesItsValue()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // The coordinate list's Edit on point A: a tap on the X box (its text box, as Mono's
+                // combo box has one), the new value typed, then a tap on the next box.
+                CoordinateControl.AddToDB_ControlPoint(job.DataCenter, new SurveyCoordinate(1000, 2000, 50, "A"), string.Empty);
+                SurveyCoordinate a = CoordinateControl.SearchCoordinateByType(job.DataCenter, PointTypeT.ControlPoint).First();
+                InputEditCoordinateForm edit = null;
+                new UiScript().Step(() =>
+                {
+                    Control box = (Control)typeof(ComboBox).GetField("textbox_ctrl", Any).GetValue(Get<Control>(edit, "comboBox_N"));
+                    Win32API.PostMessage(box.Handle, 0x201, 1, (uint)(box.Height / 2 << 16 | box.Width / 2));
+                    Win32API.PostMessage(box.Handle, 0x202, 0, (uint)(box.Height / 2 << 16 | box.Width / 2));
+                }).Step(() => SendKeys.SendWait("1234.5"))
+                .Step(() => Get<Control>(edit, "comboBox_E").Focus())
+                .Step(() => Assert.Equal(1234.5, (double)Get<ComboBoxDistance>(edit, "comboBox_N").Data))
+                .Run(() => edit = new InputEditCoordinateForm(job.DataCenter, a), f => edit.ShowDialog());
+            }
         }
     }
 }
