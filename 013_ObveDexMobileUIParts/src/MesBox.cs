@@ -447,15 +447,11 @@ namespace ObveDex.Mobile.UIParts
 
             // The ints are cast back to the WinForms enums unchanged. Every public overload goes
             // through this one path, so the hook and the SIP steps apply to all of them.
-            Form active = Form.ActiveForm;
             DialogResult ret = MessageBoxEx.Show(text, caption, (MessageBoxButtons)buttons, (MessageBoxIcon)icon, (MessageBoxDefaultButton)defaultButton);
-            // As on the device, the window that was active gets the activation back when the box
-            // closes (a window manager may give it to another window), so the block raised above
-            // is spent on it and not on the next form opened.
-            if (active != null && !active.InvokeRequired)
-            {
-                active.Activate();
-            }
+            // On the device the owner's activation as the box closes spends the block raised above
+            // before the box returns; under Mono with a window manager it may never come, and the
+            // block would swallow the next form's activation, so it is lowered here.
+            BaseFormPageManage.BlockOnActivated = false;
 
             // Open SIP.
             OpenSIP(SIPStatus);
