@@ -386,12 +386,9 @@ namespace ObveDex.Mobile.App
             if (regkeyPort == null)
             {
                 // Without this registry key (not Windows) the ports are the COMn that have a device here (BaseSerialPort).
-                for (int n = 1; n <= 32; n++)
+                foreach (string name in BaseSerialPort.GetPortNames())
                 {
-                    if (System.IO.File.Exists(BaseSerialPort.GetDeviceName("COM" + n)))
-                    {
-                        this.comboBox_PortName.Items.Add("COM" + n);
-                    }
+                    this.comboBox_PortName.Items.Add(name);
                 }
                 if (this.comboBox_PortName.Items.Count == 0)
                 {

@@ -108,12 +108,9 @@ namespace ObveDex.Mobile.App
 			if (rk == null)
 			{
 				// Without this registry key (not Windows) the ports are the COMn that have a device here (BaseSerialPort).
-				for (int n = 1; n <= 32; n++)
+				foreach (string name in BaseSerialPort.GetPortNames())
 				{
-					if (System.IO.File.Exists(BaseSerialPort.GetDeviceName("COM" + n)))
-					{
-						comboBox_PortName.Items.Add("COM" + n);
-					}
+					comboBox_PortName.Items.Add(name);
 				}
                 // A disabled port box means no port is available; OK then saves and opens nothing.
                 comboBox_PortName.Enabled = comboBox_PortName.Items.Count != 0;

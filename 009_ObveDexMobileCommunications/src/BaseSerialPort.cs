@@ -370,9 +370,25 @@ namespace ObveDex.Mobile.Communications
         }
 
         /// <summary>
+        /// この機械にデバイスがある COMn(COM1～COM32)を返します。
+        /// </summary>
+        internal static List<string> GetPortNames()
+        {
+            List<string> names = new List<string>();
+            for (int n = 1; n <= 32; n++)
+            {
+                if (File.Exists(GetDeviceName("COM" + n)))
+                {
+                    names.Add("COM" + n);
+                }
+            }
+            return names;
+        }
+
+        /// <summary>
         /// COMn をこの機械のデバイス名にします。
         /// </summary>
-        internal static string GetDeviceName(string portName)
+        private static string GetDeviceName(string portName)
         {
             if (string.IsNullOrEmpty(portName) || portName.StartsWith("/"))
             {
