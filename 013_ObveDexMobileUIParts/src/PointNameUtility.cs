@@ -61,7 +61,7 @@ namespace ObveDex.Mobile.UIParts
         }
 
         /// <summary>
-        /// 点名の末尾の数値に1を足す(桁数は保つ)　例: P009→P010, A99→A100。数値がなければそのまま
+        /// 点名の末尾の数値に1を足す(桁数は保つ)　例: P009→P010, A99→A100。数値がなければ1を付ける　例: KA→KA1
         /// </summary>
         /// <param name="name">点名</param>
         /// <returns>次の点名</returns>
@@ -74,7 +74,7 @@ namespace ObveDex.Mobile.UIParts
             Match m = m_IntegerPattern.Match(name);
             if (!m.Success)
             {
-                return name;
+                return name + "1";
             }
             string num = m.Groups["num"].Value;
             char[] digits = num.ToCharArray();

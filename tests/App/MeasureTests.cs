@@ -307,6 +307,13 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_NameWithoutDigits_HasANextName()
+        {
+            // TsuikaiData.IncrementPointName increments the recorded name until it is unused.
+            Assert.Equal("KA1", PointNameUtility.IncrementPointName("KA"));
+        }
+
+        [Fact]
         public void BasicMeasureMenu_NamesEachItem()
         {
             using (AppJob job = new AppJob())
