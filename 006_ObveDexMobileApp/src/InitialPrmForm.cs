@@ -959,7 +959,7 @@ namespace ObveDex.Mobile.App
 
 			switch (UIParts.ConstantData.AngleUnit)
 			{
-				case AngleUnit.Degree:
+				case AngleUnit.DMS:
 					comboBox_UnitAngle.SelectedIndex = 0;
 					break;
 				case AngleUnit.Gon:
@@ -1118,7 +1118,7 @@ namespace ObveDex.Mobile.App
 				case 2:
 					return AngleUnit.Mil;
 				default:
-					return AngleUnit.Degree;
+					return AngleUnit.DMS;
 			}
 		}
 

@@ -386,6 +386,17 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void InitialSettings_OkKeepsTheAngleUnit()
+        {
+            // Utility > 設定の初期化 > OK, the units untouched (their tab is removed).
+            ConstantData.AngleUnit = AngleUnit.DMS;
+            InitialPrmForm form = null;
+            new UiScript().Step(() => Call(form, "Event_ButtonOK_Click"))
+                .Run(() => form = new InitialPrmForm(new DataCenterComponent().DataCenter.CurrentStation), f => f.ShowDialog());
+            Assert.Equal(AngleUnit.DMS, ConstantData.AngleUnit);
+        }
+
+        [Fact]
         public void CommSettings_OkOpensTheChosenPort()
         {
             // 006 CommPrmForm offers the COMn that have a device here and OK opens the one chosen, also when
