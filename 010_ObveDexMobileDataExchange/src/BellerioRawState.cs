@@ -121,7 +121,7 @@ namespace ObveDex.Mobile.DataExchange
 		/// <summary>局における器械点：リスト</summary>
 		private static List<DbCoordinate> m_ListCoordStation = null;
 		/// <summary>角度単位</summary>
-		private static AngleUnit m_AngleUnit = AngleUnit.Degree;
+		private static AngleUnit m_AngleUnit = AngleUnit.DMS;
 		/// <summary>距離単位</summary>
 		private static DistanceUnit m_DistanceUnit = DistanceUnit.Meter;
 		/// <summary>温度単位</summary>
@@ -471,7 +471,7 @@ namespace ObveDex.Mobile.DataExchange
 				switch (str)
 				{
 					case ConstAngleUnitDMS:
-						XMLAngleUnit = AngleUnit.Degree;
+						XMLAngleUnit = AngleUnit.DMS;
 						break;
 					case ConstAngleUnitGon:
 						XMLAngleUnit = AngleUnit.Gon;
@@ -2582,7 +2582,7 @@ namespace ObveDex.Mobile.DataExchange
 				return string.Empty;
 			}
 			// Only degree input uses the dashed form. Gon and mil values pass through unchanged.
-			if(XMLAngleUnit != AngleUnit.Degree)
+			if(XMLAngleUnit != AngleUnit.DMS)
 			{
 				return angle;
 			}

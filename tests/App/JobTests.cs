@@ -283,7 +283,7 @@ namespace ObveDex.Mobile.Tests.App
                 Get<Control>(inst, "comboBox_NameInst").Text = "TS1";
                 Get<Control>(inst, "comboBox_NameBS").Text = "BS1";
                 Call(inst, "Event_ButtonOK_Click");
-            }).Run(() => inst = new BasicMeasureSaveRawInstForm(data, Reading(0, 90, 30, 1.6, DateTime.UtcNow.AddSeconds(-2))), f => inst.ShowDialog());
+            }).Run(() => inst = new BasicMeasureSaveRawInstForm(data, Reading(123.5, 90, 30, 1.6, DateTime.UtcNow.AddSeconds(-2))), f => inst.ShowDialog());
             UiThread.Invoke(() =>
             {
                 // BasicMeasureRecordFlow.SaveCoordData.
@@ -321,7 +321,7 @@ namespace ObveDex.Mobile.Tests.App
                 dc.LogWriter.Close();
                 new ObveDex.Mobile.DataExchange.DataExchange().Export(param, StreamType.File, ExportFormat.Bellerio_Raw, (done, next) => { }, enable => { });
                 dc.LogWriter = LogWriter.Create(JobInfoPrmIO.LogFileFullPath);
-                Assert.Contains("ST,TS1,,BS1,", File.ReadAllText(file));
+                Assert.Contains("ST,TS1,,BS1,,0.000,123.3000,123.3000", File.ReadAllText(file));
                 Assert.Contains("SS,P7,1.600,50.000,", File.ReadAllText(file));
             }
         }
