@@ -99,7 +99,7 @@ namespace ObveDex.Mobile.App
 
 			//ラベルを取得
 			int Label = (int)RegistryMgr.GetValue(
-				"Settings\\Coordinate", "Label", 1);
+				"Settings\\Coordinate", "Label", 0);
 
 			// The axis letters for N and E depend on both Order and Label. Order 0 with Label 0,
 			// or any other Order with Label 1, maps N to X and E to Y. The other two pairs map N

@@ -99,6 +99,14 @@ namespace ObveDex.Mobile.Tests.DataExchange
         }
 
         [Fact]
+        public void OrderEditor_OnAFreshRegistry_NamesTheAxesAsTheCsvIsWritten()
+        {
+            // EditOrderForm reads the coordinate label as ExportForm and CoordinatePrmIO do: N is X.
+            RegistryMgr.SetValue(@"Settings\Coordinate", "Label", null);
+            Assert.Contains(",X,Y,", EditOrderForm.GetIOOrderString());
+        }
+
+        [Fact]
         public void CsvImport_SkipsALineMissingAField_AndListsAnOverlongName()
         {
             string file = Path.Combine(folder, "bad.csv");
