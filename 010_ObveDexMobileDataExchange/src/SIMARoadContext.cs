@@ -173,7 +173,15 @@ namespace ObveDex.Mobile.DataExchange
 					{
 						// The state object decides what the next record may be. Returning null
 						// means the road data is complete and reading stops.
-						m_state = m_state.ImportExecute(this, param, line);
+						try
+						{
+							m_state = m_state.ImportExecute(this, param, line);
+						}
+						catch (FormatException)
+						{
+							// A number that is not one: the line is listed and the import goes on.
+							ErrorInfoList = AddToErrorInfo(ErrorInfoList, DataExchangeException.DeExceptionID.ERR_OVERRANGE, "", ReadLine + 1);
+						}
 						ReadLine++;
 
 						// 取込進捗状況を更新

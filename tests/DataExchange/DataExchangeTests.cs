@@ -131,6 +131,20 @@ namespace ObveDex.Mobile.Tests.DataExchange
         }
 
         [Fact]
+        public void SimaRoadImport_ListsALineWhoseNumberIsNotANumber_AndGoesOn()
+        {
+            string file = Path.Combine(folder, "road.sim");
+            File.WriteAllText(file, "A00,\r\nA01,1,BP,0,0,,\r\nA01,2,IP,100,0,,\r\nA01,3,EP,100,100,,\r\nA99,\r\n"
+                + "F00,1,1,R1,3,\r\nF03,0,20,0,\r\nB01,1,BP,\r\nB03,0,\r\nB01,3,EP,\r\nB03,1x0.000,\r\nF99,\r\n");
+            using (DBConnection db = NewJob("Road"))
+            {
+                Context.ErrorInfo error = Assert.Single(Import(db, file, ImportFormat.SIMA_Road));
+                Assert.Equal(11, error.LineNumber);
+                Assert.Single(DbAlignment.GetAlignmentListFromDB(db));
+            }
+        }
+
+        [Fact]
         public void DxfImport_PointsAndLinesReadBackAsBackgroundImage()
         {
             // DXF is imported only (DXFContext.Export writes nothing): X is E, Y is N.
