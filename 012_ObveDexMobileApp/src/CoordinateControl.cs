@@ -1127,31 +1127,31 @@ namespace ObveDex.Mobile.App
 
             // True for N,E,Z or N,E only or Z only. Every other mix, such as N only or E,Z, stays
             // false.
-            if (coord.N != null)
+            if (coord.N != Distance.DataEmpty)
             {
-                if (coord.E != null)
+                if (coord.E != Distance.DataEmpty)
                 {
-                    if (coord.Z != null)
+                    if (coord.Z != Distance.DataEmpty)
                     {
                         ret = true;
                     }
                 }
             }
-            if (coord.N != null)
+            if (coord.N != Distance.DataEmpty)
             {
-                if (coord.E != null)
+                if (coord.E != Distance.DataEmpty)
                 {
-                    if (coord.Z == null)
+                    if (coord.Z == Distance.DataEmpty)
                     {
                         ret = true;
                     }
                 }
             }
-            if (coord.N == null)
+            if (coord.N == Distance.DataEmpty)
             {
-                if (coord.E == null)
+                if (coord.E == Distance.DataEmpty)
                 {
-                    if (coord.Z != null)
+                    if (coord.Z != Distance.DataEmpty)
                     {
                         ret = true;
                     }
@@ -1172,31 +1172,31 @@ namespace ObveDex.Mobile.App
 
             // Returns 3 for N,E,Z, 2 for N,E without Z, 1 for Z alone, and 0 for any other mix
             // (for example N only).
-            if(coord.N != null)
+            if(coord.N != Distance.DataEmpty)
             {
-                if (coord.E != null)
+                if (coord.E != Distance.DataEmpty)
                 {
-                    if (coord.Z != null)
+                    if (coord.Z != Distance.DataEmpty)
                     {
                         dimcoord = 3;             /// N〇,E〇,H〇
                     }
                 }
             }
-            if (coord.N != null)
+            if (coord.N != Distance.DataEmpty)
             {
-                if (coord.E != null)
+                if (coord.E != Distance.DataEmpty)
                 {
-                    if (coord.Z == null)
+                    if (coord.Z == Distance.DataEmpty)
                     {
                         dimcoord = 2;           /// N〇,E〇,H×
                     }
                 }
             }
-            if (coord.N == null)
+            if (coord.N == Distance.DataEmpty)
             {
-                if (coord.E == null)
+                if (coord.E == Distance.DataEmpty)
                 {
-                    if (coord.Z != null)
+                    if (coord.Z != Distance.DataEmpty)
                     {
                         dimcoord = 1;        /// N×,E×,H〇
                     }

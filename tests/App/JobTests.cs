@@ -621,5 +621,15 @@ namespace ObveDex.Mobile.Tests.App
                 .Run(() => edit = new InputEditCoordinateForm(job.DataCenter, a), f => edit.ShowDialog());
             }
         }
+
+        [Fact]
+        public void CoordinateCheck_RefusesNoCoordinatesAndXOnly()
+        {
+            // CoordinateControl.CheckCoordinate/CheckCoordinateDimension (the new-coordinate input's check).
+            Distance o = Distance.DataEmpty;
+            Coordinate[] points = { new Coordinate(o, o, o), new Coordinate(1, o, o), new Coordinate(1, 2, o), new Coordinate(o, o, 3) };
+            Assert.Equal(new[] { false, false, true, true }, points.Select(CoordinateControl.CheckCoordinate));
+            Assert.Equal(new[] { 0, 0, 2, 1 }, points.Select(CoordinateControl.CheckCoordinateDimension));
+        }
     }
 }
