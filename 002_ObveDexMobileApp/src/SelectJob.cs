@@ -706,7 +706,7 @@ namespace ObveDex.Mobile.App
 					MesBox.Show( Properties.Resources.MessageNotPermitSelectJob, MessageBoxIcon.Exclamation );
 					return ;
 				}
-				else if ( m_JobFullPath == JobInfoPrmIO.JobFullPath )
+				else if ( m_JobFullPath.Replace( '\\', '/' ) == JobInfoPrmIO.JobFullPath.Replace( '\\', '/' ) )
 				{	//選択されているジョブが管理ジョブとして選択された場合
 					MesBox.Show( Properties.Resources.WarMesNotPermitSetControlOfSelectJob, MessageBoxIcon.Exclamation );
 					return ;
@@ -1009,7 +1009,7 @@ namespace ObveDex.Mobile.App
 			}
 			
 			//管理ジョブは選択できない
-			if ( m_JobFullPath == m_Instance.ControlJobPath )
+			if ( m_JobFullPath.Replace( '\\', '/' ) == m_Instance.ControlJobPath.Replace( '\\', '/' ) )
 			{
 				MesBox.Show( Properties.Resources.WarMesNotPermitSelectControlJob, MessageBoxIcon.Exclamation );
 				return false;
@@ -1209,7 +1209,7 @@ namespace ObveDex.Mobile.App
                     MesBox.Show(Properties.Resources.MessageNotPermitSelectJob, MessageBoxIcon.Exclamation);
                     return;
                 }
-                else if (m_JobFullPath == JobInfoPrmIO.JobFullPath)
+                else if (m_JobFullPath.Replace('\\', '/') == JobInfoPrmIO.JobFullPath.Replace('\\', '/'))
                 {	//選択されているジョブの名称変更
                     MesBox.Show(Properties.Resources.MessageNotPermitChangeNameOfSelectJob, MessageBoxIcon.Exclamation);
                     return;

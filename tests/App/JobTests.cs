@@ -89,6 +89,36 @@ namespace ObveDex.Mobile.Tests.App
             Assert.Single(ui.Dialogs, d => d.Contains("JobA"));
         }
 
+        [Fact]
+        public void ControlJob_TheOpenJobIsRefused()
+        {
+            string oldPath = JobInfoPrmIO.JobPath;
+            UiScript ui = new UiScript();
+            using (AppJob job = new AppJob())
+            {
+                try
+                {
+                    // SelectJob: the open job chosen in its folder's list, then 管理.
+                    ui.Run(() => new Form(), f =>
+                    {
+                        JobInfoPrmIO.SetJobPath(Path.GetDirectoryName(JobInfoPrmIO.JobFullPath));
+                        using (SelectJob select = new SelectJob(job.DataCenter))
+                        {
+                            Call(select, "SelectJob_Load");
+                            Get<BaseListView>(select, "listView_CurrentJob").ScrollToSelectedItems(0);
+                            Call(select, "Event_buttonControl_Click");
+                        }
+                    });
+                }
+                finally
+                {
+                    JobInfoPrmIO.JobPath = oldPath;
+                }
+                Assert.Equal(string.Empty, job.DataCenter.ControlJobPath);
+            }
+            Assert.Single(ui.Dialogs, d => d.EndsWith(ObveDex.Mobile.App.Properties.Resources.WarMesNotPermitSetControlOfSelectJob));
+        }
+
         /// <summary>
         /// Runs open, which shows a picker of type T, and step on that picker once it is shown with
         /// no message box over it; closes the picker if the step left it open.
