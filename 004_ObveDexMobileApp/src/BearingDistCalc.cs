@@ -77,8 +77,8 @@ namespace ObveDex.Mobile.App
                     CurveLine arc = (CurveLine)lineElement;
                     // Half the central angle. With L = 20 and R = 100, alpha = 0.1 rad.
                     double alpha = lineElement.Length / ((Distance)2.0 * arc.Radius);
-                    // 始終側で見て左回り時は正、右回り時は負のずれを追加
-                    double dir = (arc.Direction == DirectionType.CCW ? 1.0 : -1.0);
+                    // 始終側で見て右回り時は正、左回り時は負のずれを追加（方向角は時計回りに増える）
+                    double dir = (arc.Direction == DirectionType.CW ? 1.0 : -1.0);
 
                     // Tangent rotated by half the turn; this is the chord direction of the arc.
                     double trueTangentLinerAngle = gmElem.TangentAngle + (Angle)(alpha * dir);
@@ -91,7 +91,7 @@ namespace ObveDex.Mobile.App
                     // Chord length 2R sin(L/2R); with L = 20 and R = 100 it is 200 * sin(0.1) ≈
                     // 19.967.
                     deltaE = (Distance)2.0 * arc.Radius * (Distance)Math.Sin(lp);
-                    // 始終側で見て左回り時は正、右回り時は負のずれを追加
+                    // 始終側で見て右回り時は正、左回り時は負のずれを追加
                     tangentLineAngle = roadPositionInfo.TangentLineAngle = trueTangentLinerAngle - (alpha - 2 * lp) * dir;
 
                     roadPositionInfo.CumulativeDist = gmElem.CumulativeDist + l;
@@ -109,7 +109,7 @@ namespace ObveDex.Mobile.App
                         throw new DCException(DCException.IDType.ErrorInput);
                     }
 
-                    double dirClot = (clot.Direction == DirectionType.CCW ? 1.0 : -1.0);
+                    double dirClot = (clot.Direction == DirectionType.CW ? 1.0 : -1.0);
 
                     ClothoidParameter clothoidParam = new ClothoidParameter();
 

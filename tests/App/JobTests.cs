@@ -590,6 +590,19 @@ namespace ObveDex.Mobile.Tests.App
         }
     
 
+        [Fact]
+        public void BearingDistance_ARightArcTurnsRight()
+        {
+            // 角度距離入力: from the end of a straight 45° 50 m from (10,20), a right arc R 30 length 40.
+            // By hand: chord 60 sin(2/3) at 45° + 2/3 rad gives (49.750, 92.196), tangent 45° + 4/3 rad.
+            DbElementPnt start = new DbElementPnt();
+            start.CoordValue = new Coordinate(10 + 50 * Math.Sqrt(0.5), 20 + 50 * Math.Sqrt(0.5));
+            DbGmElement arc = new DbGmElement { LineType = LineElementType.CurveLine, Direction = DirectionType.CW, R1 = 30, Length = 40, TangentAngle = Math.PI / 4 };
+            RoadPositionInfo end = BearingDistCalc.CalcCoordinate(start, arc);
+            Assert.Equal(new[] { 49.750, 92.196, Math.Round(Math.PI / 4 + 4 / 3d, 3) },
+                new[] { (double)end.CenterCoord.N, (double)end.CenterCoord.E, (double)end.TangentLineAngle }.Select(v => Math.Round(v, 3)));
+        }
+
         /// <summary>The coordinate list (001 ListViewCoordinate, Job ▸ coordinate data) with the job's point A.</summary>
         private static void CoordinateList(Action<ListViewCoordinate, BaseVirtualListView, DataCenter> step)
         {
