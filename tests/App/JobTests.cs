@@ -89,6 +89,36 @@ namespace ObveDex.Mobile.Tests.App
             Assert.Single(ui.Dialogs, d => d.Contains("JobA"));
         }
 
+        [Fact]
+        public void ControlJob_TheOpenJobIsRefused()
+        {
+            string oldPath = JobInfoPrmIO.JobPath;
+            UiScript ui = new UiScript();
+            using (AppJob job = new AppJob())
+            {
+                try
+                {
+                    // SelectJob: the open job chosen in its folder's list, then 管理.
+                    ui.Run(() => new Form(), f =>
+                    {
+                        JobInfoPrmIO.SetJobPath(Path.GetDirectoryName(JobInfoPrmIO.JobFullPath));
+                        using (SelectJob select = new SelectJob(job.DataCenter))
+                        {
+                            Call(select, "SelectJob_Load");
+                            Get<BaseListView>(select, "listView_CurrentJob").ScrollToSelectedItems(0);
+                            Call(select, "Event_buttonControl_Click");
+                        }
+                    });
+                }
+                finally
+                {
+                    JobInfoPrmIO.JobPath = oldPath;
+                }
+                Assert.Equal(string.Empty, job.DataCenter.ControlJobPath);
+            }
+            Assert.Single(ui.Dialogs, d => d.EndsWith(ObveDex.Mobile.App.Properties.Resources.WarMesNotPermitSetControlOfSelectJob));
+        }
+
         /// <summary>
         /// Runs open, which shows a picker of type T, and step on that picker once it is shown with
         /// no message box over it; closes the picker if the step left it open.
@@ -571,6 +601,19 @@ namespace ObveDex.Mobile.Tests.App
         }
     
 
+        [Fact]
+        public void BearingDistance_ARightArcTurnsRight()
+        {
+            // 角度距離入力: from the end of a straight 45° 50 m from (10,20), a right arc R 30 length 40.
+            // By hand: chord 60 sin(2/3) at 45° + 2/3 rad gives (49.750, 92.196), tangent 45° + 4/3 rad.
+            DbElementPnt start = new DbElementPnt();
+            start.CoordValue = new Coordinate(10 + 50 * Math.Sqrt(0.5), 20 + 50 * Math.Sqrt(0.5));
+            DbGmElement arc = new DbGmElement { LineType = LineElementType.CurveLine, Direction = DirectionType.CW, R1 = 30, Length = 40, TangentAngle = Math.PI / 4 };
+            RoadPositionInfo end = BearingDistCalc.CalcCoordinate(start, arc);
+            Assert.Equal(new[] { 49.750, 92.196, Math.Round(Math.PI / 4 + 4 / 3d, 3) },
+                new[] { (double)end.CenterCoord.N, (double)end.CenterCoord.E, (double)end.TangentLineAngle }.Select(v => Math.Round(v, 3)));
+        }
+
         /// <summary>The coordinate list (001 ListViewCoordinate, Job ▸ coordinate data) with the job's point A.</summary>
         private static void CoordinateList(Action<ListViewCoordinate, BaseVirtualListView, DataCenter> step)
         {
@@ -631,6 +674,16 @@ namespace ObveDex.Mobile.Tests.App
                 .Step(() => Assert.Equal(1234.5, (double)Get<ComboBoxDistance>(edit, "comboBox_N").Data))
                 .Run(() => edit = new InputEditCoordinateForm(job.DataCenter, a), f => edit.ShowDialog());
             }
+        }
+
+        [Fact]
+        public void CoordinateCheck_RefusesNoCoordinatesAndXOnly()
+        {
+            // CoordinateControl.CheckCoordinate/CheckCoordinateDimension (the new-coordinate input's check).
+            Distance o = Distance.DataEmpty;
+            Coordinate[] points = { new Coordinate(o, o, o), new Coordinate(1, o, o), new Coordinate(1, 2, o), new Coordinate(o, o, 3) };
+            Assert.Equal(new[] { false, false, true, true }, points.Select(CoordinateControl.CheckCoordinate));
+            Assert.Equal(new[] { 0, 0, 2, 1 }, points.Select(CoordinateControl.CheckCoordinateDimension));
         }
     }
 }
