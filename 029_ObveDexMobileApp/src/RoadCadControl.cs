@@ -900,9 +900,9 @@ namespace ObveDex.Mobile.App
         }
         private void AddToCadCtrl_XSectionName(XSection xSec)
         {
-            // The label is placed at the first composed point, so the section must have at least
-            // one point. AddToCadCtrl_XSection skips empty sections, but this method does not
-            // check.
+            // The label is placed at the first composed point; a section with no points is skipped,
+            // as AddToCadCtrl_XSection skips it.
+            if (xSec.ComposedPoints.Count <= 0) return;
             CadPointEntity point = new CadPointEntity(xSec.ComposedPoints[0].Coordinate, xSec.Name);
             if (m_DrawType == DrawType.XSectionAll)
             {

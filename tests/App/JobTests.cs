@@ -508,6 +508,33 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void XSections_OfADesign_AreAllListedPastOneWithNoPoints()
+        {
+            // Selecting the road fills in a section at 40 m between the design's two; the centre
+            // coded "CL" is taken there as a left point (XSectionBuilder.AddNewPnts), so it has none.
+            string x = "<tsf:XSection name=\"{0}\" cumulativeDist=\"{1}\" controlSect=\"true\"><tsf:BuildForm name=\"Fill\">" +
+                "<tsf:ComposedPnt code=\"CL\" location=\"Center\" existence=\"true\">0 0</tsf:ComposedPnt>" +
+                "<tsf:ComposedPnt code=\"R1\" location=\"Right\" dataType=\"WidthHeight\" existence=\"true\">3 -0.06</tsf:ComposedPnt></tsf:BuildForm></tsf:XSection>";
+            string xml = ObveDex.Mobile.Tests.DBManager.JobDatabaseTests.DesignXml20.Replace("</rgm:Horizontal>", "</rgm:Horizontal><rgm:Vertical Name=\"V1\" CumulativeDist=\"0\" Length=\"100\">" +
+                "<rgm:PVI PVIType=\"始点\"><rgm:PVIPnt CumulativeDist=\"0\" E=\"10\"/></rgm:PVI><rgm:PVI PVIType=\"終点\"><rgm:PVIPnt CumulativeDist=\"100\" E=\"10\"/></rgm:PVI></rgm:Vertical>")
+                .Replace("</tsf:TSFormControlData>", "<tsf:XSections refAlign=\"Main\" refVertical=\"V1\">" + string.Format(x, "NO.1", 20) + string.Format(x, "NO.2+10", 50) + "</tsf:XSections></tsf:TSFormControlData>");
+            using (AppJob job = new AppJob(xml))
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() =>
+                {
+                    // SelectRoad OK: the road's cross-section type, then the road.
+                    DbAlignment road = DbAlignment.SearchDbByName(dc.DBConnection, "Main")[0];
+                    dc.XSectType = XSectionControl.GetXSectTypeListByRoad(dc, road.AlignmentID)[0];
+                    SelectRoad.SetSelectRoad(dc, road, DbHorizontal.SearchDB(dc.DBConnection, road.AlignmentID));
+                    RoadCadComponent cad = new RoadCadComponent(new System.ComponentModel.Container());
+                    cad.SetupRoadData(dc);
+                    Assert.Equal(new[] { "NO.1", "NO.2+10" }, cad.XSectionDataCtrl.Select(d => d.XSection.Name));
+                });
+            }
+        }
+
+        [Fact]
         public void Road_CenterLineByIPIsCalculatedIntoElements()
         {
             using (AppJob job = new AppJob())
