@@ -346,6 +346,9 @@ namespace ObveDex.Mobile.UIParts
 
 		private void form_Closed(object sender, EventArgs e)
 		{
+			// The block on Activated raised as a dialog closes (station info, job info) is spent on the device by the
+			// owner's activation; under Mono with a window manager none comes, and the block swallowed the next page's.
+			BaseFormPageManage.BlockOnActivated = false;
 			this.Font = null;
 			GC.Collect();
 		}

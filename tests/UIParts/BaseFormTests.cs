@@ -56,6 +56,18 @@ namespace ObveDex.Mobile.Tests.UIParts
         }
 
         [Fact]
+        public void Dialog_ClosedAfterRaisingTheBlockOnActivated_LowersIt()
+        {
+            // As 026 InstInfoForm's Close and the Menu's job info do; else the main menu's close box went back to a
+            // basic measurement that was never activated (blank angles, no remote commands).
+            SampleForm sample = null;
+            new UiScript()
+                .Step(() => { BaseFormPageManage.BlockOnActivated = true; sample.OkButton.PerformClick(); })
+                .Run(() => sample = new SampleForm(), f => sample.ShowDialog());
+            Assert.False(BaseFormPageManage.BlockOnActivated);
+        }
+
+        [Fact]
         public void HorizontalAngleInput_OkKeepsTheTypedAngle()
         {
             // 006 HorizontalAngleInputForm empties its angle on Cancel: OK must not run that path.
