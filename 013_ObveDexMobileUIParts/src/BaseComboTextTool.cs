@@ -86,7 +86,10 @@ namespace ObveDex.Mobile.UIParts
         /// </summary>
         public void Validating(Control parent, CancelEventArgs e)
         {
-            if (m_DoneFlag)
+            // Leaving a form by its Cancel checks no input, as on the device (Mono has made the button the form's
+            // active control when it validates the box; Validated then puts back the text before the input).
+            Control next = Win32API.GetFocusedControl(parent.FindForm());
+            if (m_DoneFlag || (next != null && "BaseForm.ButtonCancel".Equals(next.Tag)))
             {
                 return;
             }

@@ -86,6 +86,22 @@ namespace ObveDex.Mobile.Tests.UIParts
         }
 
         [Fact]
+        public void Distance_EmptyBoxLetsTheFocusGoToCancelWithoutWarning()
+        {
+            // Leaving a form by Cancel checks no input, as on the device (the coordinate record form, slope
+            // settings and line offset only repeated the warning).
+            ComboBoxDistance box = new ComboBoxDistance();
+            InputForm form = null;
+            bool kept = true;
+            UiScript script = new UiScript();
+            script.Step(() => { form.Activate(); box.Focus(); box.Text = ""; })
+                .Step(() => { form.Controls.Find("button_Cancel2", true)[0].Focus(); kept = form.ActiveControl == box; })
+                .Run(() => form = new InputForm(box), f => f.ShowDialog());
+            Assert.Empty(script.Dialogs);
+            Assert.False(kept);
+        }
+
+        [Fact]
         public void Distance_RefusesValueOutOfRange()
         {
             ComboBoxDistance box = new ComboBoxDistance();
