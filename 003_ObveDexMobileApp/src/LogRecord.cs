@@ -997,7 +997,9 @@ namespace ObveDex.Mobile.App
             string workNameValue = Equals(WorkName, "") ? Properties.Resources.LogNothig : WorkName;
             LogOutValue(AtrNo.WorkName, workNameValue);
 
-            LogOutAtrb(AtrNo.WorkType, (int)FormCtrlMsrPnt.Type);
+            // The log names four worker types and, last, the arbitrary section (任意断面), whose
+            // types (Any, and Check from its select page) come after them.
+            LogOutAtrb(AtrNo.WorkType, Math.Min((int)FormCtrlMsrPnt.Type, 4));
 
             string workerValue = Equals(worker, "") ? Properties.Resources.LogNothig : worker;
             LogOutValue(AtrNo.Worker, workerValue);

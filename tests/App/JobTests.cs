@@ -444,6 +444,19 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void FormControl_UserSectionRecordIsLogged()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // FormCtrlRecordForm.Record of an arbitrary-section point (FormCtrlUserSurveySelectForm sets Check).
+                FormControlMeasurePoint point = new FormControlMeasurePoint();
+                point.Type = FormControlMeasurePoint.MeasureSectionType.Check;
+                new LogRecord(job.DataCenter.LogWriter, job.DataCenter.CurrentStation).LogSvyFormCalc(point, new XSection(), "", "", "");
+                Assert.Contains("出来形観測-任意断面", File.ReadAllText(JobInfoPrmIO.LogFileFullPath));
+            }
+        }
+
+        [Fact]
         public void LogCondition_SurveyWorksAllHaveNames()
         {
             // BaseLogConditionForm.OnPageLoad: the work list of the survey class (its spare slot showed the item type's name).
