@@ -534,9 +534,6 @@ namespace ObveDex.Mobile.App
 		{ 
 			Event_ButtonXSectionMap_Click( sender, e);
 		}
-		/// <summary>
-		/// Also subscribed to ButtonOKClick, so that event only closes this form.
-		/// </summary>
 		void form_ButtonCancel_Click( object sender, EventArgs e )
 		{
 			Event_ButtonCancel_Click( sender, e );
@@ -597,7 +594,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.ClientSize = new System.Drawing.Size( 632, 453 );
 			this.Name = "ViewDetailXSectionUserForm";
-			this.ButtonOKClick += new System.EventHandler( this.form_ButtonCancel_Click );
+			this.ButtonCancelClick += new System.EventHandler( this.form_ButtonCancel_Click );
 			this.panel_Top.ResumeLayout( false );
 			this.panel_Button.ResumeLayout( false );
 			this.ResumeLayout( false );

@@ -521,6 +521,24 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void XSection_UserDetailPageClosesOnCancel()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // ListViewXSectionSelectForm.MoveToThe_ViewDetailXSectionUser, then Cancel.
+                UiThread.Invoke(() =>
+                {
+                    using (ViewDetailXSectionUserForm form = new ViewDetailXSectionUserForm(job.DataCenter))
+                    {
+                        form.Show();
+                        ((Button)form.Controls.Find("button_Cancel2", true)[0]).PerformClick();
+                        Assert.False(form.Visible);
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void Road_CenterLineByIPIsCalculatedIntoElements()
         {
             using (AppJob job = new AppJob())
