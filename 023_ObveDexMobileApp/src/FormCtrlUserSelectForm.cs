@@ -159,7 +159,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // 断面計算をする
-                this.m_Data.TypeXSection = RecordModuleData.FormCtrlXSectionType.Control;
+                this.m_Data.TypeXSection = RecordModuleData.FormCtrlXSectionType.User;
                 // Section type and worker type are set before the station check, so they stay set
                 // even when the move to the measure page does not happen.
                 this.m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.Check;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common;
@@ -444,6 +445,30 @@ namespace ObveDex.Mobile.Tests.App
                 data.CoordP2 = new SurveyCoordinate(100, 200, 12);
                 Assert.Equal(ObveDex.Mobile.Common.Calculation.BasicCalc2D.Status.ErrorSameCoord, data.CalcStakeOutDivision());
                 Assert.Equal(13, data.StakeoutInfoList.Count);
+            }
+        }
+
+        [Fact]
+        public void FormControl_UserSectionRecordTakesTheEnteredCode()
+        {
+            using (AppJob job = new AppJob())
+            {
+                SetStation(job.DataCenter, 0, 0, 0, 1.5);
+                const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+                UiThread.Invoke(() =>
+                {
+                    // 任意の横断 ▸ 任意点の高さ: the select page's OK, then 観測点コード on the record page.
+                    FormCtrlData data = new FormCtrlData(job.DataCenter) { StationSetup = new ObveDex.Mobile.App.StationSetup(job.DataCenter) };
+                    using (FormCtrlPageManage manager = new FormCtrlPageManage(data))
+                    {
+                        object select = data.GetPageInstance(FormCtrlPage.UserSelect);
+                        select.GetType().GetMethod("Event_ButtonOK_Click", Hidden).Invoke(select, new object[] { null, EventArgs.Empty });
+                        BaseRecordForm record = (BaseRecordForm)data.GetPageInstance(FormCtrlPage.Record);
+                        ((Control)typeof(BaseRecordForm).GetField("comboBox_Code", Hidden).GetValue(record)).Text = "A1";
+                        typeof(BaseRecordForm).GetMethod("SetData", Hidden).Invoke(record, null);
+                    }
+                    Assert.Equal("A1", data.FormControlMeasurePoint.TargetPointCode);
+                });
             }
         }
 
