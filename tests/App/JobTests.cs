@@ -485,6 +485,19 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void FormControl_UserSectionRecordIsLogged()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // FormCtrlRecordForm.Record of an arbitrary-section point (FormCtrlUserSurveySelectForm sets Check).
+                FormControlMeasurePoint point = new FormControlMeasurePoint();
+                point.Type = FormControlMeasurePoint.MeasureSectionType.Check;
+                new LogRecord(job.DataCenter.LogWriter, job.DataCenter.CurrentStation).LogSvyFormCalc(point, new XSection(), "", "", "");
+                Assert.Contains("出来形観測-任意断面", File.ReadAllText(JobInfoPrmIO.LogFileFullPath));
+            }
+        }
+
+        [Fact]
         public void LogCondition_SurveyWorksAllHaveNames()
         {
             // BaseLogConditionForm.OnPageLoad: the work list of the survey class (its spare slot showed the item type's name).
@@ -571,6 +584,24 @@ namespace ObveDex.Mobile.Tests.App
                     RoadCadComponent cad = new RoadCadComponent(new System.ComponentModel.Container());
                     cad.SetupRoadData(dc);
                     Assert.Equal(new[] { "NO.1", "NO.2+10" }, cad.XSectionDataCtrl.Select(d => d.XSection.Name));
+                });
+            }
+        }
+
+        [Fact]
+        public void XSection_UserDetailPageClosesOnCancel()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // ListViewXSectionSelectForm.MoveToThe_ViewDetailXSectionUser, then Cancel.
+                UiThread.Invoke(() =>
+                {
+                    using (ViewDetailXSectionUserForm form = new ViewDetailXSectionUserForm(job.DataCenter))
+                    {
+                        form.Show();
+                        ((Button)form.Controls.Find("button_Cancel2", true)[0]).PerformClick();
+                        Assert.False(form.Visible);
+                    }
                 });
             }
         }
