@@ -29,6 +29,12 @@ namespace ObveDex.Mobile.Common
             m_Message = message;
             m_Window = new Window(this);
             m_Window.AssignHandle(hwnd);
+            // The subclass ends with its window, as on Windows: left in Mono's window table, it was taken for the
+            // destroyed form (Form.ActiveForm, and so Close, threw InvalidCastException)
+            Window window = m_Window;
+            Control control = Control.FromHandle(hwnd);
+            if (control != null)
+                control.HandleDestroyed += delegate { window.ReleaseHandle(); };
             return true;
         }
 
