@@ -331,6 +331,14 @@ namespace ObveDex.Mobile.App
             }
         }
 
+        // Like the device's status bar, this window never takes the activation: made disabled
+        // (enabled again when the handle exists), Mono tells the window manager it takes no input,
+        // so a dialog opened from an icon has the active window as owner and is centred on it.
+        protected override CreateParams CreateParams
+        {
+            get { CreateParams cp = base.CreateParams; cp.Style |= 0x08000000; return cp; }
+        }
+
         // Under Mono a modal dialog (ShowDialog) disables every other top-level window, this one
         // too, while the device's status bar stays usable over dialogs: it is enabled again once
         // the dialog's loop runs (posted, as the loop disables the windows again when it starts).
