@@ -52,7 +52,8 @@ namespace ObveDex.Mobile.App
         public new void Show()
         {
             ObveDex.Mobile.UIParts.BaseFormPageManage.BlockOnDeactivate = true;
-            base.Show();
+            // Modal for Mono, as the guide-light popup (HardSubMenuLumiguideForm.Show).
+            base.ShowDialog(m_HardStatusBarForm);
         }
         private void form_Activated(object sender, EventArgs e)
         {
@@ -70,7 +71,7 @@ namespace ObveDex.Mobile.App
             }
         }
         /// <summary>
-        /// The popup only hides on deactivation and is reused; it is not closed.
+        /// The popup's dialog ends on deactivation and the popup is reused; it is not disposed.
         /// </summary>
         private void frm_Deactivate(object sender, EventArgs e)
         {
@@ -79,7 +80,7 @@ namespace ObveDex.Mobile.App
                 // Set before hiding so the activation that follows on the underlying form is
                 // blocked.
                 ObveDex.Mobile.UIParts.BaseFormPageManage.BlockOnActivated = true;
-                this.Visible = false;
+                this.DialogResult = DialogResult.Cancel;
                 // Lets the status bar record when the popup went away.
                 this.m_HardStatusBarForm.GetDeactivateTime();
             }
@@ -121,7 +122,7 @@ namespace ObveDex.Mobile.App
                 ObveDex.Mobile.UIParts.ExceptionMessage.Show(ex);
             }
             // Runs even after a failed toggle, so the popup never stays open on an error.
-            this.Visible = false;
+            this.DialogResult = DialogResult.Cancel;
         }
 
         protected override void Dispose(bool disposing)

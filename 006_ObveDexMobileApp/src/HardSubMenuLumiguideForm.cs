@@ -107,7 +107,10 @@ namespace ObveDex.Mobile.App
 		public void Show()
 		{
 			BaseFormPageManage.BlockOnDeactivate = true;
-			base.Show();
+			// Modal, owned by the status bar: under Mono a modeless window shown while a modal one
+			// runs gives its activation back to that one, and hid itself unseen on the Deactivate.
+			// It ends by its DialogResult: hidden, Mono left the windows it disabled disabled.
+			base.ShowDialog(m_HardStatusBarForm);
 		}
 
         /// <summary>
@@ -153,7 +156,7 @@ namespace ObveDex.Mobile.App
             {
                 // 前フォームのアクティブ時イベントを起動抑制
                 BaseFormPageManage.BlockOnActivated = true;
-                Visible = false;
+                DialogResult = DialogResult.Cancel;
 
                 // This tells the status bar when the menu lost focus.
                 m_HardStatusBarForm.GetDeactivateTime();
@@ -209,7 +212,7 @@ namespace ObveDex.Mobile.App
             }
 
 			// メニューを非表示にする。
-			this.Visible = false;
+			this.DialogResult = DialogResult.Cancel;
 		}
 
 	}

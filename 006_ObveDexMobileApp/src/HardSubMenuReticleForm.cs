@@ -42,7 +42,8 @@ namespace ObveDex.Mobile.App
       {
          BaseFormPageManage.BlockOnDeactivate = true;
 
-         base.Show();
+         // Modal for Mono, as the guide-light popup (HardSubMenuLumiguideForm.Show).
+         base.ShowDialog(m_HardStatusBarForm);
       }
 
       internal void SetReticleValue()
@@ -75,11 +76,11 @@ namespace ObveDex.Mobile.App
       {
          try
          {
-            // Losing focus hides rather than closes the pop-up, so the owner can reuse the same
-            // instance.
+            // Losing focus ends the pop-up's dialog without disposing it, so the owner can reuse
+            // the same instance.
             BaseFormPageManage.BlockOnActivated = true;               
 
-            this.Visible = false;
+            this.DialogResult = DialogResult.Cancel;
 			m_HardStatusBarForm.GetDeactivateTime();
          }
          catch (Exception exp)
