@@ -49,7 +49,7 @@ namespace ObveDex.Mobile.App
             // Column order must match the item built in AddList: name as item text, then line
             // number, then cause.
             listView.AddColumns(Properties.Resources.PointName, 50);
-            listView.AddColumns(Properties.Resources.LineNumber, 50);
+            listView.AddColumns(Properties.Resources.LineNumber, 60);
             listView.AddColumns(Properties.Resources.Cause, 110);
         }
         #endregion

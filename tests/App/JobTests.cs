@@ -326,6 +326,21 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
+        /// <summary>
+        /// The import's error list (018 ErrorInfoForm) shows its columns inside the list, and no
+        /// base OK at the bottom (it closed nothing; the list's own OK closes it).
+        /// </summary>
+        [Fact]
+        public void ImportErrorList_ColumnsFitInTheList_NoDeadOk()
+        {
+            using (ErrorInfoForm form = new ErrorInfoForm(new List<Context.ErrorInfo> { new Context.ErrorInfo() }))
+            {
+                ListView list = Get<ListView>(form, "listView");
+                Assert.InRange(list.Columns.Cast<ColumnHeader>().Sum(c => c.Width), 0, list.ClientSize.Width);
+                Assert.False(form.PanelButtonOK);
+            }
+        }
+
         [Fact]
         public void ObservationEdit_EmptiedNameIsWarnedOfAndNotSaved()
         {
