@@ -15,14 +15,8 @@ namespace ObveDex.Mobile.App
     /// </remarks>
     public class SurveyRemote : RootModule
     {
-        /// <summary>TSモード画面(一度作って使い回す)</summary>
-        private TSModeForm m_TSModeForm;
-
         /// <summary>画面を開いた時の器械点(閉じた時に戻す)</summary>
         private Station m_StationBack = new Station();
-
-        /// <summary>開いている時の呼び出し元データ</summary>
-        private AppInstanceData m_AppData;
 
         /// <summary>
         /// コンストラクタ
@@ -50,43 +44,16 @@ namespace ObveDex.Mobile.App
         /// <returns>メニュー選択時の戻り値</returns>
         private DialogResult RemoteRDM(object sender)
         {
+            AppInstanceData appData = (AppInstanceData)sender;
+
+            // 元の器械点を退避
+            m_StationBack.Copy(appData.DataCenter.CurrentStation);
             try
             {
-                // 開いている間は二重に開かない
-                if (m_AppData != null)
+                // Modal over the modal main menu, as the other modules show their measuring screens.
+                using (TSModeForm form = new TSModeForm(false))
                 {
-                    return DialogResult.Cancel;
-                }
-                m_AppData = (AppInstanceData)sender;
-
-                // 元の器械点を退避
-                m_StationBack.Copy(m_AppData.DataCenter.CurrentStation);
-
-                if (m_TSModeForm == null)
-                {
-                    m_TSModeForm = new TSModeForm(false);
-                }
-                m_TSModeForm.Show(new EventHandler(tsModeForm_Hided), m_AppData.DataCenter.CurrentStation);
-                return DialogResult.OK;
-            }
-            catch (Exception ex)
-            {
-                m_AppData = null;
-                ExceptionMessage.Show(ex);
-            }
-            return DialogResult.Cancel;
-        }
-
-        /// <summary>
-        /// TSモード画面を閉じた時、器械点を元に戻す
-        /// </summary>
-        private void tsModeForm_Hided(object sender, EventArgs e)
-        {
-            try
-            {
-                if (m_AppData != null)
-                {
-                    m_AppData.DataCenter.CurrentStation.Copy(m_StationBack);
+                    form.ShowDialog();
                 }
             }
             catch (Exception ex)
@@ -95,8 +62,9 @@ namespace ObveDex.Mobile.App
             }
             finally
             {
-                m_AppData = null;
+                appData.DataCenter.CurrentStation.Copy(m_StationBack);
             }
+            return DialogResult.OK;
         }
     }
 }

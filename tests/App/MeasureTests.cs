@@ -307,6 +307,30 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // SurveyRemote's RDM item: the TS mode screen is modal (shown modeless it opened behind the modal main menu).
+                bool modal = false;
+                UiThread.Invoke(() =>
+                {
+                    Timer timer = new Timer { Interval = 500 };
+                    timer.Tick += (s, e) =>
+                    {
+                        timer.Stop();
+                        Form form = Form.ActiveForm;
+                        modal = form is TSModeForm && form.Modal;
+                        ((Button)form.Controls.Find("button_Cancel2", true)[0]).PerformClick();
+                    };
+                    timer.Start();
+                    new SurveyRemote().AppMenu[0].ChildMenu[0].Do(new AppInstanceData(job.DataCenter, null));
+                });
+                Assert.True(modal);
+            }
+        }
+
+        [Fact]
         public void BasicMeasureMenu_NamesEachItem()
         {
             using (AppJob job = new AppJob())
