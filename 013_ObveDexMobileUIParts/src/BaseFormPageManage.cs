@@ -338,10 +338,16 @@ namespace ObveDex.Mobile.UIParts
             //	子フォームが使用するインデックス番号を更新する
             parent.m_Page = index;
             //	親フォームサイズを子フォームサイズに設定する（タイトルバーを出している親はその高さを足す）
+            Size size = parent.Size;
             parent.Size = nextPage.Size;
             if (parent.FormLocation.OffsetFlag)
             {
                 parent.Height += TitleBarHeight;
+            }
+            //	表示した親は大きさが変わったら画面の中央に置き直す（置かれた所のままでは画面からはみ出す）
+            if (parent.IsHandleCreated && parent.Size != size)
+            {
+                parent.CenterToScreen();
             }
         }
 

@@ -284,6 +284,7 @@ namespace ObveDex.Mobile.Tests.App
                 System.ComponentModel.Container container = new System.ComponentModel.Container();
                 Angle before = Angle.DataEmpty;
                 string name = null;
+                int centred = -1;
                 TsuikaiPageManager form = null;
                 Action next = () => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find("button_OK", false)[0]).PerformClick();
                 UiThread.Invoke(() =>
@@ -296,6 +297,8 @@ namespace ObveDex.Mobile.Tests.App
                     form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
                     next();
                     name = ((TsuikaiMeasureForm)form.ListInstance.Find(p => p is TsuikaiMeasureForm)).ViewControl.ControlPointName.Text;
+                    // The measuring page grows the window: it is centred anew, not left running off the screen.
+                    centred = Screen.PrimaryScreen.Bounds.Height / 2 - (form.Top + form.Height / 2);
                     form.ListInstance.ForEach(page => page.Dispose());
                     form.Dispose();
                     // The measuring page zeroes the instrument's horizontal angle; the other tests keep its orientation.
@@ -303,6 +306,7 @@ namespace ObveDex.Mobile.Tests.App
                 });
                 UiThread.Invoke(() => container.Dispose());
                 Assert.Equal("STBS", name);
+                Assert.InRange(centred, -1, 1);
             }
         }
 
