@@ -116,7 +116,7 @@ namespace ObveDex.Mobile.App
             this.HelpContents = "surv_asbuilt_result";
             this.MenuItemEndVisible = true;
             this.Name = "AsBuiltResultsForm";
-            this.PanelButtonOK = false;
+            this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.None;
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.panel_Top.ResumeLayout(false);
             this.panel_Bottom.ResumeLayout(false);
