@@ -285,6 +285,7 @@ namespace ObveDex.Mobile.Tests.App
                 System.ComponentModel.Container container = new System.ComponentModel.Container();
                 Angle before = Angle.DataEmpty;
                 string name = null;
+                int centred = -1;
                 TsuikaiPageManager form = null;
                 Action next = () => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find("button_OK", false)[0]).PerformClick();
                 UiThread.Invoke(() =>
@@ -297,6 +298,8 @@ namespace ObveDex.Mobile.Tests.App
                     form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
                     next();
                     name = ((TsuikaiMeasureForm)form.ListInstance.Find(p => p is TsuikaiMeasureForm)).ViewControl.ControlPointName.Text;
+                    // The measuring page grows the window: it is centred anew, not left running off the screen.
+                    centred = Screen.PrimaryScreen.Bounds.Height / 2 - (form.Top + form.Height / 2);
                     form.ListInstance.ForEach(page => page.Dispose());
                     form.Dispose();
                     // The measuring page zeroes the instrument's horizontal angle; the other tests keep its orientation.
@@ -304,6 +307,31 @@ namespace ObveDex.Mobile.Tests.App
                 });
                 UiThread.Invoke(() => container.Dispose());
                 Assert.Equal("STBS", name);
+                Assert.InRange(centred, -1, 1);
+            }
+        }
+
+        [Fact]
+        public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // SurveyRemote's RDM item: the TS mode screen is modal (shown modeless it opened behind the modal main menu).
+                bool modal = false;
+                UiThread.Invoke(() =>
+                {
+                    Timer timer = new Timer { Interval = 500 };
+                    timer.Tick += (s, e) =>
+                    {
+                        timer.Stop();
+                        Form form = Form.ActiveForm;
+                        modal = form is TSModeForm && form.Modal;
+                        ((Button)form.Controls.Find("button_Cancel2", true)[0]).PerformClick();
+                    };
+                    timer.Start();
+                    new SurveyRemote().AppMenu[0].ChildMenu[0].Do(new AppInstanceData(job.DataCenter, null));
+                });
+                Assert.True(modal);
             }
         }
 
