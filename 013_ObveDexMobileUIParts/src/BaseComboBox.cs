@@ -410,6 +410,9 @@ namespace ObveDex.Mobile.UIParts
                         // リストビュー
                         m_IconListView = new ListView();
                         m_IconListView.Visible = false;                        
+                        // The handle is made now, as on the device: Mono makes it on the first showing and
+                        // then raises SelectedIndexChanged for the row chosen before, which closed the list.
+                        _ = m_IconListView.Handle;
                     }
                     //=====================================
                 }

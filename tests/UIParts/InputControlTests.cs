@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
@@ -146,6 +147,25 @@ namespace ObveDex.Mobile.Tests.UIParts
             Assert.Equal(Warning("WarMes_ExceptNumData") + " [kept] abc", seen[0]);
             Assert.Equal(" [left] 1.500 m", seen[1]);
             Assert.Equal(1.5, box.Data.Data, 9);
+        }
+
+        [Fact]
+        public void IconList_StaysOpenOnDropDown_WithARowChosenBefore()
+        {
+            // The form-control measuring page's 管理項目: the list closed as soon as it opened.
+            ComboBoxString box = new ComboBoxString();
+            bool open = false;
+            UiScript script = new UiScript();
+            script.Step(() =>
+            {
+                box.DropDownListIcon = true;
+                box.IconViewItem.Add(new ListViewItem("CL"));
+                box.IconViewItem.Add(new ListViewItem("R1"));
+                box.IconSelectIndex = 1;
+                typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { System.EventArgs.Empty });
+                open = box.Parent.Controls.Find("combobox_listview", false)[0].Visible;
+            }).Run(() => new InputForm(box), f => f.ShowDialog());
+            Assert.True(open);
         }
     }
 }
