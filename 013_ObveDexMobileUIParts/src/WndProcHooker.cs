@@ -91,7 +91,8 @@ namespace ObveDex.Mobile.UIParts
             private void ComboBox_DropDown(object sender, EventArgs e)
             {
                 ComboBox comboBox = (ComboBox)sender;
-                Invoke(WM_COMMAND, (CBN_DROPDOWN << 16), (int)comboBox.Handle);
+                // Mono は開き終える前に DropDown を起こすので、通知は開き終えてから送る(通知の中で閉じられるように)
+                comboBox.BeginInvoke(new MethodInvoker(() => Invoke(WM_COMMAND, (CBN_DROPDOWN << 16), (int)comboBox.Handle)));
             }
 
             private void Control_ControlAdded(object sender, ControlEventArgs e)

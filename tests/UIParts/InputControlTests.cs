@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
@@ -152,7 +151,8 @@ namespace ObveDex.Mobile.Tests.UIParts
         [Fact]
         public void IconList_StaysOpenOnDropDown_WithARowChosenBefore()
         {
-            // The form-control measuring page's 管理項目: the list closed as soon as it opened.
+            // The form-control measuring page's 管理項目: the icon list closed as soon as it opened, and
+            // the box's own (blank) list stayed open over it.
             ComboBoxString box = new ComboBoxString();
             bool open = false;
             UiScript script = new UiScript();
@@ -162,9 +162,8 @@ namespace ObveDex.Mobile.Tests.UIParts
                 box.IconViewItem.Add(new ListViewItem("CL"));
                 box.IconViewItem.Add(new ListViewItem("R1"));
                 box.IconSelectIndex = 1;
-                typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { System.EventArgs.Empty });
-                open = box.Parent.Controls.Find("combobox_listview", false)[0].Visible;
-            }).Run(() => new InputForm(box), f => f.ShowDialog());
+                box.DroppedDown = true;
+            }).Step(() => open = box.Parent.Controls.Find("combobox_listview", false)[0].Visible && !box.DroppedDown).Run(() => new InputForm(box), f => f.ShowDialog());
             Assert.True(open);
         }
     }
