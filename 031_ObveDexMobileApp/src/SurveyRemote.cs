@@ -15,9 +15,6 @@ namespace ObveDex.Mobile.App
     /// </remarks>
     public class SurveyRemote : RootModule
     {
-        /// <summary>画面を開いた時の器械点(閉じた時に戻す)</summary>
-        private Station m_StationBack = new Station();
-
         /// <summary>
         /// コンストラクタ
         /// </summary>
@@ -46,8 +43,8 @@ namespace ObveDex.Mobile.App
         {
             AppInstanceData appData = (AppInstanceData)sender;
 
-            // 元の器械点を退避
-            m_StationBack.Copy(appData.DataCenter.CurrentStation);
+            // 元の器械点を退避(閉じた時に戻す)
+            Station stationBack = new Station(appData.DataCenter.CurrentStation);
             try
             {
                 // Modal over the modal main menu, as the other modules show their measuring screens.
@@ -62,7 +59,7 @@ namespace ObveDex.Mobile.App
             }
             finally
             {
-                appData.DataCenter.CurrentStation.Copy(m_StationBack);
+                appData.DataCenter.CurrentStation.Copy(stationBack);
             }
             return DialogResult.OK;
         }
