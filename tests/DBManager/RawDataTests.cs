@@ -9,6 +9,8 @@ namespace ObveDex.Mobile.Tests.DBManager
     /// The reduction of an observation (slope distance, vertical angle) to horizontal distance and
     /// height difference that Station uses for every measured point, with the job's corrections.
     /// </summary>
+    /// <remarks>The corrections are static and every job a window test opens sets them: never side by side with those.</remarks>
+    [Collection("UI")]
     public class RawDataTests : IDisposable
     {
         private static readonly double Deg = Math.PI / 180.0;
