@@ -30,7 +30,20 @@ namespace ObveDex.Mobile.Tests.Communications
                             form = new Form();
                             IntPtr handle = form.Handle;
                             ready.Set();
-                            Application.Run();
+                            // Mono's X11 driver, reading the events of every window, can throw from this loop
+                            // on an event of a window another test's thread is drawing or closing ("Collection
+                            // was modified", a null reference): the loop runs on, or every later Invoke here
+                            // would wait for ever.
+                            while (true)
+                            {
+                                try
+                                {
+                                    Application.Run();
+                                }
+                                catch (Exception)
+                                {
+                                }
+                            }
                         });
                         thread.SetApartmentState(ApartmentState.STA);
                         thread.IsBackground = true;
