@@ -238,9 +238,9 @@ namespace ObveDex.Mobile.App {
 			// The fourth row is blank and hidden on each added page, so only three values are
 			// shown.
 			user.ListTitleF1[3] = string.Empty;
-			user.ListViewType[0] = MeasureDataTool.MeasureViewType.Distance;
-			user.ListViewType[1] = MeasureDataTool.MeasureViewType.Distance;
-			user.ListViewType[2] = MeasureDataTool.MeasureViewType.Distance;
+			user.ListViewType[0] = MeasureDataTool.MeasureViewType.Other;
+			user.ListViewType[1] = MeasureDataTool.MeasureViewType.Other;
+			user.ListViewType[2] = MeasureDataTool.MeasureViewType.Other;
 			user.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
 			user.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd0;
 			ListData.Add(user);
@@ -254,9 +254,9 @@ namespace ObveDex.Mobile.App {
 			user2.ListTitleF1[1] = (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Control) ? Properties.Resources.View_Measure : "点検値";
 			user2.ListTitleF1[2] = "差(設計)";
 			user2.ListTitleF1[3] = string.Empty;
-			user2.ListViewType[0] = MeasureDataTool.MeasureViewType.Distance;
-			user2.ListViewType[1] = MeasureDataTool.MeasureViewType.Distance;
-			user2.ListViewType[2] = MeasureDataTool.MeasureViewType.Distance;
+			user2.ListViewType[0] = MeasureDataTool.MeasureViewType.Other;
+			user2.ListViewType[1] = MeasureDataTool.MeasureViewType.Other;
+			user2.ListViewType[2] = MeasureDataTool.MeasureViewType.Other;
 			user2.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
 			user2.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd1;
 			ListData.Add(user2);
@@ -268,9 +268,9 @@ namespace ObveDex.Mobile.App {
 			user3.ListTitleF1[1] = (m_Data.TypeXSection == RecordModuleData.FormCtrlXSectionType.Control) ? Properties.Resources.View_Measure : "点検値";
 			user3.ListTitleF1[2] = "差(記録)";
 			user3.ListTitleF1[3] = string.Empty;
-			user3.ListViewType[0] = MeasureDataTool.MeasureViewType.Distance;
-			user3.ListViewType[1] = MeasureDataTool.MeasureViewType.Distance;
-			user3.ListViewType[2] = MeasureDataTool.MeasureViewType.Distance;
+			user3.ListViewType[0] = MeasureDataTool.MeasureViewType.Other;
+			user3.ListViewType[1] = MeasureDataTool.MeasureViewType.Other;
+			user3.ListViewType[2] = MeasureDataTool.MeasureViewType.Other;
 			user3.ListViewType[3] = MeasureDataTool.MeasureViewType.None;
 			user3.MeasurePageIndex = MeasureDataTool.MeasurePageIndexType.PageAdd2;
 			ListData.Add(user3);

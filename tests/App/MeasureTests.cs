@@ -508,6 +508,29 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void FormControl_MeasuringPageShowsTheSenseOfEachDifference()
+        {
+            using (AppJob job = new AppJob())
+            {
+                SetStation(job.DataCenter, 0, 0, 0, 1.5);
+                const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+                UiThread.Invoke(() =>
+                {
+                    // 設計値との差: the differences are magnitudes, their 高/低, 左/右, 前/後 in the info column (SetDiffPlan).
+                    FormCtrlData data = new FormCtrlData(job.DataCenter) { StationSetup = new ObveDex.Mobile.App.StationSetup(job.DataCenter) };
+                    using (FormCtrlPageManage manager = new FormCtrlPageManage(data))
+                    {
+                        BaseMeasureForm page = (BaseMeasureForm)data.GetPageInstance(FormCtrlPage.ControlMeasure);
+                        manager.Show();
+                        manager.MoveToThePage(page);
+                        typeof(BaseMeasureForm).GetMethod("MoveMeasurePage", Hidden).Invoke(page, new object[] { (int)MeasureDataTool.MeasurePageIndexType.PageAdd0 });
+                        Assert.True(((Control)typeof(BaseMeasureForm).GetField("label_Info1", Hidden).GetValue(page)).Visible);
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void AsBuiltCheck_GivesStationAndOffsetAgainstTheRoad()
         {
             // The design file's road "Main" runs straight from BP (0, 0) due east to EP (0, 100).
