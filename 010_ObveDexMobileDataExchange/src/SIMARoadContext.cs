@@ -574,10 +574,10 @@ namespace ObveDex.Mobile.DataExchange
 					SIMARoadData baseRoad = dataList[lineIndex];
 
 					horizontal.IntervalMain = baseRoad.StationPitch;
-					// The station interval is taken from the file only when the project shows
-					// stations in meters. Any other display style uses a fixed interval of 1.0,
-					// while the sub interval still takes the file's pitch.
-					if (jobInfo.PointDspStyle != PointDspStyle.CumulativeDist)
+					// The station interval is taken from the file only when the project names
+					// stations NO.n plus added distance, as CreateRoad does. The distance styles use
+					// a fixed interval of 1.0, while the sub interval still takes the file's pitch.
+					if (jobInfo.PointDspStyle != PointDspStyle.NO_AddDist)
 					{
 						horizontal.IntervalMain = 1.0; //デフォルト値
 					}

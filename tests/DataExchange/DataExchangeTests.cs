@@ -153,6 +153,23 @@ namespace ObveDex.Mobile.Tests.DataExchange
         }
 
         [Fact]
+        public void SimaRoadImport_IntoAJobOfNoPlusAddedDistance_TakesTheFilesPitch_AndNoBreaks()
+        {
+            // The centre line as データ出力 ▸ SIMA路線 writes it from a job of the default style (20 m stations).
+            string file = Path.Combine(folder, "stations.sim");
+            File.WriteAllText(file, "A00,\r\nA01,1,A,0,0,,\r\nA01,2,NO.1,20,0,,\r\nA01,3,NO.2,40,0,,\r\nA01,4,C,50,0,,\r\nA99,\r\n"
+                + "F00,1,1,R1,3,\r\nF03,0.000,20.000,20.000,\r\nB01,1,A,\r\nB03,0,\r\nB01,2,NO.1,\r\nB03,20,\r\n"
+                + "B01,3,NO.2,\r\nB03,40,\r\nB01,4,C,\r\nB03,50,\r\nF99,\r\n");
+            using (DBConnection db = NewJob("Stations"))
+            {
+                Assert.Empty(Import(db, file, ImportFormat.SIMA_Road));
+                DbHorizontal horizontal = DbHorizontal.SearchDB(db, Assert.Single(DbAlignment.GetAlignmentListFromDB(db)).AlignmentID);
+                Assert.Equal(20.0, (double)horizontal.IntervalMain);
+                Assert.Empty(DbBrake.GetBrakeListFromDB(db, horizontal.HorizontalID));
+            }
+        }
+
+        [Fact]
         public void DxfImport_PointsAndLinesReadBackAsBackgroundImage()
         {
             // DXF is imported only (DXFContext.Export writes nothing): X is E, Y is N.
