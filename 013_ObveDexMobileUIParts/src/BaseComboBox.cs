@@ -1560,6 +1560,9 @@ namespace ObveDex.Mobile.UIParts
             columnHeader2.Width = this.Width - (driveNoW + boderWidth);
             columnHeader2.TextAlign = HorizontalAlignment.Left;
             this.m_IconListView.Columns.Add(columnHeader2);
+            // 行の高さは一覧が描く行の高さ(アイコンの高さで決まり、24 とは限らない。列を足すと求め直される)
+            m_IconItemHeight = m_IconListView.GetItemRect(0).Height;
+            m_IconListView.Height = itemCnt * m_IconItemHeight + boderWidth * 2;
 
             // The native list is replaced by one blank item. The real items live in the ListView,
             // and the combo box keeps a single entry so that it can still be opened.

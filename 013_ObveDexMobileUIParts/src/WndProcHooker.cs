@@ -74,9 +74,15 @@ namespace ObveDex.Mobile.UIParts
                         HookComboBox(child);
                     }
                 }
+                // Mono のリストビューはクリックを中の窓で受けるので、左クリックはイベントから作る
+                if (msg == WM_LBUTTONDOWN && m_Control is ListView)
+                {
+                    m_Control.MouseDown += (sender, e) => Invoke(WM_LBUTTONDOWN, 1, (e.Y << 16) | e.X);
+                }
             }
 
             private const uint WM_COMMAND = 0x0111;
+            private const uint WM_LBUTTONDOWN = 0x0201;
 
             private void HookComboBox(Control child)
             {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
@@ -152,19 +153,29 @@ namespace ObveDex.Mobile.Tests.UIParts
         public void IconList_StaysOpenOnDropDown_WithARowChosenBefore()
         {
             // The form-control measuring page's 管理項目: the icon list closed as soon as it opened, and
-            // the box's own (blank) list stayed open over it.
+            // the box's own (blank) list stayed open over it; with the 32-px icons the list was sized and
+            // clicked on 24-px rows (a sliver), and a click on the chosen row never reached the list's hook.
             ComboBoxString box = new ComboBoxString();
-            bool open = false;
+            bool open = false, closed = false;
             UiScript script = new UiScript();
             script.Step(() =>
             {
                 box.DropDownListIcon = true;
-                box.IconViewItem.Add(new ListViewItem("CL"));
-                box.IconViewItem.Add(new ListViewItem("R1"));
+                box.IconDataList = new List<Icon> { new Icon(SystemIcons.Application, 32, 32) };
+                box.IconViewItem.Add(new ListViewItem("CL", 0));
+                box.IconViewItem.Add(new ListViewItem("R1", 0));
                 box.IconSelectIndex = 1;
                 box.DroppedDown = true;
-            }).Step(() => open = box.Parent.Controls.Find("combobox_listview", false)[0].Visible && !box.DroppedDown).Run(() => new InputForm(box), f => f.ShowDialog());
+            }).Step(() =>
+            {
+                ListView list = (ListView)box.Parent.Controls.Find("combobox_listview", false)[0];
+                open = list.Visible && !box.DroppedDown && list.GetItemRect(0).Top >= 0 && list.GetItemRect(1).Bottom <= list.ClientSize.Height;
+                // A click on the chosen row (R1, 20 px into it) closes the list.
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, list.GetItemRect(1).Top + 20, 0) });
+                closed = !list.Visible;
+            }).Run(() => new InputForm(box), f => f.ShowDialog());
             Assert.True(open);
+            Assert.True(closed);
         }
     }
 }
