@@ -54,6 +54,7 @@ namespace ObveDex.Mobile.App
             ObveDex.Mobile.UIParts.BaseFormPageManage.BlockOnDeactivate = true;
             // Modal for Mono, as the guide-light popup (HardSubMenuLumiguideForm.Show).
             base.ShowDialog(m_HardStatusBarForm);
+            ObveDex.Mobile.UIParts.BaseFormPageManage.BlockOnActivated = false;
         }
         private void form_Activated(object sender, EventArgs e)
         {

@@ -111,6 +111,9 @@ namespace ObveDex.Mobile.App
 			// runs gives its activation back to that one, and hid itself unseen on the Deactivate.
 			// It ends by its DialogResult: hidden, Mono left the windows it disabled disabled.
 			base.ShowDialog(m_HardStatusBarForm);
+			// The block its Deactivate raises is spent on the device by the activation of the form
+			// under it; the status bar, its owner, takes that activation here, so it is lowered.
+			BaseFormPageManage.BlockOnActivated = false;
 		}
 
         /// <summary>

@@ -44,6 +44,7 @@ namespace ObveDex.Mobile.App
 
          // Modal for Mono, as the guide-light popup (HardSubMenuLumiguideForm.Show).
          base.ShowDialog(m_HardStatusBarForm);
+         BaseFormPageManage.BlockOnActivated = false;
       }
 
       internal void SetReticleValue()
