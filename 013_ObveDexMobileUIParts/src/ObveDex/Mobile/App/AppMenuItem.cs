@@ -190,7 +190,14 @@ namespace ObveDex.Mobile.App
         {
             // A null action counts as a cancel, so the caller's submenu stays open.
             if (this.m_execFunc != null)
-                return this.m_execFunc.Invoke(sender);
+            {
+                // The menu's OnActivated takes back the status bar's map and station target from
+                // the module's closed window on the device; Mono does not activate the menu again.
+                nint handleMapStation = BaseForm.HandleMapStation;
+                DialogResult result = this.m_execFunc.Invoke(sender);
+                BaseForm.HandleMapStation = handleMapStation;
+                return result;
+            }
             return DialogResult.Cancel;
         }
 
