@@ -334,9 +334,11 @@ namespace ObveDex.Mobile.App
         // Like the device's status bar, this window never takes the activation: made disabled
         // (enabled again when the handle exists), Mono tells the window manager it takes no input,
         // so a dialog opened from an icon has the active window as owner and is centred on it.
+        // A popup window (WS_POPUP), Mono leaves it to no window manager, which held it to Mono's
+        // minimum window size (110x22) and raised it over the window beside it on a tap.
         protected override CreateParams CreateParams
         {
-            get { CreateParams cp = base.CreateParams; cp.Style |= 0x08000000; return cp; }
+            get { CreateParams cp = base.CreateParams; cp.Style |= unchecked((int)0x88000000); return cp; }
         }
 
         // Under Mono a modal dialog (ShowDialog) disables every other top-level window, this one
