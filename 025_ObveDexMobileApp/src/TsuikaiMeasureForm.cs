@@ -301,7 +301,7 @@ namespace ObveDex.Mobile.App {
                     } else
                         if (IsAllHanTsuikai()) {
                             TsuikaiResultForm tsuikairesultform = (TsuikaiResultForm)m_Data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
-                            tsuikairesultform.ViewType = ResultView.All;
+                            tsuikairesultform.ViewType = ResultView.HanTuikai;
                             m_NextFormType = NextFormType.TsuikaiRsultForm;
                             MoveToThePage(tsuikairesultform);
                         } else {
@@ -323,7 +323,7 @@ namespace ObveDex.Mobile.App {
                         MoveToThePage(form);
                     } else if (IsAllHanTsuikai()) {
                         TsuikaiResultForm tsuikairesultform = (TsuikaiResultForm)m_Data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
-                        tsuikairesultform.ViewType = ResultView.All;
+                        tsuikairesultform.ViewType = ResultView.HanTuikai;
                         m_NextFormType = NextFormType.TsuikaiRsultForm;
                         MoveToThePage(tsuikairesultform);
                     } else if (IsPrevHangle()) {

@@ -348,8 +348,8 @@ namespace ObveDex.Mobile.App
 						}
 						break;
 					// 測設
-					case ResultView.Setting:
-						// With only one parameter set, finishing a set-out ends measuring and
+					case ResultView.HanTuikai:
+						// With only one parameter set, finishing the half-round result ends measuring and
 						// returns to the Kubun page; with several sets, the form only closes.
 						if (m_Data.SvyData.TsuikaiPrmList.Count == 1)
 						{

@@ -312,6 +312,45 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_RadialCancelShowsTheHalfRoundResultWhoseFinishEndsTheSet()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // A 放射 set (half round) with a point recorded: the measuring page's キャンセル
+                // opens the half-round result (its five rows), and its 終了 ends the set at the class page.
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
+                int rows = -1;
+                bool classPage = false;
+                TsuikaiPageManager form = null;
+                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
+                UiThread.Invoke(() =>
+                {
+                    before = new TS(container).GetHAngleOffset();
+                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
+                    form = new TsuikaiPageManager(data);
+                    form.Show();
+                    ((RadioButton)form.Controls.Find("radioButton_Housya", true)[0]).Checked = true;
+                    click("button_OK");
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    click("button_OK");
+                    data.SvyData.PointData.Add(new TsuikaiPointData { KanKubun = TkSurveyType.Radial });
+                    click("button_Cancel2");
+                    rows = ((ListView)form.Controls.Find("listView_Data", true)[0]).Items.Count;
+                    click("button_OK");
+                    classPage = form.Controls.Find("radioButton_Housya", true)[0].Parent.Visible;
+                    form.ListInstance.ForEach(page => page.Dispose());
+                    form.Dispose();
+                    new TS(container).SetHAngleOffset(before);
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.Equal(5, rows);
+                Assert.True(classPage);
+            }
+        }
+
+        [Fact]
         public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
         {
             using (AppJob job = new AppJob())
