@@ -1109,6 +1109,7 @@ namespace ObveDex.Mobile.App
         {
             switch (viewType)
             {
+                case ResultView.SetKakusaR:
                 case ResultView.TuiKakusa:
                     // Restores only when the right-face slot of the first set at the current point
                     // is empty (ID 0). It pops the last entry of RmrOrgData, so repeated restores
@@ -1136,6 +1137,7 @@ namespace ObveDex.Mobile.App
                         }
                     }
                     break;
+                case ResultView.SetKakusaL:
                 case ResultView.HaKakusa:
                     // Left-face counterpart of the block above. It uses the same RmrOrgData stack,
                     // so one list feeds both faces and each restore removes one entry whichever

@@ -1059,8 +1059,8 @@ namespace ObveDex.Mobile.App {
         }
 
         /// <summary>
-        /// Face-right results use Face1 and face-left results use Face2. The remeasure flag follows
-        /// the current mode.
+        /// Face-right results use SetKakusaR and face-left results use SetKakusaL. The remeasure flag
+        /// follows the current mode.
         /// </summary>
         private void GotoResultPage(NextFormType pointType) {
             m_NextFormType = pointType;

@@ -270,8 +270,8 @@ namespace ObveDex.Mobile.App
 
 				switch (ViewType)
 				{
-					// 追加
-					case ResultView.Post:
+					// 正（右）の点結果
+					case ResultView.SetKakusaR:
 						{
 							ClrReMsrMode();
 
@@ -281,8 +281,8 @@ namespace ObveDex.Mobile.App
 							base.Close();
 							break;
 						}
-					// 測設
-					case ResultView.Set:
+					// 反（左）の点結果
+					case ResultView.SetKakusaL:
 						{
 							ClrReMsrMode();
 
@@ -586,7 +586,7 @@ namespace ObveDex.Mobile.App
 				else
 				{
 					// 再測定情報価
-					if(ViewType == ResultView.Set &&
+					if(ViewType == ResultView.SetKakusaL &&
 						m_Data.SvyData.PointData[index].SvyItemData[0].HAngleL ==
 						Angle.DataEmpty)
 					{
@@ -610,8 +610,8 @@ namespace ObveDex.Mobile.App
 			{
 				switch (ViewType)
 				{
-					// 追加
-					case ResultView.Post:
+					// 正（右）の点結果
+					case ResultView.SetKakusaR:
 						{
 							// The ID of the deleted point is kept so that RsetOrgData can restore
 							// it later.
@@ -623,8 +623,8 @@ namespace ObveDex.Mobile.App
 
 							break;
 						}
-					// 測設
-					case ResultView.Set:
+					// 反（左）の点結果
+					case ResultView.SetKakusaL:
 						{
 							m_Data.OrgPntID = m_Data.SvyData.DelPointDataF2(
 								m_Data.MsrMode, m_Data.TsuikaiPrm.KanKubun);
@@ -787,7 +787,7 @@ namespace ObveDex.Mobile.App
 			int orgID;
 
 			// 再測定ID
-			if (this.ViewType == ResultView.Post)
+			if (this.ViewType == ResultView.SetKakusaR)
 			{
 				// 正
 				orgID = pntData.SvyItemData[0].RawDataIdR;

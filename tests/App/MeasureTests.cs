@@ -351,6 +351,52 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_PointResultRemeasureAndItsCancelRestoreTheFace2Reading()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // A point whose face-2 distance is 100 mm off face 1, over its limit: its result page's 再測
+                // takes the face-2 reading off for the measuring page, whose キャンセル puts it back and
+                // shows the result page again.
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
+                int remeasured = -1, restored = -1;
+                bool resultShown = false;
+                TsuikaiPageManager form = null;
+                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
+                UiThread.Invoke(() =>
+                {
+                    before = new TS(container).GetHAngleOffset();
+                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
+                    form = new TsuikaiPageManager(data);
+                    form.Show();
+                    click("button_OK");
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    click("button_OK");
+                    TsuikaiItemData item = new TsuikaiItemData { RawDataIdR = 1, SDistance1R = 80.0, RawDataIdL = 2, SDistance1L = 80.1 };
+                    data.SvyData.PointData.Add(new TsuikaiPointData { PointName = "P1", KanKubun = data.TsuikaiPrm.KanKubun, SvyItemData = { item }, OverSetkanKakusa = true });
+                    data.SvyData.PointIndex = 0;
+                    TsuikaiResultForm result = (TsuikaiResultForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
+                    result.ViewType = ResultView.SetKakusaL;
+                    data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure).MoveToThePage(result);
+                    ((Button)Array.Find(form.Controls.Find("button_First", true), c => c.Visible)).PerformClick();
+                    remeasured = item.RawDataIdL;
+                    click("button_Cancel2");
+                    restored = item.RawDataIdL;
+                    resultShown = form.Controls.Find("listView_Data", true)[0].Visible;
+                    form.ListInstance.ForEach(page => page.Dispose());
+                    form.Dispose();
+                    new TS(container).SetHAngleOffset(before);
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.Equal(0, remeasured);
+                Assert.Equal(2, restored);
+                Assert.True(resultShown);
+            }
+        }
+
+        [Fact]
         public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
         {
             using (AppJob job = new AppJob())
