@@ -12,10 +12,6 @@ namespace ObveDex.Mobile.App
         TuiKakusa,          // 追加格差
         HanTuikai,          // 範囲追加
         TuiDataEdit,        // 追加データ編集
-        All,                // 全点の結果
         HaKakusa,           // 水平角較差
-        Post,               // 追加（測点＝座標）
-        Set,                // 測設
-        Setting,            // 測設の設定
     }
 }
