@@ -84,6 +84,12 @@ namespace ObveDex.Mobile.UIParts
             }
         }
 
+        /// <summary>入力コントロール</summary>
+        public Control Control
+        {
+            get { return m_Control; }
+        }
+
         /// <summary>フォーカスを持っているか</summary>
         public bool Focused
         {

@@ -43,6 +43,9 @@ namespace ObveDex.Mobile.UIParts
         /// <summary>入力の確定(文字列作成)が済んだか</summary>
         private bool m_DoneFlag = false;
 
+        /// <summary>入力不正を警告した(そのメッセージの処理中)</summary>
+        private bool m_Refused = false;
+
         #endregion
 
         #region コンストラクタ
@@ -93,9 +96,19 @@ namespace ObveDex.Mobile.UIParts
             {
                 return;
             }
+            // Nor is a box checked again where the focus stays in it: Mono validates it when the form is activated
+            // (a message box closed) while its group box still has it as the active control, and a second time in
+            // one click into a text box (selected as the button goes down and again by the click).
+            if (m_Refused || parent.GetContainerControl().ActiveControl == m_Parent.Control)
+            {
+                e.Cancel = true;
+                return;
+            }
             if (OnCheckInputData != null && !OnCheckInputData())
             {
                 e.Cancel = true;
+                m_Refused = true;
+                parent.BeginInvoke(new MethodInvoker(delegate { m_Refused = false; }));
             }
         }
 

@@ -102,6 +102,26 @@ namespace ObveDex.Mobile.Tests.UIParts
         }
 
         [Fact]
+        public void Distance_EmptyBoxInGroupWarnsOnceAfterAMessageBox_CancelLeaves()
+        {
+            // Line offset's refused OK: a message box, then the focus into the empty box (in a group box). Mono
+            // checked the box again as the form was activated, and twice for one click into the next box.
+            ComboBoxDistance box = new ComboBoxDistance();
+            BaseGroupBox group = new BaseGroupBox();
+            group.Controls.Add(box);
+            InputForm form = null;
+            bool left = false;
+            UiScript script = new UiScript();
+            script.Step(() => { form.Activate(); box.Focus(); box.Text = ""; })
+                .Step(() => { MesBox.Show("P", MessageBoxIcon.Warning); box.Focus(); })
+                .Step(() => { Win32API.SendMessage(form.Next.Handle, 0x0201, 1, 0); Win32API.SendMessage(form.Next.Handle, 0x0202, 0, 0); })
+                .Step(() => { form.Controls.Find("button_Cancel2", true)[0].Focus(); left = !box.Focused; })
+                .Run(() => { form = new InputForm(group); group.Size = new Size(300, 100); group.Controls.Add(form.Next); return form; }, f => f.ShowDialog());
+            Assert.Equal(new[] { UiScript.Resource("Caption_WarMes") + "|P", Warning("WarMes_InputData") }, script.Dialogs);
+            Assert.True(left);
+        }
+
+        [Fact]
         public void Distance_RefusesValueOutOfRange()
         {
             ComboBoxDistance box = new ComboBoxDistance();
