@@ -715,7 +715,7 @@ namespace ObveDex.Mobile.App
         private BaseButton button_info;
         private System.ComponentModel.IContainer components;
         private Label labelBtmMessage;
-        private Label labelTopMessage;
+        protected Label labelTopMessage;
         private TSControl tsControl;
         protected BaseButton button_Next;
         protected BaseButton button_Prev;

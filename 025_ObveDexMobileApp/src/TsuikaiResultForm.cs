@@ -65,6 +65,10 @@ namespace ObveDex.Mobile.App
 
 				// ボタンの付け替え
 				this.SetButtonInstance();
+
+				// 列幅は縮めたリストの幅に合わせる（基底は455幅のリストで列を作る）
+				listView_Data.Columns[0].Width = 100;
+				listView_Data.Columns[1].Width = 124;
 			}
 			catch (Exception ex)
 			{
@@ -239,12 +243,13 @@ namespace ObveDex.Mobile.App
 			this.panel_Top.Size = new System.Drawing.Size(246, 181);
 			this.panel_Button.Location = new System.Drawing.Point(246, 0);
 			this.panel_Button.Size = new System.Drawing.Size(72, 181);
-			this.listView_Data.Location = new System.Drawing.Point(8, 42);
-			this.listView_Data.Size = new System.Drawing.Size(228, 78);
-			this.button_Prev.Location = new System.Drawing.Point(8, 124);
-			this.button_Prev.Size = new System.Drawing.Size(76, 30);
-			this.button_Next.Location = new System.Drawing.Point(88, 124);
-			this.button_Next.Size = new System.Drawing.Size(76, 30);
+			this.labelTopMessage.Location = new System.Drawing.Point(12, 1);
+			this.listView_Data.Location = new System.Drawing.Point(8, 22);
+			this.listView_Data.Size = new System.Drawing.Size(228, 112);
+			this.button_Prev.Location = new System.Drawing.Point(8, 136);
+			this.button_Prev.Size = new System.Drawing.Size(76, 22);
+			this.button_Next.Location = new System.Drawing.Point(88, 136);
+			this.button_Next.Size = new System.Drawing.Size(76, 22);
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ButtonCancelType = ObveDex.Mobile.UIParts.ButtonCancelType.Prev;

@@ -317,11 +317,12 @@ namespace ObveDex.Mobile.Tests.App
             using (AppJob job = new AppJob())
             {
                 // A 放射 set (half round) with a point recorded: the measuring page's キャンセル
-                // opens the half-round result (its five rows), and its 終了 ends the set at the class page.
+                // opens the half-round result (its five rows, shown with their values without scrolling: its
+                // columns were made for the first commit's 455 px list), and its 終了 ends the set at the class page.
                 System.ComponentModel.Container container = new System.ComponentModel.Container();
                 Angle before = Angle.DataEmpty;
                 int rows = -1;
-                bool classPage = false;
+                bool classPage = false, fits = false;
                 TsuikaiPageManager form = null;
                 Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
                 UiThread.Invoke(() =>
@@ -337,7 +338,9 @@ namespace ObveDex.Mobile.Tests.App
                     click("button_OK");
                     data.SvyData.PointData.Add(new TsuikaiPointData { KanKubun = TkSurveyType.Radial });
                     click("button_Cancel2");
-                    rows = ((ListView)form.Controls.Find("listView_Data", true)[0]).Items.Count;
+                    ListView list = (ListView)form.Controls.Find("listView_Data", true)[0];
+                    rows = list.Items.Count;
+                    fits = list.GetItemRect(rows - 1).Bottom <= list.ClientSize.Height && list.Columns[0].Width + list.Columns[1].Width <= list.ClientSize.Width;
                     click("button_OK");
                     classPage = form.Controls.Find("radioButton_Housya", true)[0].Parent.Visible;
                     form.ListInstance.ForEach(page => page.Dispose());
@@ -346,6 +349,7 @@ namespace ObveDex.Mobile.Tests.App
                 });
                 UiThread.Invoke(() => container.Dispose());
                 Assert.Equal(5, rows);
+                Assert.True(fits);
                 Assert.True(classPage);
             }
         }
