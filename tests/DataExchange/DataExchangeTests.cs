@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.BgiManager;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.DBManager;
+using ObveDex.Mobile.Tests.UIParts;
+using ObveDex.Mobile.UIParts;
 using Xunit;
 
 namespace ObveDex.Mobile.Tests.DataExchange
@@ -15,6 +18,7 @@ namespace ObveDex.Mobile.Tests.DataExchange
     /// Data exchange through DataExchange.Export/Import, with the parameters the screens of part
     /// 018 (ExportForm, ImportForm, BackGroundImageImportForm) give it from the default settings.
     /// </summary>
+    [Collection("UI")]
     public class DataExchangeTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "obvedex-csv-" + Guid.NewGuid().ToString("N"));
@@ -167,6 +171,40 @@ namespace ObveDex.Mobile.Tests.DataExchange
                 Assert.Equal(20.0, (double)horizontal.IntervalMain);
                 Assert.Empty(DbBrake.GetBrakeListFromDB(db, horizontal.HorizontalID));
             }
+        }
+
+        [Fact]
+        public void SimaRoadImport_OfNoStationsIntoACumulativeDistanceJob_TellsOfTheOtherStyle_AndStoresNoBreak()
+        {
+            // データ出力 ▸ SIMA路線 of a default job's road A-B(R50)-C by IP (its NO.6 on the curve) into a 累加距離 job,
+            // the name settings as JobManager sets them when the job opens.
+            string file = Path.Combine(folder, "other.sim");
+            File.WriteAllText(file, "A00,\r\nA01,1,B,100,0,,\r\nA01,2,C,100,100,,\r\nA01,3,A,0,0,,\r\nA01,4,BC.B,50,0,,\r\n"
+                + "A01,5,EC.B,100,50,,\r\nA01,12,NO.6,99.27249,41.50164,,\r\nA99,\r\nF00,1,1,R1,1,\r\nB01,3,A,\r\nB01,1,B,\r\nB01,2,C,\r\nF99,\r\nF00,3,1,R1,3,\r\nF03,0.000,20.000,20.000,\r\n"
+                + "B01,3,A,\r\nB03,0,\r\nB01,4,BC.B,\r\nB03,50,\r\nC01,0,50.000,\r\nC04,1,B,\r\nC00,\r\nB01,12,NO.6,\r\nB03,120,\r\nC99,\r\n"
+                + "B01,5,EC.B,\r\nB03,128.53982,\r\nB01,2,C,\r\nB03,178.53982,\r\nF99,\r\n");
+            NamePrmIO name = new NamePrmIO();
+            name.Read();
+            NamePrmIO job = new NamePrmIO { PntDspStyle = PointDspStyle.CumulativeDist, PrefixNO = string.Empty };
+            job.Write();
+            UiScript script = new UiScript();
+            try
+            {
+                using (DBConnection db = NewJob("Other"))
+                {
+                    JobInfo info = new JobInfo(db);
+                    info.PointDspStyle = PointDspStyle.CumulativeDist;
+                    info.UpdateDB(db);
+                    script.Step(() => Assert.Empty(Import(db, file, ImportFormat.SIMA_Road))).Run(() => new Form(), f => Application.Run(f));
+                    DbHorizontal horizontal = DbHorizontal.SearchDB(db, Assert.Single(DbAlignment.GetAlignmentListFromDB(db)).AlignmentID);
+                    Assert.Empty(DbBrake.GetBrakeListFromDB(db, horizontal.HorizontalID));
+                }
+            }
+            finally
+            {
+                name.Write();
+            }
+            Assert.Equal(new[] { "確認|読み込みファイルは測点形式が現場設定と異なるため、＋杭・ブレーキ点が作成されません。" }, script.Dialogs);
         }
 
         [Fact]
