@@ -959,11 +959,11 @@ namespace ObveDex.Mobile.DataExchange
 									}
 								}
 
-								// An empty string from ToString means the name does not follow the
+								// A name ToString cannot read (Success false) does not follow the
 								// project's station format. Plus stakes and station breaks cannot
 								// be derived then, and the message is shown at most once per
 								// group.
-								if (string.IsNullOrEmpty(str))
+								if (!roadPointName.Success)
 								{
 									// 測点形式が異なる場合は１回だけメッセージを出す
 									String message = String.Format("読み込みファイルは測点形式が現場設定と異なるため、＋杭・ブレーキ点が作成されません。");
@@ -1470,7 +1470,8 @@ namespace ObveDex.Mobile.DataExchange
 							{
 								// 測点名から求めた距離との差が2mm以内なら測点名の距離を採用する
 								RoadPointName region = new RoadPointName();
-								if (region.ToString(((DbCoordBase)wCoord).PointCtrl.PointName) != string.Empty)
+								region.ToString(((DbCoordBase)wCoord).PointCtrl.PointName);
+								if (region.Success)
 								{
 									// If the projected distance is within 0.002 (2 mm) of the
 									// distance given by the point's station name, the name's value

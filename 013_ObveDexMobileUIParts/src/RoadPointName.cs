@@ -63,7 +63,7 @@ namespace ObveDex.Mobile.UIParts
 		/// <summary>
 		/// Sta.表示用の名前に変換
 		/// </summary>
-		/// <param name="input">Sta.表示用の名前。変換に失敗した場合は空文字列を反す</param>
+		/// <param name="input">Sta.表示用の名前。変換に失敗した場合はinputパラメータを反す</param>
 		/// <returns>Sta.表示用の名前</returns>
 		private string ToString_Station(string input)
 		{
@@ -85,13 +85,12 @@ namespace ObveDex.Mobile.UIParts
 				m_Success = true;
 			}
 
-			// A name without the prefix is returned as entered, and one that cannot be parsed
-			// gives an empty string. The station fields are reset so that values from an earlier
-			// name are not kept.
+			// A name that cannot be parsed is returned as entered. The station fields are reset so
+			// that values from an earlier name are not kept.
 			DivideDoubleString(input);
 			FailInputStr();
 
-			return m_Success ? input : string.Empty;
+			return input;
 		}
 
 		/// <summary>
@@ -191,7 +190,7 @@ namespace ObveDex.Mobile.UIParts
 		/// <summary>
 		/// 距離表示用の名前に変換
 		/// </summary>
-		/// <param name="input">距離表示用の名前。変換に失敗した場合は空文字列を反す</param>
+		/// <param name="input">距離表示用の名前。変換に失敗した場合はinputパラメータを反す</param>
 		/// <returns>距離表示用の名前</returns>
 		private string ToString_CumulativeDist(string input, string unit, PointDspStyle pointDspStyle)
 		{
@@ -218,10 +217,10 @@ namespace ObveDex.Mobile.UIParts
 				}
 				m_CumulativeDist = Distance.DataEmpty;
 				// When the plain distance check fails, the lenient K/+ parser is tried instead. It
-				// can still fill the distance fields, and then the returned text is the unchanged
-				// input; a name it cannot read either gives an empty string.
+				// can still fill the distance fields, while the returned text stays the unchanged
+				// input.
 				ToString_CumulativeDistEx(input, unit, pointDspStyle);
-				return m_Success ? input : string.Empty;
+				return input;
 			}
 		}
 
@@ -272,7 +271,7 @@ namespace ObveDex.Mobile.UIParts
 		/// <summary>
 		/// 追加距離付きの名前に変換
 		/// </summary>
-		/// <param name="input">追加距離付きの名称。変換に失敗した場合は空文字列を反す</param>
+		/// <param name="input">追加距離付きの名称。変換に失敗した場合はinputパラメータを反す</param>
 		/// <returns>追加距離付きの名称</returns>
 		private string ToString_SPCumulativeDist(string input)
 		{
@@ -292,7 +291,7 @@ namespace ObveDex.Mobile.UIParts
 				}
 				m_CumulativeDist = Distance.DataEmpty;
 				ToString_SPCumulativeDistEx(input);
-				return m_Success ? input : string.Empty;
+				return input;
 			}
 		}
 
