@@ -1037,7 +1037,7 @@ namespace ObveDex.Mobile.App {
                 m_PointFnd = true;
                 if (m_Data.CurrentTsuikaiNum == 1) {
                     if (m_Data.MsrMode == MeasureMode.ReMsrPoint) ClearReMsrMode();
-                    if (m_Data.ChkF1F2Finish() == true && m_Data.SvyData.CalSetKakusa(m_Data.TsuikaiPrm, m_Data.MsrMode, m_Data.MeterUnit)) {
+                    if (m_Data.SvyData.CalSetKakusa(m_Data.TsuikaiPrm, m_Data.MsrMode, m_Data.MeterUnit)) {
                         GotoResultPage(NextFormType.PointResultFormL);
                         return;
                     } else if (CheckResultForm() == true) {

@@ -397,6 +397,59 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_AFace2BeyondTheLimitOnAPointNotLastOpensItsPointPage()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // 多角 round 1: the backsight and P2 on face 1, then the backsight's face 2 100 mm longer (limit
+                // 20 mm) while P2's face 2 is still to come: its point page opens, and the round's
+                // セット間較差 has its 100 mm.
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
+                ResultView view = ResultView.TuiKakusa;
+                int? kakusa = null;
+                TsuikaiPageManager form = null;
+                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
+                UiThread.Invoke(() =>
+                {
+                    before = new TS(container).GetHAngleOffset();
+                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
+                    form = new TsuikaiPageManager(data);
+                    form.Show();
+                    ((RadioButton)form.Controls.Find("radioButton_Takaku", true)[0]).Checked = true;
+                    click("button_OK");
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    click("button_OK");
+                    foreach (string name in new[] { "STBS", "P2" })
+                    {
+                        // Face 1 as the record page stores it.
+                        data.TsuikaiTSRawData = new TsuikaiTSRawData { TsuikaiNumber = 1, Face1 = true, SurveyType = data.TsuikaiPrm.KanKubun, BackSignt = name == "STBS", PointName = name };
+                        data.TsuikaiTSRawData.SetData((Angle)0d, (Angle)(90 * Deg), (Distance)40.0, (Distance)0d);
+                        data.AddTsuikaiDataToDB(true);
+                    }
+                    // The backsight's face 2, taken by the measuring page's OK.
+                    TsuikaiMeasureForm page = (TsuikaiMeasureForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure);
+                    data.FaceMode = FaceDirectionType.Face2;
+                    data.SvyData.PointIndex = 0;
+                    page.ViewControl.ControlPointName.Text = "STBS";
+                    page.TsuikaiTSRawData.SetData((Angle)Math.PI, (Angle)(270 * Deg), (Distance)40.1, (Distance)0d);
+                    page.ViewControl.ControlOK.ControlBtn.Focus();
+                    page.ViewControl.ControlOK.ControlBtn.PerformClick();
+                    TsuikaiResultForm result = (TsuikaiResultForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
+                    view = form.Controls.Find("listView_Data", true)[0].Visible ? result.ViewType : view;
+                    kakusa = data.SvyData.PointData[0].SetkanKakusa;
+                    form.ListInstance.ForEach(p => p.Dispose());
+                    form.Dispose();
+                    new TS(container).SetHAngleOffset(before);
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.Equal(ResultView.SetKakusaL, view);
+                Assert.Equal(100, kakusa);
+            }
+        }
+
+        [Fact]
         public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
         {
             using (AppJob job = new AppJob())
