@@ -118,15 +118,12 @@ namespace ObveDex.Mobile.UIParts
         }
 
         /// <summary>
-        /// Shows the button on its parent again after the form changed it.
+        /// Called as a page is shown; the button keeps the visibility its form gave it (the form's
+        /// ButtonCancelType, or the page's own rule).
         /// </summary>
         /// <param name="parent">The parent control of this control.</param>
         internal void Change(Control parent)
         {
-            if (Control != null)
-            {
-                Control.Visible = true;
-            }
         }
     }
 }

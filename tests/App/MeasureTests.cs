@@ -450,6 +450,48 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_RoundPageAfterRound1OffersNoBack()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // 多角 round 1 observed (the backsight on both faces): the round page offers no 戻る (it went
+                // back to measuring the backsight's face 2 and stored a second one).
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
+                bool back = true;
+                TsuikaiPageManager form = null;
+                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
+                UiThread.Invoke(() =>
+                {
+                    before = new TS(container).GetHAngleOffset();
+                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
+                    form = new TsuikaiPageManager(data);
+                    form.Show();
+                    ((RadioButton)form.Controls.Find("radioButton_Takaku", true)[0]).Checked = true;
+                    click("button_OK");
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    click("button_OK");
+                    foreach (bool face1 in new[] { true, false })
+                    {
+                        data.TsuikaiTSRawData = new TsuikaiTSRawData { TsuikaiNumber = 1, Face1 = face1, SurveyType = data.TsuikaiPrm.KanKubun, BackSignt = true, PointName = "STBS" };
+                        data.TsuikaiTSRawData.SetData((Angle)(face1 ? 0d : Math.PI), (Angle)((face1 ? 90 : 270) * Deg), (Distance)40.0, (Distance)0d);
+                        data.SvyData.PointIndex = 0;
+                        data.AddTsuikaiDataToDB(true);
+                    }
+                    // The measuring page opens the round page as the round ends.
+                    Assert.True(data.DispResultForm((TsuikaiMeasureForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure)));
+                    back = Array.Find(form.Controls.Find("panel_ButtonOK", false), c => c.Visible).Controls.Find("button_Cancel2", false)[0].Visible;
+                    form.ListInstance.ForEach(p => p.Dispose());
+                    form.Dispose();
+                    new TS(container).SetHAngleOffset(before);
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.False(back);
+            }
+        }
+
+        [Fact]
         public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
         {
             using (AppJob job = new AppJob())
