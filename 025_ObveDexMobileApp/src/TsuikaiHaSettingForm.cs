@@ -176,7 +176,7 @@ namespace ObveDex.Mobile.App
 			
 			// 表示中の対回数
 			label_First.Text = m_Data.CurrentTsuikaiNum.ToString();
-			if (m_Data.MsrMode == MeasureMode.TwoPointCircum)
+			if (m_Data.MsrMode != MeasureMode.ReMsrTsuikai)
 			{
 				label_First.Text += Resources.MsgHolizontalAngle;
 			}

@@ -492,6 +492,43 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_Round2sAnglePageReadsAFirstMeasurement()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // Round 2's angle page, opened as round 1's 次へ opens it, reads "2水平角"; on a re-measure "2水平角(再測定)".
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
+                string heading = null;
+                TsuikaiPageManager form = null;
+                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
+                UiThread.Invoke(() =>
+                {
+                    before = new TS(container).GetHAngleOffset();
+                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
+                    form = new TsuikaiPageManager(data);
+                    form.Show();
+                    click("button_OK");
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    click("button_OK");
+                    data.CurrentTsuikaiNum = 2;
+                    data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure).MoveToThePage(data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.HaSetting));
+                    heading = form.Controls.Find("label_First", true)[0].Text;
+                    // A re-measure of round 2 (the mode TsuikaiRmSettingForm sets for 再測).
+                    data.MsrMode = MeasureMode.ReMsrTsuikai;
+                    data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure).MoveToThePage(data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.HaSetting));
+                    heading += " " + form.Controls.Find("label_First", true)[0].Text;
+                    form.ListInstance.ForEach(p => p.Dispose());
+                    form.Dispose();
+                    new TS(container).SetHAngleOffset(before);
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.Equal("2水平角 2水平角(再測定)", heading);
+            }
+        }
+
+        [Fact]
         public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
         {
             using (AppJob job = new AppJob())
