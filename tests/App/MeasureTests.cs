@@ -401,6 +401,138 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_AFace2BeyondTheLimitOnAPointNotLastOpensItsPointPage()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // 多角 round 1: the backsight and P2 on face 1, then the backsight's face 2 100 mm longer (limit
+                // 20 mm) while P2's face 2 is still to come: its point page opens, and the round's
+                // セット間較差 has its 100 mm.
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
+                ResultView view = ResultView.TuiKakusa;
+                int? kakusa = null;
+                TsuikaiPageManager form = null;
+                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
+                UiThread.Invoke(() =>
+                {
+                    before = new TS(container).GetHAngleOffset();
+                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
+                    form = new TsuikaiPageManager(data);
+                    form.Show();
+                    ((RadioButton)form.Controls.Find("radioButton_Takaku", true)[0]).Checked = true;
+                    click("button_OK");
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    click("button_OK");
+                    foreach (string name in new[] { "STBS", "P2" })
+                    {
+                        // Face 1 as the record page stores it.
+                        data.TsuikaiTSRawData = new TsuikaiTSRawData { TsuikaiNumber = 1, Face1 = true, SurveyType = data.TsuikaiPrm.KanKubun, BackSignt = name == "STBS", PointName = name };
+                        data.TsuikaiTSRawData.SetData((Angle)0d, (Angle)(90 * Deg), (Distance)40.0, (Distance)0d);
+                        data.AddTsuikaiDataToDB(true);
+                    }
+                    // The backsight's face 2, taken by the measuring page's OK.
+                    TsuikaiMeasureForm page = (TsuikaiMeasureForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure);
+                    data.FaceMode = FaceDirectionType.Face2;
+                    data.SvyData.PointIndex = 0;
+                    page.ViewControl.ControlPointName.Text = "STBS";
+                    page.TsuikaiTSRawData.SetData((Angle)Math.PI, (Angle)(270 * Deg), (Distance)40.1, (Distance)0d);
+                    page.ViewControl.ControlOK.ControlBtn.Focus();
+                    page.ViewControl.ControlOK.ControlBtn.PerformClick();
+                    TsuikaiResultForm result = (TsuikaiResultForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
+                    view = form.Controls.Find("listView_Data", true)[0].Visible ? result.ViewType : view;
+                    kakusa = data.SvyData.PointData[0].SetkanKakusa;
+                    form.ListInstance.ForEach(p => p.Dispose());
+                    form.Dispose();
+                    new TS(container).SetHAngleOffset(before);
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.Equal(ResultView.SetKakusaL, view);
+                Assert.Equal(100, kakusa);
+            }
+        }
+
+        [Fact]
+        public void SetObservation_RoundPageAfterRound1OffersNoBack()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // 多角 round 1 observed (the backsight on both faces): the round page offers no 戻る (it went
+                // back to measuring the backsight's face 2 and stored a second one).
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
+                bool back = true;
+                TsuikaiPageManager form = null;
+                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
+                UiThread.Invoke(() =>
+                {
+                    before = new TS(container).GetHAngleOffset();
+                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
+                    form = new TsuikaiPageManager(data);
+                    form.Show();
+                    ((RadioButton)form.Controls.Find("radioButton_Takaku", true)[0]).Checked = true;
+                    click("button_OK");
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    click("button_OK");
+                    foreach (bool face1 in new[] { true, false })
+                    {
+                        data.TsuikaiTSRawData = new TsuikaiTSRawData { TsuikaiNumber = 1, Face1 = face1, SurveyType = data.TsuikaiPrm.KanKubun, BackSignt = true, PointName = "STBS" };
+                        data.TsuikaiTSRawData.SetData((Angle)(face1 ? 0d : Math.PI), (Angle)((face1 ? 90 : 270) * Deg), (Distance)40.0, (Distance)0d);
+                        data.SvyData.PointIndex = 0;
+                        data.AddTsuikaiDataToDB(true);
+                    }
+                    // The measuring page opens the round page as the round ends.
+                    Assert.True(data.DispResultForm((TsuikaiMeasureForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure)));
+                    back = Array.Find(form.Controls.Find("panel_ButtonOK", false), c => c.Visible).Controls.Find("button_Cancel2", false)[0].Visible;
+                    form.ListInstance.ForEach(p => p.Dispose());
+                    form.Dispose();
+                    new TS(container).SetHAngleOffset(before);
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.False(back);
+            }
+        }
+
+        [Fact]
+        public void SetObservation_Round2sAnglePageReadsAFirstMeasurement()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // Round 2's angle page, opened as round 1's 次へ opens it, reads "2水平角"; on a re-measure "2水平角(再測定)".
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
+                string heading = null;
+                TsuikaiPageManager form = null;
+                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
+                UiThread.Invoke(() =>
+                {
+                    before = new TS(container).GetHAngleOffset();
+                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
+                    form = new TsuikaiPageManager(data);
+                    form.Show();
+                    click("button_OK");
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    click("button_OK");
+                    data.CurrentTsuikaiNum = 2;
+                    data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure).MoveToThePage(data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.HaSetting));
+                    heading = form.Controls.Find("label_First", true)[0].Text;
+                    // A re-measure of round 2 (the mode TsuikaiRmSettingForm sets for 再測).
+                    data.MsrMode = MeasureMode.ReMsrTsuikai;
+                    data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure).MoveToThePage(data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.HaSetting));
+                    heading += " " + form.Controls.Find("label_First", true)[0].Text;
+                    form.ListInstance.ForEach(p => p.Dispose());
+                    form.Dispose();
+                    new TS(container).SetHAngleOffset(before);
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.Equal("2水平角 2水平角(再測定)", heading);
+            }
+        }
+
+        [Fact]
         public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
         {
             using (AppJob job = new AppJob())
