@@ -104,6 +104,9 @@ namespace ObveDex.Mobile.UIParts
                 e.Cancel = true;
                 return;
             }
+            // The box's text is the input: Mono's combo box raises no TextChanged for a typed text equal to the one it
+            // last matched to its list ("1" over a refused "1a", with "1.000" in the list).
+            m_Parent.NoUnitText = m_Parent.Text;
             if (OnCheckInputData != null && !OnCheckInputData())
             {
                 e.Cancel = true;

@@ -87,6 +87,23 @@ namespace ObveDex.Mobile.Tests.UIParts
         }
 
         [Fact]
+        public void Distance_TakesATextTypedAgainThatItsListHolds()
+        {
+            // Basic measurement's target height with "1.000" in its history: "1" typed over a refused "1a" was
+            // refused again (Mono's combo box raised no TextChanged for it).
+            ComboBoxDistance box = new ComboBoxDistance();
+            box.Items.Add("1.000");
+            InputForm form = null;
+            UiScript script = new UiScript();
+            script.Step(() => { form.Activate(); box.Focus(); box.Text = "1"; box.Text = "1a"; })
+                .Step(() => form.Next.Focus())
+                .Step(() => { box.Text = "1"; form.Next.Focus(); })
+                .Run(() => form = new InputForm(box), f => f.ShowDialog());
+            Assert.Equal(new[] { Warning("WarMes_ExceptNumData") }, script.Dialogs);
+            Assert.Equal(1.0, box.Data.Data, 9);
+        }
+
+        [Fact]
         public void Distance_EmptyBoxLetsTheFocusGoToCancelWithoutWarning()
         {
             // Leaving a form by Cancel checks no input, as on the device (the coordinate record form, slope
