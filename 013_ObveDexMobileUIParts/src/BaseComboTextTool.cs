@@ -46,6 +46,9 @@ namespace ObveDex.Mobile.UIParts
         /// <summary>入力不正を警告した(そのメッセージの処理中)</summary>
         private bool m_Refused = false;
 
+        /// <summary>フォーカスを受けた時に空だったか</summary>
+        private bool m_EmptyOnFocus = false;
+
         #endregion
 
         #region コンストラクタ
@@ -69,6 +72,7 @@ namespace ObveDex.Mobile.UIParts
         public void GetFocus()
         {
             m_Parent.NoUnitTextBack = m_Parent.NoUnitText;
+            m_EmptyOnFocus = (m_Parent.Text.Length == 0);
             if (OnGetFocus != null)
             {
                 OnGetFocus();
@@ -93,6 +97,12 @@ namespace ObveDex.Mobile.UIParts
             // active control when it validates the box; Validated then puts back the text before the input).
             Control next = Win32API.GetFocusedControl(parent.FindForm());
             if (m_DoneFlag || (next != null && "BaseForm.ButtonCancel".Equals(next.Tag)))
+            {
+                return;
+            }
+            // Nor does a box that was empty when it got the focus, and still is, keep it from a button: the buttons
+            // beside a box fill it (line offset's 一覧 and 地図 after its refused OK put the focus into the empty 点1).
+            if (parent.GetContainerControl().ActiveControl is ButtonBase && m_EmptyOnFocus && m_Parent.Text.Length == 0)
             {
                 return;
             }

@@ -140,6 +140,31 @@ namespace ObveDex.Mobile.Tests.UIParts
         }
 
         [Fact]
+        public void String_EmptyBoxLetsAButtonBesideItFillIt()
+        {
+            // Line offset's refused OK put the focus into the empty 点1; its 一覧 (which fills the box) only brought
+            // 'データを入力してください' and never opened.
+            ComboBoxString box = new ComboBoxString();
+            box.DropDownStyleEx = ComboBoxStyle.DropDown;
+            BaseButton list = new BaseButton();
+            bool opened = false;
+            string text = null;
+            list.Click += delegate { opened = true; box.Text = "P1"; };
+            BaseGroupBox group = new BaseGroupBox();
+            group.Controls.Add(box);
+            group.Controls.Add(list);
+            InputForm form = null;
+            UiScript script = new UiScript();
+            script.Step(() => { form.Activate(); box.Focus(); })
+                .Step(() => { Win32API.SendMessage(list.Handle, 0x0201, 1, 0); Win32API.SendMessage(list.Handle, 0x0202, 0, 0); })
+                .Step(() => text = box.Text)
+                .Run(() => { form = new InputForm(group); group.Size = new Size(300, 100); list.Location = new Point(220, 10); return form; }, f => f.ShowDialog());
+            Assert.Empty(script.Dialogs);
+            Assert.True(opened);
+            Assert.Equal("P1", text);
+        }
+
+        [Fact]
         public void Distance_RefusesValueOutOfRange()
         {
             ComboBoxDistance box = new ComboBoxDistance();
