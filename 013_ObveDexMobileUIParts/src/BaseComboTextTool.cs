@@ -46,6 +46,9 @@ namespace ObveDex.Mobile.UIParts
         /// <summary>入力不正を警告した(そのメッセージの処理中)</summary>
         private bool m_Refused = false;
 
+        /// <summary>フォーカスを受けた時に空だったか</summary>
+        private bool m_EmptyOnFocus = false;
+
         #endregion
 
         #region コンストラクタ
@@ -69,6 +72,7 @@ namespace ObveDex.Mobile.UIParts
         public void GetFocus()
         {
             m_Parent.NoUnitTextBack = m_Parent.NoUnitText;
+            m_EmptyOnFocus = (m_Parent.Text.Length == 0);
             if (OnGetFocus != null)
             {
                 OnGetFocus();
@@ -96,6 +100,12 @@ namespace ObveDex.Mobile.UIParts
             {
                 return;
             }
+            // Nor does a box that was empty when it got the focus, and still is, keep it from a button: the buttons
+            // beside a box fill it (line offset's 一覧 and 地図 after its refused OK put the focus into the empty 点1).
+            if (parent.GetContainerControl().ActiveControl is ButtonBase && m_EmptyOnFocus && m_Parent.Text.Length == 0)
+            {
+                return;
+            }
             // Nor is a box checked again where the focus stays in it: Mono validates it when the form is activated
             // (a message box closed) while its group box still has it as the active control, and a second time in
             // one click into a text box (selected as the button goes down and again by the click).
@@ -104,6 +114,9 @@ namespace ObveDex.Mobile.UIParts
                 e.Cancel = true;
                 return;
             }
+            // The box's text is the input: Mono's combo box raises no TextChanged for a typed text equal to the one it
+            // last matched to its list ("1" over a refused "1a", with "1.000" in the list).
+            m_Parent.NoUnitText = m_Parent.Text;
             if (OnCheckInputData != null && !OnCheckInputData())
             {
                 e.Cancel = true;

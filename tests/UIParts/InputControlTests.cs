@@ -87,6 +87,23 @@ namespace ObveDex.Mobile.Tests.UIParts
         }
 
         [Fact]
+        public void Distance_TakesATextTypedAgainThatItsListHolds()
+        {
+            // Basic measurement's target height with "1.000" in its history: "1" typed over a refused "1a" was
+            // refused again (Mono's combo box raised no TextChanged for it).
+            ComboBoxDistance box = new ComboBoxDistance();
+            box.Items.Add("1.000");
+            InputForm form = null;
+            UiScript script = new UiScript();
+            script.Step(() => { form.Activate(); box.Focus(); box.Text = "1"; box.Text = "1a"; })
+                .Step(() => form.Next.Focus())
+                .Step(() => { box.Text = "1"; form.Next.Focus(); })
+                .Run(() => form = new InputForm(box), f => f.ShowDialog());
+            Assert.Equal(new[] { Warning("WarMes_ExceptNumData") }, script.Dialogs);
+            Assert.Equal(1.0, box.Data.Data, 9);
+        }
+
+        [Fact]
         public void Distance_EmptyBoxLetsTheFocusGoToCancelWithoutWarning()
         {
             // Leaving a form by Cancel checks no input, as on the device (the coordinate record form, slope
@@ -120,6 +137,31 @@ namespace ObveDex.Mobile.Tests.UIParts
                 .Run(() => { form = new InputForm(group); group.Size = new Size(300, 100); group.Controls.Add(form.Next); return form; }, f => f.ShowDialog());
             Assert.Equal(new[] { UiScript.Resource("Caption_WarMes") + "|P", Warning("WarMes_InputData") }, script.Dialogs);
             Assert.True(left);
+        }
+
+        [Fact]
+        public void String_EmptyBoxLetsAButtonBesideItFillIt()
+        {
+            // Line offset's refused OK put the focus into the empty 点1; its 一覧 (which fills the box) only brought
+            // 'データを入力してください' and never opened.
+            ComboBoxString box = new ComboBoxString();
+            box.DropDownStyleEx = ComboBoxStyle.DropDown;
+            BaseButton list = new BaseButton();
+            bool opened = false;
+            string text = null;
+            list.Click += delegate { opened = true; box.Text = "P1"; };
+            BaseGroupBox group = new BaseGroupBox();
+            group.Controls.Add(box);
+            group.Controls.Add(list);
+            InputForm form = null;
+            UiScript script = new UiScript();
+            script.Step(() => { form.Activate(); box.Focus(); })
+                .Step(() => { Win32API.SendMessage(list.Handle, 0x0201, 1, 0); Win32API.SendMessage(list.Handle, 0x0202, 0, 0); })
+                .Step(() => text = box.Text)
+                .Run(() => { form = new InputForm(group); group.Size = new Size(300, 100); list.Location = new Point(220, 10); return form; }, f => f.ShowDialog());
+            Assert.Empty(script.Dialogs);
+            Assert.True(opened);
+            Assert.Equal("P1", text);
         }
 
         [Fact]
