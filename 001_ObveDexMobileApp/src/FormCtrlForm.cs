@@ -342,7 +342,7 @@ namespace ObveDex.Mobile.App
 
 				switch (m_ItemType)
 				{
-					case FormCtrlItemType.Allpoints:
+					case FormCtrlItemType.InvalidItem:
 					case FormCtrlItemType.Height:
 					case FormCtrlItemType.Thickness:
 						this.ButtonEnabled = true;
@@ -541,7 +541,7 @@ namespace ObveDex.Mobile.App
 				case FormCtrlItemType.TwoPoint:
 					m_Data.DeleteSelectIcon(m_CadDraw);
 					break;
-				case FormCtrlItemType.Allpoints:
+				case FormCtrlItemType.InvalidItem:
 				default:
 					m_Data.DrawSelectIcon(m_CadDraw, this.FormCtrlMapSelectData, currentPnt);
 					if (cmpPnt != null)
@@ -1002,10 +1002,10 @@ namespace ObveDex.Mobile.App
 				}
 			}
 			// 全管理点
-			AddComboBoxCtlTarget(data, FormCtrlItemType.Allpoints, measured, ref comboBox_CtlTarget);
+			AddComboBoxCtlTarget(data, FormCtrlItemType.InvalidItem, measured, ref comboBox_CtlTarget);
 
 			//管理対象の順番を統一(RecordFormCtrlで使う)
-			itemTypeList.Add(FormCtrlItemType.Allpoints);
+			itemTypeList.Add(FormCtrlItemType.InvalidItem);
 
 			//管理対象を施工・検査モードに従ってアイコンリストを表示
 			for (int i = 0; i < targetTypes.Length; i++)
@@ -1049,7 +1049,7 @@ namespace ObveDex.Mobile.App
 		{
 			switch (targetType)
 			{
-				case FormCtrlItemType.Allpoints:
+				case FormCtrlItemType.InvalidItem:
 					return "全管理点";
 				case FormCtrlItemType.Depth:
 					return RecordResource.List_Depth;

@@ -17,8 +17,7 @@ namespace ObveDex.Mobile.DBManager
 		XSectArea,		// 断面積
 		Area,			// 面積
 		TwoPoint,		// ２点間
-		InvalidItem = -1,	// 不正値 (XmlHelper.GetAttrFormCtrlItemType が該当なしで返す値)
-		Allpoints = 9,		// 全管理点
-		KousakubutsuStop,	// 工作物の天端
+		InvalidItem = -1,	// 不正値 (XmlHelper.GetAttrFormCtrlItemType が該当なしで返す値)、全管理点
+		KousakubutsuStop = 10,	// 工作物の天端
 	}
 }

@@ -593,6 +593,29 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void FormControl_AllPointsRowListsTheControlPointsAndIsNamed()
+        {
+            using (AppJob job = new AppJob())
+            {
+                UiThread.Invoke(() =>
+                {
+                    // 出来形観測データ (FormCtrlForm.SetComboTarget) and its 設定 page (FormCtrlConfForm.ComboBox_AddItem): the first 管理対象 row.
+                    RecordModuleData data = new RecordModuleData(job.DataCenter) { XSection = new XSection() };
+                    data.XSection.ComposedPoints = new List<ComposedPoint> { new ComposedPoint { Control = true } };
+                    List<FormCtrlItemType> types = new List<FormCtrlItemType>();
+                    List<FormCtrlTarget> targets = new List<FormCtrlTarget>();
+                    ComboBoxString combo = new ComboBoxString();
+                    const BindingFlags Hidden = BindingFlags.Static | BindingFlags.NonPublic;
+                    typeof(FormCtrlForm).GetMethod("SetComboTarget", Hidden).Invoke(null, new object[] { data, targets, types, combo });
+                    data.SetCtrlTarget(types[0], targets);
+                    Assert.Single(data.ItemsPntList);
+                    typeof(FormCtrlConfForm).GetMethod("ComboBox_AddItem", Hidden).Invoke(null, new object[] { data, targets, new FormCtrlItemType[0], false, new List<FormCtrlItemType>(), combo });
+                    Assert.Equal("全管理点", combo.Items[0]);
+                });
+            }
+        }
+
+        [Fact]
         public void FormControl_MeasuringPageShowsTheSenseOfEachDifference()
         {
             using (AppJob job = new AppJob())
