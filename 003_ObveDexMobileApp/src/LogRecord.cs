@@ -998,7 +998,7 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.WorkName, workNameValue);
 
             // The log names four worker types and, last, the arbitrary section (任意断面), whose
-            // types (Any, and Check from its select page) come after them.
+            // type (Any, set by its select page) comes after them.
             LogOutAtrb(AtrNo.WorkType, Math.Min((int)FormCtrlMsrPnt.Type, 4));
 
             string workerValue = Equals(worker, "") ? Properties.Resources.LogNothig : worker;

@@ -162,7 +162,7 @@ namespace ObveDex.Mobile.App
                 this.m_Data.TypeXSection = RecordModuleData.FormCtrlXSectionType.User;
                 // Section type and worker type are set before the station check, so they stay set
                 // even when the move to the measure page does not happen.
-                this.m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.Check;
+                this.m_Data.WorkerType = FormControlMeasurePoint.MeasureSectionType.Any;
 
                 this.m_Data.FormCtrlUserPhase = FormCtrlUserPhase.XSection_Measure;
 

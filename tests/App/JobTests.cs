@@ -504,9 +504,9 @@ namespace ObveDex.Mobile.Tests.App
         {
             using (AppJob job = new AppJob())
             {
-                // FormCtrlRecordForm.Record of an arbitrary-section point (FormCtrlUserSurveySelectForm sets Check).
+                // FormCtrlRecordForm.Record of an arbitrary-section point (FormCtrlUserSurveySelectForm sets Any).
                 FormControlMeasurePoint point = new FormControlMeasurePoint();
-                point.Type = FormControlMeasurePoint.MeasureSectionType.Check;
+                point.Type = FormControlMeasurePoint.MeasureSectionType.Any;
                 new LogRecord(job.DataCenter.LogWriter, job.DataCenter.CurrentStation).LogSvyFormCalc(point, new XSection(), "", "", "");
                 Assert.Contains("出来形観測-任意断面", File.ReadAllText(JobInfoPrmIO.LogFileFullPath));
             }
