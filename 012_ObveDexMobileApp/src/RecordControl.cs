@@ -296,15 +296,16 @@ namespace ObveDex.Mobile.App
 
         /// <summary>
         /// Links the measure point to its target and group. There may be no target, meaning null or
-        /// ComposedPntID 0. That case is allowed only for ExtraFormControl, which then uses the
-        /// first template of the current cross-section type, if one exists. Any other section type
-        /// without a target returns false.
+        /// ComposedPntID 0. That case is allowed only for ExtraFormControl and Any (the points of an
+        /// arbitrary section), which then use the first template of the current cross-section type,
+        /// if one exists. Any other section type without a target returns false.
         /// </summary>
         private bool SetRecordPoint(WorkInfo workInfo, ComposedPoint targetComposedPnt, FormControlMeasurePoint recordPoint, TSRawData tsRawData)
         {
             if (targetComposedPnt == null || targetComposedPnt.ComposedPntID == 0)
             {
-                if (workInfo.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
+                if (workInfo.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl
+                    || workInfo.WorkerType == FormControlMeasurePoint.MeasureSectionType.Any)
                 {
                     recordPoint.DbFormControlMeasurePnt.TargetPointID = null;
 
@@ -345,7 +346,7 @@ namespace ObveDex.Mobile.App
         /// If a cross-section matches ControlSectCumulative, a non-extra point is stored against
         /// it. ExtraFormControl points always fall through to the overload below, even when a
         /// section matches. A non-extra point with no matching section also falls through; that
-        /// overload then returns false and nothing is inserted.
+        /// overload then stores an Any point and returns false for the others.
         /// </summary>
         private bool RecordMeasureData(FormControlMeasurePoint recordPoint, TSRawData tsRawData, FormControlMeasurePoint.MeasureSectionType sectionType)
         {
@@ -368,12 +369,13 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
-        /// Stores an ExtraFormControl point without a build form or cross-section. For every other
-        /// type it returns false without writing.
+        /// Stores an ExtraFormControl or Any point without a build form or cross-section. For every
+        /// other type it returns false without writing.
         /// </summary>
         private bool RecordMeasureData(FormControlMeasurePoint recordPoint, FormControlMeasurePoint.MeasureSectionType sectionType)
         {
-            if (sectionType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
+            if (sectionType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl
+                || sectionType == FormControlMeasurePoint.MeasureSectionType.Any)
             {
                 // A TemplateID of 0 means the cross-section type has no template. In that case the
                 // template set earlier by SetRecordPoint is kept.

@@ -616,6 +616,40 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void FormControl_UserSectionRecordIsListedInItsData()
+        {
+            using (AppJob job = new AppJob(ObveDex.Mobile.Tests.DBManager.JobDatabaseTests.DesignXml20))
+            {
+                DataCenter dc = job.DataCenter;
+                DbAlignment road = DbAlignment.SearchDbByName(dc.DBConnection, "Main")[0];
+                UiThread.Invoke(() => SelectRoad.SetSelectRoad(dc, road, DbHorizontal.SearchDB(dc.DBConnection, road.AlignmentID)));
+                SetStation(dc, 0, 0, 0, 1.5);
+                TSRawData raw = AppJob.Measure(90, 90, 30, 0);
+                const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+                UiThread.Invoke(() =>
+                {
+                    // 任意の横断: the select page's OK, then the record page records a point at 30 m (no design target).
+                    FormCtrlData data = new FormCtrlData(dc) { StationSetup = new ObveDex.Mobile.App.StationSetup(dc) };
+                    using (FormCtrlPageManage manager = new FormCtrlPageManage(data))
+                    {
+                        object select = data.GetPageInstance(FormCtrlPage.UserSelect);
+                        select.GetType().GetMethod("Event_ButtonOK_Click", Hidden).Invoke(select, new object[] { null, EventArgs.Empty });
+                        data.FormControlMeasurePoint.SurveyCoordinate = new SurveyCoordinate(0, 30, 0, "GEN1");
+                        data.FormControlMeasurePoint.TargetPointCode = "A1";
+                        data.FormControlMeasurePoint.ControlSectCumulative = data.FormControlMeasurePoint.MeasureCumulative = (Distance)30d;
+                        data.TSRawData = raw;
+                        object[] args = { FormCtrlRecordStatus.OK, false };
+                        Assert.True((bool)typeof(BaseRecordForm).GetMethod("RecordMeasurePoint", Hidden).Invoke(data.GetPageInstance(FormCtrlPage.Record), args));
+                    }
+                    // データ ▸ 任意観測データ (DataEdit.FormCtrl_User, FormCtrlEditPageManage) reads the records.
+                    RecordModuleData view = new RecordModuleData(dc) { WorkerType = FormControlMeasurePoint.MeasureSectionType.Any, RecordControl = new RecordControl(dc) };
+                    view.UpdateDataList();
+                    Assert.Equal("GEN1", Assert.Single(view.MeasurePointList).SurveyCoordinate.PointName);
+                });
+            }
+        }
+
+        [Fact]
         public void FormControl_MeasuringPageShowsTheSenseOfEachDifference()
         {
             using (AppJob job = new AppJob())
