@@ -1487,7 +1487,7 @@ namespace ObveDex.Mobile.App
 					{
 						return RecordModuleData.FormCtrlType.Width;
 					}
-					else if (item == FormControl.RecordResource.List_Slope)	//勾配
+					else if (item == FormControl.RecordResource.List_Slope)	//法長
 					{
 						return RecordModuleData.FormCtrlType.Slope;
 					}
@@ -2331,7 +2331,7 @@ namespace ObveDex.Mobile.App
 						{
 							return FormCtrlUserType.TwoPoints;
 						}
-						else if (result == FormControl.RecordResource.List_Slope)//勾配
+						else if (result == FormControl.RecordResource.List_Slope)//法長
 						{
 							return FormCtrlUserType.TwoPoints;
 						}
