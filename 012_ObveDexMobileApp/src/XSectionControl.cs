@@ -379,7 +379,7 @@ namespace ObveDex.Mobile.App
             double n = (double)(xsecData.CenterCoordinate.N + composedPoint.CLLength * (Distance)Math.Cos((double)directionAngle));
             double e = (double)(xsecData.CenterCoordinate.E + composedPoint.CLLength * (Distance)Math.Sin((double)directionAngle));
 
-            if (xsecData.CenterCoordinate.Z != null)
+            if (xsecData.CenterCoordinate.Z != Distance.DataEmpty)
             {
                 // The stored height H is relative to the section centre whenever the centre has a
                 // height, and absolute otherwise.
@@ -422,7 +422,7 @@ namespace ObveDex.Mobile.App
             double n = (double)(xsecData.CenterCoordinate.N + composedPoint.CLLength * (Distance)Math.Cos((double)directionAngle));
             double e = (double)(xsecData.CenterCoordinate.E + composedPoint.CLLength * (Distance)Math.Sin((double)directionAngle));
 
-            if (xsecData.CenterCoordinate.Z != null)
+            if (xsecData.CenterCoordinate.Z != Distance.DataEmpty)
             {
                 // Height is shifted in place. Calling this twice on the same point adds the centre
                 // height twice.

@@ -577,6 +577,33 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void XSection_OnARoadWithNoVertical_KeepsItsHeightsInItsMap()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() =>
+                {
+                    // A road with no vertical design, and a section with a 3.5 m 2 % lane on the left.
+                    Assert.Equal(DialogResult.OK, CreateRoad(dc));
+                    object[] args = { dc, "EP", new SurveyCoordinate(100, 100, 0, "EP"), null };
+                    Assert.True((bool)CallStatic(typeof(EditXSectionNameForm), "CheckInputData", args));
+                    XSection xs = (XSection)args[3];
+                    XSectionEditTool.InitComposedPoints(ref xs, 1);
+                    Assert.True(XSectionEditTool.AddComposedPoint(ref xs, (Distance)3.5, (Distance)(-0.07), SlopeType.WidthHeight, true, 1));
+                    args = new object[] { xs, true };
+                    Assert.True((bool)CallStatic(typeof(EditXSectionNameForm), "SetXSectionBuildForm", args));
+                    Assert.True(InputXSection.AddXSection(dc, (XSection)args[0], true));
+                    // MapXSectionControlForm (横断図) reads the section as SetupData does.
+                    int id = DbXSection.GetXSectionListFromDB(dc.DBConnection, dc.XSections.XSectionsID)[0].XSectionID;
+                    XSection map = new XSection();
+                    XSectionControlEx.SetSelectedXSectionData(dc, map, id, XSectionControl.GetBuildFormList(dc, id, dc.XSectType));
+                    Assert.Equal(new[] { 0, -0.07 }, map.ComposedPoints.Select(p => Math.Round((double)p.Height, 3)));
+                });
+            }
+        }
+
+        [Fact]
         public void XSections_OfADesign_AreAllListedPastOneWithNoPoints()
         {
             // Selecting the road fills in a section at 40 m between the design's two; the centre
