@@ -161,7 +161,7 @@ namespace ObveDex.Mobile.App
         {
             Coordinate coordinate = new Coordinate();
             Coordinate coordinate2 = new Coordinate();
-            if (this.Data.Station.InstrumentCoordinate.Z != null)
+            if (this.Data.Station.InstrumentCoordinate.Z != Distance.DataEmpty)
             {
                 coordinate = this.Data.Station.GetTargetCoordinate(this.Data.TSRawData1);
                 coordinate2 = this.Data.Station.GetTargetCoordinate(this.Data.TSRawData2);
@@ -241,7 +241,7 @@ namespace ObveDex.Mobile.App
             Coordinate instrumentCoordinate = station.InstrumentCoordinate;
             // With no elevation, Z becomes 0 and the instrument height becomes 0, keeping N and E,
             // so the target calculation still has a full coordinate.
-            if (instrumentCoordinate.Z == null)
+            if (instrumentCoordinate.Z == Distance.DataEmpty)
             {
                 station.SetInstrumentCoordinate(new Coordinate((double)station.InstrumentCoordinate.N, (double)station.InstrumentCoordinate.E, 0.0));
                 station.SetInstrumentHeight((Distance)0.0);

@@ -484,6 +484,33 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void TwoTargetOffset_FromAStationWithNoHeight_MeasuresThePoleAndPlacesThePoint()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // A 2D station (BP, 3次元 off), then the two targets of the pole: 20 m at VA 80°, 19.9 m at VA 85°.
+                SurveyOffsetData data = new SurveyOffsetData(job.DataCenter);
+                data.Station = new Station();
+                data.Station.SetInstrumentCoordinate(new Coordinate(0, 0, Distance.DataEmpty));
+                data.TSRawData1.SetData((Angle)0d, (Angle)(80 * Deg), (Distance)20d, (Distance)0d);
+                data.TSRawData2.SetData((Angle)0d, (Angle)(85 * Deg), (Distance)19.9, (Distance)0d);
+                UiThread.Invoke(() =>
+                {
+                    using (OffsetTargetForm form = new OffsetTargetForm(data))
+                    {
+                        // OffsetTargetForm's P1-P2 測定値, then its OK with P1-P2 1.743 and P2 to the point 0.5.
+                        const BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic;
+                        Distance measured = (Distance)typeof(OffsetTargetForm).GetMethod("CalcP1P2FromRawData", Own).Invoke(form, null);
+                        Assert.Equal(1.743, Math.Round((double)measured, 3));
+                        typeof(OffsetTargetForm).GetField("m_TargetP1P2", Own).SetValue(form, (Distance)1.743);
+                        typeof(OffsetTargetForm).GetField("m_TargetP2Pt", Own).SetValue(form, (Distance)0.5);
+                        Assert.True((bool)typeof(OffsetTargetForm).GetMethod("CalcOffset", Own).Invoke(form, null));
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void CoordinateStakeout_ShowsTheDifferencesToGo()
         {
             using (AppJob job = new AppJob())
