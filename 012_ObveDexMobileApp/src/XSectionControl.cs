@@ -640,9 +640,9 @@ namespace ObveDex.Mobile.App
             roadName.CreateRoadData_FromPointName(stationName);
             if (roadName.Success == true)
             {
-                // Only names that carry an added distance produce a result. A bare station number
-                // returns null.
-                if (roadName.AddDist != null)
+                // Only names that carry an added distance produce a result. A name that is not a
+                // station (as "BP") has none and returns null.
+                if (roadName.AddDist != Distance.DataEmpty)
                 {
                     addDist = roadName.AddDist.Value;
                     var numberPoint = new NumberPoint(horiz, brakeList);         // 測点オブジェクト

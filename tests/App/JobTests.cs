@@ -663,6 +663,15 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void Road_StartPointNamedOffTheStations_IsNoStation()
+        {
+            // InputCenterLineBPForm OK reads the start point's name as a station; "BP" is none, so the
+            // form takes the start station from its distance, while "NO.5+5" is station 5 + 5 m.
+            Assert.Null(XSectionControl.ToNumberPoint("BP", "NO.", (Distance)20d, null, null));
+            Assert.Equal(105, (double)XSectionControl.ToNumberPoint("NO.5+5", "NO.", (Distance)20d, null, null).CumulativeDist, 6);
+        }
+
+        [Fact]
         public void Road_StationPointsOnACurveLieOnTheArc_RightAndLeft_AndOnAClothoid()
         {
             // R 50 through a right angle, BC 50 m from the start: NO.3 (60 m) lies 10 m into the
