@@ -379,7 +379,7 @@ namespace ObveDex.Mobile.App
             double n = (double)(xsecData.CenterCoordinate.N + composedPoint.CLLength * (Distance)Math.Cos((double)directionAngle));
             double e = (double)(xsecData.CenterCoordinate.E + composedPoint.CLLength * (Distance)Math.Sin((double)directionAngle));
 
-            if (xsecData.CenterCoordinate.Z != null)
+            if (xsecData.CenterCoordinate.Z != Distance.DataEmpty)
             {
                 // The stored height H is relative to the section centre whenever the centre has a
                 // height, and absolute otherwise.
@@ -422,7 +422,7 @@ namespace ObveDex.Mobile.App
             double n = (double)(xsecData.CenterCoordinate.N + composedPoint.CLLength * (Distance)Math.Cos((double)directionAngle));
             double e = (double)(xsecData.CenterCoordinate.E + composedPoint.CLLength * (Distance)Math.Sin((double)directionAngle));
 
-            if (xsecData.CenterCoordinate.Z != null)
+            if (xsecData.CenterCoordinate.Z != Distance.DataEmpty)
             {
                 // Height is shifted in place. Calling this twice on the same point adds the centre
                 // height twice.
@@ -640,9 +640,9 @@ namespace ObveDex.Mobile.App
             roadName.CreateRoadData_FromPointName(stationName);
             if (roadName.Success == true)
             {
-                // Only names that carry an added distance produce a result. A bare station number
-                // returns null.
-                if (roadName.AddDist != null)
+                // Only names that carry an added distance produce a result. A name that is not a
+                // station (as "BP") has none and returns null.
+                if (roadName.AddDist != Distance.DataEmpty)
                 {
                     addDist = roadName.AddDist.Value;
                     var numberPoint = new NumberPoint(horiz, brakeList);         // 測点オブジェクト
