@@ -85,6 +85,12 @@ namespace ObveDex.Mobile.App
                         coord = selectForm.SurveyCoordinate;
                     }
 
+                    // 器械点未設定時
+                    if (!data.CheckStationSetup())
+                    {
+                        continue;
+                    }
+
                     // 座標の無い点は杭打ちできない
                     if (!StakeoutTools.CheckSelectCoord(coord, data.Station))
                     {

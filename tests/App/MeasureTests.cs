@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ObveDex.Mobile.App;
@@ -527,6 +528,60 @@ namespace ObveDex.Mobile.Tests.App
                         Assert.False(form.Visible);
                     }
                 });
+            }
+        }
+
+        [Fact]
+        public void CoordinateStakeout_WithNoStationAsksForTheSetupFirst()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // StakeoutCoord.Coord in a job with no station: ZR1 picked from the list, then the
+                // setup is asked for as 分割杭打ち asks; set up there, the page guides from it.
+                CoordinateControl.AddToDB_ControlPoint(job.DataCenter, new SurveyCoordinate(30, 40, 2, "ZR1"), string.Empty);
+                UiScript script = new UiScript();
+                List<string> opened = new List<string>();
+                UiThread.Invoke(() =>
+                {
+                    List<Form> seen = new List<Form>(Application.OpenForms.Cast<Form>());
+                    Func<Form, BaseVirtualListView> list = f => (BaseVirtualListView)typeof(BaseListForm).GetField("virtualListView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                    using (Timer boxes = new Timer { Interval = 150 })
+                    using (Timer timer = new Timer { Interval = 200 })
+                    {
+                        boxes.Tick += (s, e) => script.AnswerMessageBox(null);
+                        timer.Tick += (s, e) =>
+                        {
+                            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !seen.Contains(f) && f.GetType().Name != "MessageBoxForm");
+                            if (form == null || (form is ListSelectForm && (Form.ActiveForm != form || list(form).ItemsCount == 0))) return;
+                            seen.Add(form);
+                            opened.Add(form.GetType().Name);
+                            if (form is ListSelectForm && opened.Count == 1)
+                            {
+                                form.BeginInvoke((MethodInvoker)(() =>
+                                {
+                                    list(form).Items[0].Focused = true;
+                                    list(form).Items[0].Selected = true;
+                                    typeof(ListSelectForm).GetMethod("Evnet_ButtonEnt_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                                }));
+                            }
+                            else if (form is SubMenuForm)
+                            {
+                                SetStation(job.DataCenter, 0, 100, 0, 1.5);
+                                form.DialogResult = DialogResult.OK;
+                            }
+                            else
+                            {
+                                if (form is StakeoutCoordPageForm) opened.Add(((BaseMeasureForm)typeof(StakeoutCoordPageForm).GetField("m_MeasureForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Station.InstrumentCoordinate.E.Data.ToString());
+                                form.DialogResult = DialogResult.Cancel;
+                            }
+                        };
+                        boxes.Start();
+                        timer.Start();
+                        new StakeoutCoord().AppMenu[0].Do(new AppInstanceData(job.DataCenter, new ObveDex.Mobile.App.StationSetup(job.DataCenter)));
+                    }
+                });
+                Assert.Contains(script.Dialogs, d => d.EndsWith(ObveDex.Mobile.App.Properties.Resources.WarMes_StationSetup));
+                Assert.Equal(new[] { "ListSelectForm", "SubMenuForm", "StakeoutCoordPageForm", "100", "ListSelectForm" }, opened);
             }
         }
 
