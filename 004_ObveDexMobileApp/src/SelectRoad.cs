@@ -195,6 +195,7 @@ namespace ObveDex.Mobile.App
 
 					Distance interval_sub = SetIntervalSub(instance, horizontal);
 
+					this.listView_Detail.Items.Clear();
 					this.listView_Detail.AddList(new object[] { Properties.Resources.HorizontalName, horizontal.Name });
 					this.listView_Detail.AddList(new object[] { Properties.Resources.HorizontalPitch, AppResources.ToString(horizontal.IntervalMain) });
 					this.listView_Detail.AddList(new object[] { Properties.Resources.HorizontalPitchIntervalSub, AppResources.ToString(interval_sub) });

@@ -604,6 +604,37 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void RoadManager_InfoPaneShowsOnlyTheClickedRoad()
+        {
+            string xml = ObveDex.Mobile.Tests.DBManager.JobDatabaseTests.DesignXml20.Replace("</rgm:Alignments>", "<rgm:Alignment Name=\"Side\" RefCRS=\"JGD2000-9\">" +
+                "<rgm:Horizontal Name=\"H2\" StartStationNO=\"0\" StartAddDist=\"0\" CumulativeDist=\"0\" EndStationNO=\"2\" EndAddDist=\"10\" Length=\"50\" Method=\"要素法\">" +
+                "<rgm:StationEquation><rgm:Interval Main=\"20\"/></rgm:StationEquation>" +
+                "<rgm:ElementPnts><rgm:ElementPnt Name=\"BP\" x=\"0\" y=\"0\"/><rgm:ElementPnt Name=\"EP\" x=\"50\" y=\"0\"/></rgm:ElementPnts>" +
+                "<rgm:GmElement Name=\"E1\" StartElementPnt=\"BP\" EndElementPnt=\"EP\"><rgm:Line/></rgm:GmElement></rgm:Horizontal></rgm:Alignment></rgm:Alignments>");
+            using (AppJob job = new AppJob(xml))
+            {
+                // SelectRoad (ジョブ ▸ 路線管理): a click on one road, then on the other.
+                UiThread.Invoke(() =>
+                {
+                    using (SelectRoad form = new SelectRoad(job.DataCenter))
+                    {
+                        form.Show();
+                        ListView roads = Get<ListView>(form, "listView");
+                        foreach (int i in new[] { 0, 1 })
+                        {
+                            roads.Items[i].Focused = true;
+                            roads.Items[i].Selected = true;
+                        }
+                        ListView pane = Get<ListView>(form, "listView_Detail");
+                        Assert.Equal(11, pane.Items.Count);
+                        Assert.Equal("Main", roads.Items[1].Text);
+                        Assert.Equal("H1", pane.Items[0].SubItems[1].Text);
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void XSection_UserDetailPageClosesOnCancel()
         {
             using (AppJob job = new AppJob())
