@@ -518,25 +518,25 @@ namespace ObveDex.Mobile.App
                 TsuikaiPrmIO TsuiPrm = new TsuikaiPrmIO();
                 TsuiPrm.KanKubun = (TkSurveyType)kk;
                 TsuiPrm.HTsuikaiNum = Condition.HTsuikai;
-                if (Condition.MaxBaikakusa != null)
+                if (Condition.MaxBaikakusa != Angle.DataEmpty)
                 {
-                    // Tolerances are cut to int by the cast, so 4.9 becomes 4; a null limit leaves
+                    // Tolerances are cut to int by the cast, so 4.9 becomes 4; an empty limit leaves
                     // the TsuikaiPrmIO default.
                     TsuiPrm.Baikakusa = (int)(double)Condition.MaxBaikakusa;
                 }
-                if (Condition.MaxKansokusa != null)
+                if (Condition.MaxKansokusa != Angle.DataEmpty)
                 {
                     TsuiPrm.Kansokusa = (int)(double)Condition.MaxKansokusa;
                 }
-                if (Condition.MaxJousuusa != null)
+                if (Condition.MaxJousuusa != Angle.DataEmpty)
                 {
                     TsuiPrm.Josuusa = (int)(double)Condition.MaxJousuusa;
                 }
-                if (Condition.MaxHKakusa != null)
+                if (Condition.MaxHKakusa != Angle.DataEmpty)
                 {
                     TsuiPrm.HKakusa = (int)(double)Condition.MaxHKakusa;
                 }
-                if (Condition.MaxSetkanKakusa != null)
+                if (Condition.MaxSetkanKakusa != Distance.DataEmpty)
                 {
                     TsuiPrm.SetkanKakusa = (int)(double)Condition.MaxSetkanKakusa;
                 }

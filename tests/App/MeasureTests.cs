@@ -455,6 +455,63 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_ReopenedFromTheStationListChecksNoLimitTheClassHasNot()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // 多角 4級 (no 較差 limit), 2 rounds to STBS and P2, P2's face 2 10″ off; reopened from the station
+                // list, its 較差 row reads "--/--" as when measured, not "10″/0″" (red) over a limit of 0.
+                System.ComponentModel.Container container = new System.ComponentModel.Container();
+                Angle before = Angle.DataEmpty;
+                string row = null;
+                UiThread.Invoke(() =>
+                {
+                    before = new TS(container).GetHAngleOffset();
+                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
+                    TsuikaiPageManager form = new TsuikaiPageManager(data);
+                    form.Show();
+                    Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
+                    ((RadioButton)form.Controls.Find("radioButton_Takaku", true)[0]).Checked = true;
+                    click("button_OK");
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    click("button_OK");
+                    for (int round = 1; round <= 2; round++)
+                    {
+                        foreach (int i in new[] { 0, 1, -1, -2 })
+                        {
+                            bool face1 = i >= 0;
+                            int index = face1 ? i : i + 2;
+                            data.TsuikaiTSRawData = new TsuikaiTSRawData { TsuikaiNumber = round, Face1 = face1, SurveyType = data.TsuikaiPrm.KanKubun, BackSignt = index == 0, PointName = index == 0 ? "STBS" : "P2" };
+                            double ha = (round - 1) * 90 + index * 60 + (face1 ? 0 : 180 + (index == 1 ? 10 / 3600d : 0));
+                            data.TsuikaiTSRawData.SetData((Angle)(ha * Deg), (Angle)((face1 ? 90 : 270) * Deg), (Distance)40.0, (Distance)0d);
+                            if (round > 1 || !face1)
+                            {
+                                data.SvyData.PointIndex = index;
+                            }
+                            data.AddTsuikaiDataToDB(true);
+                        }
+                    }
+                    form.ListInstance.ForEach(p => p.Dispose());
+                    form.Dispose();
+                    // 対回観測データ: the station's 較差.
+                    TsuikaiEditPageManage edit = new TsuikaiEditPageManage(job.DataCenter, new TsuikaiDBData());
+                    edit.Show();
+                    ((ListView)edit.Controls.Find("listView_Data", true)[0]).Items[0].Selected = true;
+                    Array.Find(edit.Controls.Find("button_First", true), b => b.Visible).Focus();
+                    ((Button)Array.Find(edit.Controls.Find("button_First", true), b => b.Visible)).PerformClick();
+                    ListView list = (ListView)Array.Find(edit.Controls.Find("listView_Data", true), l => l.Visible);
+                    row = list.Items[4].SubItems[1].Text;
+                    edit.ListInstance.ForEach(p => p.Dispose());
+                    edit.Dispose();
+                    new TS(container).SetHAngleOffset(before);
+                });
+                UiThread.Invoke(() => container.Dispose());
+                Assert.Equal("--/--", row);
+            }
+        }
+
+        [Fact]
         public void SetObservation_RoundPageAfterRound1OffersNoBack()
         {
             using (AppJob job = new AppJob())
