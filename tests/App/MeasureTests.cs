@@ -276,6 +276,38 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
+        /// <summary>
+        /// Opens a set observation (025) on the UI thread as a user does: the class page (with the given class radio
+        /// button, or its own choice for null), then the station page with station ST and backsight STBS; runs the
+        /// body on the measuring page (with a click on a button of the visible page by name), then disposes the pages
+        /// and puts back the instrument's horizontal angle, which the measuring page zeroes, for the other tests.
+        /// </summary>
+        private static void OnSetObservation(AppJob job, string classButton, Action<TsuikaiPageManager, TsuikaiData, Action<string>> body)
+        {
+            System.ComponentModel.Container container = new System.ComponentModel.Container();
+            UiThread.Invoke(() =>
+            {
+                Angle before = new TS(container).GetHAngleOffset();
+                TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
+                TsuikaiPageManager form = new TsuikaiPageManager(data);
+                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
+                form.Show();
+                if (classButton != null)
+                {
+                    ((RadioButton)form.Controls.Find(classButton, true)[0]).Checked = true;
+                }
+                click("button_OK");
+                form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                click("button_OK");
+                body(form, data, click);
+                form.ListInstance.ForEach(page => page.Dispose());
+                form.Dispose();
+                new TS(container).SetHAngleOffset(before);
+            });
+            UiThread.Invoke(() => container.Dispose());
+        }
+
         [Fact]
         public void SetObservation_OffersTheBacksightFirst()
         {
@@ -283,30 +315,14 @@ namespace ObveDex.Mobile.Tests.App
             {
                 // Set observation (025): the class page, then the station page with station and
                 // backsight; its measuring page then names the backsight to measure first.
-                System.ComponentModel.Container container = new System.ComponentModel.Container();
-                Angle before = Angle.DataEmpty;
                 string name = null;
                 int centred = -1;
-                TsuikaiPageManager form = null;
-                Action next = () => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find("button_OK", false)[0]).PerformClick();
-                UiThread.Invoke(() =>
+                OnSetObservation(job, null, (form, data, click) =>
                 {
-                    before = new TS(container).GetHAngleOffset();
-                    form = new TsuikaiPageManager(new TsuikaiData { DataCenter = job.DataCenter });
-                    form.Show();
-                    next();
-                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
-                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
-                    next();
                     name = ((TsuikaiMeasureForm)form.ListInstance.Find(p => p is TsuikaiMeasureForm)).ViewControl.ControlPointName.Text;
                     // The measuring page grows the window: it is centred anew, not left running off the screen.
                     centred = Screen.PrimaryScreen.Bounds.Height / 2 - (form.Top + form.Height / 2);
-                    form.ListInstance.ForEach(page => page.Dispose());
-                    form.Dispose();
-                    // The measuring page zeroes the instrument's horizontal angle; the other tests keep its orientation.
-                    new TS(container).SetHAngleOffset(before);
                 });
-                UiThread.Invoke(() => container.Dispose());
                 Assert.Equal("STBS", name);
                 Assert.InRange(centred, -1, 1);
             }
@@ -320,23 +336,10 @@ namespace ObveDex.Mobile.Tests.App
                 // A 放射 set (half round) with a point recorded: the measuring page's キャンセル
                 // opens the half-round result (its five rows, shown with their values without scrolling: its
                 // columns were made for the first commit's 455 px list), and its 終了 ends the set at the class page.
-                System.ComponentModel.Container container = new System.ComponentModel.Container();
-                Angle before = Angle.DataEmpty;
                 int rows = -1;
                 bool classPage = false, fits = false;
-                TsuikaiPageManager form = null;
-                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
-                UiThread.Invoke(() =>
+                OnSetObservation(job, "radioButton_Housya", (form, data, click) =>
                 {
-                    before = new TS(container).GetHAngleOffset();
-                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
-                    form = new TsuikaiPageManager(data);
-                    form.Show();
-                    ((RadioButton)form.Controls.Find("radioButton_Housya", true)[0]).Checked = true;
-                    click("button_OK");
-                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
-                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
-                    click("button_OK");
                     data.SvyData.PointData.Add(new TsuikaiPointData { KanKubun = TkSurveyType.Radial });
                     click("button_Cancel2");
                     ListView list = (ListView)form.Controls.Find("listView_Data", true)[0];
@@ -344,11 +347,7 @@ namespace ObveDex.Mobile.Tests.App
                     fits = list.GetItemRect(rows - 1).Bottom <= list.ClientSize.Height && list.Columns[0].Width + list.Columns[1].Width <= list.ClientSize.Width;
                     click("button_OK");
                     classPage = form.Controls.Find("radioButton_Housya", true)[0].Parent.Visible;
-                    form.ListInstance.ForEach(page => page.Dispose());
-                    form.Dispose();
-                    new TS(container).SetHAngleOffset(before);
                 });
-                UiThread.Invoke(() => container.Dispose());
                 Assert.Equal(5, rows);
                 Assert.True(fits);
                 Assert.True(classPage);
@@ -363,22 +362,10 @@ namespace ObveDex.Mobile.Tests.App
                 // A point whose face-2 distance is 100 mm off face 1, over its limit: its result page's 再測
                 // takes the face-2 reading off for the measuring page, whose キャンセル puts it back and
                 // shows the result page again.
-                System.ComponentModel.Container container = new System.ComponentModel.Container();
-                Angle before = Angle.DataEmpty;
                 int remeasured = -1, restored = -1;
                 bool resultShown = false;
-                TsuikaiPageManager form = null;
-                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
-                UiThread.Invoke(() =>
+                OnSetObservation(job, null, (form, data, click) =>
                 {
-                    before = new TS(container).GetHAngleOffset();
-                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
-                    form = new TsuikaiPageManager(data);
-                    form.Show();
-                    click("button_OK");
-                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
-                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
-                    click("button_OK");
                     TsuikaiItemData item = new TsuikaiItemData { RawDataIdR = 1, SDistance1R = 80.0, RawDataIdL = 2, SDistance1L = 80.1 };
                     data.SvyData.PointData.Add(new TsuikaiPointData { PointName = "P1", KanKubun = data.TsuikaiPrm.KanKubun, SvyItemData = { item }, OverSetkanKakusa = true });
                     data.SvyData.PointIndex = 0;
@@ -390,11 +377,7 @@ namespace ObveDex.Mobile.Tests.App
                     click("button_Cancel2");
                     restored = item.RawDataIdL;
                     resultShown = form.Controls.Find("listView_Data", true)[0].Visible;
-                    form.ListInstance.ForEach(page => page.Dispose());
-                    form.Dispose();
-                    new TS(container).SetHAngleOffset(before);
                 });
-                UiThread.Invoke(() => container.Dispose());
                 Assert.Equal(0, remeasured);
                 Assert.Equal(2, restored);
                 Assert.True(resultShown);
@@ -409,23 +392,10 @@ namespace ObveDex.Mobile.Tests.App
                 // 多角 round 1: the backsight and P2 on face 1, then the backsight's face 2 100 mm longer (limit
                 // 20 mm) while P2's face 2 is still to come: its point page opens, and the round's
                 // セット間較差 has its 100 mm.
-                System.ComponentModel.Container container = new System.ComponentModel.Container();
-                Angle before = Angle.DataEmpty;
                 ResultView view = ResultView.TuiKakusa;
                 int? kakusa = null;
-                TsuikaiPageManager form = null;
-                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
-                UiThread.Invoke(() =>
+                OnSetObservation(job, "radioButton_Takaku", (form, data, click) =>
                 {
-                    before = new TS(container).GetHAngleOffset();
-                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
-                    form = new TsuikaiPageManager(data);
-                    form.Show();
-                    ((RadioButton)form.Controls.Find("radioButton_Takaku", true)[0]).Checked = true;
-                    click("button_OK");
-                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
-                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
-                    click("button_OK");
                     foreach (string name in new[] { "STBS", "P2" })
                     {
                         // Face 1 as the record page stores it.
@@ -444,11 +414,7 @@ namespace ObveDex.Mobile.Tests.App
                     TsuikaiResultForm result = (TsuikaiResultForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
                     view = form.Controls.Find("listView_Data", true)[0].Visible ? result.ViewType : view;
                     kakusa = data.SvyData.PointData[0].SetkanKakusa;
-                    form.ListInstance.ForEach(p => p.Dispose());
-                    form.Dispose();
-                    new TS(container).SetHAngleOffset(before);
                 });
-                UiThread.Invoke(() => container.Dispose());
                 Assert.Equal(ResultView.SetKakusaL, view);
                 Assert.Equal(100, kakusa);
             }
@@ -461,21 +427,9 @@ namespace ObveDex.Mobile.Tests.App
             {
                 // 多角 4級 (no 較差 limit), 2 rounds to STBS and P2, P2's face 2 10″ off; reopened from the station
                 // list, its 較差 row reads "--/--" as when measured, not "10″/0″" (red) over a limit of 0.
-                System.ComponentModel.Container container = new System.ComponentModel.Container();
-                Angle before = Angle.DataEmpty;
                 string row = null;
-                UiThread.Invoke(() =>
+                OnSetObservation(job, "radioButton_Takaku", (form, data, click) =>
                 {
-                    before = new TS(container).GetHAngleOffset();
-                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
-                    TsuikaiPageManager form = new TsuikaiPageManager(data);
-                    form.Show();
-                    Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
-                    ((RadioButton)form.Controls.Find("radioButton_Takaku", true)[0]).Checked = true;
-                    click("button_OK");
-                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
-                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
-                    click("button_OK");
                     for (int round = 1; round <= 2; round++)
                     {
                         foreach (int i in new[] { 0, 1, -1, -2 })
@@ -492,8 +446,9 @@ namespace ObveDex.Mobile.Tests.App
                             data.AddTsuikaiDataToDB(true);
                         }
                     }
-                    form.ListInstance.ForEach(p => p.Dispose());
-                    form.Dispose();
+                });
+                UiThread.Invoke(() =>
+                {
                     // 対回観測データ: the station's 較差.
                     TsuikaiEditPageManage edit = new TsuikaiEditPageManage(job.DataCenter, new TsuikaiDBData());
                     edit.Show();
@@ -504,9 +459,7 @@ namespace ObveDex.Mobile.Tests.App
                     row = list.Items[4].SubItems[1].Text;
                     edit.ListInstance.ForEach(p => p.Dispose());
                     edit.Dispose();
-                    new TS(container).SetHAngleOffset(before);
                 });
-                UiThread.Invoke(() => container.Dispose());
                 Assert.Equal("--/--", row);
             }
         }
@@ -518,22 +471,9 @@ namespace ObveDex.Mobile.Tests.App
             {
                 // 多角 round 1 observed (the backsight on both faces): the round page offers no 戻る (it went
                 // back to measuring the backsight's face 2 and stored a second one).
-                System.ComponentModel.Container container = new System.ComponentModel.Container();
-                Angle before = Angle.DataEmpty;
-                bool back = true;
-                TsuikaiPageManager form = null;
-                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
-                UiThread.Invoke(() =>
+                bool back = true, shown = false;
+                OnSetObservation(job, "radioButton_Takaku", (form, data, click) =>
                 {
-                    before = new TS(container).GetHAngleOffset();
-                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
-                    form = new TsuikaiPageManager(data);
-                    form.Show();
-                    ((RadioButton)form.Controls.Find("radioButton_Takaku", true)[0]).Checked = true;
-                    click("button_OK");
-                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
-                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
-                    click("button_OK");
                     foreach (bool face1 in new[] { true, false })
                     {
                         data.TsuikaiTSRawData = new TsuikaiTSRawData { TsuikaiNumber = 1, Face1 = face1, SurveyType = data.TsuikaiPrm.KanKubun, BackSignt = true, PointName = "STBS" };
@@ -542,13 +482,10 @@ namespace ObveDex.Mobile.Tests.App
                         data.AddTsuikaiDataToDB(true);
                     }
                     // The measuring page opens the round page as the round ends.
-                    Assert.True(data.DispResultForm((TsuikaiMeasureForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure)));
+                    shown = data.DispResultForm((TsuikaiMeasureForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure));
                     back = Array.Find(form.Controls.Find("panel_ButtonOK", false), c => c.Visible).Controls.Find("button_Cancel2", false)[0].Visible;
-                    form.ListInstance.ForEach(p => p.Dispose());
-                    form.Dispose();
-                    new TS(container).SetHAngleOffset(before);
                 });
-                UiThread.Invoke(() => container.Dispose());
+                Assert.True(shown);
                 Assert.False(back);
             }
         }
@@ -559,21 +496,9 @@ namespace ObveDex.Mobile.Tests.App
             using (AppJob job = new AppJob())
             {
                 // Round 2's angle page, opened as round 1's 次へ opens it, reads "2水平角"; on a re-measure "2水平角(再測定)".
-                System.ComponentModel.Container container = new System.ComponentModel.Container();
-                Angle before = Angle.DataEmpty;
                 string heading = null;
-                TsuikaiPageManager form = null;
-                Action<string> click = name => ((Button)form.Controls.Find("panel_ButtonOK", false)[0].Controls.Find(name, false)[0]).PerformClick();
-                UiThread.Invoke(() =>
+                OnSetObservation(job, null, (form, data, click) =>
                 {
-                    before = new TS(container).GetHAngleOffset();
-                    TsuikaiData data = new TsuikaiData { DataCenter = job.DataCenter };
-                    form = new TsuikaiPageManager(data);
-                    form.Show();
-                    click("button_OK");
-                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
-                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
-                    click("button_OK");
                     data.CurrentTsuikaiNum = 2;
                     data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure).MoveToThePage(data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.HaSetting));
                     heading = form.Controls.Find("label_First", true)[0].Text;
@@ -581,11 +506,7 @@ namespace ObveDex.Mobile.Tests.App
                     data.MsrMode = MeasureMode.ReMsrTsuikai;
                     data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure).MoveToThePage(data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.HaSetting));
                     heading += " " + form.Controls.Find("label_First", true)[0].Text;
-                    form.ListInstance.ForEach(p => p.Dispose());
-                    form.Dispose();
-                    new TS(container).SetHAngleOffset(before);
                 });
-                UiThread.Invoke(() => container.Dispose());
                 Assert.Equal("2水平角 2水平角(再測定)", heading);
             }
         }
