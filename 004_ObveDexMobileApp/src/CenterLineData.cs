@@ -985,15 +985,15 @@ namespace ObveDex.Mobile.App
         public static void SetHorizontalStationNo(DbHorizontal horizontal)
         {
 
-            // The end station is the number of whole main intervals in the length, added to the
+            // The end station is the number of whole main intervals in start add + length, added to the
             // start station. The remainder goes into EndAddDist. For example, a length of 245 m
             // with a 20 m interval, start station 0 and start add 0 gives station 12 and an add of
             // 5 m.
             Distance end = horizontal.CumulativeDist + horizontal.Length;
-            int endst = (int)Math.Floor(horizontal.Length / horizontal.IntervalMain) + horizontal.StartStationNO;
+            int endst = (int)Math.Floor((horizontal.Length + horizontal.StartAddDist) / horizontal.IntervalMain) + horizontal.StartStationNO;
             horizontal.EndStationNO = endst;
-            horizontal.EndAddDist = Distance.Round(horizontal.Length - (endst - horizontal.StartStationNO) *
-                horizontal.IntervalMain - horizontal.StartAddDist, DistanceUnit.Meter,
+            horizontal.EndAddDist = Distance.Round(horizontal.Length + horizontal.StartAddDist - (endst - horizontal.StartStationNO) *
+                horizontal.IntervalMain, DistanceUnit.Meter,
                 RoadTools.GetCumulativeDistPrecision());
         }
 

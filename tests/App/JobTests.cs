@@ -703,6 +703,16 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void Road_StartingOffAStation_EndsAtItsStationByHand()
+        {
+            // BP 245.3 with pitch 20 is 12 + 5.3; 100 m on, 345.3 = 17 x 20 + 5.3.
+            DbHorizontal horizontal = new DbHorizontal { CumulativeDist = (Distance)245.3, StartStationNO = 12, StartAddDist = (Distance)5.3, IntervalMain = (Distance)20d, Length = (Distance)100d };
+            CenterLineData.SetHorizontalStationNo(horizontal);
+            Assert.Equal(17, horizontal.EndStationNO);
+            Assert.Equal(5.3, (double)horizontal.EndAddDist, 6);
+        }
+
+        [Fact]
         public void Road_StationPointsOnACurveLieOnTheArc_RightAndLeft_AndOnAClothoid()
         {
             // R 50 through a right angle, BC 50 m from the start: NO.3 (60 m) lies 10 m into the
