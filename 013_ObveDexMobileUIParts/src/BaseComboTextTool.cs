@@ -46,7 +46,7 @@ namespace ObveDex.Mobile.UIParts
         /// <summary>入力不正を警告した(そのメッセージの処理中)</summary>
         private bool m_Refused = false;
 
-        /// <summary>フォーカスを受けた時に空だったか</summary>
+        /// <summary>フォーカスを受けた時に空だったか(入力前の値も空)</summary>
         private bool m_EmptyOnFocus = false;
 
         #endregion
@@ -71,8 +71,11 @@ namespace ObveDex.Mobile.UIParts
         /// <summary>フォーカスを受けた時　入力前の値を退避して単位なしで表示</summary>
         public void GetFocus()
         {
-            m_Parent.NoUnitTextBack = m_Parent.NoUnitText;
-            m_EmptyOnFocus = (m_Parent.Text.Length == 0);
+            m_EmptyOnFocus = (m_Parent.Text.Length == 0 && m_Parent.NoUnitTextBack.Length == 0);
+            if (m_Parent.Text.Length != 0)
+            {
+                m_Parent.NoUnitTextBack = m_Parent.NoUnitText;
+            }
             if (OnGetFocus != null)
             {
                 OnGetFocus();
@@ -100,8 +103,10 @@ namespace ObveDex.Mobile.UIParts
             {
                 return;
             }
-            // Nor does a box that was empty when it got the focus, and still is, keep it from a button: the buttons
-            // beside a box fill it (line offset's 一覧 and 地図 after its refused OK put the focus into the empty 点1).
+            // Nor does a box that was empty when it got the focus, with no value before the input, and still is, keep
+            // it from a button: the buttons beside a box fill it (line offset's 一覧 and 地図 after its refused OK put
+            // the focus into the empty 点1). A box emptied by the user keeps its value before, so it is refused at
+            // every click (the focus comes back into it empty after the message box).
             if (parent.GetContainerControl().ActiveControl is ButtonBase && m_EmptyOnFocus && m_Parent.Text.Length == 0)
             {
                 return;

@@ -165,6 +165,27 @@ namespace ObveDex.Mobile.Tests.UIParts
         }
 
         [Fact]
+        public void Distance_EmptiedBoxIsRefusedAtTheSecondClickOnAButtonToo()
+        {
+            // The road's ピッチ emptied: the first OK was refused, the focus came back into the now-empty box, and
+            // the second OK went through (the road stored with no pitch).
+            ComboBoxDistance box = new ComboBoxDistance();
+            BaseButton ok = new BaseButton();
+            bool clicked = false;
+            ok.Click += delegate { clicked = true; };
+            InputForm form = null;
+            UiScript script = new UiScript();
+            script.Step(() => { form.Activate(); box.Focus(); box.Text = "20"; form.Next.Focus(); })
+                .Step(() => { box.Focus(); box.Text = ""; })
+                .Step(() => { Win32API.SendMessage(ok.Handle, 0x0201, 1, 0); Win32API.SendMessage(ok.Handle, 0x0202, 0, 0); })
+                .Step(() => box.Focus())
+                .Step(() => { Win32API.SendMessage(ok.Handle, 0x0201, 1, 0); Win32API.SendMessage(ok.Handle, 0x0202, 0, 0); })
+                .Run(() => { form = new InputForm(box); ok.Location = new Point(220, 10); form.Controls.Add(ok); return form; }, f => f.ShowDialog());
+            Assert.Equal(new[] { Warning("WarMes_InputData"), Warning("WarMes_InputData") }, script.Dialogs);
+            Assert.False(clicked);
+        }
+
+        [Fact]
         public void Distance_RefusesValueOutOfRange()
         {
             ComboBoxDistance box = new ComboBoxDistance();
