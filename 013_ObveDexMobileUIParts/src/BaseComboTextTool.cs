@@ -115,8 +115,12 @@ namespace ObveDex.Mobile.UIParts
                 return;
             }
             // The box's text is the input: Mono's combo box raises no TextChanged for a typed text equal to the one it
-            // last matched to its list ("1" over a refused "1a", with "1.000" in the list).
-            m_Parent.NoUnitText = m_Parent.Text;
+            // last matched to its list ("1" over a refused "1a", with "1.000" in the list). Not where it is the value
+            // the code wrote with its unit (a measuring page's target height, written with the focus in the box).
+            if (!m_Parent.Text.StartsWith(m_Parent.NoUnitText + " "))
+            {
+                m_Parent.NoUnitText = m_Parent.Text;
+            }
             if (OnCheckInputData != null && !OnCheckInputData())
             {
                 e.Cancel = true;

@@ -104,6 +104,23 @@ namespace ObveDex.Mobile.Tests.UIParts
         }
 
         [Fact]
+        public void Distance_TakesTheValueWrittenWhileItHasTheFocus()
+        {
+            // A measuring page writes its target height as it is activated, with the focus in the box: every 測定
+            // was refused ('数字以外の文字が入力されています', the text with its unit was checked).
+            ComboBoxDistance box = new ComboBoxDistance();
+            InputForm form = null;
+            string text = null;
+            UiScript script = new UiScript();
+            script.Step(() => { form.Activate(); box.Focus(); box.Data = (Distance)1.6; })
+                .Step(() => { form.Next.Focus(); text = box.Text; })
+                .Run(() => form = new InputForm(box), f => f.ShowDialog());
+            Assert.Empty(script.Dialogs);
+            Assert.Equal("1.600 m", text);
+            Assert.Equal(1.6, box.Data.Data, 9);
+        }
+
+        [Fact]
         public void Distance_EmptyBoxLetsTheFocusGoToCancelWithoutWarning()
         {
             // Leaving a form by Cancel checks no input, as on the device (the coordinate record form, slope
