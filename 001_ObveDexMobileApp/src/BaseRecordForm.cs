@@ -111,8 +111,9 @@ namespace ObveDex.Mobile.App
 		// 「未観測」の時はリードオンリー、「入力」の時はドロップダウンスタイルにする。
 		private void SetCodeComboBoxReadOnly()
 		{
-			// The code box is editable only for ExtraFormControl with hand input and VIH height;
-			// other listed types are read-only, and unlisted types keep the current setting.
+			// The code box is editable for an arbitrary section's point (Any) and for ExtraFormControl
+			// with hand input and VIH height; other listed types are read-only, and unlisted types
+			// keep the current setting.
 			switch (Data.WorkerType)
 			{
 				case FormControlMeasurePoint.MeasureSectionType.Controled:
@@ -134,6 +135,9 @@ namespace ObveDex.Mobile.App
 				case FormControlMeasurePoint.MeasureSectionType.BySupervisor:
 				case FormControlMeasurePoint.MeasureSectionType.ByInspector:
 					comboBox_Code.ReadOnly = true;
+					break;
+				case FormControlMeasurePoint.MeasureSectionType.Any:
+					comboBox_Code.ReadOnly = false;
 					break;
 				default:
 					break;
@@ -209,9 +213,10 @@ namespace ObveDex.Mobile.App
 
 		private bool CheckPointCode()
 		{
-			// A point code is required only for ExtraFormControl; every other type passes with an
-			// empty code.
-			if (Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
+			// A point code is required for the types with no design target, ExtraFormControl and Any
+			// (the points of an arbitrary section); every other type passes with an empty code.
+			if (Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl
+				|| Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.Any)
 			{
 				if (!PointNameUtility.IsExistString(comboBox_Code.Text)) return false;
 				return true;

@@ -789,6 +789,37 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void FormControl_UserSectionRecordAfterAControlPointTakesACodeAndAsksForOne()
+        {
+            using (AppJob job = new AppJob())
+            {
+                SetStation(job.DataCenter, 0, 0, 0, 1.5);
+                const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+                UiThread.Invoke(() =>
+                {
+                    // The screen's one record page, set up last for a control point (its code box read-only),
+                    // then 任意の横断 ▸ 任意点の高さ: 観測点コード takes typing, and an empty one is asked for
+                    // (CheckInputData's message) instead of reaching TargetPointCode's setter.
+                    FormCtrlData data = new FormCtrlData(job.DataCenter) { StationSetup = new ObveDex.Mobile.App.StationSetup(job.DataCenter) };
+                    using (FormCtrlPageManage manager = new FormCtrlPageManage(data))
+                    {
+                        BaseRecordForm record = (BaseRecordForm)data.GetPageInstance(FormCtrlPage.Record);
+                        MethodInfo setReadOnly = typeof(BaseRecordForm).GetMethod("SetCodeComboBoxReadOnly", Hidden);
+                        data.WorkerType = FormControlMeasurePoint.MeasureSectionType.Controled;
+                        setReadOnly.Invoke(record, null);
+                        object select = data.GetPageInstance(FormCtrlPage.UserSelect);
+                        select.GetType().GetMethod("Event_ButtonOK_Click", Hidden).Invoke(select, new object[] { null, EventArgs.Empty });
+                        setReadOnly.Invoke(record, null);
+                        ComboBoxString code = (ComboBoxString)typeof(BaseRecordForm).GetField("comboBox_Code", Hidden).GetValue(record);
+                        Assert.False(code.ReadOnly);
+                        code.Text = string.Empty;
+                        Assert.False((bool)typeof(BaseRecordForm).GetMethod("CheckPointCode", Hidden).Invoke(record, null));
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void FormControl_AllPointsRowListsTheControlPointsAndIsNamed()
         {
             using (AppJob job = new AppJob())
