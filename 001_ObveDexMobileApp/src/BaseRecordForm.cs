@@ -522,9 +522,10 @@ namespace ObveDex.Mobile.App
 		private FormCtrlRecordStatus CheckOverWrite()
 		{
 			FormCtrlRecordStatus ret;
-			// For ExtraFormControl the overwrite check gets no composed point, so only the
-			// measured point is compared.
-			if (Data.WorkInfo.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
+			// For ExtraFormControl and Any (the types with no design target of their own) the overwrite
+			// check gets no composed point, so only the measured point is compared.
+			if (Data.WorkInfo.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl
+				|| Data.WorkInfo.WorkerType == FormControlMeasurePoint.MeasureSectionType.Any)
 			{
 				ret = Data.RecordControl.CheckOverWrite(Data.WorkInfo, (ComposedPoint)null, Data.FormControlMeasurePoint, FormCtrlPrmIO.SaveCoordinate);
 			}

@@ -603,18 +603,23 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
+        /// <summary>DesignXml20 with a level vertical at 10 and sections NO.1 (20 m) and NO.2+10 (50 m), each CL and R1.</summary>
+        internal static string DesignWithSections()
+        {
+            string x = "<tsf:XSection name=\"{0}\" cumulativeDist=\"{1}\" controlSect=\"true\"><tsf:BuildForm name=\"Fill\">" +
+                "<tsf:ComposedPnt code=\"CL\" location=\"Center\" existence=\"true\">0 0</tsf:ComposedPnt>" +
+                "<tsf:ComposedPnt code=\"R1\" location=\"Right\" dataType=\"WidthHeight\" existence=\"true\">3 -0.06</tsf:ComposedPnt></tsf:BuildForm></tsf:XSection>";
+            return ObveDex.Mobile.Tests.DBManager.JobDatabaseTests.DesignXml20.Replace("</rgm:Horizontal>", "</rgm:Horizontal><rgm:Vertical Name=\"V1\" CumulativeDist=\"0\" Length=\"100\">" +
+                "<rgm:PVI PVIType=\"始点\"><rgm:PVIPnt CumulativeDist=\"0\" E=\"10\"/></rgm:PVI><rgm:PVI PVIType=\"終点\"><rgm:PVIPnt CumulativeDist=\"100\" E=\"10\"/></rgm:PVI></rgm:Vertical>")
+                .Replace("</tsf:TSFormControlData>", "<tsf:XSections refAlign=\"Main\" refVertical=\"V1\">" + string.Format(x, "NO.1", 20) + string.Format(x, "NO.2+10", 50) + "</tsf:XSections></tsf:TSFormControlData>");
+        }
+
         [Fact]
         public void XSections_OfADesign_AreAllListedPastOneWithNoPoints()
         {
             // Selecting the road fills in a section at 40 m between the design's two; the centre
             // coded "CL" is taken there as a left point (XSectionBuilder.AddNewPnts), so it has none.
-            string x = "<tsf:XSection name=\"{0}\" cumulativeDist=\"{1}\" controlSect=\"true\"><tsf:BuildForm name=\"Fill\">" +
-                "<tsf:ComposedPnt code=\"CL\" location=\"Center\" existence=\"true\">0 0</tsf:ComposedPnt>" +
-                "<tsf:ComposedPnt code=\"R1\" location=\"Right\" dataType=\"WidthHeight\" existence=\"true\">3 -0.06</tsf:ComposedPnt></tsf:BuildForm></tsf:XSection>";
-            string xml = ObveDex.Mobile.Tests.DBManager.JobDatabaseTests.DesignXml20.Replace("</rgm:Horizontal>", "</rgm:Horizontal><rgm:Vertical Name=\"V1\" CumulativeDist=\"0\" Length=\"100\">" +
-                "<rgm:PVI PVIType=\"始点\"><rgm:PVIPnt CumulativeDist=\"0\" E=\"10\"/></rgm:PVI><rgm:PVI PVIType=\"終点\"><rgm:PVIPnt CumulativeDist=\"100\" E=\"10\"/></rgm:PVI></rgm:Vertical>")
-                .Replace("</tsf:TSFormControlData>", "<tsf:XSections refAlign=\"Main\" refVertical=\"V1\">" + string.Format(x, "NO.1", 20) + string.Format(x, "NO.2+10", 50) + "</tsf:XSections></tsf:TSFormControlData>");
-            using (AppJob job = new AppJob(xml))
+            using (AppJob job = new AppJob(DesignWithSections()))
             {
                 DataCenter dc = job.DataCenter;
                 UiThread.Invoke(() =>

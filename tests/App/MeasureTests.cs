@@ -843,35 +843,49 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
-        public void FormControl_UserSectionRecordIsListedInItsData()
+        public void FormControl_UserSectionRecordsCodedAlikeAreAllListedInItsData()
         {
-            using (AppJob job = new AppJob(ObveDex.Mobile.Tests.DBManager.JobDatabaseTests.DesignXml20))
+            using (AppJob job = new AppJob(JobTests.DesignWithSections()))
             {
                 DataCenter dc = job.DataCenter;
                 DbAlignment road = DbAlignment.SearchDbByName(dc.DBConnection, "Main")[0];
-                UiThread.Invoke(() => SelectRoad.SetSelectRoad(dc, road, DbHorizontal.SearchDB(dc.DBConnection, road.AlignmentID)));
+                XSection no1 = new XSection();
+                UiThread.Invoke(() =>
+                {
+                    dc.XSectType = XSectionControl.GetXSectTypeListByRoad(dc, road.AlignmentID)[0];
+                    SelectRoad.SetSelectRoad(dc, road, DbHorizontal.SearchDB(dc.DBConnection, road.AlignmentID));
+                    int id = DbXSection.GetXSectionListFromDB(dc.DBConnection, dc.XSections.XSectionsID)[0].XSectionID;
+                    XSectionControlEx.SetSelectedXSectionData(dc, no1, id, XSectionControl.GetBuildFormList(dc, id, dc.XSectType));
+                });
                 SetStation(dc, 0, 0, 0, 1.5);
-                TSRawData raw = AppJob.Measure(90, 90, 30, 0);
+                TSRawData[] raws = { AppJob.Measure(90, 90, 30, 0), AppJob.Measure(90, 90, 35, 0) };
                 const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
                 UiThread.Invoke(() =>
                 {
-                    // 任意の横断: the select page's OK, then the record page records a point at 30 m (no design target).
+                    // 任意の横断: the select page's OK, then the record page records points at 30 and 35 m, both
+                    // coded R1, which SetAvairableMsrPnt joins to the R1 point of the page's section, NO.1.
                     FormCtrlData data = new FormCtrlData(dc) { StationSetup = new ObveDex.Mobile.App.StationSetup(dc) };
                     using (FormCtrlPageManage manager = new FormCtrlPageManage(data))
                     {
                         object select = data.GetPageInstance(FormCtrlPage.UserSelect);
                         select.GetType().GetMethod("Event_ButtonOK_Click", Hidden).Invoke(select, new object[] { null, EventArgs.Empty });
-                        data.FormControlMeasurePoint.SurveyCoordinate = new SurveyCoordinate(0, 30, 0, "GEN1");
-                        data.FormControlMeasurePoint.TargetPointCode = "A1";
-                        data.FormControlMeasurePoint.ControlSectCumulative = data.FormControlMeasurePoint.MeasureCumulative = (Distance)30d;
-                        data.TSRawData = raw;
-                        object[] args = { FormCtrlRecordStatus.OK, false };
-                        Assert.True((bool)typeof(BaseRecordForm).GetMethod("RecordMeasurePoint", Hidden).Invoke(data.GetPageInstance(FormCtrlPage.Record), args));
+                        for (int i = 0; i < 2; i++)
+                        {
+                            double y = 30 + 5 * i;
+                            data.ComposedPoint.SetComposedPoint(no1.ComposedPoints.Single(p => p.Code == "R1"));
+                            data.FormControlMeasurePoint.SurveyCoordinate = new SurveyCoordinate(0, y, 0, "GEN" + y);
+                            data.FormControlMeasurePoint.TargetPointCode = "R1";
+                            data.FormControlMeasurePoint.ControlSectCumulative = data.FormControlMeasurePoint.MeasureCumulative = (Distance)y;
+                            data.TSRawData = raws[i];
+                            Assert.Equal(FormCtrlRecordStatus.OK, typeof(BaseRecordForm).GetMethod("CheckOverWrite", Hidden).Invoke(data.GetPageInstance(FormCtrlPage.Record), null));
+                            object[] args = { FormCtrlRecordStatus.OK, false };
+                            Assert.True((bool)typeof(BaseRecordForm).GetMethod("RecordMeasurePoint", Hidden).Invoke(data.GetPageInstance(FormCtrlPage.Record), args));
+                        }
                     }
                     // データ ▸ 任意観測データ (DataEdit.FormCtrl_User, FormCtrlEditPageManage) reads the records.
                     RecordModuleData view = new RecordModuleData(dc) { WorkerType = FormControlMeasurePoint.MeasureSectionType.Any, RecordControl = new RecordControl(dc) };
                     view.UpdateDataList();
-                    Assert.Equal("GEN1", Assert.Single(view.MeasurePointList).SurveyCoordinate.PointName);
+                    Assert.Equal(new[] { "GEN30", "GEN35" }, view.MeasurePointList.Select(p => p.SurveyCoordinate.PointName));
                 });
             }
         }
