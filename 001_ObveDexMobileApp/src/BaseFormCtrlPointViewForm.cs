@@ -65,9 +65,8 @@ namespace ObveDex.Mobile.App
 			get
 			{
 				int index = Data.CurrentListIndex;
-				// The range test runs before the null check below, so a null MeasurePointList
-				// throws here rather than returning false.
-				if (!(0 <= index && index < Data.MeasurePointList.Count))
+				// A null MeasurePointList or an index outside the list gives false.
+				if (Data.MeasurePointList == null || !(0 <= index && index < Data.MeasurePointList.Count))
 				{
 					return false;
 				}
