@@ -595,8 +595,7 @@ namespace ObveDex.Mobile.App
 			switch (retType)
 			{
 				case RecordControl.SameNameType.None:
-					EditOverWrite();
-					return true;
+					return ShowErrorMessage(EditOverWrite());
 
 				case RecordControl.SameNameType.Another:
 					UIParts.MesBox.Show(Properties.Resources.WarMes_UseInOtherMeasure, MessageBoxIcon.Exclamation);
@@ -608,8 +607,7 @@ namespace ObveDex.Mobile.App
 						DialogResult dr = UIParts.MesBox.Show(Properties.Resources.Mes_OverWriteEdit, MessageBoxIcon.Question);
 						if (System.Windows.Forms.DialogResult.Yes == dr)
 						{
-							EditOverWrite();
-							return true;
+							return ShowErrorMessage(EditOverWrite());
 						}
 						else
 						{
