@@ -647,7 +647,7 @@ namespace ObveDex.Mobile.App
         private void ListViewSetItem()
         {
             // ListViewのアイテム数設定
-            virtualListView.ItemsCount = Data.DataCenter.CoordinateControlList.ListXSec.Count;
+            virtualListView.ItemsCount = ListData.Count;
             // Focus goes back to the list so its selection stays visible after a refresh.
             virtualListView.Focus();
         }
