@@ -885,9 +885,10 @@ namespace ObveDex.Mobile.App
 
                     Distance width = pole.OffsetW;
                     this.comboBox_Width.Data = Math.Abs(width);
-                    // The river inversion in PoleWidth is not undone here, so on a river the
-                    // button shows the sign as stored.
-                    this.IsLeft = width >= 0 ? false : true;
+                    // The river inversion in PoleWidth is undone here, so the button shows the
+                    // side that PoleWidth will store again.
+                    Distance str = (Data.IsStructureTypeRiver ? -1 : 1);
+                    this.IsLeft = width * str >= 0 ? false : true;
 
                     // 左右ボタンの表示を設定する
                     SetButtonLabel();
