@@ -38,6 +38,14 @@ namespace ObveDex.Mobile.App
                 set { m_Note = value; }
             }
 
+            private Int32 m_StationIndex = 0;
+            /// <summary>器械点インデックス</summary>
+            public Int32 StationIndex
+            {
+                get { return m_StationIndex; }
+                set { m_StationIndex = value; }
+            }
+
         }
 
         /// <summary>
@@ -613,6 +621,7 @@ namespace ObveDex.Mobile.App
                     coordData.Coordinate = CalTargetCoord(station, obsRawData.HA, obsRawData.VA, sd);
                     coordData.BasicRawData = obsRawData;
                     coordData.StationName = stationList[staCount].Note;
+                    coordData.StationIndex = staCount;
                     coordList.Add(coordData);
                 }
 
@@ -677,7 +686,7 @@ namespace ObveDex.Mobile.App
                 {
                     foreach (CoordDataPack coord in coordList)
                     {
-                        if (raw.Name == coord.PointName)
+                        if (raw.Name == coord.PointName && coord.BasicRawData.SD.HasValue)
                         {
                             CalcPrevStationBS(ref staiton, raw, coord.Coordinate);
                             return true;
@@ -697,9 +706,9 @@ namespace ObveDex.Mobile.App
                     {
                         if( raw.Name == coord.StationName && raw.SD.HasValue)
                         {
-                            // The reference is index-1, not the station that built coordList. The
-                            // two differ when the forward search skipped an entry.
-                            CalcPrevStationFS(ref staiton, stationList[index-1], raw, coord.BasicRawData.HA);
+                            // The reference is the station that built coordList, which differs
+                            // from index-1 when the forward search skipped an entry.
+                            CalcPrevStationFS(ref staiton, stationList[coord.StationIndex], raw, coord.BasicRawData.HA);
                             return true;
                         }
                     }
