@@ -171,6 +171,11 @@ namespace ObveDex.Mobile.App
                     DbProgressReportCallback,
                     DbProgressCanceledCallback);
 
+                if (tinyBackgroundWorker.CancellationPending)
+                {
+                    e.Cancel = true;
+                }
+
                 // Makes sure the bar reaches 100 however the deletion ended.
                 if (this.m_progressValueField < 100)
                 {
@@ -182,8 +187,8 @@ namespace ObveDex.Mobile.App
             }
             catch (Exception ex)
             {
-                // Exceptions caught here do not leave DoWork.
-                ExceptionMessage.Show(ex);
+                // Passed on so that RunWorkerCompleted receives it in e.Error.
+                throw;
             }
         }
 
