@@ -830,7 +830,10 @@ namespace ObveDex.Mobile.App
 					if (select < 0)
 					{
 						this.comboBox_MsrType.SelectedIndex = 0;
-						m_Data.WorkerType = (FormControlMeasurePoint.MeasureSectionType)this.comboBox_MsrType.SelectedIndex;
+						if (m_Data.WorkerType != FormControlMeasurePoint.MeasureSectionType.ExtraFormControl)
+						{
+							m_Data.WorkerType = (FormControlMeasurePoint.MeasureSectionType)this.comboBox_MsrType.SelectedIndex;
+						}
 					}
 					else
 					{
