@@ -537,7 +537,7 @@ namespace ObveDex.Mobile.App
         private void UpdateButtonEnable()
         {
             // 観測済みの管理対象が全部ある場合の判断
-            var btnEnamble = m_Data.MeasurePointList.Count == m_Data.RegioPointList.Count;
+            var btnEnamble = m_Data.MeasurePointList != null && m_Data.MeasurePointList.Count == m_Data.RegioPointList.Count;
             button_Calc.Enabled = btnEnamble;
             var icon = btnEnamble ? IconType.FormCtrlSolid1 : IconType.FormCtrlSolid2;
             pictureBox_Icon.Icon = AppResources.LoadIcon(icon);
