@@ -608,6 +608,10 @@ namespace ObveDex.Mobile.App
                     MsrCmpData nextdata = GetMsrCmpData(msrCmpData, selectIndex + 1);
                     MsrCmpData selectdata = GetMsrCmpData(msrCmpData, selectIndex);
                     MsrCmpData backdata = GetMsrCmpData(msrCmpData, selectIndex - 1);
+                    if (mode && selectIndex == 0 && msrCmpData.Count > 2)
+                    {
+                        backdata = GetMsrCmpData(msrCmpData, msrCmpData.Count - 1);
+                    }
                     if (nextdata != null && nextdata.CadLineEntity != null)
                     {
                         cadDraw.DeleteLine(nextdata.CadLineEntity);
