@@ -262,7 +262,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // While the block flag is set, the handler skips the change; this is how
-                // SetComboBoxItems sets item 0 without rebuilding the view.
+                // SetComboBoxItems sets the stored type without rebuilding the view.
                 if (!m_ComboBoxBlock)
                 {
                     // 常時管理のマークは固定
@@ -419,10 +419,11 @@ namespace ObveDex.Mobile.App
                 comboBox_MsrType.Items.Add(Resources.FormCtrl_ByInspector);
                 comboBox_MsrType.ReadOnly = false;
             }
-            // The block flag keeps setting index 0 from raising a second SetupViewData through the
-            // type change handler.
+            // The block flag keeps setting the stored type's index from raising a second
+            // SetupViewData through the type change handler.
             m_ComboBoxBlock = true;
-            comboBox_MsrType.SelectedIndex = 0;
+            int msrIndex = (int)m_Data.WorkerType;
+            comboBox_MsrType.SelectedIndex = (0 <= msrIndex && msrIndex < comboBox_MsrType.Items.Count) ? msrIndex : 0;
             m_ComboBoxBlock = false;
         }
 

@@ -1025,7 +1025,8 @@ namespace ObveDex.Mobile.App
             m_block = true;
             // This assignment raises the measurement type handler, which m_block tells to skip
             // once.
-            this.comboBox_MsrType.SelectedIndex = 0;
+            int msrIndex = (int)m_Data.WorkerType;
+            this.comboBox_MsrType.SelectedIndex = (0 <= msrIndex && msrIndex < this.comboBox_MsrType.Items.Count) ? msrIndex : 0;
 
             //------
             // 任意横断
