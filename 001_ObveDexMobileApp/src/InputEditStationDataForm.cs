@@ -103,7 +103,7 @@ namespace ObveDex.Mobile.App {
                 var station = StationControl.SearchDB(m_Instance, m_StationID);
 
                 // 器械高制御
-                m_HIOld = station.InstrumentHeight;
+                m_HIOld = (null == station) ? Distance.DataEmpty : station.InstrumentHeight;
                 this.SetStationData(station);
             }
         }
