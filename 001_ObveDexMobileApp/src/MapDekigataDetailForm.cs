@@ -120,10 +120,11 @@ namespace ObveDex.Mobile.App
 			}
 
 			// Raise the block flag around the programmatic selection so the change handler does
-			// not run: it would write index 0 into WorkerType and redraw before the page has
+			// not run: it would write the index into WorkerType and redraw before the page has
 			// loaded its data.
 			this.m_ComboBoxBlock = true;
-			comboBox_MsrType.SelectedIndex = 0;
+			int msrIndex = (int)this.m_Data.WorkerType;
+			comboBox_MsrType.SelectedIndex = (0 <= msrIndex && msrIndex < comboBox_MsrType.Items.Count) ? msrIndex : 0;
 			this.m_ComboBoxBlock = false;
 		}
 
@@ -828,7 +829,7 @@ namespace ObveDex.Mobile.App
 				bool hasControlPoint = false;
 				// The unmeasured label is meaningful only when the section has at least one
 				// control point; without one it shows the "not exist" text.
-				for (int i = 0; i < m_Data.XSection.ComposedPoints.Count; i++)
+				for (int i = 0; m_Data.XSection != null && i < m_Data.XSection.ComposedPoints.Count; i++)
 				{
 					if (m_Data.XSection.ComposedPoints[i].Control)
 					{
