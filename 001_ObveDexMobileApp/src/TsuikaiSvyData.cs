@@ -1127,7 +1127,7 @@ namespace ObveDex.Mobile.App
                     : limitKakusa.GetValueOrDefault() * 10;
                 }
                 result.SetkanKakusa = baikakusa;
-                if( result.SetkanKakusa > result.LimitSetkanKakusa
+                if( result.SetkanKakusa > limitKakusa
                     && result.SetkanKakusa.HasValue
                     && result.LimitSetkanKakusa.HasValue
                 )

@@ -543,6 +543,19 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_SetDifferenceAt01mm_IsCheckedAgainstTheScaledLimit()
+        {
+            // TsuikaiSvyData.CalTuiKakusa at 0.1 mm: a limit of 5 is 50 tenths, so 30 is within it.
+            TsuikaiSvyData svy = new TsuikaiSvyData();
+            svy.PointData.Add(new TsuikaiPointData { PointType = TkPointType.CtrlType, SetkanKakusa = 30 });
+            svy.TsuikaiPrmList.Add(new TsuikaiPrmIO { KanKubun = TkSurveyType.Traverse, HTsuikaiNum = 1, SetkanKakusa = 5 });
+            Assert.True(svy.CalTuiKakusa(1, 0.0001));
+            TsuikaiResultData result = Assert.Single(svy.ResultData);
+            Assert.Equal(30, result.SetkanKakusa);
+            Assert.False(result.OverSetkanKakusa);
+        }
+
+        [Fact]
         public void BasicMeasureMenu_NamesEachItem()
         {
             using (AppJob job = new AppJob())
