@@ -46,6 +46,7 @@ namespace ObveDex.Mobile.App
             if (0 <= SelectedIndex && SelectedIndex < m_BasicMsrPnts.Count)
             {
                 int basicMsrPntID = m_BasicMsrPnts[SelectedIndex].BasicMsrPntID;
+                listView.Items.Clear();
 
                 DbBasicMeasurePnt bmRaw = null;
                 
@@ -56,15 +57,14 @@ namespace ObveDex.Mobile.App
                     bmRaw = DbBasicMeasurePnt.SearchDB(this.DataCenter.DBConnection, basicMsrPntID);
                 }
 
-                // A missing record returns without clearing, so the rows of the previously shown
-                // item stay in the view.
+                // A missing record returns with the view left empty.
                 if (bmRaw == null)
                 {
                     return;
                 }
 
                 // Only entries linked to a TS raw record are shown; any other entry leaves the
-                // view as it was.
+                // view empty.
                 if ( bmRaw.TSRawID != null && bmRaw.TSRawID > 0 )
                 {
                     // ３次元座標観測値取得
@@ -75,8 +75,7 @@ namespace ObveDex.Mobile.App
                         return;
                     }
 
-                    // A point ID of zero or below shows nothing and leaves the previous rows in
-                    // place.
+                    // A point ID of zero or below shows nothing and leaves the view empty.
                     if (tsRaw.PointID > 0)
                     {
                         DbPointNameControl control = null;
