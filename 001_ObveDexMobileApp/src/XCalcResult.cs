@@ -91,8 +91,8 @@ namespace ObveDex.Mobile.App
             base.Copy(input);
             ParentID = input.ParentID;
             NoSortFlag = input.NoSortFlag;
-            // PointNameNum is not copied, so a copied result keeps its default of -1 whatever the
-            // source holds.
+            // PointNameNum is copied as well, so a copied result holds the source's value.
+            PointNameNum = input.PointNameNum;
             Vector = input.Vector;
         }
 
