@@ -590,10 +590,8 @@ namespace ObveDex.Mobile.App
             {
                 listBSMsr.Sort((XMeasurePnt x, XMeasurePnt y) =>
                 {
-                    // This comparer never returns a negative value, so it is not a consistent
-                    // ordering and the element chosen at index 0 is not guaranteed to be the
-                    // lowest or highest ID.
-                    return (x.XMeasurePntID > y.XMeasurePntID) ? 1 : 0;
+                    // Sorts by ascending ID, so the element chosen at index 0 has the lowest ID.
+                    return x.XMeasurePntID.CompareTo(y.XMeasurePntID);
                 });
                 id = listBSMsr[0].XMeasurePntID;
                 int tempID = id;
