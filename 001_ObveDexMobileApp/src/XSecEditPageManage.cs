@@ -887,18 +887,20 @@ namespace ObveDex.Mobile.App
         {
             m_ListAllData.Clear();
             m_ListAllData = XMeasurePntToAllData(m_ListPnt);
+            List<int> doneParentIDs = new List<int>();
             for (int i = 0; i < m_ListTapeOffset.Count; i++)
             {
                 XMeasureTapeOffset tape = m_ListTapeOffset[i];
+                if (doneParentIDs.Contains(tape.XMeasurePntID))
+                {
+                    continue;
+                }
+                doneParentIDs.Add(tape.XMeasurePntID);
                 List<XMeasureTapeOffset> parentTapeList = GetTapeList(m_ListTapeOffset, tape.XMeasurePntID);
                 List<XSecAllData> addList = XMeasureTapeOffsetToAllData(parentTapeList);
                 Insert(tape.XMeasurePntID, addList);
-                // GetTapeList returns the run of consecutive offsets sharing this parent, and the
-                // loop's own increment adds one more, so i lands on the first offset of the next
-                // parent. This relies on SortList having ordered offsets by ID so that siblings
-                // sit next to each other. Example: with three offsets under parent 5 starting at i
-                // = 0, i becomes 2 here and 3 after the increment.
-                i += parentTapeList.Count - 1;
+                // GetTapeList returns every offset sharing this parent in ID order, so each parent
+                // is handled once and its later offsets are skipped through doneParentIDs.
                 parentTapeList.Clear();
             }
         }
@@ -912,21 +914,13 @@ namespace ObveDex.Mobile.App
         List<XMeasureTapeOffset> GetTapeList(List<XMeasureTapeOffset> input, int parentID)
         {
             List<XMeasureTapeOffset> ret = new List<XMeasureTapeOffset>();
-            bool flag = false;
             foreach (XMeasureTapeOffset setWk in input)
             {
-                // Collection stops at the first non-matching entry after a match, so only the
-                // first contiguous run for parentID is returned. A sibling that sorts after an
-                // offset of another parent ends up in a later run and gets inserted separately
-                // after the same point.
+                // Every entry for parentID is collected, even when offsets of other parents sit
+                // between them.
                 if (parentID == setWk.XMeasurePntID)
                 {
                     ret.Add(setWk);
-                    flag = true;
-                }
-                else if (flag)
-                {
-                    break;
                 }
             }
             return ret;

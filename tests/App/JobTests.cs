@@ -603,6 +603,42 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
+        [Fact]
+        public void XSecEdit_TapeOffsetsAddedToTwoPointsInTurn_AreEachListedOnceAboveTheirPoint()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() =>
+                {
+                    Assert.Equal(DialogResult.OK, CreateRoad(dc));
+                    // Points A and B, then tape offsets to A, B and A again; XSecEditSelectForm lists them by ReadAllData.
+                    XMeasureControl control = new XMeasureControl(dc);
+                    XMeasurePnts pnts = new XMeasurePnts { Name = "X1" };
+                    control.AddToDB(pnts);
+                    Station station = MeasureTests.SetStation(dc, 0, 0, 0, 1.5);
+                    XMeasurePnt a = new XMeasurePnt { XMeasurePntsID = pnts.XMeasurePntsID };
+                    TSRawData rawA = Reading(10, 90, 5, 1.5, DateTime.UtcNow);
+                    rawA.PointName = "A";
+                    control.AddToDB(station, a, rawA);
+                    XMeasurePnt b = new XMeasurePnt { XMeasurePntsID = pnts.XMeasurePntsID };
+                    TSRawData rawB = Reading(20, 90, 5, 1.5, DateTime.UtcNow);
+                    rawB.PointName = "B";
+                    control.AddToDB(station, b, rawB);
+                    List<string> offsets = new List<string>();
+                    foreach (XMeasurePnt p in new[] { a, b, a })
+                    {
+                        XMeasureTapeOffset t = new XMeasureTapeOffset { XMeasurePntID = p.XMeasurePntID, OffsetW = 1, OffsetH = 0 };
+                        control.AddToDB(t);
+                        offsets.Add("T" + t.XSTapeOffsetID);
+                    }
+                    List<XSecAllData> list = new XSecEditParts(dc).ReadAllData(pnts);
+                    Assert.Equal(new[] { offsets[1], "P" + b.XMeasurePntID, offsets[2], offsets[0], "P" + a.XMeasurePntID },
+                        list.Select(d => (d.AllDataType == AllDataType.XMeasurePnt ? "P" : "T") + d.PntID));
+                });
+            }
+        }
+
         /// <summary>DesignXml20 with a level vertical at 10 and sections NO.1 (20 m) and NO.2+10 (50 m), each CL and R1.</summary>
         internal static string DesignWithSections()
         {
