@@ -28,6 +28,10 @@ namespace ObveDex.Mobile.App
 		/// 測設点
 		/// </summary>
 		private XMeasurePnt m_XMeasurePnt;
+		/// <summary>
+		/// 左右岸変更フラグ
+		/// </summary>
+		private bool m_SideChanged;
 
 		/// <summary>
 		/// 必要なデザイナ変数です。
@@ -95,7 +99,12 @@ namespace ObveDex.Mobile.App
 				if (m_XMeasurePnt != null)
 				{
 					// コンボボックス反映 (左右岸)
-					m_XMeasurePnt.LeftSide = comboBox_Direction.SelectedIndex;
+					int oldSide = m_XMeasurePnt.LeftSide;
+					if (comboBox_Direction.Visible == true)
+					{
+						m_XMeasurePnt.LeftSide = comboBox_Direction.SelectedIndex;
+					}
+					m_SideChanged = (m_XMeasurePnt.LeftSide != oldSide);
 					// A blank stake length (the box allows Null) is cast straight to double here;
 					// whatever Distance.DataEmpty converts to is what gets stored and propagated.
 					m_XMeasurePnt.StakeLen = (double)comboBox_StakeH.Data;
@@ -252,7 +261,7 @@ namespace ObveDex.Mobile.App
 
 			// Only the first foresight point's side change is passed on, because the points to its
 			// right hang off it as children.
-			if (XSecEditParts.IsFirst(m_XMeasurePnt) == true)
+			if ((m_SideChanged == true) && (XSecEditParts.IsFirst(m_XMeasurePnt) == true))
 			{
 				// 先頭の前点である
 				// 自分より右側が子供になるため LeftSide << RightSide
