@@ -372,6 +372,11 @@ namespace ObveDex.Mobile.App {
                     Edit ( index ) ;
                 }
                 else {
+                    // 手動入力中心点は一覧に行が無いため高さ編集へ
+                    if ( IsManualCenter ( index ) ) {
+                        MoveToThe_EditHeightPage () ;
+                        return ;
+                    }
                     int svIndex = MapIndexToSvIndex ( index ) ;
                     Edit ( svIndex ) ;
                 }
@@ -1074,8 +1079,8 @@ namespace ObveDex.Mobile.App {
 
             // 点名
             TSRawData raw = new RawDataControl ( m_Data.DataCenter ).SearchDB ( ( int ) pnt.TSRawID ) ;
-            // raw.PointName is read without a null check on the search result.
-            obj[1] = raw.PointName ;
+            // A missing search result gives an empty point name.
+            obj[1] = raw != null ? raw.PointName : string.Empty ;
 
             AddList_XMsrSurvey_Common ( pnt, obj ) ;
         }
