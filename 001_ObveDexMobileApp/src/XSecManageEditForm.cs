@@ -278,8 +278,10 @@ namespace ObveDex.Mobile.App
 		{
 			data.Name = comboBox_XSection.Text;
 			data.CumulativeDist = comboBox_Cumulative.Data;
-			// Every save, including an edit, sets the creation date to now.
-			data.CreateDate = DateTime.UtcNow;
+			// Only a new section gets the creation date; an edit keeps the stored one.
+			if (m_Data.XSectionManageType != XSectionManageType.Edit) {
+				data.CreateDate = DateTime.UtcNow;
+			}
 			// Index 0, which shows as undefined, and any index outside 0 to 4, including -1 when
 			// nothing is selected, become WeatherCode.Undefined.
 			switch (comboBox_Weather.SelectedIndex)
