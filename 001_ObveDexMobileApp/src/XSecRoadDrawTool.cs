@@ -183,6 +183,17 @@ namespace ObveDex.Mobile.App
 
             List<XSecRoadDispData> listPoles = new List<XSecRoadDispData>();
 
+            // Poles already in ListData are taken out so the sort cannot move them; reversed
+            // groups are collected backwards to restore their original order.
+            for (int k = this.ListData.Count - 1; k >= 0; k--)
+            {
+                XSecRoadDispData old = this.ListData[k];
+                if (old.XRadialMeasurePnt != null) continue;
+                this.ListData.RemoveAt(k);
+                if (old.IsReverse) listPoles.Add(old); else listPoles.Insert(0, old);
+                old.IsReverse = false;
+            }
+
             foreach (XSecRoadListData xSecRLData in input)
             {
                 FromXSectionResult result;
@@ -753,12 +764,13 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
-        /// Returns the first set whose cumulative distance is equal after rounding; the listPnts
-        /// returned from the database is not null-checked here.
+        /// Returns the first set whose cumulative distance is equal after rounding; a null list
+        /// from the database gives null.
         /// </summary>
         public static XRadialMeasurePnts GetXRadialMeasurePnts(DataCenter dc, Distance cumulativeDist)
         {
             List<XRadialMeasurePnts> listPnts = XRadialMeasureControl.GetXRadialMeasurePntsListFromDB(dc);
+            if (listPnts == null) return null;
             foreach (XRadialMeasurePnts pnts in listPnts)
             {
                 if (RoundCalc.Subtract(cumulativeDist, pnts.CumulativeDist) == 0)
