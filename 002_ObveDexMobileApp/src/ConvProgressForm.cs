@@ -143,11 +143,12 @@ namespace ObveDex.Mobile.App
 				// 中断処理
 				if( exp.Id == DataExchangeException.DeExceptionID.ERR_USERABORT )
 				{
-					// Only an interrupt counts as cancel; any other DataExchangeException falls
-					// through and is reported as complete at 100 percent.
+					// Only an interrupt counts as cancel; any other DataExchangeException ends the
+					// run without reaching 100 percent, so it is not reported as complete.
 					e.Cancel = true;
 					return ;
 				}
+				return ;
             }
 
 			// 展開完了時の処理
