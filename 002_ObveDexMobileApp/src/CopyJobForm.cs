@@ -424,7 +424,18 @@ namespace ObveDex.Mobile.App
             bool result = false;
             bool overwrite = false;
 
-            string newPath = this.GetNewPath();
+            string newPath;
+            try
+            {
+                newPath = this.GetNewPath();
+            }
+            catch
+            {
+                MesBox.Show(
+                    Resources.MessageFailCopyJob,
+                    MessageBoxIcon.Error);
+                return result;
+            }
             string newFileName = PathUtility.GetCombinePath(newPath, this.textBox_NewJobName.Text) + JobInfoPrmIO.JobFileExt;
 
             // Stop before any file is touched when the source path equals the destination folder
