@@ -855,10 +855,28 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                System.Security.AccessControl.FileSystemAccessRule rule = GetCurrentAccessRule(path);
-                // Every bit of FileSystemRights.Write has to be present; a rule that grants only
-                // some of them counts as no write access.
-                return rule != null && ((rule.FileSystemRights & System.Security.AccessControl.FileSystemRights.Write) == System.Security.AccessControl.FileSystemRights.Write);
+                var rules = System.IO.File.GetAccessControl(path).GetAccessRules(true, true, typeof(System.Security.Principal.SecurityIdentifier)).OfType<System.Security.AccessControl.FileSystemAccessRule>();
+                var current = System.Security.Principal.WindowsIdentity.GetCurrent();
+                var sids = new[] { current.User }.Concat(current.Groups).ToList();
+                System.Security.AccessControl.FileSystemRights write = System.Security.AccessControl.FileSystemRights.Write;
+                System.Security.AccessControl.FileSystemRights allowed = 0;
+                foreach (var rule in rules.Where(r => sids.Contains(r.IdentityReference)))
+                {
+                    if (rule.AccessControlType == System.Security.AccessControl.AccessControlType.Deny)
+                    {
+                        if ((rule.FileSystemRights & write) != 0)
+                        {
+                            return false;
+                        }
+                    }
+                    else
+                    {
+                        allowed |= rule.FileSystemRights;
+                    }
+                }
+                // Every bit of FileSystemRights.Write has to be granted by the allow rules of the
+                // user and its groups together; a deny rule on any of them counts as no write access.
+                return (allowed & write) == write;
             }
             catch (PlatformNotSupportedException)
             {
