@@ -59,7 +59,7 @@ namespace ObveDex.Mobile.App
             }
 
             //新規DBファイルのパス
-            string newDBPath = Path.GetFileNameWithoutExtension(dbPath) + ".tmp";
+            string newDBPath = Path.Combine(Path.GetDirectoryName(dbPath), (Path.GetFileNameWithoutExtension(dbPath) + ".tmp"));
             JobUpdateResult result = JobUpdateResult.Failure;
 
             using (DBConnection dbcOrg = new DBConnection(dbPath))
@@ -472,10 +472,10 @@ namespace ObveDex.Mobile.App
                     {
                         errorCount++;
                         // Unmatched points are moved to a set with the "ExtraFormControl"
-                        // classification. The set is looked up or created only once per run. Every
-                        // unmatched point after that goes into this same set, even when it belongs
-                        // to a different alignment.
-                        if (newFCMsrPntsList == null)
+                        // classification. The set is looked up or created again whenever the
+                        // alignment changes, so unmatched points go into a set of their own
+                        // alignment.
+                        if (newFCMsrPnts == null || newFCMsrPnts.AlignmentID != newAlgnID)
                         {
                             newFCMsrPntsList = DbFormControlMeasurePnts.SearchDbByCompoundCondition(
                                 dbcNew, newAlgnID, "ExtraFormControl", orgFCMsrPnts.WorkName, orgFCMsrPnts.Observer, orgFCMsrPnts.Note);
