@@ -24,7 +24,13 @@ namespace ObveDex.Mobile.App
 
 		public static DateTime LastWriteTime
 		{
-			get { return File.GetLastWriteTime(JobFullPath); }
+			get
+			{
+				string path = JobFullPath;
+				// No saved job reads the same as a missing file does.
+				if (string.IsNullOrEmpty(path)) { return DateTime.FromFileTime(0); }
+				return File.GetLastWriteTime(path);
+			}
 		}
 
 		public static void WriteCurrentJobKey()
