@@ -323,6 +323,7 @@ using System.Drawing;
             else if (this.modeField == IOMode.ReLoad && ((DesignDataReloader.JobUpdateResult)e.Result != DesignDataReloader.JobUpdateResult.Success))
             {
                 this.DialogResult = DialogResult.Abort;
+                return;
             }
 
             this.DialogResult = DialogResult.OK;
