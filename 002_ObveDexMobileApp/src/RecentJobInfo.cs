@@ -22,7 +22,9 @@ namespace ObveDex.Mobile.App
             {
                 // 同じCD(フルパス)があったら
                 // みつかったところ以降を前に詰める(最近使ったジョブ)
-                RecentJobPrmIO.RemoveStack(findindex);
+                RecentJobPrmIO foundPrmIO = new RecentJobPrmIO();
+                foundPrmIO.Read(findindex);
+                RecentJobPrmIO.RemoveStack(foundPrmIO.RecentNumber);
                 // The entry at findindex+1 moves to findindex, and so on to the end of the list.
                 ShiftAfter_Forward(findindex + 1);
 
