@@ -731,6 +731,16 @@ namespace ObveDex.Mobile.App
 					//カレントJobと選択されているJobのModelパラメータを比較する。
 					if ( JobInfoPrmIO.JobFullPath.Length > 0 )
 					{
+						// JobInfo is read lazily, so it is loaded here when the item has none yet.
+						if ( m_ListJobItem[index].JobInfo == null )
+						{
+							m_ListJobItem[index].JobInfo = m_ListJobItem[index].GetJobInfo();
+							if ( m_ListJobItem[index].JobInfo == null )
+							{
+								MesBox.Show( Properties.Resources.MessageNotPermitSelectJob, MessageBoxIcon.Exclamation );
+								return ;
+							}
+						}
 						// Settings are compared only when a current job is open; otherwise result
 						// stays Yes.
 						if (( result = CheckSameJobInfo( m_Instance.JobInfo, m_ListJobItem[index].JobInfo )) == DialogResult.Cancel )
