@@ -36,6 +36,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private XSection m_SelectedXSection = new XSection();//== 選択した横断図
 		private int m_SelectedIndex = 0;					//== 選択した横断図のインデックス
+		private ExtractionDelegete m_ExtractionHandler = null;	//== リストビューに登録した抽出ハンドラ
 		#endregion
 
 		//--- WinForm デザイナ
@@ -247,12 +248,17 @@ namespace ObveDex.Mobile.App
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				//-------------
+				if (m_ExtractionHandler != null)
+				{
+					this.m_ListViewXSection.Extraction -= m_ExtractionHandler;
+					m_ExtractionHandler = null;
+				}
 				if (this.Extraction != null)
 				{
-					// Adds the handler on every reload without removing it first, so each reload
-					// attaches the form's handlers to the helper again.
-					this.m_ListViewXSection.Extraction +=
-						new ExtractionDelegete(this.Extraction);
+					// The handler attached on the previous reload is removed above, so the helper
+					// holds the form's handlers only once.
+					m_ExtractionHandler = new ExtractionDelegete(this.Extraction);
+					this.m_ListViewXSection.Extraction += m_ExtractionHandler;
 				}
 
 				//-------------
