@@ -212,7 +212,7 @@ namespace ObveDex.Mobile.App
 
             data.Horizontal.InputStat = InputStat.Done;
 
-            if (data.CalcState == 0)
+            if (data.CalcState != 0)
             {
                 data.Horizontal.InputStat = InputStat.Undone;
             }

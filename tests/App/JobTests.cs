@@ -805,6 +805,79 @@ namespace ObveDex.Mobile.Tests.App
                 new[] { (double)end.CenterCoord.N, (double)end.CenterCoord.E, (double)end.TangentLineAngle }.Select(v => Math.Round(v, 3)));
         }
 
+        /// <summary>A road by bearing and distance (片押し法): BP (0,0) heading north, as CreateRoad and InputCenterLineBPForm store it.</summary>
+        private static CenterLineData BearingRoad(DataCenter dc)
+        {
+            using (CreateRoad create = new CreateRoad(dc, null))
+            {
+                Get<Control>(create, "comboBox_RoadName").Text = "R1";
+                Get<ComboBoxDistance>(create, "comboBoxPitch").Data = (Distance)20d;
+                Call(create, "CreateRoadNew");
+            }
+            // CenterLine.InputCenterLine: 片押し法 chosen.
+            dc.Horizontal.Method = HorizontalMethod.BearingDist;
+            CenterLineData data = new CenterLineData(dc, dc.Horizontal, new BaseListView());
+            data.EditMode = CenterLineData.EditModeT.CONTINUOUS_BP;
+            // InputCenterLineBPForm OK: the start point, heading 0.
+            data.AddElementList(new SurveyCoordinate(0, 0, 0, "BP"), 0);
+            data.TempGmElem = new DbGmElement { CumulativeDist = dc.Horizontal.CumulativeDist, TangentAngle = 0 };
+            dc.Horizontal.UpdateToDB(dc.DBConnection);
+            data.PageNumber = 1;
+            return data;
+        }
+
+        /// <summary>InputBearingDistForm on the data's page: set fills it in, OK, and the end point is named EP on InputRoadCoordinateForm.</summary>
+        private static void BearingDistPage(CenterLineData data, Action<InputBearingDistForm> set)
+        {
+            InputBearingDistForm form = null;
+            Form road = null;
+            new UiScript().Step(() =>
+            {
+                set(form);
+                Timer coord = new Timer { Interval = 150 };
+                coord.Tick += (s, e) =>
+                {
+                    InputRoadCoordinateForm open = Application.OpenForms.OfType<InputRoadCoordinateForm>().FirstOrDefault(f => f.Visible);
+                    if (open != null)
+                    {
+                        coord.Stop();
+                        Control name = (Control)typeof(BaseInputCoordinateForm).GetField("comboBox_Name", Any).GetValue(open);
+                        name.Text = name.Text.Length == 0 ? "EP" : name.Text;
+                        Call(open, "Event_ButtonOK_Click");
+                    }
+                };
+                coord.Start();
+                Call(form, "Event_ButtonOK_Click");
+                coord.Dispose();
+            }).Run(() =>
+            {
+                // ListViewRoadForm behind, its input list showing the road.
+                road = new Form();
+                data.ListView = new BaseListView { Dock = DockStyle.Fill, View = View.Details };
+                road.Controls.Add(data.ListView);
+                road.Show();
+                data.ListView.AddColumns("Point", data.ListView.Width - 5, false);
+                ElementCalc.CreateListView(data);
+                return form = new InputBearingDistForm(data);
+            }, f => { form.ShowDialog(); road.Dispose(); });
+        }
+
+        [Fact]
+        public void BearingDistance_AStraightInput_SavesTheCentreLineAsDone()
+        {
+            // 片押し法: BP (0,0), a straight 100 m north; the centre line is stored as done (完了).
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                CenterLineData data = null;
+                UiThread.Invoke(() => data = BearingRoad(dc));
+                BearingDistPage(data, form => Get<ComboBoxDistance>(form, "comboBox_Length").Data = (Distance)100d);
+                DbHorizontal horizontal = DbHorizontal.SearchDB(dc.DBConnection, dc.Horizontal.HorizontalID);
+                Assert.Equal(100, Math.Round((double)horizontal.Length, 3));
+                Assert.Equal(InputStat.Done, horizontal.InputStat);
+            }
+        }
+
         /// <summary>The coordinate list (001 ListViewCoordinate, Job ▸ coordinate data) with the job's point A.</summary>
         private static void CoordinateList(Action<ListViewCoordinate, BaseVirtualListView, DataCenter> step)
         {
