@@ -588,7 +588,7 @@ namespace ObveDex.Mobile.App
 
                 // From here on, TempGmElem is the stored segment for this page, so OK overwrites
                 // it instead of adding a new one.
-                m_data.TempGmElem = m_data.GmElemList[index];
+                m_data.TempGmElem = gmElem;
                 m_data.TempCoord = CoordinateControl.ConvertToSurveyCoordinate(elem);
 
                 // テキストを計算してからスタック情報保存
@@ -957,6 +957,7 @@ namespace ObveDex.Mobile.App
             // and does not touch the Horizontal record. The full save with mode true runs only
             // after the end point has been recorded and the later segments have been shifted.
             if (GetRoadPositionInfo(editEndElemPnt, elemPntList, gmElemList, ref roadInfo)
+                 && SetEditDirection(editEndElemPnt, gmElemList)
                  && SetGmElement(m_data, dataCenter, editEndElemPnt, elemPntList, type, angle, length, r1, a, r2, ref gmElemList, false))
             {
                 SurveyCoordinate coord = new SurveyCoordinate();
@@ -972,6 +973,19 @@ namespace ObveDex.Mobile.App
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// 選択された回転方向を編集対象の要素に設定
+        /// </summary>
+        private bool SetEditDirection(DbElementPnt editEndElemPnt, List<DbGmElement> gmElemList)
+        {
+            DbGmElement gmElem = gmElemList.Find(delegate(DbGmElement input) { return input.EndPntID == editEndElemPnt.ElementPntID; });
+            if (gmElem != null)
+            {
+                gmElem.Direction = (radioButton_CW.Checked == true) ? DirectionType.CW : DirectionType.CCW;
+            }
+            return true;
         }
 
         /// <summary>
@@ -1226,7 +1240,7 @@ namespace ObveDex.Mobile.App
                     }
                 }
 
-                DirectionType dirType = DirectionType.CW;
+                DirectionType dirType = gmElem.Direction ?? DirectionType.CW;
                 int elemCount = elemList.Count;
                 if (orgStartElemPnt != null)
                 {
@@ -1260,9 +1274,21 @@ namespace ObveDex.Mobile.App
                     {
                         dataCenter.Horizontal.TangentAngle = firstGmElem.TangentAngle;
                     }
-                    // The segment length is added to the Horizontal length on every full save.
-                    // Running it twice for the same segment would count that length twice.
-                    dataCenter.Horizontal.Length += gmElem.Length;
+                    // A new segment's length is added to the Horizontal length. For an edited
+                    // segment the Horizontal length is taken again from all stored segments.
+                    if (editEndElemPnt == null)
+                    {
+                        dataCenter.Horizontal.Length += gmElem.Length;
+                    }
+                    else
+                    {
+                        Distance totalLength = (Distance)0.0;
+                        foreach (DbGmElement listGmElem in gmElemList)
+                        {
+                            totalLength = totalLength + listGmElem.Length;
+                        }
+                        dataCenter.Horizontal.Length = totalLength;
+                    }
                     dataCenter.Horizontal.UpdateToDB(dataCenter.DBConnection);
 
                     return true;

@@ -878,6 +878,33 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
+        [Fact]
+        public void BearingDistance_AnArcEditedToTurnLeft_TurnsLeft()
+        {
+            // 片押し法: BP (0,0) heading north, an arc R 50 length 50 input turning right, then edited
+            // (list ▸ edit) to turn left. By hand: EP (50 sin 1, -50 (1 - cos 1)) = (42.074, -22.985).
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                CenterLineData data = null;
+                UiThread.Invoke(() => data = BearingRoad(dc));
+                BearingDistPage(data, form =>
+                {
+                    Get<RadioButton>(form, "radioButton_Curve").Checked = true;
+                    Get<ComboBoxDistance>(form, "comboBox_R").Data = (Distance)50d;
+                    Get<ComboBoxDistance>(form, "comboBox_Length").Data = (Distance)50d;
+                });
+                // ListViewRoadForm edit on the arc's row.
+                data.EditMode = CenterLineData.EditModeT.ONE;
+                data.PageNumber = 1;
+                BearingDistPage(data, form => Get<RadioButton>(form, "radioButton_CCW").Checked = true);
+                DbGmElement arc = DbGmElement.GetGmElementListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID).Single();
+                Coordinate ep = DbElementPnt.GetElementPntListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID).Single(p => p.ElementPntID == arc.EndPntID).CoordValue;
+                Assert.Equal(DirectionType.CCW, arc.Direction);
+                Assert.Equal(new[] { 42.074, -22.985 }, new[] { (double)ep.N, (double)ep.E }.Select(v => Math.Round(v, 3)));
+            }
+        }
+
         /// <summary>The coordinate list (001 ListViewCoordinate, Job ▸ coordinate data) with the job's point A.</summary>
         private static void CoordinateList(Action<ListViewCoordinate, BaseVirtualListView, DataCenter> step)
         {
