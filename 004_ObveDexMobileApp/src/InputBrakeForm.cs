@@ -175,6 +175,8 @@ namespace ObveDex.Mobile.App
         // 確定ボタン押下
         private void Event_ButtonOKClick(object sender, EventArgs e)
         {
+            DbBrake backup = null;
+            bool saved = false;
             try
             {
                 // Only break points before the entered distance shape the station count; in Edit
@@ -195,7 +197,11 @@ namespace ObveDex.Mobile.App
                 // below takes UpdateToDB.
                 DbBrake dbBrake1 = null;
                 if (m_mode == InputMode.Edit)
+                {
                     dbBrake1 = m_oldBrake;
+                    backup = new DbBrake();
+                    CopyBrakeValues(m_oldBrake, backup);
+                }
                 else
                     dbBrake1 = new DbBrake();
 
@@ -269,6 +275,7 @@ namespace ObveDex.Mobile.App
                         {
                             dbBrake1.UpdateToDB(m_dc.DBConnection);
                         }
+                        saved = true;
 
                         // The list is reloaded from the database after the write, so the shared
                         // BrakeList holds stored IDs and order, not the in-memory copy.
@@ -287,6 +294,21 @@ namespace ObveDex.Mobile.App
             {
                 MesBox.Show(Properties.Resources.MessageFailRecord, MessageBoxIcon.Hand);
             }
+            finally
+            {
+                if (backup is not null && !saved)
+                    CopyBrakeValues(backup, m_oldBrake);
+            }
+        }
+
+        private static void CopyBrakeValues(DbBrake from, DbBrake to)
+        {
+            to.CumulativeDist = from.CumulativeDist;
+            to.BeforStationNO = from.BeforStationNO;
+            to.BeforAddDist = from.BeforAddDist;
+            to.AfterStationNO = from.AfterStationNO;
+            to.AfterAddDist = from.AfterAddDist;
+            to.HorizontalID = from.HorizontalID;
         }
 
         #endregion
