@@ -450,7 +450,7 @@ namespace ObveDex.Mobile.App
 			}
 			
 			// TempCoord can be null when the name text is not empty but no coordinate was taken.
-			if (!this.m_data.TempCoord.IsExist2D()) {
+			if (this.m_data.TempCoord == null || !this.m_data.TempCoord.IsExist2D()) {
 				MesBox.Show(Resources.MessageCheckInputData, MessageBoxIcon.Warning);
 				return DialogResult.Cancel;
 			}
