@@ -174,14 +174,14 @@ namespace ObveDex.Mobile.App
                 {
                     // When the page is past the last stored element this is new input. The
                     // previous selection is kept only when a point is already held in TempCoord
-                    // with a non-zero CoordID.
-                    if (m_data.TempCoord == null || m_data.TempCoord.CoordID == 0)
+                    // with a CoordID of 0.
+                    if (m_data.TempCoord == null || m_data.TempCoord.CoordID != 0)
                     {
                         this.comboBox_PT.SelectedIndex = -1;
                     }
                     else
                     {
-                        this.comboBox_PT.SelectedIndex = index;
+                        this.comboBox_PT.SetComboBoxItems(m_data.TempCoord.PointName, m_data.TempCoord.CoordID);
                     }
                 }
                 else
