@@ -498,7 +498,7 @@ namespace ObveDex.Mobile.App
                 return DialogResult.Cancel;
             }
             // An end point without both horizontal coordinates cannot form an element.
-            if (!m_data.TempCoord.IsExist2D())
+            if (m_data.TempCoord == null || !m_data.TempCoord.IsExist2D())
             {
                 MesBox.Show(Properties.Resources.MessageCheckInputData,
                     MessageBoxIcon.Exclamation);
