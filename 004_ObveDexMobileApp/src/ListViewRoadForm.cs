@@ -439,11 +439,11 @@ namespace ObveDex.Mobile.App
             //データベースから要素と幾何要素のデータを取得
             m_gmElementList = DbGmElement.GetGmElementListFromDB(m_dc.DBConnection, this.m_dc.Horizontal.HorizontalID);
 
-            // Rows are shown in cumulative distance order, independent of database order.
-            m_gmElementList.Sort(CenterLineData.CompareByCumulativeDist);
-
             if (m_gmElementList != null)
             {
+                // Rows are shown in cumulative distance order, independent of database order.
+                m_gmElementList.Sort(CenterLineData.CompareByCumulativeDist);
+
                 for (int i = 0; i < m_gmElementList.Count; i++)
                 {
                     DbGmElement gmTmp = m_gmElementList[i];
@@ -1568,6 +1568,17 @@ namespace ObveDex.Mobile.App
             }
             else if (tabControl1.TabPages[tabControl1.SelectedIndex].Name == tabPlus.Name)
             {
+                //JNLからの点を削除しようとしているかどうか
+                for (int i = 0; i < this.baseListViewPlus.SelectedIndices.Count; ++i)
+                {
+                    int sel = this.baseListViewPlus.SelectedIndices[i];
+                    if (sel >= 0 && sel < m_plusList.Count && m_plusList[sel].DataSource == DataSource.Upload)
+                    {
+                        MesBox.Show(Resources.MessageNotPermitEditData, MessageBoxIcon.Asterisk);
+                        return;
+                    }
+                }
+
                 if (MesBox.Show(Resources.MessageQue_Delete, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     List<BaseListForm.CoordinateAllList> listAll
