@@ -26,11 +26,12 @@ namespace ObveDex.Mobile.App
 		#endregion
 
 		/// <summary>
-		/// This constructor never calls InitializeComponent, so the button types, help key and
-		/// OK/Cancel handlers set there are not wired for forms built through it.
+		/// This constructor calls InitializeComponent, so the button types, help key and
+		/// OK/Cancel handlers set there are wired for forms built through it.
 		/// </summary>
 		public MapRoadCenterLineConfimationForm(DataCenter dc, ObveDex.Mobile.DBManager.DbHorizontal horizontal ) : base(dc, horizontal)
 		{
+			InitializeComponent();
 		}
 
 		#region コントロールイベントハンドラ
