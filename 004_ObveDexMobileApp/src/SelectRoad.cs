@@ -307,8 +307,8 @@ namespace ObveDex.Mobile.App
 			dc.CoordinateControlList.ListEM.Sort(
 				delegate(DbElementPnt elem1, DbElementPnt elem2)
 				{
-					int elem1Num = 0;
-					int elem2Num = 0;
+					int elem1Num = dc.CoordinateControlList.ListGM.Count;
+					int elem2Num = dc.CoordinateControlList.ListGM.Count;
 					bool loopbreak = false;
 
 					// There is no break here, so if several elements share a start point the last
@@ -344,7 +344,7 @@ namespace ObveDex.Mobile.App
 					}
 					else
 					{
-						return 1;
+						return (elem2Num < dc.CoordinateControlList.ListGM.Count) ? 1 : 0;
 					}
 				}
 			);
@@ -901,7 +901,7 @@ namespace ObveDex.Mobile.App
 
 								DbIntermediatePnt newMid = CalcIntermidiate(dc, offsetZ, dc.Horizontal.IntervalMain, pviList, pntList);
 
-								if (dc.Horizontal.IsInsideCenterLine(newMid.CumulativeDist))
+								if (newMid != null && dc.Horizontal.IsInsideCenterLine(newMid.CumulativeDist))
 								{
 									midList.Add(newMid);
 								}
@@ -945,7 +945,7 @@ namespace ObveDex.Mobile.App
 
 							offsetZ = offsetZ - fmCumulative;
 							DbIntermediatePnt newMid = CalcIntermidiate(dc, offsetZ, dc.Horizontal.IntervalMain, pviList, pntList);
-							if (RoundCalc.Subtract(newMid.CumulativeDist, i) >= intervalSub)
+							if (newMid != null && RoundCalc.Subtract(newMid.CumulativeDist, i) >= intervalSub)
 							{
 								continue;
 							}
