@@ -327,7 +327,7 @@ namespace ObveDex.Mobile.App
                         dataTableInput.Rows.Add(new object[]{ Properties.Resources.Cumulative,
                                         AppResources.ToString(m_dc.Horizontal.CumulativeDist)});
                     }
-                    else if (index == m_lvs[page].Items.Count)
+                    else if (index == m_lvs[page].Items.Count - 1)
                     {
                         // EPの座標計算
                         dataTableInput.Rows.Add(new object[]{
@@ -388,7 +388,7 @@ namespace ObveDex.Mobile.App
                         dataTableInput.Rows.Add(new object[]{ Properties.Resources.RoadBPtoIPLength,
                                         AppResources.ToString(m_dc.Horizontal.LengthToIP)});
                     }
-                    else if (index == m_lvs[page].Items.Count)
+                    else if (index == m_lvs[page].Items.Count - 1)
                     {
                         dataTableInput.Rows.Add(new object[]{
                                 Properties.Resources.RoadEndPointName,
@@ -904,12 +904,12 @@ namespace ObveDex.Mobile.App
             {
                 if (this.dataGridElem.CurrentCell.ColumnNumber == 1)
                 {
-                    for (int i = 0; i < m_lvs[m_page].Items.Count; i++)
+                    for (int i = 0; i < m_lvs[(int)RoadPageID.Prime].Items.Count; i++)
                     {
                         // The value read is the reference IP name from the current table row. It
                         // is compared against Prime names.
                         titleName = this.dataTableElement.Rows[this.dataGridElem.CurrentRowIndex].ItemArray[1].ToString();
-                        if (m_lvs[m_page].Items[i].SubItems[0].Text == titleName)
+                        if (m_lvs[(int)RoadPageID.Prime].Items[i].SubItems[0].Text == titleName)
                         {
                             tabControl1.SelectedIndex = (m_dc as DataCenter).IsDesignDataJob() ? 1 : 2;
                             m_page = 2;
