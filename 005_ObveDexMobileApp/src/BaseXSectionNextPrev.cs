@@ -100,10 +100,8 @@ namespace ObveDex.Mobile.App
 				XSectionData data = m_XSectionDatas[i];
 				for (int j = 0; j < data.BuildForm.Count; ++j)
 				{
-					// The loop bound comes from data.BuildForm, but the elements are read from
-					// data.XSection.BuildForm, so the two lists are expected to have the same
-					// length.
-					if (data.XSection.BuildForm[j].BuildFormID == xSection.BuildFormID)
+					// The loop bound and the elements both come from data.BuildForm.
+					if (data.BuildForm[j].BuildFormID == xSection.BuildFormID)
 					{
 						return i;
 					}
