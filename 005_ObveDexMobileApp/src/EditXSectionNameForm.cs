@@ -248,14 +248,14 @@ namespace ObveDex.Mobile.App
             // コントロールのチェック状態変更
             SetControlEnabled(checkBox_Copy.Checked);
 
-            // Unchecking copy clears the stored section and the reference name, so an earlier copy
+            // Unchecking copy clears the copy source section and the reference name, so an earlier copy
             // source is not used later.
             if (checkBox_Copy.Checked == false)
             {
                // クリア
-               XSection xSection = m_Data.XSection;
+               XSection xSection = XSection;
                XSectionEditTool.ClearXSection(ref xSection);
-               m_Data.XSection = xSection;
+               XSection = xSection;
                // テキストボックスクリア
                textBox_Copy.Text = string.Empty;
             }
