@@ -368,6 +368,19 @@ namespace ObveDex.Mobile.App
             tempList.Add( pvi );
             tempList.Sort( DbPVIPnt.CompareByCumulativeDist );
 
+            // 先頭の点は次の計画高との逆転チェック
+            if ( tempList.Count > 1 && tempList[ 0 ].PVIPntID == pvi.PVIPntID && pvi.VCL.HasValue && pvi.VCL != ( Distance )0.0 ) {
+                Distance firstCross = pvi.VCL / 2;
+                Distance firstDist = tempList[ 1 ].CumulativeDist - pvi.CumulativeDist;
+                if ( RoundCalc.Compare( firstCross, firstDist ) > 0 ) {
+                    if ( MesBox.Show( Resources.MessageVerticalCrossNext, AppResources.GetCaptionConfirm(), MessageBoxButtons.YesNo,
+                        MessageBoxIcon.Exclamation ) == DialogResult.Yes ) {
+                        return false;
+                    }
+                    return true;
+                }
+            }
+
             // 始点は逆転チェック
             for ( int i = 1; i < tempList.Count; i++ ) {
                 DbPVIPnt pvi1 = tempList[ i ];
