@@ -397,7 +397,7 @@ namespace ObveDex.Mobile.App
 		}
 
 		/// <summary>
-		/// Subscribed to ButtonOKClick, not ButtonCancelClick, so that event only closes this form.
+		/// Subscribed to ButtonCancelClick, so that event only closes this form.
 		/// </summary>
 		void form_ButtonCancel_Click( object sender, EventArgs e )
 		{
@@ -442,7 +442,7 @@ namespace ObveDex.Mobile.App
 			// 
 			this.ClientSize = new System.Drawing.Size( 632, 453 );
 			this.Name = "MapXSectionUserForm";
-			this.ButtonOKClick += new System.EventHandler( this.form_ButtonCancel_Click );
+			this.ButtonCancelClick += new System.EventHandler( this.form_ButtonCancel_Click );
 			this.panel_Top.ResumeLayout( false );
 			this.panel_Button.ResumeLayout( false );
 			this.ResumeLayout( false );
