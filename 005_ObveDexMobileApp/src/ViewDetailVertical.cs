@@ -185,7 +185,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // 未設定の場合
-                if (!m_Instance.Horizontal.Length.HasValue && (double)m_Instance.Horizontal.Length <= 0)
+                if (!m_Instance.Horizontal.Length.HasValue || (double)m_Instance.Horizontal.Length <= 0)
                 {
                     MesBox.Show(Properties.Resources.MessageNotCenterLine, MessageBoxIcon.Warning);
                     return;
