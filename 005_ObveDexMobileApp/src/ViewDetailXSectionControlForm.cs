@@ -108,6 +108,7 @@ namespace ObveDex.Mobile.App
 				{
 					if ( System.Windows.Forms.DialogResult.OK == frm.ShowDialog() )
 					{
+						CopyXSection( frm.SelectedXSection );
 						SetListView( frm.SelectedXSection );
 						SetButtonNextPrevEnabled( frm.SelectedXSection, this.button_Prev, this.button_Next );
 					}
