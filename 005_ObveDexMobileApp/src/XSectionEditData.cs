@@ -191,7 +191,11 @@ namespace ObveDex.Mobile.App
             {
                 if (0 <= index && index < input.BuildForm.Count)
                 {
-                    // This Add is not guarded by a null check on the target's BuildForm list.
+                    // The target's BuildForm list is created when it is missing.
+                    if (xSection.BuildForm == null)
+                    {
+                        xSection.BuildForm = new List<DbBuildForm>();
+                    }
                     xSection.BuildForm.Add(input.BuildForm[index]);
                 }
 
