@@ -839,8 +839,8 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
-        /// Opens the port from the saved settings. COM1 gets a single attempt; if it fails, the
-        /// unopened port object is still returned. Any other port name first tries COM6 at a fixed
+        /// Opens the port from the saved settings. COM1 gets a single attempt; if it fails, null
+        /// is returned. Any other port name first tries COM6 at a fixed
         /// 38400 baud with DTR and RTS raised, and only if that open throws does it fall back to
         /// the saved port and speed.
         /// </summary>
@@ -878,27 +878,25 @@ namespace ObveDex.Mobile.App
                 catch
                 {
                     commObject = new BaseSerialPort(prm.PortName, prm.BaudRate, prm.Parity, prm.DataBits, prm.StopBits);
-                    // Up to two open attempts, 500 ms apart. If both fail, the unopened object is
-                    // still returned, so callers cannot tell failure from success by a null check
-                    // alone.
+                    // Up to two open attempts, 500 ms apart. If both fail, null is returned.
                     for (int i = 0; i < 2; i++)
                     {
                         try
                         {
                             commObject.Open();
                             commObject.WriteTimeout = 500;
-                            break;
+                            return commObject;
                         }
                         catch
                         {
                             System.Threading.Thread.Sleep(500);
                         }
                     }
-                    return commObject;
+                    return null;
                 }
             }
 
-            return commObject;
+            return null;
         }
 
         public static void CommClear(BaseSerialPort comm)
