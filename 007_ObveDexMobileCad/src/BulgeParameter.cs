@@ -100,8 +100,8 @@ namespace ObveDex.Mobile.Cad
             // the arc crosses the extreme for that step.
             for (int i = 0; i < 4; i++)
             {
-                startAngle = (startAngle + System.Math.PI / 2) % (2 * System.Math.PI);
-                endAngle = (endAngle + System.Math.PI / 2) % (2 * System.Math.PI);
+                startAngle = ((startAngle + System.Math.PI / 2) % (2 * System.Math.PI) + 2 * System.Math.PI) % (2 * System.Math.PI);
+                endAngle = ((endAngle + System.Math.PI / 2) % (2 * System.Math.PI) + 2 * System.Math.PI) % (2 * System.Math.PI);
                 if ((bIsPostive && endAngle < startAngle) || (!bIsPostive && endAngle > startAngle))
                 {
                     switch (i)
