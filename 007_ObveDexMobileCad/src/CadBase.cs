@@ -850,7 +850,7 @@ namespace ObveDex.Mobile.Cad
                     low = mid;
                     cdyLow = cdyMid;
                 }
-                else if (cdyMid > startDy)
+                else
                 {
                     high = mid;
                     cdyHigh = cdyMid;
