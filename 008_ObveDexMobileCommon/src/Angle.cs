@@ -471,6 +471,10 @@ namespace ObveDex.Mobile.Common
 						{
 							stringBuilder.Append(format, num8, num7 - num8);
 						}
+						else if (num7 < 0 && num8 < length)
+						{
+							stringBuilder.Append(format, num8, length - num8);
+						}
 					}
 					// The minus sign is added only when some emitted field is non-zero, so a value
 					// that rounds to zero never shows "-0".
@@ -526,12 +530,12 @@ namespace ObveDex.Mobile.Common
 				if (format.StartsWith("%"))
 				{
 					int value = (int)Math.Round(ToDms() * 10.0);
-					int num2 = Math.Abs(value);
+					int num2 = (int)((long)Math.Abs(ToDms() * 100000.0) / 10000L);
 					int num3 = num2 / 36000;
 					int num4 = num2 % 36000 / 600;
 					int num5 = num2 % 600 / 10;
 					// Unlike ToString, u here is the arc-second fraction in units of 1e-5,
-					// truncated. d, m and s still come from the value rounded to tenths.
+					// truncated. d, m and s come from the same truncated value.
 					long num6 = (long)Math.Abs(ToDms() * 100000.0) % 100000L;
 					int num7 = 0;
 					int length = format.Length;
@@ -574,7 +578,7 @@ namespace ObveDex.Mobile.Common
 							{
 								flag = false;
 							}
-							stringBuilder.Append(num6);
+							stringBuilder.Append(num6.ToString("00000"));
 						}
 						else
 						{
@@ -589,6 +593,10 @@ namespace ObveDex.Mobile.Common
 						if (num7 > num8)
 						{
 							stringBuilder.Append(format, num8, num7 - num8);
+						}
+						else if (num7 < 0 && num8 < length)
+						{
+							stringBuilder.Append(format, num8, length - num8);
 						}
 					}
 					if (value < 0 && !flag)

@@ -51,6 +51,15 @@ namespace ObveDex.Mobile.Tests.Common
         }
 
         [Fact]
+        public void Angle_XmlDmsKeepsSecondsAndFractionTogether()
+        {
+            // The road XML export writes direction angles as d-m-s.u, u in 1e-5 seconds.
+            Assert.Equal("12-34-56.04000", Angle.Parse("12-34-56.04", AngleUnit.DMS).Round(AngleUnit.DMS, 0.00001).ToXmlString("%d-%m-%s.%u", null));
+            // A fraction of .96 s stays in second 56, not 57.
+            Assert.StartsWith("12-34-56.9", Angle.Parse("12-34-56.96", AngleUnit.DMS).Round(AngleUnit.DMS, 0.00001).ToXmlString("%d-%m-%s.%u", null));
+        }
+
+        [Fact]
         public void Coordinate_DistancesAndDirection()
         {
             Coordinate origin = new Coordinate(0, 0, 0);
