@@ -3,8 +3,9 @@ using System;
 namespace ObveDex.Mobile.Common
 {
     /// <summary>
-    /// This Message hides Exception.Message, so a caller holding the object as Exception reads the
-    /// base text instead. ID is 0 when only a message is given.
+    /// This Message hides Exception.Message; a message given to a constructor is passed to the
+    /// base too, so a caller holding the object as Exception reads it. ID is 0 when only a
+    /// message is given.
     /// </summary>
     public class BaseException : Exception
     {
@@ -21,13 +22,13 @@ namespace ObveDex.Mobile.Common
             this.m_ID = id;
         }
 
-        public BaseException(int id, string message)
+        public BaseException(int id, string message) : base(message)
         {
             this.m_ID = id;
             this.Message = message;
         }
 
-        public BaseException(string message)
+        public BaseException(string message) : base(message)
         {
             this.Message = message;
         }
