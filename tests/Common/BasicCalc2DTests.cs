@@ -46,6 +46,24 @@ namespace ObveDex.Mobile.Tests.Common
         }
 
         [Fact]
+        public void CurveOffset_ChordDueNorthByTwoPointsAndRadius()
+        {
+            // Chord 10 north on radius 10: central angle 60°, so the curve leaves 30° off the
+            // chord and arrives 30° off it on the other side.
+            Coordinate none = new Coordinate(Distance.DataEmpty, Distance.DataEmpty);
+            CurveOffsetResult right, left;
+            Assert.Equal(BasicCalc2D.Status.General, BasicCalc2D.CalcCurveOffset(new Coordinate(0, 0), new Coordinate(10, 0), 10.0, none, out right));
+            Assert.Equal(330.0, right.HA1.ToDegree(), 6);
+            Assert.Equal(30.0, right.HA2.ToDegree(), 6);
+            Assert.Equal(5.0, right.Center.N.Data, 6);
+            Assert.Equal(5 * Math.Sqrt(3), right.Center.E.Data, 6);
+            Assert.Equal(BasicCalc2D.Status.General, BasicCalc2D.CalcCurveOffset(new Coordinate(0, 0), new Coordinate(10, 0), -10.0, none, out left));
+            Assert.Equal(30.0, left.HA1.ToDegree(), 6);
+            Assert.Equal(330.0, left.HA2.ToDegree(), 6);
+            Assert.Equal(-5 * Math.Sqrt(3), left.Center.E.Data, 6);
+        }
+
+        [Fact]
         public void Intersection_OfTwoLinesAndOfParallels()
         {
             Coordinate intersect = new Coordinate();

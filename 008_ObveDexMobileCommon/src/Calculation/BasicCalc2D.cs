@@ -230,8 +230,8 @@ namespace ObveDex.Mobile.Common.Calculation
 			Status ret1 = GetAngleDistFromCoord(Pt1, Pt2, out AngDist1);
 			Status ret2 = GetAngleDistFromCoord(Pt1, Pt3, out AngDist2);
 
-			if ((ret1 != Status.General) && (ret2 != Status.General))
-			{   // 算出ステータスがどちらも正常ではない場合は、ErrorInvalidCoordを返す
+			if ((ret1 != Status.General) || (ret2 != Status.General))
+			{   // 算出ステータスのどちらかが正常ではない場合は、ErrorInvalidCoordを返す
 				return Status.ErrorInvalidCoord;
 			}
 
@@ -544,8 +544,8 @@ namespace ObveDex.Mobile.Common.Calculation
 				
 				// それぞれ直線を作って、交点Pt2がどちらかの直線上に存在していない場合（直線上にPt2があれば大丈夫）
 				PartLine partLine1 = new PartLine(ptArray[0], ptArray[1]);
-				// Both part lines are built from the first pair of points.
-				PartLine partLine2 = new PartLine(ptArray[0], ptArray[1]);
+				// The second part line is built from the second pair of points.
+				PartLine partLine2 = new PartLine(ptArray[2], ptArray[3]);
 
 				StatusLineCoord existLine1 = partLine1.ExistOnPartLine(line1Pt2);
 				StatusLineCoord existLine2 = partLine2.ExistOnPartLine(line1Pt2);
@@ -1367,13 +1367,13 @@ namespace ObveDex.Mobile.Common.Calculation
 				result.Radius = (Distance)Radius;
 				result.ArcLength = (Distance)arcLen;
 				result.HA1 = HA1;
-				result.HA2 = Angle.Normalization(HA1 + (Angle)ia);
+				result.HA2 = Angle.Normalization(Radius > 0 ? HA1 + (Angle)ia : HA1 - (Angle)ia);
 				result.Pt2 = endPt;
 				return Status.General;
 			}
 
 			return CurveOffsetMain(center, (Angle)azCenter, Radius, (Angle)ia, arcLen, observedPt, Pt1, endPt,
-				HA1, Angle.Normalization(HA1 + (Angle)ia), false, ref result);
+				HA1, Angle.Normalization(Radius > 0 ? HA1 + (Angle)ia : HA1 - (Angle)ia), false, ref result);
 		}
 
 		/// <summary>
@@ -1427,7 +1427,7 @@ namespace ObveDex.Mobile.Common.Calculation
 			// north-based azimuth atan2(dE,dN), up to a full turn.
 			if (Pt2.E == Pt1.E)
 			{
-				chordAz = (Angle)(Radius > 0 ? Math.PI : -Math.PI);
+				chordAz = (Angle)(Pt2.N > Pt1.N ? 0 : Math.PI);
 			}
 			else
 			{
@@ -1545,13 +1545,13 @@ namespace ObveDex.Mobile.Common.Calculation
 				result.Radius = (Distance)Radius;
 				result.ArcLength = arcLen;
 				result.HA1 = startAz;
-				result.HA2 = Angle.Normalization(startAz + ia);
+				result.HA2 = Angle.Normalization(Radius > 0 ? startAz + ia : startAz - ia);
 				result.Pt2 = Pt2;
 				return Status.General;
 			}
 
 			return CurveOffsetMain(center, azCenter, Radius, ia, (double)arcLen, observedPt, Pt1, Pt2,
-				startAz, Angle.Normalization(startAz + ia), false, ref result);
+				startAz, Angle.Normalization(Radius > 0 ? startAz + ia : startAz - ia), false, ref result);
 		}
 
 		/// <summary>
@@ -2088,6 +2088,7 @@ namespace ObveDex.Mobile.Common.Calculation
 				// 交点２個
 				else
 				{
+					d = Math.Sqrt(d);
 					intersect[0].N = intersect[1].N = d1;
 
 					intersect[0].E = (Distance)(0.5 * ((b - d) / a));
