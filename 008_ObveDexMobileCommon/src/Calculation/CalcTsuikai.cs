@@ -251,11 +251,17 @@ namespace ObveDex.Mobile.Common.Calculation
                 // later differences stay small.
                 if ((ZxMIN[targetNum].HasValue == true && ZxMax1[targetNum].HasValue == true) && (System.Math.Abs(ZxMIN[targetNum].Value - ZxMax1[targetNum].Value) > 360 / 2 * 60 * 60 * 10))
                 {
+                    ZxMax1[targetNum] = null;
                     for (int ptNum = 0; ptNum < angleArray.GetLength(0); ptNum++)
                     {
                         if (Zone[ptNum, targetNum + 1] < 180 * 60 * 60 * 10)
                         {
                             Zone[ptNum, targetNum + 1] = Zone[ptNum, targetNum + 1] + 360 * 60 * 60 * 10;
+                            ZTd[ptNum, targetNum + 1] = ZTd[ptNum, targetNum + 1] + 360;
+                        }
+                        if (Zone[ptNum, targetNum + 1].HasValue == true && (ZxMax1[targetNum].HasValue == false || Zone[ptNum, targetNum + 1] < ZxMax1[targetNum]))
+                        {
+                            ZxMax1[targetNum] = Zone[ptNum, targetNum + 1];
                         }
                     }
                 }
@@ -284,8 +290,8 @@ namespace ObveDex.Mobile.Common.Calculation
                         {
                             MSd[ptNum, targetNum] = (int?)(ZxMax1[targetNum - 1] / 60 / 60 / 10);
                             MSh[ptNum, targetNum] = (int?)((ZxMax1[targetNum - 1] - MSd[ptNum, targetNum] * 60 * 60 * 10) / 60 / 10);
-                            // The wrapped Zone values were not re-split into ZTd, ZTh and ZTs, so
-                            // the degree part here comes from before the 180° wrap.
+                            // Wrapped Zone values carry the added full circle in ZTd, so the
+                            // degree part here matches the wrapped minimum.
                             int degreeSec = (ZTd[ptNum, targetNum] - MSd[ptNum, targetNum]).Value * 3600 * 10;
                             Baikaku[ptNum, targetNum] = degreeSec + (ZTh[ptNum, targetNum] - MSh[ptNum, targetNum]) * 60 * 10 + ZTs[ptNum, targetNum];
                         }
