@@ -467,7 +467,7 @@ namespace ObveDex.Mobile.Common
             // S3-Sの場合は、下記のSDカードのパスが存在する。
             // それ以外は、「\Program Files\LANDRiV for S3s」「\Program Files\SurveyBasic」という
             // ディレクトリも存在するので、使用できない。
-            if (!Directory.Exists(@"\Disk\Program Files\efit\efit.exe"))
+            if (!File.Exists(@"\Disk\Program Files\efit\efit.exe"))
             {
                 return Type.S3_C;
             }
