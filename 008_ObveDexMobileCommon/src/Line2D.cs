@@ -223,8 +223,8 @@ namespace ObveDex.Mobile.Common
         {
             Coordinate cdPoint2 = cdPoint.OffsetToLine((Angle)dblZimuth, (Angle)OffsetAngle, OffsetDist );
             // The new line passes through the offset point, and its azimuth is the original
-            // azimuth plus the offset angle.
-            this.Setup(cdPoint2, dblZimuth + OffsetAngle);
+            // azimuth.
+            this.Setup(cdPoint2, dblZimuth);
         }
         #endregion
 
