@@ -149,6 +149,10 @@ namespace ObveDex.Mobile.Common
             //リソースをクローズする
             if (xmlWriterField != null)
             {
+                if (this.levelField > 0)
+                {
+                    Close();
+                }
                 xmlWriterField.Close();
                 xmlWriterField = null;
             }
@@ -486,6 +490,12 @@ namespace ObveDex.Mobile.Common
                             //ログファイルのルートタグが存在しないエラー
                             return false;
                         }
+
+                        // The root start tag is completed and its length kept, so a copy without
+                        // any complete child still begins with the root.
+                        writer.WriteString(string.Empty);
+                        writer.Flush();
+                        wirteFileSize = tmpFileStream.Position;
 
                         //パーサのエラーはファイルの終端で起こる 終端で例外が出力するのに応対する
                         try
