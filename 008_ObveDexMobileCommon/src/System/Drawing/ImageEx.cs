@@ -97,12 +97,19 @@ namespace System.Drawing
         {
             if ((originalBitmap != null) && (rotatedBitmap != null))
             {
-                // These cases need no pixel move, so the ref target is replaced by the source
-                // itself. The flip step then works on that instance.
+                // These cases need no pixel move, so the source is copied as is into the ref
+                // target. The flip step then works on that copy.
                 if ((rotationAngle == RotateFlipType.RotateNoneFlipNone) ||
                     (rotationAngle == RotateFlipType.RotateNoneFlipX))
                 {
-                    rotatedBitmap = originalBitmap;
+                    using (var g = Graphics.FromImage(rotatedBitmap))
+                    {
+                        g.CompositingMode = Drawing2D.CompositingMode.SourceCopy;
+                        g.DrawImage(originalBitmap,
+                            new Rectangle(0, 0, rotatedBitmap.Width, rotatedBitmap.Height),
+                            new Rectangle(0, 0, originalBitmap.Width, originalBitmap.Height),
+                            GraphicsUnit.Pixel);
+                    }
                     return true;
                 }
                 int rotatedWidth = rotatedBitmap.Width;
