@@ -3743,9 +3743,9 @@ namespace ObveDex.Mobile.Communications
         /// <summary>経過時間の計測を停止する</summary>
         private void StopElapsedTimer()
         {
-            // This requires the stopwatch to exist. It is reached only under a positive wait,
-            // which StartElapsedTimer creates.
-            this.elapsedTimeField.Reset();
+            // The stopwatch may not exist yet when no positive wait has been started.
+            if (this.elapsedTimeField != null)
+                this.elapsedTimeField.Reset();
             this.minWaitTimeField = 0L;
         }
 
