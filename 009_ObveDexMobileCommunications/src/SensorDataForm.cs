@@ -1118,7 +1118,7 @@ namespace ObveDex.Mobile.Communications
                         NMsrAPI.StopDist();
 
                         this.currentMsrModeField = this.nextMsrModeField;
-                        this.currentMsrRestField = this.nextMsrRestField;
+                        this.currentMsrAveField = this.nextMsrRestField;
                         this.currentSettingsNumberField = this.nextSettingsNumberField;
                         NMsrAPI.StartDist(this.nextMsrModeField, this.nextMsrTargetField);
                         this.newMsrStartingRequestField = false;
