@@ -220,6 +220,12 @@ namespace ObveDex.Mobile.DataExchange
                         break;
                     }
 
+                    // A condition without measurements has no period to write and is skipped.
+                    if (tkMeasureDataCond.Count == 0)
+                    {
+                        continue;
+                    }
+
                     //-------------------------------
                     // Cブロックの作成
                     //-------------------------------
