@@ -1049,8 +1049,8 @@ namespace ObveDex.Mobile.DataExchange
 			DbTSRawData dbTSRawData = new DbTSRawData();
 			dbTSRawData.Ht = DistanceParse(reader, AtrNo.StnKpt_HT);
 			dbTSRawData.SD = DistanceParse(reader, AtrNo.TSRaw_SD);
-			dbTSRawData.HA = AngleParseHA(reader, AtrNo.TSRaw_HA);
-			dbTSRawData.VA = AngleParseVA(reader, AtrNo.TSRaw_VA);
+			dbTSRawData.HA = AngleParse(reader, AtrNo.TSRaw_HA, XMLAngleH0Direction, XMLAngleBS0);
+			dbTSRawData.VA = AngleParse(reader, AtrNo.TSRaw_VA, XMLAngleV0Direction);
 			dbTSRawData.MsrDate = ConvertToDateTime(reader, AtrNo.TSRaw_OT);
 			return dbTSRawData;
 		}
