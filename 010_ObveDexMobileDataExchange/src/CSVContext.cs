@@ -254,8 +254,8 @@ namespace ObveDex.Mobile.DataExchange
 				// Reverse Easting / Northing handling
 				if (x == "")
                 {
-					// Columns named N/E fill X/Y when X/Y are empty, but the record below is built
-					// from n and e, not x and y.
+					// Columns named N/E fill X/Y when X/Y are empty, and the record below is built
+					// from x and y.
 					x = n;
                 }
                 if (y == "")
@@ -272,7 +272,7 @@ namespace ObveDex.Mobile.DataExchange
 				try
 				{
 					// Create a DB (DbCoordinate) class
-					DbCoordinate newCoord = CreateDbCoordinate(param, ptName, n, e, z, ptCd, note);
+					DbCoordinate newCoord = CreateDbCoordinate(param, ptName, x, y, z, ptCd, note);
 					// INSERT execution
 					CoordinateAddToDB(param.Connection, context, newCoord, param);
 				}

@@ -127,6 +127,29 @@ namespace ObveDex.Mobile.Tests.DataExchange
         }
 
         [Fact]
+        public void CsvImport_OfAnOrderKeptWithXAndY_StoresXAsNAndYAsE()
+        {
+            // An order saved as X/Y (GetIOOrder hands the stored value on as is) reads as the
+            // export writes it: X is N, Y is E.
+            string file = Path.Combine(folder, "xy.csv");
+            File.WriteAllText(file, "A1,10,20,30,\r\n");
+            object order = RegistryMgr.GetValue(@"Settings\IO", "IOOrder", null);
+            RegistryMgr.SetValue(@"Settings\IO", "IOOrder", "Pt,X,Y,Z,Cd");
+            try
+            {
+                using (DBConnection db = NewJob("XY"))
+                {
+                    Assert.Empty(Import(db, file));
+                    Assert.Equal("A1(10,20,30,)", Points(db));
+                }
+            }
+            finally
+            {
+                RegistryMgr.SetValue(@"Settings\IO", "IOOrder", order);
+            }
+        }
+
+        [Fact]
         public void CsvAndSimaImport_ListALineWhoseCoordinateIsNotANumber_AndGoOn()
         {
             string csv = Path.Combine(folder, "word.csv"), sima = Path.Combine(folder, "word.sim");
