@@ -460,7 +460,7 @@ namespace ObveDex.Mobile.DataExchange
                         m_remoteFileQue.Enqueue(m_zmodemRcvQue.Dequeue());
                     }
                 }
-                if (m_remoteFileQue.Count == 0)
+                while (m_remoteFileQue.Count == 0 && !m_cancel && m_zmodemResult == 0)
                 {
                     // Blocks with no timeout; it is released by new data, the end of the transfer,
                     // or Cancel.
