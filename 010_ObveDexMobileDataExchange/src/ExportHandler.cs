@@ -278,11 +278,11 @@ namespace ObveDex.Mobile.DataExchange
                 if (Path.GetExtension(param.FilePath).ToLower() == ".xml")
                 {
                     // With no stream, for example XSections or IntermediatePoint, only an .xml
-                    // target is cleaned up and reported. Other exceptions in that case are
-                    // swallowed, and the method returns normally.
+                    // target is cleaned up. Other targets are reported with the same message.
                     if (File.Exists(param.FilePath)) { File.Delete(param.FilePath); }
                     throw new Exception(Resources.ErrMsg_ExportFaild);
                 }
+                throw new Exception(Resources.ErrMsg_ExportFaild);
 
 
             }
