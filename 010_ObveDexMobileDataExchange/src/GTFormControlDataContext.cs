@@ -618,15 +618,20 @@ namespace ObveDex.Mobile.DataExchange
                 bool CRFlg = false;
                 bool LFFlg = false;
                 bool NullFlg = false;
+                int nullIndex = input.Length;
                 for (int i = 0; i < input.Length; i++)
                 {
                     if (input[i] == (byte)'\r') CRFlg = true;
                     else if (input[i] == (byte)'\n') LFFlg = true;
-                    else if (input[i] == (byte)'\0') NullFlg = true;
-                    if (CRFlg && LFFlg && NullFlg) return i;
+                    else if (input[i] == (byte)'\0')
+                    {
+                        if (!NullFlg) nullIndex = i;
+                        NullFlg = true;
+                    }
+                    if (CRFlg && LFFlg && NullFlg) return nullIndex;
                 }
 
-                return -1;
+                return nullIndex;
             }
             else
                 return 0;
