@@ -85,10 +85,9 @@ namespace ObveDex.Mobile.DataExchange
             }
             catch
             {
-                // If the DataStream constructor threw, m_stream is still null here, so for a
-                // non-serial type this check throws NullReferenceException instead of the import
-                // message.
-                if (streamType == StreamType.Serial || m_stream.Type == StreamType.RemoteFile)
+                // If the DataStream constructor threw, m_stream is still null here, so the
+                // stream type passed in is checked instead.
+                if (streamType == StreamType.Serial || streamType == StreamType.RemoteFile)
                 {
                     throw new Exception(Resources.ErrMsg_SerialImportCommection);
                 }
