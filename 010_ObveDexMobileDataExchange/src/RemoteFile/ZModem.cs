@@ -204,6 +204,11 @@ namespace ObveDex.Mobile.DataExchange.RemoteFile
             {
                 // Reset in finally, so the object can start another transfer after any failure,
                 // including ERR_COMM_OPEN.
+                if (m_hZM != IntPtr.Zero)
+                {
+                    ZModemAPI.Close(m_hZM);
+                    m_hZM = IntPtr.Zero;
+                }
                 IsBusy = false;
             }
         }
@@ -268,13 +273,13 @@ namespace ObveDex.Mobile.DataExchange.RemoteFile
 
         public string GetLastFileName()
         {
-            // The builder's capacity is passed as the buffer size. Any result other than SUCCESS
+            // The builder's capacity is passed as the buffer size. A negative (error) result
             // gives an empty string.
             StringBuilder sb = new StringBuilder(260);
 
             int res = ZModemAPI.GetLastFile(m_hZM, sb, (uint)sb.Capacity);
 
-            if (res != ZModem.SUCCESS)
+            if (res < ZModem.SUCCESS)
                 return "";
             else
                 return sb.ToString();
