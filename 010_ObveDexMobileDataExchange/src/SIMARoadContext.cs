@@ -230,7 +230,7 @@ namespace ObveDex.Mobile.DataExchange
 					}
 					else if (line == "\r\n")
 					{
-						line = string.Empty;
+						line = (stream.Type == StreamType.Serial) ? Stream_ReadLine(stream, TIMEOUT) : Stream_ReadLine(stream);
 					}
 					else
 					{
@@ -953,7 +953,7 @@ namespace ObveDex.Mobile.DataExchange
 										if (RoundCalc.Round(sNumberPoint.AddDist) != 0.0)
 										{
 											// 端数がある場合は属性を更新して中間点を登録する
-											iItem.Attributes &= 0x02;
+											iItem.Attributes |= 0x02;
 											iItem.AddToDB(param.Connection);
 										}
 									}
