@@ -14,10 +14,11 @@ namespace ObveDex.Mobile.DataExchange
 	class SIMARoadStartState : SIMARoadBaseState
 	{
 		/// <summary>
-		/// Static, so the counter carries across every instance and every import in the process
-		/// rather than restarting per file.
+		/// Static, so the counter carries across every instance within one import; it restarts
+		/// when a new import context is seen.
 		/// </summary>
 		private static int roadNo;
+		private static WeakReference roadNoContext;
 
 		public SIMARoadStartState()
 		{
@@ -43,6 +44,11 @@ namespace ObveDex.Mobile.DataExchange
 				{
 					// Road numbers are assigned by this counter in read order; the road number in
 					// the file is captured but not used.
+					if (roadNoContext == null || roadNoContext.Target != context)
+					{
+						roadNoContext = new WeakReference(context);
+						roadNo = 0;
+					}
 					roadNo++;
 
 					int groupNo = int.Parse(m.Groups["groupNo"].Value);
