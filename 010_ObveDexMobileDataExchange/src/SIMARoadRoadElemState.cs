@@ -222,7 +222,7 @@ namespace ObveDex.Mobile.DataExchange
                         section.AddToElementPoint(context, this.m_section.GetTailElementPoint());
                     }
 
-                    section.ParamA = paramA;
+                    section.ParamA = State.DistanceToMeter(paramA, param.UnitDistance);
                     section.StartRadius = State.DistanceToMeter(start, param.UnitDistance);
                     section.EndRadius = State.DistanceToMeter(end, param.UnitDistance);
 

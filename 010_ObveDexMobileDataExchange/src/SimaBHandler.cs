@@ -126,10 +126,10 @@ namespace ObveDex.Mobile.DataExchange
                     double start = double.Parse((String)m.Groups["start"].Value);
                     double end = double.Parse((String)m.Groups["end"].Value);
 
-                    // Parameter A is stored as read, unlike the start and end radii, which are
-                    // converted from the input unit to meters.
+                    // Parameter A, like the start and end radii, is converted from the input unit
+                    // to meters.
                     SIMAElementSection elemSecC = new SIMAElementSection(SIMAElementSection.SectionType.clothoid);
-                    elemSecC.ParamA = paramA;
+                    elemSecC.ParamA = DistanceToMeter(paramA, param.UnitDistance);
                     elemSecC.StartRadius = DistanceToMeter(start, param.UnitDistance);
                     elemSecC.EndRadius = DistanceToMeter(end, param.UnitDistance);
 
