@@ -338,7 +338,7 @@ namespace ObveDex.Mobile.DBManager
         /// </returns>
         public static List<DbBenchMark> SearchDbByPointID(DBConnection dbConnection, int pointID)
         {
-            return SearchDB(dbConnection, "PointID = " + pointID);
+            return SearchDB(dbConnection, "Coordinate.PointID = " + pointID);
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace ObveDex.Mobile.DBManager
         /// </returns>
         public static List<DbBenchMark> SearchDbByPointIDAndCode(DBConnection dbConnection, int pointID, string code)
         {
-            return SearchDB(dbConnection, "PointID = " + pointID + " AND FCode" + DBEngine.ConvertWildCard(code));
+            return SearchDB(dbConnection, "Coordinate.PointID = " + pointID + " AND FCode" + DBEngine.ConvertWildCard(code));
         }
 
         /// <summary>
@@ -368,7 +368,7 @@ namespace ObveDex.Mobile.DBManager
         /// </returns>
         public static List<DbBenchMark> SearchDbByPointIDOrCode(DBConnection dbConnection, int pointID, string code)
         {
-            return SearchDB(dbConnection, "PointID = " + pointID + " OR FCode" + DBEngine.ConvertWildCard(code));
+            return SearchDB(dbConnection, "Coordinate.PointID = " + pointID + " OR FCode" + DBEngine.ConvertWildCard(code));
         }
 
         /// <summary>
@@ -715,7 +715,7 @@ namespace ObveDex.Mobile.DBManager
         public static void DeleteFromDbByPointID(DBConnection dbConnection, int pointID)
         {
             // The condition is pure digits apart from the column name, since pointID is an int.
-            DeleteFromDB(dbConnection, "PointID = " + pointID, true);
+            DeleteFromDB(dbConnection, "Coordinate.PointID = " + pointID, true);
         }
 
         /// <summary>
@@ -739,7 +739,7 @@ namespace ObveDex.Mobile.DBManager
         /// </param>
         public static void DeleteFromDbByPointIDAndCode(DBConnection dbConnection, int pointID, string code)
         {
-            DeleteFromDB(dbConnection, "PointID = " + pointID + " AND FCode" + DBEngine.ConvertWildCard(code), true);
+            DeleteFromDB(dbConnection, "Coordinate.PointID = " + pointID + " AND FCode" + DBEngine.ConvertWildCard(code), true);
         }
 
         /// <summary>
@@ -763,7 +763,7 @@ namespace ObveDex.Mobile.DBManager
         /// </param>
         public static void DeleteFromDbByPointIDOrCode(DBConnection dbConnection, int pointID, string code)
         {
-            DeleteFromDB(dbConnection, "PointID = " + pointID + " OR FCode" + DBEngine.ConvertWildCard(code), true);
+            DeleteFromDB(dbConnection, "Coordinate.PointID = " + pointID + " OR FCode" + DBEngine.ConvertWildCard(code), true);
         }
         #endregion
     }
