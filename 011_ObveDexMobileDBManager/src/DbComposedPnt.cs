@@ -556,9 +556,9 @@ namespace ObveDex.Mobile.DBManager
             // 基準内外
             int l = lhs.LocationNumber >= 0 ? lhs.LocationNumber*2 : lhs.InnerPntNumber >= 0 ? lhs.InnerPntNumber*2+1 : -1;
             int r = rhs.LocationNumber >= 0 ? rhs.LocationNumber*2 : rhs.InnerPntNumber >= 0 ? rhs.InnerPntNumber*2+1 : -1;
-            // Both keys must be strictly positive. A key of 0 (template point 0) or -1 (no number)
-            // falls through to the CLOffset comparison below, together with the centre point.
-            if (l > 0 && r > 0) {
+            // Both keys must be non-negative. A key of -1 (no number) falls through to the
+            // CLOffset comparison below.
+            if (l >= 0 && r >= 0) {
                 if (l != r) {
                     // On the left side the order is reversed: a larger key sorts first, so the
                     // left list runs from the far edge in towards the centre line. The right side
@@ -700,6 +700,7 @@ namespace ObveDex.Mobile.DBManager
                 newCP.CrossPnt.InnerPntNumber = fromCP.CrossPnt.InnerPntNumber;
                 newCP.CrossPnt.LocationType = fromCP.CrossPnt.LocationType;
                 newCP.CrossPnt.CrossPntID = fromCP.CrossPnt.CrossPntID;
+                newCP.tblComposedPntField.CrossPntID = fromCP.CrossPnt.CrossPntID;
             }
 
             if (fromCP.dbTemplatePntField != null)
@@ -711,6 +712,7 @@ namespace ObveDex.Mobile.DBManager
                 newCP.TemplatePnt.LocationType = fromCP.TemplatePnt.LocationType;
                 newCP.TemplatePnt.TemplateID = fromCP.TemplatePnt.TemplateID;
                 newCP.TemplatePnt.TemplatePntID = fromCP.TemplatePnt.TemplatePntID;
+                newCP.tblComposedPntField.TemplatePntID = fromCP.TemplatePnt.TemplatePntID;
             }
 
             // The copy keeps the same ComposedPntID, so saving it refers to the same database row
