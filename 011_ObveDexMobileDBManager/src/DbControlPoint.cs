@@ -208,20 +208,20 @@ namespace ObveDex.Mobile.DBManager
 
         public static List<DbControlPoint> SearchDbByPointID(DBConnection dbConnection, int pointID)
         {
-            return SearchDB(dbConnection, "PointID = " + pointID.ToString());
+            return SearchDB(dbConnection, "Coordinate.PointID = " + pointID.ToString());
         }
 
         public static List<DbControlPoint> SearchDbByPointIDAndCode(DBConnection dbConnection, 
                                                                     int pointID, string code)
         {
-            return SearchDB(dbConnection, "PointID = " + pointID.ToString() + " AND " +
+            return SearchDB(dbConnection, "Coordinate.PointID = " + pointID.ToString() + " AND " +
                                           "FCode" + DBEngine.ConvertWildCard(code));
         }
 
         public static List<DbControlPoint> SearchDbByPointIDOrCode(DBConnection dbConnection, 
                                                                    int pointID, string code)
         {
-            return SearchDB(dbConnection, "PointID = " + pointID.ToString() + " OR " +
+            return SearchDB(dbConnection, "Coordinate.PointID = " + pointID.ToString() + " OR " +
                                           "FCode" + DBEngine.ConvertWildCard(code));
         }
 
@@ -417,20 +417,20 @@ namespace ObveDex.Mobile.DBManager
 
         public static void DeleteFromDbByPointID(DBConnection dbConnection, int pointID)
         {
-            DeleteFromDB(dbConnection, "PointID = " + pointID.ToString(), true);
+            DeleteFromDB(dbConnection, "Coordinate.PointID = " + pointID.ToString(), true);
         }
 
         public static void DeleteFromDbByPointIDAndCode(DBConnection dbConnection,
                                                         int pointID, string code)
         {
-            DeleteFromDB(dbConnection, "PointID = " + pointID.ToString() + " AND " +
+            DeleteFromDB(dbConnection, "Coordinate.PointID = " + pointID.ToString() + " AND " +
                                        "FCode" + DBEngine.ConvertWildCard(code), true);
         }
 
         public static void DeleteFromDbByPointIDOrCode(DBConnection dbConnection,
                                                        int pointID, string code)
         {
-            DeleteFromDB(dbConnection, "PointID = " + pointID.ToString() + " OR " +
+            DeleteFromDB(dbConnection, "Coordinate.PointID = " + pointID.ToString() + " OR " +
                                        "FCode" + DBEngine.ConvertWildCard(code), true);
         }
     }
