@@ -177,42 +177,42 @@ namespace ObveDex.Mobile.DBManager
 
         public static List<DbCoordinate> SearchDbByNameOrCodeAndType(DBConnection dbConnection, string name, string code, int pointType)
         {
-            string searchCondition = "PointName" + DBEngine.ConvertWildCard(name) + " OR " +
-                                     "FCode" + DBEngine.ConvertWildCard(code) + " AND " +
+            string searchCondition = "(PointName" + DBEngine.ConvertWildCard(name) + " OR " +
+                                     "FCode" + DBEngine.ConvertWildCard(code) + ") AND " +
                                      MakeTypeCondition(pointType);
             return SearchDB(dbConnection, searchCondition);
         }
 
         public static List<DbCoordinate> SearchDbByPointID(DBConnection dbConnection, int pointID)
         {
-            string searchCondition = "PointID = " + pointID.ToString();
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString();
             return SearchDB(dbConnection, searchCondition);
         }
 
         public static List<DbCoordinate> SearchDbByPointIDAndCode(DBConnection dbConnection, int pointID, string code)
         {
-            string searchCondition = "PointID = " + pointID.ToString() + " AND " +
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " AND " +
                                      "FCode" + DBEngine.ConvertWildCard(code);
             return SearchDB(dbConnection, searchCondition);
         }
 
         public static List<DbCoordinate> SearchDbByPointIDOrCode(DBConnection dbConnection, int pointID, string code)
         {
-            string searchCondition = "PointID = " + pointID.ToString() + " OR " +
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " OR " +
                                      "FCode" + DBEngine.ConvertWildCard(code);
             return SearchDB(dbConnection, searchCondition);
         }
 
         public static List<DbCoordinate> SearchDbByPointIDAndType(DBConnection dbConnection, int pointID, int pointType)
         {
-            string searchCondition = "PointID = " + pointID.ToString() + " AND " +
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " AND " +
                                      MakeTypeCondition(pointType);
             return SearchDB(dbConnection, searchCondition);
         }
 
         public static List<DbCoordinate> SearchDbByPointIDAndCodeAndType(DBConnection dbConnection, int pointID, string code, int pointType)
         {
-            string searchCondition = "PointID = " + pointID.ToString() + " AND " +
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " AND " +
                                      "FCode" + DBEngine.ConvertWildCard(code) + " AND " +
                                      MakeTypeCondition(pointType);
             return SearchDB(dbConnection, searchCondition);
@@ -220,7 +220,7 @@ namespace ObveDex.Mobile.DBManager
 
         public static List<DbCoordinate> SearchDbByPointIDOrCodeAndType(DBConnection dbConnection, int pointID, string code, int pointType)
         {
-            string searchCondition = "PointID = " + pointID.ToString() + " OR " +
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " OR " +
                                      "FCode" + DBEngine.ConvertWildCard(code) + " AND " +
                                      MakeTypeCondition(pointType);
             return SearchDB(dbConnection, searchCondition);
@@ -418,42 +418,42 @@ namespace ObveDex.Mobile.DBManager
 
         public static void DeleteFromDbByNameOrCodeAndType(DBConnection dbConnection, string name, string code, int pointType)
         {
-            string searchCondition = "PointName" + DBEngine.ConvertWildCard(name) + " OR " +
-                                     "FCode" + DBEngine.ConvertWildCard(code) + " AND " +
+            string searchCondition = "(PointName" + DBEngine.ConvertWildCard(name) + " OR " +
+                                     "FCode" + DBEngine.ConvertWildCard(code) + ") AND " +
                                      MakeTypeCondition(pointType);
             DeleteFromDB(dbConnection, searchCondition);
         }
 
         public static void DeleteFromDbByPointID(DBConnection dbConnection, int pointID)
         {
-            string searchCondition = "PointID = " + pointID.ToString();
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString();
             DeleteFromDB(dbConnection, searchCondition);
         }
 
         public static void DeleteFromDbByPointIDAndCode(DBConnection dbConnection, int pointID, string code)
         {
-            string searchCondition = "PointID = " + pointID.ToString() + " AND " +
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " AND " +
                                      "FCode" + DBEngine.ConvertWildCard(code);
             DeleteFromDB(dbConnection, searchCondition);
         }
 
         public static void DeleteFromDbByPointIDOrCode(DBConnection dbConnection, int pointID, string code)
         {
-            string searchCondition = "PointID = " + pointID.ToString() + " OR " +
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " OR " +
                                      "FCode" + DBEngine.ConvertWildCard(code);
             DeleteFromDB(dbConnection, searchCondition);
         }
 
         public static void DeleteFromDbByPointIDAndType(DBConnection dbConnection, int pointID, int pointType)
         {
-            string searchCondition = "PointID = " + pointID.ToString() + " AND " +
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " AND " +
                                      MakeTypeCondition(pointType);
             DeleteFromDB(dbConnection, searchCondition);
         }
 
         public static void DeleteFromDbByPointIDAndCodeAndType(DBConnection dbConnection, int pointID, string code, int pointType)
         {
-            string searchCondition = "PointID = " + pointID.ToString() + " AND " +
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " AND " +
                                      "FCode" + DBEngine.ConvertWildCard(code) + " AND " +
                                      MakeTypeCondition(pointType);
             DeleteFromDB(dbConnection, searchCondition);
@@ -461,7 +461,7 @@ namespace ObveDex.Mobile.DBManager
 
         public static void DeleteFromDbByPointIDOrCodeAndType(DBConnection dbConnection, int pointID, string code, int pointType)
         {
-            string searchCondition = "PointID = " + pointID.ToString() + " OR " +
+            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " OR " +
                                      "FCode" + DBEngine.ConvertWildCard(code) + " AND " +
                                      MakeTypeCondition(pointType);
             DeleteFromDB(dbConnection, searchCondition);
