@@ -226,19 +226,19 @@ namespace ObveDex.Mobile.DBManager
         public static List<DbElementPnt> SearchDbByPointID(DBConnection dbConnection, int horizontalID,
             int pointID)
         {
-            return SearchDB(dbConnection, "HorizontalID = " + horizontalID.ToString() + " AND PointID = "
+            return SearchDB(dbConnection, "HorizontalID = " + horizontalID.ToString() + " AND Coordinate.PointID = "
                 + pointID.ToString());
         }
         public static List<DbElementPnt> SearchDbByPointIDAndCode(DBConnection dbConnection, int horizontalID,
             int pointID, string code)
         {
-            return SearchDB(dbConnection, "HorizontalID = " + horizontalID.ToString() + " AND PointID = "
+            return SearchDB(dbConnection, "HorizontalID = " + horizontalID.ToString() + " AND Coordinate.PointID = "
                 + pointID.ToString() + " AND FCode" + DBEngine.ConvertWildCard(code));
         }
         public static List<DbElementPnt> SearchDbByPointIDOrCode(DBConnection dbConnection, int horizontalID,
             int pointID, string code)
         {
-            return SearchDB(dbConnection, "HorizontalID = " + horizontalID.ToString() + " AND (PointID = "
+            return SearchDB(dbConnection, "HorizontalID = " + horizontalID.ToString() + " AND (Coordinate.PointID = "
                 + pointID.ToString() + " OR FCode" + DBEngine.ConvertWildCard(code) + ")");
         }
         public static List<DbElementPnt> SearchDbByDataSource(DBConnection dbConnection,
@@ -489,14 +489,14 @@ namespace ObveDex.Mobile.DBManager
             int pointID)
         {
             DeleteFromDB(dbConnection,
-                "HorizontalID = " + horizontalID.ToString() + " AND PointID = " + pointID.ToString(),
+                "HorizontalID = " + horizontalID.ToString() + " AND Coordinate.PointID = " + pointID.ToString(),
                 true);
         }
         public static void DeleteFromDbByPointIDAndCode(DBConnection dbConnection, int horizontalID,
             int pointID, string code)
         {
             DeleteFromDB(dbConnection,
-                "HorizontalID = " + horizontalID.ToString() + " AND PointID = " + pointID.ToString()
+                "HorizontalID = " + horizontalID.ToString() + " AND Coordinate.PointID = " + pointID.ToString()
                 + " AND FCode" + DBEngine.ConvertWildCard(code),
                 true);
         }
@@ -504,7 +504,7 @@ namespace ObveDex.Mobile.DBManager
             int pointID, string code)
         {
             DeleteFromDB(dbConnection,
-                "HorizontalID = " + horizontalID.ToString() + " AND (PointID = " + pointID.ToString()
+                "HorizontalID = " + horizontalID.ToString() + " AND (Coordinate.PointID = " + pointID.ToString()
                 + " OR FCode" + DBEngine.ConvertWildCard(code) + ")",
                 true);
         }
