@@ -286,7 +286,7 @@ namespace ObveDex.Mobile.DBManager
         public static List<DbIntermediatePnt> SearchDbByPointID(DBConnection dbConnection, int horizontalID, int pointID)
         {
             return DbIntermediatePnt.SearchDB(dbConnection, "HorizontalID = " + horizontalID.ToString()
-                    + " AND PointID = " + pointID.ToString());
+                    + " AND Coordinate.PointID = " + pointID.ToString());
         }
 
         /// <summary>
@@ -552,7 +552,7 @@ namespace ObveDex.Mobile.DBManager
         public static void DeleteFromDbByPointID(DBConnection dbConnection, int horizontalID, int pointID)
         {
             DbIntermediatePnt.DeleteFromDB(dbConnection, "HorizontalID = " + horizontalID.ToString()
-                      + " AND PointID = " + pointID.ToString(), true);
+                      + " AND Coordinate.PointID = " + pointID.ToString(), true);
         }
         #endregion
 
