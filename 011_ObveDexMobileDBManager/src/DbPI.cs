@@ -358,7 +358,7 @@ namespace ObveDex.Mobile.DBManager
 		/// <returns>座標ID要素クラスのインスタンス（該当なしの場合、Count=0のList）</returns>
 		public static List<DbPI> SearchDbByPointID(DBConnection dbConnection, int horizontalID, int pointID)
 		{
-			string searchCondition = "HorizontalID = " + horizontalID + " AND PointID = " + pointID;
+			string searchCondition = "HorizontalID = " + horizontalID + " AND Coordinate.PointID = " + pointID;
 			return DbPI.SearchDB(dbConnection, searchCondition);
 		}
 
@@ -372,7 +372,7 @@ namespace ObveDex.Mobile.DBManager
 		/// <returns>座標ID要素クラスのインスタンス（該当なしの場合、Count=0のList）</returns>
 		public static List<DbPI> SearchDbByPointIDAndCode(DBConnection dbConnection, int horizontalID, int pointID, string code)
 		{
-			string searchCondition = "HorizontalID = " + horizontalID + " AND PointID = " + pointID + " AND FCode" + DBEngine.ConvertWildCard(code);
+			string searchCondition = "HorizontalID = " + horizontalID + " AND Coordinate.PointID = " + pointID + " AND FCode" + DBEngine.ConvertWildCard(code);
 			return DbPI.SearchDB(dbConnection, searchCondition);
 		}
 
@@ -386,7 +386,7 @@ namespace ObveDex.Mobile.DBManager
 		/// <returns>座標ID要素クラスのインスタンス（該当なしの場合、Count=0のList）</returns>
 		public static List<DbPI> SearchDbByPointIDOrCode(DBConnection dbConnection, int horizontalID, int pointID, string code)
 		{
-			string searchCondition = "HorizontalID = " + horizontalID + " AND (PointID = " + pointID + " OR FCode" + DBEngine.ConvertWildCard(code) + ")";
+			string searchCondition = "HorizontalID = " + horizontalID + " AND (Coordinate.PointID = " + pointID + " OR FCode" + DBEngine.ConvertWildCard(code) + ")";
 			return DbPI.SearchDB(dbConnection, searchCondition);
 		}
 
@@ -701,7 +701,7 @@ namespace ObveDex.Mobile.DBManager
 		/// <param name="pointID">点ID</param>
 		public static void DeleteFromDbByPointID(DBConnection dbConnection, int horizontalID, int pointID)
 		{
-			string searchCondition = "HorizontalID = " + horizontalID + " AND PointID = " + pointID;
+			string searchCondition = "HorizontalID = " + horizontalID + " AND Coordinate.PointID = " + pointID;
 			DeleteFromDB(dbConnection, searchCondition, true);
 		}
 
@@ -714,7 +714,7 @@ namespace ObveDex.Mobile.DBManager
 		/// <param name="code">コード</param>
 		public static void DeleteFromDbByPointIDAndCode(DBConnection dbConnection, int horizontalID, int pointID, string code)
 		{
-			string searchCondition = "HorizontalID = " + horizontalID + " AND PointID = " + pointID + " AND FCode" + DBEngine.ConvertWildCard(code);
+			string searchCondition = "HorizontalID = " + horizontalID + " AND Coordinate.PointID = " + pointID + " AND FCode" + DBEngine.ConvertWildCard(code);
 			DeleteFromDB(dbConnection, searchCondition, true);
 		}
 
@@ -727,7 +727,7 @@ namespace ObveDex.Mobile.DBManager
 		/// <param name="code">コード</param>
 		public static void DeleteFromDbByPointIDOrCode(DBConnection dbConnection, int horizontalID, int pointID, string code)
 		{
-			string searchCondition = "HorizontalID = " + horizontalID + " AND (PointID = " + pointID + " OR FCode" + DBEngine.ConvertWildCard(code) + ")";
+			string searchCondition = "HorizontalID = " + horizontalID + " AND (Coordinate.PointID = " + pointID + " OR FCode" + DBEngine.ConvertWildCard(code) + ")";
 			DeleteFromDB(dbConnection, searchCondition, true);
 		}
 	}
