@@ -370,7 +370,7 @@ namespace ObveDex.Mobile.DBManager
                     // Because this is an INNER JOIN, stations with a null StnPointID or with no
                     // matching PointNameControl row are left out.
                     command.CommandText =
-                        "SELECT Station.StationID, Station.Ni, Station.Ei, Station.Zi, Station.Hi, "
+                        "SELECT Station.StationID, Station.StnPointID, Station.Ni, Station.Ei, Station.Zi, Station.Hi, "
                         + " Station.LocalCoordSys, Station.Note, Station.BSInputAngle, Station.DeltaF1F2, Station.CoordID, "
                         + " Station.SetupWay, Station.EquipmentType, Station.SetupDate, " 
                         + "PointNameControl.PointName, PointNameControl.FCode "
@@ -382,7 +382,7 @@ namespace ObveDex.Mobile.DBManager
                     // The condition text is appended as is after WHERE, so it must be a complete
                     // SQL expression that can refer to Station and PointNameControl columns.
                     command.CommandText =
-                        "SELECT Station.StationID, Station.Ni, Station.Ei, Station.Zi, Station.Hi, "
+                        "SELECT Station.StationID, Station.StnPointID, Station.Ni, Station.Ei, Station.Zi, Station.Hi, "
                         + " Station.LocalCoordSys, Station.Note, Station.BSInputAngle, Station.DeltaF1F2, Station.CoordID, "
                         + " Station.SetupWay, Station.EquipmentType, Station.SetupDate, "
                         + "PointNameControl.PointName, PointNameControl.FCode "
