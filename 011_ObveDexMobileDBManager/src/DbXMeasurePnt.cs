@@ -272,8 +272,11 @@ namespace ObveDex.Mobile.DBManager
                 // The raw IDs must be read before the point row is deleted, because they cannot be
                 // read afterwards.
                 TblXMeasurePnt currentXMsrPnt = TblXMeasurePnt.ReadFromDB(dbConnection, id);
-                tsRawID = currentXMsrPnt.TSRawID;
-                gpsRawID = currentXMsrPnt.GPSRawID;
+                if (currentXMsrPnt != null)
+                {
+                    tsRawID = currentXMsrPnt.TSRawID;
+                    gpsRawID = currentXMsrPnt.GPSRawID;
+                }
             }
             // The point goes before its raw data, so no point row is left referring to a missing
             // raw record.
