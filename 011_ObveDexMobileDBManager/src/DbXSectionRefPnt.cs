@@ -230,7 +230,7 @@ namespace ObveDex.Mobile.DBManager
         {
             return SearchDB(dbConnection,
                 "XSectionID = " + xsectionID.ToString() + " AND " +
-                "PointID = " + pointID.ToString());
+                "Coordinate.PointID = " + pointID.ToString());
         }
 
         public override void AddToDB(DBConnection dbConnection)
@@ -445,7 +445,7 @@ namespace ObveDex.Mobile.DBManager
         {
             DeleteFromDB(dbConnection,
                 "HorizontalID = " + horizontalID.ToString() + " AND " +
-                "PointID = " + pointID.ToString(), true);
+                "Coordinate.PointID = " + pointID.ToString(), true);
         }
     }
 }
