@@ -2832,8 +2832,8 @@ namespace ObveDex.Mobile.DBManager
                 {
                     throw (new XmlException("ComposedPnt Illegal ComposedPnt Center"));
                 }
-                composedPnt.CLOffset = (Distance)double.Parse(tmpSplit[0]);
-                composedPnt.H = (Distance)double.Parse(tmpSplit[1]);
+                composedPnt.CLOffset = Distance.Parse(tmpSplit[0]);
+                composedPnt.H = Distance.Parse(tmpSplit[1]);
 
                 string cpName = XmlHelper.GetAttrString(xmlComposedPnt, "code");
 
@@ -3099,8 +3099,8 @@ namespace ObveDex.Mobile.DBManager
                         {
                             throw (new XmlException("ExistingComposedPnt Insufficient data."));
                         }
-                        dbCmpPnt.CLOffset = (Distance)double.Parse(tmpSplit[0]);
-                        dbCmpPnt.H = (Distance)double.Parse(tmpSplit[1]);
+                        dbCmpPnt.CLOffset = Distance.Parse(tmpSplit[0]);
+                        dbCmpPnt.H = Distance.Parse(tmpSplit[1]);
 
                         dbList.Add(dbCmpPnt);
                     }
@@ -3957,8 +3957,8 @@ namespace ObveDex.Mobile.DBManager
                 {
                     throw (new XmlException("ComposedPnt Illegal ComposedPnt Center"));
                 }
-                composedPnt.CLOffset = (Distance)double.Parse(tmpSplit[0]);
-                composedPnt.H = (Distance)double.Parse(tmpSplit[1]);
+                composedPnt.CLOffset = Distance.Parse(tmpSplit[0]);
+                composedPnt.H = Distance.Parse(tmpSplit[1]);
                 // data of code
                 string cpName = XmlHelper.GetAttrString(xmlComposedPnt, "code");
 

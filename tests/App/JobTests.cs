@@ -790,6 +790,26 @@ namespace ObveDex.Mobile.Tests.App
                     new[] { (double)(at.CenterCoord.N - ka.N), (double)(at.CenterCoord.E - ka.E), (double)at.TangentLineAngle }.Select(v => Math.Round(v, 3)));
             }
         }
+
+        [Fact]
+        public void Road_APointBesideTheClothoidStart_HasItsOffset()
+        {
+            // The right curve with clothoids A 30: a point 5 m east of KA, square to the road
+            // running north there, lies at KA's distance 5 m right of the centre line.
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() => Assert.Equal(DialogResult.OK, CreateRoad(dc, a: 30)));
+                List<DbGmElement> elements = DbGmElement.GetGmElementListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID);
+                elements.Sort(CenterLineData.CompareByCumulativeDist);
+                List<DbElementPnt> points = DbElementPnt.GetElementPntListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID);
+                Coordinate ka = points.Single(p => p.ElementPntID == elements[1].StartPntID).CoordValue;
+                RoadPositionInfo at = RoadCalculator.SearchPoint(new Coordinate(ka.N, ka.E + 5), elements[0].CumulativeDist,
+                    elements[elements.Count - 1].CumulativeDist + elements[elements.Count - 1].Length, points, elements, null);
+                Assert.Equal(new[] { Math.Round((double)elements[1].CumulativeDist, 3), 5.0 },
+                    new[] { (double)at.CumulativeDist, (double)at.OffsetDist }.Select(v => Math.Round(v, 3)));
+            }
+        }
     
 
         [Fact]

@@ -2,6 +2,7 @@ using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
 using System;
+using System.Globalization;
 using System.Xml;
 
 namespace ObveDex.Mobile.Calculation
@@ -34,9 +35,9 @@ namespace ObveDex.Mobile.Calculation
                 default:
                     break;
             }
-            startRadiusField = (Distance)double.Parse(lineNode.Attributes["StartRadius"].Value);
-            endRadiusField = (Distance)double.Parse(lineNode.Attributes["EndRadius"].Value);
-            aField = double.Parse(lineNode.Attributes["A"].Value);
+            startRadiusField = (Distance)double.Parse(lineNode.Attributes["StartRadius"].Value, CultureInfo.InvariantCulture);
+            endRadiusField = (Distance)double.Parse(lineNode.Attributes["EndRadius"].Value, CultureInfo.InvariantCulture);
+            aField = double.Parse(lineNode.Attributes["A"].Value, CultureInfo.InvariantCulture);
         }
 
         public override LineElementType LineType
@@ -220,7 +221,7 @@ namespace ObveDex.Mobile.Calculation
             }
 
             // 左右の判定座標間の距離と左右判定
-            Distance difference = (Distance)(double)Math.Sign((double)(cs.N * (coordI.E - targetPoint.E) + coordI.N * (targetPoint.E - cs.E) + targetPoint.N * (cs.E - coordI.E))) * targetPoint.CalcHorizontalDistance(coordI);
+            Distance difference = (Distance)(double)Math.Sign(Math.Cos((double)alphaI) * (double)(targetPoint.E - coordI.E) - Math.Sin((double)alphaI) * (double)(targetPoint.N - coordI.N)) * targetPoint.CalcHorizontalDistance(coordI);
 
             // Results are converted back to the element's own direction: length measured from the
             // original start, offset side mirrored, and heading turned by π.

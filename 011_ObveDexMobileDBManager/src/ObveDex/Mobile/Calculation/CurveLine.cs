@@ -83,7 +83,7 @@ namespace ObveDex.Mobile.Calculation
                 case "cw": directionField = DirectionType.CW; break;
                 case "ccw": directionField = DirectionType.CCW; break;
             }
-            radiusField = Double.Parse(lineNode.Attributes["Radius"].Value);
+            radiusField = Double.Parse(lineNode.Attributes["Radius"].Value, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
