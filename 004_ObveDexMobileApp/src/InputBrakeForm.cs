@@ -127,7 +127,7 @@ namespace ObveDex.Mobile.App
                 NumberPoint number = new NumberPoint(m_dc.Horizontal, brakeList);
                 // The after-break station is turned back into a cumulative distance on the same
                 // earlier-breaks basis so both sides are comparable.
-                number.CalcStationNo((Distance)(double)m_oldBrake.AfterStationNO, m_oldBrake.AfterAddDist);
+                number.CalcCumulativeDist(m_oldBrake.AfterStationNO, m_oldBrake.AfterAddDist);
                 comboBox_PT2.Text = number.ToString(m_dc.Prefix.PrefixNO);
 
                 Distance cumulativeDist = number.CumulativeDist;

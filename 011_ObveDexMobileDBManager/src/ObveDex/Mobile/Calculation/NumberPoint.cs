@@ -114,12 +114,11 @@ namespace ObveDex.Mobile.Calculation
 		{
 			int stationNO = 0;
 			Distance addDist = Distance.DataEmpty;
-			if (CalcStationNoMain(cumulativeDist, horizontal, horizontal.IntervalMain, brakeList, out stationNO, out addDist))
+			if (CalcStationNoMain(cumulativeDist, horizontal, pitch, brakeList, out stationNO, out addDist))
 			{
 				CumulativeDist = cumulativeDist;
-				// The stored pitch is always the alignment main interval, never the pitch
-				// argument, and that interval is also what the calculation uses.
-				Pitch = horizontal.IntervalMain;
+				// The stored pitch is the pitch argument, which is also what the calculation uses.
+				Pitch = pitch;
 				StationNO = stationNO;
 				AddDist = addDist;
 				return true;
@@ -442,9 +441,9 @@ namespace ObveDex.Mobile.Calculation
 				{
 					foreach (DbBrake tmpBrake in brakeList)
 					{
-						// The break's cumulative distance is compared against a station-based
-						// scalar, not its after-station value as in SearchNearestNO.
-						Distance tmpStationNO = RoundCalc.RoundRoad(tmpBrake.CumulativeDist);
+						// The break's after-station value is compared against a station-based
+						// scalar, as in SearchNearestNO.
+						Distance tmpStationNO = RoundCalc.RoundRoad(tmpBrake.AfterStationNO * pitch + tmpBrake.AfterAddDist);
 						if (tmpStationNO <= calcStationNO)
 						{
 							if ((calcedStationNO == Distance.DataEmpty) || (tmpStationNO >= calcedStationNO))
