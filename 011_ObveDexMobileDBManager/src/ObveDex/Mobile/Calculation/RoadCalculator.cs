@@ -722,7 +722,7 @@ namespace ObveDex.Mobile.Calculation
                             result = result0;
                         }
                     }
-                    if (result != null)
+                    if (result == result0)
                     {
                         // Tangents at element joins are smoothed unless alignment is false.
                         if (alignment == null || alignment == true)
