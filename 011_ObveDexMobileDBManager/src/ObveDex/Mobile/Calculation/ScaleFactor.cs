@@ -47,7 +47,7 @@ namespace ObveDex.Mobile.Calculation
         private static double GetLat( int kei )
         {
             double[] latStr = { 
-                33.0, 33.0, 33.0, 33.0, 36.0, 36.0, 36.0, 36.0, 36.0, 40.0, 
+                33.0, 33.0, 36.0, 33.0, 36.0, 36.0, 36.0, 36.0, 36.0, 40.0, 
                 44.0, 44.0, 44.0, 26.0, 26.0, 26.0, 26.0, 20.0, 26.0 };
 
             // A zone number outside 1 to the table length gives latitude 0 instead of an error.
