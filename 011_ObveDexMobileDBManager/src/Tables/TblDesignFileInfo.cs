@@ -217,9 +217,9 @@ namespace ObveDex.Mobile.DBManager.Tables {
 					}
 					command.Parameters["@Note"].Value = tblDesignFileInfo.noteField;
 					SqlCeCommandTool.ExecuteNonQuery( command );
-					// Unlike TblXSectType, the generated ID is not read back, so after insert
-					// DesignFileInfoID stays at its earlier value (0 for a new object); deleting
-					// or updating through this object then affects no row until it is reloaded.
+					// The generated ID is read back, so that deleting or updating through this
+					// object affects the inserted row.
+					tblDesignFileInfo.designFileInfoIDField = DBEngine.GetLastIndentity( dbConnection );
 					tblDesignFileInfo.modifiedField = false;
 				}
 			}
