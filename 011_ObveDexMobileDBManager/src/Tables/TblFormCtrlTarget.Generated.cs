@@ -416,8 +416,8 @@ public static void AddToDB(DBConnection dbConnection, List<TblFormCtrlTarget> li
             command.Parameters["@ComposedPntID2"].Value = targetItem.composedPntID2Field;
             command.Parameters["@TargetScope"].Value = targetItem.targetScopeField;
             command.Parameters["@TargetRegio"].Value = targetItem.targetRegioField;
-            // A null XSectionsID is passed here as the parameter value.
-            command.Parameters["@XSectionsID"].Value = targetItem.xSectionsIDField;
+            // A null XSectionsID is passed here as a database null.
+            command.Parameters["@XSectionsID"].Value = targetItem.xSectionsIDField.HasValue ? (object)targetItem.xSectionsIDField.Value : DBNull.Value;
             SqlCeCommandTool.ExecuteNonQuery(command);
             // The new key is taken from DBEngine.GetLastIndentity right after each insert, so the
             // insert and this call must stay on the same connection with nothing run in between,
@@ -469,7 +469,7 @@ public void UpdateToDB(DBConnection dbConnection)
             command.Parameters["@ComposedPntID2"].Value = this.composedPntID2Field;
             command.Parameters["@TargetScope"].Value = this.targetScopeField;
             command.Parameters["@TargetRegio"].Value = this.targetRegioField;
-            command.Parameters["@XSectionsID"].Value = this.xSectionsIDField;
+            command.Parameters["@XSectionsID"].Value = this.xSectionsIDField.HasValue ? (object)this.xSectionsIDField.Value : DBNull.Value;
             // The flag is cleared only when a row was actually updated; if no row has this ID, the
             // object stays modified.
             if (SqlCeCommandTool.ExecuteNonQuery(command) > 0)
