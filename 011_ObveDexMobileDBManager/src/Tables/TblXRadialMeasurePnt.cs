@@ -432,7 +432,7 @@ namespace ObveDex.Mobile.DBManager.Tables
 
                     cmd.Parameters["@Attributes"].Value = rec.attributesField;
 
-                    cmd.Parameters["@Note"].Value = rec.noteField;
+                    cmd.Parameters["@Note"].Value = (object)rec.noteField ?? DBNull.Value;
 
                     SqlCeCommandTool.ExecuteNonQuery(cmd);
 
@@ -510,7 +510,7 @@ namespace ObveDex.Mobile.DBManager.Tables
 
                     cmd.Parameters["@Attributes"].Value = this.attributesField;
 
-                    cmd.Parameters["@Note"].Value = this.noteField;
+                    cmd.Parameters["@Note"].Value = (object)this.noteField ?? DBNull.Value;
 
                     // The modified flag is cleared only if a row was actually updated. When the ID
                     // matches no row, the record stays modified and nothing is reported to the
