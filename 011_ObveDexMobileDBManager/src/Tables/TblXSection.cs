@@ -308,9 +308,8 @@ namespace ObveDex.Mobile.DBManager.Tables
                 controlSect2Field = (reader["ControlSect2"] != DBNull.Value ? (int?)reader["ControlSect2"] : null);
                 directionAngle2Field = (Angle?)(reader["DirectionAngle2"] != DBNull.Value ? (double?)reader["DirectionAngle2"] : null);
                 targetPntID2Field = (reader["TargetPntID2"] != DBNull.Value ? (int?)reader["TargetPntID2"] : null);
-                // A NULL second name fails the cast and sends the whole group to the catch,
-                // clearing the four second values read just before it.
-                xSectionName2Field = (string)reader["XSectionName2"];
+                // A NULL second name is read as an empty string without leaving the group.
+                xSectionName2Field = (reader["XSectionName2"] != DBNull.Value ? (string)reader["XSectionName2"] : string.Empty);
             }
             catch
             {
