@@ -107,12 +107,12 @@ namespace ObveDex.Mobile.DBManager.Tables
             xSectionsIDField = (int)reader["XSectionsID"];
             alignmentIDField = (int)reader["AlignmentID"];
             verticalIDField = (reader["VerticalID"] == System.DBNull.Value) ? null : (int?)reader["VerticalID"];
-            // If either column is missing from the reader or holds a value the cast rejects (a
-            // NULL ProjectPhase included), both fall back to their defaults instead of failing the
-            // whole read.
+            // A NULL ProjectPhase reads as an empty string. If either column is missing from the
+            // reader or holds a value the cast rejects, both fall back to their defaults instead
+            // of failing the whole read.
             try
             {
-                projectPhaseField = (string)reader["ProjectPhase"];
+                projectPhaseField = (reader["ProjectPhase"] == System.DBNull.Value) ? string.Empty : (string)reader["ProjectPhase"];
                 // This runs only if ProjectPhase succeeded; a failure on ProjectPhase also resets
                 // AlignmentValid to null.
                 alignmentValidField = (reader["AlignmentValid"] == System.DBNull.Value) ? null : (bool?)reader["AlignmentValid"];
