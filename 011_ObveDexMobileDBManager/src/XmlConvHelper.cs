@@ -557,9 +557,8 @@ namespace ObveDex.Mobile.DBManager
 
             m_schemaInfo = 0;
             // The schema type goes in the upper 16 bits and the version in the lower 16, so
-            // GetSchemaType and GetSchemaVersion can split it again. This constructor always
-            // stores TSFormControlData, whatever schemaType is passed.
-            m_schemaInfo |= (uint)SchemaType.TSFormControlData << 16;
+            // GetSchemaType and GetSchemaVersion can split it again.
+            m_schemaInfo |= (uint)schemaType << 16;
 			m_schemaInfo |= (uint)schemaVer;
         }
 
