@@ -177,7 +177,7 @@ namespace ObveDex.Mobile.App
                 DbControlPoint cp = DbControlPoint.SearchDB(instance.DBConnection, coordID);
                 if (cp != null)
                 {
-                    DbControlPoint.DeleteFromDB(instance.DBConnection, coordID, false);
+                    DbControlPoint.DeleteFromDB(instance.DBConnection, cp.ControlPointID, false);
                 }
                 RemoveFromGlobalList(instance, cp);
             }
