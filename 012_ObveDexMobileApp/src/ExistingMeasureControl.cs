@@ -185,7 +185,7 @@ namespace ObveDex.Mobile.App
             // 計画点の更新
             xmeasurePnt.DbExistingMeasurePnt.UpdateToDB(instance.DBConnection);
             // 測点の更新
-            if (xmeasurePnt.TSRawID != 0)
+            if (xmeasurePnt.TSRawID.HasValue && xmeasurePnt.TSRawID.Value != 0)
             {
                 DbTSRawData db = DbTSRawData.SearchDB(instance.DBConnection, xmeasurePnt.TSRawID.Value);
                 if (db != null)
