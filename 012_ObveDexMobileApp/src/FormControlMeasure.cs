@@ -244,7 +244,7 @@ namespace ObveDex.Mobile.App
 		{
 			// The section type is always derived from the stored Classification string.
 			get => RecordControl.ConvertToMeasureSectionType(m_formMeasurePnts.Classification);
-			internal set => RecordControl.ConvertToClassification(value);
+			internal set => m_formMeasurePnts.Classification = RecordControl.ConvertToClassification(value);
 		}
 
 		/// <summary>
