@@ -410,14 +410,14 @@ namespace ObveDex.Mobile.App
                                 gridMeasurePntList = new List<GridMeasurePnt>();
                             }
                             GridMeasurePnt gridMeasurePnt = Convert(dbGridMeasurePnt);
-                            // Casts TSRawID, which is nullable; a grid point stored with no
-                            // total-station ID throws here. Coordinates are only loaded through
+                            // TSRawID is nullable; a grid point stored with no total-station ID
+                            // has no raw data here. Coordinates are only loaded through
                             // the raw data.
-                            DbTSRawData dbRawData = DbTSRawData.SearchDB(connection, (Int32)dbGridMeasurePnt.TSRawID);
-                            if (dbRawData != null)
+                            DbTSRawData dbRawData = dbGridMeasurePnt.TSRawID != null ? DbTSRawData.SearchDB(connection, (Int32)dbGridMeasurePnt.TSRawID) : null;
+                            if (dbRawData != null && dbRawData.CoordID != null)
                             {
-                                // CoordID is also cast from a nullable value, so raw data with no
-                                // coordinate throws here.
+                                // CoordID is also nullable, so raw data with no coordinate is
+                                // skipped above.
                                 gridMeasurePnt.DbCoordinate = DbCoordinate.SearchDB(connection, (Int32)dbRawData.CoordID);
                                 if (gridMeasurePnt.DbCoordinate != null)
                                 {
