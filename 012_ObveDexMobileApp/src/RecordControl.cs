@@ -216,8 +216,8 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
-        /// Returns false only when an exception occurs. If RecordNewDataMain reports failure, the
-        /// transaction is rolled back but the method still returns true.
+        /// Returns false when an exception occurs. If RecordNewDataMain reports failure, the
+        /// transaction is rolled back and the method also returns false.
         /// </summary>
         public bool RecordNewData(WorkInfo workInfo, ComposedPoint targetComposedPnt, FormControlMeasurePoint recordPoint, TSRawData tsRawData, bool mode)
         {
@@ -231,6 +231,7 @@ namespace ObveDex.Mobile.App
                 else
                 {
                     this.m_Instance.DBConnection.RollBackTransaction();
+                    return false;
                 }
             }
             catch
@@ -1335,9 +1336,9 @@ namespace ObveDex.Mobile.App
                         this.m_Instance.DBConnection,
                         dbData,
                         sectionType);
-                    // pnt is null when GetFormControlMeasurePoint failed, and then this
-                    // dereference throws.
-                    if (pnt.Type == sectionType)
+                    // pnt is null when GetFormControlMeasurePoint failed, and then the row is
+                    // skipped.
+                    if (pnt != null && pnt.Type == sectionType)
                     {
                         resultList.Add(pnt);
                     }
