@@ -554,7 +554,7 @@ namespace ObveDex.Mobile.App
                 dirPointList.Add(directionPoint);
 
                 List<DbTkMeasureData> combineList = DbTkMeasureData.SearchDbByStationID(instance.DBConnection, station.DbTkStation.StationID);
-                if (combineList != null || combineList.Count != 0)
+                if (combineList != null)
                 {
                     resultList = new List<TsuikaiTSRawData>();
 
