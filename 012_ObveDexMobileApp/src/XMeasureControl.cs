@@ -184,7 +184,7 @@ namespace ObveDex.Mobile.App
         public void UpdateToDB(XMeasurePnt xmeasurePnt, TSRawData rawData)
         {
             xmeasurePnt.DbXMeasurePnt.UpdateToDB(m_Instance.DBConnection);
-			if (xmeasurePnt.TSRawID != 0) {
+			if (xmeasurePnt.TSRawID.HasValue && xmeasurePnt.TSRawID != 0) {
 				DbTSRawData tsrawData = DbTSRawData.SearchDB(m_Instance.DBConnection, (int)xmeasurePnt.TSRawID);
 				if (tsrawData != null) {
 					RawDataControl.ConvertDcToDb(rawData, tsrawData);
