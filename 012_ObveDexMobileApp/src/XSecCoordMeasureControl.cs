@@ -193,7 +193,7 @@ namespace ObveDex.Mobile.App
                 pointCtrl.FCode = code;
                 pointCtrl.UpdateToDB(instance.DBConnection);
                 //座標データの取得
-                var coord = DbCoordinate.SearchDB(instance.DBConnection, tsRawData.CoordID.Value);
+                var coord = tsRawData.CoordID.HasValue ? DbCoordinate.SearchDB(instance.DBConnection, tsRawData.CoordID.Value) : null;
                 if (coord != null)
                 {
                     coord.PointCtrl.PointName = pointName;
