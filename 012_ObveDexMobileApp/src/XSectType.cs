@@ -119,12 +119,13 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
-        /// Clears both lists but not the cached name, so Name keeps its earlier value after Clear.
+        /// Clears both lists and the cached name, so Name is rebuilt after Clear.
         /// </summary>
         public void Clear()
         {
             xsectTypeField.Clear();
             templateField.Clear();
+            nameField = string.Empty;
         }
     }
 }
