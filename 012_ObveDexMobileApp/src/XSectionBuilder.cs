@@ -172,6 +172,7 @@ namespace ObveDex.Mobile.App
             catch (Exception)
             {
                 instance.DBConnection.RollBackTransaction();
+                result = false;
             }
             return result;
         }
@@ -722,6 +723,7 @@ namespace ObveDex.Mobile.App
                 if (thiscp.Controled != true && control)
                 {
                     DbFormCtrlTarget newTarget = new DbFormCtrlTarget();
+                    newTarget.BuildFormID = thiscp.BuildFormID;
                     newTarget.ComposedPntID1 = thiscp.ComposedPntID;
                     newTarget.ComposedPntID2 = thiscp.ComposedPntID;
                     newTarget.XSectionsID = bfList[0].XSectionsID;
