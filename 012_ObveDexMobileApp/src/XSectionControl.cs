@@ -1454,7 +1454,7 @@ namespace ObveDex.Mobile.App
                 cpDataList.Add(cpData);
             }
 
-            for (int i = centerIndex; i < cpList.Count - 1; i++)
+            for (int i = Math.Max(centerIndex, 0); i < cpList.Count - 1; i++)
             {
                 ComposedPointData cpData = CalcLineInfo(cpList[i], cpList[i + 1], center);
                 cpDataList.Add(cpData);
