@@ -724,6 +724,11 @@ namespace ObveDex.Mobile.UIParts
             this.SelectedIndex = -1;
             this.Text = string.Empty;
 
+            if ((true == this.DropDownListIcon) && (true == this.Visible))
+            {
+                DispSelectItem(this.Focused);
+            }
+
             if (null != this.m_ToolParent)
             {
                 m_ToolParent.NoUnitText = string.Empty;
@@ -1737,6 +1742,13 @@ namespace ObveDex.Mobile.UIParts
 
                 case Keys.Up:
                 {
+                    m_IconKeydown = true;
+                }
+                break;
+
+                case Keys.Down:
+                {
+                    m_IconKeydown = true;
                 }
                 break;
             }
