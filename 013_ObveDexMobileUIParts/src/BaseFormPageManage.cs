@@ -787,11 +787,9 @@ namespace ObveDex.Mobile.UIParts
             //　子画面の設定
             if (IsPageOK(Index))
             {
-                // OnPageLoad runs here, and MoveToThePage_Main runs it again below because it is
-                // called with true, so the next page loads twice.
-                PageManage.GetInstance(Index).OnPageLoad();
                 // The next page records the current page as its back link before the switch
-                // changes Page.
+                // changes Page. MoveToThePage_Main runs its OnPageLoad once, after its panels are
+                // shown, as MoveToThePage does.
                 PageManage.GetInstance(Index).m_PageBack = Page;
                 MoveToThePage_Main(Index, true);
             }
@@ -1316,13 +1314,13 @@ namespace ObveDex.Mobile.UIParts
             //	以前表示していたフォームの終了処理
             LoadOnDeactivate();
 
-            //	子フォームが使用するインデックス番号をNullにする処理
-            m_Parent.m_Page = -1;
-
             BaseFormPageManage Instance = m_Parent;
 
             //　遷移時の処理
             ChangePanelVisible(PageManage, Instance, -1);
+
+            //	子フォームが使用するインデックス番号をNullにする処理
+            m_Parent.m_Page = -1;
 
             //	親フォームを最前面にアクティブ化する
             SetOnActivated(Instance);
