@@ -421,6 +421,11 @@ namespace ObveDex.Mobile.UIParts {
             //文字列を描画
             grp.DrawString(Text, fontkkk, pen, tempX, rect.Y);
 
+            if (fontkkk != Font)
+            {
+                fontkkk.Dispose();
+            }
+
             pen.Dispose();
         }
 
@@ -434,7 +439,7 @@ namespace ObveDex.Mobile.UIParts {
         private void ConvertFontSize(System.Windows.Forms.PaintEventArgs e, string text, ref Font ft, Size sizeButton)
         {
             // Shrinks by 0.5 pt per pass until the text fits the width minus 2 px. A new Font is
-            // made on each pass and none are disposed.
+            // made on each pass and the previous shrunk one is disposed.
             while (true)
             {
                 //文字の大きさを測る。
@@ -447,7 +452,16 @@ namespace ObveDex.Mobile.UIParts {
                 }
 
                 //ボタン長に収まらないので、指定フォントよりも0.5サイズ小さいフォントを作成
-                ft = new Font(ft.Name, ft.Size - (float)0.5, ft.Style);
+                if (ft.Size - (float)0.5 <= 0)
+                {
+                    break;
+                }
+                Font smaller = new Font(ft.Name, ft.Size - (float)0.5, ft.Style);
+                if (ft != Font)
+                {
+                    ft.Dispose();
+                }
+                ft = smaller;
             }
             return;
         }

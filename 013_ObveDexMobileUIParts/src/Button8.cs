@@ -757,6 +757,10 @@ namespace ObveDex.Mobile.UIParts
 
             grp.DrawString(text, ft, brush, Text.X, Text.Y);
 			brush.Dispose();
+			if( ft != this.Font)
+			{
+				ft.Dispose();
+			}
 		}
 
 		/// <summary>
@@ -764,18 +768,22 @@ namespace ObveDex.Mobile.UIParts
 		/// </summary>
 		private void ConvertFontSize(System.Windows.Forms.PaintEventArgs e, string text,ref Font ft, System.Drawing.Size sizeButton)
 		{
-			// Each pass lowers the size by 0.5 pt until the width fits. Only the width is checked,
-			// and the loop has no lower bound on the font size.
+			// Each pass lowers the size by 0.5 pt until the width fits or the size would reach 0.
+			// Only the width is checked. The previous shrunk Font is disposed.
 			while(true)
 			{	//	文字列が範囲を超えていたら小さくする
 				System.Drawing.Size sizeText = e.Graphics.MeasureString(text, ft).ToSize();
-				if( sizeText.Width <= sizeButton.Width)
+				if( sizeText.Width <= sizeButton.Width || ft.Size - 0.5 <= 0)
 				{
 					break;
 				}
 
-				// Each new Font replaces the last without being disposed.
-				ft = new Font( ft.Name , (float)(ft.Size - 0.5 ), ft.Style );
+				Font smaller = new Font( ft.Name , (float)(ft.Size - 0.5 ), ft.Style );
+				if( ft != this.Font)
+				{
+					ft.Dispose();
+				}
+				ft = smaller;
 			}
 		}
 
