@@ -73,6 +73,10 @@ namespace ObveDex.Mobile.UIParts
 			this.m_ProgressBarValue = 0;
 			this.progressBar.Value = 0;
 			this.m_CancelButtonPushed = false;
+			this.m_ClosingBlockFlag = true;
+
+			// The window handle must exist before the threads start, so their calls reach the UI thread.
+			IntPtr handle = this.Handle;
 
 			this.Update();
 
@@ -223,12 +227,15 @@ namespace ObveDex.Mobile.UIParts
 			try
 			{
 				OnThread();
-				// 終了処理
-				event_ThreadEnd();
 			}
 			catch(Exception Exp)
 			{
-				ExceptionMessage.Show(Exp);
+				Invoke(new Invoke_Delegete(delegate { ExceptionMessage.Show(Exp); }));
+			}
+			finally
+			{
+				// 終了処理
+				event_ThreadEnd();
 			}
 		}
 
