@@ -567,11 +567,14 @@ namespace ObveDex.Mobile.UIParts
         /// </summary>
         private void InitBitmap( ref System.Drawing.Graphics grp )
         {
-			// The buffer is created once at the client size of the first custom paint and is never
-			// resized. After a later resize, the drawing and SetPixel calls still use the old
-			// bitmap size.
-			if( m_BitmapBuffer == null)
+			// The buffer is created at the client size and is recreated whenever that size
+			// changes, so the drawing and SetPixel calls always use the current size.
+			if( m_BitmapBuffer == null || m_BitmapBuffer.Width != this.ClientSize.Width || m_BitmapBuffer.Height != this.ClientSize.Height)
 			{
+                if( m_BitmapBuffer != null)
+                {
+                    m_BitmapBuffer.Dispose();
+                }
                 m_BitmapBuffer =  new Bitmap( this.ClientSize.Width, this.ClientSize.Height);
 			}
 
@@ -1467,9 +1470,8 @@ namespace ObveDex.Mobile.UIParts
                 {
                     ReDraw(false);
                     this.OnClick(e);
-                    // Blocks the next KeyDown, so a key auto-repeat right after the release does
-                    // not start a second press.
-                    m_OnClickBlock = true;
+                    // Clears any pending block, so the next real Enter press starts normally.
+                    m_OnClickBlock = false;
                 }
                 m_KeyDownFlag = false;
             }
