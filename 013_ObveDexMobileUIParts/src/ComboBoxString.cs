@@ -836,9 +836,9 @@ namespace ObveDex.Mobile.UIParts
 			m_ItemsID.RemoveAt(index);
 			m_ItemsName.RemoveAt(index);
 
-			// After removal, Count - 1 is the old last slot shifted down; clearing it keeps the
-			// stack from showing the last item twice.
-			int lastIndex = m_ItemsID.Count - 1;
+			// After removal, Count is the old last slot whose entry was shifted down; clearing it
+			// keeps the stack from showing the last item twice.
+			int lastIndex = m_ItemsID.Count;
 			{
 				string key = GetStackKey(keyName);
 				str = GetStackName_CoordID(lastIndex);
@@ -895,7 +895,7 @@ namespace ObveDex.Mobile.UIParts
 					this.StackShiftUpWrite(key, i);
 					string str = this.Text;
 					// RemoveAt can change Text, so the typed value is put back afterwards.
-					this.Items.RemoveAt(i);
+					this.Items.RemoveAt(i + this.AddString.Count);
 					if (str != this.Text)
 					{
 						base.Text = str;
@@ -910,13 +910,14 @@ namespace ObveDex.Mobile.UIParts
 
 		private void StackShiftUpWrite(string keyName, int index)
 		{
-			for (int i = index ; i < Items.Count - index ; i++)
+			int addCount = this.AddString.Count;
+			for (int i = index ; i < Items.Count - addCount ; i++)
 			{
 				string str = GetStackName(i);
 				string item = string.Empty;
-				if ( 0 <= i + 1 && i + 1 < this.Items.Count)
+				if ( 0 <= i + 1 && i + 1 < this.Items.Count - addCount)
 				{
-					item = (string)Items[i + 1];
+					item = (string)Items[i + 1 + addCount];
 					item = OnStackItemsReadWrite(item, false);
 				}
 				else
