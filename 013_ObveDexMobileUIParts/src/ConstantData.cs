@@ -614,9 +614,9 @@ namespace ObveDex.Mobile.UIParts
             //角度
             AngleRound_ReLoad();
             //温度
-            m_TemperatureRound = DistanceRound_ReLoad(RegStr.TemperatureRound);
+            m_TemperatureRound = Round_ReLoad(RegStr.TemperatureRound, "1.0");
             //気圧
-            m_PressureRound = DistanceRound_ReLoad(RegStr.PressureRound);
+            m_PressureRound = Round_ReLoad(RegStr.PressureRound, "1.0");
         }
 
         /// <summary>距離単位省略変数</summary>
