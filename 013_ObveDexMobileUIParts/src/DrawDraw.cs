@@ -294,7 +294,7 @@ namespace ObveDex.Mobile.UIParts
             ImageAttributes att = new ImageAttributes();
             att.SetColorKey(BackgroundImageColor(image), BackgroundImageColor(image));
             //描画先
-            Rectangle destRect = new Rectangle(point.X, point.Y, image.Width, image.Height);
+            Rectangle destRect = new Rectangle(point.X, point.Y, ChangeSizeX(image.Width), ChangeSizeY(image.Height));
             m_Grp.DrawImage(image, destRect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, att);
         }
         private Color BackgroundImageColor(Image image)
@@ -519,9 +519,9 @@ namespace ObveDex.Mobile.UIParts
             // For a chord of length L and sagitta h the radius is (h² + L²/4) / 2h; a chord of 40
             // with h = 5 gives (25 + 400) / 10 = 42.5. h must be nonzero.
             r = (h * h + length * length / 4) / (2 * h); // 高さと直線の長さから半径を計算(3平方の定理より)
-            // Math.Atan of the slope ignores direction, so the chord midpoint is right only when
-            // ex ≥ sx; a vertical chord gives ±π/2 by division by zero.
-            double directionRadian = Math.Atan((ey - sy) / (ex - sx));     // 傾きの取得
+            // Math.Atan2 keeps the chord's direction, so the chord midpoint is right whichever way
+            // the end lies; a vertical chord gives ±π/2.
+            double directionRadian = Math.Atan2(ey - sy, ex - sx);     // 傾きの取得
             centerx = length / 2 * Math.Cos(directionRadian) + sx;          // 直線の中心座標計算
             centery = length / 2 * Math.Sin(directionRadian) + sy;
             double dir, dir3;
