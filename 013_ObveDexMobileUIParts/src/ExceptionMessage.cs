@@ -76,6 +76,11 @@ namespace ObveDex.Mobile.UIParts
 					FileInfo fi = new FileInfo(_ErrorTextList[0]);
 					errorFile = fi.Length < _ErrorTextMaxSize ? _ErrorTextList[0] : _ErrorTextList[1];
 				}
+				else if (!File.Exists(_ErrorTextList[0]))
+				{
+					FileInfo fi = new FileInfo(_ErrorTextList[1]);
+					errorFile = fi.Length < _ErrorTextMaxSize ? _ErrorTextList[1] : _ErrorTextList[0];
+				}
 				else
 				{
 					FileInfo fi1 = new FileInfo(_ErrorTextList[0]);
