@@ -132,31 +132,26 @@ namespace ObveDex.Mobile.UIParts
                     // The current flags are read first, so only bit 0x1 changes and every other
                     // bit is written back as it was.
                     Win32API.SipGetInfo(ref sipInfo);
+                    bool oldEnabled = (sipInfo.fdwFlags & (uint)1) > 0;
 
                     if (value == true)
                     {
                         sipInfo.fdwFlags |= (int)1;
-
-                        // EnabledChanged fires before SipSetInfo writes the new flags, and fires
-                        // even when the value is unchanged. A handler that reads Enabled therefore
-                        // sees the old state.
-                        if (this.EnabledChanged != null)
-                        {
-                            EnabledChanged(this, EventArgs.Empty);
-                        }
                     }
                     else
                     {
                         // ~1u clears bit 0x1 and keeps every other bit.
                         sipInfo.fdwFlags &= ~1u;
-
-                        if (this.EnabledChanged != null)
-                        {
-                            EnabledChanged(this, EventArgs.Empty);
-                        }
                     }
 
                     Win32API.SipSetInfo(ref sipInfo);
+
+                    // EnabledChanged fires after SipSetInfo writes the new flags, and only when
+                    // the value actually changed.
+                    if (oldEnabled != value && this.EnabledChanged != null)
+                    {
+                        EnabledChanged(this, EventArgs.Empty);
+                    }
                     // After the write, the form's SIP bitmap and icon are refreshed, but only when
                     // a BaseForm instance exists.
                     if (BaseForm.Instance != null)
