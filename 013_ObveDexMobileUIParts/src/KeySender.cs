@@ -175,6 +175,7 @@ namespace ObveDex.Mobile.UIParts
         /// </summary>
         private void SendKey_()
         {
+            lock (lockKeybord_)
             while (true)
             {
                 string keys = null;
