@@ -138,7 +138,7 @@ namespace ObveDex.Mobile.UIParts
 				Match m = m_StnParsePattern.Match(stationStr);
 				if (m.Success == false)
 				{
-					return true;
+					return false;
 				}
 				m_StationNO = int.Parse(m.Groups["no"].Value);
 
@@ -262,7 +262,7 @@ namespace ObveDex.Mobile.UIParts
 			{
 				//0.000を取り出す　[ex]0.48→48
 				int shi = (int)(tasu.Data * 1000);
-				string shi1 = "." + shi.ToString();
+				string shi1 = "." + shi.ToString("000");
 				output = output + shi1;
 			}
 			return output;
@@ -532,7 +532,7 @@ namespace ObveDex.Mobile.UIParts
 			input = input.ToUpper();
 
 			// 入力された名称の中にPrefixNOを入力を探し、Indexを取得する
-			Match preMatch = Regex.Match(input, m_PrefixNO);
+			Match preMatch = Regex.Match(input, Regex.Escape(m_PrefixNO), RegexOptions.IgnoreCase);
 
 			// The prefix must start the name. A match further inside the name is ignored and the
 			// fields are left unchanged.

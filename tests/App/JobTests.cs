@@ -744,6 +744,23 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void Road_PointNamedByCumulativeDistance_KeepsTheZeroAfterThePoint()
+        {
+            // A road named by cumulative distance shows 10.05 m as 0K010.050, not 0K010.50.
+            NamePrmIO name = new NamePrmIO();
+            name.Read();
+            new NamePrmIO { PntDspStyle = PointDspStyle.CumulativeDist, PrefixNO = string.Empty }.Write();
+            try
+            {
+                Assert.Equal("0K010.050", new RoadPointName().ToString("10.05"));
+            }
+            finally
+            {
+                name.Write();
+            }
+        }
+
+        [Fact]
         public void Road_StartingOffAStation_EndsAtItsStationByHand()
         {
             // BP 245.3 with pitch 20 is 12 + 5.3; 100 m on, 345.3 = 17 x 20 + 5.3.
