@@ -210,9 +210,8 @@ namespace ObveDex.Mobile.UIParts {
             m_Check.Max = Max;
             m_Check.Min = Min;
             m_Check.Null = this.Null;
-            // Rounding is reset to 1 even if the default unit is inches of mercury, until
-            // UnitPressure is set again.
-            m_RoundDecimal = 1;
+            // Rounding follows the default unit: 0.1 for inches of mercury, otherwise 1.
+            m_RoundDecimal = (m_Check.UnitPressure == ObveDex.Mobile.Common.PressureUnit.InchHg) ? 0.1 : 1;
 
             //入力チェックオブジェクトのパラメータを親に登録
             m_Parent.InitCheckDataInstance(m_Check);
