@@ -617,7 +617,7 @@ namespace ObveDex.Mobile.App
 
 							// On failure the combo box is cleared and UserXsectionMeasured stays
 							// false, so Next must recompute from a typed chainage.
-							return;
+							break;
 						}
 						else
 						{
