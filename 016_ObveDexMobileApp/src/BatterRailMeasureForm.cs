@@ -1385,6 +1385,7 @@ namespace ObveDex.Mobile.App
                 //次の計測への準備
                 m_Data.InitialObservationData();
                 m_SelectedLine = null;
+                m_Measured = false;
                 CalcBatterRailParameter();
                 UpdateResultList();
                 SetupButtonView();
