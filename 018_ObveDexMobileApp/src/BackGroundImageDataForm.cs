@@ -225,7 +225,8 @@ namespace ObveDex.Mobile.App
                 ref roadCadControl);
         }
         /// <summary>
-        /// Applies the list's checkboxes to the map on close. The database is written only when
+        /// Applies the list's checkboxes to the map on close when mode is true, otherwise the
+        /// stored visibility. The database is written only when
         /// mode is true, i.e. on OK or module end. The map layers are reset in both cases, which
         /// undoes InitMap's single-image preview. Does nothing and returns false if any argument is
         /// null.
@@ -263,7 +264,7 @@ namespace ObveDex.Mobile.App
                         // An unchecked row hides all of its image's layers. A checked row shows
                         // each layer according to its own stored Visible flag.
                         SetCadLayerVisible(
-                            bgiControl, listView.Items[c].Checked, ref cadLayers);
+                            bgiControl, mode ? listView.Items[c].Checked : bgiControl.Visible, ref cadLayers);
                     }
                 }
 
@@ -298,7 +299,7 @@ namespace ObveDex.Mobile.App
         private static bool SetCadLayerVisible(
             BgiControl bgiControl, bool mode, ref List<CadLayer> cadLayers)
         {
-            if (bgiControl != null && cadLayers != null)
+            if (bgiControl != null && bgiControl.BgiLayers != null && cadLayers != null)
             {
                 foreach (BgiLayer bgiLayer in bgiControl.BgiLayers)
                 {
