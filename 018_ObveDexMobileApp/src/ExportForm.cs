@@ -773,9 +773,10 @@ namespace ObveDex.Mobile.App
             if (m_dc.XSectType != null && m_dc.XSectType.DbXSectTypeList.Count > 0)
                 commonParam.XSectTypeID = m_dc.XSectType.DbXSectTypeList[0].XSectTypeID;
 
-            // This line reads m_dc.XSectType without the null check made just above, so it runs
-            // even when that check failed.
-            commonParam.TemplateList = m_dc.XSectType.DbTemplateList;
+            // The template list is taken only when the cross-section type object exists.
+            // Otherwise TemplateList keeps its default.
+            if (m_dc.XSectType != null)
+                commonParam.TemplateList = m_dc.XSectType.DbTemplateList;
             commonParam.JobName = m_jobName;
             commonParam.LogFilePath = JobInfoPrmIO.LogFileFullPath;
 
