@@ -818,7 +818,7 @@ namespace ObveDex.Mobile.App
             // A saved format that is not offered for this job type (for example SIMA road without
             // the road package) gives -1 and falls back to the first item.
             this.comboBox_SelectData.SelectedIndex = GetSelectItemIndex(format);
-            if (this.comboBox_SelectData.SelectedIndex == -1)
+            if (this.comboBox_SelectData.SelectedIndex == -1 && this.comboBox_SelectData.Items.Count > 0)
             {
                 this.comboBox_SelectData.SelectedIndex = 0;
             }
