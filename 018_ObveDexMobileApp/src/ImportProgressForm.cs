@@ -244,7 +244,7 @@ namespace ObveDex.Mobile.App
         {
             // The code after this call treats the import as finished, so the bar animation below
             // runs only once Import returns. Only a UserCanceled DataExchangeException ends as
-            // cancelled; other DataExchangeException ids fall through and finish at 100 percent.
+            // cancelled; other DataExchangeException ids are rethrown and end as errors.
             try
             {
                 //データ交換終了時のイベントを設定する
@@ -266,6 +266,8 @@ namespace ObveDex.Mobile.App
                         //ユーザーによってインポートがキャンセルされたとき
                         e.Cancel = true;
                         return;
+                    default:
+                        throw;
                 }
             }
             //処理は100％終了
