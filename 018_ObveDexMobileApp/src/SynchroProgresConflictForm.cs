@@ -70,9 +70,9 @@ namespace ObveDex.Mobile.App
             }
             catch (Exception ex)
             {
-                // An exception is shown here and not rethrown, so e.Cancel keeps whatever value it
-                // had before the failure.
+                // An exception is shown here and not rethrown, and the job is marked as cancelled.
                 ExceptionMessage.Show(ex);
+                e.Cancel = true;
             }
             finally
             {
