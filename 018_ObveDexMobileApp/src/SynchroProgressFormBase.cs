@@ -181,9 +181,9 @@ namespace ObveDex.Mobile.App
                 //(BackGroundworkerのProgresschangedでは待ってくれない。WaitOneも使うとUI処理が完了しないしゾンビプロセスになった)
                 Thread.Sleep( 200 );
             }
-            catch( Exception ex )
+            catch( Exception )
             {
-                ExceptionMessage.Show( ex );
+                throw;
             }
         }
 
