@@ -316,6 +316,7 @@ namespace ObveDex.Mobile.App
 					// 新設定値
 					synchroPrm.PathRootLocal	= filerForm.InitialDirectory;
 					synchroPrm.Write();
+					this.textBox_PathRootDevice.Text = synchroPrm.PathRootLocal;
 				}
 			}
 			catch (Exception exp)
