@@ -140,12 +140,11 @@ namespace ObveDex.Mobile.App
                 var info = di.GetDirectories();
                 foreach (var item in info)
                 {
-                    // The folder's last access time, not its write time, is stored as the local
-                    // modified time, so opening a job folder can move it up the newest-first list.
+                    // The folder's last write time is stored as the local modified time.
                     var lit = new SyncFileInfo() 
                     { 
                         FileName = item.Name, 
-                        ModifiedOnLocal = item.LastAccessTime,
+                        ModifiedOnLocal = item.LastWriteTime,
                         IsDirectory = true, 
                         IsRemoteFile = false 
                     };
