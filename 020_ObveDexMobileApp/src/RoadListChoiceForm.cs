@@ -882,7 +882,7 @@ namespace ObveDex.Mobile.App
 				else
 				{
 					//リストの選択状態のチェック
-					List<XSection> list = m_Data.GetGXSections(m_ListData);
+					List<XSection> list = XSectionList;
 					CreateCheckList(list, false);
 					SetCheckList(m_ListData);
 				}
