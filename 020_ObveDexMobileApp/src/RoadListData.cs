@@ -100,10 +100,9 @@ namespace ObveDex.Mobile.App
         /// </summary>
         public void CreateStakeoutInfoList()
         {
-            // Only the backing field is used here, so the lazy RoadStakeout getter is bypassed; if
-            // no RoadStakeout has been created or assigned yet this throws a
-            // NullReferenceException.
-            m_RoadStakeout.CreateSOInfo(m_XSectionList);
+            // The RoadStakeout property is used here, so the stakeout object is created on first
+            // use if none has been assigned yet.
+            RoadStakeout.CreateSOInfo(m_XSectionList);
 
             // The point info list is emptied after CreateSOInfo, so it stays empty until
             // ReadFromDB fills it again.
@@ -154,9 +153,9 @@ namespace ObveDex.Mobile.App
 
                             SurveyCoordinate co = new SurveyCoordinate();
                             TSRawData tsData = new TSRawData();
-                            // This also reads the backing field directly, so RoadStakeout must be
-                            // set or created before the list is read.
-                            if (m_RoadStakeout.GetRoadSOCoordAndTSRawData(item, ref co, ref tsData))
+                            // This also goes through the RoadStakeout property, so the stakeout
+                            // object is created on first use if needed.
+                            if (RoadStakeout.GetRoadSOCoordAndTSRawData(item, ref co, ref tsData))
                             {
                                 brutus.MeasureCoordinate.Coordinate = co.Coordinate;
                                 brutus.TsRawData = tsData;
