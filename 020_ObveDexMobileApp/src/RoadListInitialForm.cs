@@ -309,8 +309,8 @@ namespace ObveDex.Mobile.App
 			}
 
 			radioButton_Read.Enabled = true;
-			radioButton_Read.Checked = true;
-			radioButton_New.Checked = false;
+			radioButton_Read.Checked = ReadReg();
+			radioButton_New.Checked = !radioButton_Read.Checked;
 		}
 		#endregion
 
