@@ -47,6 +47,7 @@ namespace ObveDex.Mobile.App
 		{
 			button_Setup = button_Third;
 			button_StationSetup = button_Fourth;
+			button_StationSetup.Click += new EventHandler(button_StationSetup_Click);
 		}
 
 		private void form_ButtonCancel_Click(object sender, EventArgs e)
