@@ -791,6 +791,10 @@ namespace ObveDex.Mobile.App
         private void FindRecordData(IconType iconMeasure, IconType iconNotMsr, CadDraw cadDraw)
         {
             IconType iconType;
+            if (m_XSection == null || m_XSection.ComposedPoints == null)
+            {
+                return;
+            }
             foreach (ComposedPoint comP in m_XSection.ComposedPoints)
             {
                 iconType = CheckMeasuredPoint(comP) ? iconMeasure : iconNotMsr;
