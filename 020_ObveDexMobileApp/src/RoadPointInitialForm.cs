@@ -634,7 +634,7 @@ namespace ObveDex.Mobile.App
 
 					// 横断の計算
 					CalcResultStatus calcStatus = CalcXSection();
-					// OverCenter still produces a usable section, so it is treated like Success.
+					// A section that could not be computed is not handed on.
 					if(calcStatus == CalcResultStatus.Success || calcStatus == CalcResultStatus.Bend)
 					{
 						comboBox_Center.Text = m_Data.XSection.Name;
@@ -1038,9 +1038,16 @@ namespace ObveDex.Mobile.App
 				m_Data.XSection = new XSection();
 				// With known sections, the section at that cumulative distance is computed from
 				// them.
-				XSectionControlEx.CalcXSection(m_Data.DataCenter, pos.CumulativeDist, m_Data.XSection, m_Data.DataCenter.XSectType);
+				CalcResultStatus calcStatus = XSectionControlEx.CalcXSection(m_Data.DataCenter, pos.CumulativeDist, m_Data.XSection, m_Data.DataCenter.XSectType);
 
 				Cursor.Current = Cursors.Default;
+
+				// A section that could not be computed is not handed on.
+				if(calcStatus == CalcResultStatus.Fail)
+				{
+					MesBox.Show(Properties.Resources.WarningCannotCalcXSection, MessageBoxIcon.Warning);
+					return false;
+				}
 			}
 
 			return true;
