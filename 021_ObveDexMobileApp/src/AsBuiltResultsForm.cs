@@ -495,7 +495,10 @@ namespace ObveDex.Mobile.App
 
 			// ïŋ―ïŋ―ïŋ―Wk
 			this.AddList_Coord( Properties.Resources.ListView_CoordSurvey, m_Data.CoordMeasure );
-			this.AddList_Coord( Properties.Resources.ListView_CoordOffset, m_Data.RoadPlan.OffsetCoord );
+			if( m_Data.RoadPlan != null )
+			{
+				this.AddList_Coord( Properties.Resources.ListView_CoordOffset, m_Data.RoadPlan.OffsetCoord );
+			}
 			this.AddList_Coord( Properties.Resources.ListView_CoordCenter, m_Data.CoordCenter );
 
 			this.AddList_Other( m_Data.RoadPlan );
