@@ -76,6 +76,11 @@ namespace ObveDex.Mobile.App
             else
             {
                 RoadPlan = CalcOffset(cumulativeDistCenter, Width, Slant, Height);
+                if (RoadPlan == null)
+                {
+                    Clear();
+                    return;
+                }
             }
 
             // Only reached when a chainage was given; CalcDiff reads RoadPlan, which must have
@@ -132,8 +137,8 @@ namespace ObveDex.Mobile.App
             // 座標計算
             RoadPosition offset = RoadCalc.CalcCoordinate((BaseDataCenter)m_DataCenter, cumulativeDist, width);
             
-            // CalcCoordinate may return null; the null is passed straight back, and CalcDiff then
-            // dereferences RoadPlan without a check.
+            // CalcCoordinate may return null; the null is passed straight back, and Calc then
+            // clears the results instead of calling CalcDiff.
             if (offset != null)
             {
                 // オフセット座標計算
