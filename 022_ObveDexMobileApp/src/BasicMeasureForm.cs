@@ -372,10 +372,15 @@ namespace ObveDex.Mobile.App
                 // Disabling the button while RecordModule runs keeps a second press or an
                 // auto-record from starting an overlapping record.
                 this.ButtonOK.Enabled = false;
-                RecordModule();
-
-                // 「記録」ボタンをイネーブル
-                this.ButtonOK.Enabled = true;
+                try
+                {
+                    RecordModule();
+                }
+                finally
+                {
+                    // 「記録」ボタンをイネーブル
+                    this.ButtonOK.Enabled = true;
+                }
             }
             catch (Exception ex)
             {
