@@ -313,6 +313,11 @@ namespace ObveDex.Mobile.App
                         {
                             case DialogResult.Ignore:
                                 Station station = GetLastStation();
+                                if (null == station)
+                                {
+                                    MesBox.Show(Resources.WarMes_StationInvalid, MessageBoxIcon.Warning);
+                                    return false;
+                                }
                                 // A last station set up by back-sight distance and height cannot
                                 // give coordinates, so the user is warned that only raw data will
                                 // be recorded.
