@@ -238,12 +238,13 @@ namespace ObveDex.Mobile.App
 					return false;
 				}
 
-				// With a zero P2-to-target offset the target is P2 itself. Only Coord is set;
-				// TSRawData and LengthP2Pt are left as they were, and the method still returns
-				// false because result is never set.
+				// With a zero P2-to-target offset the target is P2 itself. Coord and TSRawData
+				// are taken from P2; LengthP2Pt is left as it was.
 				if (lengthP2Pt == 0)
 				{
 					m_Coord = coordP2;
+					m_TSRawData.Copy(tsRawData2);
+					result = true;
 				}
 				else
 				{

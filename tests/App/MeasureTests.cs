@@ -639,6 +639,22 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void TwoTargetOffset_WithP2ToThePointAtItsDefaultZero_PlacesThePointOnP2()
+        {
+            // OffsetTargetForm's OK with P2 to the point left at the page's default 0: the point is P2.
+            Station station = new Station();
+            station.SetInstrumentCoordinate(new Coordinate(0, 0, 0));
+            TSRawData p1 = new TSRawData();
+            TSRawData p2 = new TSRawData();
+            p1.SetData((Angle)0d, (Angle)(80 * Deg), (Distance)20d, (Distance)0d);
+            p2.SetData((Angle)0d, (Angle)(85 * Deg), (Distance)19.9, (Distance)0d);
+            CalcOffsetTS calc = new CalcOffsetTS();
+            Assert.True(calc.CalcTarget(station, p1, p2, (Distance)1.743, (Distance)0d));
+            Assert.Equal(19.9, (double)calc.TSRawData.SlopeDistance, 6);
+            Assert.Equal(85 * Deg, (double)calc.TSRawData.VerticalAngle, 9);
+        }
+
+        [Fact]
         public void CoordinateStakeout_ShowsTheDifferencesToGo()
         {
             using (AppJob job = new AppJob())
