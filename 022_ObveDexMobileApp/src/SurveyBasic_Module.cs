@@ -292,6 +292,7 @@ namespace ObveDex.Mobile.App
                 m_MsrCylinder2.RecordClick += new EventHandler(m_RecordClieck);
                 m_Parent.Add(m_MsrCylinder2);
             }
+            m_MsrCylinder2.IsRecord = isRecord;
 
             m_Parent.MoveToThePage(m_MsrCylinderRef);
         }
