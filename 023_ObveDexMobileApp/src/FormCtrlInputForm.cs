@@ -318,6 +318,12 @@ namespace ObveDex.Mobile.App
         {
             try
             {
+                // -1 is seen while the combo is being cleared or refilled. Nothing is selected
+                // then, so nothing is done.
+                if (comboBox_CtlTarget.IconSelectIndex < 0)
+                {
+                    return;
+                }
                 //管理項目の種別を取る.
                 m_ItemType = m_ItemTypeList[comboBox_CtlTarget.IconSelectIndex];
                 // The item type comes from the parallel list, so this relies on m_ItemTypeList
@@ -574,7 +580,7 @@ namespace ObveDex.Mobile.App
                 {
                     // The index is bounded by the mapping list, which translates combo positions
                     // to indices in XSection.ComposedPoints.
-                    if (comboBox_SvyPoint.IconSelectIndex < m_Data.ListIndexSvy.Count)
+                    if ((0 <= comboBox_SvyPoint.IconSelectIndex) && (comboBox_SvyPoint.IconSelectIndex < m_Data.ListIndexSvy.Count))
                     {
                         Int32 index = m_Data.ListIndexSvy[comboBox_SvyPoint.IconSelectIndex];
                         FormCtrlMapSelectData.PntList[m_PntIndex] = m_Data.XSection.ComposedPoints[index];
@@ -606,7 +612,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                if (comboBox_RefPoint.IconSelectIndex < m_Data.ListIndexRef.Count)
+                if ((0 <= comboBox_RefPoint.IconSelectIndex) && (comboBox_RefPoint.IconSelectIndex < m_Data.ListIndexRef.Count))
                 {
                     Int32 index = m_Data.ListIndexRef[comboBox_RefPoint.IconSelectIndex];
                     // The reference point always goes to slot 0 of PntList.
