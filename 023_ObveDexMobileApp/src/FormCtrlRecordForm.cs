@@ -154,6 +154,7 @@ namespace ObveDex.Mobile.App
         // リピート測定用の保管データ
         private FormControlMeasurePoint m_MsrPntSave;
         private TSRawData m_TSRawDataSave;
+        private string m_RecordedPointName = string.Empty;
 
         // 設定ページ
         private FormCtrlConfForm m_FormCtrlConf;
@@ -289,6 +290,7 @@ namespace ObveDex.Mobile.App
             }
             // スタックを記録する
             base.WriteStack();
+            m_RecordedPointName = base.Data.FormControlMeasurePoint.SurveyCoordinate.PointName;
             // ボタン機能別の処理
             if (base.Data.WorkerType == FormControlMeasurePoint.MeasureSectionType.SurveyRecord)
             {
@@ -317,7 +319,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void RecordSamePnt()
         {
-            string pName = base.Data.FormControlMeasurePoint.SurveyCoordinate.PointName;
+            string pName = m_RecordedPointName;
             int j = 1;
             for (int i = 0; i < m_SamePntList.Count; i++)
             {
@@ -330,17 +332,18 @@ namespace ObveDex.Mobile.App
                 // duplicate does not inherit values changed by recording the one before it. Only
                 // the point name and the code differ between records.
                 FormCtrlRecordStatus state;
-                // Record returns false when it fails or is cancelled. The loop then retries the
-                // same duplicate with the next suffix. With base name "P10", the first duplicate
+                // Record returns false when it fails or is cancelled. The loop then retries a
+                // failed duplicate with the next suffix. With base name "P10", the first duplicate
                 // tries "P10-1", and if that fails it tries "P10-2", and so on. The counter j is
-                // shared across duplicates, so a suffix is never reused within one call. Nothing
-                // in this loop stops it, so it repeats until Record succeeds.
+                // shared across duplicates, so a suffix is never reused within one call. The loop
+                // stops when Record succeeds, is cancelled, or has failed TotalCount times.
+                int tries = 0;
                 do
                 {
                     base.Data.FormControlMeasurePoint.SurveyCoordinate.PointName = pName + "-" + j.ToString();
                     j++;
                     state = FormCtrlRecordStatus.OK;
-                } while (!Record(ref state, false));
+                } while (!Record(ref state, false) && state != FormCtrlRecordStatus.Cancel && ++tries < TotalCount);
             }
         }
         /// <summary>
@@ -773,12 +776,12 @@ namespace ObveDex.Mobile.App
         private bool PointNameIsRecordable(string pointName)
         {
             // 制御点のみ調べれば良い
-            if (base.Data.DataCenter.CoordinateControlList.ListSS.Find(delegate(DbCoordinate cp)
+            if (base.Data.DataCenter.CoordinateControlList.ListSS != null && base.Data.DataCenter.CoordinateControlList.ListSS.Find(delegate(DbCoordinate cp)
             { return cp.PointCtrl.PointName == pointName; }) != null)
             {
                 return false;
             }
-            if (base.Data.DataCenter.CoordinateControlList.ListUVSS.Find(delegate(DbCoordinate cp)
+            if (base.Data.DataCenter.CoordinateControlList.ListUVSS != null && base.Data.DataCenter.CoordinateControlList.ListUVSS.Find(delegate(DbCoordinate cp)
             { return cp.PointCtrl.PointName == pointName; }) != null)
             {
                 return false;
