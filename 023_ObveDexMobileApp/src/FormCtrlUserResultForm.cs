@@ -1423,7 +1423,7 @@ namespace ObveDex.Mobile.App
                 // keeps its selection.
                 if( m_Data.XSection.ComposedPoints[i].Code == m_Data.ComposedPointRef.Code )
                 {
-                    m_ConfPntBloack = true;
+                    m_ConfPntBloack = comboBox_ConfPnt.SelectedIndex != i;
                     comboBox_ConfPnt.SelectedIndex = i;
                     break;
                 }
