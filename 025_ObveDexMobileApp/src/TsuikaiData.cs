@@ -886,7 +886,10 @@ namespace ObveDex.Mobile.App
                         {
                             if ((0 <= ii) && (ii < DelMsrPntIDList.Count) && pData.SrcRmrIDR(DelMsrPntIDList[ii]))
                             {
+                                int curIndex = SvyData.PointIndex;
+                                SvyData.PointIndex = index;
                                 RestoreData(ResultView.TuiKakusa);
+                                SvyData.PointIndex = curIndex;
                                 return;
                             }
                         }
@@ -939,7 +942,10 @@ namespace ObveDex.Mobile.App
                     {
                         if ((0 <= jj) && (jj < DelMsrPntIDList.Count) && (pData.SrcRmrIDL(DelMsrPntIDList[jj])))
                         {
+                            int curIndex = SvyData.PointIndex;
+                            SvyData.PointIndex = index;
                             RestoreData(ResultView.HaKakusa);
+                            SvyData.PointIndex = curIndex;
                             break;
                         }
                     }

@@ -385,6 +385,23 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_DeletingARemeasuredFace2AndItsOriginalFromThePointListClearsThePoint()
+        {
+            // The point list's deletion of P1's face-2 reading (ID 2) and of the original it replaced (ID 1),
+            // with the next point to measure past the last one: the original is put back into P1 and
+            // then deleted too, without an index out of range.
+            TsuikaiData data = new TsuikaiData { CurrentTsuikaiNum = 1 };
+            TsuikaiPointData point = new TsuikaiPointData { PointName = "P1", SvyItemData = { new TsuikaiItemData { RawDataIdR = 3, RawDataIdL = 2 } } };
+            point.RmrOrgData.Add(new TsuikaiOrgData { OrgDataIdL = 1 });
+            data.SvyData.PointData.Add(point);
+            data.SvyData.PointIndex = 1;
+            data.DelMsrPntIDList.AddRange(new[] { 2, 1 });
+            typeof(TsuikaiData).GetMethod("CheckDelPoint", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(data, null);
+            Assert.Equal(0, point.SvyItemData[0].RawDataIdL);
+            Assert.Empty(point.RmrOrgData);
+        }
+
+        [Fact]
         public void SetObservation_AFace2BeyondTheLimitOnAPointNotLastOpensItsPointPage()
         {
             using (AppJob job = new AppJob())
