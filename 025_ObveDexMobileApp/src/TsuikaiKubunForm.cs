@@ -1153,7 +1153,7 @@ namespace ObveDex.Mobile.App
         /// category of the first saved parameter set (BsPrm) with the stored parameters for
         /// kanKubun at the given level. The category BsPrm already holds is always allowed. Any
         /// other category is allowed only if it asks for no more work than what was recorded:
-        /// strictly fewer horizontal rounds, and no more vertical rounds, sets or readings.
+        /// no more horizontal rounds, vertical rounds, sets or readings.
         /// </summary>
         private bool ChkKubunSetting( TsuikaiPrmIO BsPrm,
             TkSurveyType kanKubun, Level level )
@@ -1163,25 +1163,24 @@ namespace ObveDex.Mobile.App
                 TsuikaiPrmIO BsParam = new TsuikaiPrmIO();
                 BsParam.ReadParam( kanKubun, level );
 
-                // Equal horizontal round counts also disable the option, so a different category
-                // must have strictly fewer horizontal rounds than the recorded one. For example,
-                // recorded 2 against candidate 2 gives false, and recorded 2 against candidate 1
+                // An equal horizontal round count is accepted, so a different category is disabled
+                // only if it needs more horizontal rounds than the recorded one. For example,
+                // recorded 2 against candidate 3 gives false, and recorded 2 against candidate 2
                 // goes on to the next checks.
-                if ( BsPrm.HTsuikaiNum <= BsParam.HTsuikaiNum )
+                if ( BsPrm.HTsuikaiNum < BsParam.HTsuikaiNum )
                 {
                     return false;
                 }
 
-                // Recorded 3 against candidate 2 would pass the strict less-than check above, so
+                // Recorded 3 against candidate 2 would pass the check above, so
                 // this pair is turned down on its own.
                 if ( BsPrm.HTsuikaiNum == 3 && BsParam.HTsuikaiNum == 2 )
                 {
                     return false;
                 }
 
-                // For vertical rounds, sets and readings an equal count is accepted and only a
-                // larger requirement disables the option, unlike the strict test on horizontal
-                // rounds.
+                // For vertical rounds, sets and readings an equal count is accepted as well and
+                // only a larger requirement disables the option.
                 if ( BsPrm.VTsuikaiNum < BsParam.VTsuikaiNum )
                 {
                     return false;
