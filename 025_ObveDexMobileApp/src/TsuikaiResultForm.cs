@@ -839,10 +839,10 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private void ClrReMsrMode()
 		{
-			// This restores the mode saved by SetReMsrMode. In Normal mode with the flag set, it
-			// goes back to AllRemeas; Remeasure goes back to Normal. Any other combination is left
-			// unchanged.
-			if (m_Data.MsrMode == MeasureMode.Normal
+			// This restores the mode saved by SetReMsrMode. With the flag set, ReMsrPoint or Normal
+			// (the measuring page may already have left ReMsrPoint) goes back to AllRemeas;
+			// otherwise ReMsrPoint goes back to Normal. Any other combination is left unchanged.
+			if ((m_Data.MsrMode == MeasureMode.ReMsrPoint || m_Data.MsrMode == MeasureMode.Normal)
 				&& m_ReMsrFlag)
 			{
 				m_Data.MsrMode = MeasureMode.AllRemeas;

@@ -385,6 +385,37 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_PointRemeasureInAllRemeasureModeStaysInItAfterTheResultPagesOK()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // In all-remeasure mode a point's 再測 on its face-1 result page, cancelled on the measuring page, or
+                // measured again and still beyond the limit (the measuring page opens the result page again, still
+                // re-measuring): the result page's OK goes back to all-remeasure mode, not to normal mode.
+                string modes = "";
+                OnSetObservation(job, null, (form, data, click) =>
+                {
+                    TsuikaiItemData item = new TsuikaiItemData { RawDataIdR = 1, SDistance1R = 80.0, RawDataIdL = 2, SDistance1L = 80.1 };
+                    data.SvyData.PointData.Add(new TsuikaiPointData { PointName = "P1", KanKubun = data.TsuikaiPrm.KanKubun, SvyItemData = { item }, OverSetkanKakusa = true });
+                    data.MsrMode = MeasureMode.AllRemeas;
+                    var measure = data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure);
+                    TsuikaiResultForm result = (TsuikaiResultForm)data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Result);
+                    result.ViewType = ResultView.SetKakusaR;
+                    foreach (bool cancel in new[] { true, false })
+                    {
+                        data.SvyData.PointIndex = 0;
+                        measure.MoveToThePage(result);
+                        ((Button)Array.Find(form.Controls.Find("button_First", true), c => c.Visible)).PerformClick();
+                        if (cancel) click("button_Cancel2"); else measure.MoveToThePage(result);
+                        click("button_OK");
+                        modes += data.MsrMode + " ";
+                    }
+                });
+                Assert.Equal("AllRemeas AllRemeas ", modes);
+            }
+        }
+
+        [Fact]
         public void SetObservation_DeletingARemeasuredFace2AndItsOriginalFromThePointListClearsThePoint()
         {
             // The point list's deletion of P1's face-2 reading (ID 2) and of the original it replaced (ID 1),
