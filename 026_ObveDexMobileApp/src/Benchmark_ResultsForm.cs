@@ -49,6 +49,10 @@ namespace ObveDex.Mobile.App
                 // closes only this result page.
                 base.CloseAll(true);									// 測量モジュール終了
             }
+            catch (DCException)
+            {
+                // 局設置でメッセージ表示済み
+            }
             catch( Exception ex ){
                 ExceptionMessage.Show(ex);
             }
@@ -85,6 +89,7 @@ namespace ObveDex.Mobile.App
             catch (DCException ex)
             {
                 UIParts.MesBox.Show(ex.Message, MessageBoxIcon.Error);
+                throw;
             }
         }
 
