@@ -89,6 +89,7 @@ namespace ObveDex.Mobile.App
             }
             catch(Exception ex)
             {
+                m_CompleteStn = false;
                 ExceptionMessage.Show(ex);
             }
         }
