@@ -1123,6 +1123,7 @@ namespace ObveDex.Mobile.App
 			catch( System.Exception e )
 			{
 				MesBox.Show( e.Message , MessageBoxIcon.Error );
+				return false;
 			}
 			return true;
 		}
@@ -1258,6 +1259,7 @@ namespace ObveDex.Mobile.App
             catch (System.Exception e )
             {
                 MesBox.Show( e.Message , MessageBoxIcon.Error );
+                return false;
             }
             return true;
         }
