@@ -833,7 +833,9 @@ namespace ObveDex.Mobile.App
         {
             CorrectionPrmIO io = new CorrectionPrmIO();
             io.Read();
+            io.CorrectionCurvatureRefraction = TSControl.Station.CorrectionCurvatureRefraction;
             io.CurvatureRefractionParameter = TSControl.Station.CurvatureRefractionParameter;
+            io.Write();
             this.Clear();
         }
 

@@ -219,6 +219,39 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void MeasuringScreen_StoresTheCurvatureCorrectionTheInstrumentReports()
+        {
+            CorrectionPrmIO io = new CorrectionPrmIO();
+            io.Read();
+            bool stored = io.CorrectionCurvatureRefraction;
+            using (AppJob job = new AppJob())
+            {
+                try
+                {
+                    UiThread.Invoke(() =>
+                    {
+                        using (BasicMeasureForm form = new BasicMeasureForm(job.DataCenter, new ObveDex.Mobile.App.StationSetup(job.DataCenter), null))
+                        {
+                            form.Show();
+                            // RemoteComm sets the instrument's new setting on the station, then raises the event.
+                            TS.Station.CorrectionCurvatureRefraction = !stored;
+                            typeof(BaseMeasureForm).GetMethod("tsControl_CorrConditionChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+                                .Invoke(form, new object[] { null, new ObveDex.Mobile.Communications.CorrConditionEventArgs(ObveDex.Mobile.Communications.CorrConditionEventType.CorrectionCurveRefChanged) });
+                        }
+                    });
+                    io.Read();
+                    Assert.Equal(!stored, io.CorrectionCurvatureRefraction);
+                }
+                finally
+                {
+                    io.CorrectionCurvatureRefraction = stored;
+                    io.Write();
+                    TS.Station.CorrectionCurvatureRefraction = stored;
+                }
+            }
+        }
+
+        [Fact]
         public void LineOffset_GivesStationAndOffsetOfTheMeasuredPoint()
         {
             using (AppJob job = new AppJob())
