@@ -2763,15 +2763,19 @@ namespace ObveDex.Mobile.App
             {
                 BlockMsrConditionChanged = true;
 
-                tsControl.AverageCount = 0;
-                tsControl.TargetType = msrTarget;
-                msrMode = TSControl.MsrMode.MSR_ACCURATE;
-
                 bool rc = false;
+                try
+                {
+                    tsControl.AverageCount = 0;
+                    tsControl.TargetType = msrTarget;
+                    msrMode = TSControl.MsrMode.MSR_ACCURATE;
 
-                rc = TSControl.MeasureStartDist(msrMode, msrTarget, false);
-
-                BlockMsrConditionChanged = false;
+                    rc = TSControl.MeasureStartDist(msrMode, msrTarget, false);
+                }
+                finally
+                {
+                    BlockMsrConditionChanged = false;
+                }
 
                 return rc;
             }

@@ -803,8 +803,14 @@ namespace ObveDex.Mobile.App
 				// notifications it triggers are ignored; it must be reset afterwards or later real
 				// changes would also be ignored.
 				BlockMsrConditionChanged = true;
-				MeasureStartDist( this.TargetSetData, Dokuteisuu );		//観測追加中は種別・器械高種別が変る場合がある
-				BlockMsrConditionChanged = false;
+				try
+				{
+					MeasureStartDist( this.TargetSetData, Dokuteisuu );		//観測追加中は種別・器械高種別が変る場合がある
+				}
+				finally
+				{
+					BlockMsrConditionChanged = false;
+				}
 				ViewControl.StartMsr(1); // 計測中変更
 			}
 			else
@@ -1015,7 +1021,8 @@ namespace ObveDex.Mobile.App
 					if( DialogResult.OK == form.ShowDialog() )
 					{
 						InitializeTitle_Tsuikai();
-						CreateViewString( this.TSRawData );
+						ToString( this.TsuikaiTSRawData );
+						CreateViewString( this.TsuikaiTSRawData );
 						SetTitleString( true );
 						SetDataString();
 						SetTitleIcon();
