@@ -159,22 +159,21 @@ namespace ObveDex.Mobile.App
 					case ModeType.Stakeout:
 						break;
 					case ModeType.TSMode:
-						return ReadPrmSingle(page, ModeType.TSMode, typeVisible);
+						return ReadPrmSingle(page - TotalItems, ModeType.TSMode, typeVisible);
 				}
 			}
 			return null;
 		}
 
 		/// <summary>
-		/// The type argument only selects the visible flag's key. The items are always read with
-		/// Normal keys and defaults.
+		/// The type argument selects the keys and defaults for both the items and the visible flag.
 		/// </summary>
 		private static MeasureItemPrm ReadPrmSingle(int page, ModeType type, ModeType typeVisible)
 		{
 			List<MeasureViewItemsType> listItem = new List<MeasureViewItemsType>();
 			// ReadItems starts filling the list at page, so the single page sits at offset 0 for
 			// GetItemPage.
-			if (ReadItems(page, page + 1, ModeType.Normal, ref listItem))
+			if (ReadItems(page, page + 1, type, ref listItem))
 			{
 				List<MeasureViewItemsType> listItemPage = GetItemPage(listItem, 0);
 				if (listItemPage != null)
