@@ -160,7 +160,7 @@ namespace ObveDex.Mobile.App
         {
             if (IsStationSetupDone)
             {
-                if (TabActiveIndex == 1)
+                if (TabActiveIndex == 1 && tabControl.TabPages.Contains(tabPage_Coord))
                 {
                     if (m_CoordRegistry.Order == 1)
                     {

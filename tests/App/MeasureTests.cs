@@ -160,6 +160,31 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void ManualAngleDialog_OpensOnASetUpStationAfterACoordinateEntry()
+        {
+            // BaseMeasureForm.GetAngle_Manual, after the full dialog was confirmed on its coordinate tab.
+            object tab = RegistryMgr.GetValue(@"Debug\MeasureManual", "TabPage", null);
+            RegistryMgr.SetValue(@"Debug\MeasureManual", "TabPage", 1);
+            try
+            {
+                Station station = new Station();
+                station.SetSetupDone(true);
+                UiThread.Invoke(() =>
+                {
+                    // .NET throws on activating a control outside the form; Mono keeps it as the active one.
+                    using (MeasureManualForm form = new MeasureManualForm(station))
+                    {
+                        Assert.True(form.Contains(form.ActiveControl));
+                    }
+                });
+            }
+            finally
+            {
+                RegistryMgr.SetValue(@"Debug\MeasureManual", "TabPage", tab);
+            }
+        }
+
+        [Fact]
         public void BuildingAForm_LeavesTheInstrumentsVerticalZeroAsTheSettingsHoldIt()
         {
             // MainModulePageManager.InitializeTSCorrInfo gives the instrument the zero of the
