@@ -29,7 +29,7 @@ namespace ObveDex.Mobile.App
 			comboBox_HT.ReadStack_Height((Distance)0d);
 			
 			// A second slope distance is offered only when the count is not 1. When it is hidden,
-			// textBox_SD2 still keeps the value it loaded, which is then passed to
+			// textBox_SD2 still keeps the value it loaded, but it is not passed to
 			// SetSlopeDistance2 on OK.
 			if (Dokuteisuu == 1)
 			{
@@ -76,7 +76,10 @@ namespace ObveDex.Mobile.App
 			{
 				m_TsuikaiTSRawData.SetData(textBox_HA.Data, textBox_VA.Data,
 						textBox_SD1.Data, comboBox_HT.Data);
-				m_TsuikaiTSRawData.SetSlopeDistance2(textBox_SD2.Data);
+				if (textBox_SD2.Visible)
+				{
+					m_TsuikaiTSRawData.SetSlopeDistance2(textBox_SD2.Data);
+				}
 				// Temperature and pressure, the timestamp, and the current target accuracy and
 				// type are filled in at OK time, not when the dialog opens.
 				BaseMeasure.SetTempPress(m_TsuikaiTSRawData);

@@ -185,6 +185,34 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void ManualAddedObservation_WithOneDistanceRecordsNoSecondDistance()
+        {
+            // BaseTsuikaiMeasureForm.MeasureStartDist_Manual with count 1, after a count-2 entry saved SD2.
+            MeasureManualTsuikaiDataPrmIO prm = new MeasureManualTsuikaiDataPrmIO();
+            prm.Read();
+            Distance sd2 = prm.SD2;
+            prm.SD2 = (Distance)12.3;
+            prm.Write();
+            try
+            {
+                UiThread.Invoke(() =>
+                {
+                    using (MeasureManualTsuikaiForm form = new MeasureManualTsuikaiForm(1))
+                    {
+                        form.Shown += (sender, e) => typeof(MeasureManualTsuikaiForm).GetMethod("Event_ButtonOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                        Assert.Equal(DialogResult.OK, form.ShowDialog());
+                        Assert.Equal(Distance.DataEmpty, form.TsuikaiTSRawData.SlopeDistance2);
+                    }
+                });
+            }
+            finally
+            {
+                prm.SD2 = sd2;
+                prm.Write();
+            }
+        }
+
+        [Fact]
         public void BuildingAForm_LeavesTheInstrumentsVerticalZeroAsTheSettingsHoldIt()
         {
             // MainModulePageManager.InitializeTSCorrInfo gives the instrument the zero of the
