@@ -201,9 +201,11 @@ namespace ObveDex.Mobile.App
 			{
 				string columnName = m_DataTable.Columns.Count.ToString();
 				m_DataTable.Columns.Add(columnName, typeof(System.Object));
-				// The style is added to TableStyles on every call; a second call adds the same
-				// style object again.
-				this.TableStyles.Add(this.m_DataGridTableStyle);
+				// The style is added to TableStyles on the first call only; later calls reuse it.
+				if(!this.TableStyles.Contains(this.m_DataGridTableStyle))
+				{
+					this.TableStyles.Add(this.m_DataGridTableStyle);
+				}
 				this.DataSource = this.m_DataTable;
 			}
 			catch (Exception ex)
