@@ -703,7 +703,7 @@ namespace ObveDex.Mobile.App
 			}
 			else
 			{	//リスト全選択モードの解除
-				for (int i = 0; i < m_MaxSelect; i++)
+				for (int i = 0; i < m_MaxSelect && i < Items.Count; i++)
 				{
 					Items[i].Checked = false;
 					SetBackColorRecover(i);
@@ -964,7 +964,7 @@ namespace ObveDex.Mobile.App
 
 			// Reads values by position and writes through output.Set in order, so each value fills
 			// as many consecutive cells as it produces.
-			for (int i = 0; i < (values.Length + output.Offset); i++)
+			for (int i = 0; i < values.Length; i++)
 			{
 				if (values[i] == null)
 				{
