@@ -42,13 +42,14 @@ namespace ObveDex.Mobile.App
             // A language stored in the registry wins over the culture-based choice.
             m_Language = (string)RegistryMgr.GetValue(@"\Settings\View", "Language", lang);
 
-            // With mode set, the document is parsed once and shared through static fields by all
+            // With mode set, the document is parsed once per file and shared through static fields by
             // instances; without it, each instance parses its own copy and the shared cache is
             // dropped, so the next cached load reparses.
             if (mode)
             {
-                if (m_XmlDoc == null)
+                if (m_XmlDoc == null || m_XmlPath != XMLFullPath)
                 {
+                    m_Flag = false;
                     m_XmlDoc = new XmlDocument();
                     // A null resolver keeps external entities and DTDs from being fetched while
                     // loading.
@@ -59,6 +60,7 @@ namespace ObveDex.Mobile.App
                     // The Load call throws if the file is missing or malformed, so the constructor
                     // throws too.
                     m_XmlDoc.Load(XMLFullPath);
+                    m_XmlPath = XMLFullPath;
                     m_Flag = true;
                 }
                 m_RootXmlNode = m_XmlDoc.DocumentElement;
@@ -209,6 +211,7 @@ namespace ObveDex.Mobile.App
 
         static XmlDocument m_XmlDoc;
         static bool m_Flag;
+        static string m_XmlPath;
         string m_FileName = string.Empty;
         string m_AppName = string.Empty;
 
