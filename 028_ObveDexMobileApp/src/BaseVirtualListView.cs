@@ -384,9 +384,9 @@ namespace ObveDex.Mobile.App
                         m_iItemIndex++;
                     }
 
-                    SetSelectedIndexVirtual(index);
+                    SetSelectedIndexVirtual(m_iItemIndex);
                     DrawItemData();
-                    Win32.SetScrollPos(vScrollBar.Handle, 2, IndexToPos(index), true);
+                    Win32.SetScrollPos(vScrollBar.Handle, 2, IndexToPos(m_iItemIndex), true);
                 }
                 SelectListEx(index);
             }
@@ -430,6 +430,7 @@ namespace ObveDex.Mobile.App
 
                 m_ListSelectedIndex.Clear();
                 m_SelectedIndexReal = -1;
+                m_SelectedIndexVirtual = -1;
             }
         }
 
@@ -835,6 +836,8 @@ namespace ObveDex.Mobile.App
                     if (base.CheckBoxes)
                     {
                         base.Items.Remove(Item);
+                        index--;
+                        nLines--;
                     }
                     else
                     {
@@ -1231,6 +1234,11 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private int WM_Vscroll_Handler(IntPtr hWnd, uint msg, uint wParam, int lParam, ref bool handled)
         {
+            if ((IntPtr)lParam != vScrollBar.Handle)
+            {
+                return 0;
+            }
+
             bool draw = false;
 
             int pos;
