@@ -507,6 +507,7 @@ namespace ObveDex.Mobile.App
         internal void SetInitVerticalRate()
         {
             this.comboBox_DisplayRate.SelectedIndex = 2;
+            this.comboBox_DisplayRate_SelectedIndexChanged(this.comboBox_DisplayRate, EventArgs.Empty);
         }
 
         /// <summary>
