@@ -923,9 +923,10 @@ namespace ObveDex.Mobile.App
 				return null;
 			}
 
-			// Sets the cached icon without changing m_icontype, so a later DrawIcon by type that
-			// matches the old type reuses this icon.
+			// Sets the cached icon and clears m_icontype, so a later DrawIcon by type loads its
+			// icon again.
 			m_icon = icon;
+			this.m_icontype = IconType.none;
 
 			CadIconEntity ic = new CadIconEntity(m_icon);
 			if (!offset.IsEmpty) {
