@@ -50,9 +50,9 @@ namespace ObveDex.Mobile.App {
 		private void FindMin() {
 			Distance N;
 			Distance E;
-			// With no points added, the previous bounds are kept. A list that was cleared to empty
-			// throws on the first element.
-			if (m_List == null) { return; }
+			// With no points added, or with a list that was cleared to empty, the previous bounds
+			// are kept.
+			if (m_List == null || m_List.Count == 0) { return; }
 			Coordinate tmpCoord = m_List[0];
 			N = tmpCoord.N;
 			E = m_List[0].E;
@@ -64,7 +64,7 @@ namespace ObveDex.Mobile.App {
 		private void FindMax() {
 			Distance N;
 			Distance E;
-			if (m_List == null) { return; }
+			if (m_List == null || m_List.Count == 0) { return; }
 			Coordinate tmpCoord = m_List[0];
 			N = tmpCoord.N;
 			E = m_List[0].E;
