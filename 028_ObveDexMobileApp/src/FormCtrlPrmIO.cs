@@ -140,7 +140,7 @@ namespace ObveDex.Mobile.App {
         }
         public Distance SlopeLengthThreshold {
             set { m_SlopeLengthThreshold = value; }
-            get { return (Distance)5; }
+            get { return m_SlopeLengthThreshold; }
         }
         public Distance DiffLengthLessCut {
             set { m_DiffLengthLessCut = value; }

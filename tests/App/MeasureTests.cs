@@ -1077,6 +1077,28 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void FormControl_SettingsKeepTheStoredSlopeLengthThreshold()
+        {
+            // The length check (RecordModuleData) takes the threshold that the settings hold, here 8 m, not 5.
+            FormCtrlPrmIO prm = new FormCtrlPrmIO();
+            prm.Read();
+            Distance old = prm.SlopeLengthThreshold;
+            prm.SlopeLengthThreshold = (Distance)8;
+            prm.Write();
+            try
+            {
+                FormCtrlPrmIO read = new FormCtrlPrmIO();
+                read.Read();
+                Assert.Equal(8d, (double)read.SlopeLengthThreshold, 6);
+            }
+            finally
+            {
+                prm.SlopeLengthThreshold = old;
+                prm.Write();
+            }
+        }
+
+        [Fact]
         public void AsBuiltCheck_GivesStationAndOffsetAgainstTheRoad()
         {
             // The design file's road "Main" runs straight from BP (0, 0) due east to EP (0, 100).
