@@ -21,6 +21,7 @@ namespace ObveDex.Mobile.App
 
 			//配列に格納できるサイズへ変更
 			offset = Check(values);	//配列の行オフセット数
+			m_Offset = offset;
 			// The array length is the value count plus the extra cells for coordinates. For
 			// example, {"A", Coordinate, 1.5} gives 3 + 2 = 5 cells.
 			m_Items = new String[values.Length + offset];	//文字列配列の設定
