@@ -300,6 +300,7 @@ namespace ObveDex.Mobile.App
 
             RegistryMgr.SetValue(this.ServiceReg, this.PathRootLocalDeviceEnt, this.PathRootLocal);
             RegistryMgr.SetValue(this.ServiceReg, this.PathRootTCCEnt, this.PathRootTCC);
+            RegistryMgr.SetValue(this.ServiceReg, this.PathRootConnectEnt, this.PathRootConnect);
 
             RegistryMgr.SetValue(this.ServiceTCCReg, this.TCCDeviceIDEnt, this.TCCDeviceID);
             RegistryMgr.SetValue(this.ServiceTCCReg, this.TCCOrganizationEnt, this.TCCOrganization);
