@@ -133,7 +133,7 @@ namespace ObveDex.Mobile.App {
 			}
 
 			// ヘッダ以外
-			data = Read(index);
+			data = Read(index, TargetSetReg.TargetSetMinCount <= index ? -1 : 1);
 			//　無い場合はヘッダ
 			if (data.AverageCount < 0) {
 				Mobile.Common.RegistryMgr.SetValue(m_RegRoot, regCurrent, 0);
