@@ -696,6 +696,7 @@ namespace ObveDex.Mobile.App
 
             //ここにCAD要素を格納し、各CADControlで読み替えられるようにする
             this.DataCenter.CoordinateControlList.CadEntities.Clear();
+            this.m_PointEntities.Clear();
 
             foreach (DbCoordinate coord in instance.CoordinateControlList.ListCC)
             {   
