@@ -171,7 +171,7 @@ namespace ObveDex.Mobile.App
 		{
 			m_dc = dc;
 
-			if (dc.Horizontal.HorizontalID != 0 && dc.Horizontal == null)
+			if (dc.Horizontal != null && dc.Horizontal.HorizontalID != 0 && dc.Horizontal == null)
 			{
 				dc.Horizontal = DbHorizontal.SearchDB (dc.DBConnection, dc.Horizontal.HorizontalID);
 			}
