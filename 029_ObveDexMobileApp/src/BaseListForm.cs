@@ -988,7 +988,7 @@ namespace ObveDex.Mobile.App
                 {
                     if (DialogResult.OK == sortPrmForm.ShowDialog())
                     {
-                        m_CoordinatePrmIO.Read();
+                        CheckListViewTitle();
 
                         virtualListView.ItemsCount = m_ListAll.Count;
                     }
@@ -1057,8 +1057,9 @@ namespace ObveDex.Mobile.App
                 WriteListViewItemWidth(virtualListView, ListViewDefaultWidth, m_InitListViewMode);
 
                 m_CoordinatePrmIO.Read();
-                bool mode = (SearchPointType == CoordSelectModule.Type.AllPoint) ? true : false;
-                InitListView(mode);
+                // The columns are rebuilt in the layout they had (with or without the cumulative
+                // column), only the coordinate order changes.
+                InitListView(m_InitListViewMode);
             }
         }
 

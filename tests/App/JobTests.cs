@@ -983,6 +983,44 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void CoordinateList_OrderChangedInItsSettingsMovesTheHeadersToo()
+        {
+            CoordinatePrmIO prm = new CoordinatePrmIO();
+            prm.Read();
+            int old = prm.CoordListOrder;
+            try
+            {
+                CoordinateList((form, list, dc) =>
+                {
+                    // List ▸ settings: the order Z, X, Y chosen, OK.
+                    Timer answer = new Timer { Interval = 150 };
+                    answer.Tick += (s, e) =>
+                    {
+                        BaseListSettingForm open = Application.OpenForms.OfType<BaseListSettingForm>().FirstOrDefault(f => f.Visible);
+                        if (open != null)
+                        {
+                            answer.Stop();
+                            Get<ComboBox>(open, "comboBox_CoordOrder").SelectedIndex = 1;
+                            Call(open, "Event_ButtonOK_Click");
+                        }
+                    };
+                    answer.Start();
+                    typeof(BaseListForm).GetMethod("Event_MenuItemSegging_Click", Any).Invoke(form, new object[] { form, EventArgs.Empty });
+                    answer.Dispose();
+                    Coordinate a = new Coordinate(1000, 2000, 50);
+                    Assert.Equal(new[] { AppResources.GetLabelThird(), AppResources.GetLabelFirst(), AppResources.GetLabelSecond() },
+                        list.Columns.Cast<ColumnHeader>().Skip(1).Select(c => c.Text));
+                    Assert.Equal(AppResources.ToString(AppResources.GetCoordinateThird(a)), list.Items[0].SubItems[1].Text);
+                });
+            }
+            finally
+            {
+                prm.CoordListOrder = old;
+                prm.Write();
+            }
+        }
+
+        [Fact]
         public void CoordinateEdit_TapOnAFilledBoxThenTypingReplacesItsValue()
         {
             using (AppJob job = new AppJob())
