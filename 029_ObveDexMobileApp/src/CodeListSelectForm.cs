@@ -295,13 +295,11 @@ namespace ObveDex.Mobile.App
 						break;
 				}
 
-				// A tree node always comes from one of the Create methods, whose NodeInfo type is
-				// Group or Code, so this branch cannot drop an element. An element that is neither
-				// group nor code gets a bare TreeNode with no Tag, so info is null here and
-				// reading its Type throws; LoadCodeFile then reports the error, leaving the tree
-				// filled only up to that element.
+				// The Create methods give a NodeInfo of type Group or Code. Any other node (an XML
+				// comment, an unknown element) keeps a bare TreeNode with no Tag, so info is null
+				// here and that node is skipped.
 				NodeInfo info = (NodeInfo)treeNode.Tag;
-				if (info.Type == NodeInfo.NodeType.Null)
+				if (info == null || info.Type == NodeInfo.NodeType.Null)
 				{
 					treeNode = null;
 				}

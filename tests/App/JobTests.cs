@@ -442,6 +442,29 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void CodeList_ACommentKeepsTheCodesAfterIt()
+        {
+            // 029 CodeListSelectForm reads a code list whose codes are separated by an XML comment.
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, "<codeList><code remark=\"a\">A</code><!-- b --><code remark=\"b\">B</code></codeList>");
+            CodeListSelectForm form = null;
+            int codes = 0;
+            try
+            {
+                new UiScript().Step(() =>
+                {
+                    form.GetType().GetMethod("LoadCodeFile", Any).Invoke(form, new object[] { path });
+                    codes = Get<TreeView>(form, "treeView_Code").Nodes.Count;
+                }).Run(() => form = new CodeListSelectForm(), f => f.ShowDialog());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+            Assert.Equal(2, codes);
+        }
+
+        [Fact]
         public void CommSettings_OkOpensTheChosenPort()
         {
             // 006 CommPrmForm offers the COMn that have a device here and OK opens the one chosen, also when
