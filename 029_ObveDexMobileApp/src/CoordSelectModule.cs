@@ -319,6 +319,7 @@ namespace ObveDex.Mobile.App
         public DialogResult SelectListCoord_ShowDialog(SurveyCoordinate coord)
         {
             DialogResult result;
+            ListSelectForm previous = m_List;
             using (ListSelectForm form = new ListSelectForm(m_DataCenter))
             {
                 form.SearchPointType = this.SearchPointType;
@@ -330,6 +331,7 @@ namespace ObveDex.Mobile.App
                 m_List = form;
                 result = form.ShowDialog();
             }
+            m_List = previous;
             return result;
         }
 
@@ -431,6 +433,7 @@ namespace ObveDex.Mobile.App
         public DialogResult SelectMapCoord_ShowDialog(SurveyCoordinate coord)
         {
             DialogResult result;
+            MapSelectForm previous = m_Map;
             using (MapSelectForm form = new MapSelectForm(m_DataCenter))
             {
                 form.SearchPointType = this.SearchPointType;
@@ -442,6 +445,7 @@ namespace ObveDex.Mobile.App
                 m_Map = form;
                 result = form.ShowDialog();
             }
+            m_Map = previous;
             return result;
         }
 
@@ -927,7 +931,8 @@ namespace ObveDex.Mobile.App
             ComboBox.SelectedIndex = ComboBox.SelectedIndexOld;
             m_SelectedIndexChangeBlock = false;
 
-            return SearchCoordinateByID(coordID); 
+            SurveyCoordinate found = SearchCoordinateByID(coordID);
+            return (found != null) ? found : new SurveyCoordinate();
         }
 
         // ----------------------------------------------------------------
