@@ -103,10 +103,11 @@ namespace ObveDex.Mobile.App
                     if (data.CoordID != null)
                     {
                         DbCoordinate dbCoordinate = DbCoordinate.SearchDB(m_Instance.DBConnection, (int)data.CoordID);
-                        // sCoord is built and stamped but not returned; only tsRawData and the
-                        // return value report the raw-data lookup.
+                        // sCoord is built and stamped, then returned through coord together with
+                        // tsRawData and the return value.
                         SurveyCoordinate sCoord = CoordinateControl.ConvertToSurveyCoordinate(dbCoordinate);
                         sCoord.TimeStamp = data.MsrDate;
+                        coord = sCoord;
                         tsRawData = RawDataControl.ConvertToDc(m_Instance, data);
                         retVal = true;
                     }
