@@ -169,7 +169,7 @@ namespace ObveDex.Mobile.App
                 coordForm.RecordBasicMsrData = true;
 
                 //座標入力画面表示
-                if (DialogResult.OK == coordForm.ShowDialog())
+                if (DialogResult.OK == coordForm.ShowDialog() && coordForm.CoordinateList.Count > 0)
                 {
                     //入力した座標値格納
                     coord = coordForm.CoordinateList[0];
@@ -260,8 +260,8 @@ namespace ObveDex.Mobile.App
             //座標入力画面
             if (m_InputMeasureCoordinateForm == null)
             {
-                // The page form is created once per instance and reused; handlers are wired only
-                // at creation, so later calls with different arguments reuse the same handlers.
+                // The page form is created once per instance and reused; its record and cancel
+                // handlers are rewired on every call.
                 m_InputMeasureCoordinateForm = new InputMeasureCoordinateForm(dc, stakeoutCoord, true);
                 m_InputMeasureCoordinateForm.Recorded += new EventHandler(msrCoordForm_Recorded_Stakeout);
                 m_InputMeasureCoordinateForm.Canceled += new EventHandler(msrCoordForm_Canceled_Stakeout);
@@ -278,6 +278,11 @@ namespace ObveDex.Mobile.App
 
 
             }
+            m_InputMeasureCoordinateForm.Recorded -= new EventHandler(msrCoordForm_Recorded_CalcCoord);
+            m_InputMeasureCoordinateForm.Recorded -= new EventHandler(msrCoordForm_Recorded_Stakeout);
+            m_InputMeasureCoordinateForm.Recorded += new EventHandler(msrCoordForm_Recorded_Stakeout);
+            m_InputMeasureCoordinateForm.Canceled -= new EventHandler(msrCoordForm_Canceled_Stakeout);
+            m_InputMeasureCoordinateForm.Canceled += new EventHandler(msrCoordForm_Canceled_Stakeout);
             //デフォルトの設置点情報を反映
             this.m_InputMeasureCoordinateForm.SetCoordInput(stakeoutCoord);
 
@@ -384,14 +389,19 @@ namespace ObveDex.Mobile.App
             //座標入力画面
             if (m_InputMeasureCoordinateForm == null)
             {
-                // If this instance was first used for stakeout, the existing form keeps its
-                // stakeout handlers and this handler is never attached.
+                // If this instance was first used for stakeout, the existing form is reused and
+                // its handlers are rewired below.
                 m_InputMeasureCoordinateForm = new InputMeasureCoordinateForm(m_DataCenter, coord, true);
                 m_InputMeasureCoordinateForm.Recorded += new EventHandler(msrCoordForm_Recorded_CalcCoord);
                 m_InputMeasureCoordinateForm.RecordBasicMsrData = true;
 
                 parent.Add(m_InputMeasureCoordinateForm);
             }
+
+            m_InputMeasureCoordinateForm.Recorded -= new EventHandler(msrCoordForm_Recorded_Stakeout);
+            m_InputMeasureCoordinateForm.Recorded -= new EventHandler(msrCoordForm_Recorded_CalcCoord);
+            m_InputMeasureCoordinateForm.Recorded += new EventHandler(msrCoordForm_Recorded_CalcCoord);
+            m_InputMeasureCoordinateForm.Canceled -= new EventHandler(msrCoordForm_Canceled_Stakeout);
 
             m_InputMeasureCoordinateForm.SetCoordInput(coord);
 
