@@ -62,14 +62,15 @@ namespace ObveDex.Mobile.App
             try
             {
                 // Cursor.Current is restored in finally, so the wait cursor ends even when
-                // SetupData throws. The empty catch then swallows that exception, and the caller
-                // cannot tell that setup failed.
+                // SetupData throws. The catch then shows that exception, so the user can tell
+                // that setup failed, and the caller goes on with the drawing made so far.
                 Cursor.Current = Cursors.WaitCursor;
                 // データをセットアップ
                 this.m_CadControl.SetupData(instance);
             }
-            catch
+            catch (System.Exception ex)
             {
+                UIParts.ExceptionMessage.Show(ex);
             }
             finally
             {
