@@ -277,7 +277,10 @@ if (this.DataCenter.Horizontal.HorizontalID != 0)
 	minStation = this.DataCenter.Horizontal.CumulativeDist;
 }
 			// 拡大率 = （最大測点位置－最小測点位置）÷２ ÷　最大の偏位量
-			rate = ((maxStation - minStation) * 0.5) / maxOffset;
+			if (maxOffset > 0 && maxStation > minStation)
+			{
+				rate = ((maxStation - minStation) * 0.5) / maxOffset;
+			}
 
 			// 中心線を描く
 			this.DrawCenterLine(maxStation, minStation);
