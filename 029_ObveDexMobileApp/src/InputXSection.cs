@@ -347,7 +347,7 @@ namespace ObveDex.Mobile.App
                 var dbBuildFormList = new List<DbBuildForm>();
                 if (changeToDbXSec != null)
                 {
-                    dbBuildFormList = DbBuildForm.GetBuildFormListFromDB(instance.DBConnection, xsecNew.DbXSection.XSectionID);
+                    dbBuildFormList = DbBuildForm.GetBuildFormListFromDB(instance.DBConnection, changeToDbXSec.XSectionID);
                     //既に作図済みの作図部品に編集を加えていない(作成されたばかり）場合作らない　Harmonize版を踏襲
                     foreach (DbBuildForm bf in dbBuildFormList)
                     {
@@ -361,6 +361,9 @@ namespace ObveDex.Mobile.App
                 }
                 try
                 {
+                    // One transaction around the deletes and AddXSection, whose own transaction
+                    // nests in it, so a failure at any step restores both sections.
+                    instance.DBConnection.BeginTransaction();
                     //既に作図位置（カレント）が設定されている断面は、上書きする。
 
                     List<DbBuildForm> bfListOld = DbBuildForm.GetBuildFormListFromDB(instance.DBConnection, xsecOld.DbXSection.XSectionID);
@@ -380,11 +383,10 @@ namespace ObveDex.Mobile.App
                     //すでに作図されている位置を再作図する場合、上書きする。（既に作図されている横断図は、作図部品単位で復元できない。）
                     if (changeToDbXSec != null)
                     {
-                        DbXSection.DeleteRelatedDataFromDB(instance.DBConnection, xsecNew.DbXSection.XSectionID, true);
+                        DbXSection.DeleteRelatedDataFromDB(instance.DBConnection, changeToDbXSec.XSectionID, true);
                     }
 
-                    // AddXSection opens, commits or rolls back its own transaction; a false result
-                    // is turned into an exception so that the rollback below runs.
+                    // A false result is turned into an exception so that the rollback below runs.
                     result = AddXSection(instance, xsecNew, connectFlagNew);
                     if (result == true)
                     {
@@ -420,6 +422,7 @@ namespace ObveDex.Mobile.App
                 {
                     return false;
                 }
+                instance.DBConnection.BeginTransaction();
                 buildNew.UpdateToDB(instance.DBConnection);
 
                 //（2）座標情報を再登録
@@ -445,10 +448,10 @@ namespace ObveDex.Mobile.App
             {
                 instance.DBConnection.RollBackTransaction();
                 MesBox.Show(ex.Message);
+                result = false;
             }
 
-            // Stays true after a caught exception, since result is only ever set to true on this
-            // path.
+            // Set to false after a caught exception on this path.
             return result;
         }
 

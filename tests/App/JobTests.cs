@@ -627,6 +627,41 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void XSecEdit_MovedToAnotherDistance_KeepsTheOldSectionWhenTheAddFails()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() =>
+                {
+                    Assert.Equal(DialogResult.OK, CreateRoad(dc));
+                    object[] args = { dc, "EP", new SurveyCoordinate(100, 100, 0, "EP"), null };
+                    Assert.True((bool)CallStatic(typeof(EditXSectionNameForm), "CheckInputData", args));
+                    XSection xs = (XSection)args[3];
+                    XSectionEditTool.InitComposedPoints(ref xs, 1);
+                    Assert.True(XSectionEditTool.AddComposedPoint(ref xs, (Distance)3.5, (Distance)(-0.07), SlopeType.WidthHeight, true, 1));
+                    args = new object[] { xs, true };
+                    Assert.True((bool)CallStatic(typeof(EditXSectionNameForm), "SetXSectionBuildForm", args));
+                    Assert.True(InputXSection.AddXSection(dc, (XSection)args[0], true));
+                    // 編集: the section moved to 100 m with no points left, OK: the add fails, the old section stays.
+                    int id = DbXSection.GetXSectionListFromDB(dc.DBConnection, dc.XSections.XSectionsID)[0].XSectionID;
+                    XSection old = new XSection();
+                    XSectionControlEx.SetSelectedXSectionData(dc, old, id, XSectionControl.GetBuildFormList(dc, id, dc.XSectType));
+                    XSection moved = XSectionControlEx.CopyXSection(dc, old);
+                    moved.CumulativDist = (Distance)100d;
+                    moved.ComposedPoints.Clear();
+                    Assert.False(InputXSection.EditXSection(dc, old, moved, true));
+                    Assert.Equal(178.54, Math.Round((double)Assert.Single(DbXSection.GetXSectionListFromDB(dc.DBConnection, dc.XSections.XSectionsID)).CumulativeDist, 2));
+                    // With its points the move is stored.
+                    moved = XSectionControlEx.CopyXSection(dc, old);
+                    moved.CumulativDist = (Distance)100d;
+                    Assert.True(InputXSection.EditXSection(dc, old, moved, true));
+                    Assert.Equal(100, Math.Round((double)Assert.Single(DbXSection.GetXSectionListFromDB(dc.DBConnection, dc.XSections.XSectionsID)).CumulativeDist, 2));
+                });
+            }
+        }
+
+        [Fact]
         public void XSecEdit_TapeOffsetsAddedToTwoPointsInTurn_AreEachListedOnceAboveTheirPoint()
         {
             using (AppJob job = new AppJob())
