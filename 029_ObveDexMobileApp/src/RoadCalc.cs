@@ -301,7 +301,7 @@ namespace ObveDex.Mobile.App
 
                 List<XSectionData> xSectionDataAll = roadCadComponent.RoadCadControl.XSectionDataAll;
 
-                Distance dist = roadPos.CumulativeDist;
+                Distance dist = roadPos != null ? roadPos.CumulativeDist : Distance.DataEmpty;
 
                 ComposedPoint cp = null;
 
@@ -312,8 +312,11 @@ namespace ObveDex.Mobile.App
                 {
                     cp = new ComposedPoint();
                     cp.CLLength = (double)0;
-                    cp.Height = roadPos.CenterCoord.Z;
-                    cp.Coordinate = new Coordinate(roadPos.CenterCoord.N, roadPos.CenterCoord.E, roadPos.CenterCoord.Z);
+                    if (roadPos != null)
+                    {
+                        cp.Height = roadPos.CenterCoord.Z;
+                        cp.Coordinate = new Coordinate(roadPos.CenterCoord.N, roadPos.CenterCoord.E, roadPos.CenterCoord.Z);
+                    }
                     return cp;
                 }
 
@@ -442,8 +445,11 @@ namespace ObveDex.Mobile.App
             {
                 ComposedPoint cp = new ComposedPoint();
                 cp.CLLength = (Distance)0;
-                cp.Height = roadPos.CenterCoord.Z;
-                cp.Coordinate = new Coordinate(roadPos.CenterCoord.N, roadPos.CenterCoord.E, roadPos.CenterCoord.Z);
+                if (roadPos != null)
+                {
+                    cp.Height = roadPos.CenterCoord.Z;
+                    cp.Coordinate = new Coordinate(roadPos.CenterCoord.N, roadPos.CenterCoord.E, roadPos.CenterCoord.Z);
+                }
                 return cp;
             }
         }
