@@ -244,7 +244,9 @@ namespace ObveDex.Mobile.App
             // The curve start lies tl back from the PVI along the incoming direction theta.
             double e = pvic.CumulativeDist - prm.tl * Math.Cos(prm.theta);
             double n = pvic.PH - prm.tl * Math.Sin(prm.theta);
-            DrawCurve(n, e, ca);
+            Coordinate coordCurveSt = new Coordinate(n, e);
+            this.m_CadDraw.DrawLine(m_CoordSt, coordCurveSt);
+            m_CoordSt = coordCurveSt;
 
             // The curve end lies tl forward from the PVI along the outgoing direction theta+alpha.
             e = pvic.CumulativeDist + prm.tl * Math.Cos(prm.phai);

@@ -1,7 +1,11 @@
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using ObveDex.Mobile.App;
+using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
+using ObveDex.Mobile.DBManager;
+using ObveDex.Mobile.Tests.Communications;
 using ObveDex.Mobile.Tests.UIParts;
 using Xunit;
 
@@ -55,6 +59,36 @@ namespace ObveDex.Mobile.Tests.App
                     }
                 }).Run(() => map = new MapAllForm(job.DataCenter), f => map.ShowDialog());
                 Assert.Empty(script.Dialogs);
+            }
+        }
+
+        /// <summary>
+        /// The profile (029 VerticalCadControl, on the overall map and MapVerticalForm) of a vertical
+        /// with a curve (VCR 1000) at its middle PVI: the grade from the start to the curve is drawn
+        /// straight, and only the curve itself as an arc.
+        /// </summary>
+        [Fact]
+        public void Profile_DrawsTheGradeUpToACurveStraight()
+        {
+            string xml = ObveDex.Mobile.Tests.DBManager.JobDatabaseTests.DesignXml20.Replace("</rgm:Horizontal>", "</rgm:Horizontal><rgm:Vertical Name=\"V1\" CumulativeDist=\"0\" Length=\"100\">" +
+                "<rgm:PVI PVIType=\"始点\"><rgm:PVIPnt CumulativeDist=\"0\" E=\"10\"/></rgm:PVI><rgm:PVI PVIType=\"中間点\"><rgm:PVIPnt CumulativeDist=\"50\" E=\"11\" VCR=\"1000\"/></rgm:PVI>" +
+                "<rgm:PVI PVIType=\"終点\"><rgm:PVIPnt CumulativeDist=\"100\" E=\"10\"/></rgm:PVI></rgm:Vertical>");
+            using (AppJob job = new AppJob(xml))
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() =>
+                {
+                    // The road's vertical, as SelectRoad.SetSelectRoad sets it (without storing the road as selected).
+                    DbHorizontal horizontal = DbHorizontal.SearchDB(dc.DBConnection, DbAlignment.SearchDbByName(dc.DBConnection, "Main")[0].AlignmentID);
+                    dc.Vertical.VerticalID = DbVertical.GetVerticalListFromDB(dc.DBConnection, horizontal.HorizontalID)[0].VerticalID;
+                    using (VerticalCadControl profile = new VerticalCadControl())
+                    {
+                        profile.SetupData(dc);
+                        CadLineEntity[] lines = profile.GetEntityList().OfType<CadLineEntity>().ToArray();
+                        Assert.Equal(0, lines.Single(l => (double)l.LocationStart.E == 0).Bulge);
+                        Assert.Single(lines, l => l.Bulge != 0);
+                    }
+                });
             }
         }
     }
