@@ -139,9 +139,10 @@ namespace ObveDex.Mobile.App
             catch
             {
                 dbCon.RollBackTransaction();
+                return false;
             }
-            // Reached after the catch as well, so true is returned even when the transaction was
-            // rolled back; false comes only from the early checks above.
+            // Reached only when the transaction was committed; false comes from the early checks
+            // above or from a rolled-back transaction.
             result = true;
             return result;
         }
