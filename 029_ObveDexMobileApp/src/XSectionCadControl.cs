@@ -635,10 +635,11 @@ namespace ObveDex.Mobile.App
 
             if (icon != null)
             {
-                // This icon position uses the raw Height and CLLength. It does not multiply by
-                // CLLengthDirection or replace an empty height, so it can differ from the point
-                // drawn in DrawComposedPoint.
-                Coordinate coord = new Coordinate(pt.Height, pt.CLLength);
+                // This icon position applies CLLengthDirection and replaces an empty height, so it
+                // matches the point drawn in DrawComposedPoint.
+                Distance ptHeight = pt.Height;
+                if (ptHeight == Distance.DataEmpty) ptHeight = (Distance)0d;
+                Coordinate coord = new Coordinate(ptHeight, CLLengthDirection * pt.CLLength);
                 DrawIcon(coord, icon, m_LayerSection);
             }
         }
