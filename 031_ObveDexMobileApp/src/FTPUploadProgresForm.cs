@@ -311,6 +311,8 @@ namespace ObveDex.Mobile.App
             }
             catch (Exception ex)
             {
+                e.Cancel = true;
+                ErrorMessage = Properties.Resources.Mes_FTPLogFaile;
                 ExceptionMessage.Show(ex);
             }
             finally
@@ -546,6 +548,10 @@ namespace ObveDex.Mobile.App
                     return false;
                 }
             }
+            catch
+            {
+                return false;
+            }
             finally
             {
                 // This runs on every return, so each attempt ends disconnected before the retry
@@ -692,10 +698,9 @@ namespace ObveDex.Mobile.App
                         foreach (System.IO.FileInfo fileInfo in fileInfos)
                         {
                             string filePath = System.IO.Path.Combine(tmpPath, fileInfo.Name);
-                            // With overwrite false, CopyTo throws if the temp directory already
-                            // holds a file of that name. The outer catch then returns an empty
-                            // path.
-                            fileInfo.CopyTo(filePath, false);
+                            // With overwrite true, a file of that name left in the temp directory
+                            // is replaced.
+                            fileInfo.CopyTo(filePath, true);
 
                             hasUpLoadFile = true;
                         }
