@@ -444,7 +444,11 @@ namespace ObveDex.Mobile.App
                 // The list box order becomes the saved order in the default file.
                 List<string> saveData = new List<string>();
                 ListBoxToListString(listBox_Selected, ref saveData);
-                MyMenuXML.Write(MyMenuXML.FullPath, saveData, true);
+                if (!MyMenuXML.Write(MyMenuXML.FullPath, saveData, true))
+                {
+                    FileTools.ShowFileOutputFailedMessage();
+                    return;
+                }
 
                 // Subscribers are notified only after Write returns; if Write throws, the event is
                 // not raised and the form stays open.
