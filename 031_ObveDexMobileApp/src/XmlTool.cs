@@ -39,7 +39,7 @@ namespace ObveDex.Mobile.App
                     var protocol = string.Empty;
                     if (site.Attributes != null)
                     {
-                        protocol = site.Attributes["Protocol"].Value;
+                        protocol = site.Attributes["Protocol"] != null ? site.Attributes["Protocol"].Value : string.Empty;
 
                         // FTPサイトではない場合
                         if (protocol != "FTP")
