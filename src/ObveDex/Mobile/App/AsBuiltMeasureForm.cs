@@ -456,10 +456,10 @@ namespace ObveDex.Mobile.App
 			resources.ApplyResources(this.pictureBox_Data2, "pictureBox_Data2");
 			resources.ApplyResources(this.pictureBox_Data3, "pictureBox_Data3");
 			resources.ApplyResources(this.pictureBox_Data4, "pictureBox_Data4");
-			resources.ApplyResources(((BaseFormNextPrev)this).button_First, "button_First");
-			resources.ApplyResources(((BaseFormNextPrev)this).button_Second, "button_Second");
-			resources.ApplyResources(((BaseFormNextPrev)this).button_Third, "button_Third");
-			resources.ApplyResources(((BaseFormNextPrev)this).button_Fourth, "button_Fourth");
+			resources.ApplyResources(this.button_First, "button_First");
+			resources.ApplyResources(this.button_Second, "button_Second");
+			resources.ApplyResources(this.button_Third, "button_Third");
+			resources.ApplyResources(this.button_Fourth, "button_Fourth");
 			base.AutoScaleDimensions = new SizeF(96f, 96f);
 			base.AutoScaleMode = AutoScaleMode.Dpi;
 			resources.ApplyResources(this, "$this");

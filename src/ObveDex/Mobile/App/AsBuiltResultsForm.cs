@@ -557,7 +557,7 @@ namespace ObveDex.Mobile.App
 				}
 			}
 			this.listView.AddList( new object[] { Properties.Resources.ListView_CumulativeDist ,
-									   ( roadPosition == null ? (object)string.Empty : roadPosition.CumulativeDist )
+									   ( roadPosition == null ? string.Empty : roadPosition.CumulativeDist )
 									} );
 			this.listView.AddList( new object[] { string.Empty } );
 		}

@@ -147,7 +147,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private void SetButtonInstance()
 		{
-			button_OK = (BaseButtonLap)ButtonOK;
+			button_OK = ButtonOK;
 		}
 
 		/// <summary>

@@ -321,9 +321,9 @@ namespace ObveDex.Mobile.App
                 // opposite side of the centerline from a road job; for example, a width of 3.5 is
                 // stored as -3.5 on a river.
                 Distance way = ( Distance )( this.IsStructureTypeRiver ? -1.0 : 1.0 );
-                m_Data.Width    = way * ( Distance )comboBox_Width.Data;
-                m_Data.Height   = ( Distance )comboBox_Height.Data;
-                m_Data.Slant    = ( Distance )comboBox_Slant.Data;
+                m_Data.Width    = way * comboBox_Width.Data;
+                m_Data.Height   = comboBox_Height.Data;
+                m_Data.Slant    = comboBox_Slant.Data;
 
                 // The entered values are stored before the checks run, because CheckCoordPlan
                 // computes the planned offset from m_Data.Width, Slant and Height. If any check

@@ -400,7 +400,7 @@ namespace ObveDex.Mobile.App
                 case NTStatusBarEventType.HardSetting:
                     // Only these four key types go through the repeat-press check. Battery and the
                     // other types always open their submenu.
-                    if (!CheckDeactivateTime((NTStatusBarEventType)HardType)) { return; }
+                    if (!CheckDeactivateTime(HardType)) { return; }
                     break;
             }
 
@@ -409,10 +409,10 @@ namespace ObveDex.Mobile.App
 			int x, y;
 			x = pt.X;
 			y = pt.Y;
-			this.OnCalcShowSubMenuPosition((NTStatusBarEventType)HardType, ref y);
+			this.OnCalcShowSubMenuPosition(HardType, ref y);
 
 			// Show
-			this.OnShowHardSubMenu((NTStatusBarEventType)HardType, new Point(x, y));
+			this.OnShowHardSubMenu(HardType, new Point(x, y));
 
 			// The type is recorded after the submenu is shown so that CheckDeactivateTime can
 			// compare against it on the next press.
@@ -638,7 +638,7 @@ namespace ObveDex.Mobile.App
         {
             if ((eventBit & NTEventBit.HardSubMenu) != 0)
             {
-                this.ShowHardSubMenu((NTStatusBarEventType)lParam); 
+                this.ShowHardSubMenu(lParam); 
             }
 
             if ((eventBit & NTEventBit.HardBubbleLevel) != 0)

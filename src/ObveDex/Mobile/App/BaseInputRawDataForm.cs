@@ -364,7 +364,7 @@ namespace ObveDex.Mobile.App
         protected void SetListView_TSRawData(TSRawData tsRawData)
         {
             // A null shot leaves the list as it was instead of clearing it.
-            if (null == (object)tsRawData)
+            if (null == tsRawData)
             {
                 return;
             }
@@ -409,7 +409,7 @@ namespace ObveDex.Mobile.App
 
             // A missing station record is not an error; the caller receives Angle.DataEmpty.
             DbStation dbStation = DbStation.SearchDB(instance.DBConnection, stationID);
-            if (null != (object)dbStation)
+            if (null != dbStation)
             {
                 bsInputAngle = dbStation.BSInputAngle;
             }

@@ -957,7 +957,7 @@ namespace ObveDex.Mobile.App
             // of bounds checks.
             if (list != null && 0 <= index && index < list.Count)
             {
-                return (MeasureItemPrmIO.MeasureItemPrm)list[index];
+                return list[index];
             }
             return null;
         }

@@ -527,7 +527,7 @@ namespace ObveDex.Mobile.App
 			if (Data.WorkInfo.WorkerType == FormControlMeasurePoint.MeasureSectionType.ExtraFormControl
 				|| Data.WorkInfo.WorkerType == FormControlMeasurePoint.MeasureSectionType.Any)
 			{
-				ret = Data.RecordControl.CheckOverWrite(Data.WorkInfo, (ComposedPoint)null, Data.FormControlMeasurePoint, FormCtrlPrmIO.SaveCoordinate);
+				ret = Data.RecordControl.CheckOverWrite(Data.WorkInfo, null, Data.FormControlMeasurePoint, FormCtrlPrmIO.SaveCoordinate);
 			}
 			else
 			{

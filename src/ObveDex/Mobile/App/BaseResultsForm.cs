@@ -343,7 +343,7 @@ namespace ObveDex.Mobile.App
 			//Sigma
 			listView.AddList(new object[] {
 				Properties.Resources.View_Sigma,
-				(errorSigma != Distance.DataEmpty)? (object)(double)errorSigma: Distance.DataEmpty });
+				(errorSigma != Distance.DataEmpty)? (double)errorSigma: Distance.DataEmpty });
 			#endregion
 		}
 

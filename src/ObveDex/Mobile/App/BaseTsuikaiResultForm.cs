@@ -816,7 +816,7 @@ namespace ObveDex.Mobile.App
             //
             // button_Next
             //
-            this.button_Next.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.button_Next.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 128);
             this.button_Next.ImagePosition = ImagePosition.Left;
             this.button_Next.Location = new System.Drawing.Point(382, 194);
             this.button_Next.Name = "button_Next";
@@ -827,7 +827,7 @@ namespace ObveDex.Mobile.App
             //
             // button_Prev
             //
-            this.button_Prev.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.button_Prev.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 128);
             this.button_Prev.ImagePosition = ImagePosition.Left;
             this.button_Prev.Location = new System.Drawing.Point(304, 194);
             this.button_Prev.Name = "button_Prev";

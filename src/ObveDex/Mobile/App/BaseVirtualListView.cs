@@ -476,7 +476,7 @@ namespace ObveDex.Mobile.App
             {
                 base.Parent.Controls.Remove(vScrollBar);
                 parent.Controls.Add(vScrollBar);
-                WndProcHooker.HookWndProc(parent, new WndProcHooker.WndProcCallback(this.WM_Vscroll_Handler), (uint)0x0115);
+                WndProcHooker.HookWndProc(parent, new WndProcHooker.WndProcCallback(this.WM_Vscroll_Handler), 0x0115);
             }
             SetVisibleVScrollBar();
         }
@@ -1003,10 +1003,10 @@ namespace ObveDex.Mobile.App
         #region SetListView
         private void SetListviewSubClass()
         {
-            WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(this.WM_Paint_Handler), (uint)0x000F);
-            WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(this.WM_Notify_Handler), (uint)Win32.WM_NOTIFY);
-            WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(this.WM_Keydown_Handler), (uint)0x0100);
-            WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(this.WM_MouseWheel_Handler), (uint)0x020A);
+            WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(this.WM_Paint_Handler), 0x000F);
+            WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(this.WM_Notify_Handler), Win32.WM_NOTIFY);
+            WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(this.WM_Keydown_Handler), 0x0100);
+            WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(this.WM_MouseWheel_Handler), 0x020A);
         }
 
         private bool m_frontSetting = false;
@@ -1225,7 +1225,7 @@ namespace ObveDex.Mobile.App
         #region listener
         private void SetvScrollSubClass()
         {
-            WndProcHooker.HookWndProc(base.Parent, new WndProcHooker.WndProcCallback(this.WM_Vscroll_Handler), (uint)0x0115);
+            WndProcHooker.HookWndProc(base.Parent, new WndProcHooker.WndProcCallback(this.WM_Vscroll_Handler), 0x0115);
         }
         #endregion
         /// <summary>

@@ -608,7 +608,7 @@ namespace ObveDex.Mobile.App
             {
                 // The casts to object force a reference comparison, so a row matches only the very
                 // entity it drew, even if CadPointEntity defines its own equality.
-                if ((object)ListData[i].CadPointEntity == (object)pt)
+                if (ListData[i].CadPointEntity == pt)
                     return i;
             }
             return -1;
@@ -624,7 +624,7 @@ namespace ObveDex.Mobile.App
         {
             for (int i = 0; i < ListData.Count; ++i)
             {
-                if ((object)ListData[i].CadPointEntity == (object)pt)
+                if (ListData[i].CadPointEntity == pt)
                     return i;
             }
             return -1;

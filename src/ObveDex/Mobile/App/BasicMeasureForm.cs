@@ -119,7 +119,7 @@ namespace ObveDex.Mobile.App
 
             SurveyTSOffset cs = new SurveyTSOffset(offsetData, offsetPage);
             AppInstanceData data = new AppInstanceData(instance, stationSetup);
-            cs.AppMenu[0].Do((object)data);
+            cs.AppMenu[0].Do(data);
             return offsetData;
         }
 

@@ -44,7 +44,7 @@ namespace ObveDex.Mobile.App
             {
                 // Relies on ControlXSection being 0; reordering the enum would swap the stored
                 // values.
-                string result = ((int)value == 0) ? "Fixed" : "User";
+                string result = (value == 0) ? "Fixed" : "User";
                 RegistryMgr.SetValue(BatterRailRegKey, "MethodSelXSection", result);
             }
         }

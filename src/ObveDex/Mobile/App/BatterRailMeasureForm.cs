@@ -571,13 +571,13 @@ namespace ObveDex.Mobile.App
                 XSectionLineInfo xsectionLineInfo = null;
                 
                 // 法長、幅，高
-                if (m_Data.XSection.ComposedPoints[(int)m_SelectedLine.DataHandle].LocationType == LocationType.Right)
+                if (m_Data.XSection.ComposedPoints[m_SelectedLine.DataHandle].LocationType == LocationType.Right)
                 {
-                    xsectionLineInfo = XSectionCadControl.CalcXSectionLineInfo(m_Data.XSection.ComposedPoints[(int)m_SelectedLine.DataHandle + 1], m_Data.XSection.ComposedPoints[(int)m_SelectedLine.DataHandle]);
+                    xsectionLineInfo = XSectionCadControl.CalcXSectionLineInfo(m_Data.XSection.ComposedPoints[m_SelectedLine.DataHandle + 1], m_Data.XSection.ComposedPoints[m_SelectedLine.DataHandle]);
                 }
                 else
                 {
-                    xsectionLineInfo = XSectionCadControl.CalcXSectionLineInfo(m_Data.XSection.ComposedPoints[(int)m_SelectedLine.DataHandle], m_Data.XSection.ComposedPoints[(int)m_SelectedLine.DataHandle + 1]);
+                    xsectionLineInfo = XSectionCadControl.CalcXSectionLineInfo(m_Data.XSection.ComposedPoints[m_SelectedLine.DataHandle], m_Data.XSection.ComposedPoints[m_SelectedLine.DataHandle + 1]);
                 }
 
                 // Returning here leaves the slope rows with their old text.

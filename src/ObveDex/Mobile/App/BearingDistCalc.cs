@@ -50,7 +50,7 @@ namespace ObveDex.Mobile.App
             double deltaE = 0.0;
             double tangentLineAngle = 0.0;
 
-            DbElementPnt elemPnt = elementPnt as DbElementPnt;
+            DbElementPnt elemPnt = elementPnt;
 
             LineElement lineElement = null;
 

@@ -135,7 +135,7 @@ namespace ObveDex.Mobile.App
                 width = (Distance)0;
             }
             // 座標計算
-            RoadPosition offset = RoadCalc.CalcCoordinate((BaseDataCenter)m_DataCenter, cumulativeDist, width);
+            RoadPosition offset = RoadCalc.CalcCoordinate(m_DataCenter, cumulativeDist, width);
             
             // CalcCoordinate may return null; the null is passed straight back, and Calc then
             // clears the results instead of calling CalcDiff.

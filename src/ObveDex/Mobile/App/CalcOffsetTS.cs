@@ -56,7 +56,7 @@ namespace ObveDex.Mobile.App
 				tapeOffsetElements.UpDown = dZ;
 
 				// 計算実行
-				MeasureOffsetStatus status = (MeasureOffsetStatus)0;
+				MeasureOffsetStatus status = 0;
 				// rawDataInfo is both the input and the ref output here. After this call it holds
 				// the offset point, not the sighted one.
 				status = MeasureOffset.CalcOffsetTape(rawDataInfo, tsRawData.TargetHeight, station.InstrumentCoordinate.Z, tapeOffsetElements, ref rawDataInfo);
@@ -105,7 +105,7 @@ namespace ObveDex.Mobile.App
 				RawDataInfoHaVaSdHt rawDataInfo2 = new RawDataInfoHaVaSdHt();
 
 				// 計算実行
-				MeasureOffsetStatus status = (MeasureOffsetStatus)0;
+				MeasureOffsetStatus status = 0;
 				status = MeasureOffset.CalcOffsetAngle(rawDataInfo0, rawDataInfo1, ref rawDataInfo2);
 
 				// HAを180°回転して出力する。
@@ -252,7 +252,7 @@ namespace ObveDex.Mobile.App
 					RawDataInfoHaVaSdHt rawDataInfo = new RawDataInfoHaVaSdHt();
 
 					// 計算実行
-					MeasureOffsetStatus status = (MeasureOffsetStatus)0;
+					MeasureOffsetStatus status = 0;
 					// Writes m_LengthP2Pt even when the status is not Complete, so LengthP2Pt can
 					// change on a failed call.
 					status = MeasureOffset.CalcOffset2PtTarget(coordP1, coordP2, lengthP1P2, lengthP2Pt
@@ -307,7 +307,7 @@ namespace ObveDex.Mobile.App
 				Coordinate coordP0 = station.GetTargetCoordinate(tsRawDataP0);
 
 				// 計算実行
-				MeasureOffsetStatus status = (MeasureOffsetStatus)0;
+				MeasureOffsetStatus status = 0;
 				// An empty slope distance is treated as 0 before the pole calculation.
 				if (sd == Distance.DataEmpty)
 				{

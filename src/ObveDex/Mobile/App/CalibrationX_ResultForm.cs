@@ -449,7 +449,7 @@ namespace ObveDex.Mobile.App
             {
                 // The offset is stored in sixteenths of an arc second and truncated toward zero;
                 // for example 12.3" becomes (int)196.8 = 196.
-                Data.OffsetDataUser.HAOffset = (int)(AngleToSec(Data.ResultData_X.ACH) * 16);
+                Data.OffsetDataUser.HAOffset = AngleToSec(Data.ResultData_X.ACH) * 16;
                 // The parameter is written as the four bytes of an Int32 in platform byte order,
                 // matching BitConverter.ToInt32 when the page manager reads it back.
                 TSNative::TSControl.NCnfAPI.SetParameter(TSNative::TSControl.ParameterNo.HAOffset, System.BitConverter.GetBytes(Data.OffsetDataUser.HAOffset));
@@ -463,7 +463,7 @@ namespace ObveDex.Mobile.App
             {
                 // Same scaling as the HA offset: the horizontal-axis error in seconds times 16,
                 // truncated to an int.
-                Data.OffsetDataUser.TangentialOffset = (int)(AngleToSec(Data.ResultData_X.HAx) * 16);
+                Data.OffsetDataUser.TangentialOffset = AngleToSec(Data.ResultData_X.HAx) * 16;
                 TSNative::TSControl.NCnfAPI.SetParameter(TSNative::TSControl.ParameterNo.TangentialOffset, System.BitConverter.GetBytes(Data.OffsetDataUser.TangentialOffset));
             }
         }

@@ -33,7 +33,7 @@ namespace ObveDex.Mobile.App
         public CoordMeasureForm(DataCenter dataCenter, TSRawData tsRawData)
         {
             InitializeComponent();
-            Station = ((BaseDataCenter)dataCenter).CurrentStation;
+            Station = dataCenter.CurrentStation;
 
             m_TSRawData = tsRawData;
 

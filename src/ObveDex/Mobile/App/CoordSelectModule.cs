@@ -478,7 +478,7 @@ namespace ObveDex.Mobile.App
             // means every row is a stored point, 1 means row 0 is manual entry, 2 means row 0 is
             // manual entry and row 1 is measurement.
             int coordStackNom = ComboBox.AddString.Count;
-			switch ((int)coordStackNom)
+			switch (coordStackNom)
             {
                 case 0:
                     coordResult = SelectedIndexChanged_Coord();

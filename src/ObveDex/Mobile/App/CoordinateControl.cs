@@ -2071,7 +2071,7 @@ namespace ObveDex.Mobile.App
         {
             // A null name is passed to load every item, and the result is iterated without a null
             // check.
-            List<DbSoCoordItemInfo> soList = DbSoCoordItemInfo.SearchDB(dc.DBConnection, (string)null);
+            List<DbSoCoordItemInfo> soList = DbSoCoordItemInfo.SearchDB(dc.DBConnection, null);
 
             List<CoordSOInfo> ret = new List<CoordSOInfo>();
             foreach (DbSoCoordItemInfo soInfo in soList)

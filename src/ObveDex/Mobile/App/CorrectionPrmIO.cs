@@ -176,26 +176,26 @@ namespace ObveDex.Mobile.App
 			int tmp;
 			// Flags are stored as ints; only exactly 1 reads as true, so any other stored value
 			// means off.
-			tmp = (int)RegistryMgr.GetValue(keyName, CorrectionCurvatureRefractionSec, (object)1);
+			tmp = (int)RegistryMgr.GetValue(keyName, CorrectionCurvatureRefractionSec, 1);
 			CorrectionCurvatureRefraction = IntToBool(tmp);
-			tmp = (int)RegistryMgr.GetValue(keyName, CorrectionProjectionSec, (object)0);
+			tmp = (int)RegistryMgr.GetValue(keyName, CorrectionProjectionSec, 0);
 			CorrectionProjection = IntToBool(tmp);
 			CurvatureRefractionParameter = RegistryDistance.GetValue(keyName,
 				CurvatureRefractionParameterSec,
 					(Distance)0.133,
 					DistanceUnit.Meter);
-			tmp = (int)RegistryMgr.GetValue(keyName, CorrectionMeteorologicalSec, (object)1);
+			tmp = (int)RegistryMgr.GetValue(keyName, CorrectionMeteorologicalSec, 1);
 			CorrectionMeteorological = IntToBool(tmp);
-			tmp = (int)RegistryMgr.GetValue(keyName, CorrectionAxisSec, (object)1);
+			tmp = (int)RegistryMgr.GetValue(keyName, CorrectionAxisSec, 1);
 			CorrectionAxis = IntToBool(tmp);
-			CorrectionTilt = (int)RegistryMgr.GetValue(keyName, CorrectionTiltSec, (object)2);
+			CorrectionTilt = (int)RegistryMgr.GetValue(keyName, CorrectionTiltSec, 2);
 			// Kept with a resolution of 1e-6 and read as a Distance in meters, then turned into a
 			// plain factor.
-			m_ScaleFactor = (double)((double)RegistryDistance.GetValue(keyName,
-				ScaleFactorSec,
-					(Distance)1d,
-					1e-6,
-					DistanceUnit.Meter));
+			m_ScaleFactor = (double)RegistryDistance.GetValue(keyName,
+                ScaleFactorSec,
+                    (Distance)1d,
+                    1e-6,
+                    DistanceUnit.Meter);
 			// Values outside 0.9996 to 1.0004 reset to 1. Example: 1.0005 becomes 1.
 			if (0.9996 <= m_ScaleFactor && m_ScaleFactor <= 1.0004)
 			{
@@ -218,7 +218,7 @@ namespace ObveDex.Mobile.App
 			m_Pressure = RegistryPressure.GetValue(keyName, PressureSec, (Pressure)1013d);
 			int flag = 0;
 			// When the value is missing, it defaults to 0, which means off.
-			tmp = (int)RegistryMgr.GetValue(keyName, IsCalcCorrectionScaleReg, (object)flag);
+			tmp = (int)RegistryMgr.GetValue(keyName, IsCalcCorrectionScaleReg, flag);
 			IsCalcCorrectionScale = IntToBool(tmp);
 		}
 

@@ -429,7 +429,7 @@ if (this.DataCenter.Horizontal.HorizontalID != 0)
 					// 始点座標、終点座標を作成
 					Coordinate c1 = new Coordinate(start.CumulativeDist, (double)(pt.CLOffset * rate));
 					Coordinate c2 = new Coordinate(end.CumulativeDist, (double)(endcp.CLOffset * rate));
-					this.DrawStraightLine(c1, c2, (int)color, (CadLayer)this.LayerDevelopment);
+					this.DrawStraightLine(c1, c2, (int)color, LayerDevelopment);
 				}
 			}
 
@@ -587,7 +587,7 @@ if (this.DataCenter.Horizontal.HorizontalID != 0)
 				if (0 <= i + 1 && i + 1 < listData.Count)
 				{
 					Coordinate c2 = new Coordinate(listData[i + 1].CumulativeDist, 0);
-					this.DrawStraightLine(c1, c2, (int)color, (CadLayer)this.LayerDevelopment);
+					this.DrawStraightLine(c1, c2, (int)color, LayerDevelopment);
 				}
 			}
 

@@ -222,7 +222,7 @@ namespace ObveDex.Mobile.App
                 if (StakeoutTools.CheckExitStakeoutFinished(baseStakeoutInfo))
                 {
                     // 取消してよろしいですか？
-                    if ((DialogResult)MesBox.Show(Properties.Resources.MsgConfirmBack, 
+                    if (MesBox.Show(Properties.Resources.MsgConfirmBack,
                         MessageBoxIcon.Question) == DialogResult.No)
                     {
                         return;

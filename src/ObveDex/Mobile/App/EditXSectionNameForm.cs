@@ -394,15 +394,15 @@ namespace ObveDex.Mobile.App
       {
          if (!EditXSectionNameForm.CheckInputData(m_Data.DataCenter, comboBox_Center.Text, CoordCenter, ref xSection))
          {
-            // 処理中止
-            ((Control)comboBox_Center).Focus();
+                // 処理中止
+                comboBox_Center.Focus();
             return false;
          }
 
-         if (!EditXSectionNameForm.CheckInputCumulativDist(((BaseDataCenter)m_Data.DataCenter).Horizontal, xSection))
+         if (!EditXSectionNameForm.CheckInputCumulativDist(m_Data.DataCenter.Horizontal, xSection))
          {
-            // 範囲チェック(エラー時は処理中止)
-            ((Control)comboBox_Center).Focus();
+                // 範囲チェック(エラー時は処理中止)
+                comboBox_Center.Focus();
             return false;
          }
 
@@ -413,7 +413,7 @@ namespace ObveDex.Mobile.App
             {
                // 指定距離既存エラー
                MesBox.Show(Resources.MessageSameCumulativeDistExistsHere, MessageBoxIcon.Exclamation);
-               ((Control)comboBox_Center).Focus();
+                    comboBox_Center.Focus();
 
                // 処理中止
                return false;
@@ -427,7 +427,7 @@ namespace ObveDex.Mobile.App
                {
                   // "参照する横断面を選んでください。"
                   MesBox.Show(Resources.WarMes_InputRefXSection, MessageBoxIcon.Warning);
-                  ((Control)textBox_Copy).Focus();
+                        textBox_Copy.Focus();
                   return false;
                }
 
@@ -482,7 +482,7 @@ namespace ObveDex.Mobile.App
             {
                // 指定距離既存エラー
                MesBox.Show(Resources.MessageSameCumulativeDistExistsHere, MessageBoxIcon.Exclamation);
-               ((Control)comboBox_Center).Focus();
+                    comboBox_Center.Focus();
 
                // 処理中止
                return false;
@@ -1304,7 +1304,7 @@ namespace ObveDex.Mobile.App
          // 
          // button_List1
          // 
-         this.button_List1.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+         this.button_List1.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 128);
          this.button_List1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
          this.button_List1.Location = new System.Drawing.Point(237, 14);
          this.button_List1.Name = "button_List1";
@@ -1315,7 +1315,7 @@ namespace ObveDex.Mobile.App
          // 
          // button_Map1
          // 
-         this.button_Map1.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+         this.button_Map1.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 128);
          this.button_Map1.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
          this.button_Map1.Location = new System.Drawing.Point(291, 14);
          this.button_Map1.Name = "button_Map1";
@@ -1326,7 +1326,7 @@ namespace ObveDex.Mobile.App
          // 
          // button_Map2
          // 
-         this.button_Map2.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+         this.button_Map2.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 128);
          this.button_Map2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
          this.button_Map2.Location = new System.Drawing.Point(291, 74);
          this.button_Map2.Name = "button_Map2";
@@ -1337,7 +1337,7 @@ namespace ObveDex.Mobile.App
          // 
          // button_List2
          // 
-         this.button_List2.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+         this.button_List2.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 128);
          this.button_List2.ImagePosition = ObveDex.Mobile.UIParts.ImagePosition.Center;
          this.button_List2.Location = new System.Drawing.Point(237, 74);
          this.button_List2.Name = "button_List2";

@@ -141,8 +141,8 @@ namespace ObveDex.Mobile.App
                     this.comboBox_CLHeight.Data = GetHeightOffset( cmpCL, section.CenterCoordinate );
                 }
 
-                this.pictureBox_Mes.Image = 
-                    (Image)AppResources.LoadBitMap( BitMapType.Road_XSectionEdit );
+                this.pictureBox_Mes.Image =
+                    AppResources.LoadBitMap(BitMapType.Road_XSectionEdit);
             }
             catch ( Exception ex )
             {

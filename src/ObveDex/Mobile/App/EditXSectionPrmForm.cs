@@ -728,10 +728,10 @@ namespace ObveDex.Mobile.App
             //
             // button_First - button_Fourth
             //
-            ((BaseFormNextPrev)this).button_First.Font = new Font("Tahoma", 11F, FontStyle.Bold);
-            ((BaseFormNextPrev)this).button_Second.Font = new Font("Tahoma", 11F, FontStyle.Bold);
-            ((BaseFormNextPrev)this).button_Third.Font = new Font("Tahoma", 11F, FontStyle.Bold);
-            ((BaseFormNextPrev)this).button_Fourth.Font = new Font("Tahoma", 11F, FontStyle.Bold);
+            this.button_First.Font = new Font("Tahoma", 11F, FontStyle.Bold);
+            this.button_Second.Font = new Font("Tahoma", 11F, FontStyle.Bold);
+            this.button_Third.Font = new Font("Tahoma", 11F, FontStyle.Bold);
+            this.button_Fourth.Font = new Font("Tahoma", 11F, FontStyle.Bold);
             //
             // panel_Top
             //

@@ -200,9 +200,9 @@ namespace ObveDex.Mobile.App
                         break;
                     case LineElementType.ClothoidCurveLine:// クロソイド曲線
                         ClothoidCurveLine clothoid = new ClothoidCurveLine();
-                        clothoid.StartRadius = (Distance)gmElem.R1;
+                        clothoid.StartRadius = gmElem.R1;
                         clothoid.Direction = (DirectionType)gmElem.Direction;
-                        clothoid.EndRadius = (Distance)gmElem.R2;
+                        clothoid.EndRadius = gmElem.R2;
                         clothoid.A = (double)gmElem.A;
                         clothoid.CalcLineParameters(startElem.CoordValue
                             , endElem.CoordValue, true);

@@ -208,8 +208,8 @@ namespace ObveDex.Mobile.App
             {
                 byte tempDte = (byte)((asciiString[i] - 0x20) << 2);	//6ビットにする24に区切る
                 UInt16 tempDte2 = (UInt16)(tempDte << (8 - encodeSizePoint));	//24に区切った数値を入力する位置まで移動させる
-                UInt16 tempDte3 = (UInt16)((((UInt16)compressBuff[entryArrayNo] << 8) | (UInt16)compressBuff[entryArrayNo + 1]));	//データを結合して書き込む16ビットにする
-                tempDte3 = (UInt16)(tempDte3 & (UInt16)mask[encodeSizePoint]);	//マスク
+                UInt16 tempDte3 = (UInt16)(((compressBuff[entryArrayNo] << 8) | compressBuff[entryArrayNo + 1]));	//データを結合して書き込む16ビットにする
+                tempDte3 = (UInt16)(tempDte3 & mask[encodeSizePoint]);	//マスク
                 tempDte3 = (UInt16)(tempDte3 | tempDte2);	//目的数値の挿入
                 compressBuff[entryArrayNo] = (byte)(tempDte3 >> 8);		//切り分けてブリキャスト
                 compressBuff[entryArrayNo + 1] = (byte)(tempDte3 & 0xFF);
@@ -521,7 +521,7 @@ namespace ObveDex.Mobile.App
         {
             /* 配列 → 実数へ */
             //LSB 〜 MSB(左右が下位バイト、上位バイト)
-            i = (UInt64)buf[bufIndex] | (UInt64)buf[bufIndex + 1] << 8 | (UInt64)buf[bufIndex + 2] << 16 | (UInt64)buf[bufIndex + 3] << 24 |
+            i = buf[bufIndex] | (UInt64)buf[bufIndex + 1] << 8 | (UInt64)buf[bufIndex + 2] << 16 | (UInt64)buf[bufIndex + 3] << 24 |
                 (UInt64)buf[bufIndex + 4] << 32 | (UInt64)buf[bufIndex + 5] << 40 | (UInt64)buf[bufIndex + 6] << 48 | (UInt64)buf[bufIndex + 7] << 56;
         }
 
@@ -565,13 +565,13 @@ namespace ObveDex.Mobile.App
         {
             /* 配列 → 実数へ */
             //LSB 〜 MSB(左右が下位バイト、上位バイト)
-            i = (Int32)(buf[bufIndex] | buf[bufIndex + 1] << 8 | buf[bufIndex + 2] << 16 | buf[bufIndex + 3] << 24);
+            i = buf[bufIndex] | buf[bufIndex + 1] << 8 | buf[bufIndex + 2] << 16 | buf[bufIndex + 3] << 24;
         }
         private static void ByteToInt(byte[] buf, int bufIndex, ref Int64 i)
         {
             /* 配列 → 実数へ */
             //LSB 〜 MSB(左右が下位バイト、上位バイト)
-            i = (Int64)buf[bufIndex] | (Int64)buf[bufIndex + 1] << 8 | (Int64)buf[bufIndex + 2] << 16 | (Int64)buf[bufIndex + 3] << 24 |
+            i = buf[bufIndex] | (Int64)buf[bufIndex + 1] << 8 | (Int64)buf[bufIndex + 2] << 16 | (Int64)buf[bufIndex + 3] << 24 |
                 (Int64)buf[bufIndex + 4] << 32 | (Int64)buf[bufIndex + 5] << 40 | (Int64)buf[bufIndex + 6] << 48 | (Int64)buf[bufIndex + 7] << 56;
         }
         #endregion

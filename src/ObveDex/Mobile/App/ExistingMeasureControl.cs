@@ -147,8 +147,8 @@ namespace ObveDex.Mobile.App
             if (rawData.CoordID != 0)
             {
                 DbCoordinate db = DbCoordinate.SearchDB(instance.DBConnection, rawData.CoordID);
-                rawData.PointID = (db as DbCoordBase).PointCtrl.PointID;
-                rawData.PointName = (db as DbCoordBase).PointCtrl.PointName;
+                rawData.PointID = db.PointCtrl.PointID;
+                rawData.PointName = db.PointCtrl.PointName;
             }
             // 測点の登録
             RawDataControl.AddToDB_PointName(instance, rawData);

@@ -90,7 +90,7 @@ namespace ObveDex.Mobile.App
                 case StreamType.Serial:
                     // CommType 1 means Bluetooth. Any other value, or a missing value, means
                     // serial.
-                    bool bluetooth = (int)RegistryMgr.GetValue("Settings\\Comm", "CommType", (int)0) == 1;
+                    bool bluetooth = (int)RegistryMgr.GetValue("Settings\\Comm", "CommType", 0) == 1;
                     if (!bluetooth)
                     {
                         labelTitle.Text = Resources.TextOutputToSerial;

@@ -1348,7 +1348,7 @@ namespace ObveDex.Mobile.App
 		private static Coordinate CoordRoundZ(Coordinate input)
 		{
 			// Z is rounded to 0.0001 using the distance unit.
-			Distance rpZ = (Distance)RoundEx.Round(input.Z, ConstantData.DistanceUnit, 0.0001);	// 500化対応 丸めキー追加.
+			Distance rpZ = RoundEx.Round(input.Z, ConstantData.DistanceUnit, 0.0001);	// 500化対応 丸めキー追加.
 			return new Coordinate(input.N, input.E, rpZ);
 		}
 
@@ -3746,8 +3746,8 @@ namespace ObveDex.Mobile.App
 			// Both values are rounded before they are compared. A difference that only passes the
 			// limit by floating-point noise therefore lands on the rounded value and is judged on
 			// that.
-			input = (Distance)RoundCalc.Round(input);
-			inputHi = (Distance)RoundCalc.Round(inputHi);
+			input = RoundCalc.Round(input);
+			inputHi = RoundCalc.Round(inputHi);
 			if (inputHi != Distance.DataEmpty)
 			{	// 1.99とあったら2.00はNG
 				// An empty limit always rejects here, and a zero limit accepts only a difference
@@ -3924,7 +3924,7 @@ namespace ObveDex.Mobile.App
 		/// <returns></returns>
 		private static string GetDepthDiffStr(Distance data)
 		{
-			return CreateDiffStr((Distance)data, RecordResource.DekigataView_Deep, RecordResource.DekigataView_Shallow);
+			return CreateDiffStr(data, RecordResource.DekigataView_Deep, RecordResource.DekigataView_Shallow);
 		}
 		/// <summary>
 		/// CL離れの文字列を作る.
@@ -3936,7 +3936,7 @@ namespace ObveDex.Mobile.App
 			// For Conduit and UnderConduit jobs the sign is flipped before the label is chosen, so
 			// the same offset reads as the opposite side. For example, +0.2 labels Right on a road
 			// job and Left on a conduit job.
-			return CreateDiffStr((Distance)((IsStructureTypeRiver ? -1 : 1) * data), RecordResource.DekigataView_Right, RecordResource.DekigataView_Left);	//水路は逆.
+			return CreateDiffStr((IsStructureTypeRiver ? -1 : 1) * data, RecordResource.DekigataView_Right, RecordResource.DekigataView_Left);	//水路は逆.
 		}
 		/// <summary>
 		/// DBから、ジョブの路線構造が水路か判定を行う.
@@ -3962,7 +3962,7 @@ namespace ObveDex.Mobile.App
 		/// <returns></returns>
 		private static string GetCumulativeDistDiffStr(Distance data)
 		{
-			return CreateDiffStr((Distance)data, RecordResource.DekigataView_Back, RecordResource.DekigataView_Front);
+			return CreateDiffStr(data, RecordResource.DekigataView_Back, RecordResource.DekigataView_Front);
 		}
 
 		#endregion

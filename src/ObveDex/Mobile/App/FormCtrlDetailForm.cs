@@ -45,8 +45,8 @@ namespace ObveDex.Mobile.App
             this.components = new Container();
             System.ComponentModel.ComponentResourceManager resources = new ComponentResourceManager(typeof(FormCtrlDetailForm));
             this.listView = new BaseListView(this.components);
-            ((Control)this.panel_Top).SuspendLayout();
-            ((Control)this.panel_Button).SuspendLayout();
+            panel_Top.SuspendLayout();
+            panel_Button.SuspendLayout();
             this.SuspendLayout();
 
             resources.ApplyResources(this.button_First, "button_First");
@@ -71,8 +71,8 @@ namespace ObveDex.Mobile.App
             this.PanelBottom = false;
             this.ButtonCancelClick += new EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new EventHandler(this.form_ButtonOK_Click);
-            ((Control)this.panel_Top).ResumeLayout(false);
-            ((Control)this.panel_Button).ResumeLayout(false);
+            panel_Top.ResumeLayout(false);
+            panel_Button.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 

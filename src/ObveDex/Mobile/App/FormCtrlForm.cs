@@ -1042,7 +1042,7 @@ namespace ObveDex.Mobile.App
 			{
 				ListViewItem item = new ListViewItem();
 				item.Text = GetFormCtrlTiemTypeName(targetType);
-				item.ImageIndex = (flag) ? (Int32)ImageIndexType.Measured : (Int32)data.GetNomsrIconIndex();
+				item.ImageIndex = (flag) ? (Int32)ImageIndexType.Measured : data.GetNomsrIconIndex();
 				comboBox_CtlTarget.Items_Add(item);
 				return true;
 			}

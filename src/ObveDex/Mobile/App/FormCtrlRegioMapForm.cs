@@ -497,7 +497,7 @@ namespace ObveDex.Mobile.App
                 {
                     if (entity.Type == CadEntity.EntityType.Icon)
                     {
-                        CadIconEntity icinEntity = new CadIconEntity((System.Drawing.Icon)null);
+                        CadIconEntity icinEntity = new CadIconEntity(null);
                         icinEntity = (CadIconEntity)entity;
                         icon.Add(icinEntity);
                     }

@@ -182,7 +182,7 @@ namespace ObveDex.Mobile.App
         {
             // The backing records themselves are inserted, so values the insert writes back show
             // in these wrappers.
-            List<DbFormCtrlTarget> dbList = new List<DbFormCtrlTarget>((Int32)list.Count);
+            List<DbFormCtrlTarget> dbList = new List<DbFormCtrlTarget>(list.Count);
             foreach (FormCtrlTarget target in list)
             {
                 dbList.Add(target.formCtrlTargetField);
@@ -229,7 +229,7 @@ namespace ObveDex.Mobile.App
         {
             // Condition text is passed through unchanged to the stored record layer.
             List<DbFormCtrlTarget> dbList = DbFormCtrlTarget.SearchDB(dbConnection, searchCondition);
-            List<FormCtrlTarget> list = new List<FormCtrlTarget>((Int32)dbList.Count);
+            List<FormCtrlTarget> list = new List<FormCtrlTarget>(dbList.Count);
             foreach (DbFormCtrlTarget data in dbList)
             {
                 list.Add(new FormCtrlTarget(data));
@@ -247,7 +247,7 @@ namespace ObveDex.Mobile.App
         {
             // Returns every row for the section, wrapped in query order.
             List<DbFormCtrlTarget> dbList = DbFormCtrlTarget.GetFormCtrlTargetListAllFromDB(dbConnection, xsectionsID);
-            List<FormCtrlTarget> list = new List<FormCtrlTarget>((Int32)dbList.Count);
+            List<FormCtrlTarget> list = new List<FormCtrlTarget>(dbList.Count);
             foreach (DbFormCtrlTarget data in dbList)
             {
                 list.Add(new FormCtrlTarget(data));

@@ -31,7 +31,7 @@ namespace ObveDex.Mobile.App
 
 			//コントロールリスト
 			m_Data = data;
-			Station = ((BaseDataCenter)m_Data.DataCenter).CurrentStation;
+			Station = m_Data.DataCenter.CurrentStation;
 
 			//画面を追加
 			AddUserPage();
@@ -166,19 +166,19 @@ namespace ObveDex.Mobile.App
 			// 
 			// button_First
 			// 
-			resources.ApplyResources(((Mobile.UIParts.BaseFormNextPrev)this).button_First, "button_First");
+			resources.ApplyResources(this.button_First, "button_First");
 			// 
 			// button_Second
 			// 
-			resources.ApplyResources(((Mobile.UIParts.BaseFormNextPrev)this).button_Second, "button_Second");
+			resources.ApplyResources(this.button_Second, "button_Second");
 			// 
 			// button_Third
 			// 
-			resources.ApplyResources(((Mobile.UIParts.BaseFormNextPrev)this).button_Third, "button_Third");
+			resources.ApplyResources(this.button_Third, "button_Third");
 			// 
 			// button_Fourth
 			// 
-			resources.ApplyResources(((Mobile.UIParts.BaseFormNextPrev)this).button_Fourth, "button_Fourth");
+			resources.ApplyResources(this.button_Fourth, "button_Fourth");
 			// 
 			// FormCtrlUserMeasureForm
 			// 
@@ -394,7 +394,7 @@ namespace ObveDex.Mobile.App
 		private void CreateMsrViewStr(MeasureEventArgs e, bool mode)
 		{
 			//観測条件の現在値を計算用に保存する
-			m_Data.Station.Copy(((BaseDataCenter)m_Data.DataCenter).CurrentStation);
+			m_Data.Station.Copy(m_Data.DataCenter.CurrentStation);
 
 			//測定結果の値を設定
 			m_Data.TSRawData.Copy(e.TSRawData);

@@ -264,7 +264,7 @@ namespace ObveDex.Mobile.App
                 // into the next measurement.
                 m_Data.ViewData.IsIncludeThickness = false;
                 label_ConfPnt.Text = GetLabeText();
-                this.MoveToThePage((UIParts.BaseFormPageManage)frmNextForm);// →施工状況測定画面
+                this.MoveToThePage(frmNextForm);// →施工状況測定画面
             }
             catch (Exception ex)
             {

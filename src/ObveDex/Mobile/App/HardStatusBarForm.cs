@@ -529,7 +529,7 @@ namespace ObveDex.Mobile.App {
             // The power settings page is opened only when no InitialPrmForm is already showing.
             if (!InitialPrmForm.IsShowing) {
                 using (DataCenterComponent dcc = new DataCenterComponent()) {
-                    using (InitialPrmForm f = new InitialPrmForm(((BaseDataCenter)dcc.DataCenter).CurrentStation)) {
+                    using (InitialPrmForm f = new InitialPrmForm(dcc.DataCenter.CurrentStation)) {
                         f.ActivePages = InitialPrmForm.Pages.Power;
                         f.ShowDialog();
                     }

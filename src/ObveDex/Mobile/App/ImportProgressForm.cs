@@ -127,7 +127,7 @@ namespace ObveDex.Mobile.App
                     case StreamType.Serial:
                         // Only a registry comm type equal to BLUETOOTH selects the Bluetooth
                         // title; SERIAL is passed as the fallback value.
-                        bool commType = (int)RegistryMgr.GetValue("Settings\\Comm", "CommType", (int)0) == 1;
+                        bool commType = (int)RegistryMgr.GetValue("Settings\\Comm", "CommType", 0) == 1;
                         if (commType)
                         {
                             this.labelTitle.Text = Properties.Resources.TextInputFromBluetooth;

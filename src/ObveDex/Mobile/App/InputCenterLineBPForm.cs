@@ -510,7 +510,7 @@ namespace ObveDex.Mobile.App
                     this.m_data.Horizontal.StartStationNO = station;
                     // The remainder past that station becomes the added distance, rounded to the
                     // cumulative-distance precision. In the same example 245.3 - 12*20 = 5.3.
-                    this.m_data.Horizontal.StartAddDist = (Distance)Distance.Round(this.m_data.Horizontal.CumulativeDist - station * this.m_data.Horizontal.IntervalMain
+                    this.m_data.Horizontal.StartAddDist = Distance.Round(this.m_data.Horizontal.CumulativeDist - station * this.m_data.Horizontal.IntervalMain
                         , DistanceUnit.Meter, RoadTools.GetCumulativeDistPrecision());
                 }
                 else

@@ -45,7 +45,7 @@ namespace ObveDex.Mobile.App {
 
             // This setter reads the database through m_Instance, so the assignment has to come
             // after m_Instance is set.
-            this.StationID = (int)stationID;
+            this.StationID = stationID;
         }
         #endregion
 

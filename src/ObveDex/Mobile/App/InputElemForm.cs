@@ -113,7 +113,7 @@ namespace ObveDex.Mobile.App
                 comboBox_PT.SetComboBoxItems(elem.PointCtrl.PointName, 0);
 
                 //TempCoordに要素の終点座標を代入
-                m_data.TempCoord = CoordinateControl.ConvertToSurveyCoordinate((DbCoordBase)elem);
+                m_data.TempCoord = CoordinateControl.ConvertToSurveyCoordinate(elem);
                 // CoordID is reset to 0 here and wherever TempCoord is replaced, so the end point
                 // is saved as a new coordinate rather than tied to a stored one.
                 m_data.TempCoord.CoordID = 0;
@@ -542,7 +542,7 @@ namespace ObveDex.Mobile.App
                     // The element length is added to the alignment length and saved before the
                     // center line is recalculated.
                     m_data.Horizontal.Length += m_data.TempGmElem.Length;
-                    m_data.Horizontal.UpdateToDB(((BaseDataCenter)m_data.DataCenter).DBConnection);
+                    m_data.Horizontal.UpdateToDB(m_data.DataCenter.DBConnection);
 
                     WriteComboBoxStack();
 

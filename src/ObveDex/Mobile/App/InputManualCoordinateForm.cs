@@ -242,9 +242,9 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                Coordinate coord = new Coordinate((Distance)comboBox_N.Data,
-                                                  (Distance)comboBox_E.Data,
-                                                  (Distance)comboBox_Z.Data);
+                Coordinate coord = new Coordinate(comboBox_N.Data,
+                                                  comboBox_E.Data,
+                                                  comboBox_Z.Data);
                 SurveyCoordinate newCoordinate = GetCoordinateInputData(coord);
                 if (! JobManager.CheckDiskFreeSpace())
                 {   //==ディスク容量不足====================================>

@@ -223,7 +223,7 @@ namespace ObveDex.Mobile.App
         /// 最近使ったファイル表示用
         /// 使った回数
         /// </summary>
-        private int m_RecentNumber = (int)-1;
+        private int m_RecentNumber = -1;
 
         #endregion
     }

@@ -386,7 +386,7 @@ namespace ObveDex.Mobile.App
             {
                 // The detail form gets the whole ID list and the index, so it can move between
                 // stations; its SelectedIndex is used to restore the selection when it closes.
-                using (ViewDetailStationDataForm form = new ViewDetailStationDataForm(m_Instance, m_StationIDs, (int)index))
+                using (ViewDetailStationDataForm form = new ViewDetailStationDataForm(m_Instance, m_StationIDs, index))
                 {
                     form.ButtonEditClicked += button_Edit_Click;
                     form.ButtonDeleteClicked += button_Delete_Click;
@@ -422,7 +422,7 @@ namespace ObveDex.Mobile.App
             {
                 // The detail form gets the cached point list, which must be in the same order as
                 // the rows shown.
-                using (ViewDetailRawDataForm form = new ViewDetailRawDataForm(m_Instance, m_BasicMsrPnts, (int)index))
+                using (ViewDetailRawDataForm form = new ViewDetailRawDataForm(m_Instance, m_BasicMsrPnts, index))
                 {
                     form.ButtonEditClicked += button_Edit_Click;
                     form.ButtonDeleteClicked += button_Delete_Click;

@@ -47,8 +47,8 @@ namespace ObveDex.Mobile.App
 		{
 			// button_Edit and button_Delete are only aliases for the base form's third and second
 			// buttons, so SetButtonEnabled toggles those base buttons directly.
-			button_Edit = (BaseButton)button_Third;
-			button_Delete = (BaseButton)button_Second;
+			button_Edit = button_Third;
+			button_Delete = button_Second;
 		}
 		
 		#region//※SetupControlEvents.vm
@@ -206,7 +206,7 @@ namespace ObveDex.Mobile.App
             this.ButtonOKType = ObveDex.Mobile.UIParts.ButtonOKType.Detail;
             this.HelpContents = "coord_view";
             this.MenuItemEndString = "座標データを終了";
-            ((ObveDex.Mobile.UIParts.BaseFormNextPrev)(this)).MenuItemEndVisible = true;
+            this.MenuItemEndVisible = true;
             this.Name = "ListViewCoordinate";
             // 
             // イベント

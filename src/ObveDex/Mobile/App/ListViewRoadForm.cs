@@ -638,7 +638,7 @@ namespace ObveDex.Mobile.App
             m_elemMidList = IntermediatePnt.CreateElemMidList(m_dc);
 
             //中間に任意点として作成されたEMを除外
-            m_elemMidList.RemoveAll((mid) => { return (((int)mid.Attributes) & 2) != 0; });
+            m_elemMidList.RemoveAll((mid) => { return (mid.Attributes & 2) != 0; });
 
             //各要素中点の法線角を求める
             foreach(DbIntermediatePnt inpt in m_elemMidList)
@@ -722,9 +722,9 @@ namespace ObveDex.Mobile.App
                 // number times the main interval plus the additional distance. Example: with
                 // interval 20, after = 5 and 3.0 gives 103.0, and before = 5 and 8.0 gives 108.0,
                 // so -5.0 is shown.
-                Distance d = ((double)listBrake[i].AfterStationNO) * this.m_dc.Horizontal.IntervalMain +
+                Distance d = listBrake[i].AfterStationNO * this.m_dc.Horizontal.IntervalMain +
                     listBrake[i].AfterAddDist -
-                    (((double)listBrake[i].BeforStationNO.Value) * this.m_dc.Horizontal.IntervalMain +
+                    (listBrake[i].BeforStationNO.Value * this.m_dc.Horizontal.IntervalMain +
                       listBrake[i].BeforAddDist);
                 this.baseListViewBrake.AddList(
                     new object[]

@@ -240,10 +240,10 @@ namespace ObveDex.Mobile.App
                 InitializeComponent();
                 m_Instance = dc;
                 this.SetButtonInstance();
-                this.m_brake = ((BaseDataCenter)dc).BrakeList;
+                this.m_brake = dc.BrakeList;
 
                 this.label_RoadName.Text = RoadInfoPrmIO.GetRoadName();
-                if (!string.IsNullOrEmpty(((BaseDataCenter)dc).DBConnection.GetXmlPathFromDB()))
+                if (!string.IsNullOrEmpty(dc.DBConnection.GetXmlPathFromDB()))
                 {
                     // When the database reports an XML path, the alignment is treated as read-only
                     // here: new, delete and edit are hidden, and CheckEditData skips the start/end
@@ -290,7 +290,7 @@ namespace ObveDex.Mobile.App
             this.listView.Items.Clear();
 
             //接頭辞
-            this.m_prefix = RoadInfoPrmIO.GetPrefix((BaseDataCenter)this.m_Instance);
+            this.m_prefix = RoadInfoPrmIO.GetPrefix(m_Instance);
 
             //イメージリストをビューワにセット
             this.listView.SmallImageList = this.imageList;

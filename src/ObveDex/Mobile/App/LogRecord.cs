@@ -561,7 +561,7 @@ namespace ObveDex.Mobile.App
             LogOutValue(AtrNo.Coord_Z, coord.Coordinate.Z);
             // Enums are cast to int so the generic overload writes the numeric code rather than
             // the enum name.
-            LogOutValue(AtrNo.Coord_PType, (int) coord.Type);
+            LogOutValue(AtrNo.Coord_PType, coord.Type);
             LogOutValue(AtrNo.PointCode, coord.PointCode);
             LogOutValue(AtrNo.Coord_PNote, coord.Note);
             LogOutValue(AtrNo.Coord_PKind, kind);

@@ -37,7 +37,7 @@ namespace ObveDex.Mobile.App
             // The using block disposes the manager after the modal dialog closes.
             using (LogPageManager con = new LogPageManager(data))
             {
-                ((UIParts.BaseForm)con).ShowDialog();
+                con.ShowDialog();
             }
         }
         /// <summary>

@@ -335,14 +335,14 @@ namespace ObveDex.Mobile.App
             if (new ObveDex.Mobile.App.JobManagerTool(appData.DataCenter).CheckSelected_JobInfo())
             {
                 DialogResult cancel = DialogResult.Cancel;
-                ((BaseDataCenter) appData.DataCenter).LogWriter.Close();
+                appData.DataCenter.LogWriter.Close();
                 try
                 {
                     LogView.ShowDialog(JobInfoPrmIO.LogFileFullPath);
                 }
                 finally
                 {
-                    ((BaseDataCenter) appData.DataCenter).LogWriter = ObveDex.Mobile.Common.LogWriter.Create(JobInfoPrmIO.LogFileFullPath);
+                    appData.DataCenter.LogWriter = ObveDex.Mobile.Common.LogWriter.Create(JobInfoPrmIO.LogFileFullPath);
                 }
                 // Always Cancel, whether or not the viewer was shown.
                 return cancel;

@@ -111,7 +111,7 @@ namespace ObveDex.Mobile.App
 			double scale = lengthP1P2.HasValue ? lengthP2Pt / lengthP1P2 : lengthP2Pt / length;
 			lengthP2PtResult = length * scale;
 			Coordinate target = new Coordinate(coordP2.N + dn * scale, coordP2.E + de * scale
-				, hasZ ? (Distance)(coordP2.Z + dz * scale) : Distance.DataEmpty);
+				, hasZ ? coordP2.Z + dz * scale : Distance.DataEmpty);
 			return CalcRawDataFromCoord(target, instrument, targetHeight, instrumentHeight, ref result);
 		}
 

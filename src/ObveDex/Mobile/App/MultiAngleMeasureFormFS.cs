@@ -185,8 +185,8 @@ namespace ObveDex.Mobile.App
         {
             InitializeComponent();
 
-            ((ViewMsrControl.ControlBase)this.ViewControl.ControlPointName).Enabled = true;
-            ((ViewMsrControl.ControlBase)this.ViewControl.ControlTargetHeight).Enabled = true;
+            ViewControl.ControlPointName.Enabled = true;
+            ViewControl.ControlTargetHeight.Enabled = true;
 
             // ユーザ定義1用
             AddUserPage();
@@ -351,7 +351,7 @@ namespace ObveDex.Mobile.App
             Data.AngleMulti += GetAngleDiff(TSRawData);
 
             // 平均角を求める。
-            Data.AngleAverage = Data.AngleMulti / (Angle)(double)Data.Count;
+            Data.AngleAverage = Data.AngleMulti / (Angle)Data.Count;
         }
 
         /// <summary>
@@ -384,7 +384,7 @@ namespace ObveDex.Mobile.App
             // current difference of 40.02° and Count 3 give 40.01°.
             Angle aveSumAngle = Data.AngleMulti;
             aveSumAngle += GetAngleDiff(tsRawData);
-            aveSumAngle /= (Angle)(double)Data.Count;
+            aveSumAngle /= (Angle)Data.Count;
 
             // mode true adds back the first horizontal angle, so the result is a direction instead
             // of a difference from the backsight.
@@ -604,7 +604,7 @@ namespace ObveDex.Mobile.App
         {
             // The OK action runs only when the OK control is both visible and enabled, which
             // matches the on-screen button.
-            if (((Control)base.ViewControl.ControlOK.ControlBtn).Visible == true && base.ViewControl.ControlOK.ControlBtn.Enabled == true)
+            if (ViewControl.ControlOK.ControlBtn.Visible == true && base.ViewControl.ControlOK.ControlBtn.Enabled == true)
             {
                 Event_ButtonOK_Click(sender, e);
             }

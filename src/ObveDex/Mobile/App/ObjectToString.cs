@@ -34,7 +34,7 @@ namespace ObveDex.Mobile.App
 			{
 				// Each assignment fills the next cell, so the order of assignments is the column
 				// order. Writing more cells than were sized throws.
-				m_Items[m_Index] = (String)value;
+				m_Items[m_Index] = value;
 				m_Index++;
 			}
 		}

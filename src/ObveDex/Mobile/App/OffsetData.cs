@@ -330,8 +330,8 @@ namespace ObveDex.Mobile.App
 		{
 			// True if either endpoint has a measured slope distance, meaning at least one endpoint
 			// came from observation and not from picking.
-			if (TSRawDataP1.SlopeDistance != (Distance)Distance.DataEmpty
-				|| TSRawDataP2.SlopeDistance != (Distance)Distance.DataEmpty)
+			if (TSRawDataP1.SlopeDistance != Distance.DataEmpty
+                || TSRawDataP2.SlopeDistance != Distance.DataEmpty)
 			{
 				return true;
 			}

@@ -279,7 +279,7 @@ namespace ObveDex.Mobile.App
                 // A NaN curve length is treated as zero, so the point is classed as a plain IP
                 // below.
                 if (currentPvi.VCL.HasValue && double.IsNaN(currentPvi.VCL)) currentPvi.VCL = 0.0;
-                if (currentPvi.VCL.HasValue && ((Distance)currentPvi.VCL != (Distance)0.0))
+                if (currentPvi.VCL.HasValue && (currentPvi.VCL != (Distance)0.0))
                 {
                     // シンメトリカルの場合
 	                if (!(currentPvi.VCR.HasValue) &&

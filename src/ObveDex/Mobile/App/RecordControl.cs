@@ -525,7 +525,7 @@ namespace ObveDex.Mobile.App
             // coordinate list is refreshed after the database write so the two stay consistent.
             if (coordID != 0)
             {
-                DbCoordinate dbCoord = DbCoordinate.SearchDB(this.m_Instance.DBConnection, (int)coordID);
+                DbCoordinate dbCoord = DbCoordinate.SearchDB(this.m_Instance.DBConnection, coordID);
                 dbCoord.CoordValue = recordPoint.SurveyCoordinateEx.Coordinate;
                 dbCoord.PointCtrl.PointName = recordPoint.SurveyCoordinate.PointName;
                 dbCoord.PointCtrl.FCode = recordPoint.SurveyCoordinate.PointCode;
@@ -676,7 +676,7 @@ namespace ObveDex.Mobile.App
                 int type = pnt.SurveyCoordinate.Type;
                 int coordID = pnt.SurveyCoordinate.CoordID;
 
-                if ((int)(type & SurveyCoordinate.PointType.MeasurePoint) != 0)
+                if ((type & SurveyCoordinate.PointType.MeasurePoint) != 0)
                 { 
                     CoordinateControl.RemoveFromGlobalList(instance, coordID);
                     DbCoordinate coord = DbCoordinate.SearchDB(instance.DBConnection, coordID);

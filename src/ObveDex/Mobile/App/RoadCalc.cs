@@ -311,7 +311,7 @@ namespace ObveDex.Mobile.App
                     || roadPos == null)
                 {
                     cp = new ComposedPoint();
-                    cp.CLLength = (double)0;
+                    cp.CLLength = 0;
                     if (roadPos != null)
                     {
                         cp.Height = roadPos.CenterCoord.Z;

@@ -278,7 +278,7 @@ namespace ObveDex.Mobile.App
             {
                 // Duplicates are found by reference, so two distinct XSection objects with equal
                 // data are both kept.
-                if ((object)xSectionTmp == (object)xsection)
+                if (xSectionTmp == xsection)
                 {
                     return;
                 }

@@ -144,7 +144,7 @@ namespace ObveDex.Mobile.App
 
                 SurveyCoordinate coord = new SurveyCoordinate(stakeoutInfo.StakeoutCoordinate);
 
-                RoadStakeoutPointInfo roadInfo = stakeoutInfo as RoadStakeoutPointInfo;
+                RoadStakeoutPointInfo roadInfo = stakeoutInfo;
                 if (roadInfo != null)
                 {
                     IconType pointType = StakeoutTools.GetStakeoutIconType(roadInfo);
@@ -190,7 +190,7 @@ namespace ObveDex.Mobile.App
 
             for (int i = 0; i < m_Data.StakeoutInfoList.Count; i++)
             {
-                RoadStakeoutPointInfo info = m_Data.StakeoutInfoList[i] as RoadStakeoutPointInfo;
+                RoadStakeoutPointInfo info = m_Data.StakeoutInfoList[i];
                 if (info.ComposedPoint.ComposedPntID == m_CoordID)
                 {
                     // The ID of the entry after the matching one is stored. SetNextData falls back
@@ -552,7 +552,7 @@ namespace ObveDex.Mobile.App
         {
             if (0 <= index && index < m_Data.StakeoutInfoList.Count)
             {
-                return m_Data.StakeoutInfoList[index] as RoadStakeoutPointInfo;
+                return m_Data.StakeoutInfoList[index];
             }
 
             return null;

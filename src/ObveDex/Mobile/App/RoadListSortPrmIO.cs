@@ -137,13 +137,13 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		public void Read()
 		{
-			SortMeander = IntToBool( (int)RegistryMgr.GetValue( RegKey, RegSortMenderEnt, (int)0 ) );
+			SortMeander = IntToBool( (int)RegistryMgr.GetValue( RegKey, RegSortMenderEnt, 0) );
 			// A stored number outside the enum is cast as it is without a check.
-			SortHV = (Sort_HV)RegistryMgr.GetValue( RegKey, RegSortHVEnt, (int)0 );
-			SortFB = (Sort_FB)RegistryMgr.GetValue( RegKey, RegSortFBEnt, (int)0 );
-			SortRL = (Sort_RL)RegistryMgr.GetValue( RegKey, RegSortRLEnt, (int)0 );
-			FilterStation = IntToBool( (int)RegistryMgr.GetValue( RegKey, RegFilterStationEnt, (int)0 ) );
-			FilterUnMeasured = IntToBool( (int)RegistryMgr.GetValue( RegKey, RegFilterUnMeasuredEnt, (int)0 ) );
+			SortHV = (Sort_HV)RegistryMgr.GetValue( RegKey, RegSortHVEnt, 0);
+			SortFB = (Sort_FB)RegistryMgr.GetValue( RegKey, RegSortFBEnt, 0);
+			SortRL = (Sort_RL)RegistryMgr.GetValue( RegKey, RegSortRLEnt, 0);
+			FilterStation = IntToBool( (int)RegistryMgr.GetValue( RegKey, RegFilterStationEnt, 0) );
+			FilterUnMeasured = IntToBool( (int)RegistryMgr.GetValue( RegKey, RegFilterUnMeasuredEnt, 0) );
 
 			DistanceFromStation = RegistryDistance.GetValue( RegKey, RegStationEnt, Distance.DataEmpty );
 		}

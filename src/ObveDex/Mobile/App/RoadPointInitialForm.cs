@@ -737,12 +737,12 @@ namespace ObveDex.Mobile.App
 			if(!string.IsNullOrEmpty(kyePath))
 			{
 				// 方法:Control/User
-				int value = (int)RegistryMgr.GetValue(kyePath, RoadPointWayRegKey, (int)0);
+				int value = (int)RegistryMgr.GetValue(kyePath, RoadPointWayRegKey, 0);
 				// Any nonzero value maps to User, which matches WriteReg writing 1 for User.
 				type = (value == 0) ? RecordModuleData.FormCtrlXSectionType.Control : RecordModuleData.FormCtrlXSectionType.User;
 
 				// ３次元:有無
-				value = (int)RegistryMgr.GetValue(kyePath, RoadPoint3DRegKey, (int)0);
+				value = (int)RegistryMgr.GetValue(kyePath, RoadPoint3DRegKey, 0);
 				check3D = (value == 0) ? false : true;
 
 				return true;

@@ -125,7 +125,7 @@ namespace ObveDex.Mobile.App
                         XSectionBuilder.MakeupXSection(m_Instance, xSecFormDatas, xSection.CumulativeDist, 0, 4);
                     }
                     // The pitch flag is cleared after each form is handled.
-                    xSection.Attributes &= ~(int)0x04;
+                    xSection.Attributes &= ~0x04;
                     xSection.UpdateToDB(m_Instance.DBConnection);
                 }
             }

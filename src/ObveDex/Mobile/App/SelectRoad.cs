@@ -801,7 +801,7 @@ namespace ObveDex.Mobile.App
 
 			// Example: station 3, main interval 20 and add distance 5 give a start of 3 × 20 + 5 =
 			// 65.
-			Distance startCumulative = (double)dc.Horizontal.StartStationNO * dc.Horizontal.IntervalMain + dc.Horizontal.StartAddDist;
+			Distance startCumulative = dc.Horizontal.StartStationNO * dc.Horizontal.IntervalMain + dc.Horizontal.StartAddDist;
 			Distance endCumulative = RoadTools.Round(startCumulative + dc.Horizontal.Length);
 
 			Distance intervalSub = SetIntervalSub(dc, dc.Horizontal);
@@ -821,7 +821,7 @@ namespace ObveDex.Mobile.App
 			{
 				NumberPoint np = new NumberPoint(dc.Horizontal, brakeList);
 				np.CalcStationNo(dc.Horizontal.CumulativeDist);
-				startCumulative = (double)np.StationNO * dc.Horizontal.IntervalMain + np.AddDist;
+				startCumulative = np.StationNO * dc.Horizontal.IntervalMain + np.AddDist;
 			}
 
 			Distance fmCumulative = dc.Horizontal.CumulativeDist - startCumulative;
@@ -981,7 +981,7 @@ namespace ObveDex.Mobile.App
 			//追加
 			if (np.CalcStationNo(endHzCumulative))
 			{
-				Distance npCumulative = (double)np.StationNO * dc.Horizontal.IntervalMain + np.AddDist;
+				Distance npCumulative = np.StationNO * dc.Horizontal.IntervalMain + np.AddDist;
 				return Math.Max((double)endHzCumulative, (double)npCumulative);
 			}
 
@@ -991,7 +991,7 @@ namespace ObveDex.Mobile.App
 		private static bool CheckHaveStartOffset(DataCenter dc)
 		{
 			Distance StartCumulative = dc.Horizontal.CumulativeDist;
-			Distance RemathStartCumulative = (double)dc.Horizontal.StartStationNO * dc.Horizontal.IntervalMain + dc.Horizontal.StartAddDist;
+			Distance RemathStartCumulative = dc.Horizontal.StartStationNO * dc.Horizontal.IntervalMain + dc.Horizontal.StartAddDist;
 
 			if (RoundCalc.Compare(StartCumulative, RemathStartCumulative) != 0)
 			{

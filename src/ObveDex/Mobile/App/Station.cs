@@ -266,9 +266,9 @@ namespace ObveDex.Mobile.App
 			// calculations from the stored coordinate settings.
 			Common.Calculation.BasicCalc2D.AzZone = (ioxy.Azimuth == CoordinateAzimuth.North) ? Common.Calculation.BasicCalc2D.Az_Zone.AZ_NORTH : Common.Calculation.BasicCalc2D.Az_Zone.AZ_SOUTH;
 
-			m_refInstCoordID = (int)0;
-			m_setupWay = (SetupWay)0;
-			m_equipmentType = (EquipmentType)0;
+			m_refInstCoordID = 0;
+			m_setupWay = 0;
+			m_equipmentType = 0;
 			m_setupDate = DateTime.MinValue;
 			m_note = string.Empty;
 
@@ -295,8 +295,8 @@ namespace ObveDex.Mobile.App
 			m_SetupDone = false;
 			m_StationID = 0;
 			m_refInstCoordID = 0;
-			m_setupWay = (SetupWay)0;
-			m_equipmentType = (EquipmentType)0;
+			m_setupWay = 0;
+			m_equipmentType = 0;
 			m_setupDate = DateTime.MinValue;
 			m_note = string.Empty;
 			m_OverRange = false;

@@ -273,7 +273,7 @@ namespace ObveDex.Mobile.App
                 retStation.SetDeltaF1F2(dbSt.DeltaF1F2);
                 // A missing setup way becomes enum value 0, and a missing setup date becomes
                 // DateTime.MinValue.
-                retStation.SetupWay = (dbSt.SetupWay == null) ? (SetupWay)0 : dbSt.SetupWay.Value;
+                retStation.SetupWay = (dbSt.SetupWay == null) ? 0 : dbSt.SetupWay.Value;
                 retStation.SetupDate = (dbSt.SetupDate == null) ? System.DateTime.MinValue : dbSt.SetupDate.Value;
                 // These scale and correction settings are not read from the station row. They are
                 // copied from the current station.

@@ -70,13 +70,13 @@ namespace ObveDex.Mobile.App
                 ResectionResidual residual = new ResectionResidual();
                 double kn = pts[i].coordinate.N - tn, ke = pts[i].coordinate.E - te;
                 Angle az = Angle.Normalization((Angle)Math.Atan2(ke, kn));
-                Angle gap = Angle.Normalization(az - (Angle)(pts[i].HorizontalAngle + phi));
+                Angle gap = Angle.Normalization(az - (pts[i].HorizontalAngle + phi));
                 if ((double)gap > Math.PI)
                 {
                     gap = gap - (Angle)(Math.PI * 2.0);
                 }
                 residual.haGap = gap;
-                residual.hdGap = (Distance)(Math.Sqrt(kn * kn + ke * ke) - pts[i].HorizontalDistance);
+                residual.hdGap = Math.Sqrt(kn * kn + ke * ke) - pts[i].HorizontalDistance;
                 Distance zi = PointStationZ(pts[i], heightInstrument);
                 if (zi.HasValue && tz.HasValue)
                 {

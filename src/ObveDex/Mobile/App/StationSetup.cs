@@ -253,7 +253,7 @@ namespace ObveDex.Mobile.App
                     {
                         // A data center error is shown to the user, but the result stays OK,
                         // because the station is already set in memory.
-                        StationControl.AddToDBKnownStation((BaseDataCenter)(m_Data.DataCenter),
+                        StationControl.AddToDBKnownStation(m_Data.DataCenter,
                                                 m_Data.Station, tmpRawData,form.BSAngle);
                     }
                     catch (DCException ex)
@@ -329,7 +329,7 @@ namespace ObveDex.Mobile.App
             }
 
             //直前の器械点
-            Station station = StationControl.GetLastStation((BaseDataCenter)m_Data.DataCenter);
+            Station station = StationControl.GetLastStation(m_Data.DataCenter);
             if (station != null)
             {
                 //基本データの場合、BSチェック不可
@@ -401,7 +401,7 @@ namespace ObveDex.Mobile.App
                 // renaming the resource breaks the match.
                 if (AppMenu[0].ChildMenu[j].Title == Properties.Resources.TitleStationKnownLine) 
                 { 
-                    string xmlPath = ((BaseDataCenter)(m_Data.DataCenter)).DBConnection.GetXmlPathFromDB();
+                    string xmlPath = m_Data.DataCenter.DBConnection.GetXmlPathFromDB();
                     // Known-line setup is enabled only when the database has no XML path.
                     AppMenu[0].ChildMenu[j].Enable = (string.IsNullOrEmpty(xmlPath) ? true : false);
                     break; 
@@ -417,7 +417,7 @@ namespace ObveDex.Mobile.App
                 {
                     return false;
                 }
-                else if (((BaseDataCenter)m_Data.DataCenter).CurrentStation.SetupDone)
+                else if (m_Data.DataCenter.CurrentStation.SetupDone)
                 {
                     m_CoordCheckDone = true;
                     return true;
@@ -483,7 +483,7 @@ namespace ObveDex.Mobile.App
             if (dimention == Dimention.Dimention_3D)
             {
                 //座標は存在しない場合 次元をチェック
-                if (((BaseDataCenter)m_Data.DataCenter).CurrentStation.InstrumentCoordinate.Z == Distance.DataEmpty)
+                if (m_Data.DataCenter.CurrentStation.InstrumentCoordinate.Z == Distance.DataEmpty)
                 {
                     MesBox.Show(Properties.Resources.WarMes_Dimention, MessageBoxIcon.Warning);
                     return StationSetupModule(mode);
@@ -518,7 +518,7 @@ namespace ObveDex.Mobile.App
         private bool CheckStationSetupDone()
         {
             //器械点設置済みでないときはエラー
-            if (!((BaseDataCenter)m_Data.DataCenter).CurrentStation.SetupDone)
+            if (!m_Data.DataCenter.CurrentStation.SetupDone)
             {
                 MesBox.Show(Properties.Resources.WarMes_StationSetup, System.Windows.Forms.MessageBoxIcon.Warning);
                 return false;

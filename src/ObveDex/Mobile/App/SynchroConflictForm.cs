@@ -128,7 +128,7 @@ namespace ObveDex.Mobile.App
                     // Rows are added in ConflictFiles order, so a row index and a list index
                     // always match; the OK handler depends on this.
                     this.listView.SetBackColor(index, backColor);
-                    this.listView.Items[index].Tag = (object)this.ConflictFiles[ii];
+                    this.listView.Items[index].Tag = this.ConflictFiles[ii];
                 }
 
                 if (this.ConflictFiles.Count > 0)

@@ -61,7 +61,7 @@ namespace ObveDex.Mobile.App
 
                 // The invoker is bound to this form for the duration of the work and released in
                 // the finally block, even when a sync step throws.
-                MainThreadInvoker.CreateInstance((Form)this);
+                MainThreadInvoker.CreateInstance(this);
 
                 /// エラーメッセージ初期化
                 ErrorMessage = string.Empty;

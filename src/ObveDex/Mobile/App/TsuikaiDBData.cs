@@ -94,18 +94,18 @@ namespace ObveDex.Mobile.App
                 case TsuikaiIntReg.WeatherCode:
                     // The cast assumes the stored value is boxed as an int; any other stored type
                     // throws InvalidCastException.
-                    RegValue = (int)RegistryMgr.GetValue(m_CorrectionKey, m_strWeather, (object)0);
+                    RegValue = (int)RegistryMgr.GetValue(m_CorrectionKey, m_strWeather, 0);
                     break;
 
                 case TsuikaiIntReg.WindCode:
-                    RegValue = (int)RegistryMgr.GetValue(m_CorrectionKey, m_strWind, (object)0);
+                    RegValue = (int)RegistryMgr.GetValue(m_CorrectionKey, m_strWind, 0);
                     break;
 
                 case TsuikaiIntReg.EccentricPnt:
-                    RegValue = (int)RegistryMgr.GetValue(m_TsuikaiKey, m_strEccentricPnt, (object)0);
+                    RegValue = (int)RegistryMgr.GetValue(m_TsuikaiKey, m_strEccentricPnt, 0);
                     break;
                 case TsuikaiIntReg.DspCode:
-                    RegValue = (int)RegistryMgr.GetValue(m_IOKey, m_strDspCode, (object)1);
+                    RegValue = (int)RegistryMgr.GetValue(m_IOKey, m_strDspCode, 1);
                     break;
 
                 default:
@@ -159,7 +159,7 @@ namespace ObveDex.Mobile.App
             {
                 // Returns an empty string when the entry is not Observer or when nothing is
                 // stored.
-                RegValue = (string)RegistryMgr.GetValue(m_TargetKey, m_strObserver, (object)"");
+                RegValue = (string)RegistryMgr.GetValue(m_TargetKey, m_strObserver, "");
             }
             return RegValue;
         }
@@ -320,7 +320,7 @@ namespace ObveDex.Mobile.App
         {
             // The station list is reloaded only when the delete reports success; CurrentStatonNo
             // is not adjusted and may now point past the end or at a different station.
-            if (TsuikaiDataControl.DeleteTsuikaiStaion((BaseDataCenter)m_DataCenter, m_TsuikaiStationList[m_CurrentStatonNo])) // 削除の実行
+            if (TsuikaiDataControl.DeleteTsuikaiStaion(m_DataCenter, m_TsuikaiStationList[m_CurrentStatonNo])) // 削除の実行
             {
                 m_TsuikaiStationList = TsuikaiDataControl.GetTsuikaiStationList(m_DataCenter);    // 対象リストを再度取得する
             }

@@ -479,7 +479,7 @@ namespace ObveDex.Mobile.App
             {
                 // The reading count is returned only when the Measure button is shown. 0 means the
                 // point is complete.
-                return (int)this.TsuikaiPrm.SdDokuteiNum;
+                return TsuikaiPrm.SdDokuteiNum;
             }
             return 0;
         }
@@ -1511,29 +1511,29 @@ namespace ObveDex.Mobile.App
             MsrCondition.MaxSetnaiKakusa = Distance.DataEmpty;
             MsrCondition.MaxSetkanKakusa = Distance.DataEmpty;
             // Each limit that is null stays DataEmpty rather than becoming zero.
-            if ((int?)this.TsuikaiPrm.Baikakusa != null)
+            if (TsuikaiPrm.Baikakusa != null)
             {
                 MsrCondition.MaxBaikakusa = (Angle)this.TsuikaiPrm.Baikakusa.Value;
             }
-            if ((int?)this.TsuikaiPrm.Kansokusa != null)
+            if (TsuikaiPrm.Kansokusa != null)
             {
                 MsrCondition.MaxKansokusa = (Angle)this.TsuikaiPrm.Kansokusa.Value;
             }
-            if ((int?)this.TsuikaiPrm.Josuusa != null)
+            if (TsuikaiPrm.Josuusa != null)
             {
                 MsrCondition.MaxJousuusa = (Angle)this.TsuikaiPrm.Josuusa.Value;
             }
-            if ((int?)this.TsuikaiPrm.HKakusa != null)
+            if (TsuikaiPrm.HKakusa != null)
             {
                 MsrCondition.MaxHKakusa = (Angle)this.TsuikaiPrm.HKakusa.Value;
             }
 
-            if ((int?)this.TsuikaiPrm.SetnaiKakusa != null)
+            if (TsuikaiPrm.SetnaiKakusa != null)
             {
                 MsrCondition.MaxSetnaiKakusa = (Distance)this.TsuikaiPrm.SetnaiKakusa.Value;
             }
 
-            if ((int?)this.TsuikaiPrm.SetkanKakusa != null)
+            if (TsuikaiPrm.SetkanKakusa != null)
             {
                 MsrCondition.MaxSetkanKakusa = (Distance)this.TsuikaiPrm.SetkanKakusa.Value;
             }

@@ -1038,7 +1038,7 @@ namespace ObveDex.Mobile.App
             // so any fractional part is dropped from the display.
             if ( m_TsuikaiPrm.HTsuikaiNum != 0 )
             {
-                strHTsuikai = ( ( int )m_TsuikaiPrm.HTsuikaiNum ).ToString();
+                strHTsuikai = m_TsuikaiPrm.HTsuikaiNum.ToString();
             }
             else
             {
@@ -1048,7 +1048,7 @@ namespace ObveDex.Mobile.App
             string strVTsuikai;
             if ( m_TsuikaiPrm.VTsuikaiNum != 0 )
             {
-                strVTsuikai = ( ( int )m_TsuikaiPrm.VTsuikaiNum ).ToString();
+                strVTsuikai = m_TsuikaiPrm.VTsuikaiNum.ToString();
             }
             else
             {

@@ -210,10 +210,10 @@ namespace ObveDex.Mobile.App
             // ユーザー区分のみ登録
             if (KubunSet.Class == 5 || KubunSet.Class == 6)
             {
-                RegistryMgr.SetValue(RegRoot(Key1, Key2), m_strHTsuikaiNum, (int)KubunSet.HTsuikaiNum);
-                RegistryMgr.SetValue(RegRoot(Key1, Key2), m_strVTsuikaiNum, (int)KubunSet.VTsuikaiNum);
-                RegistryMgr.SetValue(RegRoot(Key1, Key2), m_strSdSetNum, (int)KubunSet.SdSetNum);
-                RegistryMgr.SetValue(RegRoot(Key1, Key2), m_strSdDokuteiNum, (int)KubunSet.SdDokuteiNum);
+                RegistryMgr.SetValue(RegRoot(Key1, Key2), m_strHTsuikaiNum, KubunSet.HTsuikaiNum);
+                RegistryMgr.SetValue(RegRoot(Key1, Key2), m_strVTsuikaiNum, KubunSet.VTsuikaiNum);
+                RegistryMgr.SetValue(RegRoot(Key1, Key2), m_strSdSetNum, KubunSet.SdSetNum);
+                RegistryMgr.SetValue(RegRoot(Key1, Key2), m_strSdDokuteiNum, KubunSet.SdDokuteiNum);
 
                 int iBaikaku = KubunSet.Baikakusa.HasValue ? KubunSet.Baikakusa.Value : 0;
                 RegistryMgr.SetValue(RegRoot(Key1, Key2), m_strBaikakusa, iBaikaku);
@@ -297,22 +297,22 @@ namespace ObveDex.Mobile.App
                 int iBaikaku = (int)RegistryMgr.GetValue(RegRoot(Key1, Key2), m_strBaikakusa, ibaikaku);
                 // 0 means no tolerance is set. This mirrors the 0 written for null in
                 // WriteKubunsetReg.
-                kubun.Baikakusa = iBaikaku == 0 ? null : (int?)iBaikaku;
+                kubun.Baikakusa = iBaikaku == 0 ? null : iBaikaku;
 
                 int iKansoku = (int)RegistryMgr.GetValue(RegRoot(Key1, Key2), m_strKansokusa, ikansoku);
-                kubun.Kansokusa = iKansoku == 0 ? null : (int?)iKansoku;
+                kubun.Kansokusa = iKansoku == 0 ? null : iKansoku;
 
                 int iJosu = (int)RegistryMgr.GetValue(RegRoot(Key1, Key2), m_strJosuusa, ijosu);
-                kubun.Josuusa = iJosu == 0 ? null : (int?)iJosu;
+                kubun.Josuusa = iJosu == 0 ? null : iJosu;
 
                 int iHKaku = (int)RegistryMgr.GetValue(RegRoot(Key1, Key2), m_strHKakusa, ihkaku);
-                kubun.HKakusa = iHKaku == 0 ? null : (int?)iHKaku;
+                kubun.HKakusa = iHKaku == 0 ? null : iHKaku;
 
                 int iSetnai = (int)RegistryMgr.GetValue(RegRoot(Key1, Key2), m_strSetnaiKakusa, isetnai);
-                kubun.SetnaiKakusa = iSetnai == 0 ? null : (int?)iSetnai;
+                kubun.SetnaiKakusa = iSetnai == 0 ? null : iSetnai;
 
                 int iSetkan = (int)RegistryMgr.GetValue(RegRoot(Key1, Key2), m_strSetkanKakusa, isetkan);
-                kubun.SetkanKakusa = iSetkan == 0 ? null : (int?)iSetkan;
+                kubun.SetkanKakusa = iSetkan == 0 ? null : iSetkan;
             }
             iOver60 = (int)RegistryMgr.GetValue(RegRoot(Key1, Key2), m_strJosuu60, iOver60);
             // When VTsuikaiNum is 0, the flag is forced off regardless of what is stored. For

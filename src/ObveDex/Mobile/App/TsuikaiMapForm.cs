@@ -181,7 +181,7 @@ namespace ObveDex.Mobile.App
 		private List<SurveyCoordinate> GetLocalCoordList(TsuikaiStation station)
 		{
 			List<SurveyCoordinate> result = new List<SurveyCoordinate>();
-			List<TsuikaiTSRawData> rawList = TsuikaiDataControl.GetTsuikaiPointList((BaseDataCenter)m_Data.DataCenter, station);
+			List<TsuikaiTSRawData> rawList = TsuikaiDataControl.GetTsuikaiPointList(m_Data.DataCenter, station);
 			if (rawList == null)
 			{
 				return result;

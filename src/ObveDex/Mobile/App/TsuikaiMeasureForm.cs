@@ -136,7 +136,7 @@ namespace ObveDex.Mobile.App {
                     // For an XYZTSD record, the data is stored only if ChkEditData accepts the
                     // point name. Otherwise m_Measure stays true, so the next OK press only
                     // updates the angles.
-                    if (!m_Data.ChkEditData(((TSRawData)m_Data.TsuikaiTSRawData).PointName)) {
+                    if (!m_Data.ChkEditData(m_Data.TsuikaiTSRawData.PointName)) {
                         return;
                     }
                     PutSyvData(TargetSetData.TargetRecordType.XYZTSD);
@@ -930,7 +930,7 @@ namespace ObveDex.Mobile.App {
 
             // When the pending record has no slope distance, the target type and accuracy are
             // taken from the target settings and the prism constant is set to 0.
-            if (!((TSRawData)TsuikaiTSRawData).SlopeDistance.HasValue) {
+            if (!TsuikaiTSRawData.SlopeDistance.HasValue) {
                 tsuikaiTSRawData.SetTargetType(TargetSetData.TargetKind);
                 tsuikaiTSRawData.SetAccuracy(TargetSetData.Accuracy);
                 tsuikaiTSRawData.SetPrismConst((Distance)0.0);

@@ -84,7 +84,7 @@ namespace ObveDex.Mobile.App
 				}
 
 				//DB更新
-				if (!TsuikaiDataControl.EditTsuikaiPoint((BaseDataCenter)m_Data.DataCenter, m_RawData))
+				if (!TsuikaiDataControl.EditTsuikaiPoint(m_Data.DataCenter, m_RawData))
 				{
 					//同名の観測点があるため更新できない
 					m_RawData.PointName = oldName;

@@ -422,7 +422,7 @@ namespace ObveDex.Mobile.App
 			button_Detail = button_Third;
 			// ButtonOK is reused as the map button. If it is not a BaseButtonLap, the next line
 			// throws inside the constructor's try.
-			button_Map = this.ButtonOK as BaseButtonLap;
+			button_Map = ButtonOK;
 			button_Map.Text = Properties.Resources.Map;
 		}
 

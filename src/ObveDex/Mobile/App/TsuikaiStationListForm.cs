@@ -54,7 +54,7 @@ namespace ObveDex.Mobile.App
                 IniListView();
 
                 // リストの取得
-                m_Data.TsuikaiStationList = TsuikaiDataControl.GetTsuikaiStationList((BaseDataCenter)m_Data.DataCenter);
+                m_Data.TsuikaiStationList = TsuikaiDataControl.GetTsuikaiStationList(m_Data.DataCenter);
             }
             catch (Exception ex)
             {
@@ -85,9 +85,9 @@ namespace ObveDex.Mobile.App
                         // The index refers to the list as loaded. After a successful delete the
                         // list is reloaded from the database, so rows and indexes match again. If
                         // the delete fails, both the list and the view stay unchanged.
-                        if (TsuikaiDataControl.DeleteTsuikaiStaion((BaseDataCenter)m_Data.DataCenter, m_Data.TsuikaiStationList[index]))
+                        if (TsuikaiDataControl.DeleteTsuikaiStaion(m_Data.DataCenter, m_Data.TsuikaiStationList[index]))
                         {
-                            m_Data.TsuikaiStationList = TsuikaiDataControl.GetTsuikaiStationList((BaseDataCenter)m_Data.DataCenter);
+                            m_Data.TsuikaiStationList = TsuikaiDataControl.GetTsuikaiStationList(m_Data.DataCenter);
                             SetListView();
                         }
                     }
@@ -132,7 +132,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 m_Data.CurrentStatonNo = listView_Data.GetSelectedIndex();
-                m_Data.TsuikaiRawDataList = TsuikaiDataControl.GetTsuikaiPointList((BaseDataCenter)m_Data.DataCenter, m_Data.TsuikaiStationList[m_Data.CurrentStatonNo]);
+                m_Data.TsuikaiRawDataList = TsuikaiDataControl.GetTsuikaiPointList(m_Data.DataCenter, m_Data.TsuikaiStationList[m_Data.CurrentStatonNo]);
 
                 // A new SvyData is created before the parameters and the observations of the
                 // selected station are loaded into m_Data.

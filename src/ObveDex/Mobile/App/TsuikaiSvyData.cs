@@ -594,12 +594,12 @@ namespace ObveDex.Mobile.App
                 // 内外角
                 if( tsuikaPrm.SetnaiKakusa != null )
                 {
-                    pntData.CalSetnaiKakusa( (int?)tsuikaPrm.SetnaiKakusa, meterUnit );
+                    pntData.CalSetnaiKakusa(tsuikaPrm.SetnaiKakusa, meterUnit );
                 }
                 // 観測差
                 if( tsuikaPrm.SetkanKakusa != null )
                 {
-                    pntData.CalSetkanKakusa( (int?)tsuikaPrm.SetkanKakusa, meterUnit );
+                    pntData.CalSetkanKakusa(tsuikaPrm.SetkanKakusa, meterUnit );
                 }
             }
 
@@ -1123,7 +1123,7 @@ namespace ObveDex.Mobile.App
                 if (meterUnit == 0.0001)
                 {
                     limitKakusa = limitKakusa == null
-                    ? (int?)null
+                    ? null
                     : limitKakusa.GetValueOrDefault() * 10;
                 }
                 result.SetkanKakusa = baikakusa;

@@ -140,7 +140,7 @@ namespace ObveDex.Mobile.App
 
 			// The stored point type and its type flags are merged into a single PointTypeT value,
 			// and that value picks the layout used below.
-			var PointType = CoordinateControl.ConvertPointType((int)plPointType, (int)ptp);
+			var PointType = CoordinateControl.ConvertPointType(plPointType, ptp);
 
 			#region//Ctrl
 			switch (PointType)
@@ -161,19 +161,19 @@ namespace ObveDex.Mobile.App
 					break;
 
 				case PointTypeT.Undefined:
-					SetListView_Undefined(coordID, (int)plPointType);
+					SetListView_Undefined(coordID, plPointType);
 					break;
 
 				case PointTypeT.MeasurePoint:
-					SetListView_MeasurePoint(coordID, (int)plPointType);
+					SetListView_MeasurePoint(coordID, plPointType);
 					break;
 
 				case PointTypeT.StakeoutPoint:
-					SetListView_StakeoutPoint(coordID, (int)plPointType);
+					SetListView_StakeoutPoint(coordID, plPointType);
 					break;
 
 				case PointTypeT.CalculatedPoint:
-					SetListView_CalculatedPoint(coordID, (int)plPointType);
+					SetListView_CalculatedPoint(coordID, plPointType);
 					break;
 
 				// その他の種別は表示しない

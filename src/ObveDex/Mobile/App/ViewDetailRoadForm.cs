@@ -127,7 +127,7 @@ namespace ObveDex.Mobile.App
             // tab = page - 1, so page 2 (Prime) opens tab 1.
             if (listForm.inputMode == ListViewRoadForm.InputMode.ViewInput)
             {
-                tabControl1.SelectedIndex = (m_dc as DataCenter).IsDesignDataJob() ? page - 1 : page;
+                tabControl1.SelectedIndex = m_dc.IsDesignDataJob() ? page - 1 : page;
             }
             else
             {
@@ -772,7 +772,7 @@ namespace ObveDex.Mobile.App
 
             // Tab position is converted back to a page id. On a design-data job the input tab is
             // absent, so tab 0 maps to page 1.
-            m_page = (m_dc as DataCenter).IsDesignDataJob() ? this.tabControl1.SelectedIndex + 1 : this.tabControl1.SelectedIndex;
+            m_page = m_dc.IsDesignDataJob() ? this.tabControl1.SelectedIndex + 1 : this.tabControl1.SelectedIndex;
 
             // タブ現在地によるボタンタグ決定			
             if (this.tabControl1.TabPages[oldIndex].Name == tabInput.Name)
@@ -845,7 +845,7 @@ namespace ObveDex.Mobile.App
         {
             // This jumps to the Prime tab, whose page id is 2. On a design-data job the Prime tab
             // sits at position 1.
-            tabControl1.SelectedIndex = (m_dc as DataCenter).IsDesignDataJob() ? 1 : 2;
+            tabControl1.SelectedIndex = m_dc.IsDesignDataJob() ? 1 : 2;
             m_page = 2;
 
             int i;
@@ -864,7 +864,7 @@ namespace ObveDex.Mobile.App
 
         private void Evnet_linkLabelEndPt_Click(object sender, System.EventArgs e)
         {
-            tabControl1.SelectedIndex = (m_dc as DataCenter).IsDesignDataJob() ? 1 : 2;
+            tabControl1.SelectedIndex = m_dc.IsDesignDataJob() ? 1 : 2;
             m_page = 2;
 
             int i;
@@ -911,7 +911,7 @@ namespace ObveDex.Mobile.App
                         titleName = this.dataTableElement.Rows[this.dataGridElem.CurrentRowIndex].ItemArray[1].ToString();
                         if (m_lvs[(int)RoadPageID.Prime].Items[i].SubItems[0].Text == titleName)
                         {
-                            tabControl1.SelectedIndex = (m_dc as DataCenter).IsDesignDataJob() ? 1 : 2;
+                            tabControl1.SelectedIndex = m_dc.IsDesignDataJob() ? 1 : 2;
                             m_page = 2;
                             m_lvs[m_page].ScrollToSelectedItems(i);
                             // Only the Prime table is refilled here. The Prev/Next state is not

@@ -88,7 +88,7 @@ namespace ObveDex.Mobile.App
             }
 
             // ＢＳ点の名前取得
-            List<DbBSRawData> bsRaw = DbBSRawData.SearchDbByStationID(this.DataCenter.DBConnection, (int)station.StationID);
+            List<DbBSRawData> bsRaw = DbBSRawData.SearchDbByStationID(this.DataCenter.DBConnection, station.StationID);
             // Only the first backsight record's point is named; with no record the backsight name
             // stays empty.
             if (bsRaw != null && bsRaw.Count > 0)

@@ -340,7 +340,7 @@ namespace ObveDex.Mobile.App
 			// button_Prev
 			// 
 			this.button_Prev.Font = new System.Drawing.Font( "MS UI Gothic", 9.0F, System.Drawing.FontStyle.Regular,
-			                                                 System.Drawing.GraphicsUnit.Point, ( (byte)( 128 ) ) );
+			                                                 System.Drawing.GraphicsUnit.Point, 128);
 			this.button_Prev.ImagePosition = ImagePosition.Center;
 			this.button_Prev.Location = new System.Drawing.Point( 390, 206 );
 			this.button_Prev.Name = "button_Prev";
@@ -352,7 +352,7 @@ namespace ObveDex.Mobile.App
 			// button_Next
 			// 
 			this.button_Next.Font = new System.Drawing.Font( "MS UI Gothic", 9.0F, System.Drawing.FontStyle.Regular,
-			                                                 System.Drawing.GraphicsUnit.Point, ( (byte)( 128 ) ) );
+			                                                 System.Drawing.GraphicsUnit.Point, 128);
 			this.button_Next.ImagePosition = ImagePosition.Center;
 			this.button_Next.Location = new System.Drawing.Point( 465, 205 );
 			this.button_Next.Name = "button_Next";

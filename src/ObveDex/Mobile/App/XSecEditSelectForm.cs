@@ -818,7 +818,7 @@ namespace ObveDex.Mobile.App {
             }
             else {
                 m_CadIconEntity.Location = data.Coord.Coordinate ;
-                m_CadDraw.EditEntity ( m_CadIconEntity as CadEntity ) ;
+                m_CadDraw.EditEntity ( m_CadIconEntity ) ;
             }
         }
 

@@ -920,7 +920,7 @@ namespace ObveDex.Mobile.App
 		/// offset of 3.5 is read as -3.5. Edits made to the returned object are therefore not kept.
 		/// </summary>
 		public SurveyCoordinate XSecCoordinate {
-			get {return ConvertStructureTypeRever((SurveyCoordinate)this.m_XSecCoordinate);}
+			get {return ConvertStructureTypeRever(m_XSecCoordinate);}
 			set {this.m_XSecCoordinate = value;}
 		}
 
@@ -930,7 +930,7 @@ namespace ObveDex.Mobile.App
                 output.Coordinate = new Coordinate(input.Coordinate.N, (-1) * input.Coordinate.E, input.Coordinate.Z);
                 return output;
             } 
-            return (SurveyCoordinate)input;
+            return input;
 		}
 
         public FromXSectionResult FromXSectionResult { get; set; }

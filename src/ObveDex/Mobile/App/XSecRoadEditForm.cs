@@ -293,7 +293,7 @@ namespace ObveDex.Mobile.App
             // 
             // listView
             // 
-            this.listView.Font = new System.Drawing.Font( "Tahoma", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)) );
+            this.listView.Font = new System.Drawing.Font( "Tahoma", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.listView.Size = new System.Drawing.Size( 630, 182 );
             // 
             // label_HT

@@ -115,7 +115,7 @@ namespace ObveDex.Mobile.App
                             //DB上書き登録
                             var bf = new DbBuildForm();
 
-                            var tempBase = (DbBuildFormTemplate)(xsec.BuildForm[i].Template);
+                            var tempBase = xsec.BuildForm[i].Template;
                             bf.Template = tempBase;
                             bf.XSectTypeID = xsec.BuildForm[i].XSectTypeID;
 

@@ -668,7 +668,7 @@ namespace ObveDex.Mobile.App
             // of 240x320, ratioY = 1.333. A width range of 10 and a height range of 2 give
             // ranHeight = 0.2. That is below ratioY, so the height range becomes 10 * 1.333 =
             // 13.33 around its centre.
-            double ratioY = (double)ClientSize.Height / (double)ClientSize.Width;
+            double ratioY = ClientSize.Height / (double)ClientSize.Width;
             double ranWidth = m_MaxWidth - m_MinWidth;
             double ranHeight = 0;
             // A zero width range would divide by zero. ranHeight then stays 0, so the aspect
@@ -688,8 +688,8 @@ namespace ObveDex.Mobile.App
             // not drawn with zero length.
             if (m_MaxHeight - m_MinHeight == 0)
             {
-                m_MaxHeight = m_MaxHeight + (double)ClientSize.Height / 4.0;
-                m_MinHeight = m_MinHeight - (double)ClientSize.Height / 4.0;
+                m_MaxHeight = m_MaxHeight + ClientSize.Height / 4.0;
+                m_MinHeight = m_MinHeight - ClientSize.Height / 4.0;
             }
             // The vertical axis is always drawn at offset 0, spanning the adjusted height range.
             DrawStraightLine(new Coordinate(m_MaxHeight, 0), new Coordinate(m_MinHeight, 0), m_LayerSection);

@@ -223,7 +223,7 @@ namespace ObveDex.Mobile.App
    else if ((pointType & XMsrPointTypeT.TPPoint) == XMsrPointTypeT.TPPoint)
    {
     // An intersection point counts as centre only when its TP number equals XMeasureCalc.Center.
-    if (tpNumber == (int)XMeasureCalc.Center)
+    if (tpNumber == XMeasureCalc.Center)
     {
      return 1;
     }

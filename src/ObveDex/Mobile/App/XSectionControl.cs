@@ -1024,8 +1024,8 @@ namespace ObveDex.Mobile.App
                 // 中心以外(中心左)
                 int lineNo = 0;
                 //DbJobInfo.STRUCTURE_TYPE_SPB
-                LocationType locationType = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                                             instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ?
+                LocationType locationType = (instance.JobInfo.StructureType == StructureType.River ||
+                                             instance.JobInfo.StructureType == StructureType.Bridge) ?
                                             LocationType.Right : LocationType.Left;
                 // Road sections walk from the centre towards lower indices until a left point is
                 // reached. River and bridge sections mirror this and walk upward, so left and
@@ -1036,8 +1036,8 @@ namespace ObveDex.Mobile.App
                     if (composedPoints[cpIndex].LocationType == LocationType.Center)
                     {
                         //DbJobInfo.STRUCTURE_TYPE_SPB
-                        cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                                   instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ? cpIndex + 1 : cpIndex - 1;
+                        cpIndex = (instance.JobInfo.StructureType == StructureType.River ||
+                                   instance.JobInfo.StructureType == StructureType.Bridge) ? cpIndex + 1 : cpIndex - 1;
 
                         if (cpIndex < 0 || cpIndex >= composedPoints.Count)
                         {
@@ -1067,8 +1067,8 @@ namespace ObveDex.Mobile.App
                     cp0 = cp1;
 
                     //DbJobInfo.STRUCTURE_TYPE_SPB
-                    cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                               instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ? cpIndex + 1 : cpIndex - 1;
+                    cpIndex = (instance.JobInfo.StructureType == StructureType.River ||
+                               instance.JobInfo.StructureType == StructureType.Bridge) ? cpIndex + 1 : cpIndex - 1;
                     // Stopping at the next centre keeps the elements of one build form from
                     // running into the neighbouring build form's points.
                     if (cpIndex < 0 || cpIndex >= composedPoints.Count || composedPoints[cpIndex].LocationType == LocationType.Center)
@@ -1121,8 +1121,8 @@ namespace ObveDex.Mobile.App
 
                 // 中心以外(中心右)
                 //DbJobInfo.STRUCTURE_TYPE_SPB
-                LocationType locationType = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                                             instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ?
+                LocationType locationType = (instance.JobInfo.StructureType == StructureType.River ||
+                                             instance.JobInfo.StructureType == StructureType.Bridge) ?
                                             LocationType.Left : LocationType.Right;
 
                 // This mirrors the left-hand walk. Roads step up through the indices, while rivers
@@ -1132,8 +1132,8 @@ namespace ObveDex.Mobile.App
                     if (composedPoints[cpIndex].LocationType == LocationType.Center)
                     {
                         //DbJobInfo.STRUCTURE_TYPE_SPB
-                        cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                                   instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ? cpIndex - 1 : cpIndex + 1;
+                        cpIndex = (instance.JobInfo.StructureType == StructureType.River ||
+                                   instance.JobInfo.StructureType == StructureType.Bridge) ? cpIndex - 1 : cpIndex + 1;
 
                         if (cpIndex < 0 || cpIndex >= composedPoints.Count)
                         {
@@ -1163,8 +1163,8 @@ namespace ObveDex.Mobile.App
                     cp0 = cp1;
 
                     //DbJobInfo.STRUCTURE_TYPE_SPB
-                    cpIndex = (instance.JobInfo.StructureType == (StructureType)StructureType.River ||
-                               instance.JobInfo.StructureType == (StructureType)StructureType.Bridge) ? cpIndex - 1 : cpIndex + 1;
+                    cpIndex = (instance.JobInfo.StructureType == StructureType.River ||
+                               instance.JobInfo.StructureType == StructureType.Bridge) ? cpIndex - 1 : cpIndex + 1;
 
                     if (cpIndex < 0 || cpIndex >= composedPoints.Count || composedPoints[cpIndex].LocationType == LocationType.Center)
                     {
@@ -1407,7 +1407,7 @@ namespace ObveDex.Mobile.App
             double ch1 = (double)(center1.H - center0.H);                     //中心i-1と中心i間の中心オフセット高さ
             // Centre heights are interpolated the same way. E.g. 0.5 and 1.5 at a quarter of the
             // way give 0.75.
-            return (Distance)(center0.H + (Distance)ch1 * dist0x / dist01);          //中心オフセット高さを内挿
+            return center0.H + (Distance)ch1 * dist0x / dist01;          //中心オフセット高さを内挿
         }
 
         /// <summary>

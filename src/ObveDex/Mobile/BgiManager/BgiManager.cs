@@ -197,7 +197,7 @@ namespace ObveDex.Mobile.BgiManager
         {
             AddParameter(cmd, n, SqlDbType.Float, (double)value.N);
             AddParameter(cmd, e, SqlDbType.Float, (double)value.E);
-            AddParameter(cmd, z, SqlDbType.Float, value.Z.HasValue ? (object)(double)value.Z : DBNull.Value);
+            AddParameter(cmd, z, SqlDbType.Float, value.Z.HasValue ? (double)value.Z : DBNull.Value);
         }
 
         private int AddManager(string title)

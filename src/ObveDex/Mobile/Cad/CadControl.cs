@@ -966,7 +966,7 @@ namespace ObveDex.Mobile.Cad
             {
                 // One point per cell of PointSize pixels; the others in it are left out.
                 int cell = System.Math.Max(1, (int)(double)m_PointSize);
-                long key = ((long)System.Math.Floor(p.X / cell) << 32) ^ (long)(uint)(int)System.Math.Floor(p.Y / cell);
+                long key = ((long)System.Math.Floor(p.X / cell) << 32) ^ (uint)(int)System.Math.Floor(p.Y / cell);
                 if (cells.ContainsKey(key))
                 {
                     return;

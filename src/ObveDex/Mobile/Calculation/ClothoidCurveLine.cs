@@ -221,7 +221,7 @@ namespace ObveDex.Mobile.Calculation
             }
 
             // 左右の判定座標間の距離と左右判定
-            Distance difference = (Distance)(double)Math.Sign(Math.Cos((double)alphaI) * (double)(targetPoint.E - coordI.E) - Math.Sin((double)alphaI) * (double)(targetPoint.N - coordI.N)) * targetPoint.CalcHorizontalDistance(coordI);
+            Distance difference = (Distance)Math.Sign(Math.Cos((double)alphaI) * (double)(targetPoint.E - coordI.E) - Math.Sin((double)alphaI) * (double)(targetPoint.N - coordI.N)) * targetPoint.CalcHorizontalDistance(coordI);
 
             // Results are converted back to the element's own direction: length measured from the
             // original start, offset side mirrored, and heading turned by π.

@@ -138,7 +138,7 @@ namespace ObveDex.Mobile.Calculation
             // angle, and each unit of distance turns the tangent by 1/R. Here (aA - 2·al) equals
             // (L - 2·li)/(2R), so at li = 0 the result is the start tangent, at li = L/2 it is the
             // chord direction, and dir flips the sign for CCW curves.
-            return (Angle)(dA - (aA - 2 * al) * dir);
+            return dA - (aA - 2 * al) * dir;
         }
 
         /// <summary>
@@ -166,8 +166,8 @@ namespace ObveDex.Mobile.Calculation
             Double factor = directionField == DirectionType.CW ? 1 : -1;
             // The centre lies one radius from the start point, perpendicular to the start tangent:
             // +90° for CW and -90° for CCW. The constant is π/2.
-            Double x = x0 + (Distance)radiusField * (Distance)Math.Cos(tangentLineAngleField + 1.5707963267948966 * factor);
-            Double y = y0 + (Distance)radiusField * (Distance)Math.Sin(tangentLineAngleField + 1.5707963267948966 * factor);
+            Double x = x0 + radiusField * (Distance)Math.Cos(tangentLineAngleField + 1.5707963267948966 * factor);
+            Double y = y0 + radiusField * (Distance)Math.Sin(tangentLineAngleField + 1.5707963267948966 * factor);
             Coordinate origin = new Coordinate(x, y);
 
             Double x1 = targetPoint.N;

@@ -650,7 +650,7 @@ namespace ObveDex.Mobile.Common
 					// culture's separator so double.Parse accepts them. For example, "12 34 56 7"
 					// gives 45296.7 arc-seconds.
 					double num6 = string.IsNullOrEmpty(match.Groups["sub"].Value) ? 0.0 : double.Parse("0" + numberDecimalSeparator + match.Groups["sub"].Value);
-					num = DmsToRadian(((double)num3 * 3600.0 + (double)num4 * 60.0 + (double)num5 + num6) * (double)num2);
+					num = DmsToRadian((num3 * 3600.0 + num4 * 60.0 + num5 + num6) * num2);
 				}
 			}
 			return new Angle(num);

@@ -168,9 +168,9 @@ namespace ObveDex.Mobile.Common
             
             // For points (N1,E1) and (N2,E2) this gives A = N1−N2, B = E2−E1, C = E2·N1 − E1·N2.
             // For example, (0,0) and (1,2) give A = −1, B = 2, C = 0.
-            m_A = (double)(cdStart.N.Value - cdEnd.N.Value);
-            m_B = (double)(cdEnd.E.Value - cdStart.E.Value);
-            m_C = (double)(cdEnd.E.Value * cdStart.N.Value - cdStart.E.Value * cdEnd.N.Value);
+            m_A = cdStart.N.Value - cdEnd.N.Value;
+            m_B = cdEnd.E.Value - cdStart.E.Value;
+            m_C = cdEnd.E.Value * cdStart.N.Value - cdStart.E.Value * cdEnd.N.Value;
 
             // A below the tolerance means both points share the same N, so the line runs along the
             // E axis. This test comes before the B test, so a line where both A and B fall under
@@ -193,14 +193,14 @@ namespace ObveDex.Mobile.Common
             {
                 m_A = 1.0;
                 m_B = 0.0;
-                m_C = (double)cdPoint.E.Value;
+                m_C = cdPoint.E.Value;
                 ReturnValue = Status.ParallelN;
             }
             else if (Math.Abs(dblAzimuth - Math.PI/2.0) <= CalcAccuracy || Math.Abs(dblAzimuth - (Math.PI/2.0*3.0)) <= CalcAccuracy)
             {
                 m_A = 0.0;
                 m_B = 1.0;
-                m_C = (double)cdPoint.N.Value;
+                m_C = cdPoint.N.Value;
                 ReturnValue = Status.ParallelE;
             }
             else

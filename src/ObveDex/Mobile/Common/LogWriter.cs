@@ -263,7 +263,7 @@ namespace ObveDex.Mobile.Common
                 int ofs_m = (dlt - utc).Minutes;
                 // The offset becomes decimal hours. For example, +9:00 gives "9.00" and +5:30
                 // gives "5.50".
-                double ofs_10 = (double)ofs_h + (double)ofs_m / 60.0;
+                double ofs_10 = ofs_h + ofs_m / 60.0;
                 string tmps = ofs_10.ToString("f2");
                 // The attribute always uses a period as the decimal separator, whatever the
                 // current culture's separator is.

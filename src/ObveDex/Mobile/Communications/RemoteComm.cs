@@ -2128,7 +2128,7 @@ namespace ObveDex.Mobile.Communications
             else if (Char.IsDigit(chr1) && Char.IsDigit(chr2))
             {
                 // Two digits form minutes. For example, '1','0' gives 10, which is APC_10MIN.
-                int value = ((int)(chr1 - '0') * 10) + (int)(chr2 - '0');
+                int value = ((chr1 - '0') * 10) + (chr2 - '0');
                 switch (value)
                 {
                     case 0:

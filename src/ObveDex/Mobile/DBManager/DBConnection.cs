@@ -1856,7 +1856,7 @@ namespace ObveDex.Mobile.DBManager
 		{
 			//--- 単点計測データの出力
 			//--- 点名の取得
-			List<DbXSectionRefPnt> refPntList = DbXSectionRefPnt.SearchDB(this, (string)null);
+			List<DbXSectionRefPnt> refPntList = DbXSectionRefPnt.SearchDB(this, null);
 
 			// リスト内に同じ点名が存在したら削除(同じ点名が複数存在している場合、最初に保存したPointID以外の同じ点名が登録されたリストは削除)
 			try
@@ -2210,7 +2210,7 @@ namespace ObveDex.Mobile.DBManager
 
 			lstMsrPnt.Sort(CompareMeasurePntID);
 
-			List<DbPointNameControl> pointNameControlList = DbPointNameControl.SearchDB(this, (string)null);
+			List<DbPointNameControl> pointNameControlList = DbPointNameControl.SearchDB(this, null);
 
 			foreach (DbFormControlMeasurePnt msrPnt in lstMsrPnt)
 			{

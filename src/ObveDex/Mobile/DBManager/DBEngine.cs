@@ -2340,7 +2340,7 @@ namespace ObveDex.Mobile.DBManager
 					tmpPointCount++;
 				}
 			}
-			Distance avgE = tmpTotalE / (Distance)(double)tmpPointCount;
+			Distance avgE = tmpTotalE / (Distance)tmpPointCount;
 
 			// 縮尺係数の計算
 			return ScaleFactor.GetPrm(useTokyo, useCoordSys, (double)avgE, (double)avgE);
@@ -2380,38 +2380,38 @@ namespace ObveDex.Mobile.DBManager
 					// 標準種別の始点を見つける
 					if (buildFormKanri == null && buildForm != null)
 					{
-						buildForm.Attributes |= (int)BuildFormAttributesT.Begin;
+						buildForm.Attributes |= BuildFormAttributesT.Begin;
 						buildForm.UpdateToDB(dbConnection);
 						pntDataList.Clear();
 					}
 					// 標準種別の終点（次の断面に無い）を見つける
 					else if (buildFormKanri != null && buildForm == null)
 					{
-						buildFormKanri.Attributes |= (int)BuildFormAttributesT.End;
+						buildFormKanri.Attributes |= BuildFormAttributesT.End;
 						buildFormKanri.UpdateToDB(dbConnection);
 					}
 					// 最終断面と一致する標準種別を見つける
 					else if (i == xsectList.Count - 1 && buildForm != null)
 					{
-						buildForm.Attributes |= (int)BuildFormAttributesT.End;
+						buildForm.Attributes |= BuildFormAttributesT.End;
 						buildForm.UpdateToDB(dbConnection);
 					}
 					// 途中にあった標準種別テンプレートを見つける
-					else if (buildFormKanri != null && buildForm != null && (buildForm.Attributes & (int)BuildFormAttributesT.XSectChg) > 0)
+					else if (buildFormKanri != null && buildForm != null && (buildForm.Attributes & BuildFormAttributesT.XSectChg) > 0)
 					{
 						// The low three attribute bits are cleared before ExceptForEnd is set, so
 						// the previous form keeps only the end flag among them. Other attribute
 						// bits are kept.
-						buildFormKanri.Attributes = (buildFormKanri.Attributes & ~0x07) | (int)BuildFormAttributesT.End;
+						buildFormKanri.Attributes = (buildFormKanri.Attributes & ~0x07) | BuildFormAttributesT.End;
 						buildFormKanri.UpdateToDB(dbConnection);
-						buildForm.Attributes |= (int)BuildFormAttributesT.Begin;
+						buildForm.Attributes |= BuildFormAttributesT.Begin;
 						buildForm.UpdateToDB(dbConnection);
 					}
 
 					// 重複テンプレートがあった場合の処理
 					if (buildFormList.Count > 1)
 					{
-						buildFormList[1].Attributes |= (int)BuildFormAttributesT.Begin;
+						buildFormList[1].Attributes |= BuildFormAttributesT.Begin;
 						buildFormList[1].UpdateToDB(dbConnection);
 					}
 
@@ -2476,12 +2476,12 @@ namespace ObveDex.Mobile.DBManager
 			}
 
 			// Forms that carry any AllAnchor bit are never reclassified here.
-			if ((pnt1.buildForm.Attributes & (int)BuildFormAttributesT.EdgeTypeMask) == 0)
+			if ((pnt1.buildForm.Attributes & BuildFormAttributesT.EdgeTypeMask) == 0)
 			{
 				// Only the low three bits are rewritten: set to the species-change flag when the
 				// middle section is off the line, and cleared when it is on it.
 				pnt1.buildForm.Attributes = notEquivalent ?
-					(pnt1.buildForm.Attributes & ~0x07) | ((int)BuildFormAttributesT.Change) :
+					(pnt1.buildForm.Attributes & ~0x07) | BuildFormAttributesT.Change :
 					(pnt1.buildForm.Attributes & ~0x07);
 				pnt1.buildForm.UpdateToDB(dbConnection);
 			}
@@ -2940,7 +2940,7 @@ namespace ObveDex.Mobile.DBManager
 			convertData.coordNewList = newCoordList;
 
 			// PointNameControl
-			List<DbPointNameControl> pntNameList = DbPointNameControl.SearchDB(convertData.oldConnection, (string)null);
+			List<DbPointNameControl> pntNameList = DbPointNameControl.SearchDB(convertData.oldConnection, null);
 
 			// Each old point name is removed from pntNameList once it is copied. A name shared by
 			// several records is therefore written only once, and later references read it again
@@ -3781,9 +3781,9 @@ namespace ObveDex.Mobile.DBManager
 			int attributeType = 0;
 			foreach (DbBuildForm loop in buildFormOldList)
 			{
-				if ((loop.Attributes & (int)BuildFormAttributesT.End) > 0)
+				if ((loop.Attributes & BuildFormAttributesT.End) > 0)
 				{
-					attributeType |= (int)BuildFormAttributesT.End;
+					attributeType |= BuildFormAttributesT.End;
 				}
 			}
 
@@ -3791,9 +3791,9 @@ namespace ObveDex.Mobile.DBManager
 			{
 				foreach (DbBuildForm loop in buildFormOldList)
 				{
-					if ((loop.Attributes & (int)BuildFormAttributesT.Begin) > 0)
+					if ((loop.Attributes & BuildFormAttributesT.Begin) > 0)
 					{
-						attributeType |= (int)BuildFormAttributesT.Begin;
+						attributeType |= BuildFormAttributesT.Begin;
 					}
 				}
 			}
@@ -3802,34 +3802,34 @@ namespace ObveDex.Mobile.DBManager
 			{
 				foreach (DbBuildForm loop in buildFormOldList)
 				{
-					if ((loop.Attributes & (int)BuildFormAttributesT.Change) > 0)
+					if ((loop.Attributes & BuildFormAttributesT.Change) > 0)
 					{
-						attributeType |= (int)BuildFormAttributesT.Change;
+						attributeType |= BuildFormAttributesT.Change;
 					}
 				}
 			}
 
 			foreach (DbBuildForm loop in buildFormOldList)
 			{
-				if ((attributeType & (int)BuildFormAttributesT.End) > 0)
+				if ((attributeType & BuildFormAttributesT.End) > 0)
 				{
-					if ((loop.Attributes & (int)BuildFormAttributesT.End) == 0)
+					if ((loop.Attributes & BuildFormAttributesT.End) == 0)
 					{
-						loop.Attributes |= (int)BuildFormAttributesT.XSectChg;
+						loop.Attributes |= BuildFormAttributesT.XSectChg;
 					}
 				}
-				else if ((attributeType & (int)BuildFormAttributesT.Begin) > 0)
+				else if ((attributeType & BuildFormAttributesT.Begin) > 0)
 				{
-					if ((loop.Attributes & (int)BuildFormAttributesT.Begin) > 0)
+					if ((loop.Attributes & BuildFormAttributesT.Begin) > 0)
 					{
-						loop.Attributes |= (int)BuildFormAttributesT.XSectChg;
+						loop.Attributes |= BuildFormAttributesT.XSectChg;
 					}
 				}
-				else if ((attributeType & (int)BuildFormAttributesT.Change) > 0)
+				else if ((attributeType & BuildFormAttributesT.Change) > 0)
 				{
-					if ((loop.Attributes & (int)BuildFormAttributesT.XSectChg) > 0)
+					if ((loop.Attributes & BuildFormAttributesT.XSectChg) > 0)
 					{
-						loop.Attributes |= (int)BuildFormAttributesT.XSectChg;
+						loop.Attributes |= BuildFormAttributesT.XSectChg;
 					}
 				}
 			}
@@ -4017,7 +4017,7 @@ namespace ObveDex.Mobile.DBManager
 								if (buildFormNew != null)
 								{
 									msrPnt.XSectionID = buildFormNew.XSectionID;
-									msrPnt.TemplateID = (int)buildFormNew.TemplateID;
+									msrPnt.TemplateID = buildFormNew.TemplateID;
 								}
 							}
 						}

@@ -181,7 +181,7 @@ namespace ObveDex.Mobile.DBManager
 
         public static List<DbControlPoint> GetControlPointListFromDB(DBConnection dbConnection)
         {
-            return SearchDB(dbConnection, (string)null);
+            return SearchDB(dbConnection, null);
         }
 
         public static List<DbControlPoint> SearchDbByName(DBConnection dbConnection, string name)

@@ -209,7 +209,7 @@ namespace ObveDex.Mobile.DBManager
         {
             // A null condition is passed on; the cast picks the string overload over the ID one,
             // and no filter is built here.
-            return (SearchDB(dbConnection, (string)null));
+            return (SearchDB(dbConnection, null));
         }
 
         /// <summary>

@@ -138,7 +138,7 @@ namespace ObveDex.Mobile.DBManager
 
         public static List<DbStationRefPnt> GetRefPnListFromDB(DBConnection dbConnection)
         {
-            return SearchDB(dbConnection, (string)null);
+            return SearchDB(dbConnection, null);
         }
 
         /// <summary>

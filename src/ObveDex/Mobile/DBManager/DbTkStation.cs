@@ -264,7 +264,7 @@ namespace ObveDex.Mobile.DBManager
         public static List<DbTkStation> GetStationListFromDB(DBConnection dbConnection)
         {
             // A null condition returns every station; the cast picks this string overload.
-            return SearchDB(dbConnection, (string)null);
+            return SearchDB(dbConnection, null);
         }
 
         //-- 局名で検索

@@ -350,7 +350,7 @@ namespace ObveDex.Mobile.DBManager
         public List<DbXMeasurePnt> GetChildrenFromDB(DBConnection dbConnection)
         {
             // Finds the direct children of this point within the same summary record.
-            return SearchDbByParentID(dbConnection, XMeasurePntsID, (int?)XMeasurePntID);
+            return SearchDbByParentID(dbConnection, XMeasurePntsID, XMeasurePntID);
         }
 
         /// <summary>

@@ -363,7 +363,7 @@ namespace ObveDex.Mobile.DBManager
         {
             // The cast picks the string overload over the int one; a null condition means no
             // filter, so all rows are returned.
-            return SearchDB(dbConnection, (string)null);
+            return SearchDB(dbConnection, null);
         }
 
         /// <summary>

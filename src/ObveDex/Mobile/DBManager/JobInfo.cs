@@ -297,9 +297,9 @@ namespace ObveDex.Mobile.DBManager
 				command.Parameters.Add(new SqlCeParameter("@IntData", SqlDbType.Int));
 				command.Parameters.Add(new SqlCeParameter("@FloatData", SqlDbType.Float));
 				command.Parameters["@Term"].Value = term;
-				command.Parameters["@StrData"].Value = (strData != null) ? (object)strData : DBNull.Value;
-				command.Parameters["@IntData"].Value = (intData != null) ? (object)intData.Value : DBNull.Value;
-				command.Parameters["@FloatData"].Value = (floatData != null) ? (object)floatData.Value : DBNull.Value;
+				command.Parameters["@StrData"].Value = (strData != null) ? strData : DBNull.Value;
+				command.Parameters["@IntData"].Value = (intData != null) ? intData.Value : DBNull.Value;
+				command.Parameters["@FloatData"].Value = (floatData != null) ? floatData.Value : DBNull.Value;
 				SqlCeCommandTool.ExecuteNonQuery(command);
 			}
 		}

@@ -5002,7 +5002,7 @@ namespace ObveDex.Mobile.DBManager
                     {
                         data.PointID = coordList[0].PointCtrl.PointID;
                         Angle bsInputAngle = Common.Calculation.BasicCalc2D.CalcDirAngByCoord(new Coordinate((double)station.Ni, (double)station.Ei, (double)station.Zi), coordList[0].CoordValue);
-                        station.BSInputAngle = (Angle)bsInputAngle.Normalization();
+                        station.BSInputAngle = bsInputAngle.Normalization();
                         station.UpdateToDB(dbConnection);
                     }
                 }

@@ -104,7 +104,7 @@ namespace ObveDex.Mobile.DBManager
 		{
 			// Passing 0 as the default means a missing or empty attribute reads as 0; .Value is
 			// safe here only because the default is not null.
-			return (XmlHelper.GetAttrInt(xmlNode, input, (int?)0)).Value;
+			return (XmlHelper.GetAttrInt(xmlNode, input, 0)).Value;
 		}
 
 		/// <summary>

@@ -87,7 +87,7 @@ namespace ObveDex.Mobile.DataExchange
                             }
                             break;
                         case StreamType.Serial:
-                            ProgressReport((double)(ReadLine % 100), (double)((ReadLine + 1) % 100));
+                            ProgressReport(ReadLine % 100, (ReadLine + 1) % 100);
                             break;
                     }
                     strBeforeLine = strLine;

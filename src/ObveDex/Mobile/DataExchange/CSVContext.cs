@@ -368,7 +368,7 @@ namespace ObveDex.Mobile.DataExchange
 
                 // Exclude the centering points
                 coords.RemoveAll(coordinate =>
-                        ((int)coordinate.PointType & PointTypeT.IntersectionPoint) != 0);
+                        (coordinate.PointType & PointTypeT.IntersectionPoint) != 0);
 			}
 			// Sort by Coordinate ID
 			coords.Sort(ComparisonByCoordID);

@@ -253,7 +253,7 @@ namespace ObveDex.Mobile.DataExchange
 			double result;
 			if (this.m_fileSize > 0)
 			{
-				result = (double)ReadDataSize / (double)this.m_fileSize;
+				result = ReadDataSize / (double)this.m_fileSize;
 			}
 			else
 			{
@@ -281,7 +281,7 @@ namespace ObveDex.Mobile.DataExchange
 			double result;
 			if (this.m_fileSize > 0)
 			{
-				result = (double)totalSize / (double)this.m_fileSize;
+				result = totalSize / (double)this.m_fileSize;
 			}
 			else
 			{
@@ -500,8 +500,8 @@ namespace ObveDex.Mobile.DataExchange
 			{
 				while (true)
 				{
-					// Process export
-					((SerialPort)stream.CommObject).WriteTimeout = C_PORT_TIMEOUT;
+                    // Process export
+                    stream.CommObject.WriteTimeout = C_PORT_TIMEOUT;
 					// User cancel process
 					CheckCancel();
 					try

@@ -61,7 +61,7 @@ namespace ObveDex.Mobile.DataExchange
 
             m_ConvertCunt += count;
             // With a total of 0, progress is taken as complete (100 percent).
-            double rate = (m_ConvertData != 0) ? (double)m_ConvertCunt / (double)m_ConvertData : 1.0;
+            double rate = (m_ConvertData != 0) ? m_ConvertCunt / (double)m_ConvertData : 1.0;
             int percent = (int)(rate * 100);
             // Past the total, the percent can go over 100; this callback is not range-checked as
             // ProgressReport is.

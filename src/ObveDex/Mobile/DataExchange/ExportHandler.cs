@@ -136,7 +136,7 @@ namespace ObveDex.Mobile.DataExchange
                             // handshake back to None.
                             if (commObject != null)
                             {
-                                ((SerialPort)commObject).Handshake = Handshake.XOnXOff;
+                                    commObject.Handshake = Handshake.XOnXOff;
                             }
 
                             if (this.m_stream != null)
@@ -185,7 +185,7 @@ namespace ObveDex.Mobile.DataExchange
                 {
                     if (this.m_stream.Type == StreamType.Serial)
                     {
-                        ((SerialPort)this.m_stream.CommObject).DiscardOutBuffer();
+                        m_stream.CommObject.DiscardOutBuffer();
                     }
                 }
 
@@ -297,11 +297,11 @@ namespace ObveDex.Mobile.DataExchange
                         // The short pauses on either side of the handshake change leave time for
                         // the port to settle.
                         Thread.Sleep(100);
-                        ((SerialPort)this.m_stream.CommObject).Handshake = Handshake.None;
+                        m_stream.CommObject.Handshake = Handshake.None;
                         Thread.Sleep(100);
 
                         //  初期化シーケンス
-                        if (((SerialPort)this.m_stream.CommObject).PortName == "COMBT") { ((SerialPort)this.m_stream.CommObject).DiscardOutBuffer(); }
+                        if (((SerialPort)this.m_stream.CommObject).PortName == "COMBT") { m_stream.CommObject.DiscardOutBuffer(); }
                     }
   
                     // ストリームのクローズ

@@ -75,7 +75,7 @@ namespace ObveDex.Mobile.DataExchange
                         else if (commObject != null)
                         {
                             //ハンドシェイク有効指定
-                            ((SerialPort)commObject).Handshake = Handshake.XOnXOff;
+                            commObject.Handshake = Handshake.XOnXOff;
                             // Handshaking is done by the port here, so the stream-level flag is
                             // left off to keep the two from both acting on flow control.
                             m_stream.XonXoff = false;
@@ -278,7 +278,7 @@ namespace ObveDex.Mobile.DataExchange
                 {
                     // Cleanup runs on success, error and abort alike: handshaking is restored to
                     // None so the port is left as it was before the import.
-                    SerialPort CommObject = (SerialPort)m_stream.CommObject;
+                    SerialPort CommObject = m_stream.CommObject;
                     CommObject.Handshake = Handshake.None;
                     // For the port named "COMBT" any remaining input is also discarded.
                     if (CommObject.PortName == "COMBT")

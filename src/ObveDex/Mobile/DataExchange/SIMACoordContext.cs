@@ -130,7 +130,7 @@ namespace ObveDex.Mobile.DataExchange
                         case StreamType.Serial:
                             // A serial link has no known length, so progress cycles through 0 to
                             // 99 by line count; for example, line 250 reports 50 to 51.
-                            ProgressReport((double)(ReadLine % 100), (double)((ReadLine + 1) % 100));
+                            ProgressReport(ReadLine % 100, (ReadLine + 1) % 100);
                             break;
                     }
                     strBeforeLine = strLine;
@@ -207,7 +207,7 @@ namespace ObveDex.Mobile.DataExchange
             double value = 10;
             // Each written line advances progress by an equal share; for example, 89 lines move it
             // 1 percent each. With no lines the share is never used.
-            double eachValue = strAllData.Count != 0 ? (99.0d - value) / (double)strAllData.Count : 99;
+            double eachValue = strAllData.Count != 0 ? (99.0d - value) / strAllData.Count : 99;
             foreach (string str in strAllData)
             {
                 Stream_WriteLine(stream, str);

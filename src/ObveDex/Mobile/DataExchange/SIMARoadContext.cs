@@ -841,7 +841,7 @@ namespace ObveDex.Mobile.DataExchange
 											bool sameFlag = false;
 											foreach (DbElementPnt elementPnt in bList)
 											{
-												if (((DbCoordBase)elementPnt).PointCtrl.PointName == point.PointName)
+												if (elementPnt.PointCtrl.PointName == point.PointName)
 												{
 													sameFlag = true;
 												}
@@ -864,8 +864,8 @@ namespace ObveDex.Mobile.DataExchange
 												// Intermediate points are treated as the same only
 												// when both the name and the 2D position match, so
 												// one name at two positions gives two points.
-												if (((DbCoordBase)intermediate).PointCtrl.PointName == point.PointName &&
-													RoundCalc.Equals2D(((DbCoordBase)intermediate).CoordValue, ((DbCoordBase)oCoord).CoordValue))
+												if (intermediate.PointCtrl.PointName == point.PointName &&
+													RoundCalc.Equals2D(intermediate.CoordValue, oCoord.CoordValue))
 												{
 													sameFlag = true;
 												}
@@ -895,7 +895,7 @@ namespace ObveDex.Mobile.DataExchange
 										bool sameFlag = false;
 										foreach (DbElementPnt elementPnt in bList)
 										{
-											if (((DbCoordBase)elementPnt).PointCtrl.PointName == point.PointName)
+											if (elementPnt.PointCtrl.PointName == point.PointName)
 											{
 												sameFlag = true;
 												break;
@@ -1445,11 +1445,11 @@ namespace ObveDex.Mobile.DataExchange
 					DbCoordinate wCoord = FindCoordByPointNo(coordList, pointNoList, tItem.PointNo);
 
 					// 始点点名との一致判定
-					if (RoundCalc.Equals(((DbCoordBase)startCoordinate).CoordValue, ((DbCoordBase)wCoord).CoordValue))
+					if (RoundCalc.Equals(startCoordinate.CoordValue, wCoord.CoordValue))
 					{
 						tItem.AddDist = line.CumulativeDist;
 					}
-					else if (RoundCalc.Equals(((DbCoordBase)endCoordinate).CoordValue, ((DbCoordBase)wCoord).CoordValue))
+					else if (RoundCalc.Equals(endCoordinate.CoordValue, wCoord.CoordValue))
 					{
 						//終点点名との一致判定
 						//終点に該当する追加距離は、現始点の追加距離＋該当線形の長さ
@@ -1459,9 +1459,9 @@ namespace ObveDex.Mobile.DataExchange
 					{
 						// 座標計算して求める
 						RoadPositionInfo info = line.SearchPoint(
-							((DbCoordBase)startCoordinate).CoordValue,
-							((DbCoordBase)endCoordinate).CoordValue,
-							((DbCoordBase)wCoord).CoordValue);
+                            startCoordinate.CoordValue,
+                            endCoordinate.CoordValue,
+                            wCoord.CoordValue);
 
 						if (info != null)
 						{
@@ -1470,7 +1470,7 @@ namespace ObveDex.Mobile.DataExchange
 							{
 								// 測点名から求めた距離との差が2mm以内なら測点名の距離を採用する
 								RoadPointName region = new RoadPointName();
-								region.ToString(((DbCoordBase)wCoord).PointCtrl.PointName);
+								region.ToString(wCoord.PointCtrl.PointName);
 								if (region.Success)
 								{
 									// If the projected distance is within 0.002 (2 mm) of the
@@ -2059,7 +2059,7 @@ namespace ObveDex.Mobile.DataExchange
 			double dotCount = 20.0;
 			// Writing spans 20% to 99% of the bar. For example, 158 lines advance it by (99 - 20)
 			// / 158 = 0.5 per line.
-			double dotAdd = ((list.Count != 0) ? ((99.0 - dotCount) / ((double)list.Count)) : 99.0);
+			double dotAdd = ((list.Count != 0) ? ((99.0 - dotCount) / list.Count) : 99.0);
 			// 実際に書き込み
 			foreach (string line in list)
 			{

@@ -245,7 +245,7 @@ namespace ObveDex.Mobile.DataExchange
             string strValue = "";
             if (m.Success)
             {
-                strValue = (String)m.Groups["no"].Value;
+                strValue = m.Groups["no"].Value;
             }
             return strValue;
         }

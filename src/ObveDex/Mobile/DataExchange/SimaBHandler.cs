@@ -64,7 +64,7 @@ namespace ObveDex.Mobile.DataExchange
             Match m = reg.Match(strLine);
             if (m.Success)
             {
-                String strKind = (String)m.Groups["kind"].Value;
+                String strKind = m.Groups["kind"].Value;
                 // Checking for cancel on each matched line lets a long road file be stopped
                 // between records.
                 CheckCancel(context);
@@ -90,10 +90,10 @@ namespace ObveDex.Mobile.DataExchange
                         throw new DataExchangeException(DataExchangeException.DeExceptionID.ERR_FORMAT);
                     }
 
-					String strCurveDiv = (String)m.Groups["div"].Value;
+					String strCurveDiv = m.Groups["div"].Value;
                     // The radius field has no numeric pattern, so double.Parse throws
                     // FormatException on bad text rather than ERR_FORMAT.
-                    double dRadius = double.Parse((String)m.Groups["radius"].Value);
+                    double dRadius = double.Parse(m.Groups["radius"].Value);
 
                     SIMAElementSection elemSecR = new SIMAElementSection(SIMAElementSection.SectionType.radius);
                     elemSecR.Radius = DistanceToMeter(dRadius, param.UnitDistance);
@@ -122,9 +122,9 @@ namespace ObveDex.Mobile.DataExchange
                         throw new DataExchangeException(DataExchangeException.DeExceptionID.ERR_FORMAT);
                     }
 
-                    double paramA = double.Parse((String)m.Groups["paramA"].Value);
-                    double start = double.Parse((String)m.Groups["start"].Value);
-                    double end = double.Parse((String)m.Groups["end"].Value);
+                    double paramA = double.Parse(m.Groups["paramA"].Value);
+                    double start = double.Parse(m.Groups["start"].Value);
+                    double end = double.Parse(m.Groups["end"].Value);
 
                     // Parameter A, like the start and end radii, is converted from the input unit
                     // to meters.

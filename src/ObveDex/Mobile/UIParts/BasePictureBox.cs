@@ -493,7 +493,7 @@ namespace ObveDex.Mobile.UIParts {
 			int samon = 1;
 
 			//ペン線色に黒を代入
-			System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Black, (float)samon);
+			System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Black, samon);
 			//枠を実画面に描画
 			grp.DrawRectangle(pen, rectHitted);
 

@@ -190,7 +190,7 @@ namespace ObveDex.Mobile.UIParts
 		/// </summary>
 		[Category("Appearance")]
 		[Description("表示するアイコンを設定します。")]
-		[DefaultValue((string)null)]
+		[DefaultValue(null)]
 		public Icon Icon
 		{
 			get { return m_Icon; }
@@ -222,7 +222,7 @@ namespace ObveDex.Mobile.UIParts
 		/// </summary>
 		[Category("Appearance")]
 		[Description("表示するアイコンを設定します。")]
-		[DefaultValue((string)null)]
+		[DefaultValue(null)]
 		public Icon Icon_Disable
 		{
 			get { return m_Icon_Disable; }
@@ -234,7 +234,7 @@ namespace ObveDex.Mobile.UIParts
 		/// </summary>
 		[Category("Appearance")]
 		[Description("ボタン説明用のSubIconを設定します。")]
-		[DefaultValue((string)null)]
+		[DefaultValue(null)]
 		public Icon IconSub
 		{
             get { return m_IconSub; }
@@ -578,7 +578,7 @@ namespace ObveDex.Mobile.UIParts
                 m_BitmapBuffer =  new Bitmap( this.ClientSize.Width, this.ClientSize.Height);
 			}
 
-            grp = System.Drawing.Graphics.FromImage( (Image)m_BitmapBuffer );
+            grp = System.Drawing.Graphics.FromImage(m_BitmapBuffer);
             grp.Clear( this.BackColor);
 
             Brush brush;
@@ -1018,7 +1018,7 @@ namespace ObveDex.Mobile.UIParts
 			//描かれた画像（イメージ）をbitmapに格納
 			if( this.m_BitmapBuffer != null )
 			{
-                e.Graphics.DrawImage( (Image)m_BitmapBuffer, 0, 0 );
+                e.Graphics.DrawImage(m_BitmapBuffer, 0, 0 );
             }
 		}
 

@@ -319,7 +319,7 @@ namespace ObveDex.Mobile.UIParts
       {
          // A flag of 1 under the stack key means the unlimited item was chosen last, so item 0 is
          // selected with empty data.
-         if ((int)RegistryMgr.GetValue(GetStackKey(stackPath), "WithoutRestriction", (int)0) == 1)
+         if ((int)RegistryMgr.GetValue(GetStackKey(stackPath), "WithoutRestriction", 0) == 1)
          {
             Data = Distance.DataEmpty;
             SelectedIndex = 0;
@@ -425,7 +425,7 @@ namespace ObveDex.Mobile.UIParts
          {
             if (WithoutRestriction && AddString.Count != 0)
             {
-               RegistryMgr.SetValue(GetStackKey(m_StackPath), "WithoutRestriction", (int)1);
+               RegistryMgr.SetValue(GetStackKey(m_StackPath), "WithoutRestriction", 1);
             }
             return false;
          }
@@ -433,7 +433,7 @@ namespace ObveDex.Mobile.UIParts
          {
             if (Data == LimitLessData)
             {
-               RegistryMgr.SetValue(GetStackKey(m_StackPath), "WithoutRestriction", (int)1);
+               RegistryMgr.SetValue(GetStackKey(m_StackPath), "WithoutRestriction", 1);
             }
             else
             {

@@ -193,7 +193,7 @@ namespace ObveDex.Mobile.UIParts
          // スタック場所が不明な場合は、保存しません。
          if (m_StackPath == string.Empty) { return; }
 
-         Distance distance = (Distance)((double)Data);
+         Distance distance = (Distance)Data;
          // 表示文字の決定
          string s = "M" + RoundEx.GetRountPrmKeta(m_Tool.RoundDecimal);
          string ss = distance.ToString(s);
@@ -209,7 +209,7 @@ namespace ObveDex.Mobile.UIParts
          string name = string.Empty;
          name = GetStackName(i);			// 名前を作る
          // Slot 0 receives the newest value after older entries have been shifted down.
-         RegistryDistance.SetValue(GetStackKey(m_StackPath), name, (Distance)((double)Data), m_Tool.RoundDecimal, DistanceUnit.Meter, false);
+         RegistryDistance.SetValue(GetStackKey(m_StackPath), name, (Distance)Data, m_Tool.RoundDecimal, DistanceUnit.Meter, false);
       }
 
       /// <summary>

@@ -742,7 +742,7 @@ namespace ObveDex.Mobile.UIParts
                     }
                 }
             }
-            DrawLine(start.X + (int)x, start.Y + (int)y, end.X + (int)x, end.Y + (int)y);
+            DrawLine(start.X + x, start.Y + y, end.X + x, end.Y + y);
             start.X = end.X;
             start.Y = end.Y;
         }
@@ -932,7 +932,7 @@ namespace ObveDex.Mobile.UIParts
             if (x == -1) return x;
             if (m_DpiX != 96)
                 {
-                    x = (int)((float)(x) *m_DpiX / 96.0f);
+                    x = (int)(x * m_DpiX / 96.0f);
                 }
                 return x;
         }
@@ -941,7 +941,7 @@ namespace ObveDex.Mobile.UIParts
             if (y == -1) return y;
             if (m_DpiY != 96)
             {
-                y = (int)((float)(y) * m_DpiY / 96.0f);
+                y = (int)(y * m_DpiY / 96.0f);
             }
             return y;
         }

@@ -109,7 +109,7 @@ namespace ObveDex.Mobile.UIParts
 
                     Win32API.SipGetInfo(ref sipInfo);
                     // Bit 0x1 of fdwFlags is the flag this property reads and writes.
-                    if ((sipInfo.fdwFlags & (uint)1) > 0)
+                    if ((sipInfo.fdwFlags & 1) > 0)
                     {
                         return true;
                     }
@@ -132,11 +132,11 @@ namespace ObveDex.Mobile.UIParts
                     // The current flags are read first, so only bit 0x1 changes and every other
                     // bit is written back as it was.
                     Win32API.SipGetInfo(ref sipInfo);
-                    bool oldEnabled = (sipInfo.fdwFlags & (uint)1) > 0;
+                    bool oldEnabled = (sipInfo.fdwFlags & 1) > 0;
 
                     if (value == true)
                     {
-                        sipInfo.fdwFlags |= (int)1;
+                        sipInfo.fdwFlags |= 1;
                     }
                     else
                     {

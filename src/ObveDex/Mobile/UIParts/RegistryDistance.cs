@@ -26,7 +26,7 @@ namespace ObveDex.Mobile.UIParts
             // Each unit system has its own value name, for example Length and Length-I, so
             // switching units never reads a value in the wrong unit.
             string readValueName = valueName + GetAddKey(unit);
-            object valueObject = (object)RegistryMgr.GetValue(keyName, readValueName, sInput);
+            object valueObject = RegistryMgr.GetValue(keyName, readValueName, sInput);
             string value = (string)valueObject;
             // An empty or missing stored value yields DataEmpty rather than the default passed in.
             if (value == null || value.Length == 0)

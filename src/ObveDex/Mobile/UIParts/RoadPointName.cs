@@ -212,7 +212,7 @@ namespace ObveDex.Mobile.UIParts
 					// addition. With pitch 20, 245.3 gives station 12 and addition 5.3, and -45
 					// gives station -2 and addition -5.
 					m_StationNO = (int)(m_CumulativeDist.Data / m_Pitch.Data);
-					m_AddDist = m_CumulativeDist - ((double)m_StationNO) * m_Pitch;
+					m_AddDist = m_CumulativeDist - m_StationNO * m_Pitch;
 					return tb.Text;
 				}
 				m_CumulativeDist = Distance.DataEmpty;
@@ -286,7 +286,7 @@ namespace ObveDex.Mobile.UIParts
 					tb.Text = ToString_SPCumulativeDistMain(toolBaseMeasure_BP.Data);
 					m_CumulativeDist = toolBaseMeasure_BP.Data;
 					m_StationNO = (int)(m_CumulativeDist.Data / m_Pitch.Data);
-					m_AddDist = m_CumulativeDist - ((double)m_StationNO) * m_Pitch;
+					m_AddDist = m_CumulativeDist - m_StationNO * m_Pitch;
 					return tb.Text;
 				}
 				m_CumulativeDist = Distance.DataEmpty;
@@ -493,7 +493,7 @@ namespace ObveDex.Mobile.UIParts
 			// Station and addition are derived from the metre value in the same way as in
 			// ToString_CumulativeDist. This keeps all display styles consistent.
 			m_StationNO = (int)(m_CumulativeDist.Data / m_Pitch.Data);
-			m_AddDist = m_CumulativeDist - ((double)m_StationNO) * m_Pitch;
+			m_AddDist = m_CumulativeDist - m_StationNO * m_Pitch;
 			m_Success = true;
 		}
 
@@ -622,7 +622,7 @@ namespace ObveDex.Mobile.UIParts
 		{
 			m_CumulativeDist = FeetToMeter(input, ConstantData.DistanceUnit);
 			m_StationNO = (int)(m_CumulativeDist.Data / m_Pitch.Data);
-			m_AddDist = m_CumulativeDist - ((double)m_StationNO) * m_Pitch;
+			m_AddDist = m_CumulativeDist - m_StationNO * m_Pitch;
 			m_Success = true;
 		}
 
@@ -847,10 +847,10 @@ namespace ObveDex.Mobile.UIParts
 			if (m_AddDist.HasValue == false)
 			{
 				// With no addition, the distance is the station start alone.
-				return ((double)m_StationNO) * m_Pitch;
+				return m_StationNO * m_Pitch;
 			}
 			// For station 12, pitch 20 and addition 5.3, the distance is 245.3.
-			return ((double)m_StationNO) * m_Pitch + m_AddDist;
+			return m_StationNO * m_Pitch + m_AddDist;
 		}
 
 		/// <summary>

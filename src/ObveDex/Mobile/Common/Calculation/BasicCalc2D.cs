@@ -1935,7 +1935,7 @@ namespace ObveDex.Mobile.Common.Calculation
 				// full segment before the start, the line itself, and one full segment past the
 				// end. With DivNum=2, t is -1, -0.5, 0, 0.5, 1, 1.5, 2, so index DivNum is startPt
 				// and index 2*DivNum is endPt.
-				double t = ((double)i/(double)DivNum)-1;
+				double t = (i / (double)DivNum)-1;
 				result.DivisionPtArray[i] = (Distance)(1-t)*startPt+(Distance)t*endPt;
 			}
 			return Status.General;
@@ -2649,7 +2649,7 @@ namespace ObveDex.Mobile.Common.Calculation
 			double length = GetLineLengh2D(pointArray);
 			// A length of 0 is taken as having no valid line, so no closing edge is added.
 			if(length != 0){
-				length += (Distance)pointArray[0].CalcHorizontalDistance(pointArray[num-1]);
+				length += pointArray[0].CalcHorizontalDistance(pointArray[num - 1]);
 			}
 			return length;
 		}
@@ -2710,7 +2710,7 @@ namespace ObveDex.Mobile.Common.Calculation
 
 			double length = GetLineLengh3D(pointArray);
 			if(length != 0){
-				length += (Distance)pointArray[0].CalcSlopeDistance(pointArray[num-1]);
+				length += pointArray[0].CalcSlopeDistance(pointArray[num - 1]);
 			}
 			return length;
 		}
@@ -2876,7 +2876,7 @@ namespace ObveDex.Mobile.Common.Calculation
             {
                 // rGd is horizontal distance per unit of height difference: Hd 50 over Vd 1 gives
                 // 50.
-                rdmResult.rGd = (Distance)(rdmResult.rHd/ rdmResult.rVd);
+                rdmResult.rGd = rdmResult.rHd / rdmResult.rVd;
             }
             return Status.General;
         }

@@ -175,7 +175,7 @@ namespace ObveDex.Mobile.Common.Calculation
                             // This is the direction from the reference target to this target in
                             // tenths of a second. A negative difference is wrapped by adding
                             // 12,960,000, one full circle, so it lies in [0, 360°).
-                            Zone[ptNum, targetNum] = (int?)(angleArray[ptNum, targetNum] - angleArray[ptNum, 0].Value);
+                            Zone[ptNum, targetNum] = angleArray[ptNum, targetNum] - angleArray[ptNum, 0].Value;
                             angleSec1 = Zone[ptNum, targetNum].Value;
                             if (angleSec1 < 0)
                             {
@@ -186,11 +186,11 @@ namespace ObveDex.Mobile.Common.Calculation
 
                     if (Zone[ptNum, targetNum].HasValue == true)
                     {
-                        ZTd[ptNum, targetNum] = (int?)(Zone[ptNum, targetNum] / 60 / 60 / 10);
-                        ZTh[ptNum, targetNum] = (int?)((Zone[ptNum, targetNum] - ZTd[ptNum, targetNum] * 60 * 60 * 10) / 60 / 10);
+                        ZTd[ptNum, targetNum] = Zone[ptNum, targetNum] / 60 / 60 / 10;
+                        ZTh[ptNum, targetNum] = (Zone[ptNum, targetNum] - ZTd[ptNum, targetNum] * 60 * 60 * 10) / 60 / 10;
                         // This is the seconds remainder within the minute, in tenths of a second
                         // (0 to 599), not whole seconds.
-                        ZTs[ptNum, targetNum] = (int?)(Zone[ptNum, targetNum] % (60 * 10));
+                        ZTs[ptNum, targetNum] = Zone[ptNum, targetNum] % (60 * 10);
                     }
                 }
             }
@@ -288,8 +288,8 @@ namespace ObveDex.Mobile.Common.Calculation
                         // tenths of a second.
                         if ((Zone[ptNum, targetNum].HasValue == true && ZxMax1[targetNum - 1].HasValue == true))
                         {
-                            MSd[ptNum, targetNum] = (int?)(ZxMax1[targetNum - 1] / 60 / 60 / 10);
-                            MSh[ptNum, targetNum] = (int?)((ZxMax1[targetNum - 1] - MSd[ptNum, targetNum] * 60 * 60 * 10) / 60 / 10);
+                            MSd[ptNum, targetNum] = ZxMax1[targetNum - 1] / 60 / 60 / 10;
+                            MSh[ptNum, targetNum] = (ZxMax1[targetNum - 1] - MSd[ptNum, targetNum] * 60 * 60 * 10) / 60 / 10;
                             // Wrapped Zone values carry the added full circle in ZTd, so the
                             // degree part here matches the wrapped minimum.
                             int degreeSec = (ZTd[ptNum, targetNum] - MSd[ptNum, targetNum]).Value * 3600 * 10;

@@ -99,7 +99,7 @@ namespace ObveDex.Mobile.DBManager.Tables
             // A null station number stays null, while a null BeforAddDist becomes
             // Distance.DataEmpty; the other distance columns are cast directly and expect non-null
             // values.
-            beforStationNOField = (reader["BeforStationNO"] == DBNull.Value ? (int?)null : (int)reader["BeforStationNO"]);
+            beforStationNOField = (reader["BeforStationNO"] == DBNull.Value ? null : (int)reader["BeforStationNO"]);
             beforAddDistField = (Distance)(reader["BeforAddDist"] == DBNull.Value ? (double)Distance.DataEmpty : (double)reader["BeforAddDist"]);
             cumulativeDistField = (Distance)(double)reader["CumulativeDist"];
             afterStationNOField = (int)reader["AfterStationNO"];

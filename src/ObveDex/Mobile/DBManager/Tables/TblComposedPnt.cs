@@ -173,14 +173,14 @@ namespace ObveDex.Mobile.DBManager.Tables {
             // A new object starts dirty with key 0, so UpdateToDB matches no row until AddToDB
             // assigns the identity. SlopeType defaults to PercentWidth, not to the enum's zero
             // value.
-            this.composedPntIDField = ((int)(0));
-            this.buildFormIDField = ((int)(0));
-            this.templatePntIDField = ((System.Nullable<int>)(null));
-            this.crossPntIDField = ((System.Nullable<int>)(null));
-            this.existenceField = ((System.Nullable<bool>)(null));
-            this.slopeTypeField = ((DBManager.SlopeType)(DBManager.SlopeType.PercentWidth));
-            this.cLOffsetField = ((Distance)(Distance.DataEmpty));
-            this.hField = ((Distance)(Distance.DataEmpty));
+            this.composedPntIDField = 0;
+            this.buildFormIDField = 0;
+            this.templatePntIDField = null;
+            this.crossPntIDField = null;
+            this.existenceField = null;
+            this.slopeTypeField = SlopeType.PercentWidth;
+            this.cLOffsetField = Distance.DataEmpty;
+            this.hField = Distance.DataEmpty;
             this.controledField = null;
 
             this.modifiedField = true;

@@ -150,7 +150,7 @@ namespace ObveDex.Mobile.DBManager.Tables
             // A NULL ComponentType maps to a null Nullable; the stored int is cast to the enum
             // first, then wrapped, because unboxing an int straight to the nullable enum type
             // would throw.
-            this.componentTypeField = reader["ComponentType"] == DBNull.Value ? null : (ObveDex.Mobile.DBManager.ComponentType?)(ObveDex.Mobile.DBManager.ComponentType)reader["ComponentType"];
+            this.componentTypeField = reader["ComponentType"] == DBNull.Value ? null : (ObveDex.Mobile.DBManager.ComponentType)reader["ComponentType"];
             // CPCode is the only nullable string column here; NULL becomes a null reference, never
             // an empty string.
             this.cPCodeField = reader["CPCode"] == DBNull.Value ? null : (string)reader["CPCode"];

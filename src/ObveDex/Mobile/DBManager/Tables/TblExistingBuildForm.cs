@@ -70,8 +70,8 @@ namespace ObveDex.Mobile.DBManager.Tables {
         
         // 생성자
         public TblExistingBuildForm() {
-            this.existingBuildFormIDField = ((int)(0));
-            this.xSectionIDField = ((int)(0));
+            this.existingBuildFormIDField = 0;
+            this.xSectionIDField = 0;
             this.nameField = null;
             // A new object starts dirty with key 0. Until AddToDB assigns the identity, an
             // UpdateToDB matches no row and leaves it dirty, and a delete by key is skipped.

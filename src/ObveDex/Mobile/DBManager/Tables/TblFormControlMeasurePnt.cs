@@ -342,14 +342,14 @@ namespace ObveDex.Mobile.DBManager.Tables
         {
             fCMsrPntIDField = (int)reader["FCMsrPntID"];
             fCMsrPntsIDField = (int)reader["FCMsrPntsID"];
-            xSectionIDField = reader["XSectionID"] != DBNull.Value ? (int?)(int)reader["XSectionID"] : null;
-            targetPointIDField = reader["TargetPointID"] != DBNull.Value ? (int?)(int)reader["TargetPointID"] : null;
+            xSectionIDField = reader["XSectionID"] != DBNull.Value ? (int)reader["XSectionID"] : null;
+            targetPointIDField = reader["TargetPointID"] != DBNull.Value ? (int)reader["TargetPointID"] : null;
             userCodeField = reader["UserCode"] == DBNull.Value ? null : (String)reader["UserCode"];
             cumulativeDistField = (ObveDex.Mobile.Common.Distance)(Double)reader["CumulativeDist"];
             cLOffsetField = (ObveDex.Mobile.Common.Distance)(Double)reader["CLOffset"];
-            tSRawIDField = reader["TSRawID"] != DBNull.Value ? (int?)(int)reader["TSRawID"] : null;
-            gPSRawIDField = reader["GPSRawID"] != DBNull.Value ? (int?)(int)reader["GPSRawID"] : null;
-            impRawIDField = reader["ImpRawID"] != DBNull.Value ? (int?)(int)reader["ImpRawID"] : null;
+            tSRawIDField = reader["TSRawID"] != DBNull.Value ? (int)reader["TSRawID"] : null;
+            gPSRawIDField = reader["GPSRawID"] != DBNull.Value ? (int)reader["GPSRawID"] : null;
+            impRawIDField = reader["ImpRawID"] != DBNull.Value ? (int)reader["ImpRawID"] : null;
             noteField = reader["Note"] == DBNull.Value ? null : (String)reader["Note"];
             // BuildFormID, TemplateID, ControlDist and Attributes are read inside try blocks, so a
             // reader that lacks one of these columns still loads and gets a default: null, 0, 0
@@ -357,7 +357,7 @@ namespace ObveDex.Mobile.DBManager.Tables
             // the default.
             try
             {
-                buildFormIDField = reader["BuildFormID"] != DBNull.Value ? (int?)(int)reader["BuildFormID"] : null;
+                buildFormIDField = reader["BuildFormID"] != DBNull.Value ? (int)reader["BuildFormID"] : null;
             }
             catch
             {

@@ -231,11 +231,11 @@ namespace ObveDex.Mobile.DBManager.Tables
             // back as DBNull.
             this.latitudeField = reader["Latitude"] == DBNull.Value ? Angle.DataEmpty : (Angle)(Double)reader["Latitude"];
             this.longitudeField = reader["Longitude"] == DBNull.Value ? Angle.DataEmpty : (Angle)(Double)reader["Longitude"];
-            this.numSatelliteField = reader["NumSatellite"] == DBNull.Value ? null : (Int32?)(Int32)reader["NumSatellite"];
+            this.numSatelliteField = reader["NumSatellite"] == DBNull.Value ? null : (Int32)reader["NumSatellite"];
             // MsrDate has no null check. The column is expected to be non-null, and a null value
             // makes this cast throw.
             this.msrDateField = (DateTime)reader["MsrDate"];
-            this.coordIDField = reader["CoordID"] == DBNull.Value ? null : (Int32?)(Int32)reader["CoordID"];
+            this.coordIDField = reader["CoordID"] == DBNull.Value ? null : (Int32)reader["CoordID"];
             #region 応急処置
             // RMS, EpocNum and StationID are read inside try blocks, so if the column is missing
             // or holds a value that will not cast, the field just becomes null. The record still
@@ -243,17 +243,17 @@ namespace ObveDex.Mobile.DBManager.Tables
             // PointID or MsrDate column throws.
             try
             {
-                this.rmsField = reader["RMS"] == DBNull.Value ? null : (Double?)(Double)reader["RMS"];
+                this.rmsField = reader["RMS"] == DBNull.Value ? null : (Double)reader["RMS"];
             }
             catch { this.rmsField = null; }
             try
             {
-                this.epocNumField = reader["EpocNum"] == DBNull.Value ? null : (Int32?)(Int32)reader["EpocNum"];
+                this.epocNumField = reader["EpocNum"] == DBNull.Value ? null : (Int32)reader["EpocNum"];
             }
             catch { this.epocNumField = null; }
             try
             {
-                this.stationIDField = reader["StationID"] == DBNull.Value ? null : (Int32?)(Int32)reader["StationID"];
+                this.stationIDField = reader["StationID"] == DBNull.Value ? null : (Int32)reader["StationID"];
             }
             catch { this.stationIDField = null; }
             #endregion

@@ -221,18 +221,18 @@ namespace ObveDex.Mobile.DBManager.Tables
 			cumulativeDistField = (Distance)(double)reader["CumulativeDist"];
 			// PI_ID, LineName, Direction and A are nullable on both sides: DBNull maps to null
 			// here, and null maps back to DBNull when saving.
-			pI_IDField = reader["PI_ID"] != DBNull.Value ? (int)reader["PI_ID"] : (int?)null;
+			pI_IDField = reader["PI_ID"] != DBNull.Value ? (int)reader["PI_ID"] : null;
 			// The stored int is cast straight to the enum. A number with no matching member still
 			// loads, without any error.
 			lineTypeField = (LineElementType)reader["LineType"];
 			lineNameField = reader["LineName"] != DBNull.Value ? (string)reader["LineName"] : null;
-			directionField = reader["Direction"] != DBNull.Value ? (DirectionType)reader["Direction"] : (DirectionType?)null;
+			directionField = reader["Direction"] != DBNull.Value ? (DirectionType)reader["Direction"] : null;
 			// A NULL radius maps to Distance.DataEmpty. AddToDB and UpdateToDB write NULL again
 			// when HasValue is false, so an empty radius keeps the same form on every save and
 			// read.
 			r1Field = (Distance)(reader["R1"] != DBNull.Value ? (double)reader["R1"] : (double)Distance.DataEmpty);
 			r2Field = (Distance)(reader["R2"] != DBNull.Value ? (double)reader["R2"] : (double)Distance.DataEmpty);
-			aField = reader["A"] != DBNull.Value ? (double)reader["A"] : (double?)null;
+			aField = reader["A"] != DBNull.Value ? (double)reader["A"] : null;
 			lengthField = (Distance)(double)reader["Length"];
 			lengthExportField = (bool)reader["LengthExport"];
 			tangentAngleField = (Angle)(double)reader["TangentAngle"];

@@ -319,7 +319,7 @@ namespace ObveDex.Mobile.DBManager.Tables
 			this.intervalMainField = (double)reader["IntervalMain"];
 			// The cast gives both branches of the conditional one type, so a stored NULL reads
 			// back as an empty Distance.
-			this.intervalSubField = (reader["IntervalSub"] == System.DBNull.Value) ? (Distance)Distance.DataEmpty : (double)reader["IntervalSub"];
+			this.intervalSubField = (reader["IntervalSub"] == System.DBNull.Value) ? Distance.DataEmpty : (double)reader["IntervalSub"];
 			this.inputStatField = (InputStat)reader["InputStat"];
 			// Clear the flag last, because loading a stored row is not a change. The fields are
 			// written directly here so the setters do not mark the row as modified.

@@ -195,7 +195,7 @@ namespace ObveDex.Mobile.DBManager.Tables
           numSatelliteField = (reader["NumSatellite"] != DBNull.Value) ? (int?)reader["NumSatellite"] : null;
           // RMS must come back as a double; reading it through a direct cast to double? would fail
           // on the boxed value, so it is unboxed as double first.
-          rmsField = (reader["RMS"] != DBNull.Value) ? (double?)(double)reader["RMS"] : null;
+          rmsField = (reader["RMS"] != DBNull.Value) ? (double)reader["RMS"] : null;
           epocNumField = (reader["EpocNum"] != DBNull.Value) ? (int?)reader["EpocNum"] : null;
           stationIDField = (reader["StationID"] != DBNull.Value) ? (int?)reader["StationID"] : null;
       }

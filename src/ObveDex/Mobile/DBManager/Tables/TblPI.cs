@@ -233,13 +233,13 @@ namespace ObveDex.Mobile.DBManager.Tables
 			this.pI_IDField = (int)reader["PI_ID"];
 			this.horizontalIDField = (int)reader["HorizontalID"];
 			this.iPTypeField = (IPType)reader["IPType"];
-			this.directionField = (reader["Direction"] != DBNull.Value ? (Nullable<DirectionType>)(DirectionType)reader["Direction"] : (Nullable<DirectionType>)null);
-			this.a1Field = (reader["A1"] != DBNull.Value ? (Nullable<double>)(double)reader["A1"] : (Nullable<double>)null);
+			this.directionField = (reader["Direction"] != DBNull.Value ? (DirectionType)reader["Direction"] : null);
+			this.a1Field = (reader["A1"] != DBNull.Value ? (double)reader["A1"] : null);
 			// A NULL column becomes Distance.DataEmpty rather than a null, so R, IA and Distance
 			// are never null in memory. AddToDB and UpdateToDB rely on HasValue to turn that empty
 			// value back into NULL.
 			this.rField = (Distance)(reader["R"] == DBNull.Value ? (double)Distance.DataEmpty : (double)reader["R"]);
-			this.a2Field = (reader["A2"] != DBNull.Value ? (Nullable<double>)(double)reader["A2"] : (Nullable<double>)null);
+			this.a2Field = (reader["A2"] != DBNull.Value ? (double)reader["A2"] : null);
 			this.iAField = (Angle)(reader["IA"] == DBNull.Value ? (double)Angle.DataEmpty : (double)reader["IA"]);
 			this.distanceField = (Distance)(reader["Distance"] == DBNull.Value ? (double)Distance.DataEmpty : (double)reader["Distance"]);
 

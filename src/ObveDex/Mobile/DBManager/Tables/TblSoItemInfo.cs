@@ -135,7 +135,7 @@ namespace ObveDex.Mobile.DBManager.Tables
 			this.measuredField = (bool)reader["Measured"];
 			// SO_ID is nullable in the table, so DBNull maps to a null link rather than a cast
 			// exception.
-			this.sO_IDField = (reader["SO_ID"] == System.DBNull.Value) ? (int?)null : (int?)reader["SO_ID"];
+			this.sO_IDField = (reader["SO_ID"] == System.DBNull.Value) ? null : (int?)reader["SO_ID"];
 			// A null Attributes column reads as 0, the same as the constructor default, so a later
 			// save writes 0 where the row had NULL.
 			this.attributesField = (reader["Attributes"] == System.DBNull.Value) ? 0 : (int)reader["Attributes"];

@@ -114,8 +114,8 @@ namespace ObveDex.Mobile.DBManager.Tables
         internal void ReadFromDB(SqlCeDataReader reader)
         {
 			this.sO_IDField = (int)reader["SO_ID"];
-			this.tSRawIDField = (reader["TSRawID"] == System.DBNull.Value) ? (int?)null : (int?)reader["TSRawID"];
-			this.gPSRawIDField = (reader["GPSRawID"] == System.DBNull.Value) ? (int?)null : (int?)reader["GPSRawID"];
+			this.tSRawIDField = (reader["TSRawID"] == System.DBNull.Value) ? null : (int?)reader["TSRawID"];
+			this.gPSRawIDField = (reader["GPSRawID"] == System.DBNull.Value) ? null : (int?)reader["GPSRawID"];
 			// A null Note stays null, and it is written back as DBNull.
 			this.noteField = (reader["Note"] == System.DBNull.Value) ? null : (string)reader["Note"];
             

@@ -358,10 +358,10 @@ namespace ObveDex.Mobile.DBManager.Tables
 			this.eiField = (Distance)(double)reader["Ei"];
 
 			// [Zi]欄位(Null allowed) 
-			this.ziField = (Distance)(reader["Zi"] == DBNull.Value ? Distance.DataEmpty : (double)reader["Zi"]);
+			this.ziField = reader["Zi"] == DBNull.Value ? Distance.DataEmpty : (double)reader["Zi"];
 
 			// [Hi]欄位(Null allowed) 
-			this.hiField = (Distance)(reader["Hi"] == DBNull.Value ? Distance.DataEmpty : (double)reader["Hi"]);
+			this.hiField = reader["Hi"] == DBNull.Value ? Distance.DataEmpty : (double)reader["Hi"];
 
 			// [LocalCoordSys]欄位(Not null) 
 			this.localCoordSysField = (bool)reader["LocalCoordSys"];
@@ -370,10 +370,10 @@ namespace ObveDex.Mobile.DBManager.Tables
 			this.noteField = (reader["Note"] == DBNull.Value ? null : (string)reader["Note"]);
 
 			// [BSInputAngle]欄位(Null allowed) 
-			this.bSInputAngleField = (Angle)(reader["BSInputAngle"] == DBNull.Value ? Angle.DataEmpty : (double)reader["BSInputAngle"]);
+			this.bSInputAngleField = reader["BSInputAngle"] == DBNull.Value ? Angle.DataEmpty : (double)reader["BSInputAngle"];
 
 			// [DeltaF1F2]欄位(Null allowed) 
-			this.deltaF1F2Field = (Angle)(reader["DeltaF1F2"] == DBNull.Value ? Angle.DataEmpty : (double)reader["DeltaF1F2"]);
+			this.deltaF1F2Field = reader["DeltaF1F2"] == DBNull.Value ? Angle.DataEmpty : (double)reader["DeltaF1F2"];
 
 			// The four trailing columns are read inside a try so a row or table lacking any of
 			// them still loads; on any failure all four become null, even those already read

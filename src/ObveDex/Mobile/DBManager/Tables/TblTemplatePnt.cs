@@ -131,7 +131,7 @@ namespace ObveDex.Mobile.DBManager.Tables
 			this.locationNumberField = (int)reader["LocationNumber"];
 			// ComponentType and CPCode are the nullable columns; NULL maps to a null property and
 			// back.
-			this.componentTypeField = (reader["ComponentType"] == DBNull.Value ? (System.Nullable<ComponentType>)null : (ComponentType)reader["ComponentType"]);
+			this.componentTypeField = (reader["ComponentType"] == DBNull.Value ? null : (ComponentType)reader["ComponentType"]);
 			this.cPCodeField = (reader["CPCode"] == DBNull.Value ? null : (string)reader["CPCode"]);
 			// Cleared last, after every field is assigned, so the read values count as unchanged.
 			this.modifiedField = false;

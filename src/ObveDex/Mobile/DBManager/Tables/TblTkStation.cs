@@ -112,7 +112,7 @@ namespace ObveDex.Mobile.DBManager.Tables
             // covers an absent column as well as an unexpected value type.
             try
             {
-                this.ppmField = reader["PPM"] != DBNull.Value ? (double?)(double)reader["PPM"] : null;
+                this.ppmField = reader["PPM"] != DBNull.Value ? (double)reader["PPM"] : null;
             }
             catch                { this.ppmField = null; }
             this.atmosphericCorrectionField = (bool)reader["AtmosphericCorrection"];
@@ -266,32 +266,32 @@ namespace ObveDex.Mobile.DBManager.Tables
                 sqlCeCommand.Prepare();
                 foreach (TblTkStation tblTkStation in list)
                 {
-                    sqlCeCommand.Parameters["@StationName"].Value = (object)tblTkStation.stationNameField;
-                    sqlCeCommand.Parameters["@Hi"].Value = (object)tblTkStation.hiField;
+                    sqlCeCommand.Parameters["@StationName"].Value = tblTkStation.stationNameField;
+                    sqlCeCommand.Parameters["@Hi"].Value = tblTkStation.hiField;
                     // A null reference is sent as DBNull.Value, so the column stores SQL NULL and
                     // ReadFromDB reads it back as null.
                     if (tblTkStation.modelNameField != null)
-                        sqlCeCommand.Parameters["@ModelName"].Value = (object)tblTkStation.modelNameField;
+                        sqlCeCommand.Parameters["@ModelName"].Value = tblTkStation.modelNameField;
                     else
-                        sqlCeCommand.Parameters["@ModelName"].Value = (object)DBNull.Value;
+                        sqlCeCommand.Parameters["@ModelName"].Value = DBNull.Value;
                     if (tblTkStation.serialNoField != null)
-                        sqlCeCommand.Parameters["@SerialNo"].Value = (object)tblTkStation.serialNoField;
+                        sqlCeCommand.Parameters["@SerialNo"].Value = tblTkStation.serialNoField;
                     else
-                        sqlCeCommand.Parameters["@SerialNo"].Value = (object)DBNull.Value;
+                        sqlCeCommand.Parameters["@SerialNo"].Value = DBNull.Value;
                     if (tblTkStation.observerField != null)
-                        sqlCeCommand.Parameters["@Observer"].Value = (object)tblTkStation.observerField;
+                        sqlCeCommand.Parameters["@Observer"].Value = tblTkStation.observerField;
                     else
-                        sqlCeCommand.Parameters["@Observer"].Value = (object)DBNull.Value;
-                    sqlCeCommand.Parameters["@EccentricPnt"].Value = (object)tblTkStation.eccentricPntField;
-                    sqlCeCommand.Parameters["@WeatherCode"].Value = (object)tblTkStation.weatherCodeField;
-                    sqlCeCommand.Parameters["@WindScale"].Value = (object)tblTkStation.windScaleField;
-                    sqlCeCommand.Parameters["@Temperature"].Value = (object)tblTkStation.temperatureField;
-                    sqlCeCommand.Parameters["@Pressure"].Value = (object)tblTkStation.pressureField;
+                        sqlCeCommand.Parameters["@Observer"].Value = DBNull.Value;
+                    sqlCeCommand.Parameters["@EccentricPnt"].Value = tblTkStation.eccentricPntField;
+                    sqlCeCommand.Parameters["@WeatherCode"].Value = tblTkStation.weatherCodeField;
+                    sqlCeCommand.Parameters["@WindScale"].Value = tblTkStation.windScaleField;
+                    sqlCeCommand.Parameters["@Temperature"].Value = tblTkStation.temperatureField;
+                    sqlCeCommand.Parameters["@Pressure"].Value = tblTkStation.pressureField;
                     if (tblTkStation.ppmField.HasValue)
-                        sqlCeCommand.Parameters["@PPM"].Value = (object)tblTkStation.ppmField;
+                        sqlCeCommand.Parameters["@PPM"].Value = tblTkStation.ppmField;
                     else
-                        sqlCeCommand.Parameters["@PPM"].Value = (object)DBNull.Value;
-                    sqlCeCommand.Parameters["@AtmosphericCorrection"].Value = (object)tblTkStation.atmosphericCorrectionField;
+                        sqlCeCommand.Parameters["@PPM"].Value = DBNull.Value;
+                    sqlCeCommand.Parameters["@AtmosphericCorrection"].Value = tblTkStation.atmosphericCorrectionField;
                     // The identity must be read immediately after each insert and before the next
                     // one. If another insert ran first, this record would be given the next row's
                     // ID.
@@ -335,31 +335,31 @@ namespace ObveDex.Mobile.DBManager.Tables
                 sqlCeCommand.Parameters["@PPM"].IsNullable = true;
                 sqlCeCommand.Parameters.Add(new SqlCeParameter("@AtmosphericCorrection", SqlDbType.Bit));
                 sqlCeCommand.Prepare();
-                sqlCeCommand.Parameters["@StationID"].Value = (object)this.stationIDField;
-                sqlCeCommand.Parameters["@StationName"].Value = (object)this.stationNameField;
-                sqlCeCommand.Parameters["@Hi"].Value = (object)this.hiField;
+                sqlCeCommand.Parameters["@StationID"].Value = stationIDField;
+                sqlCeCommand.Parameters["@StationName"].Value = stationNameField;
+                sqlCeCommand.Parameters["@Hi"].Value = hiField;
                 if (this.modelNameField != null)
-                    sqlCeCommand.Parameters["@ModelName"].Value = (object)this.modelNameField;
+                    sqlCeCommand.Parameters["@ModelName"].Value = modelNameField;
                 else
-                    sqlCeCommand.Parameters["@ModelName"].Value = (object)DBNull.Value;
+                    sqlCeCommand.Parameters["@ModelName"].Value = DBNull.Value;
                 if (this.serialNoField != null)
-                    sqlCeCommand.Parameters["@SerialNo"].Value = (object)this.serialNoField;
+                    sqlCeCommand.Parameters["@SerialNo"].Value = serialNoField;
                 else
-                    sqlCeCommand.Parameters["@SerialNo"].Value = (object)DBNull.Value;
+                    sqlCeCommand.Parameters["@SerialNo"].Value = DBNull.Value;
                 if (this.observerField != null)
-                    sqlCeCommand.Parameters["@Observer"].Value = (object)this.observerField;
+                    sqlCeCommand.Parameters["@Observer"].Value = observerField;
                 else
-                    sqlCeCommand.Parameters["@Observer"].Value = (object)DBNull.Value;
-                sqlCeCommand.Parameters["@EccentricPnt"].Value = (object)this.eccentricPntField;
-                sqlCeCommand.Parameters["@WeatherCode"].Value = (object)this.weatherCodeField;
-                sqlCeCommand.Parameters["@WindScale"].Value = (object)this.windScaleField;
-                sqlCeCommand.Parameters["@Temperature"].Value = (object)this.temperatureField;
-                sqlCeCommand.Parameters["@Pressure"].Value = (object)this.pressureField;
+                    sqlCeCommand.Parameters["@Observer"].Value = DBNull.Value;
+                sqlCeCommand.Parameters["@EccentricPnt"].Value = eccentricPntField;
+                sqlCeCommand.Parameters["@WeatherCode"].Value = weatherCodeField;
+                sqlCeCommand.Parameters["@WindScale"].Value = windScaleField;
+                sqlCeCommand.Parameters["@Temperature"].Value = temperatureField;
+                sqlCeCommand.Parameters["@Pressure"].Value = pressureField;
                 if (this.ppmField.HasValue)
-                    sqlCeCommand.Parameters["@PPM"].Value = (object)this.ppmField;
+                    sqlCeCommand.Parameters["@PPM"].Value = ppmField;
                 else
-                    sqlCeCommand.Parameters["@PPM"].Value = (object)DBNull.Value;
-                sqlCeCommand.Parameters["@AtmosphericCorrection"].Value = (object)this.atmosphericCorrectionField;
+                    sqlCeCommand.Parameters["@PPM"].Value = DBNull.Value;
+                sqlCeCommand.Parameters["@AtmosphericCorrection"].Value = atmosphericCorrectionField;
                 // Modified is cleared only when a row was actually updated. If StationID matches
                 // no row, for example on a record never added, the record stays modified and no
                 // error is raised.

@@ -265,9 +265,9 @@ namespace ObveDex.Mobile.DBManager.Tables
 			this.xMeasurePntIDField = (int)reader["XMeasurePntID"];
 			this.xMeasurePntsIDField = (int)reader["XMeasurePntsID"];
 			// ParentID, TSRawID and GPSRawID may be NULL in the table and map to null here.
-			this.parentIDField = reader["ParentID"] != DBNull.Value ? (int?)(int)reader["ParentID"] : null;
-			this.tSRawIDField = reader["TSRawID"] != DBNull.Value ? (int?)(int)reader["TSRawID"] : null;
-			this.gPSRawIDField = reader["GPSRawID"] != DBNull.Value ? (int?)(int)reader["GPSRawID"] : null;
+			this.parentIDField = reader["ParentID"] != DBNull.Value ? (int)reader["ParentID"] : null;
+			this.tSRawIDField = reader["TSRawID"] != DBNull.Value ? (int)reader["TSRawID"] : null;
+			this.gPSRawIDField = reader["GPSRawID"] != DBNull.Value ? (int)reader["GPSRawID"] : null;
 			this.stakeLenField = (double)reader["StakeLen"];
 			this.msrStateField = (int)reader["MsrState"];
 			this.backSightField = (bool)reader["BackSight"];

@@ -591,7 +591,7 @@ namespace ObveDex.Mobile.DBManager.Tables
         /// </summary>
         public bool DeleteFromDB(DBConnection dbConnection)
         {
-            bool isDelete = DeleteFromDB(dbConnection, (int)xMeasurePntsIDField);
+            bool isDelete = DeleteFromDB(dbConnection, xMeasurePntsIDField);
             modifiedField = true;
             return isDelete;
         }

@@ -191,9 +191,9 @@ namespace ObveDex.Mobile.DBManager.Tables
 
             this.xRadialMeasurePntsIDField = (int)reader["XRadialMeasurePntsID"];
 
-            this.tSRawIDField = reader["TSRawID"] == DBNull.Value ? (int?)null : (int)reader["TSRawID"];
+            this.tSRawIDField = reader["TSRawID"] == DBNull.Value ? null : (int)reader["TSRawID"];
 
-            this.gPSRawIDField = reader["GPSRawID"] == DBNull.Value ? (int?)null : (int)reader["GPSRawID"];
+            this.gPSRawIDField = reader["GPSRawID"] == DBNull.Value ? null : (int)reader["GPSRawID"];
 
             this.cLOffsetField = (Distance)(double)reader["CLOffset"];
 

@@ -231,8 +231,8 @@ namespace ObveDex.Mobile.DBManager.Tables
 			xRadialMeasurePntIDField = (int)reader["XRadialMeasurePntID"];
 			// A NULL column becomes a null int? rather than failing the cast; TSRawID and GPSRawID
 			// are the only nullable columns read here.
-			tSRawIDField = (reader["TSRawID"] != DBNull.Value) ? (int?)reader["TSRawID"] : (int?)null;
-			gPSRawIDField = (reader["GPSRawID"] != DBNull.Value) ? (int?)reader["GPSRawID"] : (int?)null;
+			tSRawIDField = (reader["TSRawID"] != DBNull.Value) ? (int?)reader["TSRawID"] : null;
+			gPSRawIDField = (reader["GPSRawID"] != DBNull.Value) ? (int?)reader["GPSRawID"] : null;
 			offsetWField = (double)reader["OffsetW"];
 			offsetHField = (double)reader["OffsetH"];
 			cLOffsetField = (double)reader["CLOffset"];

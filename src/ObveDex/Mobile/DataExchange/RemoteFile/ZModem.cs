@@ -301,7 +301,7 @@ namespace ObveDex.Mobile.DataExchange.RemoteFile
 
             UInt32 nRet = ZModemAPI.GetWriteData(m_hZM, data, dataSize);
 
-            return (uint)nRet;
+            return nRet;
         }
 
         /// <summary>
