@@ -302,7 +302,7 @@ namespace ObveDex.Mobile.App
 
             // Applied field by field rather than through VisibleCode, so the m_VisibleCode backing
             // value is not updated here.
-            this.label_Code.Visible = inportExportPrmIO.DspCode;        //以協佔卦指priority#14344
+            this.label_Code.Visible = inportExportPrmIO.DspCode;        //以協佔卦指
             this.comboBox_Code.Visible = inportExportPrmIO.DspCode;
             this.button_CodeList.Visible = inportExportPrmIO.DspCode;
         }
@@ -429,7 +429,7 @@ namespace ObveDex.Mobile.App
                 if (!this.ShowFlag)
                 {
                     #region 兜兵旺弘も議弌塀
-                    //兜兵戎議峺協艮涙属塘什玖だ系議贋刈心頭    priority#14326
+                    //兜兵戎議峺協艮涙属塘什玖だ系議贋刈心頭
                     string pointname = comboBox_Name.Text;
                     this.comboBox_Name.JobDepend = true;
 

@@ -89,7 +89,6 @@ namespace ObveDex.Mobile.App
             m_TSRawData.TargetHeight = this.comboBox_HT.Data;
             m_TSRawData.PointCode = this.comboBox_Code.Text;
 
-            //priority#16849
             //BS幻検峺協議庁方0議呵械譜音將譜頭
             this.AddToDB_BSRaw();
 
@@ -128,7 +127,6 @@ namespace ObveDex.Mobile.App
         /// </summary>
         protected void RecordToDB_UnVisible(string note)
         {
-            //priority#16649
             //BS幻検峺協議庁方0議呵械譜音將譜頭
             this.AddToDB_BSRaw();
 
