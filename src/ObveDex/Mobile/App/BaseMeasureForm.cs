@@ -79,7 +79,7 @@ namespace ObveDex.Mobile.App
         private bool m_Face2DrawBlockFlag;
         private bool m_UnVisibleCoordinatePage;
         private bool m_AngleVisible;
-        private int m_VisibleCunt;
+        private int m_VisibleCount;
         private bool m_MsrAbortFlag;
         private bool m_DebugManual;
         private bool m_BlockMeasureCompleted;
@@ -2474,10 +2474,10 @@ namespace ObveDex.Mobile.App
                     // After m_AngleVisible is set, it clears itself on the second redraw.
                     if (m_AngleVisible)
                     {
-                        if (++m_VisibleCunt == 2)
+                        if (++m_VisibleCount == 2)
                         {
                             m_AngleVisible = false;
-                            m_VisibleCunt = 0;
+                            m_VisibleCount = 0;
                         }
                     }
                 }
