@@ -121,7 +121,7 @@ namespace ObveDex.Mobile.App
                 radioButton_1.Checked = true;
                 break;
             case 2:
-                // Same one-axis fallback as in GetHartStatus; both places must stay in step.
+                // Same one-axis fallback as in ShowHardStatus; both places must stay in step.
                 if (m_TiltSensorType == TSControl.TiltSensorType.Axis1)
                 {
                     radioButton_1.Checked = true; // 対応していない場合は強制的に１軸がチェックされるので同期をとる
@@ -442,7 +442,7 @@ namespace ObveDex.Mobile.App
                 m_TiltSensorType = tsControl.InstInformation.TiltSensor;
 
                 // 画面表示更新
-                GetHartStatus();
+                ShowHardStatus();
 
                 // Refreshes the labels, arrows and bubbles straight away rather than waiting for
                 // the next tilt event from the instrument.
@@ -459,7 +459,7 @@ namespace ObveDex.Mobile.App
         /// cases in trackBar_LaserPlummet_ValueChanged. Instruments without a laser plummet always
         /// show 0.
         /// </summary>
-        private void GetHartStatus()
+        private void ShowHardStatus()
         {
             if (tsControl.InstInformation.LaserPlummet)
             {
