@@ -59,13 +59,13 @@ namespace ObveDex.Mobile.App
                 m_XSecDraw.IsMapXSec = value;
                 // Changing the view also changes the button text, so the button always names the
                 // other view.
-                SetBottonViewCapture();
+                SetViewButtonCaption();
             }
         }
         /// <summary>
         /// 表示切替ボタン文字を設定します。
         /// </summary>
-        private void SetBottonViewCapture()
+        private void SetViewButtonCaption()
         {
             // When the plan view is shown, the button offers the change to the other view, and the
             // other way round.
@@ -740,7 +740,7 @@ namespace ObveDex.Mobile.App
 
                 SetInitListMap();
 
-                SetBottonViewCapture();
+                SetViewButtonCaption();
             }
             catch (Exception err)
             {
