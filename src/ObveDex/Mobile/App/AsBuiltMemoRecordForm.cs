@@ -226,7 +226,7 @@ namespace ObveDex.Mobile.App
 				}
 				this.m_SaveCoordData = new BasicMeasureSaveCoordDataForm(this.m_BasicData);
 				this.m_SaveCoordData.RecordClicked += this.CoordDataForm_Record_Click;
-				this.m_SaveCoordData.RogRecord = false;
+				this.m_SaveCoordData.RecordLog = false;
 				base.Add(this.m_SaveCoordData);
 			}
 			// The point name is set before the target coordinate is computed, then replaced with

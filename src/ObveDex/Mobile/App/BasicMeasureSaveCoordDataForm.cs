@@ -22,7 +22,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// Defaults to true, so every save writes to the log file unless a caller clears this flag.
         /// </summary>
-        private bool m_RogRecord = true;
+        private bool m_RecordLog = true;
 
         #region フォーム コードリストに追加されたコントロールは Dispose します。
 
@@ -107,15 +107,15 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// ログファイル記録するか？ ログ編集で使う
         /// </summary>
-        public bool RogRecord
+        public bool RecordLog
         {
             get
             {
-                return m_RogRecord;
+                return m_RecordLog;
             }
             set
             {
-                m_RogRecord = value;
+                m_RecordLog = value;
             }
         }
         #endregion
@@ -260,9 +260,9 @@ namespace ObveDex.Mobile.App
                     data.Note);
             }
 
-            // Logging needs both a log writer and RogRecord. The database write above happens
+            // Logging needs both a log writer and RecordLog. The database write above happens
             // either way.
-            if (this.DataCenter.LogWriter != null && RogRecord == true)
+            if (this.DataCenter.LogWriter != null && RecordLog == true)
             {
                 //　座標表示ログ
                 LogRecord log = new LogRecord(this.DataCenter.LogWriter, this.DataCenter.CurrentStation);

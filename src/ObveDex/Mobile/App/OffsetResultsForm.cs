@@ -292,7 +292,7 @@ namespace ObveDex.Mobile.App
                 m_SaveCoordData.RecordClicked +=
                     new EventHandler(this.CoordDataForm_Record_Click);
                 // 記録時に2次元計算しないようにする
-                m_SaveCoordData.RogRecord = false;
+                m_SaveCoordData.RecordLog = false;
                 // 座標値保存画面へ遷移できるようにする
                 Add(m_SaveCoordData);
             }
