@@ -127,7 +127,7 @@ namespace ObveDex.Mobile.App
 
         // 手動待機用参照値
         private uint m_DeactivateTime;
-		public void GetDeactivateTime()
+		public void SetDeactivateTime()
 		{
 			this.m_DeactivateTime = (uint)Environment.TickCount;
 		}

@@ -83,7 +83,7 @@ namespace ObveDex.Mobile.App
                 ObveDex.Mobile.UIParts.BaseFormPageManage.BlockOnActivated = true;
                 this.DialogResult = DialogResult.Cancel;
                 // Lets the status bar record when the popup went away.
-                this.m_HardStatusBarForm.GetDeactivateTime();
+                this.m_HardStatusBarForm.SetDeactivateTime();
             }
             catch (Exception ex)
             {

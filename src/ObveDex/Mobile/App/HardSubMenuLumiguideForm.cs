@@ -162,7 +162,7 @@ namespace ObveDex.Mobile.App
                 DialogResult = DialogResult.Cancel;
 
                 // This tells the status bar when the menu lost focus.
-                m_HardStatusBarForm.GetDeactivateTime();
+                m_HardStatusBarForm.SetDeactivateTime();
             }
             catch (Exception except)
             {

@@ -82,7 +82,7 @@ namespace ObveDex.Mobile.App
             BaseFormPageManage.BlockOnActivated = true;               
 
             this.DialogResult = DialogResult.Cancel;
-			m_HardStatusBarForm.GetDeactivateTime();
+			m_HardStatusBarForm.SetDeactivateTime();
          }
          catch (Exception exp)
          {
