@@ -135,7 +135,7 @@ namespace ObveDex.Mobile.App
 
                 this.SetCheckedChanged();
 
-                CheckAbelableBluetooth();
+                CheckAvailableBluetooth();
 
                 this.pictureBox_Comm.Icon = AppResources.LoadIcon(IconType.Cable);
                 this.pictureBox_Comm.BackColor = this.BackColor;
@@ -152,7 +152,7 @@ namespace ObveDex.Mobile.App
         /// When hidden, cable is forced on. Unchecking wireless this way fires the changed handler,
         /// which rebuilds the port list.
         /// </summary>
-        private void CheckAbelableBluetooth()
+        private void CheckAvailableBluetooth()
         {
             if (!this.tsControl.InstInformation.Bluetooth)
             {
