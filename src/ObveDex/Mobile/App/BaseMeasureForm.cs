@@ -1922,7 +1922,7 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// The Angle view has fixed pages, so the visibility search is skipped there.
         /// </summary>
-        private static int FindVisiblePage(int msrPage, bool boyon, List<MeasureDataTool> listDspData, ViewMsrControl.ViewType viewType)
+        private static int FindVisiblePage(int msrPage, bool isVisibleCoordinatePage, List<MeasureDataTool> listDspData, ViewMsrControl.ViewType viewType)
         {
             if (viewType != ViewMsrControl.ViewType.Angle)
             {
@@ -1930,7 +1930,7 @@ namespace ObveDex.Mobile.App
 
                 if (visibleList != null)
                 {
-                    return FindVisiblePage(msrPage, boyon, visibleList);
+                    return FindVisiblePage(msrPage, isVisibleCoordinatePage, visibleList);
                 }
             }
 
