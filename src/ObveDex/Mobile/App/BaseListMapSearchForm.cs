@@ -243,7 +243,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                CadIconEntity ue = null;
+                CadIconEntity lastIcon = null;
                 var soundFlag = false;
                 // Several entities can be hit by one click, and each icon from this screen flips
                 // its own point. Entities from other layers have no matching point and are
@@ -260,17 +260,17 @@ namespace ObveDex.Mobile.App
                         if (coord != null)
                         {
                             SelectIcon_Change(coord, pt, m_CadDraw);
-                            ue = pt;
+                            lastIcon = pt;
                             soundFlag = true;
                         }
                     }
                 }
 
-                if (ue != null)
+                if (lastIcon != null)
                 {
                     // The list is refreshed and scrolled only once, to the last icon that was
                     // flipped.
-                    RefreshVirtualView(ue);
+                    RefreshVirtualView(lastIcon);
                 }
                 if (soundFlag == true)
                 {
@@ -382,42 +382,42 @@ namespace ObveDex.Mobile.App
             // Lists are searched in a fixed order, and the first list holding the ID wins.
             // PointTypeT is taken from which list matched, not from the point. A result is always
             // ticked; null means the ID is in none of the lists.
-            var dbCoord1 = dc.CoordinateControlList.ListCC.Find(aa => aa.CoordID == coordID);
+            var dbCoord1 = dc.CoordinateControlList.ListCC.Find(c => c.CoordID == coordID);
             if (dbCoord1 != null)
             {
                 return ConvertDbCoordBase(dbCoord1, 256);
             }
-            var dbCoord2 = dc.CoordinateControlList.ListSS.Find(aa => aa.CoordID == coordID);
+            var dbCoord2 = dc.CoordinateControlList.ListSS.Find(c => c.CoordID == coordID);
             if (dbCoord2 != null)
             {
                 return ConvertDbCoordBase(dbCoord2, 32);
             }
-            var dbCoord3 = dc.CoordinateControlList.ListUDF.Find(aa => aa.CoordID == coordID);
+            var dbCoord3 = dc.CoordinateControlList.ListUDF.Find(c => c.CoordID == coordID);
             if (dbCoord3 != null)
             {
                 return ConvertDbCoordBase(dbCoord3, 0);
             }
-            var dbCoord4 = dc.CoordinateControlList.ListBM.Find(aa => aa.CoordID == coordID);
+            var dbCoord4 = dc.CoordinateControlList.ListBM.Find(c => c.CoordID == coordID);
             if (dbCoord4 != null)
             {
                 return ConvertDbCoordBase(dbCoord4, 2);
             }
-            var dbCoord5 = dc.CoordinateControlList.ListCP.Find(aa => aa.CoordID == coordID);
+            var dbCoord5 = dc.CoordinateControlList.ListCP.Find(c => c.CoordID == coordID);
             if (dbCoord5 != null)
             {
                 return ConvertDbCoordBase(dbCoord5, 1);
             }
-            var dbCoord6 = dc.CoordinateControlList.ListEM.Find(aa => aa.CoordID == coordID);
+            var dbCoord6 = dc.CoordinateControlList.ListEM.Find(c => c.CoordID == coordID);
             if (dbCoord6 != null)
             {
                 return ConvertDbCoordBase(dbCoord6, 4);
             }
-            var dbCoord7 = dc.CoordinateControlList.ListMid.Find(aa => aa.CoordID == coordID);
+            var dbCoord7 = dc.CoordinateControlList.ListMid.Find(c => c.CoordID == coordID);
             if (dbCoord7 != null)
             {
                 return ConvertDbCoordBase(dbCoord7, 16);
             }
-            var dbCoord8 = dc.CoordinateControlList.ListIP.Find(aa => aa.CoordID == coordID);
+            var dbCoord8 = dc.CoordinateControlList.ListIP.Find(c => c.CoordID == coordID);
             if (dbCoord8 != null)
             {
                 return ConvertDbCoordBase(dbCoord8, 8);
