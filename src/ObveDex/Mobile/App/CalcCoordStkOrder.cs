@@ -92,9 +92,9 @@ namespace ObveDex.Mobile.App
             // distances.
             Distance mindist = (Distance)((type == TargetDistType.Nearest) ? 9999999 : 0);
             int i = 0;
-            foreach (SurveyCoordinate count in CoordList)
+            foreach (SurveyCoordinate surveyCoord in CoordList)
             {
-                Distance dist = TarCoord.CalcHorizontalDistance(count.Coordinate);
+                Distance dist = TarCoord.CalcHorizontalDistance(surveyCoord.Coordinate);
                 if (type == TargetDistType.Nearest  && (double)dist < (double)mindist)               //最短
                 {
                     mindist = dist;
