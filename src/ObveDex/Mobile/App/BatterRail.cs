@@ -59,9 +59,9 @@ namespace ObveDex.Mobile.App
             appData.BaseCalcAsBuiltData.CumulativeEP = calcAsBuild.CumulativeEP;
 
             //--- Judge there is Cross section data or not
-            RecordModuleData recoda = new RecordModuleData(appData.DataCenter);
+            RecordModuleData recordData = new RecordModuleData(appData.DataCenter);
             // A null list and an empty list are treated alike: warn and cancel.
-            if (recoda.XSectionList == null || recoda.XSectionList.Count == 0)
+            if (recordData.XSectionList == null || recordData.XSectionList.Count == 0)
             {
                 MesBox.Show(Properties.Resources.WarMes_HaveADesignProblem, MessageBoxIcon.Warning);
                 return DialogResult.Cancel;
