@@ -50,16 +50,16 @@ namespace ObveDex.Mobile.App
             {
 				// Before switching, the old section's highlight is restored, to Control for a
 				// control section and Ccont otherwise.
-				CadDraw.CadDrawColor colotr = CadDraw.CadDrawColor.SkyBlue;
+				CadDraw.CadDrawColor color = CadDraw.CadDrawColor.SkyBlue;
                 if (m_SelectedXSection.ControlSect)
                 {
-                     colotr = CadDraw.CadDrawColor.SkyBlue;
+                     color = CadDraw.CadDrawColor.SkyBlue;
                 }
                 else
                 {
-                     colotr = CadDraw.CadDrawColor.BlackOrWhite;
+                     color = CadDraw.CadDrawColor.BlackOrWhite;
                 }
-				roadCadControl.SetSelectedXSectionColor(m_SelectedXSection, (int)colotr);
+				roadCadControl.SetSelectedXSectionColor(m_SelectedXSection, (int)color);
 
                 // The old section has to be recoloured before this assignment, because after it
                 // the old reference is gone.
