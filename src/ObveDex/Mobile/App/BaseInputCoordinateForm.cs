@@ -295,8 +295,7 @@ namespace ObveDex.Mobile.App
         {
             get
             {
-                Coordinate coord = new Coordinate(comboBox_N.Data, comboBox_E.Data, comboBox_Z.Data);
-                return coord;
+                return new Coordinate(comboBox_N.Data, comboBox_E.Data, comboBox_Z.Data);
             }
         }
 

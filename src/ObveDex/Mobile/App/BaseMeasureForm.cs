@@ -4407,8 +4407,7 @@ namespace ObveDex.Mobile.App
 
         internal Size DrawFace2TilteBitmap(Point pos, MeasureDataTool.Title title)
         {
-            Size result = new Size(1, 1);
-            return result;
+            return new Size(1, 1);
         }
 
         internal virtual void OnFace2DrawUnitString()

@@ -96,8 +96,7 @@ namespace ObveDex.Mobile.App
                 // The file is looked up next to the executing assembly, not the working directory.
                 string path = Path.GetDirectoryName(
                     Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName);
-                string fullFileName=Path.Combine(path , m_FileName);
-                return fullFileName;
+                return Path.Combine(path , m_FileName);
             }
         }
 

@@ -303,8 +303,7 @@ namespace ObveDex.Mobile.App
         /// <param name="data">入力データクラス</param>
         private SurveyCoordinate GetCoordinate(BaseData.PTData data)
         {
-            SurveyCoordinate coord = GetCoordinate(base.Coordinate, data);
-            return coord;
+            return GetCoordinate(base.Coordinate, data);
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                RoadPositionInfo elem = BearingDistCalc.CalcCoordinate(elemPnt, gmElem);
-                return elem;
+                return BearingDistCalc.CalcCoordinate(elemPnt, gmElem);
             }
             catch
             {
