@@ -550,22 +550,22 @@ namespace ObveDex.Mobile.App
                 if (tsRawId != null)
                 {
                     //観測データを取得する
-                    DbTSRawData tsRawDate = DbTSRawData.SearchDB(instance.DBConnection, (int)tsRawId);
+                    DbTSRawData tsRawData = DbTSRawData.SearchDB(instance.DBConnection, (int)tsRawId);
 
                     //測器番号が現在のものである場合はアクティブを0にして残す（不正Insert/Updateを防ぎながら取得されないようにする）
-                    if (tsRawDate.StationID == instance.CurrentStation.StationID)
+                    if (tsRawData.StationID == instance.CurrentStation.StationID)
                     {
                         //観測データを削除する（物理削除ではない）
-                        tsRawDate.DeleteFromDB(instance.DBConnection, false);
+                        tsRawData.DeleteFromDB(instance.DBConnection, false);
                     }
                     else
                     {
                         //観測データを削除する（物理削除）
-                        tsRawDate.DeleteFromDB(instance.DBConnection, true);
+                        tsRawData.DeleteFromDB(instance.DBConnection, true);
                     }
 
 
-                    int? coordId = tsRawDate.CoordID;
+                    int? coordId = tsRawData.CoordID;
                     if (coordId != null)
                     {
                         //座標テーブルの削除、テーブル削除同時に削除する
