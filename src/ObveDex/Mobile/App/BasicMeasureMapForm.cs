@@ -431,8 +431,8 @@ namespace ObveDex.Mobile.App
 
             for (Int32 staCount = 0; staCount < stationList.Count; staCount++)
             {
-                List<BasicRawData> basicRowDataList = GetObsData(stationList[staCount].StationID);
-                if (basicRowDataList == null)
+                List<BasicRawData> basicRawDataList = GetObsData(stationList[staCount].StationID);
+                if (basicRawDataList == null)
                 {
                     continue;
                 }
@@ -445,13 +445,13 @@ namespace ObveDex.Mobile.App
                 // The stored or derived backsight is passed so that sightings are rotated into the
                 // shared frame by CalObsCoord.
                 station.SetBackSightAngle(stationList[staCount].BSInputAngle);
-                CalObsCoord(station, basicRowDataList);
+                CalObsCoord(station, basicRawDataList);
 
                 // 器械点描画
                 cadDraw.DrawPoint(stationList[staCount].Note, stationPoint);
 
                 // 観測
-                foreach (BasicRawData obsRawData in basicRowDataList)
+                foreach (BasicRawData obsRawData in basicRawDataList)
                 {
                     if (true == obsRawData.SD.HasValue)
                     {
@@ -564,10 +564,10 @@ namespace ObveDex.Mobile.App
                 // is excluded. Otherwise the loop breaks and the station is kept.
                 if (station.LocalCoordSys)
                 {
-                    List<DbTSRawData> tsRowDataList = DbTSRawData.SearchDbByStationID(m_DataCenter.DBConnection, station.StationID);
-                    foreach (DbTSRawData tsRow in tsRowDataList)
+                    List<DbTSRawData> tsRawDataList = DbTSRawData.SearchDbByStationID(m_DataCenter.DBConnection, station.StationID);
+                    foreach (DbTSRawData tsRaw in tsRawDataList)
                     {
-                        DbXMeasurePnt dbXMPoint = DbXMeasurePnt.SearchDbByTSRawID(m_DataCenter.DBConnection, tsRow.TSRawID);
+                        DbXMeasurePnt dbXMPoint = DbXMeasurePnt.SearchDbByTSRawID(m_DataCenter.DBConnection, tsRaw.TSRawID);
                         if (dbXMPoint == null)
                         {
                             break;
