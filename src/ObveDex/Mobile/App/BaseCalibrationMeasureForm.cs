@@ -741,13 +741,13 @@ namespace ObveDex.Mobile.App
 
     private bool CheckWithout(int referStart, int referEnd)
     {
-      bool yd = false;
+      bool straddlesZero = false;
       // A range that straddles 0 (for example -30..30) is moved to 330..30. After that the match
       // has to be an OR of the two ends, because the range wraps around.
       if (referStart < 0 && referEnd >= 0)
       {
         referStart += 360;
-        yd = true;
+        straddlesZero = true;
       }
       int rStart = referStart * 3600;
       int rEnd = referEnd * 3600;
@@ -755,7 +755,7 @@ namespace ObveDex.Mobile.App
       int ag = AngleToSec(AngleRawData.VA);
       // The method returns true when the vertical angle lies outside the range. Both bounds count
       // as inside. For 150..210, an angle of exactly 150° counts as inside and returns false.
-      if (!yd)
+      if (!straddlesZero)
       {
         if (rStart <= ag && ag <= rEnd)
         {
