@@ -90,21 +90,21 @@ namespace ObveDex.Mobile.App
             // The nearest search starts at 9999999, so points at or beyond that distance are never
             // chosen and index 0 is used instead. Strict comparisons keep the earliest of equal
             // distances.
-            Distance mindist = (Distance)((type == TargetDistType.Nearest) ? 9999999 : 0);
+            Distance bestDist = (Distance)((type == TargetDistType.Nearest) ? 9999999 : 0);
             int i = 0;
             foreach (SurveyCoordinate surveyCoord in CoordList)
             {
                 Distance dist = TarCoord.CalcHorizontalDistance(surveyCoord.Coordinate);
-                if (type == TargetDistType.Nearest  && (double)dist < (double)mindist)               //最短
+                if (type == TargetDistType.Nearest  && (double)dist < (double)bestDist)               //最短
                 {
-                    mindist = dist;
+                    bestDist = dist;
                     next = i;
                 }
                 // The farthest search starts at 0, so if every point lies on the target, index 0
                 // is returned.
-                if ( type == TargetDistType.Farest && (double)dist > (double)mindist)               //最長
+                if ( type == TargetDistType.Farest && (double)dist > (double)bestDist)               //最長
                 {
-                    mindist = dist;
+                    bestDist = dist;
                     next = i;
                 }
                 i++;
