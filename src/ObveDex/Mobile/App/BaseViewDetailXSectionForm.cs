@@ -130,7 +130,7 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// リストビューに表示
 		/// </summary>
-		private static void SetListView(List<ComposedPoint> composedPoints, List<DbBuildForm> buildForms, bool isRever, ref BaseListView listView)
+		private static void SetListView(List<ComposedPoint> composedPoints, List<DbBuildForm> buildForms, bool isRiver, ref BaseListView listView)
 		{
 			if ((composedPoints == null) || (buildForms == null))
 			{
@@ -162,11 +162,11 @@ namespace ObveDex.Mobile.App
 				//何行目かの初期化
 				int lineNo = 0;
 				// 道路データのリストを表示に行う
-				SetListViewMain(elements, buildForms, buildFormIndex, lineNo, centerIndex, isRever, ref listView);
+				SetListViewMain(elements, buildForms, buildFormIndex, lineNo, centerIndex, isRiver, ref listView);
 			}
 		}
 
-		private static bool SetListViewMain(List<ComposedPoint> composedPoints, List<DbBuildForm> buildForms, int buildFormIndex, int lineNo, int centerIndex, bool isRever, ref BaseListView listView)
+		private static bool SetListViewMain(List<ComposedPoint> composedPoints, List<DbBuildForm> buildForms, int buildFormIndex, int lineNo, int centerIndex, bool isRiver, ref BaseListView listView)
 		{
 			if ((composedPoints == null) || (buildForms == null) || (listView == null))
 			{
@@ -177,7 +177,7 @@ namespace ObveDex.Mobile.App
 			{
 				// In river mode the points are walked from the last to the first, so rows are
 				// listed in reverse order.
-				int index = isRever ? composedPoints.Count - 1 - i : i;
+				int index = isRiver ? composedPoints.Count - 1 - i : i;
 
 				double? baseCLOffset = 0;
 				double? baseSeaLevel = 0;
@@ -185,7 +185,7 @@ namespace ObveDex.Mobile.App
 				// The base point is the neighbour nearer the centre and the target point is the
 				// one further out. With the center at index 2 in road mode, i=3 gives base 3 and
 				// target 4, and i=1 gives base 2 and target 1.
-				int pointIndex = GetIndex(index, centerIndex, isRever, false);
+				int pointIndex = GetIndex(index, centerIndex, isRiver, false);
 				// Out-of-range indexes at either end of the list leave the base at 0,0 and skip
 				// the row.
 				if ((0 <= pointIndex) && (pointIndex < composedPoints.Count))
@@ -194,7 +194,7 @@ namespace ObveDex.Mobile.App
 					baseSeaLevel = composedPoints[pointIndex].Height;
 				}
 
-				pointIndex = GetIndex(index, centerIndex, isRever, true);
+				pointIndex = GetIndex(index, centerIndex, isRiver, true);
 				if ((0 <= pointIndex) && (pointIndex < composedPoints.Count))
 				{
 					Distance centerHeight = composedPoints[centerIndex].ComposedPnt.CLOffset;
@@ -205,7 +205,7 @@ namespace ObveDex.Mobile.App
 
 					int arrLength = composedPoints.Count;
 
-					AddList(ToString(buildForms.Count, buildFormIndex, height, lineNo, centerIndex, arrLength, isRever), baseSeaLevel.Value, baseCLOffset.Value, composedPoints[pointIndex].ComposedPnt, ref listView);
+					AddList(ToString(buildForms.Count, buildFormIndex, height, lineNo, centerIndex, arrLength, isRiver), baseSeaLevel.Value, baseCLOffset.Value, composedPoints[pointIndex].ComposedPnt, ref listView);
 					// lineNo counts only the rows that were added, and ToStringMain relies on that
 					// count to number the left and right rows.
 					lineNo++;
@@ -215,19 +215,19 @@ namespace ObveDex.Mobile.App
 		}
 
 		//次のポイントを探す
-		private static int GetIndex(int i, int centerIndex, bool isRever, bool mode)
+		private static int GetIndex(int i, int centerIndex, bool isRiver, bool mode)
 		{
-			if(isRever == true)
+			if(isRiver == true)
 			{
-				return GetIndexRever(i, centerIndex, mode);
+				return GetIndexRiver(i, centerIndex, mode);
 			}
 			else
 			{
-				return GetIndedRoad(i, centerIndex, mode);
+				return GetIndexRoad(i, centerIndex, mode);
 			}
 		}
 		//道用のIndex
-		private static int GetIndedRoad(int i, int centerIndex, bool mode)
+		private static int GetIndexRoad(int i, int centerIndex, bool mode)
 		{
 			//基準点用のIndex
 			if (mode == false)
@@ -255,7 +255,7 @@ namespace ObveDex.Mobile.App
 			}
 		}
 		//川用のIndex
-		private static int GetIndexRever(int i, int centerIndex, bool mode)
+		private static int GetIndexRiver(int i, int centerIndex, bool mode)
 		{
 			if (mode == false)
 			{
@@ -283,11 +283,11 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// 出力データのキャプションと何行目かの文字列を作る
 		/// </summary>
-		private static string ToString(int buildFormCount, int buildFormIndex, Distance clLength, int lineNo, int centerIndex, int arrLength, bool isRever)
+		private static string ToString(int buildFormCount, int buildFormIndex, Distance clLength, int lineNo, int centerIndex, int arrLength, bool isRiver)
 		{
 			string dispHeader = string.Empty;
 			int dispIndex = 0;
-			ToStringMain(clLength, lineNo, centerIndex, arrLength, isRever, ref dispHeader, ref dispIndex);
+			ToStringMain(clLength, lineNo, centerIndex, arrLength, isRiver, ref dispHeader, ref dispIndex);
 
 			if (buildFormCount <= 1)
 			{
@@ -301,9 +301,9 @@ namespace ObveDex.Mobile.App
 			}
 		}
 		//出力データのキャプションと何行目かを作る
-		private static void ToStringMain(Distance clLength, int lineNo, int centerIndex, int arrLength, bool isRever, ref string dispHeader, ref int dispIndex)
+		private static void ToStringMain(Distance clLength, int lineNo, int centerIndex, int arrLength, bool isRiver, ref string dispHeader, ref int dispIndex)
 		{
-			if (isRever == true)
+			if (isRiver == true)
 			{
 				// The number of points beyond the centre in list order. In river mode these are
 				// labelled Left and counted down. With 5 points and the centre at 2 this is 2, so
@@ -342,9 +342,9 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// 次のポイントを探す
 		/// </summary>
-		private static int GetNextindex(bool isRever, int i)
+		private static int GetNextindex(bool isRiver, int i)
 		{
-			if (isRever == false)
+			if (isRiver == false)
 			{
 				return i + 1 ;
 			}
