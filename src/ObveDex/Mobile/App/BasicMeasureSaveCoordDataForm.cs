@@ -606,7 +606,7 @@ namespace ObveDex.Mobile.App
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
             this.Face2ButtonOKClick += new System.EventHandler(this.form_Face2ButtonOK_Click);
-            this.Face2ButtonF1Click += new System.EventHandler(this.form_Face2BuffonF1_Click);
+            this.Face2ButtonF1Click += new System.EventHandler(this.form_Face2ButtonF1_Click);
             this.panel_Top.ResumeLayout(false);
             this.panel_Bottom.ResumeLayout(false);
             this.panel_Button.ResumeLayout(false);
@@ -627,7 +627,7 @@ namespace ObveDex.Mobile.App
             this.Event_ButtonOK_Click(sender, e);
         }
 
-        private void form_Face2BuffonF1_Click(object sender, EventArgs e)
+        private void form_Face2ButtonF1_Click(object sender, EventArgs e)
         {
             this.Event_ButtonCancel_Click(sender, e);
         }

@@ -221,7 +221,7 @@ namespace ObveDex.Mobile.App
         /// <param name="sender">イベントが接続されたコントロール</param>
         /// <param name="e">イベント データを格納しているEventArgs</param>
         /// <remarks>F1ボタンイベントのプロキシメソッドです。</remarks>
-        private void form_Face2BuffonF1_Click(Object sender, EventArgs e)
+        private void form_Face2ButtonF1_Click(Object sender, EventArgs e)
         {
             // On the second face the F1 key acts as cancel.
             Event_ButtonCancel_Click(sender, e);
@@ -340,7 +340,7 @@ namespace ObveDex.Mobile.App
             this.HelpContents = "msr_stn_lastview";
             this.Name = "BasicMeasureSaveRawInstCheckForm";
             this.ButtonCancelClick += new System.EventHandler(this.form_ButtonCancel_Click);
-            this.Face2ButtonF1Click += new System.EventHandler(this.form_Face2BuffonF1_Click);
+            this.Face2ButtonF1Click += new System.EventHandler(this.form_Face2ButtonF1_Click);
             this.ButtonOKClick += new System.EventHandler(this.form_ButtonOK_Click);
             this.Face2ButtonOKClick += new System.EventHandler(this.form_Face2ButtonOK_Click);
             this.ButtonMapClick += new System.EventHandler(this.form_ButtonMap_Click);
