@@ -1528,7 +1528,7 @@ namespace ObveDex.Mobile.Communications
         {
             // Rounding is done in the display unit before formatting, so the sent value matches
             // what the panel shows.
-            ha = ha.Round(ConstantData.AngleUnit, ConstantData.AngleRound);      // Bug 716
+            ha = ha.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
             // ':' marks an angle that has been tilt-corrected and '#' one that has not. A
             // single-axis sensor counts only with single correction, and dual correction always
             // counts.
@@ -1548,7 +1548,7 @@ namespace ObveDex.Mobile.Communications
             // HR is the horizontal angle counted the other way round: 2π − HA. For example, 30°
             // gives 330°.
             Angle a = Angle.Normalization((2d * Math.PI) - ha);
-            a = a.Round(ConstantData.AngleUnit, ConstantData.AngleRound);      // Bug 716
+            a = a.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
             char sep = ((this.instInfoField.TiltSensor == TSNative::TSControl.TiltSensorType.Axis1 && corr == TSNative::TSControl.CorrectionTiltValue.TCR_SINGLE)
                      || corr == TSNative::TSControl.CorrectionTiltValue.TCR_DUAL
                 ) ? ':' : '#';
@@ -1562,7 +1562,7 @@ namespace ObveDex.Mobile.Communications
         /// <returns>変換後の文字列</returns>
         private string GetVAString(Angle va, AngleUnit unit, TSNative::TSControl.CorrectionTiltValue corr)
         {
-            va = va.Round(ConstantData.AngleUnit, ConstantData.AngleRound);     // Bug 716
+            va = va.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
             // パネル-->リモコン
             return " VA" + ((corr == TSNative::TSControl.CorrectionTiltValue.OFF) ? '#' : ':')
                 + this.ToAngleString(va, unit, 9, AngleConvertType.VAORIGIN);
@@ -2219,7 +2219,7 @@ namespace ObveDex.Mobile.Communications
             Angle backSight = ParseAngle(param, ConstantData.AngleUnit, 0);
             if (!backSight.HasValue)
                 return false;  // invalid parameter
-            backSight = backSight.Round(ConstantData.AngleUnit, ConstantData.AngleRound); // Bug 716
+            backSight = backSight.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
             rm.sensorDataField.SetHAngle(backSight);
             rm.Station.SetBackSightAngle(backSight);
             return true;
@@ -2780,7 +2780,7 @@ namespace ObveDex.Mobile.Communications
             Angle backSight = ParseAngle(param, ConstantData.AngleUnit, -1);
             if (!backSight.HasValue)
                 return false;  // invalid parameter
-            backSight = backSight.Round(ConstantData.AngleUnit, ConstantData.AngleRound); // Bug 716
+            backSight = backSight.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
             rm.sensorDataField.SetHAngle(backSight);
             rm.Station.SetBackSightAngle(backSight);
             return true;
@@ -3380,7 +3380,7 @@ namespace ObveDex.Mobile.Communications
             {
                 hd = hd.Round(ConstantData.DistanceUnit, ConstantData.DistanceMeasureRound);
                 vd = vd.Round(ConstantData.DistanceUnit, ConstantData.DistanceMeasureRound);
-                ha = ha.Round(ConstantData.AngleUnit, ConstantData.AngleRound);      // Bug 716
+                ha = ha.Round(ConstantData.AngleUnit, ConstantData.AngleRound);
 
                 // The angle uses an 8-character field, matching the 8-byte angle that !SOD
                 // accepts.
