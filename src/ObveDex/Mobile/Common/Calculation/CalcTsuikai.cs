@@ -208,24 +208,24 @@ namespace ObveDex.Mobile.Common.Calculation
                 }
             }
 
-            int?[] ZxMax1 = new int?[angleArray.GetLength(1) - 1];
-            int?[] ZxMIN = new int?[angleArray.GetLength(1) - 1];
+            int?[] ZxMin = new int?[angleArray.GetLength(1) - 1];
+            int?[] ZxMax = new int?[angleArray.GetLength(1) - 1];
             for (int i = 0; i < angleArray.GetLength(1) - 1; i++)
             {
-                ZxMax1[i] = null;
-                ZxMIN[i] = null;
+                ZxMin[i] = null;
+                ZxMax[i] = null;
             }
 
-            // The names are swapped in effect: ZxMax1 ends up holding the smallest reading per
-            // target and ZxMIN the largest. Both are seeded from the first row that has a value.
+            // ZxMin ends up holding the smallest reading per target and ZxMax the largest. Both
+            // are seeded from the first row that has a value.
             for (int targetNum = 0; targetNum < angleArray.GetLength(1) - 1; targetNum++)
             {
                 for (int ptNum = 0; ptNum < angleArray.GetLength(0); ptNum++)
                 {
                     if (Zone[ptNum, targetNum + 1].HasValue == true)
                     {
-                        ZxMax1[(targetNum)] = Zone[ptNum, targetNum + 1];
-                        ZxMIN[(targetNum)] = Zone[ptNum, targetNum + 1];
+                        ZxMin[(targetNum)] = Zone[ptNum, targetNum + 1];
+                        ZxMax[(targetNum)] = Zone[ptNum, targetNum + 1];
                         break;
                     }
                 }
@@ -233,13 +233,13 @@ namespace ObveDex.Mobile.Common.Calculation
                 {
                     if (Zone[ptNum, targetNum + 1].HasValue == true)
                     {
-                        if ((Zone[ptNum, targetNum + 1] < ZxMax1[(targetNum)]) && (Zone[ptNum, targetNum + 1].HasValue && ZxMax1[(targetNum)].HasValue))
-                            ZxMax1[(targetNum)] = Zone[ptNum, targetNum + 1];
+                        if ((Zone[ptNum, targetNum + 1] < ZxMin[(targetNum)]) && (Zone[ptNum, targetNum + 1].HasValue && ZxMin[(targetNum)].HasValue))
+                            ZxMin[(targetNum)] = Zone[ptNum, targetNum + 1];
                     }
                     if (Zone[ptNum, targetNum + 1].HasValue == true)
                     {
-                        if ((Zone[ptNum, targetNum + 1] > ZxMIN[(targetNum)]) && (Zone[ptNum, targetNum + 1].HasValue && ZxMIN[(targetNum)].HasValue))
-                            ZxMIN[(targetNum)] = Zone[ptNum, targetNum + 1];
+                        if ((Zone[ptNum, targetNum + 1] > ZxMax[(targetNum)]) && (Zone[ptNum, targetNum + 1].HasValue && ZxMax[(targetNum)].HasValue))
+                            ZxMax[(targetNum)] = Zone[ptNum, targetNum + 1];
                     }
                 }
             }
@@ -249,9 +249,9 @@ namespace ObveDex.Mobile.Common.Calculation
                 // When a target's readings span more than 180°, they straddle 0°. Values below
                 // 180° get a full circle added, so all rows of that target lie on one side and
                 // later differences stay small.
-                if ((ZxMIN[targetNum].HasValue == true && ZxMax1[targetNum].HasValue == true) && (System.Math.Abs(ZxMIN[targetNum].Value - ZxMax1[targetNum].Value) > 360 / 2 * 60 * 60 * 10))
+                if ((ZxMax[targetNum].HasValue == true && ZxMin[targetNum].HasValue == true) && (System.Math.Abs(ZxMax[targetNum].Value - ZxMin[targetNum].Value) > 360 / 2 * 60 * 60 * 10))
                 {
-                    ZxMax1[targetNum] = null;
+                    ZxMin[targetNum] = null;
                     for (int ptNum = 0; ptNum < angleArray.GetLength(0); ptNum++)
                     {
                         if (Zone[ptNum, targetNum + 1] < 180 * 60 * 60 * 10)
@@ -259,9 +259,9 @@ namespace ObveDex.Mobile.Common.Calculation
                             Zone[ptNum, targetNum + 1] = Zone[ptNum, targetNum + 1] + 360 * 60 * 60 * 10;
                             ZTd[ptNum, targetNum + 1] = ZTd[ptNum, targetNum + 1] + 360;
                         }
-                        if (Zone[ptNum, targetNum + 1].HasValue == true && (ZxMax1[targetNum].HasValue == false || Zone[ptNum, targetNum + 1] < ZxMax1[targetNum]))
+                        if (Zone[ptNum, targetNum + 1].HasValue == true && (ZxMin[targetNum].HasValue == false || Zone[ptNum, targetNum + 1] < ZxMin[targetNum]))
                         {
-                            ZxMax1[targetNum] = Zone[ptNum, targetNum + 1];
+                            ZxMin[targetNum] = Zone[ptNum, targetNum + 1];
                         }
                     }
                 }
@@ -286,10 +286,10 @@ namespace ObveDex.Mobile.Common.Calculation
                         // target's minimum reading, so differences between rows stay small. For
                         // example, min 30°10' and a reading of 30°12'05" give 2'05", which is 1250
                         // tenths of a second.
-                        if ((Zone[ptNum, targetNum].HasValue == true && ZxMax1[targetNum - 1].HasValue == true))
+                        if ((Zone[ptNum, targetNum].HasValue == true && ZxMin[targetNum - 1].HasValue == true))
                         {
-                            MSd[ptNum, targetNum] = ZxMax1[targetNum - 1] / 60 / 60 / 10;
-                            MSh[ptNum, targetNum] = (ZxMax1[targetNum - 1] - MSd[ptNum, targetNum] * 60 * 60 * 10) / 60 / 10;
+                            MSd[ptNum, targetNum] = ZxMin[targetNum - 1] / 60 / 60 / 10;
+                            MSh[ptNum, targetNum] = (ZxMin[targetNum - 1] - MSd[ptNum, targetNum] * 60 * 60 * 10) / 60 / 10;
                             // Wrapped Zone values carry the added full circle in ZTd, so the
                             // degree part here matches the wrapped minimum.
                             int degreeSec = (ZTd[ptNum, targetNum] - MSd[ptNum, targetNum]).Value * 3600 * 10;
