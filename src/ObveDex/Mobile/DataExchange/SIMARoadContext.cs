@@ -1012,7 +1012,7 @@ namespace ObveDex.Mobile.DataExchange
 
 					// 線形要素の作成
 					int palingCount = 1;
-					int makceCount = 1;
+					int curveCount = 1;
 					int straightCount = 1;
 
 					SIMARoadData lineData = dataList[lineIndex];
@@ -1061,8 +1061,8 @@ namespace ObveDex.Mobile.DataExchange
 									regCumulativeDist += section.Distance;
 									break;
 								case SIMAElementSection.SectionType.radius: // 円弧
-									element.ElementName = Resources.CURVE + makceCount;
-									makceCount++;
+									element.ElementName = Resources.CURVE + curveCount;
+									curveCount++;
 									element.LineType = LineElementType.CurveLine;
 									// Left and right are encoded by the sign of the radius in the
 									// file, while the element stores a positive R1 with a
