@@ -1863,8 +1863,8 @@ namespace ObveDex.Mobile.DataExchange
 				centerCoord = info.CenterCoord;
 			}
 
-			int ouC = 1;
-			int mouhorC = 1;
+			int rightNumber = 1;
+			int leftNumber = 1;
 			foreach (SIMAElementPoint point in elementPointList)
 			{
 				// 位置番号
@@ -1881,9 +1881,9 @@ namespace ObveDex.Mobile.DataExchange
 				DbTemplatePnt wTemplate = new DbTemplatePnt();
 				wTemplate.TemplateID = buildFormTemplate.TemplateID;
 				wTemplate.LocationType = locationType;
-				// Right points are numbered from ouC and left points from mouhorC, so each side
+				// Right points are numbered from rightNumber and left points from leftNumber, so each side
 				// counts from 1 outward.
-				int number = (((double)point.Offset < 0.0) ? 1 : 3) == 3 ? ouC : mouhorC;
+				int number = (((double)point.Offset < 0.0) ? 1 : 3) == 3 ? rightNumber : leftNumber;
 
 				wTemplate.LocationNumber = number;
 				wTemplate.CPCode = DbTemplatePnt.MakeCPCode(
@@ -1892,11 +1892,11 @@ namespace ObveDex.Mobile.DataExchange
 
 				if (locationType == LocationType.Right)
 				{
-					ouC++;
+					rightNumber++;
 				}
 				else
 				{
-					mouhorC++;
+					leftNumber++;
 				}
 				// 加工断面座標点作成
 				composedPnt = new DbComposedPnt();
