@@ -2392,7 +2392,7 @@ namespace ObveDex.Mobile.DataExchange
 			//
 			// 道路関連情報
 			//
-			int titikuri = 1;
+			int roadNo = 1;
 
 			LineElementType tmpLineType = gmElementList[0].LineType;
 			// The IP line is written only when the alignment has IPs.
@@ -2401,7 +2401,7 @@ namespace ObveDex.Mobile.DataExchange
 				SIMARoadData ip_roadData = null;
 				SIMAElementSection ip_elementSection = null;
 
-				ip_roadData = new SIMARoadData(1, titikuri, alignment.Name + "-" + Resources.IP_LINE, SIMARoadData.RoadType.IP_LINE);
+				ip_roadData = new SIMARoadData(1, roadNo, alignment.Name + "-" + Resources.IP_LINE, SIMARoadData.RoadType.IP_LINE);
 				ip_elementSection = new SIMAElementSection(SIMAElementSection.SectionType.Line);
 
 				// IP線形作成
@@ -2420,7 +2420,7 @@ namespace ObveDex.Mobile.DataExchange
 			// 本線作成
 			SIMARoadData main_roadData = new SIMARoadData(
 				1,
-				titikuri,
+				roadNo,
 				alignment.Name + "-" + Resources.MAIN_LINE,
 				SIMARoadData.RoadType.MAIN_LINE);
 
@@ -2454,7 +2454,7 @@ namespace ObveDex.Mobile.DataExchange
 			{
 				SIMARoadData center_roadData = new SIMARoadData(
 					1,
-					titikuri,
+					roadNo,
 					alignment.Name + "-" + Resources.CENTER_LINE,
 					SIMARoadData.RoadType.CENTER_LINE);
 
@@ -2491,7 +2491,7 @@ namespace ObveDex.Mobile.DataExchange
 				// 中間点がない場合は要素点のみで中心線を作成
 				SIMARoadData center_roadData = new SIMARoadData(
 					1,
-					titikuri,
+					roadNo,
 					alignment.Name + "-" + Resources.CENTER_LINE,
 					SIMARoadData.RoadType.CENTER_LINE);
 
@@ -2520,7 +2520,7 @@ namespace ObveDex.Mobile.DataExchange
 				m_roadList.Add(center_roadData);
 			}
 
-			CreateWidthPaling(connection, param, alignment, horizontal, xsections, titikuri);
+			CreateWidthPaling(connection, param, alignment, horizontal, xsections, roadNo);
 
 
 
@@ -3015,14 +3015,14 @@ namespace ObveDex.Mobile.DataExchange
 				centerLineSection.TangentLineAngle = (Double)elementItem.TangentAngle;
 
 				DbCoordinate point = DbCoordinate.SearchDB(connection, elementItem.StartPntID);
-				int titikuri = GetElementPntNo(
+				int pointNo = GetElementPntNo(
 					point.PointCtrl.PointName,
 					point.CoordValue);
 
 
 				centerLineSection.AddToElementPoint(new SIMAElementPoint(
 					point.PointCtrl.PointName,
-					titikuri,
+					pointNo,
 					elementItem.CumulativeDist));
 
 				// 要素の始点以前の中間点は飛ばす
