@@ -630,7 +630,7 @@ namespace ObveDex.Mobile.Common
         private static string GetSerialNumberPC() { return "CS1C505376"; }
         private static string GetSerialNumberCESimulator() { return "E050300"; }
 
-        private static string Hoge()
+        private static string GetFirstPhysicalAddress()
         {
             var physicalAddress = GetLocalPhysicalAddress();
             if (physicalAddress != null && physicalAddress.Count > 0)
