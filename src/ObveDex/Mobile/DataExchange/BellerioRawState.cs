@@ -1390,9 +1390,9 @@ namespace ObveDex.Mobile.DataExchange
 			}
 			count++;
 
-			string aaa = AddCOHead_CRLF("Area Name:{0:s} Area:{1:s} Perim:{2:s}");
+			string format = AddCOHead_CRLF("Area Name:{0:s} Area:{1:s} Perim:{2:s}");
 			area = ReCalcArea(area);
-			string dataStr = StringFormat(aaa, name, area, perim);
+			string dataStr = StringFormat(format, name, area, perim);
 			stringList.Add(dataStr);
 
 			return count;
