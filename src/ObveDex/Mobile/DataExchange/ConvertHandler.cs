@@ -11,8 +11,8 @@ namespace ObveDex.Mobile.DataExchange
     public class ConvertHandler
     {
         private bool m_Cancel = false;
-        private int m_ConvertData;
-        private int m_ConvertCunt;
+        private int m_ConvertTotal;
+        private int m_ConvertCount;
         private ProgressReportDelegate m_progressCallback;
         private ProgressTimerEnableDelegate m_timerEnableCallback;
         private string m_OldPath = string.Empty;
@@ -30,8 +30,8 @@ namespace ObveDex.Mobile.DataExchange
             m_timerEnableCallback = timerEnableCallback;
 
             // The total is read before conversion starts, so the percentage is out of this count.
-            m_ConvertData = DBEngine.ConvertDataCount(connection);
-            m_ConvertCunt = 0;
+            m_ConvertTotal = DBEngine.ConvertDataCount(connection);
+            m_ConvertCount = 0;
             // The callback is set on the shared DBEngine, so it stays in place after Convert
             // returns.
             DBEngine.CountCallback = new ConvertCountDelegate(ConvertCountCallback);
@@ -59,9 +59,9 @@ namespace ObveDex.Mobile.DataExchange
 
             CheckCancel();
 
-            m_ConvertCunt += count;
+            m_ConvertCount += count;
             // With a total of 0, progress is taken as complete (100 percent).
-            double rate = (m_ConvertData != 0) ? m_ConvertCunt / (double)m_ConvertData : 1.0;
+            double rate = (m_ConvertTotal != 0) ? m_ConvertCount / (double)m_ConvertTotal : 1.0;
             int percent = (int)(rate * 100);
             // Past the total, the percent can go over 100; this callback is not range-checked as
             // ProgressReport is.
