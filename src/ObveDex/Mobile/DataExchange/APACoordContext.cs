@@ -83,7 +83,7 @@ namespace ObveDex.Mobile.DataExchange
                             }
                             if (0 < FileSize)
                             {
-                                ProgressReport(CalcPerentReadSize(strBeforeLine), CalcNextReadSize(strLine));
+                                ProgressReport(CalcPercentReadSize(strBeforeLine), CalcNextReadSize(strLine));
                             }
                             break;
                         case StreamType.Serial:

@@ -89,7 +89,7 @@ namespace ObveDex.Mobile.DataExchange
 							if (FileSize > 0)
 							{
 								// Update status
-								ProgressReport(CalcPerentReadSize(oldStrLine), CalcNextReadSize(strLine));
+								ProgressReport(CalcPercentReadSize(oldStrLine), CalcNextReadSize(strLine));
 							}
 							break;
 
@@ -99,7 +99,7 @@ namespace ObveDex.Mobile.DataExchange
 							if (FileSize > 0)
 							{
 								// Update status
-								ProgressReport(CalcPerentReadSize(oldStrLine), CalcNextReadSize(strLine));
+								ProgressReport(CalcPercentReadSize(oldStrLine), CalcNextReadSize(strLine));
 							}
 							break;
 						case StreamType.Serial:

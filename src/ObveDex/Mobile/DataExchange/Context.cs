@@ -241,7 +241,7 @@ namespace ObveDex.Mobile.DataExchange
 		/// </summary>
 		/// <param name="readString">Character read</param>
 		/// <returns>Progress</returns>
-		protected double CalcPerentReadSize(String readString)
+		protected double CalcPercentReadSize(String readString)
 		{
 			// An empty string adds nothing, so an empty read leaves ReadDataSize unchanged.
 			if (readString != String.Empty)
@@ -271,7 +271,7 @@ namespace ObveDex.Mobile.DataExchange
 		/// <returns>Progress</returns>
 		protected double CalcNextReadSize(String readString)
 		{
-			// Unlike CalcPerentReadSize this does not store the total, so it can be called for a
+			// Unlike CalcPercentReadSize this does not store the total, so it can be called for a
 			// look-ahead without moving ReadDataSize.
 			long totalSize = this.ReadDataSize;
 			if (readString != String.Empty)
@@ -285,7 +285,7 @@ namespace ObveDex.Mobile.DataExchange
 			}
 			else
 			{
-				// One line ahead of CalcPerentReadSize, e.g. line 20 gives 63.
+				// One line ahead of CalcPercentReadSize, e.g. line 20 gives 63.
 				result = (m_readLine + 1) * 0.03;
 			}
 			return result * 100;

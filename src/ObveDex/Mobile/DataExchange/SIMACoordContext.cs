@@ -115,7 +115,7 @@ namespace ObveDex.Mobile.DataExchange
                         case StreamType.File:
                             if (0 < FileSize)
                             {
-                                ProgressReport(CalcPerentReadSize(strBeforeLine), CalcNextReadSize(strLine));
+                                ProgressReport(CalcPercentReadSize(strBeforeLine), CalcNextReadSize(strLine));
                             }
                             break;
                         case StreamType.RemoteFile:
@@ -124,7 +124,7 @@ namespace ObveDex.Mobile.DataExchange
                             FileSize = stream.GetFileSize();
                             if (0 < FileSize)
                             {
-                                ProgressReport(CalcPerentReadSize(strBeforeLine), CalcNextReadSize(strLine));
+                                ProgressReport(CalcPercentReadSize(strBeforeLine), CalcNextReadSize(strLine));
                             }
                             break;
                         case StreamType.Serial:

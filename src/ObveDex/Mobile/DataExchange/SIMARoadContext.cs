@@ -190,7 +190,7 @@ namespace ObveDex.Mobile.DataExchange
 							case StreamType.File:
 								if (this.FileSize > 0)
 								{
-									double percent = CalcPerentReadSize(line);
+									double percent = CalcPercentReadSize(line);
 									double next = CalcNextReadSize(line);
 									// For a local file, reading fills only the first half of the
 									// progress bar, because the database write follows.
@@ -202,7 +202,7 @@ namespace ObveDex.Mobile.DataExchange
 								if (this.FileSize > 0)
 								{
 									ProgressReport(
-										CalcPerentReadSize(before),
+										CalcPercentReadSize(before),
 										CalcNextReadSize(line));
 								}
 								break;
