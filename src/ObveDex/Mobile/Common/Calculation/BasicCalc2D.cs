@@ -1127,7 +1127,7 @@ namespace ObveDex.Mobile.Common.Calculation
 			// 計測地点の入力があるか
 			if (!observedPt.N.HasValue || !observedPt.E.HasValue)
 			{
-				if (HearPin(Pt1, tangentPt2, Po, (Distance)bufRadius))
+				if (IsHairpin(Pt1, tangentPt2, Po, (Distance)bufRadius))
 				{
 					return Status.ErrorParameter;
 				}
@@ -1241,7 +1241,7 @@ namespace ObveDex.Mobile.Common.Calculation
 			// 計測地点の入力があるか
 			if (!observedPt.N.HasValue || !observedPt.E.HasValue)
 			{
-				if (HearPin(Pt1, endPt, center, (Distance)Radius))
+				if (IsHairpin(Pt1, endPt, center, (Distance)Radius))
 				{
 					return Status.ErrorParameter;
 				}
@@ -1348,7 +1348,7 @@ namespace ObveDex.Mobile.Common.Calculation
 			// 計測地点の入力があるか
 			if (!observedPt.N.HasValue || !observedPt.E.HasValue)
 			{
-				if (HearPin(Pt1, endPt, center, (Distance)Radius))
+				if (IsHairpin(Pt1, endPt, center, (Distance)Radius))
 				{
 					return Status.ErrorParameter;
 				}
@@ -1526,7 +1526,7 @@ namespace ObveDex.Mobile.Common.Calculation
 			// 計測地点の入力があるか
 			if (!observedPt.N.HasValue || !observedPt.E.HasValue)
 			{
-				if (HearPin(Pt1, Pt2, center, (Distance)Radius))
+				if (IsHairpin(Pt1, Pt2, center, (Distance)Radius))
 				{
 					return Status.ErrorParameter;
 				}
@@ -3040,7 +3040,7 @@ namespace ObveDex.Mobile.Common.Calculation
         /// <param name="Po"></param>
         /// <param name="Radius"></param>
         /// <returns></returns>
-        private static bool HearPin(Coordinate P1, Coordinate P2, Coordinate Po, Distance Radius)
+        private static bool IsHairpin(Coordinate P1, Coordinate P2, Coordinate Po, Distance Radius)
         {
             Angle dfAngle1 = Angle.DataEmpty;
             Distance dfd1, dfd2;
