@@ -207,16 +207,16 @@ namespace ObveDex.Mobile.DataExchange
                 Distance Z = coordinate.CoordValue.Z;
                 DistanceUnit unit = param.UnitDistance;
 
-                string szSquat = string.Format(outFormat, cnt, name, GetDistanceByUnit(N, unit), GetDistanceByUnit(E, unit), GetDistanceByUnit(Z, unit));
+                string line = string.Format(outFormat, cnt, name, GetDistanceByUnit(N, unit), GetDistanceByUnit(E, unit), GetDistanceByUnit(Z, unit));
                 // If the line is too long, the name is shortened from the end by the returned
                 // count and the line is formatted again.
-                int index = CheckPacketSize(szSquat);
+                int index = CheckPacketSize(line);
                 if (index > 0)
                 {
                     name = name.Remove(name.Length - index, index);
-                    szSquat = string.Format(outFormat, cnt, name, GetDistanceByUnit(N, unit), GetDistanceByUnit(E, unit), GetDistanceByUnit(Z, unit));
+                    line = string.Format(outFormat, cnt, name, GetDistanceByUnit(N, unit), GetDistanceByUnit(E, unit), GetDistanceByUnit(Z, unit));
                 }
-                stringList.Add(szSquat);
+                stringList.Add(line);
 
                 cnt++;
             }
