@@ -406,79 +406,79 @@ namespace ObveDex.Mobile.Common
 					// second. For example, 1°02'03.4" is 37234, which splits into d=1, m=02, s=03,
 					// u=4.
 					int value = (int)Math.Round(ToDms() * 10.0);
-					int num2 = Math.Abs(value);
-					int num3 = num2 / 36000;
-					int num4 = num2 % 36000 / 600;
-					int num5 = num2 % 600 / 10;
-					int num6 = num2 % 10;
-					int num7 = 0;
+					int tenths = Math.Abs(value);
+					int degrees = tenths / 36000;
+					int minutes = tenths % 36000 / 600;
+					int seconds = tenths % 600 / 10;
+					int fraction = tenths % 10;
+					int tokenIndex = 0;
 					int length = format.Length;
-					bool flag = true;
+					bool allZero = true;
 					System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(256);
 					// Each '%' must be followed by d, m, s, u or '%', otherwise FormatException is
 					// thrown. Text between tokens is copied as is. For example, "%d°%m'%s.%u"
 					// gives 1°02'03.4.
-					while (num7 >= 0)
+					while (tokenIndex >= 0)
 					{
-						num7++;
-						if (num7 >= length)
+						tokenIndex++;
+						if (tokenIndex >= length)
 						{
 							throw new FormatException(string.Format("Invalid format string: '{0}'.", format));
 						}
-						if (format[num7] == 'd')
+						if (format[tokenIndex] == 'd')
 						{
-							if (num3 != 0)
+							if (degrees != 0)
 							{
-								flag = false;
+								allZero = false;
 							}
-							stringBuilder.Append(num3);
+							stringBuilder.Append(degrees);
 						}
-						else if (format[num7] == 'm')
+						else if (format[tokenIndex] == 'm')
 						{
-							if (num4 != 0)
+							if (minutes != 0)
 							{
-								flag = false;
+								allZero = false;
 							}
-							stringBuilder.Append(num4.ToString("00"));
+							stringBuilder.Append(minutes.ToString("00"));
 						}
-						else if (format[num7] == 's')
+						else if (format[tokenIndex] == 's')
 						{
-							if (num5 != 0)
+							if (seconds != 0)
 							{
-								flag = false;
+								allZero = false;
 							}
-							stringBuilder.Append(num5.ToString("00"));
+							stringBuilder.Append(seconds.ToString("00"));
 						}
-						else if (format[num7] == 'u')
+						else if (format[tokenIndex] == 'u')
 						{
-							if (num6 != 0)
+							if (fraction != 0)
 							{
-								flag = false;
+								allZero = false;
 							}
-							stringBuilder.Append(num6);
+							stringBuilder.Append(fraction);
 						}
 						else
 						{
-							if (format[num7] != '%')
+							if (format[tokenIndex] != '%')
 							{
 								throw new FormatException(string.Format("Invalid format string: '{0}'.", format));
 							}
 							stringBuilder.Append('%');
 						}
-						int num8 = num7 + 1;
-						num7 = format.IndexOf('%', num8);
-						if (num7 > num8)
+						int textStart = tokenIndex + 1;
+						tokenIndex = format.IndexOf('%', textStart);
+						if (tokenIndex > textStart)
 						{
-							stringBuilder.Append(format, num8, num7 - num8);
+							stringBuilder.Append(format, textStart, tokenIndex - textStart);
 						}
-						else if (num7 < 0 && num8 < length)
+						else if (tokenIndex < 0 && textStart < length)
 						{
-							stringBuilder.Append(format, num8, length - num8);
+							stringBuilder.Append(format, textStart, length - textStart);
 						}
 					}
 					// The minus sign is added only when some emitted field is non-zero, so a value
 					// that rounds to zero never shows "-0".
-					if (value < 0 && !flag)
+					if (value < 0 && !allZero)
 					{
 						stringBuilder.Insert(0, "-");
 					}
@@ -530,76 +530,76 @@ namespace ObveDex.Mobile.Common
 				if (format.StartsWith("%"))
 				{
 					int value = (int)Math.Round(ToDms() * 10.0);
-					int num2 = (int)((long)Math.Abs(ToDms() * 100000.0) / 10000L);
-					int num3 = num2 / 36000;
-					int num4 = num2 % 36000 / 600;
-					int num5 = num2 % 600 / 10;
+					int tenths = (int)((long)Math.Abs(ToDms() * 100000.0) / 10000L);
+					int degrees = tenths / 36000;
+					int minutes = tenths % 36000 / 600;
+					int seconds = tenths % 600 / 10;
 					// Unlike ToString, u here is the arc-second fraction in units of 1e-5,
 					// truncated. d, m and s come from the same truncated value.
-					long num6 = (long)Math.Abs(ToDms() * 100000.0) % 100000L;
-					int num7 = 0;
+					long fraction = (long)Math.Abs(ToDms() * 100000.0) % 100000L;
+					int tokenIndex = 0;
 					int length = format.Length;
-					bool flag = true;
+					bool allZero = true;
 					System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(256);
-					while (num7 >= 0)
+					while (tokenIndex >= 0)
 					{
-						num7++;
-						if (num7 >= length)
+						tokenIndex++;
+						if (tokenIndex >= length)
 						{
 							throw new FormatException(string.Format("Invalid format string: '{0}'.", format));
 						}
-						if (format[num7] == 'd')
+						if (format[tokenIndex] == 'd')
 						{
-							if (num3 != 0)
+							if (degrees != 0)
 							{
-								flag = false;
+								allZero = false;
 							}
-							stringBuilder.Append(num3);
+							stringBuilder.Append(degrees);
 						}
-						else if (format[num7] == 'm')
+						else if (format[tokenIndex] == 'm')
 						{
-							if (num4 != 0)
+							if (minutes != 0)
 							{
-								flag = false;
+								allZero = false;
 							}
-							stringBuilder.Append(num4.ToString("00"));
+							stringBuilder.Append(minutes.ToString("00"));
 						}
-						else if (format[num7] == 's')
+						else if (format[tokenIndex] == 's')
 						{
-							if (num5 != 0)
+							if (seconds != 0)
 							{
-								flag = false;
+								allZero = false;
 							}
-							stringBuilder.Append(num5.ToString("00"));
+							stringBuilder.Append(seconds.ToString("00"));
 						}
-						else if (format[num7] == 'u')
+						else if (format[tokenIndex] == 'u')
 						{
-							if (num6 != 0)
+							if (fraction != 0)
 							{
-								flag = false;
+								allZero = false;
 							}
-							stringBuilder.Append(num6.ToString("00000"));
+							stringBuilder.Append(fraction.ToString("00000"));
 						}
 						else
 						{
-							if (format[num7] != '%')
+							if (format[tokenIndex] != '%')
 							{
 								throw new FormatException(string.Format("Invalid format string: '{0}'.", format));
 							}
 							stringBuilder.Append('%');
 						}
-						int num8 = num7 + 1;
-						num7 = format.IndexOf('%', num8);
-						if (num7 > num8)
+						int textStart = tokenIndex + 1;
+						tokenIndex = format.IndexOf('%', textStart);
+						if (tokenIndex > textStart)
 						{
-							stringBuilder.Append(format, num8, num7 - num8);
+							stringBuilder.Append(format, textStart, tokenIndex - textStart);
 						}
-						else if (num7 < 0 && num8 < length)
+						else if (tokenIndex < 0 && textStart < length)
 						{
-							stringBuilder.Append(format, num8, length - num8);
+							stringBuilder.Append(format, textStart, length - textStart);
 						}
 					}
-					if (value < 0 && !flag)
+					if (value < 0 && !allZero)
 					{
 						stringBuilder.Insert(0, "-");
 					}
@@ -641,16 +641,16 @@ namespace ObveDex.Mobile.Common
 				if (match.Success)
 				{
 					// The sign applies to the whole sum, so "-0 30" means minus half a degree.
-					int num2 = (!string.IsNullOrEmpty(match.Groups["sgn"].Value) && match.Groups["sgn"].Value == "-") ? (-1) : 1;
-					int num3 = int.Parse(match.Groups["deg"].Value);
-					int num4 = string.IsNullOrEmpty(match.Groups["min"].Value) ? 0 : int.Parse(match.Groups["min"].Value);
-					int num5 = string.IsNullOrEmpty(match.Groups["sec"].Value) ? 0 : int.Parse(match.Groups["sec"].Value);
+					int sign = (!string.IsNullOrEmpty(match.Groups["sgn"].Value) && match.Groups["sgn"].Value == "-") ? (-1) : 1;
+					int degrees = int.Parse(match.Groups["deg"].Value);
+					int minutes = string.IsNullOrEmpty(match.Groups["min"].Value) ? 0 : int.Parse(match.Groups["min"].Value);
+					int seconds = string.IsNullOrEmpty(match.Groups["sec"].Value) ? 0 : int.Parse(match.Groups["sec"].Value);
 					string numberDecimalSeparator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 					// Sub digits are read as a decimal fraction of a second, using the current
 					// culture's separator so double.Parse accepts them. For example, "12 34 56 7"
 					// gives 45296.7 arc-seconds.
-					double num6 = string.IsNullOrEmpty(match.Groups["sub"].Value) ? 0.0 : double.Parse("0" + numberDecimalSeparator + match.Groups["sub"].Value);
-					num = DmsToRadian((num3 * 3600.0 + num4 * 60.0 + num5 + num6) * num2);
+					double fraction = string.IsNullOrEmpty(match.Groups["sub"].Value) ? 0.0 : double.Parse("0" + numberDecimalSeparator + match.Groups["sub"].Value);
+					num = DmsToRadian((degrees * 3600.0 + minutes * 60.0 + seconds + fraction) * sign);
 				}
 			}
 			return new Angle(num);
