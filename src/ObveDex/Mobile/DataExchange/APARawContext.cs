@@ -96,9 +96,8 @@ namespace ObveDex.Mobile.DataExchange
                 case StreamType.Serial:
                     foreach (string line in stringList)
                     {
-                        // Despite its name, this flag means the line was acknowledged. Only the
-                        // acknowledged branch sets it to true before leaving the retry loop.
-                        bool retry = false;
+                        // Only the acknowledged branch sets it to true before leaving the retry loop.
+                        bool acknowledged = false;
                         int retryCount = 0;
                         do
                         {
@@ -111,7 +110,7 @@ namespace ObveDex.Mobile.DataExchange
                                 if (DataRecivedWaitForACKorNCK(stream, RESPONSE_TIMEOUT))
                                 {
                                     TimerEnable(true);
-                                    retry = true;
+                                    acknowledged = true;
                                     break;
                                 }
                                 else
@@ -131,7 +130,7 @@ namespace ObveDex.Mobile.DataExchange
                         } while (retryCount < 60);
 
                         // Reached only after 60 attempts without a positive answer.
-                        if (retry == false)
+                        if (acknowledged == false)
                         {
                             // エクスポートエラー（規定回数行っても応答なし）
                             throw new DataExchangeException(DataExchangeException.DeExceptionID.ERR_SERIAL_EXPORTTIMEOUT);
