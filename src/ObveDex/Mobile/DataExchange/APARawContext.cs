@@ -127,7 +127,7 @@ namespace ObveDex.Mobile.DataExchange
 
                             ++retryCount;
 
-                        } while (retryCount < 60);
+                        } while (retryCount < MAX_RETRY_COUNT);
 
                         // Reached only after 60 attempts without a positive answer.
                         if (acknowledged == false)

@@ -74,7 +74,7 @@ namespace ObveDex.Mobile.DataExchange
 
                         // Each line is resent up to 60 times with a 1000 ms wait each time, so a
                         // silent receiver can take about a minute before the export is abandoned.
-                        while (RetryCount < 60)
+                        while (RetryCount < MAX_RETRY_COUNT)
                         {
                             try
                             {
@@ -97,7 +97,7 @@ namespace ObveDex.Mobile.DataExchange
                         }
                         // The count reaches exactly 60 only when every attempt failed, because a
                         // success leaves the loop by break before the increment.
-                        if (RetryCount == 60)
+                        if (RetryCount == MAX_RETRY_COUNT)
                         {
                             throw new DataExchangeException(DataExchangeException.DeExceptionID.ERR_SERIAL_EXPORTTIMEOUT);
                         }
