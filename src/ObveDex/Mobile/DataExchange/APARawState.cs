@@ -35,7 +35,7 @@ namespace ObveDex.Mobile.DataExchange
             stringList = new List<string>();
 
             // ループ変数流用用途で使用
-            string lastABlock = string.Empty, lastCBlock = string.Empty;
+            string lastBBlock = string.Empty, lastCBlock = string.Empty;
 
             // Ａブロック
             string abLock = CreateABlockString(param);
@@ -90,9 +90,8 @@ namespace ObveDex.Mobile.DataExchange
             // The initial B block carries the earliest date found. If none was found it carries
             // DateTime.MaxValue converted to local time.
             string bBlock = CreateBBlockString(param.JobName, param.Instrument, param.SerialNumber, null, dt);
-            // Despite its name, this variable holds the last B block written. A new B block is
-            // emitted only when the date text differs.
-            lastABlock = bBlock;
+            // A new B block is emitted only when the date text differs.
+            lastBBlock = bBlock;
             stringList.Add(bBlock);
 
 
@@ -161,9 +160,9 @@ namespace ObveDex.Mobile.DataExchange
                             // share one.
                             bBlock = CreateBBlockString(param.JobName, param.Instrument, param.SerialNumber, null, new DateTime(tsRawData.MsrDate.Ticks, DateTimeKind.Utc));
                             // Ｂブロックの観測日時が変更した場合
-                            if (string.Compare(lastABlock, bBlock) != 0)
+                            if (string.Compare(lastBBlock, bBlock) != 0)
                             {
-                                lastABlock = bBlock;
+                                lastBBlock = bBlock;
                                 stringList.Add(bBlock);
                                 // Clearing the last C block forces a C block right after every new
                                 // B block, even if the weather values did not change.
