@@ -71,16 +71,16 @@ namespace ObveDex.Mobile.Common
 		/// </summary>
 		public static void SetListViewImageList(IntPtr hwnd, ListView listView, SysImageList sysImageList, bool forStateImages)
 		{
-			IntPtr wParam = (IntPtr)0;
+			IntPtr wParam = (IntPtr)LVSIL_NORMAL;
 			if (sysImageList.ImageListSize == SysImageListSize.smallIcons)
 			{
-				wParam = (IntPtr)1;
+				wParam = (IntPtr)LVSIL_SMALL;
 			}
 			if (forStateImages)
 			{
-				wParam = (IntPtr)2;
+				wParam = (IntPtr)LVSIL_STATE;
 			}
-			Win32API.SendMessage(hwnd, 4099u, (uint)(int)wParam, (uint)(int)sysImageList.Handle);
+			Win32API.SendMessage(hwnd, LVM_SETIMAGELIST, (uint)(int)wParam, (uint)(int)sysImageList.Handle);
 		}
 
 		/// <summary>
@@ -89,12 +89,12 @@ namespace ObveDex.Mobile.Common
 		/// </summary>
 		public static void SetTreeViewImageList(IntPtr hwnd, TreeView treeView, SysImageList sysImageList, bool forStateImages)
 		{
-			IntPtr wParam = (IntPtr)0;
+			IntPtr wParam = (IntPtr)TVSIL_NORMAL;
 			if (forStateImages)
 			{
-				wParam = (IntPtr)2;
+				wParam = (IntPtr)TVSIL_STATE;
 			}
-			Win32API.SendMessage(hwnd, 4361u, (uint)(int)wParam, (uint)(int)sysImageList.Handle);
+			Win32API.SendMessage(hwnd, TVM_SETIMAGELIST, (uint)(int)wParam, (uint)(int)sysImageList.Handle);
 		}
 	}
 }
