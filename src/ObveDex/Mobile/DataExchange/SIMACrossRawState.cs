@@ -155,7 +155,7 @@ namespace ObveDex.Mobile.DataExchange
 
 				// Child points are appended and the whole list is sorted by ID, so records come
 				// out in measurement order rather than by parent.
-				List<DbXMeasurePnt> addList = GetClindPntList(connection, xmeasurePointList);
+				List<DbXMeasurePnt> addList = GetChildPntList(connection, xmeasurePointList);
 				foreach (DbXMeasurePnt pnt in addList)
 				{
 					xmeasurePointList.Add(pnt);
@@ -489,7 +489,7 @@ namespace ObveDex.Mobile.DataExchange
 		/// Collects every descendant of the given points, depth-first, each point's direct children
 		/// before their own descendants. Recursion does not stop on cyclic parent links.
 		/// </summary>
-		public List<DbXMeasurePnt> GetClindPntList(DBConnection connection, List<DbXMeasurePnt> xmeasurePntList)
+		public List<DbXMeasurePnt> GetChildPntList(DBConnection connection, List<DbXMeasurePnt> xmeasurePntList)
 		{
 			List<DbXMeasurePnt> retrunList = new List<DbXMeasurePnt>();
 
@@ -502,7 +502,7 @@ namespace ObveDex.Mobile.DataExchange
 
 				if (localList.Count > 0)
 				{
-					tmp = GetClindPntList(connection, localList);
+					tmp = GetChildPntList(connection, localList);
 				}
 				else
 				{
