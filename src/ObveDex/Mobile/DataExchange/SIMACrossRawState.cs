@@ -161,7 +161,7 @@ namespace ObveDex.Mobile.DataExchange
 					xmeasurePointList.Add(pnt);
 				}
 
-				xmeasurePointList.Sort(XMeasurePntID);
+				xmeasurePointList.Sort(CompareByXMeasurePntID);
 			
 				foreach (DbXMeasurePnt pnt in xmeasurePointList)
 				{
@@ -522,7 +522,7 @@ namespace ObveDex.Mobile.DataExchange
 			return retrunList;
 		}
 
-		private int XMeasurePntID(DbXMeasurePnt lhs, DbXMeasurePnt rhs)
+		private int CompareByXMeasurePntID(DbXMeasurePnt lhs, DbXMeasurePnt rhs)
 		{
 			// Subtraction compare; valid while IDs are positive ints whose difference cannot
 			// overflow.
