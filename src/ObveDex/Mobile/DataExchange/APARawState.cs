@@ -145,7 +145,7 @@ namespace ObveDex.Mobile.DataExchange
                 {
                     // Sorting by date puts the earliest observation first. The D block's start and
                     // end times are read from the first and last entries.
-                    TSRawDataList.Sort(MsrDate);
+                    TSRawDataList.Sort(CompareByMsrDate);
 
                     bool first = true;
                     int index = 1;
@@ -588,7 +588,7 @@ namespace ObveDex.Mobile.DataExchange
         }
 
         /// <summary>観測日時の比較（指定された２値を比較）</summary>
-        private int MsrDate(DbTSRawData lhs, DbTSRawData rhs)
+        private int CompareByMsrDate(DbTSRawData lhs, DbTSRawData rhs)
         {
             // Ascending by measurement date; this serves as the Comparison passed to List.Sort.
             return DateTime.Compare(lhs.MsrDate, rhs.MsrDate);
