@@ -2111,22 +2111,19 @@ namespace ObveDex.Mobile.DataExchange
 		/// <summary>ヘッダー記録文字列の作成：記録文字列に変換</summary>
 		protected static string CreateHeaderDescriptionRecordString()
 		{
-			string input = StringFormat(AddCOHead_CRLF("Description:{0:s}"), string.Empty);
-			return input;
+			return StringFormat(AddCOHead_CRLF("Description:{0:s}"), string.Empty);
 		}
 
 		/// <summary>ヘッダー記録文字列の作成：記録文字列に変換</summary>
 		protected static string CreateHeaderClientRecordString()
 		{
-			string input = StringFormat(AddCOHead_CRLF("Client:{0:s}"), string.Empty);
-			return input;
+			return StringFormat(AddCOHead_CRLF("Client:{0:s}"), string.Empty);
 		}
 
 		/// <summary>ヘッダー記録文字列の作成：記録文字列に変換</summary>
 		private static string CreateHeaderCommentsRecordString()
 		{
-			string input = StringFormat(AddCOHead_CRLF("Comments:{0:s}"), string.Empty);
-			return input;
+			return StringFormat(AddCOHead_CRLF("Comments:{0:s}"), string.Empty);
 		}
 
 		protected static string CreateHeaderDownloadedRecordString()
@@ -2135,20 +2132,17 @@ namespace ObveDex.Mobile.DataExchange
 			DateTime dt = DateTime.Now;
 			string input1 = ConvertToDateString(dt);
 			string input2 = dt.ToString("HH:mm:ss");
-			string input = StringFormat(input3, input1, input2);
-			return input;
+			return StringFormat(input3, input1, input2);
 		}
 
 		protected static string CreateHeaderSoftVerRecordString(string soft, string ver)
 		{
-			string input = StringFormat(AddCOHead_CRLF("Software: {0:s} version: {1:s}"), soft, ver);
-			return input;
+			return StringFormat(AddCOHead_CRLF("Software: {0:s} version: {1:s}"), soft, ver);
 		}
 
 		protected static string CreateHeaderInstrumentRecordString(string inst)
 		{
-			string input = StringFormat(AddCOHead_CRLF("Instrument: {0:s}"), inst);
-			return input;
+			return StringFormat(AddCOHead_CRLF("Instrument: {0:s}"), inst);
 		}
 
 		protected static List<string> CreateHeaderUnitRecordStringList()
@@ -2204,8 +2198,7 @@ namespace ObveDex.Mobile.DataExchange
 
 		protected static string CreateHeaderTiltRecordString(string tilt)
 		{
-			string input = StringFormat(AddCOHead_CRLF("Tilt Correction:  {0:s}"), tilt);
-			return input;
+			return StringFormat(AddCOHead_CRLF("Tilt Correction:  {0:s}"), tilt);
 		}
 
 		protected static string CreateHeaderJobCreatedRecordString(string date, string spn)
@@ -2215,8 +2208,7 @@ namespace ObveDex.Mobile.DataExchange
 			DateTime dateTime = (date != null) ? ConvertToDateTime(date) : DateTime.Now;
 			string input1 = ConvertToDateString(dateTime);
 			string input2 = dateTime.ToString("HH:mm:ss");
-			string input = StringFormat(input3, spn, input1, input2);
-			return input;
+			return StringFormat(input3, spn, input1, input2);
 		}
 
 		protected static string CreatePrisimConstString(XmlReader reader)
@@ -2450,8 +2442,7 @@ namespace ObveDex.Mobile.DataExchange
 		/// <summary>F1,F2：記録文字列に変換</summary>
 		protected virtual string CreateF1F2RecordString(string face, string st, string pn, Distance ht, Distance sd, Angle ha, Angle va, DateTime time)
 		{
-			string value = StringFormat(AddCRLF("{0},{1:s},{2:s},{3:s},{4:s},{5:s},{6:s}"), face, pn, ht, sd, ha, va, time.ToString("HH:mm:ss"));
-			return value;
+			return StringFormat(AddCRLF("{0},{1:s},{2:s},{3:s},{4:s},{5:s},{6:s}"), face, pn, ht, sd, ha, va, time.ToString("HH:mm:ss"));
 		}
 
 		/// <summary>St：記録文字列に変換</summary>
@@ -2555,8 +2546,7 @@ namespace ObveDex.Mobile.DataExchange
 				return Distance.DataEmpty;
 			}
 			input = NumberDecimalSeparator.Replace(input);
-			Distance output = Distance.Parse(input, XMLDistanceUnit);
-			return output;
+			return Distance.Parse(input, XMLDistanceUnit);
 		}
 
 		protected static Angle AngleParse(XmlReader reader, AtrNo atrNo)
@@ -2571,8 +2561,7 @@ namespace ObveDex.Mobile.DataExchange
 				return Angle.DataEmpty;
 			}
 			input = NumberDecimalSeparator.Replace(ConvertToAngleString(input));
-			Angle output = Angle.Parse(input, XMLAngleUnit);
-			return output;
+			return Angle.Parse(input, XMLAngleUnit);
 		}
 
 		private static string ConvertToAngleString(string angle)
@@ -2703,8 +2692,7 @@ namespace ObveDex.Mobile.DataExchange
 					input = input.Remove(input.Length-1, 1);
 				}
 				input = NumberDecimalSeparator.Replace(input);
-				Temperature t = Temperature.Parse(input, XMLTemperatureUnit);
-				return t;
+				return Temperature.Parse(input, XMLTemperatureUnit);
 			}
 			return Temperature.DataEmpty;
 		}
