@@ -1969,8 +1969,7 @@ namespace ObveDex.Mobile.Common.Calculation
 			line1 = new Line2D(rP1s, rP1e);
 			line2 = new Line2D(rP2s, rP2e);
 
-            Status ret = GetIntersect2L(line1, line2, ref intersect);
-            return ret;
+            return GetIntersect2L(line1, line2, ref intersect);
         }
 
 		/// <summary>
