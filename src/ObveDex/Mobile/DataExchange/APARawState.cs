@@ -38,8 +38,8 @@ namespace ObveDex.Mobile.DataExchange
             string lastBBlock = string.Empty, lastCBlock = string.Empty;
 
             // Ａブロック
-            string abLock = CreateABlockString(param);
-            stringList.Add(abLock);
+            string aBlock = CreateABlockString(param);
+            stringList.Add(aBlock);
 
             // Ｂブロック
             DBConnection dbs = param.Connection;
@@ -256,26 +256,26 @@ namespace ObveDex.Mobile.DataExchange
         protected string CreateABlockString(DataExchangeParam param)
         {
             // Ａブロック部分構文ひな形作成
-            string abLock = string.Empty;
+            string aBlock = string.Empty;
             // DspCode 0 writes a short A block with only the version "01"; DspCode 1 adds the
             // software name and version under "02". Any other value aborts the export.
             switch (param.DspCode)
             {
                 case 0:
-                    abLock = string.Format("A,{0:s},", "01");
-                    abLock = abLock + CalcCkS(abLock) + ",\r\n";
+                    aBlock = string.Format("A,{0:s},", "01");
+                    aBlock = aBlock + CalcCkS(aBlock) + ",\r\n";
                     break;
                 case 1:
                     string strABlockFormat = "A,{0:s},{1:s},{2:s},";
                     string softName = param.SoftName;
                     string softVer = param.SoftVersion;
-                    abLock = string.Format(strABlockFormat, "02", softName, softVer);
-                    abLock = abLock + CalcCkS(abLock) + ",\r\n";
+                    aBlock = string.Format(strABlockFormat, "02", softName, softVer);
+                    aBlock = aBlock + CalcCkS(aBlock) + ",\r\n";
                     break;
                 default:
                     throw new Exception();
             }
-            return abLock;
+            return aBlock;
         }
 
         /// <summary>Ｂブロック構文の操作</summary>
@@ -288,11 +288,11 @@ namespace ObveDex.Mobile.DataExchange
         protected string CreateBBlockString(string jobName, string instrument, string serialNumber, string observer, DateTime time)
         {
             // Ｂブロック部分構文ひな形作成
-            string bLock = string.Format("B,{0:s},{1:s},{2:s},{3:s},{4:s},", 
+            string bBlock = string.Format("B,{0:s},{1:s},{2:s},{3:s},{4:s},", 
                                         jobName, instrument, serialNumber, observer, time.ToLocalTime().ToString("yy/MM/dd"));
             // The date is the local calendar day of the given time, so a UTC time near midnight
             // can fall on a different day.
-            return bLock + CalcCkS(bLock) + ",\r\n";
+            return bBlock + CalcCkS(bBlock) + ",\r\n";
         }
 
         /// <summary>Ｃブロック構文の操作</summary>
