@@ -99,12 +99,12 @@ namespace ObveDex.Mobile.Common
         /// <summary>
         /// 値をレジストリに保存する
         /// </summary>
-        /// <param name="locakKey">レジストリパス</param>
+        /// <param name="localKey">レジストリパス</param>
         /// <param name="value">レジストリキー</param>
         /// <param name="data">変更する値。nullの場合、レジストリキーを削除する</param>
-        public static void SetValue(string locakKey, string value, object data)
+        public static void SetValue(string localKey, string value, object data)
         {
-            string keyPath = m_RegistryRoot + locakKey;
+            string keyPath = m_RegistryRoot + localKey;
 
             RegistryKey regKey = Registry.CurrentUser.OpenSubKey(keyPath, true);
 
