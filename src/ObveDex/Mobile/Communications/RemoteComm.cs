@@ -78,7 +78,7 @@ namespace ObveDex.Mobile.Communications
         /// <summary>通信オブジェクト</summary>
         private BaseSerialPort commObjectField;
         /// <summary>競合禁止カウンタ</summary>
-        private static int remortComandEbledCountField;
+        private static int remortComandEnabledCountField;
         #endregion
 
         #region 各ステートと対応するプロパティ
@@ -142,7 +142,7 @@ namespace ObveDex.Mobile.Communications
             }
 
             // 通信不可の場合はデータを読み取って廃棄する
-            if (remortComandEbledCountField <= 0)
+            if (remortComandEnabledCountField <= 0)
             {
                 // When no caller holds the enable count, arriving bytes are still drained and
                 // thrown away. Otherwise they would be parsed later as stale commands once the
@@ -454,7 +454,7 @@ namespace ObveDex.Mobile.Communications
                     // Auto output needs an active mode, a port, and a nonzero enable count.
                     // Without any one of them the measurement is silently not sent.
                     if (extDistOutputModeField != ExtDistOutputMode.None && commObjectField != null
-                    && remortComandEbledCountField > 0)
+                    && remortComandEnabledCountField > 0)
                     {
                         // SendDrMsrData is called inside the lock. It only queues a packet and
                         // never blocks on the port.
@@ -488,7 +488,7 @@ namespace ObveDex.Mobile.Communications
                             penDistPoolField.Dequeue();
                         // #H goes out only once N samples are pooled. With #G requesting 3
                         // measurements, the third result triggers it.
-                        if (penDistOutputRequestField && commObjectField != null && remortComandEbledCountField > 0
+                        if (penDistOutputRequestField && commObjectField != null && remortComandEnabledCountField > 0
                           && penDistPoolField.Count == penDistPoolSizeField)
                         {
                             SendPenPacketH(destinationCodeForAutoMsrField);
@@ -526,7 +526,7 @@ namespace ObveDex.Mobile.Communications
             this.commObjectField = null;
             // The counter is static. Constructing here zeroes it, so reception stays disabled
             // until IncrementEnabledCount is called.
-            remortComandEbledCountField = 0;
+            remortComandEnabledCountField = 0;
 
             this.dataRecorderTypeField = TSControl.DataRecorderType.BellerioDR;
             this.waitTimesForReplyAckField = 100;
@@ -610,7 +610,7 @@ namespace ObveDex.Mobile.Communications
         {
             // The increment is lock-free. The decrement takes the lock because it also clears the
             // receive state.
-            Interlocked.Increment(ref remortComandEbledCountField);
+            Interlocked.Increment(ref remortComandEnabledCountField);
         }
 
         /// <summary>競合に対するカウンタを減少します。</summary>
@@ -619,12 +619,12 @@ namespace ObveDex.Mobile.Communications
             lock (lockObject)
             {
                 // The count never goes below zero. Extra decrements have no effect.
-                if (remortComandEbledCountField > 0)
+                if (remortComandEnabledCountField > 0)
                 {
-                    --remortComandEbledCountField;
+                    --remortComandEnabledCountField;
                     // When reception is disabled, any partial frame is dropped, so it is not
                     // finished by bytes that arrive after re-enabling.
-                    if (remortComandEbledCountField == 0)
+                    if (remortComandEnabledCountField == 0)
                         SOHReceivedField = false;
                 }
             }
