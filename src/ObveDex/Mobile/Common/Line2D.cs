@@ -120,9 +120,9 @@ namespace ObveDex.Mobile.Common
         /// コンストラクタ
         /// 座標とその点を通る直線の方位角から直線を作る
         /// </summary>
-        public Line2D(Coordinate cdPoint, double dblZimuth)
+        public Line2D(Coordinate cdPoint, double dblAzimuth)
         {
-            Setup(cdPoint, dblZimuth);
+            Setup(cdPoint, dblAzimuth);
         }
 
         /// <summary>
@@ -130,9 +130,9 @@ namespace ObveDex.Mobile.Common
         /// 座標と、その座標からの前後左右へのオフセット量から
         /// それに平行な直線を引く
         /// </summary>
-        public Line2D(Coordinate cdPoint, double dblZimuth, double OffsetAngle, Distance OffsetDist)
+        public Line2D(Coordinate cdPoint, double dblAzimuth, double OffsetAngle, Distance OffsetDist)
         {
-            Setup(cdPoint, dblZimuth, OffsetAngle, OffsetDist);
+            Setup(cdPoint, dblAzimuth, OffsetAngle, OffsetDist);
         }
   
         #endregion
@@ -219,12 +219,12 @@ namespace ObveDex.Mobile.Common
         /// 座標と、その座標からの前後左右へのオフセット量から
         /// それに平行な直線を引く
         /// </summary>
-        public void Setup(Coordinate cdPoint, double dblZimuth, double OffsetAngle, Distance OffsetDist)
+        public void Setup(Coordinate cdPoint, double dblAzimuth, double OffsetAngle, Distance OffsetDist)
         {
-            Coordinate cdPoint2 = cdPoint.OffsetToLine((Angle)dblZimuth, (Angle)OffsetAngle, OffsetDist );
+            Coordinate cdPoint2 = cdPoint.OffsetToLine((Angle)dblAzimuth, (Angle)OffsetAngle, OffsetDist );
             // The new line passes through the offset point, and its azimuth is the original
             // azimuth.
-            this.Setup(cdPoint2, dblZimuth);
+            this.Setup(cdPoint2, dblAzimuth);
         }
         #endregion
 
