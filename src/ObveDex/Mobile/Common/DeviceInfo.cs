@@ -162,8 +162,7 @@ namespace ObveDex.Mobile.Common
         {
             // The detection runs against the executable of the running process, not against the
             // install locations.
-            var module = GetModuleFileName();
-            GetInformationMain(module);
+            GetInformationMain(GetModuleFileName());
         }
 
         #endregion Public

@@ -263,8 +263,7 @@ namespace ObveDex.Mobile.DataExchange
             catch (XmlException ex)
             {
                 //XMLの場合はここへ入る
-                Exception ex2 = new Exception(ex.Message);
-                throw ex2;
+                throw new Exception(ex.Message);
             }
             catch (Exception ex)
             {
