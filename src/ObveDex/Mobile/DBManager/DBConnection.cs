@@ -325,7 +325,7 @@ namespace ObveDex.Mobile.DBManager
 			//--- export始点の読み込み
 			DbRoad exportStrtDbRoad = null;
 			DbCRS exportStrtDbCrs = null;
-			RadRoadData(this, out exportStrtDbRoad, out exportStrtDbCrs);
+			ReadRoadData(this, out exportStrtDbRoad, out exportStrtDbCrs);
 
 			//--- start export
 			System.Xml.XmlWriterSettings settingata = new System.Xml.XmlWriterSettings();
@@ -445,7 +445,7 @@ namespace ObveDex.Mobile.DBManager
 		/// This returns false only when the connection is null or road 1 can't be read. crs stays
 		/// null when the road has no CRS.
 		/// </summary>
-		public static bool RadRoadData(DBConnection dbConnection, out DbRoad road, out DbCRS crs)
+		public static bool ReadRoadData(DBConnection dbConnection, out DbRoad road, out DbCRS crs)
 		{
 			road = null;
 			crs = null;
