@@ -564,7 +564,7 @@ namespace ObveDex.Mobile.Calculation
 					// "1+234.500".
 					int upperStationNo = (int)dbcumulativeDist / dspLowerStationNO;
 
-					string znus = string.Empty;
+					string sign = string.Empty;
 					Distance cumulativeDistMod = (Distance)(dbcumulativeDist - (upperStationNo * dspLowerStationNO));
 					// For negatives the remainder is shown as an absolute value. The minus sign
 					// goes in front only when the upper part is 0, because otherwise the upper
@@ -574,7 +574,7 @@ namespace ObveDex.Mobile.Calculation
 						cumulativeDistMod = (Distance)Math.Abs(cumulativeDistMod);
 						if (upperStationNo == 0)
 						{
-							znus = "-";
+							sign = "-";
 						}
 					}
 					string delimiter = (pointDspStyle == PointDspStyle.CumulativeDist ? "K" : "+");
@@ -584,12 +584,12 @@ namespace ObveDex.Mobile.Calculation
 					if (cumulativeDistMod == (Distance)Math.Floor(cumulativeDistMod))
 					{
 						string formatFraction = pointDspStyle == PointDspStyle.SK_2digit ? "00" : "000";
-						result = znus + upperStationNo.ToString() + delimiter + ((Distance)cumulativeDistMod).ToString(formatFraction);
+						result = sign + upperStationNo.ToString() + delimiter + ((Distance)cumulativeDistMod).ToString(formatFraction);
 					}
 					else
 					{
 						string formatFraction = pointDspStyle == PointDspStyle.SK_2digit ? "00.000" : "000.000";
-						result = znus + upperStationNo.ToString() + delimiter + ((Distance)cumulativeDistMod).ToString(formatFraction);
+						result = sign + upperStationNo.ToString() + delimiter + ((Distance)cumulativeDistMod).ToString(formatFraction);
 					}
 					break;
 				default: // 絶対(の場合は、上記のcaseではない場合の挙動で良いのですが、コードを読むときの可読性を考慮して明示的に記述しています)
