@@ -5081,7 +5081,7 @@ namespace ObveDex.Mobile.DBManager
             // again. Only the tsf prefix is removed, and rgm: stays.
             if(nodeList == null || nodeList.Count == 0)
             {
-                string xpath = RePlace(xPath);
+                string xpath = RemoveTsfPrefix(xPath);
                 nodeList = xmlDoc.SelectNodes(xpath, namespaceMgr);
             }
 
@@ -5092,7 +5092,7 @@ namespace ObveDex.Mobile.DBManager
         /// tsf replace
         /// </summary>
         /// <param name="xPath">xpath</param>
-        private static string RePlace(string xPath)
+        private static string RemoveTsfPrefix(string xPath)
         {
             // Every occurrence of "tsf:" is removed, including those inside predicates.
             string tmp = xPath.Replace("tsf:", "");
@@ -5112,7 +5112,7 @@ namespace ObveDex.Mobile.DBManager
 
             if (nodeList2 == null || nodeList2.Count == 0)
             {
-                string xpath = RePlace(xPath);
+                string xpath = RemoveTsfPrefix(xPath);
                 nodeList2 = xmlNode.SelectNodes(xpath, namespaceMgr);
             }
 
@@ -5131,7 +5131,7 @@ namespace ObveDex.Mobile.DBManager
 
             if (node1 == null)
             {
-                string xpath = RePlace(xPath);
+                string xpath = RemoveTsfPrefix(xPath);
                 node1 = xmlDoc.SelectSingleNode(xpath, namespaceMgr);
             }
 
@@ -5149,7 +5149,7 @@ namespace ObveDex.Mobile.DBManager
             XmlNode node = xmlNode.SelectSingleNode(xPath, namespaceMgr);
             if (node == null)
             {
-                string xpath = RePlace(xPath);
+                string xpath = RemoveTsfPrefix(xPath);
                 node = xmlNode.SelectSingleNode(xpath, namespaceMgr);
             }
             return node;
