@@ -180,14 +180,14 @@ namespace ObveDex.Mobile.DBManager
                     {
                         // All three table objects read from the same row, which is why the query
                         // joins every column they need.
-                        TblPointNameControl tt = new TblPointNameControl();
-                        tt.ReadFromDB(reader);
+                        TblPointNameControl tblPointNameControl = new TblPointNameControl();
+                        tblPointNameControl.ReadFromDB(reader);
                         TblCoordinate tblCoordinate = new TblCoordinate();
                         tblCoordinate.ReadFromDB(reader);
 
                         TblXSectionRefPnt tblXSectionRefPnt = new TblXSectionRefPnt();
                         tblXSectionRefPnt.ReadFromDB(reader);
-                        list.Add(new DbXSectionRefPnt(new DbPointNameControl(tt), tblCoordinate, tblXSectionRefPnt));
+                        list.Add(new DbXSectionRefPnt(new DbPointNameControl(tblPointNameControl), tblCoordinate, tblXSectionRefPnt));
                     }
                 }
             }
