@@ -758,11 +758,11 @@ namespace ObveDex.Mobile.Calculation
                                             }
                                         }
 
-                                        Angle hei = Angle.Normalization(result.TangentLineAngle);
+                                        Angle cur = Angle.Normalization(result.TangentLineAngle);
                                         Angle nxt = Angle.Normalization(gmElementList[i + 1].TangentAngle);
                                         // Same wrap-around averaging as CalcMiddleAngle.
-                                        Angle average = (hei + nxt) / 2F;
-                                        if (Math.Abs(hei - nxt) > Math.PI)
+                                        Angle average = (cur + nxt) / 2F;
+                                        if (Math.Abs(cur - nxt) > Math.PI)
                                         {
                                             average += Math.PI;
                                         }
