@@ -3247,11 +3247,11 @@ namespace ObveDex.Mobile.DBManager
 			int oldID, int alignmentID)
 		{
 			// HorizontalIDをAlignmentIDにして登録
-			int getID = alignmentID;
+			int horizontalID = alignmentID;
 
 			// Horizontal → Horizontal
 			DbHorizontal item = DbHorizontal.SearchDB(oldConnection, oldID);
-			item.HorizontalID = getID;
+			item.HorizontalID = horizontalID;
 			item.AddToDB(newConnection);
 
 			// IntervalSub処理
@@ -3261,16 +3261,16 @@ namespace ObveDex.Mobile.DBManager
 			}
 
 			// Brake → Brake
-			ConvertDbBrake(oldConnection, newConnection, oldID, getID);
+			ConvertDbBrake(oldConnection, newConnection, oldID, horizontalID);
 
 			// PI → PI
-			ConvertDbPI(oldConnection, newConnection, oldID, getID);
+			ConvertDbPI(oldConnection, newConnection, oldID, horizontalID);
 
 			// ElementPnt → ElementPnt,Coordinate
-			List<DbElementPnt> elemPntList = ConvertDbElementPnt(oldConnection, newConnection, oldID, getID);
+			List<DbElementPnt> elemPntList = ConvertDbElementPnt(oldConnection, newConnection, oldID, horizontalID);
 
 			// IntermediatePnt → IntermediatePnt
-			ConvertDbIntermediatePnt(oldConnection, newConnection, oldID, getID);
+			ConvertDbIntermediatePnt(oldConnection, newConnection, oldID, horizontalID);
 
 			// GmElement → GmElement
 			ConvertDbGmElement(oldConnection, newConnection, oldID, item, elemPntList);
