@@ -114,8 +114,7 @@ namespace ObveDex.Mobile.DBManager
         public static List<DbElementPnt> GetElementPntListFromDB(DBConnection dbConnection, int horizontalID)
         {
             // Returns an empty list, not null, when the section has no element points.
-            List<DbElementPnt> result = SearchDB(dbConnection, "HorizontalID = " + horizontalID.ToString());
-            return result;
+            return SearchDB(dbConnection, "HorizontalID = " + horizontalID.ToString());
         }
         /// <summary>
         /// A null condition returns every element point. Any other condition is placed after WHERE

@@ -611,8 +611,7 @@ namespace ObveDex.Mobile.DBManager
                 ? "/tsf:TSFormControlData/rgm:CRSs/rgm:CRS"
                 : "/tsf:GTFormControlData/rgm:CRSs/rgm:CRS";
 
-            List<DbCRS> crsList = ConvertCRS(m_dbConnection, m_namespaceMgr, m_xmlDoc, xPathOfDocumentRoot);
-            m_ListDbCRS = crsList;
+            m_ListDbCRS = ConvertCRS(m_dbConnection, m_namespaceMgr, m_xmlDoc, xPathOfDocumentRoot);
         }
 
         /// <summary>
@@ -4044,8 +4043,7 @@ namespace ObveDex.Mobile.DBManager
                     BuildFormAnalyzeItem item = data.ListBuildForm[j];
                     if (item.BuildFormKey == buildFormKey)
                     {
-                        BuildFormAnalyzeItem ttt = new BuildFormAnalyzeItem(item);
-                        tmp.ListBuildForm.Add(ttt);
+                        tmp.ListBuildForm.Add(new BuildFormAnalyzeItem(item));
                     }
                 }
 
@@ -5095,9 +5093,7 @@ namespace ObveDex.Mobile.DBManager
         private static string RemoveTsfPrefix(string xPath)
         {
             // Every occurrence of "tsf:" is removed, including those inside predicates.
-            string tmp = xPath.Replace("tsf:", "");
-
-            return tmp;
+            return xPath.Replace("tsf:", "");
         }
 
         /// <summary>
