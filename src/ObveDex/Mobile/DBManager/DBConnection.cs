@@ -1726,7 +1726,7 @@ namespace ObveDex.Mobile.DBManager
 						DbXSection Sloapedxsect = xsectList.Find((xsection) => { return buildFormchk.XSectionID == xsection.XSectionID; });
 
 						//XSectがSlopedで無いなら出力しない
-						if ((Sloapedxsect == null) || ((Sloapedxsect.Attributes & 0x40000000) == 0))
+						if ((Sloapedxsect == null) || ((Sloapedxsect.Attributes & XSectAttributesT.DesignedData) == 0))
 						{
 							SlopedChk = false;
 							break;
@@ -1928,7 +1928,7 @@ namespace ObveDex.Mobile.DBManager
 			{
 				// Only sections with bit 0x40000000 set in Attributes are exported. The
 				// FormCtrlTarget check tests the same bit, so both stay consistent.
-				if ((xs.Attributes & 0x40000000) == 0x40000000)
+				if ((xs.Attributes & XSectAttributesT.DesignedData) == XSectAttributesT.DesignedData)
 				{
 					xSectList.Add(xs);
 				}

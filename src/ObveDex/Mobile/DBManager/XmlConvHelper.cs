@@ -2093,7 +2093,7 @@ namespace ObveDex.Mobile.DBManager
                     // The upper bit is always set, and the low bits give 0x01 when the section
                     // falls exactly on a whole station (AddDist == 0) and 0x02 otherwise. For
                     // example, a section on a full station gets 0x40000001.
-                    int attributes = 0x40000000 | (numberPoint.AddDist == 0 ? 0x01 : 0x02);
+                    int attributes = XSectAttributesT.DesignedData | (numberPoint.AddDist == 0 ? XSectAttributesT.NumberStake : XSectAttributesT.PlusStake);
                     // A section-change node is held back when its distance differs from the one
                     // before. It is converted just after the next node, and it takes that next
                     // node's cumulativeDist and attributes.
