@@ -1132,7 +1132,7 @@ namespace ObveDex.Mobile.DBManager
 					List<DbBuildForm> lstPrev = new List<DbBuildForm>(buildFormList.Count);
 					foreach (DbBuildForm buildForm in buildFormList)
 					{
-						if ((buildForm.Attributes & 16) == 0)
+						if ((buildForm.Attributes & BuildFormAttributesT.XSectChg) == 0)
 						{
 							lstPrev.Add(buildForm);
 						}
@@ -1181,7 +1181,7 @@ namespace ObveDex.Mobile.DBManager
 					List<DbBuildForm> lstNext = new List<DbBuildForm>(buildFormList.Count);
 					foreach (DbBuildForm buildForm in buildFormList)
 					{
-						if ((buildForm.Attributes & 16) != 0)
+						if ((buildForm.Attributes & BuildFormAttributesT.XSectChg) != 0)
 						{
 							lstNext.Add(buildForm);
 						}
@@ -1193,7 +1193,7 @@ namespace ObveDex.Mobile.DBManager
 					{
 						foreach (DbBuildForm buildForm in buildFormList)
 						{
-							if ((buildForm.Attributes & 4) == 0)
+							if ((buildForm.Attributes & BuildFormAttributesT.End) == 0)
 							{
 								lstNext.Add(buildForm);
 							}
@@ -1203,7 +1203,7 @@ namespace ObveDex.Mobile.DBManager
 					{
 						foreach (DbBuildForm buildForm in buildFormList)
 						{
-							if ((buildForm.Attributes & 4) > 0)
+							if ((buildForm.Attributes & BuildFormAttributesT.End) > 0)
 							{
 								lstNext.Add(buildForm);
 							}

@@ -2402,7 +2402,7 @@ namespace ObveDex.Mobile.DBManager
 						// The low three attribute bits are cleared before ExceptForEnd is set, so
 						// the previous form keeps only the end flag among them. Other attribute
 						// bits are kept.
-						buildFormKanri.Attributes = (buildFormKanri.Attributes & ~0x07) | BuildFormAttributesT.End;
+						buildFormKanri.Attributes = (buildFormKanri.Attributes & ~BuildFormAttributesT.EdgeTypeMask) | BuildFormAttributesT.End;
 						buildFormKanri.UpdateToDB(dbConnection);
 						buildForm.Attributes |= BuildFormAttributesT.Begin;
 						buildForm.UpdateToDB(dbConnection);
@@ -2481,8 +2481,8 @@ namespace ObveDex.Mobile.DBManager
 				// Only the low three bits are rewritten: set to the species-change flag when the
 				// middle section is off the line, and cleared when it is on it.
 				pnt1.buildForm.Attributes = notEquivalent ?
-					(pnt1.buildForm.Attributes & ~0x07) | BuildFormAttributesT.Change :
-					(pnt1.buildForm.Attributes & ~0x07);
+					(pnt1.buildForm.Attributes & ~BuildFormAttributesT.EdgeTypeMask) | BuildFormAttributesT.Change :
+					(pnt1.buildForm.Attributes & ~BuildFormAttributesT.EdgeTypeMask);
 				pnt1.buildForm.UpdateToDB(dbConnection);
 			}
 		}

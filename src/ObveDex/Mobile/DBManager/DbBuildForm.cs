@@ -303,7 +303,7 @@ namespace ObveDex.Mobile.DBManager
             // This tests bit 16 (0x10) of Attributes; other bits are ignored. For example,
             // Attributes = 17 (0x11) gives 17 & 16 = 16, so the result is true. The connection
             // argument is not used.
-            if ((Attributes & 16) != 0)
+            if ((Attributes & BuildFormAttributesT.XSectChg) != 0)
             {
                 return true;
             }
