@@ -396,7 +396,7 @@ namespace ObveDex.Mobile.DBManager
             // Bit 2 of PointType marks the coordinate as a benchmark. The old value is kept so the
             // in-memory flag can be restored if the insert fails.
             int oldValue = tblCoordinateField.PointType;
-            tblCoordinateField.PointType = tblCoordinateField.PointType | 2;
+            tblCoordinateField.PointType = tblCoordinateField.PointType | PointTypeT.BenchMarkPoint;
 
             dbConnection.BeginTransaction();
             try
@@ -561,10 +561,10 @@ namespace ObveDex.Mobile.DBManager
                         // The coordinate is kept, with only bit 2 cleared, when automatic deletion
                         // is off or the coordinate carries other type bits. For example, PointType
                         // 3 becomes 1.
-                        if (!autoCoordDelete || ((d.pointType & ~2) != 0))
+                        if (!autoCoordDelete || ((d.pointType & ~PointTypeT.BenchMarkPoint) != 0))
                         {
                             TblCoordinate tblCoordinate = TblCoordinate.ReadFromDB(dbConnection, d.coordID);
-                            tblCoordinate.PointType = tblCoordinate.PointType & ~2;
+                            tblCoordinate.PointType = tblCoordinate.PointType & ~PointTypeT.BenchMarkPoint;
                             tblCoordinate.UpdateToDB(dbConnection);
                         }
                         else if (TblCoordinate.DeleteFromDB(dbConnection, d.coordID))

@@ -233,7 +233,7 @@ namespace ObveDex.Mobile.DBManager
         public override void AddToDB(DBConnection dbConnection)
         {
             int ptype = this.tblCoordinateField.PointType;
-            this.tblCoordinateField.PointType = ptype | 1;
+            this.tblCoordinateField.PointType = ptype | PointTypeT.ControlPoint;
 
             dbConnection.BeginTransaction();
             try
@@ -361,7 +361,7 @@ namespace ObveDex.Mobile.DBManager
                 {
                     if (TblControlPoint.DeleteFromDB(dbConnection, dp.coordID))
                     {
-                        if (autoCoordDelete == false || (dp.pointType & ~1) != 0)
+                        if (autoCoordDelete == false || (dp.pointType & ~PointTypeT.ControlPoint) != 0)
                         {
                             TblCoordinate tblCoord = TblCoordinate.ReadFromDB(dbConnection, dp.coordID);
                             tblCoord.PointType &= ~1;

@@ -255,7 +255,7 @@ namespace ObveDex.Mobile.DBManager
             int pointType = tblCoordinateField.PointType;
 
             // エレメント設定点用ビットを加算
-            tblCoordinateField.PointType = pointType | 4;
+            tblCoordinateField.PointType = pointType | PointTypeT.ElementPoint;
 
             dbConnection.BeginTransaction();
             try
@@ -414,7 +414,7 @@ namespace ObveDex.Mobile.DBManager
                         // The coordinate is kept, with only bit 4 cleared, when automatic deletion
                         // is off or when another type bit is still set. For example, a type of 4|1
                         // becomes 1 and stays.
-                        if (autoCoordDelete == false || (param.pointType & ~4) != 0)
+                        if (autoCoordDelete == false || (param.pointType & ~PointTypeT.ElementPoint) != 0)
                         {
                             Tables.TblCoordinate tblCoordinate = Tables.TblCoordinate.ReadFromDB(dbConnection, param.coordID);
                             tblCoordinate.PointType &= ~4;

@@ -315,7 +315,7 @@ namespace ObveDex.Mobile.DBManager
             // Bit 16 in PointType marks this coordinate as holding an intermediate point; it is
             // set before the transaction so it gets written with the coordinate, and the catch
             // block puts the old value back.
-            this.tblCoordinateField.PointType = oldPntType | 16;
+            this.tblCoordinateField.PointType = oldPntType | PointTypeT.IntermediatePoint;
 
             // トランザクションを開始
             dbConnection.BeginTransaction();
@@ -494,7 +494,7 @@ namespace ObveDex.Mobile.DBManager
                         // If the coordinate still carries other type bits, or automatic deletion
                         // is off, only bit 16 is cleared. For example, PointType 17 becomes 1, and
                         // the coordinate and name row stay.
-                        if (autoCoordDelete == false || (delParams.pointType & ~16) != 0)//格納種別を削除
+                        if (autoCoordDelete == false || (delParams.pointType & ~PointTypeT.IntermediatePoint) != 0)//格納種別を削除
                         {
                             TblCoordinate tblCoordinate = TblCoordinate.ReadFromDB(dbConnection, delParams.coordID);
                             tblCoordinate.PointType &= ~16;

@@ -409,7 +409,7 @@ namespace ObveDex.Mobile.DBManager
 		public override void AddToDB(DBConnection dbConnection)
 		{
 			int tmpPoinType = tblCoordinateField.PointType;
-			tblCoordinateField.PointType = tmpPoinType | 8;
+			tblCoordinateField.PointType = tmpPoinType | PointTypeT.IntersectionPoint;
 
 			dbConnection.BeginTransaction();
 			try
@@ -603,11 +603,11 @@ namespace ObveDex.Mobile.DBManager
 						// is off or when other type bits show that it is still used elsewhere. For
 						// example, type 12 becomes 4 and the row stays. Type 8 with auto-delete on
 						// has no other use, so the row is removed.
-						if (!autoCoordDelete || (deleteParams.pointType & ~8) != 0)
+						if (!autoCoordDelete || (deleteParams.pointType & ~PointTypeT.IntersectionPoint) != 0)
 						{
 							// 座標ID：CoordID のポイントタイプから IP を除いて更新する
 							TblCoordinate tblCoordinate = TblCoordinate.ReadFromDB(dbConnection, deleteParams.coordID);
-							tblCoordinate.PointType = tblCoordinate.PointType & ~8;
+							tblCoordinate.PointType = tblCoordinate.PointType & ~PointTypeT.IntersectionPoint;
 							tblCoordinate.UpdateToDB(dbConnection);
 						}
 						else

@@ -239,7 +239,7 @@ namespace ObveDex.Mobile.DBManager
             // Sets bit 2048 of PointType to mark the coordinate as used by a cross-section
             // reference point; the original value is kept so a failed save leaves the in-memory
             // object unchanged.
-            tblCoordinateField.PointType = orgPointType | 2048;
+            tblCoordinateField.PointType = orgPointType | PointTypeT.XSectionRefPoint;
             dbConnection.BeginTransaction();
             try
             {
@@ -393,7 +393,7 @@ namespace ObveDex.Mobile.DBManager
                         // deletion is off, it is kept and only the reference flag is cleared.
                         // Example: PointType 2049 keeps the row as 1.
                         if (!autoCoordDelete
-                            || ((param.pointType & ~2048) != 0))
+                            || ((param.pointType & ~PointTypeT.XSectionRefPoint) != 0))
                         {
                             TblCoordinate coordinate = TblCoordinate.ReadFromDB(dbConnection, param.coordID);
                             coordinate.PointType &= ~2048;
