@@ -235,7 +235,7 @@ namespace ObveDex.Mobile.DBManager
 
         public static List<DbCoordinate> SearchDbInputPoint(DBConnection dbConnection)
         {
-            string converted = String.Format("DataSource != {0} AND DataSource != {1}", 3, 5);
+            string converted = String.Format("DataSource != {0} AND DataSource != {1}", (int)DataSource.Design, (int)DataSource.Measure);
             return DbCoordinate.SearchDB(dbConnection, converted);
         }
 
