@@ -2001,7 +2001,7 @@ namespace ObveDex.Mobile.DBManager
 				// XMLのSchemaバージョンを取得
 				uint schemaVersion = converter.GetSchemaVersion();
 				// importParam is used here without a null check, while later uses do check it.
-				if (!importParam.IsVer4 && schemaVersion >= 400)
+				if (!importParam.IsVer4 && schemaVersion >= (uint)SchemaVersion.Version400)
 				{
 					MessageCallBack(MessageType.CanNOTUseSchemaVersion4, "");
 					return false;
@@ -2027,7 +2027,7 @@ namespace ObveDex.Mobile.DBManager
 				// From schema 400 on, the structure info read from the XML decides the prefixes
 				// and display style before they are saved. Older schemas keep the defaults from
 				// PointPrefixInfo and JobInfo.
-				if (schemaVersion >= 400)
+				if (schemaVersion >= (uint)SchemaVersion.Version400)
 				{
 					SetStationType(DbStructureInfo.SearchDB(connection), info, prefix);
 				}
@@ -2704,7 +2704,7 @@ namespace ObveDex.Mobile.DBManager
 
 						// Only files of JobType.TSForm2006 are marked with schema 200. All other
 						// old files get 0.
-						oldJobInfo.SchemaVersion = oldJobInfo.JobType == JobType.TSForm2006 ? 200 : 0;
+						oldJobInfo.SchemaVersion = oldJobInfo.JobType == JobType.TSForm2006 ? (int)SchemaVersion.Version200 : (int)SchemaVersion.Default;
 						// The converted job counts as newly created now, not at the old file's
 						// creation time.
 						oldJobInfo.JobCreationTime = DateTime.UtcNow;

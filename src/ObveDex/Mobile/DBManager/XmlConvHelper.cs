@@ -1082,17 +1082,17 @@ namespace ObveDex.Mobile.DBManager
                 // The tsf and rgm prefixes used in every XPath in this class must be bound to the
                 // exact namespaces of the loaded version. Otherwise the queries fall back to the
                 // unprefixed retry in SelectNodes.
-                if (schemaVersion == 410)
+                if (schemaVersion == (uint)SchemaVersion.Version410)
                 {
                     namespaceMgr.AddNamespace("tsf", "http://www.nilim.go.jp/ts/main/TSFormControl-4.1");
                     namespaceMgr.AddNamespace("rgm", "http://www.nilim.go.jp/ts/main/RoadGM-1.1");
                 }
-                else if (schemaVersion == 400)
+                else if (schemaVersion == (uint)SchemaVersion.Version400)
                 {
                     namespaceMgr.AddNamespace("tsf", "http://www.nilim.go.jp/ts/main/TSFormControl-4.0");
                     namespaceMgr.AddNamespace("rgm", "http://www.nilim.go.jp/ts/main/RoadGM");
                 }
-                else if (schemaVersion == 1000)
+                else if (schemaVersion == (uint)SchemaVersion.VersionMAFF100)
                 {
                     namespaceMgr.AddNamespace("tsf", "http://www.maff.go.jp/j/nousin/sekkei/index.html/TSForm_Control_MAFF-1.0");
                     namespaceMgr.AddNamespace("rgm", "http://www.maff.go.jp/j/nousin/sekkei/index.html/MAFF_RoadGM-1.1");
