@@ -1729,14 +1729,14 @@ namespace ObveDex.Mobile.DBManager
         /// <summary>
         /// DbElementPnt search by pointname
         /// </summary>
-        private static DbElementPnt DbElementPnt_SeachByName(List<DbElementPnt> elemPntList, DbHorizontal horizontal, string data)
+        private static DbElementPnt DbElementPnt_SeachByName(List<DbElementPnt> elemPntList, DbHorizontal horizontal, string pointName)
         {
-            if (horizontal != null && elemPntList != null && !string.IsNullOrEmpty(data))
+            if (horizontal != null && elemPntList != null && !string.IsNullOrEmpty(pointName))
             {
                 return elemPntList.Find(
                     delegate(DbElementPnt pnt)
                     {
-                        return ((data == pnt.PointCtrl.PointName) && (pnt.HorizontalID == horizontal.HorizontalID));
+                        return ((pointName == pnt.PointCtrl.PointName) && (pnt.HorizontalID == horizontal.HorizontalID));
                     });
             }
             return null;
