@@ -220,7 +220,7 @@ namespace ObveDex.Mobile.DBManager.Tables
         /// </summary>
         public static TblIntermediatePnt ReadFromDB(DBConnection dbConnection, int intermediatePntID)
         {
-            TblIntermediatePnt createIntermediatePnt = null;
+            TblIntermediatePnt intermediatePnt = null;
 
             using (SqlCeCommand command = dbConnection.SqlConnection.CreateCommand())
             {
@@ -239,13 +239,13 @@ namespace ObveDex.Mobile.DBManager.Tables
                     // the ID.
                     if (reader.Read())
                     {
-                        createIntermediatePnt = new TblIntermediatePnt();
-                        createIntermediatePnt.ReadFromDB(reader);
+                        intermediatePnt = new TblIntermediatePnt();
+                        intermediatePnt.ReadFromDB(reader);
                     }
                 }
             }
 
-            return createIntermediatePnt;
+            return intermediatePnt;
         }
 
         /// <summary>
