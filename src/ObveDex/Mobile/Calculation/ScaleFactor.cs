@@ -46,14 +46,14 @@ namespace ObveDex.Mobile.Calculation
         }
         private static double GetLat( int kei )
         {
-            double[] latStr = { 
+            double[] latDeg = { 
                 33.0, 33.0, 36.0, 33.0, 36.0, 36.0, 36.0, 36.0, 36.0, 40.0, 
                 44.0, 44.0, 44.0, 26.0, 26.0, 26.0, 26.0, 20.0, 26.0 };
 
             // A zone number outside 1 to the table length gives latitude 0 instead of an error.
-            if (1 <= kei && kei <= latStr.Length)
+            if (1 <= kei && kei <= latDeg.Length)
             {
-                double lat = latStr[kei - 1];
+                double lat = latDeg[kei - 1];
                 return lat / 180.0 * System.Math.PI;
             }
             else return 0;
