@@ -579,7 +579,7 @@ namespace ObveDex.Mobile.DBManager
                             {
                                 // Only a single error with this native code is tolerated. The
                                 // point name row then stays and the transaction still commits.
-                                if (e.Errors.Count != 1 || e.NativeError != 25025)
+                                if (e.Errors.Count != 1 || e.NativeError != DBEngine.SSCE_M_INTEGRITYVIOLATION_MSTR)
                                 {
                                     throw;
                                 }

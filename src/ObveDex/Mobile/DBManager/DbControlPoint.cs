@@ -377,7 +377,7 @@ namespace ObveDex.Mobile.DBManager
                                 }
                                 catch (System.Data.SqlServerCe.SqlCeException sqlce)
                                 {
-                                    if (sqlce.Errors.Count == 1 && sqlce.NativeError == 25025) { }
+                                    if (sqlce.Errors.Count == 1 && sqlce.NativeError == DBEngine.SSCE_M_INTEGRITYVIOLATION_MSTR) { }
                                     else throw sqlce;
                                 }
                             }

@@ -435,7 +435,7 @@ namespace ObveDex.Mobile.DBManager
                                     // Only a single error with this native code is ignored, and
                                     // the point-name row is then kept. Any other error is rethrown
                                     // and rolls the point back.
-                                    if (ex.Errors.Count != 1 || ex.NativeError != 25025)
+                                    if (ex.Errors.Count != 1 || ex.NativeError != DBEngine.SSCE_M_INTEGRITYVIOLATION_MSTR)
                                         throw;
                                 }
                             }

@@ -512,7 +512,7 @@ namespace ObveDex.Mobile.DBManager
                                 // another coordinate, so it is kept and the delete counts as done.
                                 // Any other error rolls back this item's transaction.
                                 if (exception.Errors.Count != 1 ||
-                                    exception.NativeError != 25025)//異常終了
+                                    exception.NativeError != DBEngine.SSCE_M_INTEGRITYVIOLATION_MSTR)//異常終了
                                 {
                                     throw exception;
                                 }

@@ -223,7 +223,7 @@ namespace ObveDex.Mobile.DBManager
             {
                 // The Errors.Count check keeps a compound failure that merely includes 25025 from
                 // being hidden.
-                if (exception.Errors.Count != 1 || exception.NativeError != 25025)
+                if (exception.Errors.Count != 1 || exception.NativeError != DBEngine.SSCE_M_INTEGRITYVIOLATION_MSTR)
                     throw exception;
             }
         }
@@ -241,7 +241,7 @@ namespace ObveDex.Mobile.DBManager
             }
             catch (SqlCeException exception)
             {
-                if (exception.Errors.Count != 1 || exception.NativeError != 25025)
+                if (exception.Errors.Count != 1 || exception.NativeError != DBEngine.SSCE_M_INTEGRITYVIOLATION_MSTR)
                     throw exception;
             }
         }
