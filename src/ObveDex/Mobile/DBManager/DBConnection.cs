@@ -1528,8 +1528,8 @@ namespace ObveDex.Mobile.DBManager
 								// the absolute value of the rise, with three decimals. A run of
 								// -0.75 m over a rise of 0.50 m gives -1.500. A zero rise writes
 								// 0.
-								double dbl = (double)((diffH == (Distance)0.0) ? (Distance)0.0 : diffClOffset / (Distance)Math.Abs((double)diffH));
-								writer.WriteString(diffH.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat) + ' ' + dbl.ToString("f3"));
+								double wkRate = (double)((diffH == (Distance)0.0) ? (Distance)0.0 : diffClOffset / (Distance)Math.Abs((double)diffH));
+								writer.WriteString(diffH.Round(DistanceUnit.Meter, format.DistPrecision).ToString(format.DistFormat) + ' ' + wkRate.ToString("f3"));
 							}
 						}
 					}
