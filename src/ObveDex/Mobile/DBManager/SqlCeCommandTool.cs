@@ -86,17 +86,17 @@ namespace ObveDex.Mobile.DBManager
         /// When an open fails, SqlServerCeClean.exe from the assembly folder is run on the database
         /// path and awaited before the next attempt.
         /// </summary>
-        private static bool OpenMain(SqlCeConnection sqlcommand)
+        private static bool OpenMain(SqlCeConnection sqlconnection)
         {
             bool successFlag = false;
             try
             {
-                sqlcommand.Open();
+                sqlconnection.Open();
                 successFlag = true;
             }
             catch
             {
-                string commandStr = CreateCommand(sqlcommand.Database);
+                string commandStr = CreateCommand(sqlconnection.Database);
                 Process.Start(SqlServerCeCleanPath, commandStr).WaitForExit();
             }
             return successFlag;
