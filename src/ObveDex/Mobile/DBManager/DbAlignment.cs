@@ -174,38 +174,38 @@ namespace ObveDex.Mobile.DBManager
             // deleted alignment is left behind. The deleteXRaw flag governs the radial and cross
             // measure points; deleteFCRaw governs the form control points, cross-sections and
             // vertical data.
-            List<int> XRadialMsrPntID = TblXRadialMeasurePnts.GetPrimarykeyList(dbConnection, whereClause, true);
-            foreach (int id2 in XRadialMsrPntID)
+            List<int> xRadialMsrPntsIDList = TblXRadialMeasurePnts.GetPrimarykeyList(dbConnection, whereClause, true);
+            foreach (int id2 in xRadialMsrPntsIDList)
             {
                 DbXRadialMeasurePnts.DeleteRelatedDataFromDB(dbConnection, id2, deleteXRaw);
             }
 
-            List<int> XMsrPntID = TblXMeasurePnts.GetPrimarykeyList(dbConnection, whereClause, true);
-            foreach (int id2 in XMsrPntID)
+            List<int> xMsrPntsIDList = TblXMeasurePnts.GetPrimarykeyList(dbConnection, whereClause, true);
+            foreach (int id2 in xMsrPntsIDList)
             {
                 DbXMeasurePnts.DeleteRelatedDataFromDB(dbConnection, id2, deleteXRaw);
             }
 
-            List<int> FCMsrPntID = TblFormControlMeasurePnts.GetPrimarykeyList(dbConnection, whereClause, true);
-            foreach (int id2 in FCMsrPntID)
+            List<int> fcMsrPntsIDList = TblFormControlMeasurePnts.GetPrimarykeyList(dbConnection, whereClause, true);
+            foreach (int id2 in fcMsrPntsIDList)
             {
                 DbFormControlMeasurePnts.DeleteRelatedDataFromDB(dbConnection, id2, deleteFCRaw);
             }
 
-            List<int> XSectionsID = TblXSections.GetPrimarykeyList(dbConnection, whereClause, true);
-            foreach (int id2 in XSectionsID)
+            List<int> xSectionsIDList = TblXSections.GetPrimarykeyList(dbConnection, whereClause, true);
+            foreach (int id2 in xSectionsIDList)
             {
                 DbXSections.DeleteRelatedDataFromDB(dbConnection, id2, deleteFCRaw);
             }
 
-            List<int> verticalID = TblVertical.GetPrimarykeyList(dbConnection, whereClause, true);
-            foreach (int id2 in verticalID)
+            List<int> verticalIDList = TblVertical.GetPrimarykeyList(dbConnection, whereClause, true);
+            foreach (int id2 in verticalIDList)
             {
                 DbVertical.DeleteRelatedDataFromDB(dbConnection, id2, deleteFCRaw);
             }
 
-            List<int> horizontalID = TblHorizontal.GetPrimarykeyList(dbConnection, "HorizontalID = " + id, true);
-            foreach (int id2 in horizontalID)
+            List<int> horizontalIDList = TblHorizontal.GetPrimarykeyList(dbConnection, "HorizontalID = " + id, true);
+            foreach (int id2 in horizontalIDList)
             {
                 DbHorizontal.DeleteRelatedDataFromDB(dbConnection, id2);
             }
