@@ -11,9 +11,9 @@ namespace ObveDex.Mobile.App
     /// 現場情報を表示するフォーム
     /// 
     /// Version History
-    /// V3.1.0.1  2015.08.05  #55
+    /// V3.1.0.1  2015.08.05
     /// V3.2.0.4a 2016.10.17  不問
-    /// V3.2.0.7  2017.08.29  #364
+    /// V3.2.0.7  2017.08.29
     /// </summary>
     internal sealed class JobInfoForm : BaseSmallForm
     {

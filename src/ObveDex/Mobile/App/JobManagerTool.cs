@@ -142,7 +142,7 @@ namespace ObveDex.Mobile.App
 			// ジョブに管理通り名が存在しない場合
 			if (RoadInfoPrmIO.GetRoadName() == string.Empty && !CheckSelectedRoadData())
 				return false;
-			//（Bug3057対応 2015/02/12 時系列グラフ対応で追加した）
+			//（2015/02/12 時系列グラフ対応で追加した）
 			if (RoadInfoPrmIO.GetRoadName() == string.Empty)
 				return false;
 

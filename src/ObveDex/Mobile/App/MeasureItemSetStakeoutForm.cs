@@ -79,7 +79,7 @@ namespace ObveDex.Mobile.App
                 {
 					 base.OnSetComboBoxItems();
 
-                    // TBASEモデルは計測項目選択リストを非表示      #4324
+                    // TBASEモデルは計測項目選択リストを非表示
                     List<ComboBoxString> listComboBox = this.ListComboBox;
                     SetComboBoxReadOnly(ref listComboBox, true);
 
@@ -89,7 +89,6 @@ namespace ObveDex.Mobile.App
                     List<ComboBoxString> listComboBox = this.ListComboBox;
                     SetComboBoxItems(this.MsrPage, ref listComboBox);
                     
-                    // fix #3976
                     // STAKEOUTの出力値はすべて固定とし、 [Visible]チェックボックスもチェックのみの表示   ※グレーアウト
                     SetComboBoxReadOnly(ref listComboBox, true);
                     // Visible is forced on and disabled, so every setting-out page always stays

@@ -82,7 +82,7 @@ namespace ObveDex.Mobile.App
                 {
 					base.OnSetComboBoxItems();
 
-                    // TBASEモデルは計測項目選択リストを非表示      #4324
+                    // TBASEモデルは計測項目選択リストを非表示
                     List<ComboBoxString> listComboBox = this.ListComboBox;
                     SetComboBoxReadOnly(ref listComboBox, true);
 
@@ -359,7 +359,7 @@ namespace ObveDex.Mobile.App
                     return;
                 }
 
-                // 4列目"Unkown"は設定できない #4307
+                // 4列目"Unkown"は設定できない
                 if (CheckVisibleDataEx() == false)
                 {
                     // The numbers 1 and 4 are passed as the two format arguments of the warning
