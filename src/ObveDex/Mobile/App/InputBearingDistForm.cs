@@ -889,8 +889,7 @@ namespace ObveDex.Mobile.App
         {
             // A segment counts as an edit only in ONE mode and only when the page is not the last
             // element point. The last page is always treated as a new segment.
-            bool editFlag = (m_data.EditMode == CenterLineData.EditModeT.ONE && m_data.ElementList.Count != m_data.PageNumber);
-            return editFlag;
+            return m_data.EditMode == CenterLineData.EditModeT.ONE && m_data.ElementList.Count != m_data.PageNumber;
         }
 
         /// <summary>

@@ -170,8 +170,7 @@ namespace ObveDex.Mobile.App
 		{
 			get
 			{
-				string path = (string)RegistryMgr.GetValue(m_projectKey, m_DefaultJobPathUSBValue, string.Empty);
-				return path;
+				return (string)RegistryMgr.GetValue(m_projectKey, m_DefaultJobPathUSBValue, string.Empty);
 			}
 			set
 			{

@@ -194,9 +194,7 @@ namespace ObveDex.Mobile.App
 		public static bool JobReturnManager(DataCenter dataCenter)
 		{
 			// This always returns false; the dataCenter argument is not used.
-			bool isResult = false;
-
-			return isResult;
+			return false;
 		}
 	}
 }

@@ -478,8 +478,7 @@ namespace ObveDex.Mobile.App
 				if (!this.m_Tools.CheckSelectCoord(this.m_Data.CoordBS, Properties.Resources.WarMes_SelectKnownCoord))
 				{
 					this.comboBox_BSCoord.Focus();
-					bool result = false;
-					return result;
+					return false;
 				}
 				// Instrument and backsight must differ in plan position, since a zero horizontal
 				// distance gives no backsight direction.
@@ -487,14 +486,12 @@ namespace ObveDex.Mobile.App
 				{
 					MesBox.Show(Properties.Resources.WarMes_SameCoord, MessageBoxIcon.Exclamation);
 					this.comboBox_BSCoord.Focus();
-					bool result = false;
-					return result;
+					return false;
 				}
 				if (!this.CheckSlopeDistanceToBSPoint())
 				{
 					this.comboBox_BSCoord.Focus();
-					bool result = false;
-					return result;
+					return false;
 				}
 				// In coordinate mode the backsight angle is computed from the two coordinates, not
 				// taken from the angle box, so the stored angle always matches the selected point.
@@ -514,8 +511,7 @@ namespace ObveDex.Mobile.App
 				{
 					MesBox.Show(Properties.Resources.WarMes_InputHA, MessageBoxIcon.Exclamation);
 					this.comboBox_BSAngle.Focus();
-					bool result = false;
-					return result;
+					return false;
 				}
 				this.m_Data.AngleBS = this.comboBox_BSAngle.Data;
 				this.comboBox_BSAngle.WriteStack();

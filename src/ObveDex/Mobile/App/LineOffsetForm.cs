@@ -262,8 +262,7 @@ namespace ObveDex.Mobile.App
         private bool CheckSelected_JobInfo()
         {
             JobManagerTool managerTool = new JobManagerTool(m_Data.DataCenter);
-            bool ChkFlag = managerTool.CheckSelected_JobInfo();
-            return ChkFlag;
+            return managerTool.CheckSelected_JobInfo();
         }
 
 

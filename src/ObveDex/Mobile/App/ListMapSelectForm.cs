@@ -156,8 +156,7 @@ namespace ObveDex.Mobile.App
             int index = virtualListView.GetSelectedIndex();
             if (0 <= index && index < ListCoord.Count)
             {
-                SurveyCoordinate c = new SurveyCoordinate(ListCoord[index]);
-                return c;
+                return new SurveyCoordinate(ListCoord[index]);
             }
             return null;
         }
@@ -250,8 +249,7 @@ namespace ObveDex.Mobile.App
                     // IDが一致する座標を求める
                     if (c.CoordID == pt.DataHandle)
                     {
-                        SurveyCoordinate coord = new SurveyCoordinate(c);
-                        return coord;
+                        return new SurveyCoordinate(c);
                     }
                 }
             }

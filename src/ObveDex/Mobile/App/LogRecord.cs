@@ -721,12 +721,10 @@ namespace ObveDex.Mobile.App
 
             // The scale factor is formatted as a distance to 6 decimals, for example 0.9999
             // becomes 0.999900.
-            string value0 = RoundEx.ToString((Distance)corrPrm.ScaleFactor, ConstantData.DistanceUnit, 6);
-            LogOutValue(AtrNo.ScaleValue, value0);
+            LogOutValue(AtrNo.ScaleValue, RoundEx.ToString((Distance)corrPrm.ScaleFactor, ConstantData.DistanceUnit, 6));
             // The flag is inverted for the log: correction off writes 1, and correction on writes
             // 0.
-            int value1 = corrPrm.CorrectionCurvatureRefraction == false ? 1 : 0;
-            LogOutValue(AtrNo.ScaleEnableKind, value1);
+            LogOutValue(AtrNo.ScaleEnableKind, corrPrm.CorrectionCurvatureRefraction == false ? 1 : 0);
 
             LogEnd();
         }

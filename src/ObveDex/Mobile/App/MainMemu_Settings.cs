@@ -75,9 +75,8 @@ namespace ObveDex.Mobile.App
 
                 dlg.DistanceUnitChanged += new EventHandler(this.distanceUnitChanged);
 
-                int wk;
                 // The dialog result is ignored and this entry always reports OK.
-                wk = (int)dlg.ShowDialog();
+                dlg.ShowDialog();
             }
 
             return DialogResult.OK;

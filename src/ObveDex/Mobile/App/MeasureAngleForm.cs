@@ -692,8 +692,7 @@ namespace ObveDex.Mobile.App
 			{
 				// MsrFormInstance has to be set by now; the null check is made on
 				// BasicMeasureForm, not on this instance.
-				var con = MsrFormInstance;
-				con.SetPointNameIncrement(point, e);
+				MsrFormInstance.SetPointNameIncrement(point, e);
 			}
 
 			// The point name is read before Clear, which also resets the offset and polygon data.

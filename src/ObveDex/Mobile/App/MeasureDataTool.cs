@@ -283,8 +283,7 @@ namespace ObveDex.Mobile.App
             int j = 0;
             foreach (MeasureViewItemsType item in m_MeasureViewItems)
             {
-                MeasureViewItemsType tmp = item;
-                switch (tmp)
+                switch (item)
                 {
                     case MeasureViewItemsType.HA:
                         ListTitleF1[j] = MeasureTitleTool.TitleMsr(item);

@@ -106,8 +106,7 @@ namespace ObveDex.Mobile.App
 			{
 				for (int i = 0; i < totalNum; i++)
 				{
-					int data = i + startIndex;
-					MeasureItemPrm item = GetMeasureItemPrm(measureItems, data);
+					MeasureItemPrm item = GetMeasureItemPrm(measureItems, i + startIndex);
 					if (item != null)
 					{
 						if (lists == null) lists = new List<MeasureItemPrm>();
@@ -278,8 +277,7 @@ namespace ObveDex.Mobile.App
 
 		private static string GetRegEnt(int index)
 		{
-			string regEnt = string.Format("Item{0}", index);
-			return regEnt;
+			return string.Format("Item{0}", index);
 		}
 
 		private static bool GetItem(List<MeasureViewItemsType> list, int index, out MeasureViewItemsType data)

@@ -77,8 +77,7 @@ namespace ObveDex.Mobile.App
         {
             get
             {
-                int index = (int)RegistryMgr.GetValue(Const_Key, Const_TabPage, 0);
-                return index;
+                return (int)RegistryMgr.GetValue(Const_Key, Const_TabPage, 0);
             }
         }
 
