@@ -412,101 +412,101 @@ namespace ObveDex.Mobile.App
             base.AppMenu[index].MenuItemString = MyMenuDefine.Job_ObservationData.ToString();
             // Child count must match the entries added below: collection always, then one entry
             // for each of the multi-set, basic (cross-section) and form control packages.
-            int num2 = 1;
+            int childCount = 1;
             if (AppPackageTool.CheckPackageTsuikai())
             {
-                num2++;
+                childCount++;
             }
             if (AppPackageTool.CheckPackage(AppPackage.Basic))
             {
-                num2++;
+                childCount++;
             }
             if (AppPackageTool.CheckPackage(AppPackage.FormControl))
             {
-                num2++;
+                childCount++;
             }
-            base.AppMenu[index].ChildMenu = new AppMenuItem[num2];
-            int num3 = 0;
-            base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
-            base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationCollectionData);
-            base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationCollectionData;
-            base.AppMenu[index].ChildMenu[num3].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationCollection_Click);
-            base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.Job_ObservationCollectionData.ToString();
-            num3++;
+            base.AppMenu[index].ChildMenu = new AppMenuItem[childCount];
+            int childIndex = 0;
+            base.AppMenu[index].ChildMenu[childIndex] = new AppMenuItem();
+            base.AppMenu[index].ChildMenu[childIndex].LargeIcon = AppResources.LoadIcon(IconType.ObservationCollectionData);
+            base.AppMenu[index].ChildMenu[childIndex].Title = App.Properties.Resources.TitleObservationCollectionData;
+            base.AppMenu[index].ChildMenu[childIndex].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationCollection_Click);
+            base.AppMenu[index].ChildMenu[childIndex].MenuItemString = MyMenuDefine.Job_ObservationCollectionData.ToString();
+            childIndex++;
             if (AppPackageTool.CheckPackage(AppPackage.Basic))
             {
-                base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSectionData);
-                base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationXSectionData;
-                base.AppMenu[index].ChildMenu[num3].HelpContents = "msrdata_xsection_init";
+                base.AppMenu[index].ChildMenu[childIndex] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[childIndex].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSectionData);
+                base.AppMenu[index].ChildMenu[childIndex].Title = App.Properties.Resources.TitleObservationXSectionData;
+                base.AppMenu[index].ChildMenu[childIndex].HelpContents = "msrdata_xsection_init";
                 // Coordinate only without the road package, or coordinate, road and WL with it;
                 // the size must follow the same check as the branch below.
-                int num4 = AppPackageTool.CheckPackageRoad() ? 3 : 1;
-                base.AppMenu[index].ChildMenu[num3].ChildMenu = new AppMenuItem[num4];
-                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.Job_ObservationXSectionData.ToString();
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecCoord);
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].Title = App.Properties.Resources.TitleObservationXSecCoordData;
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSecCoord_Click);
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].MenuItemString = MyMenuDefine.Job_ObservationXSecCoordData.ToString();
+                int xSectionChildCount = AppPackageTool.CheckPackageRoad() ? 3 : 1;
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu = new AppMenuItem[xSectionChildCount];
+                base.AppMenu[index].ChildMenu[childIndex].MenuItemString = MyMenuDefine.Job_ObservationXSectionData.ToString();
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[0] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecCoord);
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[0].Title = App.Properties.Resources.TitleObservationXSecCoordData;
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSecCoord_Click);
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[0].MenuItemString = MyMenuDefine.Job_ObservationXSecCoordData.ToString();
                 if (AppPackageTool.CheckPackageRoad())
                 {
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1] = new AppMenuItem();
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecRoad);
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1].Title = App.Properties.Resources.TitleObservationXSecRoadData;
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSecRoad_Click);
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[1].MenuItemString = MyMenuDefine.Job_ObservationXSecRoadData.ToString();
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2] = new AppMenuItem();
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecWL);
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].Title = App.Properties.Resources.TitleObservationXSecWLData;
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[1] = new AppMenuItem();
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecRoad);
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[1].Title = App.Properties.Resources.TitleObservationXSecRoadData;
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSecRoad_Click);
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[1].MenuItemString = MyMenuDefine.Job_ObservationXSecRoadData.ToString();
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[2] = new AppMenuItem();
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.ObservationXSecWL);
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[2].Title = App.Properties.Resources.TitleObservationXSecWLData;
                     // The WL entry reuses ObservationXSection_Click, which needs a road selected.
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSection_Click);
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].MenuItemString = MyMenuDefine.Job_ObservationXSecWLData.ToString();
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationXSection_Click);
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[2].MenuItemString = MyMenuDefine.Job_ObservationXSecWLData.ToString();
                 }
-                num3++;
+                childIndex++;
             }
             if (AppPackageTool.CheckPackage(AppPackage.FormControl))
             {
-                base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormControl);
-                base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationFormControlData;
-                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.Job_ObservationFormControl.ToString();
-                base.AppMenu[index].ChildMenu[num3].HelpContents = "msrdata_form";
+                base.AppMenu[index].ChildMenu[childIndex] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[childIndex].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormControl);
+                base.AppMenu[index].ChildMenu[childIndex].Title = App.Properties.Resources.TitleObservationFormControlData;
+                base.AppMenu[index].ChildMenu[childIndex].MenuItemString = MyMenuDefine.Job_ObservationFormControl.ToString();
+                base.AppMenu[index].ChildMenu[childIndex].HelpContents = "msrdata_form";
                 // Control and user entries are always present; the third slot exists only with the
                 // Regio package, matching the branch below.
-                int num5 = AppPackageTool.CheckPackage(AppPackage.FormControlV4) ? 3 : 2;
-                base.AppMenu[index].ChildMenu[num3].ChildMenu = new AppMenuItem[num5];
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl_ControlData);
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].Title = App.Properties.Resources.TitleObservationFormCtrl_ControlData;
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlControl_Click);
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[0].MenuItemString = MyMenuDefine.Job_ObservationFormCtrl_ControlData.ToString();
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[1] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl_UserData);
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].Title = App.Properties.Resources.TitleObservationFormCtrl_UserData;
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlUser_Click);
-                base.AppMenu[index].ChildMenu[num3].ChildMenu[1].MenuItemString = MyMenuDefine.Job_ObservationFormCtrl_UserData.ToString();
+                int formCtrlChildCount = AppPackageTool.CheckPackage(AppPackage.FormControlV4) ? 3 : 2;
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu = new AppMenuItem[formCtrlChildCount];
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[0] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[0].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl_ControlData);
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[0].Title = App.Properties.Resources.TitleObservationFormCtrl_ControlData;
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[0].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlControl_Click);
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[0].MenuItemString = MyMenuDefine.Job_ObservationFormCtrl_ControlData.ToString();
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[1] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[1].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl_UserData);
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[1].Title = App.Properties.Resources.TitleObservationFormCtrl_UserData;
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[1].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlUser_Click);
+                base.AppMenu[index].ChildMenu[childIndex].ChildMenu[1].MenuItemString = MyMenuDefine.Job_ObservationFormCtrl_UserData.ToString();
                 // Hands the form control group's Do to SurveyFormCtrl so it can open this submenu
                 // itself; it is set before the optional Regio child is filled in.
-                ObveDex.Mobile.App.SurveyFormCtrl.ShowFormCtrlSubMenu(new AppMenuItem.ExecFunction(base.AppMenu[index].ChildMenu[num3].Do));
+                ObveDex.Mobile.App.SurveyFormCtrl.ShowFormCtrlSubMenu(new AppMenuItem.ExecFunction(base.AppMenu[index].ChildMenu[childIndex].Do));
                 if (AppPackageTool.CheckPackage(AppPackage.FormControlV4))
                 {
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2] = new AppMenuItem();
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl_RegioData);
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].Title = App.Properties.Resources.TitleObservationFormCtrl_RegioData;
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlRegio_Click);
-                    base.AppMenu[index].ChildMenu[num3].ChildMenu[2].MenuItemString = MyMenuDefine.Job_ObservationFormCtrl_RegioData.ToString();
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[2] = new AppMenuItem();
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[2].LargeIcon = AppResources.LoadIcon(IconType.ObservationFormCtrl_RegioData);
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[2].Title = App.Properties.Resources.TitleObservationFormCtrl_RegioData;
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[2].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationFormCtrlRegio_Click);
+                    base.AppMenu[index].ChildMenu[childIndex].ChildMenu[2].MenuItemString = MyMenuDefine.Job_ObservationFormCtrl_RegioData.ToString();
                 }
-                num3++;
+                childIndex++;
             }
             if (AppPackageTool.CheckPackageTsuikai())
             {
-                base.AppMenu[index].ChildMenu[num3] = new AppMenuItem();
-                base.AppMenu[index].ChildMenu[num3].LargeIcon = AppResources.LoadIcon(IconType.ObservationTsuikai);
-                base.AppMenu[index].ChildMenu[num3].Title = App.Properties.Resources.TitleObservationTsuikaiData;
-                base.AppMenu[index].ChildMenu[num3].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationTsuikai_Click);
-                base.AppMenu[index].ChildMenu[num3].MenuItemString = MyMenuDefine.Job_ObservationTsuikai.ToString();
-                num3++;
+                base.AppMenu[index].ChildMenu[childIndex] = new AppMenuItem();
+                base.AppMenu[index].ChildMenu[childIndex].LargeIcon = AppResources.LoadIcon(IconType.ObservationTsuikai);
+                base.AppMenu[index].ChildMenu[childIndex].Title = App.Properties.Resources.TitleObservationTsuikaiData;
+                base.AppMenu[index].ChildMenu[childIndex].ExecFunc = new AppMenuItem.ExecFunction(this.ObservationTsuikai_Click);
+                base.AppMenu[index].ChildMenu[childIndex].MenuItemString = MyMenuDefine.Job_ObservationTsuikai.ToString();
+                childIndex++;
             }
             // Advances past the observation entry only after all of its children are built.
             index++;
