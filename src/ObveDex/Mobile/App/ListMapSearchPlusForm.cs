@@ -11,7 +11,7 @@ namespace ObveDex.Mobile.App {
 	public sealed partial class ListMapSearchPlusForm : BaseListMapSearchForm {
 		#region フィールド
 
-		private EventHandler bb;
+		private EventHandler m_ButtonOKClick;
 
 		#region Button
 
@@ -36,12 +36,12 @@ namespace ObveDex.Mobile.App {
 		#region イベント
 
 		public event EventHandler ButtonOK_Click {
-			// Adding and removing handlers lock on the instance, so changes to bb made from
+			// Adding and removing handlers lock on the instance, so changes to m_ButtonOKClick made from
 			// different threads do not overwrite each other.
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { bb += value; }
+			add { m_ButtonOKClick += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { bb -= value; }
+			remove { m_ButtonOKClick -= value; }
 		}
 
 		#endregion
@@ -84,8 +84,8 @@ namespace ObveDex.Mobile.App {
 					// Subscribers receive ListAll itself as the sender, not a copy, and are called
 					// before the form closes. If the user answers No, nothing is sent and the form
 					// stays open.
-					if (bb != null) {
-						bb(ListAll, EventArgs.Empty);
+					if (m_ButtonOKClick != null) {
+						m_ButtonOKClick(ListAll, EventArgs.Empty);
 					}	//if
 
 					CloseOK();
