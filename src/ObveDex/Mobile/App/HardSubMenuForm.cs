@@ -256,7 +256,7 @@ namespace ObveDex.Mobile.App
                 m_HardStatusBarForm.HardSubMenuBlock = false;
                                   
                 // ＴＳモードへ
-                Common.Win32API.SendMessage(UIParts.BaseForm.HandleTSMode, 0x0500, 0x0100, 0);
+                Common.Win32API.SendMessage(UIParts.BaseForm.HandleTSMode, (uint)UIParts.BaseForm.NTMessage.NWM_APPEVENT_NOTIFY, (uint)UIParts.BaseForm.NTStatusType.TSMode, 0);
                 m_HardStatusBarForm.HardSubMenuBlock = true;
             }
             catch (Exception exp)

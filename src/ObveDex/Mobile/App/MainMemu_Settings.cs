@@ -198,7 +198,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 //ハードウェアウィンドウを表示
-                Win32API.SendMessage(BaseForm.HandleStatusBar, 1280u, 2, 0);
+                Win32API.SendMessage(BaseForm.HandleStatusBar, (uint)BaseForm.NTMessage.NWM_APPEVENT_NOTIFY, (uint)BaseForm.NTEventBit.HardSubMenu, (uint)BaseForm.NTStatusBarEventType.HardSetting);
             }
             catch (Exception ex)
             {

@@ -151,7 +151,7 @@ namespace ObveDex.Mobile.App
 			InitializeDisplayDirection();
 
 			// Windowsメッセージ初期化
-			m_WndProc.SetOnWndProc(this.Handle, 1280u);
+			m_WndProc.SetOnWndProc(this.Handle, (uint)NTMessage.NWM_APPEVENT_NOTIFY);
 			// Messages caught on this window's handle are passed to OnAppEventNotify.
 			m_WndProc.WndProcDataReceived += OnAppEventNotify;
 
