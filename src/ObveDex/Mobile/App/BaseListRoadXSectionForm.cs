@@ -265,12 +265,12 @@ namespace ObveDex.Mobile.App
 				if (this.m_ListViewXSection.ViewType == ListViewXSection.View_Type.XSectionAll)
 				{
 					//横断図リストを作成
-                    m_ListViewXSection.GetXSectionList(roadCadComponent.XSectionDataAll);
+                    m_ListViewXSection.SetXSectionList(roadCadComponent.XSectionDataAll);
 				}
 				else
 				{
 					//横断図リストを作成
-                    m_ListViewXSection.GetXSectionList(roadCadComponent.XSectionDataCtrl);
+                    m_ListViewXSection.SetXSectionList(roadCadComponent.XSectionDataCtrl);
 
 					// Measurement state is only computed in the control-section view; the
 					// all-sections view shows items without it.

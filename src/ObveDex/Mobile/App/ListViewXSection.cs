@@ -177,7 +177,7 @@ namespace ObveDex.Mobile.App
 		/// 表示横断図を準備
 		/// </summary>
 		/// <param name="input">入力横断図</param>
-		public void GetXSectionList(List<XSectionData> input)
+		public void SetXSectionList(List<XSectionData> input)
 		{
 			// Keeps a reference to the caller's list, not a copy; the extraction handler may
 			// return a different list.
