@@ -13,7 +13,7 @@ namespace ObveDex.Mobile.App
         /// power-off.
         /// </summary>
         private const string RootPathReg = @"App\PowerShutdown";
-        private const string JogNameReg = "Jobname";
+        private const string JobNameReg = "Jobname";
         private const string HAOffsetReg = "HAOffset";
         private const string StationIDReg = "StationID";
         private const string StationUseCPandBMReg = "StationUseCPandBM";
@@ -63,7 +63,7 @@ namespace ObveDex.Mobile.App
         {
             // Defaults mark "nothing chosen": an empty job name, an empty angle, and -1 for
             // station, road and cross-section indexes.
-            JobName = (string)RegistryMgr.GetValue(RootPathReg, JogNameReg, string.Empty);
+            JobName = (string)RegistryMgr.GetValue(RootPathReg, JobNameReg, string.Empty);
             HAOffset = RegistryAngle.GetValue(RootPathReg, HAOffsetReg, Angle.DataEmpty);
 
             StationID = (int)RegistryMgr.GetValue(RootPathReg, StationIDReg, -1);
@@ -95,7 +95,7 @@ namespace ObveDex.Mobile.App
         /// <param name="jobName"></param>
         public static void WriteJobName(string jobName)
         {
-            RegistryMgr.SetValue(RootPathReg, JogNameReg, jobName);
+            RegistryMgr.SetValue(RootPathReg, JobNameReg, jobName);
         }
 
         /// <summary>
