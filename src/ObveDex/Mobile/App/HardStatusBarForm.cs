@@ -450,8 +450,8 @@ namespace ObveDex.Mobile.App {
                 // depends on both deltas being non-negative.
                 deltaHA = (Angle)Math.Abs((double)deltaHA);
                 deltaVA = (Angle)Math.Abs((double)deltaVA);
-                Angle delit = (Angle)30.0;
-                if ((double)deltaHA >= (double)delit || (double)deltaVA >= (double)delit) {
+                Angle deltaLimit = (Angle)30.0;
+                if ((double)deltaHA >= (double)deltaLimit || (double)deltaVA >= (double)deltaLimit) {
                     LoadInvoke(new funcDelegate(ChangedReticle));
                     tsControl.AngleUpdateEnabled = false;
                 }

@@ -1088,35 +1088,35 @@ namespace ObveDex.Mobile.App
         /// <returns>現在の選択状態、対象無しの場合-1</returns>
         private int GetSelectItemIndex(ImportFormat format)
         {
-            string list = null;
+            string itemText = null;
 
             switch (format)
             {
                 // APA座標データ
                 case ImportFormat.APA_Coord:
-                    list = Properties.Resources.FormatAPACoordinate;
+                    itemText = Properties.Resources.FormatAPACoordinate;
                     break;
                 // CSV座標データ
                 case ImportFormat.CSV_Coord:
-                    list = Properties.Resources.FormatCVSCoordinate;
+                    itemText = Properties.Resources.FormatCVSCoordinate;
                     break;
                 // SIMA座標データ
                 case ImportFormat.SIMA_Coord:
-                    list = Properties.Resources.FormatSIMACoordinate;
+                    itemText = Properties.Resources.FormatSIMACoordinate;
                     break;
                 //路線データ(座標データを含む)
                 case ImportFormat.SIMA_Road:
-                    list = Properties.Resources.FormatSIMARoad;
+                    itemText = Properties.Resources.FormatSIMARoad;
                     break;
                 case ImportFormat.DXF:
-                    list = Properties.Resources.FormatDXF;
+                    itemText = Properties.Resources.FormatDXF;
                     break;
                 case ImportFormat.RXL_Road:
-                    list = Properties.Resources.FormatRXLRoad;
+                    itemText = Properties.Resources.FormatRXLRoad;
                     break;
                 //GTR編集路線データ
                 case ImportFormat.GTFormControl:
-                    list = FormatGTR;
+                    itemText = FormatGTR;
                     break;
                 default:
                     return -1;
@@ -1125,7 +1125,7 @@ namespace ObveDex.Mobile.App
             {
                 // Matching is done on the localized resource string, so each list entry text must
                 // be identical to the resource it came from.
-                if ((string)(this.comboBox_SelectData.Items[i]) == list)
+                if ((string)(this.comboBox_SelectData.Items[i]) == itemText)
                 {
                     return i;
                 }

@@ -348,11 +348,11 @@ namespace ObveDex.Mobile.App
                 }
             }
 
-            int punct_count = this.comboBox_PT.AddString.Count;
+            int addStringCount = this.comboBox_PT.AddString.Count;
             // The leading entries of the combo box are the added command strings (new point, edit
             // point). The remembered index is only updated when a real point is selected, so a
             // later edit can restore the selection.
-            if ((this.comboBox_PT.SelectedIndex- punct_count) >= 0 )
+            if ((this.comboBox_PT.SelectedIndex- addStringCount) >= 0 )
             {
                 //新規の入力フォーム → 編集 → に行った場合に、新規が追加されてインデク数がかわる
                 //インデックスの数字が戻るとき（新規/編集入力からの修正）に、キャンセルインデックスを更新する（新規からの終了キャンセルに対応する)

@@ -457,7 +457,7 @@ namespace ObveDex.Mobile.App
 			{
 				// リストビューのCheckedがついているコレクションを検索し残す
 				var existNotDeletePoint = false;
-				var deleteCtyc = new List<DbCoordBase>();
+				var deleteCoords = new List<DbCoordBase>();
 				for(var cnt = 0; cnt < listAll.Count; cnt++)
 				{
 					var item = listAll[cnt];
@@ -471,7 +471,7 @@ namespace ObveDex.Mobile.App
 						// others from being deleted.
 						if(CoordinateControl.CheckRemovableSelectedData(item.CoordBase, out type))
 						{
-							deleteCtyc.Add(item.CoordBase);
+							deleteCoords.Add(item.CoordBase);
 						}
 						else
 						{
@@ -484,18 +484,18 @@ namespace ObveDex.Mobile.App
 				}
 
 				// 削除可能データが存在するか
-				if(deleteCtyc != null && deleteCtyc.Count > 0)
+				if(deleteCoords != null && deleteCoords.Count > 0)
 				{
 					// The progress dialog is opened only when at least one point can be removed;
 					// otherwise only the warning below may show.
-					using(var dsp = new CoordinateDeleteProgressForm(dataCenter, deleteCtyc))
+					using(var dsp = new CoordinateDeleteProgressForm(dataCenter, deleteCoords))
 					{
 						dsp.ShowDialog();
 					}
 				}
 				
 				// メッセージ表示
-				ShowResultMessage(deleteCtyc.Count, existNotDeletePoint);
+				ShowResultMessage(deleteCoords.Count, existNotDeletePoint);
 				return true;
 			}
 
