@@ -644,7 +644,7 @@ namespace ObveDex.Mobile.App
             if (null == m_SaveCoordData)
             {
                 m_SaveCoordData = new BasicMeasureSaveCoordDataForm(m_Data);
-                m_SaveCoordData.RecordClicked += new EventHandler(m_Data.NanodaEx);
+                m_SaveCoordData.RecordClicked += new EventHandler(m_Data.CoordDataForm_Record_Click);
                 parent.Add(m_SaveCoordData);
             }
 

@@ -685,7 +685,7 @@ namespace ObveDex.Mobile.App
 
 		#region イベントハンドラ
 
-		public void NanodaEx(object sender, EventArgs e)
+		public void CoordDataForm_Record_Click(object sender, EventArgs e)
 		{
 			string point = this.PointNameData.PointName;
 			if (this.BasicMeasureForm != null)
