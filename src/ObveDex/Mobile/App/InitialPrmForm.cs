@@ -338,7 +338,7 @@ namespace ObveDex.Mobile.App
 				IsShowing = true;
 
 				// Shows the tab remembered by ReadActivePage. The value was already bounded by
-				// SetMaxPage.
+				// LimitToMaxPage.
 				tabControl.SelectedIndex = (int)ActivePages;
 
 			}
@@ -1150,9 +1150,9 @@ namespace ObveDex.Mobile.App
 		private void ReadActivePage()
 		{
 			// Defaults to page 0 when nothing is stored, and any out-of-range value is reset by
-			// SetMaxPage.
+			// LimitToMaxPage.
 			int page = (int)RegistryMgr.GetValue(RegRootSettings, "ActivePage", 0);
-			page = SetMaxPage(page);
+			page = LimitToMaxPage(page);
 			ActivePages = (InitialPrmForm.Pages)page;
 		}
 
@@ -1259,7 +1259,7 @@ namespace ObveDex.Mobile.App
 		}
 
 		/// <summary>フォーカスのページ数</summary>
-		private int SetMaxPage(int input)
+		private int LimitToMaxPage(int input)
 		{
 			// Upper bound for a remembered page is 6, or 5 when the instrument has internal EDM.
 			// Values at or above it go back to page 0.
