@@ -227,7 +227,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                bool isPointCount = false;
+                bool pointHit = false;
                 foreach ( CadEntity entity in e.EntityList )
                 {
                     // エンティティが点の場合の処理
@@ -235,7 +235,7 @@ namespace ObveDex.Mobile.App
                     {
                         // 対象となる点を取得
                         CadPointEntity cadPointEntity = (CadPointEntity)entity;
-                        isPointCount = true;
+                        pointHit = true;
 
                         if ( 0 <= cadPointEntity.DataHandle && cadPointEntity.DataHandle < m_Data.RegioPointList.Count )
                         {
@@ -252,7 +252,7 @@ namespace ObveDex.Mobile.App
                         }
                     }
                 }
-                if ( isPointCount )
+                if ( pointHit )
                 {
                     Sound_Fail();
                 }
@@ -454,9 +454,9 @@ namespace ObveDex.Mobile.App
 
         private void UpdateButtonEnable()
         {
-            bool isPointCount = (this.listView.Items.Count != 0);
+            bool hasItems = (this.listView.Items.Count != 0);
 
-            ButtonEnabled = isPointCount;
+            ButtonEnabled = hasItems;
 
             if ( m_Data.MeasurePointList.Count != m_Data.RegioPointList.Count )
                 this.button_Calc.Enabled = false;
