@@ -172,7 +172,7 @@ namespace ObveDex.Mobile.App
 			return GetAngle( input, tsRawData, true, true );
 		}
 
-		public static bool GetAngle(ObveDex.Mobile.Communications.TSControl input, TSRawData tsRawData, bool mode, bool waitMode)
+		public static bool GetAngle(ObveDex.Mobile.Communications.TSControl input, TSRawData tsRawData, bool showMessage, bool waitMode)
 		{
 			// When waitMode is set, there is a 500 ms pause before the first reading.
 			if ( waitMode )
@@ -214,7 +214,7 @@ namespace ObveDex.Mobile.App
 
 			// On failure the data is cleared, so callers never see a partial angle.
 			tsRawData.Empty();
-			if ( mode )
+			if ( showMessage )
 				MesBox.Show(Properties.Resources.ErrMes_HAData, MessageBoxIcon.Error);
 			return false;
 		}
