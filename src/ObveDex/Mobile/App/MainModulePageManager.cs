@@ -93,7 +93,7 @@ namespace ObveDex.Mobile.App
             if (m_MeasureForm == null)
             {
                 //マイメニュー用メソッド呼び出し
-                MyMenuTool.Hoge(m_Data.RootModule);
+                MyMenuTool.ScanMenuItems(m_Data.RootModule);
 
                 // 基本計測位置設定画面生成
                 m_MeasureForm = new BasicMeasureForm(

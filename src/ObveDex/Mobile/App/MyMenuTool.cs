@@ -172,7 +172,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         /// <param name="rootModule">ルートモジュール</param>
         /// <returns>常に true</returns>
-        static public bool Hoge(RootModule[][] rootModule)
+        static public bool ScanMenuItems(RootModule[][] rootModule)
         {
             if (rootModule != null)
             {
