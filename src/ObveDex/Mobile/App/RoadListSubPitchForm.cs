@@ -471,7 +471,7 @@ namespace ObveDex.Mobile.App
             //--------------------------
             // 格納済みの細分割点を削除
             //--------------------------
-            this.RemovePubPitchXSection ( m_XSectionStart.CumulativDist, m_XSectionEnd.CumulativDist );
+            this.RemoveSubPitchXSection ( m_XSectionStart.CumulativDist, m_XSectionEnd.CumulativDist );
 
             //--------------------------
             // 細分割点の作成
@@ -501,7 +501,7 @@ namespace ObveDex.Mobile.App
                     // 待ち時間は待機カーソルを表示する
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-                    this.RemovePubPitchXSection ( m_XSectionStart.CumulativDist, m_XSectionEnd.CumulativDist );
+                    this.RemoveSubPitchXSection ( m_XSectionStart.CumulativDist, m_XSectionEnd.CumulativDist );
 
                     // リストの付け直し
                     m_Data.ReLoadSubPitch();
@@ -580,7 +580,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         /// <param name="culumDistSt">開始距離</param>
         /// <param name="culumDistEn">終了距離</param>
-        private void RemovePubPitchXSection( Distance culumDistSt, Distance culumDistEn )
+        private void RemoveSubPitchXSection( Distance culumDistSt, Distance culumDistEn )
         {
             // 通常点のみの区間を探す処理
             List<CulumDistStEnData> listSEPosi = FindNormalSpan ( culumDistSt, culumDistEn );
