@@ -92,7 +92,7 @@ namespace ObveDex.Mobile.App
                 this.m_TargetP1P2 = this.comboBox_P1P2.Data;
                 this.m_TargetP2Pt = this.comboBox_P2Pt.Data;
                 // The distance check is shown before the calculation and does not stop it.
-                this.DpsDstnComp();
+                this.ShowDistanceComparison();
                 if (this.CalcOffset())
                 {
                     // The entries are written back to the stacks only on success, so failed inputs
@@ -183,7 +183,7 @@ namespace ObveDex.Mobile.App
         /// Shows the measured distance minus the typed P1 to P2, for example 10.012 - 10.000 =
         /// 0.012. It is skipped when the P1 to P2 box is empty.
         /// </summary>
-        private void DpsDstnComp()
+        private void ShowDistanceComparison()
         {
             if (this.comboBox_P1P2.Text.Length > 0)
             {
