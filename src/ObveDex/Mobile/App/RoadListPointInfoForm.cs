@@ -164,14 +164,14 @@ namespace ObveDex.Mobile.App
 		{
 			foreach (RoadStakeoutPointInfo StakeoutInfo in m_Data.StakeoutInfoList)
 			{
-				if (IsExsitCleaData(StakeoutInfo))
+				if (IsExsitClearData(StakeoutInfo))
 					return true;
 			}
 
 			return false;
 		}
 
-		private bool IsExsitCleaData(RoadStakeoutPointInfo stakeoutInfo)
+		private bool IsExsitClearData(RoadStakeoutPointInfo stakeoutInfo)
 		{
 			// Only checked points that are finished and not yet recorded can be cleared; recorded
 			// or unfinished points are left alone.
@@ -184,7 +184,7 @@ namespace ObveDex.Mobile.App
 		{
 			foreach (RoadStakeoutPointInfo stakeoutInfo in m_Data.StakeoutInfoList)
 			{
-				if (IsExsitCleaData(stakeoutInfo))
+				if (IsExsitClearData(stakeoutInfo))
 				{
 					// A point already recorded in the database gets a fresh raw-data object and
 					// its design coordinate back, which restores the recorded state instead of
