@@ -504,7 +504,7 @@ namespace ObveDex.Mobile.App {
 
         private void SetF1F2TSRawData(TSRawData tsRawData)
         {
-            if (GetFace1(tsRawData))
+            if (IsFace1(tsRawData))
             {
                 // Copies into the existing per-face object rather than replacing it, so a second
                 // reading on the same face overwrites the first.
@@ -517,7 +517,7 @@ namespace ObveDex.Mobile.App {
 
         }
 
-        private bool GetFace1(TSRawData tsRawData)
+        private bool IsFace1(TSRawData tsRawData)
         {
             // Face is decided from the vertical angle alone, in radians: [0, π) is face 1 and
             // everything else is face 2. For example, π/2 gives face 1, and 3π/2 or a negative
