@@ -1142,13 +1142,13 @@ namespace ObveDex.Mobile.App
         /// Builds one FormControlMeasurePoint from a stored row. Returning null makes the row be
         /// skipped.
         /// </summary>
-        private delegate FormControlMeasurePoint MyEventHandler(DBConnection dbConnection, DbFormControlMeasurePnt msrPnt, FormControlMeasurePoint.MeasureSectionType type);
+        private delegate FormControlMeasurePoint MeasurePointBuilder(DBConnection dbConnection, DbFormControlMeasurePnt msrPnt, FormControlMeasurePoint.MeasureSectionType type);
 
         /// <summary>
         /// Walks every group of the classification on the current alignment. The result is null
         /// when nothing qualifies, never empty.
         /// </summary>
-        private static List<FormControlMeasurePoint> GetRecordMeasurePointList(BaseDataCenter instance, FormControlMeasurePoint.MeasureSectionType sectionType, MyEventHandler func)
+        private static List<FormControlMeasurePoint> GetRecordMeasurePointList(BaseDataCenter instance, FormControlMeasurePoint.MeasureSectionType sectionType, MeasurePointBuilder func)
         {
             List<FormControlMeasurePoint> resultList = null;
 
