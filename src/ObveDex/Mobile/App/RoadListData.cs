@@ -149,7 +149,7 @@ namespace ObveDex.Mobile.App
                             SurveyCoordinate surPlanCo = new SurveyCoordinate(compo.Coordinate);
                             surPlanCo.PointName = RoadData.StkPntNameElement(xSection.Name, compo, offset.N);
 
-                            RoadStakeoutPointInfo brutus = new RoadStakeoutPointInfo(xSection.Name, surPlanCo, compo, item);
+                            RoadStakeoutPointInfo stakeoutInfo = new RoadStakeoutPointInfo(xSection.Name, surPlanCo, compo, item);
 
                             SurveyCoordinate co = new SurveyCoordinate();
                             TSRawData tsData = new TSRawData();
@@ -157,9 +157,9 @@ namespace ObveDex.Mobile.App
                             // object is created on first use if needed.
                             if (RoadStakeout.GetRoadSOCoordAndTSRawData(item, ref co, ref tsData))
                             {
-                                brutus.MeasureCoordinate.Coordinate = co.Coordinate;
-                                brutus.TsRawData = tsData;
-                                brutus.Record = true;
+                                stakeoutInfo.MeasureCoordinate.Coordinate = co.Coordinate;
+                                stakeoutInfo.TsRawData = tsData;
+                                stakeoutInfo.Record = true;
                             }
                             else
                             {
@@ -167,10 +167,10 @@ namespace ObveDex.Mobile.App
                                 // gets a fresh TSRawData, and Record stays at its default.
                                 if (item.Measured == true)
                                 {
-                                    brutus.TsRawData = new TSRawData();
+                                    stakeoutInfo.TsRawData = new TSRawData();
                                 }
                             }
-                            listData.Add(brutus);
+                            listData.Add(stakeoutInfo);
                         }
 
                     }
