@@ -1038,10 +1038,10 @@ namespace ObveDex.Mobile.App
 				{
 					if (TypeSurvey == FormCtrlType.TwoPoint)
 					{
-						CadLineEntity lien = (CadLineEntity)ent;
+						CadLineEntity line = (CadLineEntity)ent;
 						// In two-point mode only lines with handle -1 count; item lines carry
 						// handles of 100 and up.
-						if (lien.DataHandle == -1)
+						if (line.DataHandle == -1)
 						{
 							if (funcPopup != null)
 							{
