@@ -590,7 +590,7 @@ namespace ObveDex.Mobile.App
             m_CadDraw.DrawIcon(IconType.Ofs_KijunHaba, m_Data.CoordP1);
             m_CadDraw.DrawIcon(IconType.Ofs_KijunHaba, m_Data.CoordP2);
 
-            SurveyCoordinate cossSp;
+            SurveyCoordinate crossPoint;
 
             // 取得点が無ければ、直線のみ描く
             if (m_Data.CoordPT.IsEmpty())
@@ -605,11 +605,11 @@ namespace ObveDex.Mobile.App
                     m_Data.CoordPT);
 
                 // 交点取得用の座標値
-                cossSp = new SurveyCoordinate();
-                cossSp.Coordinate = CalcCrossPoint_Line_Perpendicurars();
+                crossPoint = new SurveyCoordinate();
+                crossPoint.Coordinate = CalcCrossPoint_Line_Perpendicurars();
 
                 CogoDrawLine.DrawIntersectLine(m_Data.CoordP1, m_Data.CoordP2,
-                    cossSp, m_CadDraw);
+                    crossPoint, m_CadDraw);
 
                 // p,Po
                 m_CadDraw.DrawLine(m_Data.CoordPT, m_Data.LineOffsetResult.Po);
