@@ -724,17 +724,17 @@ namespace ObveDex.Mobile.App
 
             // 始点、終点を得る
             Distance culumDistSt = m_Data.XSectionList[sIndex].CumulativDist;
-            Distance cumulusDistEn = m_Data.XSectionList[eIndex].CumulativDist;
+            Distance culumDistEn = m_Data.XSectionList[eIndex].CumulativDist;
 
             Distance width = RoundDistance( ans );
             culumDistSt = RoundDistance( culumDistSt );
-            cumulusDistEn = RoundDistance( cumulusDistEn );
+            culumDistEn = RoundDistance( culumDistEn );
 
             Distance sDist, eDist;
 
             // The same distance rule as creation is used, so the range passed to the road data
             // matches the points that were made.
-            this.GetSubPitchDist( culumDistSt, cumulusDistEn, width, out sDist, out eDist );
+            this.GetSubPitchDist( culumDistSt, culumDistEn, width, out sDist, out eDist );
             m_Data.RoadStakeout.DeleteXSectionSubPitch( sDist, eDist );
 
             // 細分割点をリストから削除する
