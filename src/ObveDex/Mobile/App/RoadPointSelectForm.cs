@@ -494,8 +494,8 @@ namespace ObveDex.Mobile.App
             }
             else
             {
-                Coordinate m_cPoint = m_Data.XSection.CenterCoordinate;
-                if (m_cPoint.Z != Distance.DataEmpty)
+                Coordinate centerPoint = m_Data.XSection.CenterCoordinate;
+                if (centerPoint.Z != Distance.DataEmpty)
                 {
                     comboBox_hCenter.Data = m_Data.XSection.CenterCoordinate.Z;
                 }
