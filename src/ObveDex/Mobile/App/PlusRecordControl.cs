@@ -226,7 +226,7 @@ namespace ObveDex.Mobile.App
                     XSectionControl.GetXSectionsID(dc), xSecTypeId, true);
                 foreach (DbBuildForm buildForm in formList)
                 {
-                    if ((buildForm.Attributes & 7) == 0)
+                    if ((buildForm.Attributes & BuildFormAttributesT.EdgeTypeMask) == 0)
                     {
                         int attr = 5;
                         if ((dbXSec.Attributes & attr) != 0)

@@ -83,7 +83,7 @@ namespace ObveDex.Mobile.App
                 {
                     //横断削除
                     if (xSection.CumulativeDist >= startCumulativeDist && xSection.CumulativeDist <= endCumulativeDist
-                      && (xSection.Attributes & 4) != 0)//ピッチ追加のもの
+                      && (xSection.Attributes & XSectAttributesT.SubPitchStake) != 0)//ピッチ追加のもの
                     {
                         DeleteXSectionSubPitch(xSection, xSecFormDatas);
                     }
@@ -108,7 +108,7 @@ namespace ObveDex.Mobile.App
                     // A build form whose low three attribute bits are clear is deleted with its
                     // related data, unless the section has bits 0x03 set. In that case, as for
                     // flagged forms, the section is rebuilt instead.
-                    if ((bf.Attributes & 0x07) == 0)
+                    if ((bf.Attributes & BuildFormAttributesT.EdgeTypeMask) == 0)
                     {
                         int jucode = 0x03;
                         if ((xSection.Attributes & jucode) != 0)
@@ -125,7 +125,7 @@ namespace ObveDex.Mobile.App
                         XSectionBuilder.MakeupXSection(m_Instance, xSecFormDatas, xSection.CumulativeDist, 0, 4);
                     }
                     // The pitch flag is cleared after each form is handled.
-                    xSection.Attributes &= ~0x04;
+                    xSection.Attributes &= ~XSectAttributesT.SubPitchStake;
                     xSection.UpdateToDB(m_Instance.DBConnection);
                 }
             }

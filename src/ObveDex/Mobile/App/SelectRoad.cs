@@ -1142,7 +1142,7 @@ namespace ObveDex.Mobile.App
 					{
 						foreach (XSection xsec in xSectionList)
 						{
-							if ((xsec.Attributes & 0x40000000) == 0)
+							if ((xsec.Attributes & XSectAttributesT.DesignedData) == 0)
 							{
 								if (dbFormDataList.Find(delegate(DbXSectionFormData chg) { return chg.XSectionID == xsec.DbXSection.XSectionID; }) == null)
 								{
@@ -1212,7 +1212,7 @@ namespace ObveDex.Mobile.App
 								before = form;
 							}
 							//確定中を除く一番先の図面情報が入れられていることを判定
-							if (firstMakeJudg && (xsec.Attributes & 0x40000000) == 0)
+							if (firstMakeJudg && (xsec.Attributes & XSectAttributesT.DesignedData) == 0)
 							{
 								if (dbFormDataList.Find(delegate(DbXSectionFormData chg) { return chg.XSectionID == xsec.DbXSection.XSectionID; }) == null)
 								{
