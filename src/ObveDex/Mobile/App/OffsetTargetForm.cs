@@ -175,8 +175,7 @@ namespace ObveDex.Mobile.App
                 coordinate2 = station.GetTargetCoordinate(this.Data.TSRawData2);
             }
             // Example: targets at (0,0,0) and (3,4,0) give 5.
-            Distance num = coordinate.CalcSlopeDistance(coordinate2);
-            return num;
+            return coordinate.CalcSlopeDistance(coordinate2);
         }
 
         /// <summary>

@@ -962,15 +962,12 @@ namespace ObveDex.Mobile.App
 			// residual, with both in the instrument's frame.
 			Distance x = ((holizonHD - preHD) * Math.Sin(ha));
 			Distance y = (holizonHD - (holizonHD - preHD) * Math.Cos(ha));
-			Distance ret = Math.Sqrt(y * y + x * x);
-
-			return ret;
+			return Math.Sqrt(y * y + x * x);
 		}
 
 		private void SortErrorLength(List<ErrLengthData> input)
 		{
-			List<ErrLengthData> temp = input;
-			temp.Sort(delegate(ErrLengthData x, ErrLengthData y)
+			input.Sort(delegate(ErrLengthData x, ErrLengthData y)
 			{
 				if (x.ErrorLength > y.ErrorLength)
 				{

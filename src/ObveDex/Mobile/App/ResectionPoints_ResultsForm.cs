@@ -659,8 +659,7 @@ namespace ObveDex.Mobile.App
 
                     // The residual is the measured baseline minus the baseline from known
                     // coordinates. For example, known 100.000 and measured 100.012 give 0.012.
-                    Distance result = hd2 - hd1;
-                    return result;
+                    return hd2 - hd1;
                 }
             }
 

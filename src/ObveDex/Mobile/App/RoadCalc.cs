@@ -276,9 +276,7 @@ namespace ObveDex.Mobile.App
             components = new System.ComponentModel.Container();
             RoadCadComponent roadCadComponent = new RoadCadComponent(components);
 
-            List<XSectionData> xSectionDataAll = roadCadComponent.RoadCadControl.XSectionDataAll;
-
-            return xSectionDataAll;
+            return roadCadComponent.RoadCadControl.XSectionDataAll;
         }
 
         /// <summary>

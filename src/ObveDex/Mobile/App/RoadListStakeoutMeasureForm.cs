@@ -850,9 +850,7 @@ namespace ObveDex.Mobile.App
             // NSは逆表示なので
             Distance yValue = IsStructureTypeRiver ? -length : length;
             // For river and aqueduct sections the CL length is negated, so 5.0 m is drawn at -5.0.
-            Coordinate coord = new Coordinate(height, yValue);
-
-            return coord;
+            return new Coordinate(height, yValue);
         }
 
         /// <summary>

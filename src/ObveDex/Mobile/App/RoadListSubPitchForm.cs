@@ -1084,8 +1084,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private DialogResult XSectionMapSelect( XSection xSection )
         {
-            DialogResult dlgResult = m_Data.XSectionControl.MapSelect( xSection );
-            return dlgResult;
+            return m_Data.XSectionControl.MapSelect( xSection );
         }
 
         /// <summary>

@@ -569,9 +569,7 @@ namespace ObveDex.Mobile.App
 			if(dc == null || dc.XSectType == null) return null;
 
 			// 読み込み
-			List<XSection> controlXSection = XSectionControlEx.GetXSectionListWithoutCoordinate(dc, dc.XSectType);
-
-			return controlXSection;
+			return XSectionControlEx.GetXSectionListWithoutCoordinate(dc, dc.XSectType);
 		}
 
 

@@ -82,8 +82,7 @@ namespace ObveDex.Mobile.App
 
 			using(RoadPointPageForm form = new RoadPointPageForm(data))
 			{
-			    DialogResult ret = form.ShowDialog();
-			    return ret;
+			    return form.ShowDialog();
             }
 		}
 		#endregion
@@ -119,8 +118,7 @@ namespace ObveDex.Mobile.App
 
 			using (RoadListPageForm form = new RoadListPageForm(data))
 			{
-			    DialogResult ret = form.ShowDialog();
-			    return ret;
+			    return form.ShowDialog();
             }
 		}
 		#endregion

@@ -50,9 +50,7 @@ namespace ObveDex.Mobile.App
                     // when ShowDialog throws.
                     using (TsuikaiPageManager pageManager = new TsuikaiPageManager(tsuikaiData))
                     {
-                        DialogResult dlgResult = pageManager.ShowDialog();
-
-                        return dlgResult;
+                        return pageManager.ShowDialog();
                     }
                 }
             }
