@@ -14,11 +14,11 @@ namespace ObveDex.Mobile.App
     /// 
     /// Version History
     /// V3.1.0.4  2015.xx.xx
-    /// V3.1.1.1  2015.09.16  #67
+    /// V3.1.1.1  2015.09.16
     /// V3.1.1.3a 2015.10.21  不問
-    /// V3.2.0.1  2016.01.12  #158
+    /// V3.2.0.1  2016.01.12
     /// V3.2.0.4a 2016.10.17  不問
-    /// V3.2.0.5  2017.02.21  #240
+    /// V3.2.0.5  2017.02.21
     /// </summary>
     internal sealed class MyMenuEditForm : BaseFormNextPrev
     {

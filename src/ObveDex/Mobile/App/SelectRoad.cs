@@ -1040,7 +1040,7 @@ namespace ObveDex.Mobile.App
 			return mid;
 		}
 
-		//20100609Bug#35246 CalclateRoadPosition
+		//20100609 CalclateRoadPosition
 		private static RoadPositionInfo CalcInterMediateCoordinate(DataCenter dc, Distance CumulativeDist, List<DbPVIPnt> pviList, List<DbBrake> brakeList)
 		{
 			RoadPositionInfo posInfo = null;
@@ -1082,7 +1082,7 @@ namespace ObveDex.Mobile.App
 			return posInfo;
 		}
 
-		//20100609Bug#35246 CheckUpdateIntermediatePnt
+		//20100609 CheckUpdateIntermediatePnt
 		public static bool CheckUpdateIntermediatePnt(DbIntermediatePnt oldPnt, DbIntermediatePnt newPnt)
 		{
 			bool check = false;
