@@ -422,8 +422,8 @@ namespace ObveDex.Mobile.App
             }
 
             // 細分割数が１００以上の場合は警告、５０以上１００未満の場合は作成の確認を表示
-            Distance enough = m_XSectionEnd.CumulativDist - m_XSectionStart.CumulativDist;
-            Distance devideCount = enough / this.comboBox_PitchWidth.Data;
+            Distance spanLength = m_XSectionEnd.CumulativDist - m_XSectionStart.CumulativDist;
+            Distance devideCount = spanLength / this.comboBox_PitchWidth.Data;
             if ( 100 <= devideCount )
             {
                 MesBox.Show( Properties.Resources.WarMes_OverSubPitch, MessageBoxIcon.Warning );
