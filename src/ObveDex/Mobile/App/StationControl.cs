@@ -684,8 +684,8 @@ namespace ObveDex.Mobile.App
                         // reloaded station and its raw observation.
                         if (coord.CoordValue.Z.HasValue)
                         {
-                            Distance dZize = coord.CoordValue.Z + dZ;
-                            c = new Coordinate(coord.CoordValue.N, coord.CoordValue.E, dZize);
+                            Distance newZ = coord.CoordValue.Z + dZ;
+                            c = new Coordinate(coord.CoordValue.N, coord.CoordValue.E, newZ);
                         }
                         else
                         {
