@@ -288,8 +288,8 @@ namespace ObveDex.Mobile.App
                 List<DbBSRawData> bsRawList = DbBSRawData.SearchDbByStationID(instance.DBConnection, dbSt.StationID);
                 if (bsRawList != null && bsRawList.Count > 0)
                 {
-                    string backSite = DbPointNameControl.SearchDB(instance.DBConnection, bsRawList[0].PointID).PointName;
-                    retStation.SetBackSightName(backSite);
+                    string backSightName = DbPointNameControl.SearchDB(instance.DBConnection, bsRawList[0].PointID).PointName;
+                    retStation.SetBackSightName(backSightName);
                 }
 
                 retStation.EquipmentType = dbSt.EquipmentType.HasValue ? dbSt.EquipmentType.Value : EquipmentType.None;
