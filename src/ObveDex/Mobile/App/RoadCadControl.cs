@@ -483,7 +483,7 @@ namespace ObveDex.Mobile.App
             foreach (XSectionData data in input)
             {
                 if (data.XSection.ControlSect == true) data.XSectionEntity.ColorNumber = 1;
-                else data.XSectionEntity.ColorNumber = 0;
+                else data.XSectionEntity.ColorNumber = CadEntity.LayerDependence;
                 base.EditEntity(data.XSectionEntity);
             }
         }
@@ -518,7 +518,7 @@ namespace ObveDex.Mobile.App
         {
             foreach (XSectionData data in input)
             {
-                data.XSectionEntity.ColorNumber = 0;
+                data.XSectionEntity.ColorNumber = CadEntity.LayerDependence;
                 base.EditEntity(data.XSectionEntity);
             }
         }
