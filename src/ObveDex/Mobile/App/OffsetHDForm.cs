@@ -323,7 +323,7 @@ namespace ObveDex.Mobile.App
 				if(tsRawData != null)
 				{
 					//オフセット情報保存
-                    tsRawData.Offset.OffsetType = 1;
+                    tsRawData.Offset.OffsetType = (int)SurveyOffsetType.HD;
                     // Offset type 1 and the entered distance are recorded on the observation
                     // together with the computed result.
                     tsRawData.Offset.HorizontalDstn = m_OffsetHD;

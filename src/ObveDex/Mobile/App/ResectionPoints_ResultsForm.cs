@@ -475,7 +475,7 @@ namespace ObveDex.Mobile.App
             {
                 StationControlEx stationControl = new StationControlEx(dc);
                 SurveyCoordinate input = coordInst;
-                input.Type = 256;
+                input.Type = SurveyCoordinate.PointType.CalculatedPoint;
                 input.DataSource = SurveyCoordinate.DataSourceT.Resection;
                 bool isXY = dimention == Dimention.Dimention_2D;
 

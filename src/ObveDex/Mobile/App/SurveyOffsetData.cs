@@ -251,7 +251,7 @@ namespace ObveDex.Mobile.App
                 }
                 // This changes the caller's tsRawData after logging, and only when MeasureOK is
                 // true.
-                tsRawData.Offset.OffsetType = 2;
+                tsRawData.Offset.OffsetType = (int)SurveyOffsetType.None;
             }
         }
         #endregion
