@@ -373,7 +373,7 @@ namespace ObveDex.Mobile.App
 			// First pass: records whose point no longer appears in the check list are deleted.
 			foreach (RoadStakeoutPointInfo data in m_ListData)
 			{
-				RoadListCheckData check = m_ListCheck.Find(aa => aa.ComposedPntID == data.ComposedPoint.ComposedPntID);
+				RoadListCheckData check = m_ListCheck.Find(chk => chk.ComposedPntID == data.ComposedPoint.ComposedPntID);
 				if (check == null)
 				{
 					data.RoadSOInfo.DeleteFromDB(m_Data.DataCenter);
@@ -388,8 +388,8 @@ namespace ObveDex.Mobile.App
 					// record lose it. Points already matching are left as they are.
 					if (data.Checked == true)
 					{
-						target = m_Data.StakeoutInfoList.Find(aa =>
-							aa.ComposedPoint.ComposedPntID == data.ComposedPntID);
+						target = m_Data.StakeoutInfoList.Find(entry =>
+							entry.ComposedPoint.ComposedPntID == data.ComposedPntID);
 
 						if (target == null)
 						{
@@ -408,8 +408,8 @@ namespace ObveDex.Mobile.App
 					{
 						//削除する余計な情報を検索
 						RoadStakeoutPointInfo target2 =
-							m_Data.StakeoutInfoList.Find(aa =>	// = 選択解除されたもの
-								aa.ComposedPoint.ComposedPntID == data.ComposedPntID);
+							m_Data.StakeoutInfoList.Find(entry =>	// = 選択解除されたもの
+								entry.ComposedPoint.ComposedPntID == data.ComposedPntID);
 
 						if (target2 != null)
 						{
@@ -426,8 +426,8 @@ namespace ObveDex.Mobile.App
 		{
 			foreach (XSection sec in listXSection)
 			{
-				ComposedPoint pt = sec.ComposedPoints.Find(aa =>
-					aa.ComposedPntID == composedPntID);
+				ComposedPoint pt = sec.ComposedPoints.Find(cp =>
+					cp.ComposedPntID == composedPntID);
 
 				if (pt != null)
 				{
@@ -678,8 +678,8 @@ namespace ObveDex.Mobile.App
 		{
 			if (listData != null)
 			{
-				return listData.Find(aa =>
-					aa.ComposedPoint.ComposedPntID == pnt.ComposedPntID);
+				return listData.Find(entry =>
+					entry.ComposedPoint.ComposedPntID == pnt.ComposedPntID);
 			}
 			return null;
 		}
@@ -698,16 +698,16 @@ namespace ObveDex.Mobile.App
 					return false;
 				}
 
-				RoadStakeoutPointInfo info = listData.Find(aa =>
-					aa.ComposedPoint.ComposedPntID == pnt.ComposedPntID);
+				RoadStakeoutPointInfo info = listData.Find(entry =>
+					entry.ComposedPoint.ComposedPntID == pnt.ComposedPntID);
 
 				return (info != null && info.Checked == true);
 			}
 			// Outside Edit mode the state comes from m_ListCheck, which CreateCheckList fills for
 			// every composed point of the listed sections; a point with no entry there makes check
 			// null and this line throws.
-			RoadListCheckData check = m_ListCheck.Find(aa =>
-					aa.ComposedPntID == pnt.ComposedPntID);
+			RoadListCheckData check = m_ListCheck.Find(chk =>
+					chk.ComposedPntID == pnt.ComposedPntID);
 			return check.Checked;
 
 		}
@@ -751,8 +751,8 @@ namespace ObveDex.Mobile.App
 						ComposedPoint pt = GetComposedPoint(xSec, e.Index);
 						if (pt != null)
 						{
-							var check = m_ListCheck.Find(aa =>
-								aa.ComposedPntID == pt.ComposedPntID);
+							var check = m_ListCheck.Find(chk =>
+								chk.ComposedPntID == pt.ComposedPntID);
 
 							if (check != null)
 							{
@@ -798,7 +798,7 @@ namespace ObveDex.Mobile.App
 			}
 			// Comparison goes through RoundCalc.Compare, so two distances that compare equal under
 			// its rounding keep no defined order between them.
-			sort.Sort((aa, bb) => { return RoundCalc.Compare(aa.CumulativDist, bb.CumulativDist); });
+			sort.Sort((x, y) => { return RoundCalc.Compare(x.CumulativDist, y.CumulativDist); });
 			if ((0 <= index && index < sort.Count))
 			{
 				int id = sort[index].XSectionID;
@@ -1000,7 +1000,7 @@ namespace ObveDex.Mobile.App
 			foreach (RoadStakeoutPointInfo data in listStakeoutInfo)
 			{
 				check = m_ListCheck.Find(
-					aa => aa.ComposedPntID == data.ComposedPoint.ComposedPntID);
+					chk => chk.ComposedPntID == data.ComposedPoint.ComposedPntID);
 				if (check != null)
 				{
 					check.Checked = data.Checked;

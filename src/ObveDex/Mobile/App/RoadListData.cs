@@ -204,9 +204,9 @@ namespace ObveDex.Mobile.App
         /// <param name="listXSection"></param>
         private void AddSubPitchXSection(ref List<XSection> listXSection)
         {
-            listXSection.Sort(delegate(XSection aa, XSection bb)
+            listXSection.Sort(delegate(XSection x, XSection y)
             {
-                return RoundCalc.Compare(aa.CumulativDist, bb.CumulativDist);
+                return RoundCalc.Compare(x.CumulativDist, y.CumulativDist);
             });
 
             // Intermediate sections need a start and an end distance, so fewer than two sections

@@ -861,7 +861,7 @@ namespace ObveDex.Mobile.App
             // The sections are taken from the current stakeout list, so points already removed by
             // an earlier filter never come back in a later rebuild.
             List<XSection> xSections = m_Data.GetGXSections(m_Data.StakeoutInfoList);
-            xSections.Sort((aa, bb) => this.XSectionSort(aa, bb, prm));
+            xSections.Sort((x, y) => this.XSectionSort(x, y, prm));
 
             List<ComposedPoint> composedPts = new List<ComposedPoint>();
             List<RoadStakeoutPointInfo> listStakeoutPoint = new List<RoadStakeoutPointInfo>();
@@ -905,14 +905,14 @@ namespace ObveDex.Mobile.App
                 // vertical order it is always 0, so the groups are never reversed here and
                 // SetDataVertical alternates instead.
                 int index = prm.SortHV == RoadListSortPrmIO.Sort_HV.Horizontal ? listStakeoutPnts.Count : 0;
-                composedPts.Sort((aa, bb) => this.SortCLLength(aa, bb, prm, index));
+                composedPts.Sort((x, y) => this.SortCLLength(x, y, prm, index));
 
                 List<RoadStakeoutPointInfo> pnts = new List<RoadStakeoutPointInfo>();
                 foreach (ComposedPoint pt in composedPts)
                 {
                     // Only composed points that have a matching stakeout entry are kept. Section
                     // points without one are silently left out.
-                    RoadStakeoutPointInfo info = listStakeoutPoint.Find(aa => this.FindComposedPont(aa, pt));
+                    RoadStakeoutPointInfo info = listStakeoutPoint.Find(entry => this.FindComposedPont(entry, pt));
                     if (info != null)
                     {
                         pnts.Add(info);
@@ -937,9 +937,9 @@ namespace ObveDex.Mobile.App
             return listStakeoutPnts;
         }
 
-        private int XSectionSort(XSection aa, XSection bb, RoadListSortPrmIO prm)
+        private int XSectionSort(XSection x, XSection y, RoadListSortPrmIO prm)
         {
-            int compareResult = RoundCalc.Compare(aa.CumulativDist, bb.CumulativDist);
+            int compareResult = RoundCalc.Compare(x.CumulativDist, y.CumulativDist);
             if (compareResult == 0)
             {
                 // Distances equal after rounding compare as 0. This keeps the forward/backward
@@ -954,9 +954,9 @@ namespace ObveDex.Mobile.App
             return compareResult * sortFB;
         }
 
-        private int SortCLLength(ComposedPoint aa, ComposedPoint bb, RoadListSortPrmIO prm, int index)
+        private int SortCLLength(ComposedPoint x, ComposedPoint y, RoadListSortPrmIO prm, int index)
         {
-            int compareLength = RoundCalc.Compare(aa.CLLength, bb.CLLength);
+            int compareLength = RoundCalc.Compare(x.CLLength, y.CLLength);
             if (compareLength == 0)
             {
                 return 0;
@@ -980,9 +980,9 @@ namespace ObveDex.Mobile.App
             return compareLength * sortRL;
         }
 
-        private bool FindComposedPont(RoadStakeoutPointInfo aa, ComposedPoint bb)
+        private bool FindComposedPont(RoadStakeoutPointInfo info, ComposedPoint point)
         {
-            return aa.ComposedPoint.ComposedPntID == bb.ComposedPntID;
+            return info.ComposedPoint.ComposedPntID == point.ComposedPntID;
         }
 
         /// <summary>
