@@ -1675,14 +1675,14 @@ namespace ObveDex.Mobile.App
 
             for (int i = 0; i < dbComposedPntList.Count; i++)
             {
-                ComposedPoint xSecData = new ComposedPoint(dbComposedPntList[i]);
-                if (this.m_RecordControl.CheckMeasurePointControlByComposedPoint(xSecData) == true)
+                ComposedPoint composedPoint = new ComposedPoint(dbComposedPntList[i]);
+                if (this.m_RecordControl.CheckMeasurePointControlByComposedPoint(composedPoint) == true)
                 {//管理点
-                    xSecData.MeasuredFormCtrl = true;
+                    composedPoint.MeasuredFormCtrl = true;
                 }
                 else
                 {//非対象
-                    xSecData.MeasuredFormCtrl = false;
+                    composedPoint.MeasuredFormCtrl = false;
                 }
             }
         }
