@@ -2370,7 +2370,7 @@ namespace ObveDex.Mobile.UIParts
 		/// <summary>
 		/// In full screen, Y is pinned to 0 rather than offset.
 		/// </summary>
-		protected void AddjustControlLocationHoge(Control control, bool fullScreen)
+		protected void AddjustControlLocationFullScreen(Control control, bool fullScreen)
 		{
 			int x = control.Location.X + this.m_FormLocation.ChangeWidth(0) + this.m_FormLocation.ChangeLocationX(0);
 			int y = 0;

@@ -604,7 +604,7 @@ namespace ObveDex.Mobile.UIParts
 
                         if (value != base.FullScreen)
                         {
-                            parentControl.AddjustControlLocationHoge(panel_Top, value);
+                            parentControl.AddjustControlLocationFullScreen(panel_Top, value);
                         }
                     }
                 }
@@ -1067,7 +1067,7 @@ namespace ObveDex.Mobile.UIParts
 
                     if (value != FullScreen)
                     {
-                        parentControl.AddjustControlLocationHoge(panel_Top, value);
+                        parentControl.AddjustControlLocationFullScreen(panel_Top, value);
                     }
                     FullScreen = value;
 
