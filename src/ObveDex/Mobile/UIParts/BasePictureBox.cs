@@ -371,13 +371,13 @@ namespace ObveDex.Mobile.UIParts {
             //Textが入らない場合は、文字サイズを小さくして収まるようにする。
 
             //現在のフォントを取得
-            Font fontkkk = Font;
+            Font textFont = Font;
 
             //文字列をフォントサイズをチェックしながら決める（関数内で修正される可能性があるため）
-            ConvertFontSize(e, Text, ref fontkkk, sizeButton);
+            ConvertFontSize(e, Text, ref textFont, sizeButton);
 
             //文字の長さを計算
-            Size sizeMoji = e.Graphics.MeasureString(Text, fontkkk).ToSize();
+            Size sizeMoji = e.Graphics.MeasureString(Text, textFont).ToSize();
 
 
             //文字の場所と大きさを決めて、あとでDrawStringに渡すために代入する。
@@ -419,11 +419,11 @@ namespace ObveDex.Mobile.UIParts {
             //文字色用のブラシを生成
             Brush pen = new SolidBrush(ForeColor);
             //文字列を描画
-            grp.DrawString(Text, fontkkk, pen, tempX, rect.Y);
+            grp.DrawString(Text, textFont, pen, tempX, rect.Y);
 
-            if (fontkkk != Font)
+            if (textFont != Font)
             {
-                fontkkk.Dispose();
+                textFont.Dispose();
             }
 
             pen.Dispose();
@@ -490,10 +490,10 @@ namespace ObveDex.Mobile.UIParts {
 			rectHitted.Height = rectHitted.Height - 1;
 
 			//線の幅
-			int samon = 1;
+			int penWidth = 1;
 
 			//ペン線色に黒を代入
-			System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Black, samon);
+			System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Black, penWidth);
 			//枠を実画面に描画
 			grp.DrawRectangle(pen, rectHitted);
 
