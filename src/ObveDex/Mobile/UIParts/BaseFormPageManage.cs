@@ -940,14 +940,14 @@ namespace ObveDex.Mobile.UIParts
         {
             if (input != null)
             {
-                bool bherf = false;
+                bool offsetFlag = false;
                 // When the offset flag is set, panels are also pushed down by the title-bar
                 // height.
                 if (PageManage.FormLocation != null)
                 {
-                    bherf = PageManage.FormLocation.OffsetFlag;
+                    offsetFlag = PageManage.FormLocation.OffsetFlag;
                 }
-                if (!bherf)
+                if (!offsetFlag)
                 {
                     input.Location = new Point(
                         input.Location.X + HardButtonPanelWidth, input.Location.Y);
