@@ -244,7 +244,7 @@ namespace ObveDex.Mobile.UIParts
 			string keta = (pointDspStyle == PointDspStyle.SK_2digit) ? "2" : "3";
 			// Pads the whole-metre remainder to 3 digits, or 2 for the hundred style, so 1K5 is
 			// written 1K005 and 12+7 is written 12+07.
-			string hensei = string.Format("{0," + keta + ":d" + keta + "}", add);
+			string addText = string.Format("{0," + keta + ":d" + keta + "}", add);
 			string output = string.Empty;
 
 			if (sign == false)
@@ -252,18 +252,18 @@ namespace ObveDex.Mobile.UIParts
 				output = "-";
 			}
 
-			output = output + kiro.ToString() + unit + hensei;
+			output = output + kiro.ToString() + unit + addText;
 
 			//mした値を1/1000して0.000以下の数値を取得
-			Distance nisu = data - (int)(kiro * digit);
+			Distance remainder = data - (int)(kiro * digit);
 			//0.000以下があるとき
-			Distance tasu = nisu - (int)nisu.Data;
-			if (IsIntegerNumber(tasu) == false)
+			Distance fraction = remainder - (int)remainder.Data;
+			if (IsIntegerNumber(fraction) == false)
 			{
 				//0.000を取り出す　[ex]0.48→48
-				int shi = (int)(tasu.Data * 1000);
-				string shi1 = "." + shi.ToString("000");
-				output = output + shi1;
+				int thousandths = (int)(fraction.Data * 1000);
+				string fractionText = "." + thousandths.ToString("000");
+				output = output + fractionText;
 			}
 			return output;
 		}
@@ -303,12 +303,12 @@ namespace ObveDex.Mobile.UIParts
 		private string ToString_SPCumulativeDistMain(Distance data)
 		{
 			//ﾏｲﾅｽが入ると、浮動小数点型の計算がうまくいかない時があるので、一度round処理してから、小数部分を求める。
-			Distance powder = RoundEx.Round(data - (int)data.Data, ConstantData.DistanceUnit, ConstantData.DistanceMeasureRound);
+			Distance fraction = RoundEx.Round(data - (int)data.Data, ConstantData.DistanceUnit, ConstantData.DistanceMeasureRound);
 
 			string output = string.Empty;
 			// Integral values are printed without a fixed number of decimals, and other values are
 			// rounded to the survey rounding.
-			if (powder != 0)
+			if (fraction != 0)
 			{
 				output = m_PrefixNO + RoundEx.ToString(data, ConstantData.DistanceUnit, ConstantData.DistanceMeasureRound, false);
 			}
