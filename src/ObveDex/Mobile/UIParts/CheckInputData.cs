@@ -185,16 +185,16 @@ namespace ObveDex.Mobile.UIParts
             }
 
             //数値のみ入力（＋、－が有る場合先頭のみ）
-            string mem;
+            string pattern;
             // The allowed-character set is checked before sign placement, so letters give the
             // "numbers only" warning first.
             if(numMode)
-                mem = "[^0-9+.-]";
+                pattern = "[^0-9+.-]";
             else
-                mem = "[^0-9+-]";
+                pattern = "[^0-9+-]";
             // A match here means some character outside the allowed set, e.g. "12a" matches at
             // 'a'.
-            Match m = Regex.Match(m_Text, mem);
+            Match m = Regex.Match(m_Text, pattern);
             if(m.Success)
             {
                 ShowWarning(Resources.WarMes_ExceptNumData);
@@ -202,10 +202,10 @@ namespace ObveDex.Mobile.UIParts
             }
 
             //＋が有る場合、先頭のみ
-            mem = "[+]";
+            pattern = "[+]";
             // Regex.Match finds the first '+', so Index 0 with a second '+' later still passes
             // this test and is caught by the count below.
-            m = Regex.Match(m_Text, mem);
+            m = Regex.Match(m_Text, pattern);
             if(m.Success)
             {
                 //先頭のみかを判定
@@ -240,10 +240,10 @@ namespace ObveDex.Mobile.UIParts
             }
 
             //－が有る場合、先頭のみ
-            mem = "[-]";
+            pattern = "[-]";
             // '+' and '-' are each checked alone, so "+-1" passes the '+' checks and then fails
             // here because '-' is not first.
-            m = Regex.Match(m_Text, mem);
+            m = Regex.Match(m_Text, pattern);
             if(m.Success)
             {
                 //先頭のみかを判定
@@ -478,11 +478,11 @@ namespace ObveDex.Mobile.UIParts
             {
                 // Digits after the first '.' are taken; a trailing '.' leaves none and passes.
                 int all = m_Text.Length;
-                int pot = m1.Index + 1;
+                int fractionStart = m1.Index + 1;
 
-                if(all > pot)
+                if(all > fractionStart)
                 {
-                    string strReal = m_Text.Substring(pot, all - pot);
+                    string strReal = m_Text.Substring(fractionStart, all - fractionStart);
                     int keta = strReal.Length;
 
                     // With 3 or more digits the first digit is the minute tens and the third the
