@@ -872,7 +872,7 @@ namespace ObveDex.Mobile.UIParts
         protected void StackShiftWrite(string keyName, int index)    // スタックした情報を入れ替え
         {
             string itemName;
-            bool bl = false;
+            bool reached = false;
 
             // Rewrites the history entries that come before the matched index, each one shifted
             // down by one slot. Stored entries sit after the fixed AddString items, so the item
@@ -882,20 +882,20 @@ namespace ObveDex.Mobile.UIParts
             {
                 if (index == i) // 一致
                 {
-                    bl = true;
+                    reached = true;
                 }
                 else
                 {
-                    string filename = GetStackKey(keyName);
+                    string stackKey = GetStackKey(keyName);
 
-                    if (bl == false)
+                    if (reached == false)
                     {
                         itemName = GetStackName(i + 1);
 
                         string s = (string)this.Items[i + this.AddString.Count];
                         s = this.OnStackItemsReadWrite(s, false);
 
-                        RegistryMgr.SetValue(filename, itemName, s);
+                        RegistryMgr.SetValue(stackKey, itemName, s);
                     }
                 }
             }
@@ -1259,10 +1259,10 @@ namespace ObveDex.Mobile.UIParts
             {
                 string s = "";
                 string itemName = "";
-                string filename = GetStackKey(keyName);
+                string stackKey = GetStackKey(keyName);
 
                 itemName = GetStackName(i);
-                s = (string)RegistryMgr.GetValue(filename, itemName, string.Empty);
+                s = (string)RegistryMgr.GetValue(stackKey, itemName, string.Empty);
                 if (s == string.Empty)
                 {
                     break;
@@ -1488,7 +1488,7 @@ namespace ObveDex.Mobile.UIParts
             //-----------
             // 表示するアイテムの数
             int itemCnt;
-            int driveNoW;
+            int reservedWidth;
 
             // At most five rows are shown. With more than five items, the column leaves room for
             // the scroll bar instead of the two borders. For example, 8 items give a height of 5 *
@@ -1496,12 +1496,12 @@ namespace ObveDex.Mobile.UIParts
             if (m_IconListView.Items.Count > 5)
             {
                 itemCnt = 5;
-                driveNoW = Win32API.ScrollBarWidth;
+                reservedWidth = Win32API.ScrollBarWidth;
             }
             else
             {
                 itemCnt = m_IconListView.Items.Count;
-                driveNoW = boderWidth * 2;
+                reservedWidth = boderWidth * 2;
             }
 
             int height = itemCnt * m_IconItemHeight + boderWidth * 2;
@@ -1562,7 +1562,7 @@ namespace ObveDex.Mobile.UIParts
             // width and row count.
             this.m_IconListView.Columns.Clear();
             var columnHeader2 = new ColumnHeader();
-            columnHeader2.Width = this.Width - (driveNoW + boderWidth);
+            columnHeader2.Width = this.Width - (reservedWidth + boderWidth);
             columnHeader2.TextAlign = HorizontalAlignment.Left;
             this.m_IconListView.Columns.Add(columnHeader2);
             // 行の高さは一覧が描く行の高さ(アイコンの高さで決まり、24 とは限らない。列を足すと求め直される)
