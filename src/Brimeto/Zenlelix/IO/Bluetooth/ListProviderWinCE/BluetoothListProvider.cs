@@ -171,9 +171,9 @@ namespace Brimeto.Zenlelix.IO.Bluetooth.ListProviderWinCE
         {
             if (portN == null)
                 return null;
-            char[] daca = portN.ToCharArray();
+            char[] chars = portN.ToCharArray();
             string final = "";
-            foreach (char c in daca)
+            foreach (char c in chars)
             {
                 if (c == 0)
                     continue;
