@@ -679,24 +679,24 @@ namespace ObveDex.Mobile.UIParts
 
             // Each character grows to at most three characters when escaped, so keys.Length * 3
             // always fits. Example: "a+" becomes "a{+}", which is 4 characters.
-            char[] art = new char[keys.Length * 3];
+            char[] escaped = new char[keys.Length * 3];
             int i = 0;
 
             foreach (char ch in keys)
             {
                 if (SpecialCharList.IndexOf(ch) >= 0)
                 {
-                    art[i++] = '{';
-                    art[i++] = ch;
-                    art[i++] = '}';
+                    escaped[i++] = '{';
+                    escaped[i++] = ch;
+                    escaped[i++] = '}';
                 }
                 else
                 {
-                    art[i++] = ch;
+                    escaped[i++] = ch;
                 }
             }
 
-            return new string(art, 0, i);
+            return new string(escaped, 0, i);
         }
 
         #endregion
