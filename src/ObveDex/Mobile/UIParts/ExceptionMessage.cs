@@ -86,15 +86,15 @@ namespace ObveDex.Mobile.UIParts
 					FileInfo fi1 = new FileInfo(_ErrorTextList[0]);
 					FileInfo fi2 = new FileInfo(_ErrorTextList[1]);
 					int changeIndex = fi1.LastWriteTime.CompareTo(fi2.LastWriteTime);
-					string str1 = changeIndex < 0 ? _ErrorTextList[0] : _ErrorTextList[1];
-					string str2 = changeIndex < 0 ? _ErrorTextList[1] : _ErrorTextList[0];
+					string olderFile = changeIndex < 0 ? _ErrorTextList[0] : _ErrorTextList[1];
+					string newerFile = changeIndex < 0 ? _ErrorTextList[1] : _ErrorTextList[0];
 					if( fi1.Length > _ErrorTextMaxSize
 						&& fi2.Length > _ErrorTextMaxSize){
-						File.Delete(str1);
-						errorFile = str1;
+						File.Delete(olderFile);
+						errorFile = olderFile;
 					}
 					else{
-						errorFile = str2;
+						errorFile = newerFile;
 					}
 				}
 			}
