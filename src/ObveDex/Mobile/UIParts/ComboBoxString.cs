@@ -545,9 +545,9 @@ namespace ObveDex.Mobile.UIParts
 
 				// Splits the distance into a station number and a remainder by Pitch, e.g. with
 				// Pitch 20 a distance of 47 gives "No.2+7" when PrefixNO is "No.".
-				int dcn = (int)(distance / prmio.Pitch);
-				Distance off = distance - dcn * prmio.Pitch;
-				str = prmio.PrefixNO + dcn.ToString() + "+" + ToStringFromDistance(off);
+				int stationNo = (int)(distance / prmio.Pitch);
+				Distance off = distance - stationNo * prmio.Pitch;
+				str = prmio.PrefixNO + stationNo.ToString() + "+" + ToStringFromDistance(off);
 			}
 			else
 			{
