@@ -752,19 +752,19 @@ namespace ObveDex.Mobile.UIParts
         /// </summary>
         private bool DrawEndCheck(int x, int y, System.Drawing.Point start, int a, int b)
         {
-            int ff = 0;
+            int wrapOffset = 0;
             double radian;
 
             radian = Atan(x, y, x + start.X, y + start.Y);
             if (a > b)          // 開始点＞終了点の指定（y = 90から210などの指定）
             {
                 b += 360;
-                ff = 360;
+                wrapOffset = 360;
             }
             radian = (radian / Math.PI * 180);
             if (!(a < radian && radian <= 360))              // 終了チェック
             {
-                radian += ff;
+                radian += wrapOffset;
             }
             if (b <= radian)                // 角度が一致したら強制的に終了する
                 return true;
