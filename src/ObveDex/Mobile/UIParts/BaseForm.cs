@@ -1630,36 +1630,36 @@ namespace ObveDex.Mobile.UIParts
 		{
 			// The message is NTMessage.NWM_APPEVENT_NOTIFY (1280). wParam 4 is
 			// NTEventBit.HardBubbleLevel.
-			Win32API.PostMessage(HandleStatusBar, 1280u, 4u, 0u);
+			Win32API.PostMessage(HandleStatusBar, (uint)NTMessage.NWM_APPEVENT_NOTIFY, (uint)NTEventBit.HardBubbleLevel, 0u);
 		}
 
 		protected internal virtual void OnButtonMapClicked()
 		{
 			// wParam 32 is NTEventBit.MapTsSubMenu. lParam 1 picks the map here, and 2 in
 			// OnButtonTSClicked picks the instrument station.
-			Win32API.PostMessage(HandleMapStation, 1280u, 32u, 1u);
+			Win32API.PostMessage(HandleMapStation, (uint)NTMessage.NWM_APPEVENT_NOTIFY, (uint)NTEventBit.MapTsSubMenu, (uint)NTStatusType.StatusMap);
 		}
 
 		protected internal virtual void OnButtonTSClicked()
 		{
-			Win32API.PostMessage(HandleMapStation, 1280u, 32u, 2u);
+			Win32API.PostMessage(HandleMapStation, (uint)NTMessage.NWM_APPEVENT_NOTIFY, (uint)NTEventBit.MapTsSubMenu, (uint)NTStatusType.StatusSSetup);
 		}
 
 		protected internal virtual void OnButtonSettingClicked()
 		{
 			// wParam 2 is NTEventBit.HardSubMenu, and lParam is the NTStatusBarEventType value: 10
 			// Setting here, 9 AR and 8 Camera below.
-			Win32API.PostMessage(HandleStatusBar, 1280u, 2u, 10u);
+			Win32API.PostMessage(HandleStatusBar, (uint)NTMessage.NWM_APPEVENT_NOTIFY, (uint)NTEventBit.HardSubMenu, (uint)NTStatusBarEventType.Setting);
 		}
 
 		protected internal virtual void OnButtonARClicked()
 		{
-			Win32API.PostMessage(HandleStatusBar, 1280u, 2u, 9u);
+			Win32API.PostMessage(HandleStatusBar, (uint)NTMessage.NWM_APPEVENT_NOTIFY, (uint)NTEventBit.HardSubMenu, (uint)NTStatusBarEventType.AR);
 		}
 
 		protected internal virtual void OnButtonCameraClicked()
 		{
-			Win32API.PostMessage(HandleStatusBar, 1280u, 2u, 8u);
+			Win32API.PostMessage(HandleStatusBar, (uint)NTMessage.NWM_APPEVENT_NOTIFY, (uint)NTEventBit.HardSubMenu, (uint)NTStatusBarEventType.Camera);
 		}
 
 		internal void LoadButtonUpClick(EventArgs e)
@@ -1880,7 +1880,7 @@ namespace ObveDex.Mobile.UIParts
 				BaseFormPageManage.BlockOnActivated = true;
 				// 128 is NTEventBit.JobInfoMenu. The route and memo entries send 64 (RoadSelMenu)
 				// and 256 (MemoMenu).
-				Win32API.PostMessage(HandleMainForm, 1280u, 128u, 0u);
+				Win32API.PostMessage(HandleMainForm, (uint)NTMessage.NWM_APPEVENT_NOTIFY, (uint)NTEventBit.JobInfoMenu, 0u);
 			}
 			catch (Exception ex)
 			{
@@ -1895,7 +1895,7 @@ namespace ObveDex.Mobile.UIParts
 				// This uses SendMessage, not PostMessage, so the main form handles route selection
 				// before OnMenuItemRoadClick runs. The other menu notifications are posted and
 				// return at once.
-				Win32API.SendMessage(HandleMainForm, 1280u, 64u, 0u);
+				Win32API.SendMessage(HandleMainForm, (uint)NTMessage.NWM_APPEVENT_NOTIFY, (uint)NTEventBit.RoadSelMenu, 0u);
 				this.OnMenuItemRoadClick(this, EventArgs.Empty);
 			}
 			catch (Exception ex)
@@ -1908,7 +1908,7 @@ namespace ObveDex.Mobile.UIParts
 		{
 			try
 			{
-				Win32API.PostMessage(HandleMainForm, 1280u, 256u, 0u);
+				Win32API.PostMessage(HandleMainForm, (uint)NTMessage.NWM_APPEVENT_NOTIFY, (uint)NTEventBit.MemoMenu, 0u);
 			}
 			catch (Exception ex)
 			{

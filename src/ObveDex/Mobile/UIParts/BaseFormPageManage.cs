@@ -1228,7 +1228,7 @@ namespace ObveDex.Mobile.UIParts
                 //アクティブ時のインスタンスを格納
                 BaseForm.Instance = instance;
                 //表示せねばならないメッセージが発生した時は、ここで強制的に再描画する
-                Win32API.SendMessage(BaseForm.HandleStatusBar, 1280u, 16u, 0u);
+                Win32API.SendMessage(BaseForm.HandleStatusBar, (uint)NTMessage.NWM_APPEVENT_NOTIFY, (uint)NTEventBit.MapTsChanged, 0u);
             }
 
             // Title, icon, cancel button, menu and keyboard state are copied from the shown page
