@@ -798,8 +798,7 @@ namespace ObveDex.Mobile.UIParts
 			string converseData = keta.ToString();
 			// Width and minimum digit count are both keta, so keta 1 prints 5 as 5 and -3 as -3.
 			// Negative numbers are not padded.
-			string output = string.Format("{0," + converseData + ":d" + converseData + "}", input);
-			return output;
+			return string.Format("{0," + converseData + ":d" + converseData + "}", input);
 		}
 
 		/// <summary>
@@ -861,8 +860,7 @@ namespace ObveDex.Mobile.UIParts
 		private static string tostring(Distance input)
 		{
 			// The addition is written to thousandths in the configured distance unit.
-			string output = RoundEx.ToString(input, ConstantData.DistanceUnit, 0.001, false);
-			return output;
+			return RoundEx.ToString(input, ConstantData.DistanceUnit, 0.001, false);
 		}
 
 		/// <summary>

@@ -77,8 +77,7 @@ namespace Brimeto.Zenlelix.IO.Bluetooth.ListProviderWinCE
 
             // Dictionary order is not guaranteed, so callers should not rely on the order of the
             // list.
-            var list = new List<IBluetoothInfo>(dictionary.Values);
-            return list;
+            return new List<IBluetoothInfo>(dictionary.Values);
         }
 
         private static void GetBluetoothDeviceListFromReg(
