@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ObveDex.Mobile.Tests.App
 {
-    /// <summary>Issue #7: opening a job fills the data center; My Menu edits go to its XML and back.</summary>
+    /// <summary>Opening a job fills the data center; My Menu edits go to its XML and back.</summary>
     [Collection("UI")]
     public class JobAndMyMenuTests : IDisposable
     {

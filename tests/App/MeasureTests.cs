@@ -252,7 +252,7 @@ namespace ObveDex.Mobile.Tests.App
         [Fact]
         public void MeasuringScreen_ShowsMeasureHtAndTargetsWithinItsBottomStrip()
         {
-            // PartsMeasureControl moves its TypeB panel into the screen's bottom strip (issue #14).
+            // PartsMeasureControl moves its TypeB panel into the screen's bottom strip.
             using (AppJob job = new AppJob())
             {
                 UiThread.Invoke(() =>
