@@ -323,7 +323,7 @@ namespace ObveDex.Mobile.UIParts
 			this.Event_ButtonCancel_Click(sender, e);
 		}
 
-		private void baseButton1_Click(object sender, EventArgs e)
+		private void button_MenuBottom_Click(object sender, EventArgs e)
 		{
 			this.Event_ButtonMenuMain_Click(sender, e);
 		}
@@ -626,7 +626,7 @@ namespace ObveDex.Mobile.UIParts
 			this.button_MenuBottom.ImagePosition = ImagePosition.Top;
 			this.button_MenuBottom.Name = "button_MenuBottom";
 			this.button_MenuBottom.Tag = "";
-			this.button_MenuBottom.Click += new EventHandler(this.baseButton1_Click);
+			this.button_MenuBottom.Click += new EventHandler(this.button_MenuBottom_Click);
 			this.panelTitleBar.Controls.Add(this.button_MenuBottom);
 			resources.ApplyResources(this.panelTitleBar, "panelTitleBar");
 			this.panelTitleBar.Name = "panelTitleBar";
