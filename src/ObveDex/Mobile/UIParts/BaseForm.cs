@@ -2091,7 +2091,7 @@ namespace ObveDex.Mobile.UIParts
 		{
 			if (this.OnButtonMenuFocused(sender, e))
 			{
-				this.KeyEntUp_main2(mode: true, e);
+				this.KeyEntUp_FocusOK(mode: true, e);
 				e.Handled = true;
 				return;
 			}
@@ -2123,12 +2123,12 @@ namespace ObveDex.Mobile.UIParts
 			{
 				if (this.OnKeyEntUpNext(e))
 				{
-					this.KeyEntUp_main2(mode, e);
+					this.KeyEntUp_FocusOK(mode, e);
 				}
 			}
 			else
 			{
-				this.KeyEntUp_main2(mode, e);
+				this.KeyEntUp_FocusOK(mode, e);
 			}
 		}
 
@@ -2155,7 +2155,7 @@ namespace ObveDex.Mobile.UIParts
 			e.Handled = true;
 		}
 
-		private void KeyEntUp_main2(bool mode, KeyEventArgs e)
+		private void KeyEntUp_FocusOK(bool mode, KeyEventArgs e)
 		{
 			this.ButtonOK.Focus();
 			if (this.ButtonOK.Focused)
