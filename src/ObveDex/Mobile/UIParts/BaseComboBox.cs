@@ -1561,10 +1561,10 @@ namespace ObveDex.Mobile.UIParts
             // The column is rebuilt on every open so that its width follows the current control
             // width and row count.
             this.m_IconListView.Columns.Clear();
-            var columnHeader2 = new ColumnHeader();
-            columnHeader2.Width = this.Width - (reservedWidth + boderWidth);
-            columnHeader2.TextAlign = HorizontalAlignment.Left;
-            this.m_IconListView.Columns.Add(columnHeader2);
+            var columnHeader = new ColumnHeader();
+            columnHeader.Width = this.Width - (reservedWidth + boderWidth);
+            columnHeader.TextAlign = HorizontalAlignment.Left;
+            this.m_IconListView.Columns.Add(columnHeader);
             // 行の高さは一覧が描く行の高さ(アイコンの高さで決まり、24 とは限らない。列を足すと求め直される)
             m_IconItemHeight = m_IconListView.GetItemRect(0).Height;
             m_IconListView.Height = itemCnt * m_IconItemHeight + boderWidth * 2;
