@@ -112,12 +112,12 @@ namespace ObveDex.Mobile.UIParts
                 lock (lockKeybord_)
                 {
                     // Reading Handle creates the window handle if it does not exist yet.
-                    IntPtr handle1 = target.Handle;
-                    IntPtr imeHandle = ImmGetContext(handle1);
+                    IntPtr targetHandle = target.Handle;
+                    IntPtr imeHandle = ImmGetContext(targetHandle);
                     ImmSetOpenStatus(imeHandle, 0);
                     // The context from ImmGetContext is released with the same window handle it
                     // came from.
-                    ImmReleaseContext(handle1, imeHandle);
+                    ImmReleaseContext(targetHandle, imeHandle);
                 }
             }
             catch
