@@ -44,7 +44,7 @@ namespace ObveDex.Mobile.UIParts
 		private ToolDistance m_ToolDistance = null;
 		private PointDspStyle m_PointDspStyle;
 		private int m_CoordID = 0;
-		private bool m_flag = false;
+		private bool m_CoordIDMode = false;
 		bool m_SetCallback = true;
 
 		#endregion
@@ -279,7 +279,7 @@ namespace ObveDex.Mobile.UIParts
 			//スタック保存
 			if (Enabled)
 			{
-				if (m_flag)
+				if (m_CoordIDMode)
 				{
 					int coordid;
 					if (Type == ComboBoxStringType.Road)
@@ -361,7 +361,7 @@ namespace ObveDex.Mobile.UIParts
 		/// <param name="coordID">表示する文字列の CoordID</param>
 		public void SetComboBoxItems(string pointName, int coordID)
 		{
-			m_flag = true;
+			m_CoordIDMode = true;
 			this.DoSelectedIndexChanged = true;
 			m_CoordID = coordID;
 			if (m_CoordID < 0)
@@ -416,7 +416,7 @@ namespace ObveDex.Mobile.UIParts
 		new public void SetAddString(List<string> str)
 		{
 			base.SetAddString(str);
-			m_flag = true;
+			m_CoordIDMode = true;
 		}
 
 		/// <summary>
@@ -680,7 +680,7 @@ namespace ObveDex.Mobile.UIParts
 				m_ItemsID.Add(coordID);
 
 				// Road stacks treat CoordID 0 as a real coordinate; other types need 1 or more.
-				// Any such entry switches the control into CoordID mode (m_flag).
+				// Any such entry switches the control into CoordID mode (m_CoordIDMode).
 				int minID;
 				if (Type == ComboBoxStringType.Road)
 				{
@@ -692,7 +692,7 @@ namespace ObveDex.Mobile.UIParts
 				}
 				if (coordID >= minID)
 				{
-					m_flag = true;
+					m_CoordIDMode = true;
 				}
 			}
 
@@ -1060,7 +1060,7 @@ namespace ObveDex.Mobile.UIParts
 
 			// In a free-text point-name box with no CoordIDs, choosing an item replaces the text
 			// with the next name after it; the edit-colour callback then finishes the swap.
-			if (DropDownStyle == ComboBoxStyle.DropDown && m_Type == ComboBoxStringType.PointName && !m_flag)
+			if (DropDownStyle == ComboBoxStyle.DropDown && m_Type == ComboBoxStringType.PointName && !m_CoordIDMode)
 			{
 				if (!m_IncrementFlag)
 				{
