@@ -89,10 +89,10 @@ namespace ObveDex.Mobile.UIParts
             }
 
             //レジストリキー名の作成
-            string keyname = valueName + GetAddKey(unit);
+            string readValueName = valueName + GetAddKey(unit);
             // Reading always appends the unit suffix, so a value written with valueAdd false is
             // found here only when the suffix is empty (DMS and DD).
-            string tmpString = (string)RegistryMgr.GetValue(keyName, keyname, defaultString);
+            string tmpString = (string)RegistryMgr.GetValue(keyName, readValueName, defaultString);
             // An empty or null result becomes Angle.DataEmpty instead of being parsed. This
             // includes an empty default passed in.
             if (tmpString == null || tmpString.Length == 0 || tmpString == "")
@@ -129,14 +129,14 @@ namespace ObveDex.Mobile.UIParts
             }
 
             //レジストリへの書き込み値の作成
-            string keyname = valueName;
+            string writeValueName = valueName;
             // When valueAdd is false, the value goes to the bare value name for every unit,
             // including Gon and Mil.
             if (valueAdd)
             {
-                keyname += GetAddKey(unit);
+                writeValueName += GetAddKey(unit);
             }
-            RegistryMgr.SetValue(keyName, keyname, resultString);
+            RegistryMgr.SetValue(keyName, writeValueName, resultString);
         }
 
         #endregion

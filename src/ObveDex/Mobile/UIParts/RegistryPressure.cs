@@ -54,10 +54,10 @@ namespace ObveDex.Mobile.UIParts
             string defaultString = input.ToString(format);
 
             //レジストリキー名の作成
-            string keyname = valueName + GetAddKey(unit);
+            string readValueName = valueName + GetAddKey(unit);
             // The key always gets the unit suffix, so each pressure unit keeps a separate stored
             // value and hPa uses the bare name.
-            string tmpString = (string)RegistryMgr.GetValue(keyName, keyname, defaultString);
+            string tmpString = (string)RegistryMgr.GetValue(keyName, readValueName, defaultString);
             // An empty or null result returns Pressure.DataEmpty rather than being parsed.
             if (tmpString == null || tmpString.Length == 0 || tmpString == "")
             {
@@ -87,14 +87,14 @@ namespace ObveDex.Mobile.UIParts
             string resultString = input.ToString(format);
 
             //レジストリへの書き込み値の作成
-            string keyname = valueName;
+            string writeValueName = valueName;
             // With valueAdd false, inHg and mmHg values land on the bare key, which GetValue reads
             // only for hPa.
             if (valueAdd)
             {
-                keyname += GetAddKey(unit);
+                writeValueName += GetAddKey(unit);
             }
-            RegistryMgr.SetValue(keyName, keyname, resultString);
+            RegistryMgr.SetValue(keyName, writeValueName, resultString);
         }
 
         #endregion

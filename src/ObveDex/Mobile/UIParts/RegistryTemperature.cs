@@ -53,10 +53,10 @@ namespace ObveDex.Mobile.UIParts
             // The default is always formatted, even when it is empty.
             string defaultString = input.ToString(format);
             //レジストリキー名の作成
-            string keyname = valueName + GetAddKey(unit);
+            string readValueName = valueName + GetAddKey(unit);
             // Celsius reads the bare name and Fahrenheit reads the name plus "-F", so each unit
             // keeps its own value.
-            string tmpString = (string)RegistryMgr.GetValue(keyName, keyname, defaultString);
+            string tmpString = (string)RegistryMgr.GetValue(keyName, readValueName, defaultString);
             // An empty or null result returns Temperature.DataEmpty rather than being parsed.
             if (tmpString == null || tmpString.Length == 0 || tmpString == "")
             {
@@ -88,14 +88,14 @@ namespace ObveDex.Mobile.UIParts
             string resultString = input.ToString(format);
 
             //レジストリへの書き込み値の作成
-            string keyname = valueName;
+            string writeValueName = valueName;
             // With valueAdd false, a Fahrenheit value lands on the bare key, which GetValue reads
             // only for Celsius.
             if (valueAdd)
             {
-                keyname += GetAddKey(unit);
+                writeValueName += GetAddKey(unit);
             }
-            RegistryMgr.SetValue(keyName, keyname, resultString);
+            RegistryMgr.SetValue(keyName, writeValueName, resultString);
         }
 
         #endregion
