@@ -66,12 +66,12 @@ namespace ObveDex.Mobile.UIParts
         {
             string format = GetUnitFormat(unit) + RoundEx.GetRountPrmKeta(keta);
             string value = input.ToString(format);
-            string wrightValueName = valueName;
+            string writeValueName = valueName;
             if (valueAdd)
             {
-                wrightValueName += GetAddKey(unit);
+                writeValueName += GetAddKey(unit);
             }
-            RegistryMgr.SetValue(keyName, wrightValueName, value);
+            RegistryMgr.SetValue(keyName, writeValueName, value);
         }
         #endregion
         #region GetUnitFormat
