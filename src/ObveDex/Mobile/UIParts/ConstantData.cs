@@ -174,8 +174,8 @@ namespace ObveDex.Mobile.UIParts
             // Path.Combine joins with a backslash, giving "App.Stack\<keyName>" as the registry
             // subpath.
             string path = System.IO.Path.Combine(RegStr.AppStack, keyName);
-            string UnitVal = @"Stack";
-            string key = UnitVal + i.ToString("00");
+            string stackPrefix = @"Stack";
+            string key = stackPrefix + i.ToString("00");
 
             return RegistryDistance.GetValue(path, key, Distance.DataEmpty);
         }
@@ -183,8 +183,8 @@ namespace ObveDex.Mobile.UIParts
         {
             int i = 0;
             string path = System.IO.Path.Combine(RegStr.AppStack, keyName);
-            string UnitVal = @"Stack";
-            string key = UnitVal + i.ToString("00");
+            string stackPrefix = @"Stack";
+            string key = stackPrefix + i.ToString("00");
 
             RegistryDistance.SetValue(path, key, value);
         }
