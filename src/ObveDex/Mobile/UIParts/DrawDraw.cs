@@ -321,7 +321,7 @@ namespace ObveDex.Mobile.UIParts
             System.Drawing.Point pt = new System.Drawing.Point();
             Rectangle rect = new Rectangle();
             Brush brush;
-            int knstPxl = 2;      //描画始点と終点の画素ずれ
+            int radius = 2;      //描画始点と終点の画素ずれ
 
             switch (type)
             {
@@ -337,13 +337,13 @@ namespace ObveDex.Mobile.UIParts
             }
             // Y is raised by the radius because the flip turns the top edge in Y-up space into the
             // rectangle's top in device space.
-            pt.X = x - knstPxl;
-            pt.Y = y + knstPxl;
+            pt.X = x - radius;
+            pt.Y = y + radius;
             pt = ChangeSizePoint(pt);           // DPIを変えたときに、端末上で線の太さを維持する            
             rect.X = pt.X;
             rect.Y = pt.Y;
-            rect.Width = ChangeSizeX(knstPxl * 2);			// DPIを変えたときに、端末上で線の太さを維持する
-            rect.Height = ChangeSizeY(knstPxl * 2);          // DPIを変えたときに、端末上で線の太さを維持する
+            rect.Width = ChangeSizeX(radius * 2);			// DPIを変えたときに、端末上で線の太さを維持する
+            rect.Height = ChangeSizeY(radius * 2);          // DPIを変えたときに、端末上で線の太さを維持する
             m_Grp.FillEllipse(brush, rect);
             Pen pen = new System.Drawing.Pen(this.ForeColor);
             m_Grp.DrawEllipse(pen, rect);
@@ -404,8 +404,8 @@ namespace ObveDex.Mobile.UIParts
             pt.X = x;
             pt.Y = y;
             pt = ChangeSizePoint(pt);               // DPIを変えたときに、端末上で線の太さを維持する
-            int knstPxl = ChangeSizeX(6);       // x,y座標と表示内容の画素ずれ   
-            int distance = siz.Height / 2 + knstPxl;
+            int gap = ChangeSizeX(6);       // x,y座標と表示内容の画素ずれ   
+            int distance = siz.Height / 2 + gap;
             // This step centres the text on the point vertically; Up and Down then add half the
             // height plus the gap.
             pt.Y -= siz.Height / 2;
@@ -420,31 +420,31 @@ namespace ObveDex.Mobile.UIParts
                     pt.Y += distance;
                     break;
                 case TextPosition.Right:
-                    pt.X += knstPxl;
+                    pt.X += gap;
                     break;
                 case TextPosition.Left:
                     pt.X -= siz.Width;
-                    pt.X -= knstPxl;
+                    pt.X -= gap;
                     break;
                 case TextPosition.Center:
                     pt.X -= siz.Width / 2;
                     break;
                 case TextPosition.RightDown:
-                    pt.X += knstPxl;
+                    pt.X += gap;
                     pt.Y += distance;
                     break;
                 case TextPosition.RightUp:
-                    pt.X += knstPxl;
+                    pt.X += gap;
                     pt.Y -= distance;
                     break;
                 case TextPosition.LeftDown:
                     pt.X -= siz.Width;
-                    pt.X -= knstPxl;
+                    pt.X -= gap;
                     pt.Y += distance;
                     break;
                 case TextPosition.LeftUp:
                     pt.X -= siz.Width;
-                    pt.X -= knstPxl;
+                    pt.X -= gap;
                     pt.Y -= distance;
                     break;
             }
