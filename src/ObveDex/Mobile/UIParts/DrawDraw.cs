@@ -526,7 +526,7 @@ namespace ObveDex.Mobile.UIParts
             centery = length / 2 * Math.Sin(directionRadian) + sy;
             double dir, dir3;
             // This is 180/π, which turns the arc angles into whole degrees for DrawArc.
-            double diagonal = 57.29577951308232;         // ラジアン↔ディグリー変換用の定数
+            double radToDeg = 57.29577951308232;         // ラジアン↔ディグリー変換用の定数
             length = 15;                                  // 両端のアーチの長さ
             // Fifteen units of arc length over the radius gives the arc's span in radians.
             double arclen = length / r;                     // ラジアンを求める
@@ -540,20 +540,20 @@ namespace ObveDex.Mobile.UIParts
                     centerx += (r - h) * Math.Sin(directionRadian);                                     // 半径が足りなかった分だけ計算で中心座標をずらす
                     centery -= (r - h) * Math.Cos(directionRadian);
                     dir2 = Atan(centerx, centery, ex, ey);            // 中心座標から直線との角度(ラジアン)を求める
-                    DrawArc((int)centerx, (int)centery, (int)r, (int)(dir2 * diagonal), (int)((dir2 + arclen) * diagonal)); // 指定範囲で90度毎に円を描画
+                    DrawArc((int)centerx, (int)centery, (int)r, (int)(dir2 * radToDeg), (int)((dir2 + arclen) * radToDeg)); // 指定範囲で90度毎に円を描画
                     dir3 = Atan(centerx, centery, sx, sy);
-                    DrawArc((int)centerx, (int)centery, (int)r, (int)((dir3 - arclen) * diagonal), (int)(dir3 * diagonal)); // 指定範囲で90度毎に円を描画j
+                    DrawArc((int)centerx, (int)centery, (int)r, (int)((dir3 - arclen) * radToDeg), (int)(dir3 * radToDeg)); // 指定範囲で90度毎に円を描画j
                     break;
                 case PointType.Selected:
 
                     centerx -= (r - h) * Math.Sin(directionRadian);                                     // 半径が足りなかった分だけ計算で中心座標をずらす
                     centery += (r - h) * Math.Cos(directionRadian);
                     dir = Atan(centerx, centery, sx, sy);             // 中心座標から直線との角度(ラジアン)を求める
-                    DrawArc((int)centerx, (int)centery, (int)r, (int)(dir * diagonal), (int)((dir + arclen) * diagonal)); // 指定範囲で90度毎に円を描画
+                    DrawArc((int)centerx, (int)centery, (int)r, (int)(dir * radToDeg), (int)((dir + arclen) * radToDeg)); // 指定範囲で90度毎に円を描画
 
 
                     dir3 = Atan(centerx, centery, ex, ey);
-                    DrawArc((int)centerx, (int)centery, (int)r, (int)((dir3 - arclen) * diagonal), (int)(dir3 * diagonal)); // 指定範囲で90度毎に円を描画j
+                    DrawArc((int)centerx, (int)centery, (int)r, (int)((dir3 - arclen) * radToDeg), (int)(dir3 * radToDeg)); // 指定範囲で90度毎に円を描画j
                     break;
             }
         }
