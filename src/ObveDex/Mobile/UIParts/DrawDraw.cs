@@ -691,18 +691,18 @@ namespace ObveDex.Mobile.UIParts
 
             // Each candidate step (X only, Y only, diagonal) is scored by how far its squared
             // distance strays from r², and the closest one is chosen.
-            double AngleXY = (endX * endX) + (start.Y * start.Y);          // 距離の二乗計算
-            double AngleX = (start.X * start.X) + (endY * endY);
-            double AngleXB = (endX * endX) + (endY * endY);
-            AngleXY = Math.Abs((r * r) - AngleXY);
-            AngleX = Math.Abs((r * r) - AngleX);
-            AngleXB = Math.Abs((r * r) - AngleXB);
+            double stepXError = (endX * endX) + (start.Y * start.Y);          // 距離の二乗計算
+            double stepYError = (start.X * start.X) + (endY * endY);
+            double diagonalError = (endX * endX) + (endY * endY);
+            stepXError = Math.Abs((r * r) - stepXError);
+            stepYError = Math.Abs((r * r) - stepYError);
+            diagonalError = Math.Abs((r * r) - diagonalError);
 
             // Bold allows only horizontal or vertical steps so that neighbouring segments touch,
             // giving a thicker-looking curve; Regular also allows diagonal steps.
             if (width == LineWidth.Bold)
             {
-                if (AngleXY < AngleX)
+                if (stepXError < stepYError)
                 {
                     end.X = (int)endX;
                     end.Y = start.Y;
@@ -715,9 +715,9 @@ namespace ObveDex.Mobile.UIParts
             }
             else
             {
-                if (AngleXY < AngleX)
+                if (stepXError < stepYError)
                 {
-                    if (AngleXY < AngleXB)
+                    if (stepXError < diagonalError)
                     {
                         end.X = (int)endX;           // 座標をちょっとだけずらして傾き計算用の座標を取る
                         end.Y = start.Y;
@@ -730,7 +730,7 @@ namespace ObveDex.Mobile.UIParts
                 }
                 else
                 {
-                    if (AngleX < AngleXB)
+                    if (stepYError < diagonalError)
                     {
                         end.X = start.X;
                         end.Y = (int)endY;
