@@ -643,12 +643,12 @@ namespace ObveDex.Mobile.UIParts
 
             //文字列が書かれる範囲の座標を指定
             Size sizeText = e.Graphics.MeasureString(text, ft).ToSize();
-            RectangleF Text = new RectangleF();
-            Text.Height = sizeText.Height;
-            Text.Width = sizeText.Width;
+            RectangleF textRect = new RectangleF();
+            textRect.Height = sizeText.Height;
+            textRect.Width = sizeText.Width;
             // Centred horizontally by default. For example, a 72 px button with 40 px of text
             // gives X = 16.
-            Text.X = (Width - Text.Width) / 2;
+            textRect.X = (Width - textRect.Width) / 2;
 
             // With no image, Text sits vertically centred and TextUp sits 2 px from the top. With
             // an image, Text goes to the bottom and TextUp to the top, except for Top position
@@ -657,11 +657,11 @@ namespace ObveDex.Mobile.UIParts
             {
                 if( mode == false )
                 {
-                    Text.Y = (Height - Text.Height) / 2;
+                    textRect.Y = (Height - textRect.Height) / 2;
                 }
                 else
                 {                  
-                    Text.Y = 2;
+                    textRect.Y = 2;
                 }
             }
             else
@@ -672,13 +672,13 @@ namespace ObveDex.Mobile.UIParts
                     {
                         // In wide view the text starts 8 px to the right of the image width,
                         // matching the 8 px reserved in GetMaxSizeOfText.
-                        Text.X = m_Icon.Width + 8;
+                        textRect.X = m_Icon.Width + 8;
                     }
                     else
                     {
-                        Text.X = m_Image.Width + 8;
+                        textRect.X = m_Image.Width + 8;
                     }
-                    Text.Y = (Height - Text.Height) / 2;
+                    textRect.Y = (Height - textRect.Height) / 2;
                 }
                 else
                 {
@@ -687,23 +687,23 @@ namespace ObveDex.Mobile.UIParts
                     {
                         if( m_ImagePosition == ImagePosition.Top)
                         {
-                            Text.Y = (Height - Text.Height) / 2;
+                            textRect.Y = (Height - textRect.Height) / 2;
                         }
                         else
                         {
-                            Text.Y = Height - Text.Height - tmp;
+                            textRect.Y = Height - textRect.Height - tmp;
                         }
                     }
                     else
                     {
-                        Text.Y = 0 + tmp;
+                        textRect.Y = 0 + tmp;
                     }
                 }
             }
 
-            if (Text.Y < 0)
+            if (textRect.Y < 0)
             {
-                Text.Y = 0;
+                textRect.Y = 0;
             }
 
             //	テキストの高さ
@@ -711,8 +711,8 @@ namespace ObveDex.Mobile.UIParts
             //	文字列のブラシを準備する
             if (m_Pushed == true)
             {
-                Text.X++;
-                Text.Y++;
+                textRect.X++;
+                textRect.Y++;
             }
 
             Brush brush = null;
@@ -758,7 +758,7 @@ namespace ObveDex.Mobile.UIParts
                 brush = new SolidBrush(Color.Gray);
             }
 
-            grp.DrawString(text, ft, brush, Text.X, Text.Y);
+            grp.DrawString(text, ft, brush, textRect.X, textRect.Y);
 			brush.Dispose();
 			if( ft != this.Font)
 			{
