@@ -230,9 +230,9 @@ namespace ObveDex.Mobile.UIParts
                 }
 
                 //２回以上入力されていないか判定
-                int intDot = m_Text.Split(new char[] { '+' }).Length - 1;
+                int intPlus = m_Text.Split(new char[] { '+' }).Length - 1;
                 // Split gives count + 1 pieces: "+1+2" splits into 3, so the count is 2.
-                if(1 < intDot)
+                if(1 < intPlus)
                 {
                     ShowWarning(Resources.WarMes_PlusInputMultiTimes);
                     return false;
