@@ -261,8 +261,8 @@ namespace ObveDex.Mobile.UIParts
 
          // The position of an identical entry is passed on so the stack shift can drop that copy
          // instead of keeping it twice.
-         int addFlag = StackFindSameData(str);
-         StackShiftWrite(m_StackPath, addFlag);
+         int index = StackFindSameData(str);
+         StackShiftWrite(m_StackPath, index);
 
          int i = 0;
          string name = string.Empty;

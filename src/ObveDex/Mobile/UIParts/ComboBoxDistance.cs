@@ -405,11 +405,11 @@ namespace ObveDex.Mobile.UIParts
          string ss = forstack.ToString(s);
 
          // 入力値を取り込み、表示文字を作る
-         int addFlag = 0;
-         addFlag = StackFindSameData(ss);
+         int index = 0;
+         index = StackFindSameData(ss);
 
          // スタックの入れ替え書きを行う
-         StackShiftWrite(m_StackPath, addFlag);
+         StackShiftWrite(m_StackPath, index);
 
          // 先頭にXYZを一時保存する
          int i = 0;

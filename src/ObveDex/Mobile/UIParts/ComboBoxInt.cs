@@ -199,10 +199,10 @@ namespace ObveDex.Mobile.UIParts
          string ss = distance.ToString(s);
 
          // 入力値を取り込み、表示文字を作る
-         int addFlag = StackFindSameData(ss);
+         int index = StackFindSameData(ss);
 
          // スタックの入れ替え書きを行う
-         StackShiftWrite(m_StackPath, addFlag);
+         StackShiftWrite(m_StackPath, index);
 
          // 先頭にXYZを一時保存する
          int i = 0;
