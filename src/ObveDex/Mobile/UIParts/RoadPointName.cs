@@ -432,10 +432,10 @@ namespace ObveDex.Mobile.UIParts
 		/// <summary>
 		/// 距離累加データを入手(距離累加データがない時)
 		/// </summary>
-		/// <param name="umulativeDist">入力値から念の為Kと+にて計算した数値</param>
+		/// <param name="cumulativeDist">入力値から念の為Kと+にて計算した数値</param>
 		/// <param name="input">[A]+[B]入力時は,入力値のうち[A]の後の数値 </param>
 		/// <returns>データを入手したか</returns>
-		private bool CumulativeDistParseA(Distance umulativeDist, string input)
+		private bool CumulativeDistParseA(Distance cumulativeDist, string input)
 		{
 			Regex addAReg = new Regex(@"^(?<sig>[-+]{0,1})(?<add>\d*[.]{0,1}\d*)$");
 			Match AMatch = addAReg.Match(input);
@@ -446,7 +446,7 @@ namespace ObveDex.Mobile.UIParts
 				{
 					add *= -1;
 				}
-				SetCumulativeData(umulativeDist, add);
+				SetCumulativeData(cumulativeDist, add);
 				return true;
 			}
 			return false;
@@ -455,10 +455,10 @@ namespace ObveDex.Mobile.UIParts
 		/// <summary>
 		/// 距離累加データを入手(距離累加データがある時)
 		/// </summary>
-		/// <param name="umulativeDist">入力値から念の為Kと+にて計算した数値</param>
+		/// <param name="cumulativeDist">入力値から念の為Kと+にて計算した数値</param>
 		/// <param name="input">[A]+[B]入力時は,入力値のうち[A]の後の数値 </param>
 		/// <returns>データを入手したか</returns>
-		private bool CumulativeDistParseB(Distance umulativeDist, string input)
+		private bool CumulativeDistParseB(Distance cumulativeDist, string input)
 		{
 			Regex addReg = new Regex(@"^(?<addA>\d*[.]{0,1}\d*)(?<sig>[-+]{0,1})(?<addB>\d*[.]{0,1}\d*)$");
 			Match match = addReg.Match(input);
@@ -474,7 +474,7 @@ namespace ObveDex.Mobile.UIParts
 					}
 					add += r;
 				}
-				SetCumulativeData(umulativeDist, add);
+				SetCumulativeData(cumulativeDist, add);
 				return true;
 			}
 			return false;
