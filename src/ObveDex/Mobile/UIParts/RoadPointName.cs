@@ -633,10 +633,10 @@ namespace ObveDex.Mobile.UIParts
 		/// <returns>true:整数である / false;整数でない</returns>
 		public static bool IsIntegerNumber(Distance input)
 		{
-			Distance F2 = RoundEx.Round(input, ConstantData.DistanceUnit, ConstantData.DistanceMeasureRound);
+			Distance rounded = RoundEx.Round(input, ConstantData.DistanceUnit, ConstantData.DistanceMeasureRound);
 			// Rounding to the survey digits first means a tiny floating error, such as 0.9999999,
 			// still counts as whole.
-			if (F2 - (int)F2.Data == 0)
+			if (rounded - (int)rounded.Data == 0)
 			{
 				return true;
 			}
