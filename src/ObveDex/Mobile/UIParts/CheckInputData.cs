@@ -636,8 +636,7 @@ namespace ObveDex.Mobile.UIParts
             if(StrPattern.Length == 0)
             {
                 // 何も入っていなければ [*,?] は使っていけないを入れる
-                string c = @"^[^\*,\?\\]*$";
-                StrPattern = c;
+                StrPattern = @"^[^\*,\?\\]*$";
             }
 
             // StrPattern is not anchored for you: a custom pattern without ^ and $ matches any
