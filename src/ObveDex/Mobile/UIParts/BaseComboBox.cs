@@ -1723,8 +1723,7 @@ namespace ObveDex.Mobile.UIParts
         private void Event_ComboboxListview_KeyDown(object sender, KeyEventArgs e)
         {
             // ComboBoxの方で　キーアップを受けたようとしてもだめだった
-            Keys keycode = e.KeyCode;
-            switch (keycode)
+            switch (e.KeyCode)
             {
                 case Keys.Return:
                 {

@@ -251,8 +251,7 @@ namespace ObveDex.Mobile.UIParts
 			{
 				if(this.InvokeRequired)
 				{
-					Invoke_Delegete dlg = new Invoke_Delegete(method);
-					base.Invoke(dlg);
+					base.Invoke(new Invoke_Delegete(method));
 				}
 			}
 			catch

@@ -512,8 +512,7 @@ namespace ObveDex.Mobile.UIParts
 			// The flag makes the next mouse-down skip the press. It is cleared only in the
 			// FocusMode path of OnMouseDown.
 			m_ButtonPushBlock = true;
-            System.EventArgs arg = new System.EventArgs();
-            this.OnClick( arg );
+            this.OnClick( new System.EventArgs() );
         }
 		#endregion
 

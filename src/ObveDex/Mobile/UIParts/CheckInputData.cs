@@ -736,8 +736,7 @@ namespace ObveDex.Mobile.UIParts
         private static double DoubleParse(string input)
         {
             // 小数点がドットかどうかの判定
-            string strTemp = NumberDecimalSeparator.Replace(input);
-            return double.Parse(strTemp);
+            return double.Parse(NumberDecimalSeparator.Replace(input));
         }
 
     }

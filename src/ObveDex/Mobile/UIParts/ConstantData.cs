@@ -356,8 +356,7 @@ namespace ObveDex.Mobile.UIParts
         {
             // Stored with four decimals, so rounding steps finer than 0.0001 are lost; e.g.
             // 0.00005 is saved as "0.0001".
-            string save = distanceRound.ToString(@"f4");
-            RegistryMgr.SetValue(RegStr.Round, key, save);
+            RegistryMgr.SetValue(RegStr.Round, key, distanceRound.ToString(@"f4"));
         }
 
         /// <summary>距離丸め（座標）</summary>
