@@ -23,7 +23,7 @@ namespace ObveDex.Mobile.UIParts
         public bool NumFlag { get; set; }
 
         /// <summary>符号(-1:マイナス 0:なし 1:プラス)</summary>
-        public int FlagData { get; set; }
+        public int Sign { get; set; }
 
         /// <summary>文字列＋符号＋数値 に分ける正規表現</summary>
         private static Regex m_DividePattern = new Regex(@"^(?<str>.*?)(?<sgn>[-+]?)(?<num>\d+(?:\.\d*)?)$");
@@ -48,7 +48,7 @@ namespace ObveDex.Mobile.UIParts
                 Sepalater = m.Groups["sgn"].Value;
                 Num = m.Groups["num"].Value;
                 NumFlag = true;
-                FlagData = (Sepalater == "-") ? -1 : ((Sepalater == "+") ? 1 : 0);
+                Sign = (Sepalater == "-") ? -1 : ((Sepalater == "+") ? 1 : 0);
             }
             else
             {
@@ -56,7 +56,7 @@ namespace ObveDex.Mobile.UIParts
                 Sepalater = string.Empty;
                 Num = string.Empty;
                 NumFlag = false;
-                FlagData = 0;
+                Sign = 0;
             }
         }
 

@@ -158,10 +158,10 @@ namespace ObveDex.Mobile.UIParts
 					Calc(m_StationNO, m_AddDist);
 				}
 				m_CumulativeDist = CalcCumulativeDist();
-				// NumFlag and FlagData follow the sign of the normalised addition, not of the
+				// NumFlag and Sign follow the sign of the normalised addition, not of the
 				// entered text.
 				NumFlag = (m_AddDist != 0.0);
-				FlagData = (m_AddDist.Data < 0) ? -1 : ((m_AddDist.Data > 0) ? 1 : 0);
+				Sign = (m_AddDist.Data < 0) ? -1 : ((m_AddDist.Data > 0) ? 1 : 0);
 
 				// 出力値作成
 				if (m_AddDist != 0)
