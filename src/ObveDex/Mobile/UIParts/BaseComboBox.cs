@@ -1255,7 +1255,7 @@ namespace ObveDex.Mobile.UIParts
 
             // Reads at most 20 history slots, Stack00 to Stack19, and stops at the first empty
             // value. A gap therefore hides every later entry.
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < ConstNum.STACK_SIZE; i++)
             {
                 string s = "";
                 string itemName = "";

@@ -784,7 +784,7 @@ namespace ObveDex.Mobile.UIParts
 		public Size ClientSizeEx => this.m_ClientSize;
 
 		[Browsable(false)]
-		public int TitleBarHeight => 26;
+		public int TitleBarHeight => m_TitleBarHeight;
 
 		public Control ActiveControl
 		{
