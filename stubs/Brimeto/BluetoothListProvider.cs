@@ -1,5 +1,5 @@
 // Stand-in for the outside Brimeto Bluetooth library: the device-list base and device
-// information that part 032's Windows CE provider builds on.
+// information that the program's Windows CE provider builds on.
 using System.Collections.Generic;
 
 namespace Brimeto.Zenlelix.IO.Bluetooth.ListProvider

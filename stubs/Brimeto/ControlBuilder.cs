@@ -1,4 +1,4 @@
-// Stand-in for the outside Brimeto control-builder library: the interfaces that part 014's
+// Stand-in for the outside Brimeto control-builder library: the interfaces that the program's
 // Windows CE builders implement.
 namespace Brimeto.Brasatec.Components.ControlBuilder.Builders
 {

@@ -1,6 +1,6 @@
 /*
  * Stand-in for CoreDll.dll (Windows CE core library), the entries called by
- * ObveDex.Mobile.App.Sound (028, PlaySound) and BaseTsuikaiMeasureForm (027,
+ * ObveDex.Mobile.App.Sound (PlaySound) and BaseTsuikaiMeasureForm (
  * QueryPerformanceCounter/Frequency).
  * There is no sound here: PlaySound plays nothing and reports success.
  * The performance counter is the system's monotonic clock in nanoseconds.

@@ -1,6 +1,6 @@
 /*
  * Stand-in for MiscParts.dll, the controller's native UI helper library, as called by
- * ObveDex.Mobile.Common.DPITool (008) and ObveDex.Mobile.UIParts.MesBoxTimerForm (013).
+ * ObveDex.Mobile.Common.DPITool and ObveDex.Mobile.UIParts.MesBoxTimerForm.
  * The screen here is a 96 dpi desktop screen, so every size stays as the form gives it.
  * The timed message box has no window here: it takes its time and is closed.
  */

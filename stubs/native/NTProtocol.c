@@ -1,7 +1,7 @@
 /*
  * Stand-in for NTProtocol.dll, the controller's ZModem file transfer library, as bound by
- * ObveDex.Mobile.DataExchange.RemoteFile.ZModemAPI (010) and driven by ZModem (010, export
- * from ExportProgressForm, 018) and DataStream (010, import from ImportForm, 018).
+ * ObveDex.Mobile.DataExchange.RemoteFile.ZModemAPI and driven by ZModem (export
+ * from ExportProgressForm) and DataStream (import from ImportForm).
  * There is no Bluetooth/serial link here. The PC end of the link is a folder: the environment
  * variable OBVEDEX_ZMODEM_DIR, or $HOME/zmodem when it is unset.
  * - Export copies each listed file from the home folder into that folder, packet by packet,

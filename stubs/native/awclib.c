@@ -1,6 +1,6 @@
 /*
  * Stand-in for awclib.dll (the controller's device library), the entry bound by
- * ObveDex.Mobile.App.awclib (028, GetSerialNumber).
+ * ObveDex.Mobile.App.awclib (GetSerialNumber).
  * The unit serial number is read from the environment variable OBVEDEX_DEVICE_SERIAL, or is
  * "0000000000" when it is unset. The managed char[] is passed with the default (ANSI) charset,
  * one byte per char; size counts chars and the string is NUL-terminated within it.

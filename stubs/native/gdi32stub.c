@@ -1,5 +1,5 @@
 /*
- * Stand-in for gdi32.dll, the entry bound by InputPanel (013, DeleteObject).
+ * Stand-in for gdi32.dll, the entry bound by InputPanel (DeleteObject).
  * The program holds no GDI objects here; deleting one succeeds.
  */
 int DeleteObject(void *hobject)

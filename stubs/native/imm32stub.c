@@ -1,6 +1,6 @@
 /*
- * Stand-in for Imm32.dll (input method manager), the entries bound by KeySender (013,
- * ImmGetContext/ImmSetOpenStatus/ImmReleaseContext) and InputMethod (013, whose four
+ * Stand-in for Imm32.dll (input method manager), the entries bound by KeySender (
+ * ImmGetContext/ImmSetOpenStatus/ImmReleaseContext) and InputMethod (whose four
  * declarations all bind to the entry "SetWindowPos").
  * There is no input method here: no window has an input context, and nothing can be opened,
  * closed or read.

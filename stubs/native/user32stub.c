@@ -1,5 +1,5 @@
 /*
- * Stand-in for user32.dll, the entries called by MesBox.MessageBoxEx (013), which hooks the
+ * Stand-in for user32.dll, the entries called by MesBox.MessageBoxEx, which hooks the
  * message box window to centre it on the active window.
  * There is no Windows window manager here: no window is active, so MessageBoxEx sets no hook
  * and shows the plain message box. The other entries find no window and no hook.

@@ -357,7 +357,7 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         /// <summary>
-        /// The import's error list (018 ErrorInfoForm) shows its columns inside the list, and no
+        /// The import's error list (ErrorInfoForm) shows its columns inside the list, and no
         /// base OK at the bottom (it closed nothing; the list's own OK closes it).
         /// </summary>
         [Fact]
@@ -444,7 +444,7 @@ namespace ObveDex.Mobile.Tests.App
         [Fact]
         public void CodeList_ACommentKeepsTheCodesAfterIt()
         {
-            // 029 CodeListSelectForm reads a code list whose codes are separated by an XML comment.
+            // CodeListSelectForm reads a code list whose codes are separated by an XML comment.
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(path, "<codeList><code remark=\"a\">A</code><!-- b --><code remark=\"b\">B</code></codeList>");
             CodeListSelectForm form = null;
@@ -467,7 +467,7 @@ namespace ObveDex.Mobile.Tests.App
         [Fact]
         public void CommSettings_OkOpensTheChosenPort()
         {
-            // 006 CommPrmForm offers the COMn that have a device here and OK opens the one chosen, also when
+            // CommPrmForm offers the COMn that have a device here and OK opens the one chosen, also when
             // the start opened none (the remote-command link then joins it on a measuring screen's activation).
             CommPrmIO old = new CommPrmIO();
             old.Read();
@@ -1000,7 +1000,7 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
-        /// <summary>The coordinate list (001 ListViewCoordinate, Job ▸ coordinate data) with the job's point A.</summary>
+        /// <summary>The coordinate list (ListViewCoordinate, Job ▸ coordinate data) with the job's point A.</summary>
         private static void CoordinateList(Action<ListViewCoordinate, BaseVirtualListView, DataCenter> step)
         {
             using (AppJob job = new AppJob())

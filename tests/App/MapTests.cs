@@ -15,7 +15,7 @@ namespace ObveDex.Mobile.Tests.App
     public class MapTests
     {
         /// <summary>
-        /// The overall map (029 MapAllForm, opened by AppMainData.MapView) draws the job's points:
+        /// The overall map (MapAllForm, opened by AppMainData.MapView) draws the job's points:
         /// where each point lies on the map view, the drawn view is not blank.
         /// </summary>
         [Fact]
@@ -63,7 +63,7 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         /// <summary>
-        /// The profile (029 VerticalCadControl, on the overall map and MapVerticalForm) of a vertical
+        /// The profile (VerticalCadControl, on the overall map and MapVerticalForm) of a vertical
         /// with a curve (VCR 1000) at its middle PVI: the grade from the start to the curve is drawn
         /// straight, and only the curve itself as an arc.
         /// </summary>

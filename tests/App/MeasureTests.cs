@@ -363,7 +363,7 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         /// <summary>
-        /// Opens a set observation (025) on the UI thread as a user does: the class page (with the given class radio
+        /// Opens a set observation on the UI thread as a user does: the class page (with the given class radio
         /// button, or its own choice for null), then the station page with station ST and backsight STBS; runs the
         /// body on the measuring page (with a click on a button of the visible page by name), then disposes the pages
         /// and puts back the instrument's horizontal angle, which the measuring page zeroes, for the other tests.
@@ -399,7 +399,7 @@ namespace ObveDex.Mobile.Tests.App
         {
             using (AppJob job = new AppJob())
             {
-                // Set observation (025): the class page, then the station page with station and
+                // Set observation: the class page, then the station page with station and
                 // backsight; its measuring page then names the backsight to measure first.
                 string name = null;
                 int centred = -1;

@@ -24,7 +24,7 @@ namespace ObveDex.Mobile.Tests.App
                 DateTime until = DateTime.Now.AddSeconds(10);
                 Timer timer = new Timer();
                 timer.Interval = 100;
-                // 022 BasicMeasureForm.OnActivated shows the electronic bubble level on its first activation.
+                // BasicMeasureForm.OnActivated shows the electronic bubble level on its first activation.
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form form in Application.OpenForms)

@@ -8,7 +8,7 @@ using Xunit;
 namespace ObveDex.Mobile.Tests.DBManager
 {
     /// <summary>
-    /// The job database (part 011) as the job manager and the measuring screens use it: a job is
+    /// The job database as the job manager and the measuring screens use it: a job is
     /// made with DBEngine.CreateJobDB and opened with DBConnection.Open, and rows go in and out
     /// through the Db* classes.
     /// </summary>

@@ -15,8 +15,8 @@ using Xunit;
 namespace ObveDex.Mobile.Tests.DataExchange
 {
     /// <summary>
-    /// Data exchange through DataExchange.Export/Import, with the parameters the screens of part
-    /// 018 (ExportForm, ImportForm, BackGroundImageImportForm) give it from the default settings.
+    /// Data exchange through DataExchange.Export/Import, with the parameters the screens
+    /// (ExportForm, ImportForm, BackGroundImageImportForm) give it from the default settings.
     /// </summary>
     [Collection("UI")]
     public class DataExchangeTests : IDisposable

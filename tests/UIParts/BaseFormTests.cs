@@ -58,7 +58,7 @@ namespace ObveDex.Mobile.Tests.UIParts
         [Fact]
         public void Dialog_ClosedAfterRaisingTheBlockOnActivated_LowersIt()
         {
-            // As 026 InstInfoForm's Close and the Menu's job info do; else the main menu's close box went back to a
+            // As InstInfoForm's Close and the Menu's job info do; else the main menu's close box went back to a
             // basic measurement that was never activated (blank angles, no remote commands).
             SampleForm sample = null;
             new UiScript()
@@ -70,7 +70,7 @@ namespace ObveDex.Mobile.Tests.UIParts
         [Fact]
         public void HorizontalAngleInput_OkKeepsTheTypedAngle()
         {
-            // 006 HorizontalAngleInputForm empties its angle on Cancel: OK must not run that path.
+            // HorizontalAngleInputForm empties its angle on Cancel: OK must not run that path.
             ObveDex.Mobile.App.HorizontalAngleInputForm input = null;
             DialogResult result = DialogResult.None;
             new UiScript()
@@ -87,7 +87,7 @@ namespace ObveDex.Mobile.Tests.UIParts
         [Fact]
         public void TargetSetEdit_OkClosesWithoutAskingForTheUnusedBoxes()
         {
-            // Mono validates every box of a closing form, hidden and untouched ones too (027 TargetSetEditForm's PPM box).
+            // Mono validates every box of a closing form, hidden and untouched ones too (TargetSetEditForm's PPM box).
             ObveDex.Mobile.App.TargetSetEditForm edit = null;
             DialogResult result = DialogResult.None;
             UiScript script = new UiScript();

@@ -45,7 +45,7 @@ namespace ObveDex.Mobile.Tests.UIParts
         public void RecordedMessage_LeavesThePageGoneBackToActivated()
         {
             // A page records (the timed "recorded" box) and goes back: the page it goes back to is
-            // activated, as its set observation and stake-out pages need (025, 030).
+            // activated, as its set observation and stake-out pages need.
             bool activated = false;
             Pages pages = null;
             // No status bar of an earlier test is told of these pages (it knows the program's pages only).

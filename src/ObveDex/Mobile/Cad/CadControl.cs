@@ -1054,7 +1054,7 @@ namespace ObveDex.Mobile.Cad
 
         /// <summary>
         /// Adds the device points of a straight segment or of an arc with the given bulge (the
-        /// tangent of a quarter of the included angle; positive turns clockwise, as the 007
+        /// tangent of a quarter of the included angle; positive turns clockwise, as the Cad
         /// extents reckon it).
         /// </summary>
         private void AddSegment(List<PointF> points, Coordinate start, Coordinate end, double bulge)
