@@ -194,7 +194,7 @@ namespace ObveDex.Mobile.App {
 
                 // The map and details are updated only when both the map data and the survey data
                 // are non-empty, and only when a valid position was found.
-                if ( IsExit () ) {
+                if ( IsExist () ) {
                     // 地図表示
                     if ( 0 <= SelIndex ) {
                         View_Map ( SelIndex ) ;
@@ -214,7 +214,7 @@ namespace ObveDex.Mobile.App {
         /// 地図情報と横断観測データがあるか判定
         /// </summary>
         /// <returns></returns>
-        private bool IsExit () {
+        private bool IsExist () {
 
             if ( m_ListXSecMapData.Count == 0 ) {
                 return false ;
