@@ -229,16 +229,16 @@ namespace ObveDex.Mobile.App
         private static void CompareJobName(bool sortOrder, ref List<SyncFileInfo> list)
         {
             list.Sort(
-                delegate (SyncFileInfo aa, SyncFileInfo bb)
+                delegate (SyncFileInfo x, SyncFileInfo y)
                 {
-                    var pp = String.Compare(aa.FileName, bb.FileName);
+                    var result = String.Compare(x.FileName, y.FileName);
                     if (sortOrder)
                     {
-                        return (pp * -1);
+                        return (result * -1);
                     }
                     else
                     {
-                        return pp;
+                        return result;
                     }
                 }
             );
@@ -250,26 +250,26 @@ namespace ObveDex.Mobile.App
         private static void CompareDateTime(bool sortOrder, ref List<SyncFileInfo> list)
         {
             list.Sort(
-                delegate (SyncFileInfo aa, SyncFileInfo bb)
+                delegate (SyncFileInfo x, SyncFileInfo y)
                 {
-                    DateTime pp;
-                    DateTime qq;
-                    var rr = 0;
+                    DateTime timeX;
+                    DateTime timeY;
+                    var result = 0;
 
                     // An entry with neither time set throws InvalidOperationException from .Value,
                     // and the exception reaches OnPaint's handler.
-                    pp = aa.ModifiedOnLocal ?? aa.ModifiedOnRemote.Value;
-                    qq = bb.ModifiedOnLocal ?? bb.ModifiedOnRemote.Value;
+                    timeX = x.ModifiedOnLocal ?? x.ModifiedOnRemote.Value;
+                    timeY = y.ModifiedOnLocal ?? y.ModifiedOnRemote.Value;
 
                     if (!sortOrder)
                     {
-                        rr = DateTime.Compare(qq, pp);
+                        result = DateTime.Compare(timeY, timeX);
                     }
                     else
                     {
-                        rr = DateTime.Compare(pp, qq);
+                        result = DateTime.Compare(timeX, timeY);
                     }
-                    return rr;
+                    return result;
                 }
             );
         }
