@@ -241,7 +241,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                funcDelegate finishxhangeddFollowUp = SetReult;
+                funcDelegate setResult = SetReult;
 
                 //処理終了したのでタイマー止める
                 timer.Enabled = false;
@@ -254,17 +254,17 @@ namespace ObveDex.Mobile.App
                     MesBox.Show( e.Error.Message, MessageBoxIcon.Error );
                     // Error takes precedence over Cancelled. Each outcome sets DialogResult on the
                     // form's thread, and the dialog closes when it is set.
-                    Invoke( finishxhangeddFollowUp, new object[] { DialogResult.No } );
+                    Invoke( setResult, new object[] { DialogResult.No } );
                 }
                 //バックグラウンドのBackGroundworkerでキャンセルされた
                 else if( e.Cancelled )
                 {
-                    Invoke( finishxhangeddFollowUp, new object[] { DialogResult.Cancel } );
+                    Invoke( setResult, new object[] { DialogResult.Cancel } );
                 }
                 //正常終了
                 else
                 {
-                    Invoke( finishxhangeddFollowUp, new object[] { DialogResult.OK } );
+                    Invoke( setResult, new object[] { DialogResult.OK } );
                 }
 
                 Cursor.Current = Cursors.Default;
