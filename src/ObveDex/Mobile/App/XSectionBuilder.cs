@@ -386,12 +386,12 @@ namespace ObveDex.Mobile.App
 
             // A single target object is reused for every segment on this side. Each AddToDB must
             // assign a new FormCtrlTargetID before the target points below read it.
-            DbFormCtrlTarget tempthis = new DbFormCtrlTarget();
+            DbFormCtrlTarget ctrlTarget = new DbFormCtrlTarget();
 
-            tempthis.BuildFormID = buildForm.BuildFormID;
-            tempthis.ControlItem = FormCtrlItemType.Height;
-            tempthis.TargetPntType = FormCtrlPntType.InnerOuter;
-            tempthis.XSectionsID = buildForm.XSectionsID;
+            ctrlTarget.BuildFormID = buildForm.BuildFormID;
+            ctrlTarget.ControlItem = FormCtrlItemType.Height;
+            ctrlTarget.TargetPntType = FormCtrlPntType.InnerOuter;
+            ctrlTarget.XSectionsID = buildForm.XSectionsID;
 
             // The chain starts at the center, so the first segment runs from the center to the
             // first outer point.
@@ -421,9 +421,9 @@ namespace ObveDex.Mobile.App
                 m_outerCmPnt.AddToDB(dbConnection);
 
                 //オブジェクト追加
-                tempthis.ComposedPntID1 = innerID;
-                tempthis.ComposedPntID2 = m_outerCmPnt.ComposedPntID;
-                tempthis.AddToDB(dbConnection);
+                ctrlTarget.ComposedPntID1 = innerID;
+                ctrlTarget.ComposedPntID2 = m_outerCmPnt.ComposedPntID;
+                ctrlTarget.AddToDB(dbConnection);
 
                 // The point just stored becomes the inner end of the next segment, giving
                 // center→p1, p1→p2, and so on.
@@ -431,17 +431,17 @@ namespace ObveDex.Mobile.App
 
                 DbFormCtrlTargetPnt targetPnt1 = new DbFormCtrlTargetPnt();
                 targetPnt1.BuildFormID = buildForm.BuildFormID;
-                targetPnt1.ComposedPntID = tempthis.ComposedPntID1;
-                targetPnt1.FormCtrlTargetID = tempthis.FormCtrlTargetID;
+                targetPnt1.ComposedPntID = ctrlTarget.ComposedPntID1;
+                targetPnt1.FormCtrlTargetID = ctrlTarget.FormCtrlTargetID;
                 targetPnt1.AddToDB(dbConnection);
 
                 // When both ends are the same point, only one target-point row is written.
-                if (tempthis.ComposedPntID1 != tempthis.ComposedPntID2)
+                if (ctrlTarget.ComposedPntID1 != ctrlTarget.ComposedPntID2)
                 {
                     DbFormCtrlTargetPnt targetPnt2 = new DbFormCtrlTargetPnt();
                     targetPnt2.BuildFormID = buildForm.BuildFormID;
-                    targetPnt2.ComposedPntID = tempthis.ComposedPntID2;
-                    targetPnt2.FormCtrlTargetID = tempthis.FormCtrlTargetID;
+                    targetPnt2.ComposedPntID = ctrlTarget.ComposedPntID2;
+                    targetPnt2.FormCtrlTargetID = ctrlTarget.FormCtrlTargetID;
                     targetPnt2.AddToDB(dbConnection);
                 }
             }
@@ -511,10 +511,10 @@ namespace ObveDex.Mobile.App
             UpdateComposedPnt(dbConnection, center1, center2);
 
             // XSectionsID is not set here; CreateFormCtrlTarget fills it in from the build form.
-            DbFormCtrlTarget tempthis1 = new DbFormCtrlTarget();
-            tempthis1.BuildFormID = buildForm.BuildFormID;
-            tempthis1.ControlItem = FormCtrlItemType.Height;
-            tempthis1.TargetPntType = FormCtrlPntType.InnerOuter;
+            DbFormCtrlTarget ctrlTarget = new DbFormCtrlTarget();
+            ctrlTarget.BuildFormID = buildForm.BuildFormID;
+            ctrlTarget.ControlItem = FormCtrlItemType.Height;
+            ctrlTarget.TargetPntType = FormCtrlPntType.InnerOuter;
             List<DbComposedPnt> list1 = leftOuters1;
             List<DbComposedPnt> list2 = leftOuters2;
 
@@ -569,7 +569,7 @@ namespace ObveDex.Mobile.App
                         //元々の構築点が無い場合には該当ＤＢを作る
                         if (list2[i].Controled.GetValueOrDefault())
                         {
-                            CreateFormCtrlTarget(dbConnection, tempthis1, outerCmPnt, innerID, buildForm);
+                            CreateFormCtrlTarget(dbConnection, ctrlTarget, outerCmPnt, innerID, buildForm);
                         }
                     }
 
