@@ -527,8 +527,8 @@ namespace ObveDex.Mobile.App
                     {
                         // Points are deduplicated by CPCode across build forms. The first build
                         // form in template order wins, which is why the build-form list is sorted.
-                        DbComposedPnt asam = composedPoints.Find((cp1) => cp1.CPCode == cp.CPCode);
-                        if (asam == null)
+                        DbComposedPnt sameCodePnt = composedPoints.Find((cp1) => cp1.CPCode == cp.CPCode);
+                        if (sameCodePnt == null)
                         {
                             composedPoints.Add(cp);
                         }
