@@ -596,20 +596,20 @@ namespace ObveDex.Mobile.App
                 id = listBSMsr[0].XMeasurePntID;
                 int tempID = id;
                 int? pid = listBSMsr[0].ParentID;
-                XMsrResult msg = listResults.Find(cp => { return cp.XMeasurePntID == tempID; });
-                if (msg != null)
+                XMsrResult result = listResults.Find(cp => { return cp.XMeasurePntID == tempID; });
+                if (result != null)
                 {
-                    return msg;
+                    return result;
                 }
 
                 // If the backsight itself has no computed result, the result for its parent point
                 // is used instead.
                 if (pid != null)
                 {
-                    msg = listResults.Find(cp => { return cp.XMeasurePntID == (int)pid; });
-                    if (msg != null)
+                    result = listResults.Find(cp => { return cp.XMeasurePntID == (int)pid; });
+                    if (result != null)
                     {
-                        return msg;
+                        return result;
                     }
                 }
             }
