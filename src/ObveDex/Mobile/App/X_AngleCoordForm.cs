@@ -723,8 +723,8 @@ namespace ObveDex.Mobile.App
         {
             // Stored value 0 means 3D and any other value means 2D, so a missing value (default 0)
             // opens in 3D.
-            int d2 = (int)ObveDex.Mobile.Common.RegistryMgr.GetValue(StationSetup.RegRoot, StationSetup.RegDimention, 0);
-            bool d3 = (d2 == 0);
+            int dimention = (int)ObveDex.Mobile.Common.RegistryMgr.GetValue(StationSetup.RegRoot, StationSetup.RegDimention, 0);
+            bool d3 = (dimention == 0);
             this.checkBox_3D.Checked = d3;
             m_Data.Dimention = (d3 ? Dimention.Dimention_3D : Dimention.Dimention_2D);
         }
