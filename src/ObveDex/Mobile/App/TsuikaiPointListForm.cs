@@ -361,14 +361,14 @@ namespace ObveDex.Mobile.App
 			int clientSize = listView_Data.ClientSize.Width - ObveDex.Mobile.Common.Win32API.ScrollBarWidth;
 
 			//各カラムの幅を指定
-			int temp1 = 280;
+			int colWidth1 = 280;
 			// The point name column gets the remaining width. For example, a client width of 626
 			// and a 17-pixel scroll bar leave 626 - 17 - 280 = 329.
-			int temp2 = clientSize - temp1;
+			int colWidth2 = clientSize - colWidth1;
 
 			//各カラムの名前の指定
-			listView_Data.AddColumns(Properties.Resources.Tsuikai, temp1, HorizontalAlignment.Left);
-			listView_Data.AddColumns(Properties.Resources.PointName, temp2, HorizontalAlignment.Left);
+			listView_Data.AddColumns(Properties.Resources.Tsuikai, colWidth1, HorizontalAlignment.Left);
+			listView_Data.AddColumns(Properties.Resources.PointName, colWidth2, HorizontalAlignment.Left);
 		}
 
 		/// <summary>

@@ -288,12 +288,12 @@ namespace ObveDex.Mobile.App
 			int clientSize = listView_Data.ClientSize.Width - Win32API.ScrollBarWidth;
 
 			//各カラムの幅を指定
-			int temp1 = 250;
-			int temp2 = clientSize - temp1;
+			int colWidth1 = 250;
+			int colWidth2 = clientSize - colWidth1;
 
 			//各カラムの名前の指定
-			listView_Data.AddColumns(Properties.Resources.Item, temp1);
-			listView_Data.AddColumns(Properties.Resources.Content, temp2);
+			listView_Data.AddColumns(Properties.Resources.Item, colWidth1);
+			listView_Data.AddColumns(Properties.Resources.Content, colWidth2);
 		}
 
 		/// <summary>
