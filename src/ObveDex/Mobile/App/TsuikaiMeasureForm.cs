@@ -82,7 +82,7 @@ namespace ObveDex.Mobile.App {
                 // A vertical angle above π (180°) is read as face left, and π or less as face
                 // right. The switch to face left is ignored while no point has been stored yet, so
                 // the first sighting of a round always starts on face right.
-                if ((double)angleData.VA > 3.141592653589793) {
+                if ((double)angleData.VA > Math.PI) {
                     if (m_Data.FaceMode == FaceDirectionType.Face1) {
                         if (m_Data.SvyData.PointData.Count == 0) {
                             return;
@@ -1280,7 +1280,7 @@ namespace ObveDex.Mobile.App {
         }
         private FaceDirectionType CheckFaceMode(Angle Va) {
             // A vertical angle of exactly π counts as face right.
-            FaceDirectionType faceMode = (double)Va > 3.141592653589793 ? FaceDirectionType.Face2 : FaceDirectionType.Face1;
+            FaceDirectionType faceMode = (double)Va > Math.PI ? FaceDirectionType.Face2 : FaceDirectionType.Face1;
             return faceMode;
         }
         /// <summary>
