@@ -800,7 +800,7 @@ namespace ObveDex.Mobile.App
                     for (int i = 0; i < buildFormList.Count; i++)
                     {
                         // 変更後フラグ(0x10)なし
-                        if ((buildFormList[i].Attributes & 16) == 0)
+                        if ((buildFormList[i].Attributes & BuildFormAttributesT.XSectChg) == 0)
                         {
                             xSection.BuildForm.Add(buildFormList[i]);
                         }
@@ -823,7 +823,7 @@ namespace ObveDex.Mobile.App
                     for (int i = 0; i < buildFormList.Count; i++)
                     {
                         // 変更後
-                        if ((buildFormList[i].Attributes & 16) > 0)
+                        if ((buildFormList[i].Attributes & BuildFormAttributesT.XSectChg) > 0)
                         {
                             if (xSectionChg == null)
                             {
