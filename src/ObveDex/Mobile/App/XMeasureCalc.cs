@@ -84,7 +84,7 @@ namespace ObveDex.Mobile.App
                 calcResult.Height = this.m_XMeasurePnts.HeightBuff;
                 calcResult.Length = -1 * this.m_XMeasurePnts.WidthInput;
                 calcResult.TPNumber = XMeasureCalc.Center;
-                calcResult.PointType = 1;
+                calcResult.PointType = XMsrPointTypeT.CenterPoint;
                 calcResult.PointType += CenterManualData;
                 m_XCalcResult.Add(calcResult);
             }
@@ -118,7 +118,7 @@ namespace ObveDex.Mobile.App
                     // Tape-offset points (type 64) already carry their parent ID from
                     // CalcLHFromTape. Any other no-sort point is attached to the nearest preceding
                     // sortable point; if there is none, it gets ID 0.
-                    if ((xCalcResult.PointType & 64) == 64)
+                    if ((xCalcResult.PointType & XMsrPointTypeT.PoleData) == XMsrPointTypeT.PoleData)
                     {
                         listContinue.Add(xCalcResult);
                     }
@@ -195,7 +195,7 @@ namespace ObveDex.Mobile.App
                     XCalcResult xCalcResult = this.m_XCalcResult[j];
                     // Only real measured points can be parents; tape-offset IDs come from a
                     // separate table and could collide with point IDs.
-                    if (xCalcResult.PointType != 64)
+                    if (xCalcResult.PointType != XMsrPointTypeT.PoleData)
                     {
                         if (xCalcResult.XMeasurePntID == xCalcResultContinue.ParentID)
                         {
@@ -263,7 +263,7 @@ namespace ObveDex.Mobile.App
             {
                 foreach (XCalcResult xCalcResult in this.m_XCalcResult)
                 {
-                    if (xCalcResult.PointType != 64)
+                    if (xCalcResult.PointType != XMsrPointTypeT.PoleData)
                     {
                         if (xCalcResult.XMeasurePntID == xMeasurePntCenter.XMeasurePntID)
                         {
@@ -344,7 +344,7 @@ namespace ObveDex.Mobile.App
             {
                 if (xCalcResult.XMeasurePntID == this.m_PrevPointID)
                 {
-                    xCalcResult.PointType |= 2;
+                    xCalcResult.PointType |= XMsrPointTypeT.PrevPoint;
                     break;
                 }
             }
@@ -1059,7 +1059,7 @@ namespace ObveDex.Mobile.App
 
                 if (this.m_ExistBM)
                 {
-                    if (data.PointType == 1)
+                    if (data.PointType == XMsrPointTypeT.CenterPoint)
                     {
                         prm.CalcBS_LH.PointName = XMeasureModule.XSectionResource.SIMA_PointName_Center;
                     }
@@ -1203,7 +1203,7 @@ namespace ObveDex.Mobile.App
                     xCalcResult.Height = (Distance)data1.OffsetH + height;
                     xCalcResult.Length = (Distance)data1.OffsetW + length;
                     xCalcResult.NoSortFlag = true;
-                    xCalcResult.PointType = 64;
+                    xCalcResult.PointType = XMsrPointTypeT.PoleData;
                     xCalcResult.ParentID = data1.XMeasurePntID;
                     xCalcResult.XMeasurePntID = data1.XSTapeOffsetID;
                     this.m_XCalcResult.Add(xCalcResult);

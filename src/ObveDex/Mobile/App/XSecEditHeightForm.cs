@@ -191,7 +191,7 @@ namespace ObveDex.Mobile.App
             // first is not a backsight and has type 32.
             list = control.SearchDbByParentID(m_Data.XMeasurePnts.XMeasurePntsID, null);
             // 後視以外、かつ、BM
-            if(list.Count >= 2 && (!list[0].BackSight && list[0].PointType == 32) )
+            if(list.Count >= 2 && (!list[0].BackSight && list[0].PointType == XMsrPointTypeT.BMPoint) )
             {
                 return true;
             }

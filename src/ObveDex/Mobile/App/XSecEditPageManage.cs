@@ -744,7 +744,7 @@ namespace ObveDex.Mobile.App
                 , System.Windows.Forms.MessageBoxIcon.Warning);
                 return false;
             }
-            if (dataXMeasurePnt.PointType == 32)
+            if (dataXMeasurePnt.PointType == XMsrPointTypeT.BMPoint)
             {
                 MesBox.Show(XMeasureModule.XSectionResource.WarMes_NotDeleteBMPoint
                 , System.Windows.Forms.MessageBoxIcon.Warning);
@@ -792,7 +792,7 @@ namespace ObveDex.Mobile.App
 
                     //バックサイトの表示ポイントを削除する。
                     if (m_ListAllData.Count == 1
-                        && m_ListAllData[0].XMeasurePnt.PointType == 32)
+                        && m_ListAllData[0].XMeasurePnt.PointType == XMsrPointTypeT.BMPoint)
                     {
                         this.Delete(0, listView, xMeasurePnts);
                     }

@@ -124,7 +124,7 @@ namespace ObveDex.Mobile.App
 						UpdateFSPoint();
 
 						// 中心杭を更新する
-						if (m_XMeasurePnt.PointType == 32)
+						if (m_XMeasurePnt.PointType == XMsrPointTypeT.BMPoint)
 						{
 							UpdateBMPoint();
 						}
@@ -396,7 +396,7 @@ namespace ObveDex.Mobile.App
 
 				// Equality with 32 is checked here, while SetComboBoxType_BSBM tests bit 32; a
 				// value with other bits set besides 32 takes the backsight/foresight path.
-				if (m_XMeasurePnt.PointType == 32)
+				if (m_XMeasurePnt.PointType == XMsrPointTypeT.BMPoint)
 				{
 					// 中心杭
 					SetupBMPoint();
@@ -569,22 +569,22 @@ namespace ObveDex.Mobile.App
 			comboBox_Type.Items.Clear();
 
 			// 中心杭
-			if ((m_XMeasurePnt.PointType & 32) == 32)
+			if ((m_XMeasurePnt.PointType & XMsrPointTypeT.BMPoint) == XMsrPointTypeT.BMPoint)
 			{
 				comboBox_Type.Items.Add(XSectionResource.List_PointBM);
 			}
 			// 中心
-			else if ((m_XMeasurePnt.PointType & 1) == 1)
+			else if ((m_XMeasurePnt.PointType & XMsrPointTypeT.CenterPoint) == XMsrPointTypeT.CenterPoint)
 			{
 				comboBox_Type.Items.Add(XSectionResource.List_PointCenter);
 			}
 			// 変化点・連続点・付加点
-			else if ((m_XMeasurePnt.PointType & 16) == 16)
+			else if ((m_XMeasurePnt.PointType & XMsrPointTypeT.TPPoint) == XMsrPointTypeT.TPPoint)
 			{
 				comboBox_Type.Items.Add(XMeasureCalc.GetTPName(m_XMeasurePnt));
 			}
 			// 1/2測点
-			else if ((m_XMeasurePnt.PointType & 4) == 4)
+			else if ((m_XMeasurePnt.PointType & XMsrPointTypeT.WidthPoint) == XMsrPointTypeT.WidthPoint)
 			{
 				comboBox_Type.Items.Add(XSectionResource.List_PointWidth);
 			}

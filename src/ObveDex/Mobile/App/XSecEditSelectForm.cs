@@ -1255,7 +1255,7 @@ namespace ObveDex.Mobile.App {
                     XSecAllData xSecAllData = m_Data.ListAllData[i] ;
 
                     // 観測データに変換
-                    if ( draw.PointType == 64 ) {
+                    if ( draw.PointType == XMsrPointTypeT.PoleData ) {
                         // ポール・昇降目盛のみ
                         if ( xSecAllData.AllDataType == AllDataType.XMeasureTapeOffset
                           && draw.XMeasurePntID == xSecAllData.PntID ) {
@@ -1298,7 +1298,7 @@ namespace ObveDex.Mobile.App {
 
                     // Items of PointType 64 are poles or tape offsets and never stand for an
                     // observed point, so they are passed over without comparing IDs.
-                    if ( xSecMapData.PointType == 64 ) {
+                    if ( xSecMapData.PointType == XMsrPointTypeT.PoleData ) {
                         //ポール・昇降目盛りのみなので比較しない
                         i ++ ;
                         continue ;
@@ -1319,7 +1319,7 @@ namespace ObveDex.Mobile.App {
                 else {
                     // A pole row can only match a PointType 64 map item, so other items are not
                     // compared.
-                    if ( xSecMapData.PointType == 64 ) {
+                    if ( xSecMapData.PointType == XMsrPointTypeT.PoleData ) {
                         // 対応するIDを探す
                         if ( SvIndexToMapIndex ( index, xSecMapData ) ) {
                             return i ;
