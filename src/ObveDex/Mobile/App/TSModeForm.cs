@@ -424,8 +424,7 @@ namespace ObveDex.Mobile.App
             // A missing elevation is treated as 0 so the target coordinate and height difference
             // can still be computed, for example N 10, E 20 with no Z gives (10, 20, 0).
             MobileCommon.Distance z = (tmpZ == MobileCommon.Distance.DataEmpty) ? (MobileCommon.Distance)0d : tmpZ;
-            var coord = new MobileCommon.Coordinate((double)input.InstrumentCoordinate.N, (double)input.InstrumentCoordinate.E, (double)z);
-            return coord;
+            return new MobileCommon.Coordinate((double)input.InstrumentCoordinate.N, (double)input.InstrumentCoordinate.E, (double)z);
         }
 
         #endregion
@@ -675,8 +674,7 @@ namespace ObveDex.Mobile.App
 
             if (list != null) {
                 if (0 <= index && index < list.Count) {
-                    var tmpItemPrm = list[index];
-                    return tmpItemPrm;
+                    return list[index];
                 }
             }
             return null;
@@ -686,8 +684,7 @@ namespace ObveDex.Mobile.App
 
             if (list != null) {
                 if (0 <= index && index < list.Count) {
-                    var tmpList = list[index];
-                    return tmpList;
+                    return list[index];
                 }
             }
             return null;

@@ -381,8 +381,7 @@ namespace ObveDex.Mobile.App {
 
 		public static int CurrentSelected {
 			get {
-				int retInt = (int)Mobile.Common.RegistryMgr.GetValue(m_RegRoot, regCurrentSelected, 0);
-				return retInt;
+				return (int)Mobile.Common.RegistryMgr.GetValue(m_RegRoot, regCurrentSelected, 0);
 			}
 			set {
 				Mobile.Common.RegistryMgr.SetValue(m_RegRoot, regCurrentSelected, value);
@@ -390,8 +389,7 @@ namespace ObveDex.Mobile.App {
 		}
 		public static int Target1Selected {
 			get {
-				int retInt = (int)Mobile.Common.RegistryMgr.GetValue(m_RegRoot, regTarget1Selected, 0);
-				return retInt;
+				return (int)Mobile.Common.RegistryMgr.GetValue(m_RegRoot, regTarget1Selected, 0);
 			}
 			set {
 				Mobile.Common.RegistryMgr.SetValue(m_RegRoot, regTarget1Selected, value);
@@ -401,8 +399,7 @@ namespace ObveDex.Mobile.App {
 			get {
 				// Defaults are 0, 1 and 2 for Target1 to Target3, so with nothing stored each
 				// target selects a different list row.
-				int retInt = (int)Mobile.Common.RegistryMgr.GetValue(m_RegRoot, regTarget2Selected, 1);
-				return retInt;
+				return (int)Mobile.Common.RegistryMgr.GetValue(m_RegRoot, regTarget2Selected, 1);
 			}
 			set {
 				Mobile.Common.RegistryMgr.SetValue(m_RegRoot, regTarget2Selected, value);
@@ -410,8 +407,7 @@ namespace ObveDex.Mobile.App {
 		}
 		public static int Target3Selected {
 			get {
-				int retInt = (int)Mobile.Common.RegistryMgr.GetValue(m_RegRoot, regTarget3Selected, 2);
-				return retInt;
+				return (int)Mobile.Common.RegistryMgr.GetValue(m_RegRoot, regTarget3Selected, 2);
 			}
 			set {
 				Mobile.Common.RegistryMgr.SetValue(m_RegRoot, regTarget3Selected, value);

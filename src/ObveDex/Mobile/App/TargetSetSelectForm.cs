@@ -546,8 +546,7 @@ namespace ObveDex.Mobile.App
             }
 
             // targetNo is the slot that already holds the row: 1, 2, or 3 for BothTargets.
-            string message = string.Format(Resources.WarMes_NoSelectUsingTarget, targetNo.ToString());
-            return message;
+            return string.Format(Resources.WarMes_NoSelectUsingTarget, targetNo.ToString());
         }
 
         /// <summary>

@@ -461,8 +461,7 @@ namespace ObveDex.Mobile.App
         {
             // Uses the "App\Tsuikai" key, which is separate from the Settings\App\Tsuikai tree
             // above. The default is the Takaku kind.
-            int ikansokukubun = (int)RegistryMgr.GetValue("App\\Tsuikai", "Kansokukubun", (int)enumKansokuKubun.KansokuTakaku);
-            return ikansokukubun;
+            return (int)RegistryMgr.GetValue("App\\Tsuikai", "Kansokukubun", (int)enumKansokuKubun.KansokuTakaku);
         }
 
         /// <summary>

@@ -1280,8 +1280,7 @@ namespace ObveDex.Mobile.App {
         }
         private FaceDirectionType CheckFaceMode(Angle Va) {
             // A vertical angle of exactly π counts as face right.
-            FaceDirectionType faceMode = (double)Va > Math.PI ? FaceDirectionType.Face2 : FaceDirectionType.Face1;
-            return faceMode;
+            return (double)Va > Math.PI ? FaceDirectionType.Face2 : FaceDirectionType.Face1;
         }
         /// <summary>
         /// True only on face right of the first round in normal mode. That is the one state where

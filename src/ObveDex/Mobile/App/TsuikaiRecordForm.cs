@@ -479,8 +479,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private int RectypeToIndex(RecordKind recType)
         {
-            int num = (int) recType;
-            return num;
+            return (int) recType;
         }
 
         private RecordKind IndexToRectype(int index)

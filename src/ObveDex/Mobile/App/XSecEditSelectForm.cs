@@ -1435,8 +1435,7 @@ namespace ObveDex.Mobile.App {
 
                 if ( id == parentID.Value ) {
                     // 一致別画面での順位計算(観測終了とBS除く)
-                    string setP = ( m_FWPntID.Count - counter ).ToString () + "(前点)" ;
-                    return setP ;
+                    return ( m_FWPntID.Count - counter ).ToString () + "(前点)" ;
                 }
 
                 counter ++ ;

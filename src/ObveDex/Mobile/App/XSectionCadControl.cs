@@ -289,8 +289,7 @@ namespace ObveDex.Mobile.App
 
             // The Coordinate is built as (height, offset), so the first component is the vertical
             // value. Every Coordinate in this class follows the same (height, CLLength) order.
-            Coordinate ret = new Coordinate((double)pnt.Height, (double)(CLLengthDirection * (pnt.CLLength)));
-            return ret;
+            return new Coordinate((double)pnt.Height, (double)(CLLengthDirection * (pnt.CLLength)));
         }
 
         private void xSectionCadControl_MouseDown(object sender, MouseEventArgs e)

@@ -1486,8 +1486,7 @@ namespace ObveDex.Mobile.App
             if (xSecDataX != null && xSecDataX.XSection != null
                 && xSecDataX.XSection.BuildForm != null && buildForm != null)
             {
-                DbBuildForm findBuildForm = xSecDataX.XSection.BuildForm.Find(bf => bf.TemplateID == buildForm.TemplateID);
-                return findBuildForm;
+                return xSecDataX.XSection.BuildForm.Find(bf => bf.TemplateID == buildForm.TemplateID);
             }
             return null;
         }
@@ -1503,8 +1502,7 @@ namespace ObveDex.Mobile.App
             if (xSecDataX != null && xSecDataX.XSection != null
                 && xSecDataX.XSection.BuildForm != null && buildForm != null)
             {
-                List<DbBuildForm> findBuildForm = xSecDataX.XSection.BuildForm.FindAll(bf => bf.Name == buildForm.Name);
-                return findBuildForm;
+                return xSecDataX.XSection.BuildForm.FindAll(bf => bf.Name == buildForm.Name);
             }
             return null;
         }
