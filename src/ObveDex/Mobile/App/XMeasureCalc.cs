@@ -1110,7 +1110,7 @@ namespace ObveDex.Mobile.App
                                    XCalcResult inputData,
                                    XMeasurePnt xMeasurePnt)
         {
-            XSecMsrData msrDate = this.GetXSecMsrData(xMeasurePnt, false);
+            XSecMsrData msrData = this.GetXSecMsrData(xMeasurePnt, false);
             XCalcResult tmp = new XCalcResult();
             // A forward centre point with a typed-in HeightBuff uses that value directly instead
             // of the measured difference.
@@ -1120,7 +1120,7 @@ namespace ObveDex.Mobile.App
             }
             else
             {
-                tmp.Height = inputData.Height + inputMsr.Coord.CalcVerticalDistance(msrDate.Coord);
+                tmp.Height = inputData.Height + inputMsr.Coord.CalcVerticalDistance(msrData.Coord);
             }
             tmp.PointType = xMeasurePnt.PointType;
             tmp.TPNumber = xMeasurePnt.TPNumber;
@@ -1160,7 +1160,7 @@ namespace ObveDex.Mobile.App
             CalcXSecDirect calcDirect = GetCalcDirect(xMeasurePnt);
             if (calcDirect != null)
             {
-                if (calcDirect.CalcDirect(msrDate.TSRawData.HorizontalAngle, right, m_LeftSide))
+                if (calcDirect.CalcDirect(msrData.TSRawData.HorizontalAngle, right, m_LeftSide))
                 {
                     dir = 1;
                 }
@@ -1171,7 +1171,7 @@ namespace ObveDex.Mobile.App
             }
             // With no registered backsight direction, dir stays 0 and the point keeps the
             // backsight's offset.
-            tmp.Length = inputData.Length + (dir * inputMsr.Coord.CalcHorizontalDistance(msrDate.Coord));
+            tmp.Length = inputData.Length + (dir * inputMsr.Coord.CalcHorizontalDistance(msrData.Coord));
             return tmp;
         }
 
