@@ -115,8 +115,7 @@ namespace ObveDex.Mobile.App
                             //DB上書き登録
                             var bf = new DbBuildForm();
 
-                            var tempBase = xsec.BuildForm[i].Template;
-                            bf.Template = tempBase;
+                            bf.Template = xsec.BuildForm[i].Template;
                             bf.XSectTypeID = xsec.BuildForm[i].XSectTypeID;
 
                             bf.XSectionID = targetXS.XSectionID;
