@@ -198,9 +198,9 @@ namespace ObveDex.Mobile.App
 					// 水平・高度角の設定
 					tsRawData.SetAngle(ma.HA, ma.VA);
 					// 温度、気圧、プリズム定数を設定
-					CommHoge.SetTempPress(tsRawData);
+					TSCommonTool.SetTempPress(tsRawData);
 					// PPMを設定
-					CommHoge.SetPPM(input,tsRawData);
+					TSCommonTool.SetPPM(input,tsRawData);
 					// 観測時間の設定
 					tsRawData.SetTimeStamp( DateTime.UtcNow );
 					return true;

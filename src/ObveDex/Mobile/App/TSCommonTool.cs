@@ -5,7 +5,7 @@ namespace ObveDex.Mobile.App
     /// <summary>
     /// TSのコントロールクラスにないが共通の処理
     /// </summary>
-    class CommHoge
+    class TSCommonTool
     {
         /// <summary>
         /// TSRawDataに温度、気圧、プリズム定数の設定
