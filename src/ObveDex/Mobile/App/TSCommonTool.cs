@@ -45,7 +45,7 @@ namespace ObveDex.Mobile.App
         }
 
 		public static  void ReadTempPressPrm(
-			out Common.Temperature temp, out Common.Pressure press, out Common.Distance presm)
+			out Common.Temperature temp, out Common.Pressure press, out Common.Distance prism)
         {
             // A new instance is read each time, so nothing is cached between measurements.
             CorrectionPrmIO OCPIO = new CorrectionPrmIO();
@@ -55,7 +55,7 @@ namespace ObveDex.Mobile.App
             // The prism constant comes from the currently selected target, not from the correction
             // parameters.
             TargetSetData target = TargetSetReg.ReadCurrent();
-            presm = target.PrismConst;
+            prism = target.PrismConst;
         }
     }
 }
