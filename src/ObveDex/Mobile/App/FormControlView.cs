@@ -1421,7 +1421,6 @@ namespace ObveDex.Mobile.App
 
 				case RecordModuleData.FormCtrlXSectionType.User:
 
-					#region add #4803対応
 					if (
 						(data.TypeSurvey == RecordModuleData.FormCtrlType.Width)
 						||
@@ -1443,7 +1442,6 @@ namespace ObveDex.Mobile.App
 							break;
 						}
 					}
-					#endregion
 
 					AddList_User_Detail(data, listView_Detail);
 					break;

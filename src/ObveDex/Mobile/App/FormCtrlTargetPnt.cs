@@ -25,18 +25,18 @@ namespace ObveDex.Mobile.App
         /// </summary>
         public int FormCtrlTargetPntID
         {
-            //107-4 許容幅設定・観測点既定値設定対応 add st
+            //許容幅設定・観測点既定値設定対応 add st
             get { return formCtrlTargetPntField.FormCtrlTargetPntID; }
-            //107-4 許容幅設定・観測点既定値設定対応 add ed
+            //許容幅設定・観測点既定値設定対応 add ed
         }
 
         public int FormCtrlTargetID
         {
             get { return formCtrlTargetPntField.FormCtrlTargetID; }
-            set { formCtrlTargetPntField.FormCtrlTargetID = value; } //107-4 許容幅設定・観測点既定値設定対応
+            set { formCtrlTargetPntField.FormCtrlTargetID = value; } //許容幅設定・観測点既定値設定対応
         }
 
-        //107-4 許容幅設定・観測点既定値設定対応
+        //許容幅設定・観測点既定値設定対応
         public int BuildFormID
         {
             get { return formCtrlTargetPntField.BuildFormID; }
@@ -62,7 +62,7 @@ namespace ObveDex.Mobile.App
         #endregion
 
         #region internal メソッド
-        //107-4 許容幅設定・観測点既定値設定対応
+        //許容幅設定・観測点既定値設定対応
         internal FormCtrlTargetPnt(DbFormCtrlTargetPnt formCtrlTargetPnt)
         {
             // Keeps the passed record itself rather than a copy, so later property sets change
@@ -92,7 +92,7 @@ namespace ObveDex.Mobile.App
         /// <param name = "dbConnection">DBコネクション</param> 
         /// <param name = "id">観測点ID</param> 
         /// <returns>観測点クラス引数の観測点情報を持つFormCtrlTargetPntオブジェクト</returns>
-        //107-4 許容幅設定・観測点既定値設定対応
+        //許容幅設定・観測点既定値設定対応
         public static FormCtrlTargetPnt SearchDB(DBConnection dbConnection,
                                                int id)
         {
@@ -133,24 +133,24 @@ namespace ObveDex.Mobile.App
         /// <param name = "dbConnection">DBコネクション</param> 
         public void UpdateToDB(DBConnection dbConnection)
         {
-            //107-4 許容幅設定・観測点既定値設定対応 mod st
+            //許容幅設定・観測点既定値設定対応 mod st
             formCtrlTargetPntField.UpdateToDB(dbConnection);
-            //107-4 許容幅設定・観測点既定値設定対応 mod ed
+            //許容幅設定・観測点既定値設定対応 mod ed
         }
 
         /// <summary>DBから座標を削除</summary>
         /// <param name = "dbConnection">DBコネクション</param> 
         public void DeleteFromDB(DBConnection dbConnection)
         {
-            //107-4 許容幅設定・観測点既定値設定対応 mod st
+            //許容幅設定・観測点既定値設定対応 mod st
             formCtrlTargetPntField.DeleteFromDB(dbConnection);
-            //107-4 許容幅設定・観測点既定値設定対応 mod ed
+            //許容幅設定・観測点既定値設定対応 mod ed
 
         }
 
         /// <summary>DBから座標を削除</summary>
         /// <param name = "dbConnection">DBコネクション</param> 
-        //107-4 許容幅設定・観測点既定値設定対応
+        //許容幅設定・観測点既定値設定対応
         public static void DeleteFromDB(DBConnection dbConnection, int Id)
         {
             // Deletes by ID alone, so no loaded instance is needed.
@@ -189,7 +189,7 @@ namespace ObveDex.Mobile.App
             return list;
         }
 
-        //107-4 許容幅設定・観測点既定値設定対応
+        //許容幅設定・観測点既定値設定対応
         public static List<FormCtrlTargetPnt> GetFormCtrlTargetPntListBuildFormIDFromDB(DBConnection dbConnection, int buildFormID)
         {
             // Filtered by BuildFormID; gives an empty list when nothing matches.
