@@ -648,8 +648,7 @@ namespace ObveDex.Mobile.App
 					if (sel.ShowDialog() == DialogResult.OK)
 					{
 						// 追加するノードを作る
-						CodeAttribute ca = sel.Code;
-						TreeNode addNode = CreateCodeNode(ca);
+						TreeNode addNode = CreateCodeNode(sel.Code);
 
 						// 選択したノードがCODEノードなら、選択ノードの次に挿入
 						// 選択したノードがgroupノードなら、選択ノードの一番下に挿入（展開するのも忘れずに)

@@ -102,8 +102,7 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private void GetComPortNamePC()
 		{
-			string tempStr = "HARDWARE\\DEVICEMAP\\SERIALCOMM";
-            RegistryKey rk = Registry.LocalMachine.OpenSubKey(tempStr);
+            RegistryKey rk = Registry.LocalMachine.OpenSubKey("HARDWARE\\DEVICEMAP\\SERIALCOMM");
 			//ポートの存在がなし
 			if (rk == null)
 			{

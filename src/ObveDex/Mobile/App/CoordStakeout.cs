@@ -47,8 +47,7 @@ namespace ObveDex.Mobile.App
         /// <returns>座標アップ用杭打ち情報データのリスト。</returns>
         public List<CoordSOInfo> GetCoordSOInfoList()
         {
-            List<CoordSOInfo> retVal = CoordinateControl.GetCoordSOInfoList(m_Instance);
-            return retVal;
+            return CoordinateControl.GetCoordSOInfoList(m_Instance);
         }
 
         /// <summary>

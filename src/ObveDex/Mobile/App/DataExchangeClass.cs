@@ -45,9 +45,7 @@ namespace ObveDex.Mobile.App
 			RemoveRemortComandDataReceived();
 			using (ImportForm form = new ImportForm(dc))
 			{
-				DialogResult ret = form.ShowDialog();
-
-				return ret;
+				return form.ShowDialog();
 			}
 		}
 

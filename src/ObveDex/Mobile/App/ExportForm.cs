@@ -1000,8 +1000,7 @@ namespace ObveDex.Mobile.App
         private List<GridMeasurePnts> SelectGridData(bool multiSelect)
         {
             // Always returns null and has no effect.
-            List<GridMeasurePnts> paramGridMeasure = null;
-            return paramGridMeasure;
+            return null;
         }
 
         /// <summary>

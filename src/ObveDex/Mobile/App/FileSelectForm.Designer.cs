@@ -380,8 +380,7 @@ namespace ObveDex.Mobile.App
 				SetPathComboBox();
 			}
 
-			System.IO.DirectoryInfo current = new System.IO.DirectoryInfo(CurrentPath);
-			return current;
+			return new System.IO.DirectoryInfo(CurrentPath);
 		}
 
 		private void FindDirectories(System.IO.DirectoryInfo current)
