@@ -1709,7 +1709,7 @@ namespace ObveDex.Mobile.App
                 }
             }
             else if (CheckPointTypeT(coord, PointTypeT.MeasurePoint | PointTypeT.StakeoutPoint
-                                                | 0x200 | 0x400))
+                                                | PointTypeT.XSecCoordMsrPoint | PointTypeT.XRadialMsrPoint))
             {
                 int index = instance.CoordinateControlList.ListSS.FindIndex(cd => cd.CoordID == coord.CoordID);
                 if (index >= 0)

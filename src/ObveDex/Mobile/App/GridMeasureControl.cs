@@ -217,7 +217,7 @@ namespace ObveDex.Mobile.App
                     // This copies only the reference, so the caller's coordinate and raw data
                     // objects are changed by these steps.
                     SurveyCoordinate tmpCoord = coordinate;
-                    tmpCoord.Type = 0x2080;
+                    tmpCoord.Type = SurveyCoordinate.PointType.GridMsrPoint | SurveyCoordinate.PointType.InvisiblePoint;
 
                     tmpCoord.RecordedFunction = SurveyCoordinate.RecordedFunctionT.GridMeasure;
                     tmpCoord.DataSource = SurveyCoordinate.DataSourceT.Measure;
