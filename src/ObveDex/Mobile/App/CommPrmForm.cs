@@ -118,7 +118,7 @@ namespace ObveDex.Mobile.App
 
 			//なければnull、あれば配列で返る
 			String[] alname = rk.GetValueNames();
-			List<int> num = new List<int>();
+			List<int> portNumbers = new List<int>();
 
 			foreach (string s in alname)
 			{
@@ -138,38 +138,38 @@ namespace ObveDex.Mobile.App
 					{
 						// A name whose remainder is not all digits, such as "COMBT" leaving "BT",
 						// is recorded as -1 so the filter below leaves it out of the list.
-						num.Add(-1);
+						portNumbers.Add(-1);
 					}
 					else
 					{
 						//数字の配列にないも付加			Ture:存在しない
-						if (num.FindIndex(
+						if (portNumbers.FindIndex(
 							delegate(int input) { return input == int.Parse(port_num); })
 							== -1)
 						{
-							num.Add(int.Parse(port_num));
+							portNumbers.Add(int.Parse(port_num));
 						}
 					}
 				}
 			}
 
 			// Example: values "COM12", "COM3" and "COM3" give 3 and 12, listed as COM3 then COM12.
-			num.Sort();
+			portNumbers.Sort();
 			
 			//0以下は書かない
-			for (int n = 0; n < num.Count; n++)
+			for (int n = 0; n < portNumbers.Count; n++)
 			{
 				// Skips the -1 markers and any port numbered 0.
-				if (num[n] > 0)
+				if (portNumbers[n] > 0)
 				{
 					//Comポートのフォームに代入
-					string port = @"COM" + num[n].ToString();
+					string port = @"COM" + portNumbers[n].ToString();
 					comboBox_PortName.Items.Add(port);
 				}
 			}
 
 			//配列の初期化
-			num.Clear();
+			portNumbers.Clear();
 
 			rk.Close();
 
