@@ -234,16 +234,16 @@ namespace ObveDex.Mobile.App
                     gmElem.AddToDB(data.DataCenter.DBConnection);
 
                     // 自身を含んでいない場合は、追加
-                    bool b_name = false;
+                    bool b_exist = false;
                     foreach (DbGmElement gm_Elem in data.GmElemList)
                     {
                         if (gm_Elem.GmElementID == gmElem.GmElementID)
                         {
-                            b_name = true;
+                            b_exist = true;
                             break;
                         }
                     }
-                    if (b_name == false)
+                    if (b_exist == false)
                         data.GmElemList.Add(gmElem);
                 }
                 else
