@@ -190,7 +190,7 @@ namespace ObveDex.Mobile.App
 				System.Windows.Forms.ListViewItem newlistview = FocusedItem;
 				if (newlistview != null) {
 					//現在ITEMに対しての操作--------------
-					DoIt(newlistview.Text);
+					OpenFolderOrSelectFile(newlistview.Text);
 				}
 			}
 			catch(Exception ex){
@@ -233,7 +233,7 @@ namespace ObveDex.Mobile.App
 			try {
 				System.Windows.Forms.ListViewItem newlistview = FocusedItem;
 				if (newlistview != null) {
-					if (DoIt(newlistview.Text) == true) {
+					if (OpenFolderOrSelectFile(newlistview.Text) == true) {
 						m_Prm.InitialDirectory = CurrentPath;
 						this.CloseOK();
 					}
@@ -246,7 +246,7 @@ namespace ObveDex.Mobile.App
 			}
 		}
 
-		private bool DoIt(string input)
+		private bool OpenFolderOrSelectFile(string input)
 		{
 			if (IsFolder(input) == true)
 			{
