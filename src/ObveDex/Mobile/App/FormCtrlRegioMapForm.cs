@@ -457,7 +457,7 @@ namespace ObveDex.Mobile.App
                     case MethodType.Length:
                         // Lines drawn by DrawTargetScope carry the target index in DataHandle. The
                         // hit returns that index, and it is used directly as the combo index.
-                        int index = SearchSelectGegio(e);
+                        int index = SearchSelectRegio(e);
                         if (index >= 0 && index < comboBox_TargetScope.Items.Count)
                         {
                             comboBox_TargetScope.SelectedIndex = index;
@@ -466,10 +466,10 @@ namespace ObveDex.Mobile.App
                     case MethodType.AreaAll:
                         // In the all-points modes, a click either adds a composed point or removes
                         // a point already clicked.
-                        SearchSelectGegio(m_RecordControl, m_CadDraw, m_ListDbCmp, e, true, ref m_ListMsrCmpData);
+                        SearchSelectRegio(m_RecordControl, m_CadDraw, m_ListDbCmp, e, true, ref m_ListMsrCmpData);
                         break;
                     case MethodType.LengthAll:
-                        SearchSelectGegio(m_RecordControl, m_CadDraw, m_ListDbCmp, e, false, ref m_ListMsrCmpData);
+                        SearchSelectRegio(m_RecordControl, m_CadDraw, m_ListDbCmp, e, false, ref m_ListMsrCmpData);
                         break;
                     default:
                         break;
@@ -486,7 +486,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         /// <param name="e"></param>
         /// <returns>描画が成功したらTrue</returns>
-        private static bool SearchSelectGegio(RecordControl recordControl, CadDraw cadDraw, List<DbComposedPnt> listDbCmp, CadControl.SelectEntityEventArgs e, bool mode, ref List<MsrCmpData> msrCmpData)
+        private static bool SearchSelectRegio(RecordControl recordControl, CadDraw cadDraw, List<DbComposedPnt> listDbCmp, CadControl.SelectEntityEventArgs e, bool mode, ref List<MsrCmpData> msrCmpData)
         {
             if (recordControl != null && cadDraw != null && listDbCmp != null && e != null)
             {
@@ -1019,7 +1019,7 @@ namespace ObveDex.Mobile.App
         private void callBack_DrawTargetScope(object sender, EventArgs e)
         {
             CadLineEntity lineEntity = (CadLineEntity)sender;
-            // SearchSelectGegio(e) returns this DataHandle, so clicking a line selects the target
+            // SearchSelectRegio(e) returns this DataHandle, so clicking a line selects the target
             // at index i.
             lineEntity.DataHandle = Index;
             lineEntity.LineWidth = 3;
@@ -1087,7 +1087,7 @@ namespace ObveDex.Mobile.App
         }
 
         // 図化された対象部位を探す
-        private int SearchSelectGegio(CadControl.SelectEntityEventArgs e)
+        private int SearchSelectRegio(CadControl.SelectEntityEventArgs e)
         {
             bool find = false;
             // 管理図(線)としての逆引きの場合
