@@ -1041,14 +1041,14 @@ namespace ObveDex.Mobile.App
 			if ((data != null) && (comboBox_CtlTarget != null))
 			{
 				ListViewItem item = new ListViewItem();
-				item.Text = GetFormCtrlTiemTypeName(targetType);
+				item.Text = GetFormCtrlItemTypeName(targetType);
 				item.ImageIndex = (flag) ? (Int32)ImageIndexType.Measured : data.GetNomsrIconIndex();
 				comboBox_CtlTarget.Items_Add(item);
 				return true;
 			}
 			return false;
 		}
-		static private string GetFormCtrlTiemTypeName(FormCtrlItemType targetType)
+		static private string GetFormCtrlItemTypeName(FormCtrlItemType targetType)
 		{
 			switch (targetType)
 			{
