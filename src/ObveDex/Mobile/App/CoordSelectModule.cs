@@ -954,10 +954,10 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		public static bool IsAddData( DataCenter instance )
 		{
-            // アプリ-->>SysCfgのDebug条件(仕様書No.5)：判定条件変更！！
+            // アプリ-->>SysCfgのDebug条件：判定条件変更！！
 			if( instance.JobInfo.JobType == JobType.Static )	//スタティックの場合に器械点登録条件の判定
 			{
-                DebugPrmIO debugPrmIO = new DebugPrmIO(); //仕様書No.5//器械点の詳細設定非表示
+                DebugPrmIO debugPrmIO = new DebugPrmIO(); //器械点の詳細設定非表示
                 debugPrmIO.Read();
 
                 // In static jobs the return value depends on the StationCoordManualInput setting
