@@ -203,25 +203,25 @@ namespace ObveDex.Mobile.App
                     // デザインファイルのパスが設定されていない場合(管理区分の切換によりパスがクリアされた場合)  
                     m_XmlPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                 }
-                FilerForm wmfForm = new FilerForm();
-                wmfForm.FileChoice = FilerForm.ChoceType.File;
-                wmfForm.Filter = Properties.Resources.FileDialog_Filter;
-                wmfForm.InitialDirectory = m_XmlPath; //　設計データファイルパス(ルート起動時と取得結果で処理分岐あり)
-                wmfForm.FileName = m_XmlFileName; // 設計データと図形作成ファイルのファイル名
-                wmfForm.FilterIndex = 0; // 施工の場合(図形作成デザインを対象とする)
+                FilerForm filerForm = new FilerForm();
+                filerForm.FileChoice = FilerForm.ChoceType.File;
+                filerForm.Filter = Properties.Resources.FileDialog_Filter;
+                filerForm.InitialDirectory = m_XmlPath; //　設計データファイルパス(ルート起動時と取得結果で処理分岐あり)
+                filerForm.FileName = m_XmlFileName; // 設計データと図形作成ファイルのファイル名
+                filerForm.FilterIndex = 0; // 施工の場合(図形作成デザインを対象とする)
 
                 // The job name is suggested from the chosen file name, made unique within the
                 // current job folder.
-                if (DialogResult.OK == wmfForm.ShowDialog())
+                if (DialogResult.OK == filerForm.ShowDialog())
                 {
                     //図形作成ファイルのパス格納
-                    m_XmlPath = wmfForm.InitialDirectory;
+                    m_XmlPath = filerForm.InitialDirectory;
                     //図形作成ファイルの格納場所表示
-                    textBox_FileName.Text = wmfForm.FileName;
+                    textBox_FileName.Text = filerForm.FileName;
                     // ジョブ名テキストボックス
-                    textBox_JobName.Text = CreateJobName(System.IO.Path.GetFileNameWithoutExtension(wmfForm.FileName)); // ジョブ名を作成する
+                    textBox_JobName.Text = CreateJobName(System.IO.Path.GetFileNameWithoutExtension(filerForm.FileName)); // ジョブ名を作成する
                     // 設計データと図形作成ファイルのファイル名を格納
-                    m_XmlFileName = wmfForm.FileName;
+                    m_XmlFileName = filerForm.FileName;
                 }
                 else
                 {
