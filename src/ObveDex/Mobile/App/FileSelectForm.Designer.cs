@@ -187,10 +187,10 @@ namespace ObveDex.Mobile.App
 		private void Event_ListViewFolder_ItemActivate(object sender, System.EventArgs e)
 		{
 			try {
-				System.Windows.Forms.ListViewItem newlistview = FocusedItem;
-				if (newlistview != null) {
+				System.Windows.Forms.ListViewItem focusedItem = FocusedItem;
+				if (focusedItem != null) {
 					//現在ITEMに対しての操作--------------
-					OpenFolderOrSelectFile(newlistview.Text);
+					OpenFolderOrSelectFile(focusedItem.Text);
 				}
 			}
 			catch(Exception ex){
@@ -206,11 +206,11 @@ namespace ObveDex.Mobile.App
 		private void Event_ListViewFolder_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			try {
-				System.Windows.Forms.ListViewItem newlistview = FocusedItem;
-				if (newlistview != null) {
-					SetNameTextBox(newlistview.Text);
-					if (IsFolder(newlistview.Text) == false)
-						m_Prm.FileName = newlistview.Text;
+				System.Windows.Forms.ListViewItem focusedItem = FocusedItem;
+				if (focusedItem != null) {
+					SetNameTextBox(focusedItem.Text);
+					if (IsFolder(focusedItem.Text) == false)
+						m_Prm.FileName = focusedItem.Text;
 				}
 				return;
 			}
@@ -231,9 +231,9 @@ namespace ObveDex.Mobile.App
 		private void Event_ButtonOK_Click(object sender, System.EventArgs e)
 		{
 			try {
-				System.Windows.Forms.ListViewItem newlistview = FocusedItem;
-				if (newlistview != null) {
-					if (OpenFolderOrSelectFile(newlistview.Text) == true) {
+				System.Windows.Forms.ListViewItem focusedItem = FocusedItem;
+				if (focusedItem != null) {
+					if (OpenFolderOrSelectFile(focusedItem.Text) == true) {
 						m_Prm.InitialDirectory = CurrentPath;
 						this.CloseOK();
 					}
