@@ -1320,17 +1320,17 @@ namespace ObveDex.Mobile.App
         private void DrawVerticalLine()
         {
             // 計画路面位置(芯高)
-            ComposedPoint cpCentor = new ComposedPoint();
+            ComposedPoint cpMeasured = new ComposedPoint();
             // The vertical line is drawn at the measured offset from the centerline, from the
             // measured height to the planned height. Its length shows the height difference.
-            cpCentor.Height = m_Data.FormControlMeasurePoint.SurveyCoordinate.Coordinate.Z;
-            cpCentor.CLLength = m_Data.FormControlMeasurePoint.CLLength;
+            cpMeasured.Height = m_Data.FormControlMeasurePoint.SurveyCoordinate.Coordinate.Z;
+            cpMeasured.CLLength = m_Data.FormControlMeasurePoint.CLLength;
 
             ComposedPoint cpCenter = new ComposedPoint();
             cpCenter.Height = m_Data.ViewData.HeightPlan;
             cpCenter.CLLength = m_Data.FormControlMeasurePoint.CLLength;
 
-            m_Data.DrawSelectLine(m_CadDraw, cpCentor, cpCenter);
+            m_Data.DrawSelectLine(m_CadDraw, cpMeasured, cpCenter);
         }
 
         /// <summary>
