@@ -232,7 +232,7 @@ namespace ObveDex.Mobile.App
 		//全ての点を三角形化した結果を簡易的な表現に変換する
 		private List<CompJoho> GetAreaData(List<taikaku> _Tkaku)
 		{
-			long aa = 0;
+			long prevIndex = 0;
 			List<CompJoho> cmp = new List<CompJoho>();
 
 			for (int i = 0; i < m_Data.MeasurePointList.Count; i++)
@@ -246,15 +246,15 @@ namespace ObveDex.Mobile.App
 					wk.ano = m_Data.MeasurePointList.Count - 1;
 					wk.bno = i;
 					cmp.Add(wk);
-					aa = i;
+					prevIndex = i;
 				}
 				else
 				{
 					CompJoho wk;
-					wk.ano = aa;
+					wk.ano = prevIndex;
 					wk.bno = i;
 					cmp.Add(wk);
-					aa = i;
+					prevIndex = i;
 				}
 			}
 			for (int i = 0; i < _Tkaku.Count; i++)
