@@ -318,8 +318,7 @@ namespace ObveDex.Mobile.App
 							{
 								// The shared vertex comes first, then the two far ends that edge
 								// jj joins.
-								TrianglePoint wk = SetSankaku(_Cmp[i1].ano, ww[0], ww[1]);
-								fs.Add(wk);
+								fs.Add(SetSankaku(_Cmp[i1].ano, ww[0], ww[1]));
 								// Pushing ii past max ends the middle loop too, so each edge i1
 								// yields at most one triangle.
 								ii = max + 1;
@@ -327,8 +326,7 @@ namespace ObveDex.Mobile.App
 							}
 							else if ((ww[0] == _Cmp[jj].bno) && (ww[1] == _Cmp[jj].ano))
 							{
-								TrianglePoint wk = SetSankaku(_Cmp[i1].ano, ww[0], ww[1]);
-								fs.Add(wk);
+								fs.Add(SetSankaku(_Cmp[i1].ano, ww[0], ww[1]));
 								ii = max + 1;
 								break;
 							}
@@ -351,15 +349,13 @@ namespace ObveDex.Mobile.App
 						{
 							if ((ww[0] == _Cmp[jj].ano) && (ww[1] == _Cmp[jj].bno))
 							{
-								TrianglePoint wk = SetSankaku(_Cmp[i1].bno, ww[0], ww[1]);
-								fs.Add(wk);
+								fs.Add(SetSankaku(_Cmp[i1].bno, ww[0], ww[1]));
 								ii = max + 1;
 								break;
 							}
 							else if ((ww[0] == _Cmp[jj].bno) && (ww[1] == _Cmp[jj].ano))
 							{
-								TrianglePoint wk = SetSankaku(_Cmp[i1].bno, ww[0], ww[1]);
-								fs.Add(wk);
+								fs.Add(SetSankaku(_Cmp[i1].bno, ww[0], ww[1]));
 								ii = max + 1;
 								break;
 							}
