@@ -477,8 +477,8 @@ namespace ObveDex.Mobile.App
             // The number of extra entries placed before the stored points picks the layout: 0
             // means every row is a stored point, 1 means row 0 is manual entry, 2 means row 0 is
             // manual entry and row 1 is measurement.
-            int coordStackNom = ComboBox.AddString.Count;
-			switch (coordStackNom)
+            int coordStackNum = ComboBox.AddString.Count;
+			switch (coordStackNum)
             {
                 case 0:
                     coordResult = SelectedIndexChanged_Coord();
