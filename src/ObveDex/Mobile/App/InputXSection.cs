@@ -147,7 +147,7 @@ namespace ObveDex.Mobile.App
 
                 //作図部品情報の登録
                 //ベースB・中間設計Aの作図部品は、初期値は勾配モードに設定することとする（推奨ラインクラスには、勾配モードの特性がある）
-                //2012/09/18 勾配モードだと横断図を上書きすると不整合が起きるのでプロファイル法に戻す2012/10/12 Comm.MB90902対応
+                //2012/09/18 勾配モードだと横断図を上書きすると不整合が起きるのでプロファイル法に戻す2012/10/12
                 var bf = new DbBuildForm();
                 // The connect flag selects the lining attribute; false stores the part as normal.
                 bf.Attributes = connectFlag ? BuildFormAttributesT.None : BuildFormAttributesT.Begin;

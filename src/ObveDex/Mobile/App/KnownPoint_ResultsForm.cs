@@ -49,12 +49,10 @@ namespace ObveDex.Mobile.App
                 // 限界値内？
                 if (!IsWithinKnownDiff)
                 {
-                    // ID-91853対応
                     if (DialogResult.Yes != MesBox.Show(Resources.Mes_ResectionOver, MessageBoxIcon.Question))
                     {
                         return;
                     }
-                    // ID-91853対応 END
                 }
 
                 // This guard stops a second click from running set station and logging twice. It

@@ -1200,7 +1200,7 @@ namespace ObveDex.Mobile.App
             }
             return true;
         }
-        #region RAM-165対応 幅の初期値を横断設計の幅を設定する
+        #region 幅の初期値を横断設計の幅を設定する
         /// <summary>
         /// 幅の初期値を横断設計の幅を設定する
         /// </summary>

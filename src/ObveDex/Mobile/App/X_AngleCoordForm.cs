@@ -559,11 +559,9 @@ namespace ObveDex.Mobile.App
 
             tools.Resection_AddData(tsRawData);
 
-            // ID60687対応
             // 標定モード終了時
             this.comboBox_HT.ReadStack_Height(0);
             m_Data.HeightTarget = comboBox_HT.Data;
-            // ID60687対応 end
 
             return true;
         }
