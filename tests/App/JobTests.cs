@@ -1063,7 +1063,7 @@ namespace ObveDex.Mobile.Tests.App
                         }
                     };
                     answer.Start();
-                    typeof(BaseListForm).GetMethod("Event_MenuItemSegging_Click", Any).Invoke(form, new object[] { form, EventArgs.Empty });
+                    typeof(BaseListForm).GetMethod("Event_MenuItemSetting_Click", Any).Invoke(form, new object[] { form, EventArgs.Empty });
                     answer.Dispose();
                     Coordinate a = new Coordinate(1000, 2000, 50);
                     Assert.Equal(new[] { AppResources.GetLabelThird(), AppResources.GetLabelFirst(), AppResources.GetLabelSecond() },

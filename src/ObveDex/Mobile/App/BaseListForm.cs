@@ -980,7 +980,7 @@ namespace ObveDex.Mobile.App
             }
         }
 
-        private void Event_MenuItemSegging_Click(object sender, EventArgs e)
+        private void Event_MenuItemSetting_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1242,7 +1242,7 @@ namespace ObveDex.Mobile.App
 
         private void menuItem_Setting_Click(object sender, EventArgs e)
         {
-            Event_MenuItemSegging_Click(sender, e);
+            Event_MenuItemSetting_Click(sender, e);
         }
 
 
