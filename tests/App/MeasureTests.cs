@@ -952,6 +952,27 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void FormControl_UserSectionMeasurementPlacesThePointOnTheRoad()
+        {
+            using (AppJob job = new AppJob(ObveDex.Mobile.Tests.DBManager.JobDatabaseTests.DesignXml20))
+            {
+                UiThread.Invoke(() =>
+                {
+                    // The road BP (0,0) to EP (0,100) picked as the road-select screen does, then FormCtrlUserMeasureForm's
+                    // measurement: 40 m due east, level.
+                    DataCenter dc = job.DataCenter;
+                    DbAlignment alignment = DbAlignment.SearchDbByName(dc.DBConnection, "Main")[0];
+                    SelectRoad.SetSelectRoad(dc, alignment, DbHorizontal.SearchDB(dc.DBConnection, alignment.AlignmentID));
+                    FormCtrlData data = new FormCtrlData(dc) { Station = new Station() };
+                    data.Station.SetInstrumentCoordinate(new Coordinate(0, 0, 0));
+                    data.TSRawData.SetData((Angle)(90 * Deg), (Angle)(90 * Deg), (Distance)40d, (Distance)0d);
+                    data.GetXSection_User(false);
+                    Assert.Equal(40, Math.Round((double)data.RoadPosition.CumulativeDist, 3));
+                });
+            }
+        }
+
+        [Fact]
         public void FormControl_UserSectionRecordAfterAControlPointTakesACodeAndAsksForOne()
         {
             using (AppJob job = new AppJob())

@@ -683,7 +683,7 @@ namespace ObveDex.Mobile.App
             
             XSection xSectionTemp = new XSection();
 
-            RoadPosition roadPos = new RoadPosition();
+            RoadPosition roadPos = RoadCalc.CalcAsBuilt(this.DataCenter, this.CoordSv.Coordinate, base.CumulativeBP, base.CumulativeEP, false);
 
             CalcResultStatus calcResult = XSectionControlEx.CalcXSection(
                 this.DataCenter, this.CoordSv.Coordinate, base.CumulativeBP, base.CumulativeEP, ref xSectionTemp);
