@@ -401,6 +401,7 @@ namespace ObveDex.Mobile.App
                 // For any other service type remoteFile stays empty.
                 switch (prm.Service)
                 {
+                    case SynchroPrmIO.ServiceType.TCC:
                     case SynchroPrmIO.ServiceType.Connect:
                         // The remote side is built with "/" separators, e.g. root/A.
                         remoteFile = SyncTool.GetTCCRemotePath(prm) + "/" + selectedJob.FileName;
