@@ -1000,6 +1000,42 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
+        [Fact]
+        public void ElementRoad_AnArcsEndMoved_TakesTheNewArcLength()
+        {
+            // 要素法: BP (0,0) heading north, a right arc R 50 to P1 (50,50), a quarter circle 78.540;
+            // P1 moved to (50 sin 60°, 25) and the centre line finished: the arc is 60°, 52.360.
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() =>
+                {
+                    using (CreateRoad create = new CreateRoad(dc, null))
+                    {
+                        Get<Control>(create, "comboBox_RoadName").Text = "R1";
+                        Get<ComboBoxDistance>(create, "comboBoxPitch").Data = (Distance)20d;
+                        Call(create, "CreateRoadNew");
+                    }
+                    dc.Horizontal.Method = HorizontalMethod.Element;
+                    CenterLineData data = new CenterLineData(dc, dc.Horizontal, new BaseListView());
+                    data.AddElementList(new SurveyCoordinate(0, 0, 0, "BP"), 0);
+                    // InputElemForm OK: P1 as the end of a right arc R 50.
+                    data.AddElementList(new SurveyCoordinate(50, 50, 0, "P1"), 1);
+                    DbGmElement arc = new DbGmElement();
+                    ElementCalc.SetCurveLine(arc, data.ElementList[0], dc.Horizontal.CumulativeDist, DirectionType.CW, (Distance)50d, 0);
+                    Angle angle = Angle.DataEmpty;
+                    ElementCalc.FixGmElement(data, arc, data.ElementList[0], data.ElementList[1], ref angle);
+                    dc.Horizontal.TangentAngle = arc.TangentAngle;
+                    ElementCalc.CalcCenterLine(data);
+                    Assert.Equal(78.540, Math.Round((double)dc.Horizontal.Length, 3));
+                    // ListViewRoadForm edit of P1, then finish.
+                    data.AddElementList(new SurveyCoordinate(50 * Math.Sin(Math.PI / 3), 25, 0, "P1"), 1);
+                    Assert.Equal(DialogResult.OK, CenterLineData.CalcCenterLine(data, true));
+                });
+                Assert.Equal(52.360, Math.Round((double)DbHorizontal.SearchDB(dc.DBConnection, dc.Horizontal.HorizontalID).Length, 3));
+            }
+        }
+
         /// <summary>The coordinate list (ListViewCoordinate, Job ▸ coordinate data) with the job's point A.</summary>
         private static void CoordinateList(Action<ListViewCoordinate, BaseVirtualListView, DataCenter> step)
         {

@@ -180,10 +180,7 @@ namespace ObveDex.Mobile.App
                         curve.Direction = gmElem.Direction.Value;
                         curve.CalcLineParameters(startElem.CoordValue, endElem.CoordValue, true);
                         gmElem.LineType = curve.LineType;
-                        // A length already set is kept; the computed arc length is used only when
-                        // none is stored.
-                        if (gmElem.Length.HasValue == false)
-                            gmElem.Length = curve.Length;
+                        gmElem.Length = curve.Length;
                         if (curve.TangentLineAngle.HasValue)
                         {
                             gmElem.TangentAngle = curve.TangentLineAngle;
