@@ -490,7 +490,10 @@ namespace ObveDex.Mobile.App
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                result = DialogResult.Cancel;
+            }
             finally
             {
                 Cursor.Current = Cursors.Default;
