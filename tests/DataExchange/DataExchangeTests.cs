@@ -231,6 +231,22 @@ namespace ObveDex.Mobile.Tests.DataExchange
         }
 
         [Fact]
+        public void SimaRoadImport_ACurvesEndWithoutItsDistance_KeepsThePointAfterIt()
+        {
+            // A-B(R50)-C: after C99 the curve's end EC.B comes without B03, then C with its distance.
+            string file = Path.Combine(folder, "end.sim");
+            File.WriteAllText(file, "A00,\r\nA01,1,B,100,0,,\r\nA01,2,C,100,100,,\r\nA01,3,A,0,0,,\r\nA01,4,BC.B,50,0,,\r\nA01,5,EC.B,100,50,,\r\nA99,\r\n"
+                + "F00,1,1,R1,1,\r\nB01,3,A,\r\nB01,1,B,\r\nB01,2,C,\r\nF99,\r\nF00,3,1,R1,3,\r\nF03,0.000,20.000,20.000,\r\nB01,3,A,\r\nB03,0,\r\nB01,4,BC.B,\r\nB03,50,\r\nC01,0,50.000,\r\nC04,1,B,\r\nC00,\r\nC99,\r\n"
+                + "B01,5,EC.B,\r\nB01,2,C,\r\nB03,178.53982,\r\nF99,\r\n");
+            using (DBConnection db = NewJob("End"))
+            {
+                Assert.Empty(Import(db, file, ImportFormat.SIMA_Road));
+                DbHorizontal horizontal = DbHorizontal.SearchDB(db, Assert.Single(DbAlignment.GetAlignmentListFromDB(db)).AlignmentID);
+                Assert.Contains("C", DbElementPnt.GetElementPntListFromDB(db, horizontal.HorizontalID).Select(p => p.PointCtrl.PointName));
+            }
+        }
+
+        [Fact]
         public void DxfImport_PointsAndLinesReadBackAsBackgroundImage()
         {
             // DXF is imported only (DXFContext.Export writes nothing): X is E, Y is N.

@@ -40,7 +40,7 @@ namespace ObveDex.Mobile.DataExchange
                 if (type == "B01")
                 {
                     // A second B01 commits the first point without a chainage and closes the
-                    // curve; the second B01 line itself is not read as a point.
+                    // curve; the second B01 line is then read as a point by the new straight.
                     if (this.m_point == null)
                     {
                         int no = int.Parse(m.Groups["no"].Value);
@@ -57,7 +57,7 @@ namespace ObveDex.Mobile.DataExchange
                         SIMAElementSection section = new SIMAElementSection(SIMAElementSection.SectionType.Line);
                         section.AddToElementPoint(this.m_point);
 
-                        return new SIMARoadRoadElemState(section);
+                        return new SIMARoadRoadElemState(section).ImportExecute(context, param, strLine);
                     }
                 }
                     
