@@ -311,6 +311,28 @@ namespace ObveDex.Mobile.Tests.DBManager
         }
 
         [Fact]
+        public void DesignXml20_CrossSectionsWithoutAVertical_AreImported()
+        {
+            // A cross-section set on the road with no refVertical (the road has no vertical design).
+            string path = Path.Combine(folder, "NoVertical.moj");
+            List<MessageType> messages = new List<MessageType>();
+            string xml = DesignXml20.Replace("</tsf:TSFormControlData>", "<tsf:XSections refAlign=\"Main\">" +
+                "<tsf:XSection name=\"NO.1\" cumulativeDist=\"20\" controlSect=\"true\"><tsf:BuildForm name=\"Fill\">" +
+                "<tsf:ComposedPnt code=\"CL\" location=\"Center\" existence=\"true\">0 0</tsf:ComposedPnt>" +
+                "<tsf:ComposedPnt code=\"R1\" location=\"Right\" dataType=\"WidthHeight\" existence=\"true\">3 -0.06</tsf:ComposedPnt>" +
+                "</tsf:BuildForm></tsf:XSection></tsf:XSections></tsf:TSFormControlData>");
+            Assert.True(ImportXml(path, xml, messages));
+            Assert.Empty(messages);
+            using (DBConnection db = new DBConnection(path))
+            {
+                db.Open();
+                DbXSections set = Assert.Single(DbXSections.GetXSectionsListFromDB(db));
+                Assert.Null(set.VerticalID);
+                Assert.Single(DbXSection.GetXSectionListFromDB(db, set.XSectionsID));
+            }
+        }
+
+        [Fact]
         public void DesignFileOfAnotherKind_IsRefusedAndNoJobStays()
         {
             string path = Path.Combine(folder, "Other.moj");

@@ -2253,12 +2253,12 @@ namespace ObveDex.Mobile.DBManager
 
                 /// XSections->alignment
                 DbXSections xSections = new DbXSections();
-				// refAlign and refVertical must both resolve; otherwise dbAlignment or dbVertical
-				// stays null and reading their ID fails.
+				// refAlign must resolve; otherwise dbAlignment stays null and reading its ID fails.
+				// Without refVertical the set has no vertical.
 				xSections.AlignmentID = dbAlignment.AlignmentID;
                 xSections.AlignmentValid = XmlHelper.GetAttrBool(xSectionsNode, "alignment");
 				xSections.ProjectPhase = XmlHelper.GetAttrString(xSectionsNode, "projectPhase", string.Empty);
-				xSections.VerticalID = dbVertical.VerticalID;
+				xSections.VerticalID = dbVertical != null ? (int?)dbVertical.VerticalID : null;
                 xSections.AddToDB(dbConnection);
 
                  return xSections;
