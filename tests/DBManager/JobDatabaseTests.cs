@@ -311,12 +311,12 @@ namespace ObveDex.Mobile.Tests.DBManager
         }
 
         [Fact]
-        public void DesignXml20_CrossSectionsWithoutAVertical_AreImported()
+        public void DesignXml20_CrossSectionsWithoutAVertical_AreImportedAndExported()
         {
-            // A cross-section set on the road with no refVertical (the road has no vertical design).
+            // A cross-section set on the road with no refVertical (the road has no vertical design), read in and written out.
             string path = Path.Combine(folder, "NoVertical.moj");
             List<MessageType> messages = new List<MessageType>();
-            string xml = DesignXml20.Replace("</tsf:TSFormControlData>", "<tsf:XSections refAlign=\"Main\">" +
+            string xml = DesignXml20.Replace(" class=\"3\"", string.Empty).Replace("\"3-2\"", "\"第3種第2級\"").Replace("</tsf:TSFormControlData>", "<tsf:XSections refAlign=\"Main\">" +
                 "<tsf:XSection name=\"NO.1\" cumulativeDist=\"20\" controlSect=\"true\"><tsf:BuildForm name=\"Fill\">" +
                 "<tsf:ComposedPnt code=\"CL\" location=\"Center\" existence=\"true\">0 0</tsf:ComposedPnt>" +
                 "<tsf:ComposedPnt code=\"R1\" location=\"Right\" dataType=\"WidthHeight\" existence=\"true\">3 -0.06</tsf:ComposedPnt>" +
@@ -329,6 +329,9 @@ namespace ObveDex.Mobile.Tests.DBManager
                 DbXSections set = Assert.Single(DbXSections.GetXSectionsListFromDB(db));
                 Assert.Null(set.VerticalID);
                 Assert.Single(DbXSection.GetXSectionListFromDB(db, set.XSectionsID));
+                string exported = Path.Combine(folder, "NoVertical.xml");
+                db.ExportXml(exported, new XmlOutputFormat("3", "3", '-'), (done, next) => { });
+                Assert.Contains("<tsf:XSections refAlign=\"Main\">", File.ReadAllText(exported));
             }
         }
 

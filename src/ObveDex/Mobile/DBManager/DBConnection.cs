@@ -996,10 +996,13 @@ namespace ObveDex.Mobile.DBManager
 			foreach (DbXSections xsectionSet in xsectionSetList)
 			{
 				DbAlignment alignment = DbAlignment.SearchDB(this, xsectionSet.AlignmentID);
-				DbVertical vertical = DbVertical.SearchDB(this, (int)xsectionSet.VerticalID);
+				DbVertical vertical = xsectionSet.VerticalID.HasValue ? DbVertical.SearchDB(this, (int)xsectionSet.VerticalID) : null;
 				writer.WriteStartElement("XSections", this.nsTSF);
 				writer.WriteAttributeString("refAlign", alignment.Name);
-				writer.WriteAttributeString("refVertical", vertical.Name);
+				if (vertical != null)
+				{
+					writer.WriteAttributeString("refVertical", vertical.Name);
+				}
 
 				if (format.ExportSchemaVersion >= SchemaVersion.Version400)
 				{
