@@ -646,6 +646,29 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_ARecordWrittenBackWithoutItsTypedInDistanceLosesThatMark()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // The backsight recorded with a typed-in slope distance, then written back (as the point edit page
+                // writes a record) with that mark off: the stored record no longer claims a typed-in distance.
+                string marks = "";
+                OnSetObservation(job, null, (form, data, click) =>
+                {
+                    data.TsuikaiTSRawData = new TsuikaiTSRawData { TsuikaiNumber = 1, Face1 = true, SurveyType = data.TsuikaiPrm.KanKubun, BackSignt = true, PointName = "STBS", InputSD = true };
+                    data.TsuikaiTSRawData.SetData((Angle)0d, (Angle)(90 * Deg), (Distance)40.0, (Distance)0d);
+                    data.AddTsuikaiDataToDB(true);
+                    TsuikaiTSRawData stored = TsuikaiDataControl.GetTsuikaiPointList(job.DataCenter, data.TsuikaiStation)[0];
+                    marks += stored.InputSD + " ";
+                    stored.InputSD = false;
+                    TsuikaiDataControl.EditTsuikaiPoint(job.DataCenter, stored);
+                    marks += TsuikaiDataControl.GetTsuikaiPointList(job.DataCenter, data.TsuikaiStation)[0].InputSD;
+                });
+                Assert.Equal("True False", marks);
+            }
+        }
+
+        [Fact]
         public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
         {
             using (AppJob job = new AppJob())

@@ -363,9 +363,10 @@ namespace ObveDex.Mobile.App
         /// <summary>追加観測クラスのデータを<code>DbTkMeasureData</code>クラスに変換する</summary>
         internal void ConvertToDb(DbTkMeasureData tkMeasure)
         {
-            // Input-code bits are only ORed in, never cleared, so a bit already set on a reused
-            // record stays set even when the flag is now false.
+            // The three input-code bits are cleared first, so a flag now false clears its bit on
+            // a reused record.
             tkMeasure.Face2 = !m_face;
+            tkMeasure.InputCode &= ~(TkInputCode.SD | TkInputCode.VA | TkInputCode.HA);
             if (m_inputSD)
             {
                 tkMeasure.InputCode |= TkInputCode.SD;
