@@ -669,6 +669,39 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void SetObservation_StationPagesNextDeclinedOnASetUpStationKeepsTheObservation()
+        {
+            using (AppJob job = new AppJob())
+            {
+                // Back on the station page with a point of another class observed, the job's station set up:
+                // 次へ asks whether to clear the observation; いいえ leaves the station page, its points and the
+                // station setup as they were.
+                UiScript answers = new UiScript { Answer = "No" };
+                int points = -1;
+                bool setUp = false;
+                OnSetObservation(job, null, (form, data, click) =>
+                {
+                    data.SvyData.PointData.Add(new TsuikaiPointData { PointName = "P1", KanKubun = TkSurveyType.Radial, SvyItemData = { new TsuikaiItemData { RawDataIdR = 1 } } });
+                    data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Measure).MoveToThePage(data.TsuikaiPageForm.GetPageInstance(TsuikaiPage.Station));
+                    form.Controls.Find("comboBox_PointName", true)[0].Text = "ST";
+                    form.Controls.Find("comboBox_BSName", true)[0].Text = "STBS";
+                    job.DataCenter.CurrentStation.SetSetupDone(true);
+                    using (Timer boxes = new Timer { Interval = 150 })
+                    {
+                        boxes.Tick += (s, e) => answers.AnswerMessageBox(null);
+                        boxes.Start();
+                        click("button_OK");
+                    }
+                    points = data.SvyData.PointData.Count;
+                    setUp = job.DataCenter.CurrentStation.SetupDone;
+                });
+                Assert.Equal(1, answers.Dialogs.Count);
+                Assert.Equal(1, points);
+                Assert.True(setUp);
+            }
+        }
+
+        [Fact]
         public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
         {
             using (AppJob job = new AppJob())

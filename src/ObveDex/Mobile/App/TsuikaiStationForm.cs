@@ -127,18 +127,11 @@ namespace ObveDex.Mobile.App
             {
                 if (this.CheckInputData())
                 {
-                    // Order matters: SetStationInfo fills TsuikaiStation, WriteStationInfo reads
-                    // from it, so swapping them would save the previous values.
-                    this.SetStationInfo();
-                    this.WriteStationInfo();
-                    this.InitSurveyParam();
-
                     // 観測情報クリア確認
                     if (this.m_Data.DataCenter.CurrentStation.SetupDone)
                     {
-                        // Input is already saved and the survey data already reset by this point,
-                        // so answering No keeps the new settings and only leaves the existing
-                        // setup in place.
+                        // Asked before anything is saved or reset, so answering No leaves the
+                        // settings, the survey data and the existing setup as they were.
                         if (MesBox.Show(Properties.Resources.MessageConfirmStnClear, 
                             MessageBoxIcon.Question) != DialogResult.Yes)
                         {
@@ -146,6 +139,12 @@ namespace ObveDex.Mobile.App
                         }
                         this.m_Data.DataCenter.CurrentStation.ClearSetup();
                     }
+
+                    // Order matters: SetStationInfo fills TsuikaiStation, WriteStationInfo reads
+                    // from it, so swapping them would save the previous values.
+                    this.SetStationInfo();
+                    this.WriteStationInfo();
+                    this.InitSurveyParam();
 
                     // 観測開始
                     this.m_Data.Init1TsikaiMsrForm();
