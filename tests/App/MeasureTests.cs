@@ -702,6 +702,30 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void MeasuredAngleInDegrees_FillsTheSecondScreenLikeTheFirst()
+        {
+            // A row that showed a DMS angle, then an angle stored with the unit set to degrees: the second
+            // screen's cells hold the new angle, as the first screen's text does, and no DMS parts.
+            AngleUnit unit = ConstantData.AngleUnit;
+            ListMeasureData list = new ListMeasureData();
+            string first, second;
+            try
+            {
+                ConstantData.AngleUnit = AngleUnit.DMS;
+                list.SetMsrData(0, (Angle)(10.5 * Deg));
+                ConstantData.AngleUnit = AngleUnit.Degree;
+                list.SetMsrData(0, (Angle)(45.25 * Deg));
+                first = list.ListMsrF1Data[0];
+                second = string.Join("|", list.ListMsrF2Data[0].ListF2Data);
+            }
+            finally
+            {
+                ConstantData.AngleUnit = unit;
+            }
+            Assert.Equal(first + "|||", second);
+        }
+
+        [Fact]
         public void RemoteDistance_OpensTheTSModeScreenModalOverTheMenu()
         {
             using (AppJob job = new AppJob())

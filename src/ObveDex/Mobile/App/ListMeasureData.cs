@@ -266,8 +266,8 @@ namespace ObveDex.Mobile.App
 
         #region 測定値設定
         /// <summary>
-        /// The first-screen text is always written; the second-screen cells are only rewritten for
-        /// DMS, Gon and Mil.
+        /// The first-screen text is always written; the second-screen cells are rewritten for DMS,
+        /// Degree, Gon and Mil.
         /// </summary>
         public void SetMsrData(int item, Angle input)
         {
@@ -289,9 +289,7 @@ namespace ObveDex.Mobile.App
                     ListMsrF2Data[item].ListF2Data[2] = values[2];
                     ListMsrF2Data[item].ListF2Data[3] = values[3];
                     break;
-                // For DEG the second-screen cells keep whatever they held before.
                 case AngleUnit.Degree:
-                    break;
                 case AngleUnit.Gon:
                 case AngleUnit.Mil:
                     ListMsrF2Data[item].Clear();
