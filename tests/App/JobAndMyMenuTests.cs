@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.DBManager;
+using ObveDex.Mobile.Tests.UIParts;
 using Xunit;
 
 namespace ObveDex.Mobile.Tests.App
@@ -59,6 +62,82 @@ namespace ObveDex.Mobile.Tests.App
             Assert.True(MyMenuXML.Read(path, ref read, ref enable));
             Assert.Equal(new[] { MyMenuDefine.Stakeout_Coord.ToString(), MyMenuDefine.Job_Log.ToString() }, read);
             Assert.True(enable);
+        }
+
+        /// <summary>
+        /// My Menu's station setup shortcut, tapped while the selected job has no open database
+        /// connection (as when a new job fails after the open one was closed), opens the station
+        /// setup menu without an error box.
+        /// </summary>
+        [Fact]
+        public void MyMenuStationSetup_WithoutADatabaseConnection_OpensItsMenu()
+        {
+            string job = Path.Combine(folder, "Closed.moj");
+            DBEngine.CreateJobDB(job);
+            string myMenu = MyMenuXML.FullPath;
+            string kept = File.Exists(myMenu) ? File.ReadAllText(myMenu) : null;
+            string oldJob = JobInfoPrmIO.JobFullPath;
+            List<string> seen = new List<string>();
+            try
+            {
+                MyMenuXML.Write(myMenu, new List<string> { MyMenuDefine.StationSetup.ToString() }, true);
+                MenuWalkTests.RunSta(() =>
+                {
+                    UiScript answers = new UiScript();
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                    timer.Interval = 150;
+                    timer.Tick += (s, e) =>
+                    {
+                        answers.AnswerMessageBox(null);
+                        foreach (Form form in Application.OpenForms)
+                        {
+                            if (form.Visible && (form is SubMenuForm || form is HardBubbleLevelForm))
+                            {
+                                seen.Add(form.GetType().Name);
+                                form.Close();
+                                return;
+                            }
+                        }
+                    };
+                    ObveDex.Mobile.Common.RegistryMgr.RegistryRoot = @"Software\ObveDex\Mobile\LANDRiV-NivoZ\";
+                    ObveDex.Mobile.Common.RegistryMgr.ApplicationName = @"LANDRiV";
+                    typeof(AppPackageTool).GetField("m_Package", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 1u);
+                    MainModulePageManager manager = null;
+                    HardStatusBarForm bar = MenuWalkTests.NewStatusBar();
+                    try
+                    {
+                        timer.Start();
+                        manager = new MainModulePageManager();
+                        manager.Show();
+                        AppMainData data = MenuWalkTests.DataOf(manager);
+                        JobInfoPrmIO.JobFullPath = job;
+                        Assert.Null(data.DataCenter.DBConnection);
+                        data.MoveToThe_MyMenu(manager);
+                        object menu = typeof(AppMainData).GetField("m_MyMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(data);
+                        Button button = (Button)menu.GetType().GetField("menuButton1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
+                        seen.Clear();
+                        button.PerformClick();
+                        seen.AddRange(answers.Dialogs.ConvertAll(d => "box " + d.Split('|')[0]));
+                    }
+                    finally
+                    {
+                        AppPackageTool.Reset();
+                        timer.Dispose();
+                        if (manager != null)
+                        {
+                            manager.Close();
+                            manager.Dispose();
+                        }
+                        bar.Dispose();
+                    }
+                }, 60);
+            }
+            finally
+            {
+                JobInfoPrmIO.JobFullPath = oldJob;
+                if (kept == null) File.Delete(myMenu); else File.WriteAllText(myMenu, kept);
+            }
+            Assert.Equal(new[] { "SubMenuForm" }, seen);
         }
     }
 }

@@ -139,10 +139,12 @@ namespace ObveDex.Mobile.App
 					if ( CheckSelected_JobInfo( flag ) == true )
 					{
 						// DBR稼働時はボタンの表示を制御する.
-						if ( m_Data.RootModule[category][module].AppMenu[item].Title == Properties.Resources.Category_StationSetup )
+						if ( m_Data.RootModule[category][module].AppMenu[item].Title == Properties.Resources.Category_StationSetup
+							&& m_Data.DataCenter.DBConnection != null )
 						{
 							// Re-evaluated on every click so the known-line child reflects whether
-							// the external database currently reports an XML path.
+							// the external database currently reports an XML path; without a
+							// database connection it keeps its state, as in SetMyMenuInitialize.
 							for ( int i = 0; i < m_Data.RootModule[category][module].AppMenu[item].ChildMenu.Length; i++ )
 							{
 								if ( m_Data.RootModule[category][module].AppMenu[item].ChildMenu[i].Title == Properties.Resources.TitleStationKnownLine )
