@@ -90,6 +90,41 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void RenameDialog_OnTheOpenJob_ShowsItsNameReadOnly_AndOkKeepsTheFile()
+        {
+            string oldJob = JobInfoPrmIO.JobFullPath;
+            using (AppJob job = new AppJob())
+            {
+                string open = JobInfoPrmIO.JobFullPath;
+                try
+                {
+                    new UiScript().Run(() => new Form(), f =>
+                    {
+                        using (SelectJob select = new SelectJob(job.DataCenter))
+                        {
+                            // The open job chosen in the list (as its tap sets the two fields).
+                            select.GetType().GetField("m_JobFullPath", Any).SetValue(select, open);
+                            select.GetType().GetField("m_JobItem", Any).SetValue(select, new JobItem(open));
+                            using (ChangeJobName rename = new ChangeJobName(job.DataCenter, select))
+                            {
+                                Call(rename, "OnPageLoad");
+                                TextBoxString name = Get<TextBoxString>(rename, "textBox_JobName");
+                                Assert.Equal(Path.GetFileNameWithoutExtension(open), name.Text);
+                                Assert.True(name.ReadOnly);
+                                Call(rename, "Event_ButtonOK_Click");
+                            }
+                        }
+                    });
+                }
+                finally
+                {
+                    JobInfoPrmIO.JobFullPath = oldJob;
+                }
+                Assert.True(File.Exists(open));
+            }
+        }
+
+        [Fact]
         public void ControlJob_TheOpenJobIsRefused()
         {
             string oldPath = JobInfoPrmIO.JobPath;

@@ -97,6 +97,11 @@ namespace ObveDex.Mobile.App
                     }
                     else
                     {
+                        // For the active job the name box is read-only, so OK always sees an
+                        // unchanged name and closes without renaming.
+                        textBox_JobName.ReadOnly = true;
+                        textBox_JobName.Text = Path.GetFileNameWithoutExtension( m_SelectJob.JobFullPath );
+
                         if ( m_SelectJob.JobInfo.JobType == JobType.TSForm2006 )
                         {
                             //　切り替え中のジョブで、ＴＳ座標ありならば座標ファイルを表示する
@@ -105,10 +110,6 @@ namespace ObveDex.Mobile.App
                             // The name shown comes from the path stored in the DB, not from
                             // JobInfoPrmIO.XmlFullPath, which the browse button uses.
                             textBox_FileName.Text = Path.GetFileName( m_Instance.DBConnection.GetXmlPathFromDB() );
-                            // For the active job the name box is read-only, so OK always sees an
-                            // unchanged name and closes without renaming.
-                            textBox_JobName.ReadOnly = true;
-                            textBox_JobName.Text = Path.GetFileNameWithoutExtension( m_SelectJob.JobFullPath );
 
                             // The browse button stays enabled only when the Coord3 package is
                             // present.
