@@ -71,6 +71,12 @@ namespace ObveDex.Mobile.App {
         /// </summary>
         private CommonSound m_CommonSound = (Sound.CommonSound)(-1);
 
+        /// <summary>
+        /// The wave image of the last asynchronous tone, pinned while PlaySound may still read it
+        /// after returning; freed once the next tone has replaced it.
+        /// </summary>
+        private static GCHandle m_PlayingSound;
+
         #region WCETA API: PlaySound function
 
         /// <summary>
@@ -160,9 +166,14 @@ namespace ObveDex.Mobile.App {
             if (commonSound != (Sound.CommonSound)(-1) && CommonSoundToByteArray(commonSound, out soundBytes)) {
                 // SND_MEMORY makes PlaySound read the byte array as a complete wave image instead
                 // of a name.
+                GCHandle playing = m_PlayingSound;
+                m_PlayingSound = GCHandle.Alloc(soundBytes, GCHandleType.Pinned);
                 WCE_PlaySoundBytes(
                     soundBytes, IntPtr.Zero,
                     (Int32)Flags.SND_ASYNC | (Int32)Flags.SND_MEMORY);
+                if (playing.IsAllocated) {
+                    playing.Free();
+                }
             }
         }
 
