@@ -710,9 +710,10 @@ namespace ObveDex.Mobile.App
                     dspData.ListMsrF2Data[1].ListF2Data[1] = m4;
                     dspData.ListMsrF2Data[1].ListF2Data[2] = s4;
                     break;
+                case AngleUnit.Degree:
                 case AngleUnit.Gon:
                 case AngleUnit.Mil:
-                    // Grad and mil units are shown as a single string, so the slots are cleared
+                    // Degree, grad and mil units are shown as a single string, so the slots are cleared
                     // first to remove leftover DMS parts.
                     dspData.ListMsrF2Data[0].Clear();
                     dspData.ListMsrF2Data[0].ListF2Data[0] = AppResources.ToString(ha, false);
