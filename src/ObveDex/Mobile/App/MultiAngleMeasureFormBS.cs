@@ -132,8 +132,8 @@ namespace ObveDex.Mobile.App
         {
             dspData.ListMsrF1Data[0] = AppResources.ToString(this.Data.AngleMulti);
             dspData.ListMsrF1Data[1] = AppResources.ToString(this.Data.AngleAverage);
-            // In Degree60 each angle is split into degree, minute and second cells; Gon and Mil
-            // use one cell after the row is cleared. Other units leave the F2 rows as they were.
+            // In Degree60 each angle is split into degree, minute and second cells; Degree, Gon
+            // and Mil use one cell after the row is cleared.
             switch (ConstantData.AngleUnit)
             {
                 case AngleUnit.DMS:
@@ -152,6 +152,7 @@ namespace ObveDex.Mobile.App
                         dspData.ListMsrF2Data[1].ListF2Data[2] = sAngleS;
                         return;
                     }
+                case AngleUnit.Degree:
                 case AngleUnit.Gon:
                 case AngleUnit.Mil:
                     dspData.ListMsrF2Data[0].Clear();
