@@ -67,7 +67,7 @@ namespace ObveDex.Mobile.Tests.App
         /// <summary>
         /// My Menu's station setup shortcut, tapped while the selected job has no open database
         /// connection (as when a new job fails after the open one was closed), opens the station
-        /// setup menu without an error box.
+        /// setup menu without an error box; so does its station picture.
         /// </summary>
         [Fact]
         public void MyMenuStationSetup_WithoutADatabaseConnection_OpensItsMenu()
@@ -97,6 +97,11 @@ namespace ObveDex.Mobile.Tests.App
                                 form.Close();
                                 return;
                             }
+                            if (form.Visible && form is InstInfoForm)
+                            {
+                                form.DialogResult = DialogResult.OK;
+                                return;
+                            }
                         }
                     };
                     ObveDex.Mobile.Common.RegistryMgr.RegistryRoot = @"Software\ObveDex\Mobile\LANDRiV-NivoZ\";
@@ -117,6 +122,8 @@ namespace ObveDex.Mobile.Tests.App
                         Button button = (Button)menu.GetType().GetField("menuButton1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
                         seen.Clear();
                         button.PerformClick();
+                        // The station picture opens the same menu after the instrument info dialog.
+                        menu.GetType().GetMethod("Event_PictureBoxTS_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { null, EventArgs.Empty });
                         seen.AddRange(answers.Dialogs.ConvertAll(d => "box " + d.Split('|')[0]));
                     }
                     finally
@@ -137,7 +144,7 @@ namespace ObveDex.Mobile.Tests.App
                 JobInfoPrmIO.JobFullPath = oldJob;
                 if (kept == null) File.Delete(myMenu); else File.WriteAllText(myMenu, kept);
             }
-            Assert.Equal(new[] { "SubMenuForm" }, seen);
+            Assert.Equal(new[] { "SubMenuForm", "SubMenuForm" }, seen);
         }
     }
 }

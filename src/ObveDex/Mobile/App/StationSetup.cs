@@ -398,8 +398,10 @@ namespace ObveDex.Mobile.App
             for ( int j =0 ; j< AppMenu[0].ChildMenu.Length ; j++ ) 	
             { 
                 // Only the known-line item depends on the database. It is matched by title, so
-                // renaming the resource breaks the match.
-                if (AppMenu[0].ChildMenu[j].Title == Properties.Resources.TitleStationKnownLine) 
+                // renaming the resource breaks the match. Without a database connection it keeps
+                // its state.
+                if (AppMenu[0].ChildMenu[j].Title == Properties.Resources.TitleStationKnownLine
+                    && m_Data.DataCenter.DBConnection != null) 
                 { 
                     string xmlPath = m_Data.DataCenter.DBConnection.GetXmlPathFromDB();
                     // Known-line setup is enabled only when the database has no XML path.
