@@ -559,9 +559,10 @@ namespace ObveDex.Mobile.App
                     {
                         if (data.XMeasurePntsID == dlg.XMeasurePntsID)
                         {
+                            // The new row is selected first: DrawXSection draws the selected row.
+                            listView.ScrollToSelectedItems(index);
                             AddList_Detail(index);
                             DrawXSection();
-                            listView.ScrollToSelectedItems(index);
                             return true;
                         }
                         index++;
