@@ -91,5 +91,62 @@ namespace ObveDex.Mobile.Tests.App
                 });
             }
         }
+
+        /// <summary>
+        /// The road list stake-out (RoadListSelectForm) with the filter "within 10 m of the station":
+        /// after the station is set up again at the other section, that section's points are listed,
+        /// though the first rebuild, at NO.1, had left them out.
+        /// </summary>
+        [Fact]
+        public void RoadListStakeout_StationSetUpAgainElsewhere_ListsThePointsNearItAgain()
+        {
+            using (AppJob job = new AppJob(JobTests.DesignWithSections()))
+            {
+                DataCenter dc = job.DataCenter;
+                RoadListSortPrmIO saved = new RoadListSortPrmIO();
+                saved.Read();
+                object roadName = RegistryMgr.GetValue("Project", "RoadName", null);
+                try
+                {
+                    RoadListSortPrmIO prm = new RoadListSortPrmIO();
+                    prm.Read();
+                    prm.FilterStation = true;
+                    prm.FilterUnMeasured = false;
+                    prm.DistanceFromStation = (Distance)10d;
+                    prm.Write();
+                    UiThread.Invoke(() =>
+                    {
+                        // SelectRoad OK, then RoadListChoiceForm OK with every point of the road checked.
+                        DbAlignment road = DbAlignment.SearchDbByName(dc.DBConnection, "Main")[0];
+                        dc.XSectType = XSectionControl.GetXSectTypeListByRoad(dc, road.AlignmentID)[0];
+                        SelectRoad.SetSelectRoad(dc, road, DbHorizontal.SearchDB(dc.DBConnection, road.AlignmentID));
+                        new RoadCadComponent(new System.ComponentModel.Container()).SetupRoadData(dc);
+                        RoadListData data = new RoadListData();
+                        data.DataCenter = dc;
+                        data.XSectionList = XSectionControlEx.GetXsectionList(dc, (Distance)0d, (Distance)100d, 0, dc.XSectType);
+                        data.CreateStakeoutInfoList();
+                        data.ReadFromDB();
+                        Coordinate at1 = data.StakeoutInfoList.First(i => i.CenterPointName == "NO.1").StakeoutCoordinate.Coordinate;
+                        Coordinate at2 = data.StakeoutInfoList.First(i => i.CenterPointName == "NO.2+10").StakeoutCoordinate.Coordinate;
+                        using (RoadListSelectForm form = new RoadListSelectForm(data))
+                        {
+                            MethodInfo rebuild = typeof(RoadListSelectForm).GetMethod("UpdateVirtualList", BindingFlags.Instance | BindingFlags.NonPublic);
+                            MeasureTests.SetStation(dc, (double)at1.N, (double)at1.E, 10, 1.5);
+                            rebuild.Invoke(form, null);
+                            Assert.DoesNotContain(data.StakeoutInfoList, i => i.CenterPointName == "NO.2+10");
+                            MeasureTests.SetStation(dc, (double)at2.N, (double)at2.E, 10, 1.5);
+                            rebuild.Invoke(form, null);
+                            Assert.Contains(data.StakeoutInfoList, i => i.CenterPointName == "NO.2+10");
+                            Assert.DoesNotContain(data.StakeoutInfoList, i => i.CenterPointName == "NO.1");
+                        }
+                    });
+                }
+                finally
+                {
+                    saved.Write();
+                    RegistryMgr.SetValue("Project", "RoadName", roadName);
+                }
+            }
+        }
     }
 }

@@ -826,7 +826,7 @@ namespace ObveDex.Mobile.App
             List<List<RoadStakeoutPointInfo>> listStakeoutPnts = this.GetRoadStakeoutPointsList(prm);
 
             // The list is cleared only after GetRoadStakeoutPointsList has copied from it. The
-            // groups are built from the current contents, and rebuilding refills the same list.
+            // groups are built from its contents and the stored list, and rebuilding refills it.
             m_Data.StakeoutInfoList.Clear();
 
             if (prm.SortHV == RoadListSortPrmIO.Sort_HV.Horizontal)
@@ -858,14 +858,18 @@ namespace ObveDex.Mobile.App
 
         private List<List<RoadStakeoutPointInfo>> GetRoadStakeoutPointsList(RoadListSortPrmIO prm)
         {
-            // The sections are taken from the current stakeout list, so points already removed by
-            // an earlier filter never come back in a later rebuild.
-            List<XSection> xSections = m_Data.GetGXSections(m_Data.StakeoutInfoList);
+            // The points still listed keep their entries; the stored list gives back the points
+            // that an earlier filter removed, so a rebuild starts from every point again.
+            List<RoadStakeoutPointInfo> listStakeoutPoint = new List<RoadStakeoutPointInfo>();
+            listStakeoutPoint.AddRange(m_Data.StakeoutInfoList);
+            List<RoadStakeoutPointInfo> stored = new List<RoadStakeoutPointInfo>();
+            m_Data.ReadFromDB(ref stored);
+            listStakeoutPoint.AddRange(stored.FindAll(entry => !m_Data.StakeoutInfoList.Exists(listed => listed.ComposedPoint.ComposedPntID == entry.ComposedPoint.ComposedPntID)));
+
+            List<XSection> xSections = m_Data.GetGXSections(listStakeoutPoint);
             xSections.Sort((x, y) => this.XSectionSort(x, y, prm));
 
             List<ComposedPoint> composedPts = new List<ComposedPoint>();
-            List<RoadStakeoutPointInfo> listStakeoutPoint = new List<RoadStakeoutPointInfo>();
-            listStakeoutPoint.AddRange(m_Data.StakeoutInfoList);
 
             List<List<RoadStakeoutPointInfo>> listStakeoutPnts = new List<List<RoadStakeoutPointInfo>>();
             for (int i = 0; i < xSections.Count; i++)
