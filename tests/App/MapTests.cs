@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +9,7 @@ using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DBManager;
 using ObveDex.Mobile.Tests.Communications;
 using ObveDex.Mobile.Tests.UIParts;
+using ObveDex.Mobile.UIParts;
 using Xunit;
 
 namespace ObveDex.Mobile.Tests.App
@@ -90,6 +93,44 @@ namespace ObveDex.Mobile.Tests.App
                     }
                 });
             }
+        }
+
+        /// <summary>
+        /// The as-built guide diagram (AsBuiltWayForm) in 3D is the slope diagram, not the 2D one.
+        /// </summary>
+        [Fact]
+        public void AsBuiltDiagram_In3D_IsNotThe2DDiagram()
+        {
+            UiThread.Invoke(() =>
+            {
+                using (BasePictureBox box = new BasePictureBox())
+                {
+                    box.Size = new Size(160, 120);
+                    Func<Dimention, string> draw = dimention =>
+                    {
+                        using (Bitmap bitmap = new Bitmap(box.Width, box.Height))
+                        {
+                            using (Graphics graphics = Graphics.FromImage(bitmap))
+                            {
+                                graphics.Clear(Color.White);
+                                AsBuiltData data = new AsBuiltData();
+                                data.Dimention = dimention;
+                                AsBuiltDraw.Draw(new DrawDraw(graphics, box), data);
+                            }
+                            List<int> pixels = new List<int>();
+                            for (int x = 0; x < bitmap.Width; x++)
+                            {
+                                for (int y = 0; y < bitmap.Height; y++)
+                                {
+                                    pixels.Add(bitmap.GetPixel(x, y).ToArgb());
+                                }
+                            }
+                            return string.Join(",", pixels);
+                        }
+                    };
+                    Assert.NotEqual(draw(Dimention.Dimention_2D), draw(Dimention.Dimention_3D));
+                }
+            });
         }
 
         /// <summary>

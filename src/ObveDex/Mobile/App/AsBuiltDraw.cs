@@ -17,13 +17,13 @@ namespace ObveDex.Mobile.App
             {
                 case Dimention.Dimention_2D:
 
-                    // Both dimensions draw the same start/end diagram with mode 0, so the BP and
-                    // EP labels carry no marker.
+                    // 2D draws the start/end diagram and 3D the slope diagram, both with mode 0,
+                    // so the BP and EP labels carry no marker.
                     Draw_Road_StartEnd(draw, 0);
                     return;
                 case Dimention.Dimention_3D:
 
-                    Draw_Road_StartEnd(draw, 0);
+                    Draw_Road_3D(draw, 0);
                     return;
             }
         }
