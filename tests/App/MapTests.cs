@@ -96,6 +96,54 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         /// <summary>
+        /// The overall map with the max circle on (a coordinate job): when the form is activated again
+        /// (as after a dialog over it closes), the next paint gives back the view the user had zoomed to.
+        /// </summary>
+        [Fact]
+        public void OverallMap_MaxCircleOn_ActivationKeepsTheUsersView()
+        {
+            using (AppJob job = new AppJob())
+            {
+                foreach (SurveyCoordinate point in new[] { new SurveyCoordinate(1000, 2000, 50, "A"), new SurveyCoordinate(1200, 2300, 52, "B") })
+                {
+                    CoordinateControl.AddToDB_ControlPoint(job.DataCenter, point, string.Empty);
+                }
+                using (System.ComponentModel.Container container = new System.ComponentModel.Container())
+                {
+                    new RoadCadComponent(container).RoadCadControl.InitializeCoordinateLayer(job.DataCenter);
+                }
+                MethodInfo setRegistry = typeof(BaseCadControl).GetMethod("SetRegistry", BindingFlags.Instance | BindingFlags.NonPublic);
+                object maxCircle = Enum.Parse(typeof(BaseCadControl).GetNestedType("DisplayItem", BindingFlags.NonPublic), "MaxCircle");
+                MapAllForm map = null;
+                RoadCadControl view = null;
+                Coordinate[] users = null;
+                UiScript script = new UiScript();
+                script.Step(() =>
+                {
+                    view = (RoadCadControl)typeof(MapAllForm).GetField("roadCadControl_Coord", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(map);
+                    setRegistry.Invoke(view, new[] { maxCircle, true });
+                    // The user zooms in on A; then the form is activated again.
+                    view.ZoomWindow(new Coordinate(990, 1990, 0), new Coordinate(1010, 2010, 0));
+                    users = view.GetCurrentViewport();
+                    typeof(MapAllForm).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(map, null);
+                    view.Refresh();
+                }).Step(() =>
+                {
+                    setRegistry.Invoke(view, new[] { maxCircle, false });
+                    Coordinate[] now = view.GetCurrentViewport();
+                    for (int i = 0; i < users.Length; i++)
+                    {
+                        Assert.True(Math.Abs((double)now[i].N - (double)users[i].N) < 0.01 && Math.Abs((double)now[i].E - (double)users[i].E) < 0.01,
+                            "view " + (double)now[i].N + "," + (double)now[i].E + " instead of " + (double)users[i].N + "," + (double)users[i].E);
+                    }
+                }).Run(() => map = new MapAllForm(job.DataCenter), f => map.ShowDialog());
+                // The view saved on closing is forgotten, as when another job is opened.
+                MapAllForm.Clear();
+                Assert.Empty(script.Dialogs);
+            }
+        }
+
+        /// <summary>
         /// The as-built guide diagram (AsBuiltWayForm) in 3D is the slope diagram, not the 2D one.
         /// </summary>
         [Fact]

@@ -587,12 +587,12 @@ namespace ObveDex.Mobile.App {
         {
             set
             {
-                // Zoom-extent runs first so that SaveCurrentViewPort records the view reached
-                // after it.
+                // The view is saved before the zoom-extent, so the next paint restores the
+                // user's view.
                 if (value)
                 {
-                    this.roadCadControl_Coord.ZoomExtent();
                     this.SaveCurrentViewPort();
+                    this.roadCadControl_Coord.ZoomExtent();
                 }
                 this.m_CadDraw.VisibleLayer(m_LayerName, value);
             }
