@@ -182,6 +182,32 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         /// <summary>
+        /// The stake-out result map (BaseStakeoutResultForm.DrawNormal, on the division stake-out
+        /// results) marks a finished point's staked position although no mark was drawn before.
+        /// </summary>
+        [Fact]
+        public void StakeoutResultMap_FinishedPoint_IsMarkedAtItsStakedPosition()
+        {
+            using (AppJob job = new AppJob())
+            {
+                UiThread.Invoke(() =>
+                {
+                    DivisionData data = new DivisionData();
+                    data.DataCenter = job.DataCenter;
+                    using (BaseStakeoutResultForm form = new BaseStakeoutResultForm(data, false))
+                    {
+                        BaseStakeoutInfo info = new BaseStakeoutInfo(new SurveyCoordinate(1000, 2000, 0, "S1"));
+                        info.MeasureCoordinate = new SurveyCoordinate(1000.02, 2000.01, 0, "S1");
+                        info.TsRawData = new TSRawData();
+                        typeof(BaseStakeoutResultForm).GetMethod("DrawNormal", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { info });
+                        RoadCadControl view = (RoadCadControl)typeof(BaseStakeoutResultForm).GetField("roadCadControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                        Assert.Single(view.GetEntityList().OfType<CadIconEntity>(), icon => (double)icon.Location.N == 1000.02 && (double)icon.Location.E == 2000.01);
+                    }
+                });
+            }
+        }
+
+        /// <summary>
         /// The road list stake-out (RoadListSelectForm) with the filter "within 10 m of the station":
         /// after the station is set up again at the other section, that section's points are listed,
         /// though the first rebuild, at NO.1, had left them out.

@@ -224,18 +224,18 @@ namespace ObveDex.Mobile.App
 			// 以前描画した図を削除
 			if (IconIC != null)
 			{
-				// The old icon is deleted only when one exists; when IconIC is null nothing new is
-				// drawn either, so the first mark has to be created elsewhere.
+				// The old icon is deleted only when one exists; the new mark below is drawn either
+				// way.
 				CadDraw.DeleteIcon(IconIC);
+			}
 
-				// 杭打後のラインを描く
-				if (stakeoutInfo != null && stakeoutInfo.IsStakeoutFinished())
-				{
-					// 杭打後の座標
-					SurveyCoordinate affterSc = new SurveyCoordinate(stakeoutInfo.MeasureCoordinate);
-					// 杭打後の点
-					IconIC = CadDraw.DrawIcon(IconType.StakePointOriginal, affterSc.Coordinate);
-				}
+			// 杭打後のラインを描く
+			if (stakeoutInfo != null && stakeoutInfo.IsStakeoutFinished())
+			{
+				// 杭打後の座標
+				SurveyCoordinate affterSc = new SurveyCoordinate(stakeoutInfo.MeasureCoordinate);
+				// 杭打後の点
+				IconIC = CadDraw.DrawIcon(IconType.StakePointOriginal, affterSc.Coordinate);
 			}
 		}
 
