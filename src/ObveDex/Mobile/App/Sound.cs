@@ -159,8 +159,9 @@ namespace ObveDex.Mobile.App {
 
         /// <summary>
         /// Plays a built-in tone from an in-memory wave image without waiting. Unset or unmapped
-        /// tones are skipped.
+        /// tones are skipped. One call at a time, as each frees the handle the last one pinned.
         /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static void Play(CommonSound commonSound) {
             Byte[] soundBytes;
             if (commonSound != (Sound.CommonSound)(-1) && CommonSoundToByteArray(commonSound, out soundBytes)) {
