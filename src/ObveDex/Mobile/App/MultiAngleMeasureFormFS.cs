@@ -713,8 +713,8 @@ namespace ObveDex.Mobile.App
                 case AngleUnit.Degree:
                 case AngleUnit.Gon:
                 case AngleUnit.Mil:
-                    // Degree, grad and mil units are shown as a single string, so the slots are cleared
-                    // first to remove leftover DMS parts.
+                    // Degree, grad and mil units are shown as a single string, so the slots are
+                    // cleared first to remove leftover DMS parts.
                     dspData.ListMsrF2Data[0].Clear();
                     dspData.ListMsrF2Data[0].ListF2Data[0] = AppResources.ToString(ha, false);
                     dspData.ListMsrF2Data[1].Clear();
