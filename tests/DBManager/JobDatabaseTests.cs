@@ -138,6 +138,26 @@ namespace ObveDex.Mobile.Tests.DBManager
         }
 
         [Fact]
+        public void DeletingByPointIDOrCodeOfAType_KeepsThatPointOfAnotherType()
+        {
+            string path = NewJob("Job6");
+            using (DBConnection db = new DBConnection(path))
+            {
+                db.Open();
+                DbCoordinate measured = new DbCoordinate();
+                measured.PointCtrl.PointName = "M1";
+                measured.CoordValue = new Coordinate(1, 2, 3);
+                measured.PointType = PointTypeT.MeasurePoint;
+                measured.DataSource = DataSource.Design;
+                measured.AddToDB(db);
+
+                // The type applies to both the point ID and the code: a measured point is no stake-out point.
+                DbCoordinate.DeleteFromDbByPointIDOrCodeAndType(db, measured.PointCtrl.PointID, "C9", PointTypeT.StakeoutPoint);
+                Assert.NotNull(DbCoordinate.SearchDB(db, measured.CoordID));
+            }
+        }
+
+        [Fact]
         public void OpeningADamagedJob_ReportsTheDatabaseError()
         {
             // A failed open runs the clean-up tool beside the program and tries again; what

@@ -220,8 +220,8 @@ namespace ObveDex.Mobile.DBManager
 
         public static List<DbCoordinate> SearchDbByPointIDOrCodeAndType(DBConnection dbConnection, int pointID, string code, int pointType)
         {
-            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " OR " +
-                                     "FCode" + DBEngine.ConvertWildCard(code) + " AND " +
+            string searchCondition = "(Coordinate.PointID = " + pointID.ToString() + " OR " +
+                                     "FCode" + DBEngine.ConvertWildCard(code) + ") AND " +
                                      MakeTypeCondition(pointType);
             return SearchDB(dbConnection, searchCondition);
         }
@@ -461,8 +461,8 @@ namespace ObveDex.Mobile.DBManager
 
         public static void DeleteFromDbByPointIDOrCodeAndType(DBConnection dbConnection, int pointID, string code, int pointType)
         {
-            string searchCondition = "Coordinate.PointID = " + pointID.ToString() + " OR " +
-                                     "FCode" + DBEngine.ConvertWildCard(code) + " AND " +
+            string searchCondition = "(Coordinate.PointID = " + pointID.ToString() + " OR " +
+                                     "FCode" + DBEngine.ConvertWildCard(code) + ") AND " +
                                      MakeTypeCondition(pointType);
             DeleteFromDB(dbConnection, searchCondition);
         }
