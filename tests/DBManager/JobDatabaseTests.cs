@@ -158,6 +158,26 @@ namespace ObveDex.Mobile.Tests.DBManager
         }
 
         [Fact]
+        public void CrossSectionReferencePoint_DeletedByNameOnItsSection()
+        {
+            string path = NewJob("Job7");
+            using (DBConnection db = new DBConnection(path))
+            {
+                db.Open();
+                DbXSectionRefPnt refPnt = new DbXSectionRefPnt();
+                refPnt.PointCtrl.PointName = "R1";
+                refPnt.CoordValue = new Coordinate(1, 2, 3);
+                refPnt.DataSource = DataSource.Design;
+                refPnt.XSectionID = 1;
+                refPnt.MsrDate = new DateTime(2024, 5, 6, 7, 8, 9, DateTimeKind.Utc);
+                refPnt.AddToDB(db);
+
+                DbXSectionRefPnt.DeleteFromDbByName(db, 1, "R1");
+                Assert.Empty(DbXSectionRefPnt.SearchDbByName(db, 1, "R1"));
+            }
+        }
+
+        [Fact]
         public void OpeningADamagedJob_ReportsTheDatabaseError()
         {
             // A failed open runs the clean-up tool beside the program and tries again; what

@@ -431,20 +431,17 @@ namespace ObveDex.Mobile.DBManager
             }
         }
 
-        /// <summary>
-        /// The condition is built on HorizontalID rather than XSectionID.
-        /// </summary>
-        public static void DeleteFromDbByName(DBConnection dbConnection, int horizontalID, string name)
+        public static void DeleteFromDbByName(DBConnection dbConnection, int xsectionID, string name)
         {
             DeleteFromDB(dbConnection,
-                "HorizontalID = " + horizontalID.ToString() + " AND " +
+                "XSectionID = " + xsectionID.ToString() + " AND " +
                 "PointName" + DBEngine.ConvertWildCard(name), true);
         }
 
-        public static void DeleteFromDbByPointID(DBConnection dbConnection, int horizontalID, int pointID)
+        public static void DeleteFromDbByPointID(DBConnection dbConnection, int xsectionID, int pointID)
         {
             DeleteFromDB(dbConnection,
-                "HorizontalID = " + horizontalID.ToString() + " AND " +
+                "XSectionID = " + xsectionID.ToString() + " AND " +
                 "Coordinate.PointID = " + pointID.ToString(), true);
         }
     }
