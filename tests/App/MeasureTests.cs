@@ -272,6 +272,13 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void MeasureItemSettings_WrittenBeforeAnyRead_SaveAsNormal()
+        {
+            // Nothing read yet: the empty list is saved under the Normal keys, which leaves them as they are.
+            Assert.True(new MeasureItemPrmIO().Write());
+        }
+
+        [Fact]
         public void MeasuringScreen_StoresTheCurvatureCorrectionTheInstrumentReports()
         {
             CorrectionPrmIO io = new CorrectionPrmIO();

@@ -511,9 +511,8 @@ namespace ObveDex.Mobile.App
 				List<MeasureViewItemsType> listItem = new List<MeasureViewItemsType>();
 				for (int page = 0; page < totalPage; page++)
 				{
-					// Requires at least totalPage entries. A shorter list throws here rather than
-					// returning false.
-					MeasureItemPrm item = list[page];
+					// A page past the end of a shorter list counts as a null entry.
+					MeasureItemPrm item = GetMeasureItemPrm(list, page);
 					if (item != null)
 					{
 						listItem.AddRange(item.ListItem);
