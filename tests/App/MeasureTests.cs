@@ -138,6 +138,39 @@ namespace ObveDex.Mobile.Tests.App
         }
     
         [Fact]
+        public void BenchmarkSetup_MovesMeasuredHeightsByBothTheZAndTheHeightChange()
+        {
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                Station station = SetStation(dc, 100, 200, 10, 1.5);
+                TSRawData raw = AppJob.Measure(90, 90, 50, 1.6);
+                raw.PointName = "P7";
+                UiThread.Invoke(() =>
+                {
+                    // BasicMeasureRecordFlow.SaveCoordData records the point at Z 9.9.
+                    SurveyBasicData data = new SurveyBasicData(dc, null);
+                    using (BasicMeasureSaveCoordDataForm page = new BasicMeasureSaveCoordDataForm(data))
+                    {
+                        page.TSRawData = raw;
+                        page.SetCoordinate(raw.PointName, station.GetTargetCoordinate(raw));
+                        data.PointNameData.PointName = raw.PointName;
+                        page.RecordToDB_UnVisible(data.PointNameData, 0, false);
+                    }
+                });
+
+                // Benchmark_ResultsForm.Benchmark_SetStation in Z mode with a new height typed:
+                // Zi 10 -> 10.2 and Hi 1.5 -> 1.6 raise the point by 0.3.
+                station.SetInstrumentCoordinate(new Coordinate(100, 200, 10.2));
+                station.SetInstrumentHeight((Distance)1.6);
+                StationControl.UpdateStation(dc, station.StationID, station, new SurveyCoordinate(100, 260, 10, "BM"), AppJob.Measure(90, 90, 60, 1.6));
+
+                DbTSRawData stored = DbTSRawData.SearchDbByStationID(dc.DBConnection, station.StationID)[0];
+                Assert.Equal(10.2, DbCoordinate.SearchDB(dc.DBConnection, stored.CoordID.Value).CoordValue.Z.Data, 6);
+            }
+        }
+
+        [Fact]
         public void StationSetupMeasure_AsksForThePointItWasGiven()
         {
             using (AppJob job = new AppJob())

@@ -195,11 +195,11 @@ namespace ObveDex.Mobile.App
                 dbSt.Zi = station.InstrumentCoordinate.Z;
             }
 
-            // A height change replaces dZ with the height difference, dropping any Z shift worked
-            // out above. Hi 1.500 changed to 1.620 gives dZ 0.120.
+            // A height change adds the height difference to the Z shift worked out above. Zi
+            // 100.000 to 100.250 with Hi 1.500 changed to 1.620 gives dZ 0.370.
             if (dbSt.Hi != station.InstrumentHeight)
             {
-                dZ = station.InstrumentHeight - dbSt.Hi;
+                dZ = dZ + (station.InstrumentHeight - dbSt.Hi);
                 dbSt.Hi = station.InstrumentHeight;
             }
 
@@ -210,11 +210,17 @@ namespace ObveDex.Mobile.App
                 dbSt.DeltaF1F2 = station.DeltaF1F2;
             }
 
+            // A dZ with no value (for example an empty new instrument Z) cannot shift the
+            // coordinates, so ErrorInput is thrown before the station row is saved.
+            if (dZ.HasValue == false)
+            {
+                throw new DCException(DCException.IDType.ErrorInput);
+            }
+
             dbSt.UpdateToDB(instance.DBConnection);
 
             // The station row is already saved when this runs, and no transaction spans both
-            // steps. UpdateCoordinateZ throws ErrorInput when dZ has no value, for example when
-            // the new instrument Z is empty and the height is unchanged.
+            // steps.
             UpdateCoordinateZ(instance, dbSt.StationID, dZ);
 
             // A benchmark reference is recorded only when the station had no stored height before
