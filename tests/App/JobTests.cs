@@ -1071,6 +1071,63 @@ namespace ObveDex.Mobile.Tests.App
             }
         }
 
+        [Fact]
+        public void ElementRoad_InsertRetriedAfterAZeroRadius_IsSaved()
+        {
+            // 要素法: BP (0,0), a straight to P1 (100,0); list ▸ insert on P1: P2 (50,10) as an arc with
+            // R left 0 (the message), then R 50 and OK again: the point is saved once.
+            using (AppJob job = new AppJob())
+            {
+                DataCenter dc = job.DataCenter;
+                CenterLineData data = null;
+                UiThread.Invoke(() =>
+                {
+                    using (CreateRoad create = new CreateRoad(dc, null))
+                    {
+                        Get<Control>(create, "comboBox_RoadName").Text = "R1";
+                        Get<ComboBoxDistance>(create, "comboBoxPitch").Data = (Distance)20d;
+                        Call(create, "CreateRoadNew");
+                    }
+                    dc.Horizontal.Method = HorizontalMethod.Element;
+                    data = new CenterLineData(dc, dc.Horizontal, new BaseListView());
+                    data.AddElementList(new SurveyCoordinate(0, 0, 0, "BP"), 0);
+                    data.AddElementList(new SurveyCoordinate(100, 0, 0, "P1"), 1);
+                    DbGmElement line = new DbGmElement();
+                    ElementCalc.SetStraightLine(line, data.ElementList[0], dc.Horizontal.CumulativeDist, 0);
+                    Angle angle = Angle.DataEmpty;
+                    ElementCalc.FixGmElement(data, line, data.ElementList[0], data.ElementList[1], ref angle);
+                    ElementCalc.CalcCenterLine(data);
+                });
+                data.EditMode = CenterLineData.EditModeT.INSERT;
+                data.PageNumber = 1;
+                InputElemForm form = null;
+                Form road = null;
+                DialogResult[] ok = new DialogResult[2];
+                new UiScript().Step(() =>
+                {
+                    MethodInfo click = typeof(InputElemForm).GetMethod("Event_ButtonOK_Click", Any);
+                    // P2 picked on the list screen.
+                    typeof(InputElemForm).GetMethod("listmap_ButtonOK_Click", Any).Invoke(form, new object[] { new SurveyCoordinate(50, 10, 0, "P2"), EventArgs.Empty });
+                    Get<RadioButton>(form, "radioButton_Curve").Checked = true;
+                    ok[0] = (DialogResult)click.Invoke(form, new object[] { null, null, true });
+                    Get<ComboBoxDistance>(form, "comboBox_R").Data = (Distance)50d;
+                    ok[1] = (DialogResult)click.Invoke(form, new object[] { null, null, true });
+                }).Run(() =>
+                {
+                    road = new Form();
+                    data.ListView = new BaseListView { Dock = DockStyle.Fill, View = View.Details };
+                    road.Controls.Add(data.ListView);
+                    road.Show();
+                    data.ListView.AddColumns("Point", data.ListView.Width - 5, false);
+                    ElementCalc.CreateListView(data);
+                    return form = new InputElemForm(data);
+                }, f => { form.ShowDialog(); road.Dispose(); });
+                Assert.Equal(new[] { DialogResult.Cancel, DialogResult.OK }, ok);
+                Assert.Equal(3, DbElementPnt.GetElementPntListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID).Count);
+                Assert.Equal(2, DbGmElement.GetGmElementListFromDB(dc.DBConnection, dc.Horizontal.HorizontalID).Count);
+            }
+        }
+
         /// <summary>The coordinate list (ListViewCoordinate, Job ▸ coordinate data) with the job's point A.</summary>
         private static void CoordinateList(Action<ListViewCoordinate, BaseVirtualListView, DataCenter> step)
         {

@@ -482,6 +482,7 @@ namespace ObveDex.Mobile.App
         {
             //保存されていないデータの取消のために代入
             int currentPageNumber = this.m_data.PageNumber;
+            int currentElementCount = this.m_data.ElementList.Count;
 
             //チェックオフ・・・追加ボタン
             //チェックオン・・・OKボタン
@@ -592,9 +593,15 @@ namespace ObveDex.Mobile.App
                 {
                     MesBox.Show(ex.Message, MessageBoxIcon.Exclamation);
                 }
-                // The page number is restored so the failed element leaves the form on the same
-                // page.
+                // The page number is restored and the end point appended for the failed element is
+                // taken back, so the form stays on the same page and a retry adds the point once.
                 this.m_data.PageNumber = currentPageNumber;
+                if (this.m_data.ElementList.Count > currentElementCount)
+                {
+                    this.m_data.DeleteElementFromDB(this.m_data.ElementList[currentElementCount]);
+                    this.m_data.ElementList.RemoveAt(currentElementCount);
+                    this.m_data.TempCoord.CoordID = 0;
+                }
                 return DialogResult.Cancel;
             }
         }
