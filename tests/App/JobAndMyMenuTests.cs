@@ -146,5 +146,67 @@ namespace ObveDex.Mobile.Tests.App
             }
             Assert.Equal(new[] { "SubMenuForm", "SubMenuForm" }, seen);
         }
+
+        /// <summary>
+        /// A saved My Menu entry the package lacks (form control) takes no button, so on a job
+        /// made from a design file the known-line station setup disabled is the first button, and
+        /// the coordinate stake-out after it stays enabled.
+        /// </summary>
+        [Fact]
+        public void MyMenuKnownLine_AfterAnEntryThePackageLacks_IsTheButtonDisabled()
+        {
+            string job = Path.Combine(folder, "Design.moj");
+            DBEngine.CreateJobDB(job);
+            using (DBConnection db = new DBConnection(job))
+            {
+                db.Open();
+                JobInfo info = new JobInfo(db) { XmlPath = Path.Combine(folder, "design.xml") };
+                info.UpdateDB(db);
+            }
+            string myMenu = MyMenuXML.FullPath;
+            string kept = File.Exists(myMenu) ? File.ReadAllText(myMenu) : null;
+            string oldJob = JobInfoPrmIO.JobFullPath;
+            bool[] enabled = null;
+            try
+            {
+                MyMenuXML.Write(myMenu, new List<string> { MyMenuDefine.Survey_FormCtrl.ToString(), MyMenuDefine.StationSetup_KnownLine.ToString(), MyMenuDefine.Stakeout_Coord.ToString() }, true);
+                MenuWalkTests.RunSta(() =>
+                {
+                    ObveDex.Mobile.Common.RegistryMgr.RegistryRoot = @"Software\ObveDex\Mobile\LANDRiV-NivoZ\";
+                    ObveDex.Mobile.Common.RegistryMgr.ApplicationName = @"LANDRiV";
+                    typeof(AppPackageTool).GetField("m_Package", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 1u);
+                    MainModulePageManager manager = null;
+                    HardStatusBarForm bar = MenuWalkTests.NewStatusBar();
+                    try
+                    {
+                        manager = new MainModulePageManager();
+                        manager.Show();
+                        AppMainData data = MenuWalkTests.DataOf(manager);
+                        Assert.True(JobReturn.JobInfo(data.DataCenter, job));
+                        data.MoveToThe_MyMenu(manager);
+                        object menu = typeof(AppMainData).GetField("m_MyMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(data);
+                        Func<string, Button> button = name => (Button)menu.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
+                        enabled = new[] { button("menuButton1").Enabled, button("menuButton2").Enabled };
+                        data.DataCenter.DBConnection.Close();
+                    }
+                    finally
+                    {
+                        AppPackageTool.Reset();
+                        if (manager != null)
+                        {
+                            manager.Close();
+                            manager.Dispose();
+                        }
+                        bar.Dispose();
+                    }
+                }, 60);
+            }
+            finally
+            {
+                JobInfoPrmIO.JobFullPath = oldJob;
+                if (kept == null) File.Delete(myMenu); else File.WriteAllText(myMenu, kept);
+            }
+            Assert.Equal(new[] { false, true }, enabled);
+        }
     }
 }

@@ -381,7 +381,7 @@ namespace ObveDex.Mobile.App
 						// DBR稼働時はボタンの表示を制御する.
 						string strPath = m_Data.DataCenter.DBConnection.GetXmlPathFromDB();
 						bool flag = ( string.IsNullOrEmpty( strPath ) == true ) ? true : false;
-						SetMyMenuButtonEnabled( MyMenuDefine.StationSetup_KnownLine, listMyMenu, flag, ref m_ListMenuButton );
+						SetMyMenuButtonEnabled( MyMenuDefine.StationSetup_KnownLine, m_Data.RootModule, listMyMenu, flag, ref m_ListMenuButton );
 					}
 				}
 			}
@@ -478,25 +478,33 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// ボタンへ、使用可否を設定する。
 		/// </summary>
-		private static bool SetMyMenuButtonEnabled( MyMenuDefine type, List<string> list, bool enabled, ref List<UIParts.BaseButton> listMenuButton )
+		private static bool SetMyMenuButtonEnabled( MyMenuDefine type, RootModule[][] rootModule, List<string> list, bool enabled, ref List<UIParts.BaseButton> listMenuButton )
 		{
 			string tag = type.ToString();
-			// The list index i is used as the button index, which matches only if no earlier list
-			// entry was skipped as unresolved. Only the first matching entry is changed.
+			// Entries that cannot be resolved take no button, as in SetMyMenuButtonVisible, so
+			// only resolved entries advance the button index n. Only the first matching entry is
+			// changed.
+			int n = 0;
+			int c = 0, m = 0, k = 0, l = 0;
 			for ( int i = 0; i < list.Count; i++ )
 			{
 				string menuTag = list[i];
+				if ( MyMenuTool.FindAppMenuItem( rootModule, menuTag, ref c, ref m, ref k, ref l ) == null )
+				{
+					continue;
+				}
 				if ( string.IsNullOrEmpty( menuTag ) == false )
 				{
 					if ( menuTag == tag )
 					{
-						if ( 0 <= i && i < listMenuButton.Count )
+						if ( 0 <= n && n < listMenuButton.Count )
 						{
-							listMenuButton[i].Enabled = enabled;
+							listMenuButton[n].Enabled = enabled;
 							return true;
 						}
 					}
 				}
+				n++;
 			}
 			return false;
 		}
