@@ -1147,6 +1147,47 @@ namespace ObveDex.Mobile.Tests.App
         }
 
         [Fact]
+        public void FormControl_DataMadeBeforeAnotherReadsTheSectionsStillGetsItsOwnList()
+        {
+            using (AppJob job = new AppJob(JobTests.DesignWithSections()))
+            {
+                DataCenter dc = job.DataCenter;
+                DbAlignment road = DbAlignment.SearchDbByName(dc.DBConnection, "Main")[0];
+                UiThread.Invoke(() =>
+                {
+                    dc.XSectType = XSectionControl.GetXSectTypeListByRoad(dc, road.AlignmentID)[0];
+                    SelectRoad.SetSelectRoad(dc, road, DbHorizontal.SearchDB(dc.DBConnection, road.AlignmentID));
+                    SelectRoad.SetupCadRoadData(dc);
+                    // Two module data made before either reads its sections; the second reading first sets the
+                    // shared read flag, and the first must still build its own list.
+                    RecordModuleData first = new RecordModuleData(dc);
+                    RecordModuleData second = new RecordModuleData(dc);
+                    Assert.NotEmpty(second.XSectionList);
+                    Assert.Equal(second.XSectionList.Count, first.XSectionList?.Count);
+                });
+            }
+        }
+
+        [Fact]
+        public void FormControl_InspectPointWhoseCodeIsNotOnItsSectionLoadsWithNoControlPoint()
+        {
+            using (AppJob job = new AppJob())
+            {
+                UiThread.Invoke(() =>
+                {
+                    // FormCtrlPointViewForm.UpdateAll: an inspection point coded R9 on a section that has only R1.
+                    RecordModuleData data = new RecordModuleData(job.DataCenter) { XSection = new XSection() };
+                    data.XSection.ComposedPoints = new List<ComposedPoint> { new ComposedPoint { Code = "R1" } };
+                    data.MeasurePointList.Add(new FormControlMeasurePoint(new DbFormControlMeasurePnt(), new SurveyCoordinate(),
+                        FormControlMeasurePoint.MeasureSectionType.ByInspector) { TargetPointCode = "R9" });
+                    data.SetInstance("R9", 0);
+                    Assert.Equal(RecordModuleData.FormCtrlXSectionType.Inspect, data.TypeXSection);
+                    Assert.True(data.CoordRec.IsEmpty());
+                });
+            }
+        }
+
+        [Fact]
         public void FormControl_UserSectionRecordsCodedAlikeAreAllListedInItsData()
         {
             using (AppJob job = new AppJob(JobTests.DesignWithSections()))

@@ -520,10 +520,11 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private void GetXSectionListControlSect()
 		{
-			// The flag is static, so the cross-section list is built once and shared across every
-			// instance until ReadFlag is set back to false. The constructor clears it, so a new
-			// instance always rebuilds the list on first access.
-			if (m_ReadFlag == false)
+			// The flag is static but the list is per instance: the list is rebuilt when ReadFlag is
+			// set back to false, and an instance whose list was never built builds it even when
+			// another instance has set the flag. The constructor clears it, so a new instance
+			// always rebuilds the list on first access.
+			if (m_ReadFlag == false || m_XSectionList == null)
 			{
 				IContainer components = null;
 				components = new Container();
@@ -1372,7 +1373,8 @@ namespace ObveDex.Mobile.App
 				case FormControlMeasurePoint.MeasureSectionType.ByInspector:
 				case FormControlMeasurePoint.MeasureSectionType.QualityInspection:
 					this.TypeXSection = FormCtrlXSectionType.Inspect;
-					this.CoordRec = ViewData.FindMeasurePoint(this, this.XSection.ComposedPoints[index],
+					this.CoordRec = (index < 0) ? new SurveyCoordinate() :
+						ViewData.FindMeasurePoint(this, this.XSection.ComposedPoints[index],
 							FormControlMeasurePoint.MeasureSectionType.Controled);
 					break;
 				case FormControlMeasurePoint.MeasureSectionType.Controled:
@@ -1381,8 +1383,9 @@ namespace ObveDex.Mobile.App
 					break;
 				case FormControlMeasurePoint.MeasureSectionType.ControlCheck:
 					this.TypeXSection = FormCtrlXSectionType.Control;
-					this.CoordRec = ViewData.FindMeasurePoint(this, this.XSection.ComposedPoints[index],
-						FormControlMeasurePoint.MeasureSectionType.Controled);
+					this.CoordRec = (index < 0) ? new SurveyCoordinate() :
+						ViewData.FindMeasurePoint(this, this.XSection.ComposedPoints[index],
+							FormControlMeasurePoint.MeasureSectionType.Controled);
 					break;
 				case FormControlMeasurePoint.MeasureSectionType.Any:
 					this.TypeXSection = FormCtrlXSectionType.User;
