@@ -263,5 +263,67 @@ namespace ObveDex.Mobile.Tests.App
                 }
             }
         }
+
+        /// <summary>
+        /// The overall map of a coordinate job, with both the coordinate item (on) and the max-circle
+        /// item (off) in its menu: the coordinate layers brought back from the menu are shown, as the
+        /// coordinate item says.
+        /// </summary>
+        [Fact]
+        public void OverallMap_CoordinateLayersFromTheMenu_FollowTheCoordinateItem()
+        {
+            using (AppJob job = new AppJob())
+            {
+                CoordinateControl.AddToDB_ControlPoint(job.DataCenter, new SurveyCoordinate(1000, 2000, 50, "A"), string.Empty);
+                using (System.ComponentModel.Container container = new System.ComponentModel.Container())
+                {
+                    new RoadCadComponent(container).RoadCadControl.InitializeCoordinateLayer(job.DataCenter);
+                }
+                MapAllForm map = null;
+                UiScript script = new UiScript();
+                script.Step(() =>
+                {
+                    RoadCadControl view = (RoadCadControl)typeof(MapAllForm).GetField("roadCadControl_Coord", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(map);
+                    Assert.Equal(new[] { true, false }, new[] { ObveDex.Mobile.App.Properties.Resources.MenuItem_Coord, ObveDex.Mobile.App.Properties.Resources.MenuItem_MaxCircl }
+                        .Select(text => view.UserMenuItems.Single(i => i.Text == text).Checked));
+                    view.EnabledCoordinateLayer_FromUserMenuItems();
+                    CadLayer points = (CadLayer)typeof(BaseCadControl).GetProperty("LayerCoordinateCP", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                    Assert.True(points.Visible);
+                }).Run(() => map = new MapAllForm(job.DataCenter), f => map.ShowDialog());
+                MapAllForm.Clear();
+                Assert.Empty(script.Dialogs);
+            }
+        }
+
+        /// <summary>
+        /// The centre line drawn on a map (RoadCadControl.DrawCenterLine, as the road and result maps
+        /// call it) when the job's database fails: the failure reaches the caller, which reports it,
+        /// and the road keeps its length.
+        /// </summary>
+        [Fact]
+        public void CentreLine_DatabaseFailure_ReachesTheCallerAndKeepsTheRoadsLength()
+        {
+            using (AppJob job = new AppJob(JobTests.DesignWithSections()))
+            {
+                DataCenter dc = job.DataCenter;
+                UiThread.Invoke(() =>
+                {
+                    dc.Horizontal = DbHorizontal.SearchDB(dc.DBConnection, DbAlignment.SearchDbByName(dc.DBConnection, "Main")[0].AlignmentID);
+                    using (RoadCadControl view = new RoadCadControl())
+                    {
+                        dc.DBConnection.Close();
+                        try
+                        {
+                            Assert.ThrowsAny<Exception>(() => view.DrawCenterLine(dc));
+                        }
+                        finally
+                        {
+                            dc.DBConnection.Open();
+                        }
+                    }
+                    Assert.Equal(100d, (double)dc.Horizontal.Length);
+                });
+            }
+        }
     }
 }

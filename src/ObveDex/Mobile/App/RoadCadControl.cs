@@ -1160,9 +1160,8 @@ namespace ObveDex.Mobile.App
             }
             catch
             {
-                // When the centre line cannot be drawn, the alignment length is set to 0.
-                // CallBackMain then only accepts sections at the start distance.
-                this.DataCenter.Horizontal.Length = 0;
+                // The road's length is left as it is; the caller reports the failure.
+                throw;
             }
 
         }
@@ -1572,10 +1571,10 @@ namespace ObveDex.Mobile.App
                 {
                     point = entity as CadPointEntity;
                     if (point.Name == string.Empty) continue;
-                    if (point.DataHandle >= 0 && xSec != null)
+                    if (point.DataHandle >= 0 && xSec != null && point.DataHandle < xSec.ComposedPoints.Count)
                     {
-                        // コントロールデータの探索
-                        ms = m_RecordControl.FindMeasurePointByComposedPointID(point.DataHandle,  FormControlMeasurePoint.MeasureSectionType.Controled);
+                        // コントロールデータの探索 (the handle is the point's index within the section)
+                        ms = m_RecordControl.FindMeasurePointByComposedPointID(xSec.ComposedPoints[point.DataHandle].ComposedPntID,  FormControlMeasurePoint.MeasureSectionType.Controled);
                         if (ms != null)
                         {
                             Sound_Pic();
@@ -1785,9 +1784,6 @@ namespace ObveDex.Mobile.App
             item.Checked = cHecked;
             item.Text = Properties.Resources.MenuItem_MaxCircl;
             item.Click += new System.EventHandler(this.menuItem_Coord_MaxCircle);
-            // This overwrites m_IndexCoordinate, so coordinate visibility then follows this item's
-            // check state.
-            this.m_IndexCoordinate = this.UserMenuItems.Count;                          //格納位置を保存する；
             this.UserMenuItems.Add(item);
         }
         #region　初期値の描画
